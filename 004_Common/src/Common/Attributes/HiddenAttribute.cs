@@ -1,0 +1,15 @@
+using System;
+
+namespace Common.Attributes
+{
+    
+    /// <summary>
+    /// Marker attribute with no data; only its presence matters.
+    /// </summary>
+    public class HiddenAttribute : Attribute
+    {
+        public HiddenAttribute()
+        {
+        }
+    }
+}

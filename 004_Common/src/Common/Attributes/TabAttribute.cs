@@ -1,0 +1,12 @@
+namespace Common.Attributes
+{
+    /// <summary>
+    /// Marker attribute with no data; only its presence matters.
+    /// </summary>
+    public class TabAttribute : System.Attribute
+    {
+        public TabAttribute()
+        {
+        }
+    }
+}

@@ -1,0 +1,16 @@
+using Common.Enums;
+using Enums;
+
+namespace Contracts.LogisticModule.signalR
+{
+    /// <summary>
+    /// SignalR payload telling clients what kind of logistics data changed and how.
+    /// </summary>
+    public class LogisticsChangeNotification<T>
+    {
+
+        public global::Common.Enums.EntityEnums.ActionTypeEnum ActionType { get; set; }
+        public LogisticsChangeNotificationDataType DataType { get; set; }
+        public T Data { get; set; }
+    }
+}

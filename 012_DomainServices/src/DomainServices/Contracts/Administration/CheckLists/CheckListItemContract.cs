@@ -1,0 +1,6 @@
+namespace DomainServices.Contracts.Administration.CheckLists;
+
+public class CheckListItemContract
+{
+    public string Name { get; set; }
+}

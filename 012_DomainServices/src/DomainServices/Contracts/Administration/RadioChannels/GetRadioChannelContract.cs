@@ -1,0 +1,47 @@
+using System;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using DomainModel.Entitites;
+
+namespace DomainServices.Contracts.Administration.RadioChannels
+{
+    /// <summary>
+    /// Full radio channel view built on the compact one.
+    /// </summary>
+    public class GetRadioChannelContract : GetCompactRadioChannelContract
+    {
+        public string Description { get; set; }
+        public string GroupName { get; set; }
+        public string Explanation { get; set; }
+
+        /// <summary>
+        /// Unlike the base, this dereferences radioChannel directly, so null throws here.
+        /// </summary>
+        public GetRadioChannelContract(RadioChannel radioChannel)
+            : base(radioChannel)
+        {
+            GroupName = radioChannel.GroupName;
+            Type = new EnumContract<RadioChannelTypeEnum>(radioChannel.Type);
+            Explanation = radioChannel.Explanation;
+            SpeedDial = radioChannel.SpeedDial;
+        }
+
+        /// <summary>
+        /// Name holds the combined "Name - Description" text set by the base constructor, and
+        /// Description is never filled here, so the rebuilt entity differs from the source.
+        /// </summary>
+        public RadioChannel GetRadioChannel()
+        {
+            return new RadioChannel
+            {
+                Id = Id,
+                Name = Name,
+                Description = Description,
+                SpeedDial = SpeedDial,
+                Explanation = Explanation,
+                GroupName = GroupName,
+                Type = Type.Value
+            };
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace DomainServices.Contracts.Mission.Organogram
+{
+    /// <summary>
+    /// Radio channel suggestion text.
+    /// </summary>
+    public class GetOrganogramFormRadioChannelContract
+    {
+        public string Text { get; set; }
+    }
+}

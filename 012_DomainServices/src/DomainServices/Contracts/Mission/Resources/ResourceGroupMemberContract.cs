@@ -1,0 +1,8 @@
+using System;
+
+namespace DomainServices.Contracts.Mission.Resources;
+
+public class ResourceGroupMemberContract : ResourceMainDataContract
+{
+    public Guid ResourceId { get; set; }
+}

@@ -1,0 +1,6 @@
+namespace DomainServices.Contracts.ObjectManagement.Tasks.Grid;
+
+public class LandmarkObjectManagerTaskGetGroupsContract : LandmarkObjectManagerTaskGridContract
+{
+    public List<LandmarkObjectManagerTaskGroupContract> Groups { get; set; }
+}

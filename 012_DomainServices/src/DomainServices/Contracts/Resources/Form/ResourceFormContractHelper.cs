@@ -1,0 +1,7 @@
+namespace DomainServices.Contracts.Resources.Form;
+/// <summary>
+/// Has no members.
+/// </summary>
+public class ResourceFormContractHelper
+{
+}

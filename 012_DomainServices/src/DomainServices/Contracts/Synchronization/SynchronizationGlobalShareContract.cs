@@ -1,0 +1,15 @@
+namespace DomainServices.Contracts.Synchronization
+{
+    /// <summary>
+    /// Names the queue used for global sharing.
+    /// </summary>
+    public class SynchronizationGlobalShareContract
+    {
+        public string QueueName { get; set; }
+
+        public SynchronizationGlobalShareContract(string queueName)
+        {
+            QueueName = queueName;
+        }
+    }
+}

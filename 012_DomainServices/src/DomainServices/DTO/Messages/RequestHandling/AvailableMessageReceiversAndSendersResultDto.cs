@@ -1,0 +1,9 @@
+using DomainServices.Dto.HostedServices;
+
+namespace DomainServices.Dto.Messages.RequestHandling
+{
+
+    public class AvailableMessageReceiversAndSendersResultDto : BaseJobItemResultDto
+    {
+    }
+}

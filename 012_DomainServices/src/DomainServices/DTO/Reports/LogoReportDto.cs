@@ -1,0 +1,12 @@
+namespace DomainServices.Dto.Reports;
+
+/// <summary>
+/// Logo report dto
+/// </summary>
+public class LogoReportDto
+{
+    /// <summary>
+    /// Logo
+    /// </summary>
+    public byte[] Logo { get; set; }
+}

@@ -1,0 +1,9 @@
+namespace DomainServices.Interfaces.Maps.Internal.StreamingMode;
+
+internal interface IStreamingModeSwitchingStrategyFactory
+{
+    /// <summary>
+    /// Selects the strategy for the target mode.
+    /// </summary>
+    IStreamingModeSwitchingStrategy Create(MapStreamingMode mapStreamingMode);
+}

@@ -1,0 +1,16 @@
+namespace DomainServices.Interfaces.Messages;
+
+/// <summary>
+/// Stores and serves message attachments.
+/// </summary>
+public interface IMessageAttachmentService
+{
+    Task<DownloadResultContract> DownloadAttachment(FileLocationContract contract);
+
+    /// <summary>
+    /// Returns metadata only, not file contents.
+    /// </summary>
+    Task<GetMessageAttachmentsMetadataContract> GetMessageAttachmentsMetadata(Guid messageId);
+
+    Task<AddOperationResultContract> Add(AddMessageAttachmentContract contract);
+}

@@ -1,0 +1,9 @@
+namespace DomainServices.Interfaces.Messages;
+
+/// <summary>
+/// Changes a message's processing status.
+/// </summary>
+public interface IMessageProcessingService
+{
+    Task<OperationResultContract> ChangeProcessingStatus(MessageStatusProcessingContract changeStatusMessageContract);
+}

@@ -1,0 +1,19 @@
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.ObjectManagement;
+using DomainServices.Contracts.Synchronization.Common;
+
+namespace DomainServices.Interfaces.ObjectManagement;
+
+/// <summary>
+/// Hazard data of a landmark object. Get takes the landmark object id; Delete takes the record id.
+/// </summary>
+public interface ILandmarkObjectHazardService
+{
+    Task<LandmarkObjectHazardContract> Get(Guid landmarkObjectId);
+    /// <summary>
+    /// The sync parameters are optional and default to null.
+    /// </summary>
+    Task<AddOperationResultContract> Add(LandmarkObjectHazardContract contract, SynchronizedEntityCreationParams syncedEntityParams = null);
+    Task<OperationResultContract> Edit(LandmarkObjectHazardContract contract, SynchronizedEntityModificationParams syncedEntityParams = null);
+    Task<OperationResultContract> Delete(Guid id, DateTime? deleteDate = null);
+}

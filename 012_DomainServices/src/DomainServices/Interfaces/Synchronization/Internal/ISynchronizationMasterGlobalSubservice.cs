@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace DomainServices.Interfaces.Synchronization.Internal;
+
+/// <summary>
+/// Generates the global data for synchronization.
+/// </summary>
+public interface ISynchronizationMasterGlobalSubservice
+{
+    Task GenerateGlobalData();
+}

@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using DomainServices.Contracts.Administration.ObjectManagement.PredefinedTask;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Synchronization.Common;
+using DomainServices.Interfaces.Administration.ObjectManagement;
+using DomainServices.Interfaces.Synchronization.Administration;
+using DomainModel;
+using DomainModel.Common.Entities.Abstractions;
+using DomainModel.Entitites;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.DataContext.Repositories;
+using Microsoft.EntityFrameworkCore;
+
+namespace DomainServices.Services.Administration.ObjectManagement
+{
+    public class LandmarkObjectPredefinedTaskService : ILandmarkObjectPredefinedTaskService
+    {
+        private readonly IRepository<LandmarkObjectManagerTaskNoteHint> managerTaskNoteHintRepository;
+        private readonly ILandmarkObjectPredefinedTaskSynchronizationSubservice synchronizationSubservice;
+        private readonly IDataContextProvider<DataEntitiesContext> dataContextProvider;
+
+        public LandmarkObjectPredefinedTaskService(
+            IRepository<LandmarkObjectManagerTaskNoteHint> managerTaskNoteHintRepository,
+            ILandmarkObjectPredefinedTaskSynchronizationSubservice synchronizationSubservice,
+            IDataContextProvider<DataEntitiesContext> dataContextProvider)
+        {
+            this.managerTaskNoteHintRepository = managerTaskNoteHintRepository;
+            this.synchronizationSubservice = synchronizationSubservice;
+            this.dataContextProvider = dataContextProvider;
+        }
+
+        /// <summary>
+        /// Creates a predefined task through the synchronization subservice, always as global, and
+        /// returns the new entity's id.
+        /// </summary>
+        public async Task<AddOperationResultContract> Add(
+            FormPredefinedTaskInputContract addContract,
+            SynchronizedEntityCreationParams syncedEntityParams = null)
+        {
+            // The shared scope keeps the insert and its synchronization on one data context until
+            // the result is returned.
+            using (this.dataContextProvider.CreateSharedDataContextScope())
+            {
+                LandmarkObjectManagerTaskNoteHint result = await this.synchronizationSubservice.Add(
+                    addContract,
+                    new SynchronizationCreationParams(
+                        syncedEntityParams: syncedEntityParams,
+                        isGlobal: true));
+
+                return new AddOperationResultContract(newItemId: result.Id);
+            }
+        }
+
+        /// <summary>
+        /// Updates a predefined task as a global change; success is returned whenever no exception
+        /// is thrown.
+        /// </summary>
+        public async Task<OperationResultContract> Edit(
+            FormPredefinedTaskInputContract data,
+            SynchronizedEntityModificationParams syncedEntityParams = null)
+        {
+            using (this.dataContextProvider.CreateSharedDataContextScope())
+            {
+                await this.synchronizationSubservice.Update(
+                    data,
+                    new SynchronizationModificationParams(
+                        syncedEntityParams: syncedEntityParams,
+                        isGlobal: true));
+
+                return new OperationResultContract(isSuccess: true);
+            }
+        }
+
+        public async Task<OperationResultContract> DeleteMany(
+            ListIdsContract deleteContract,
+            DateTime? dateDeleted = null)
+        {
+            // Ids with no matching task are skipped silently, so the call never fails on unknown
+            // ids.
+            List<LandmarkObjectManagerTaskNoteHint> predefinedTasks = await this.managerTaskNoteHintRepository.GetMany(
+                    x => deleteContract.Ids.Contains(x.Id))
+                .ToListAsync();
+
+            await this.managerTaskNoteHintRepository.DeleteRangeAsync(predefinedTasks);
+
+            // Publishing is skipped when nothing matched. Otherwise the event lists every
+            // requested id and uses the first task's site for all of them.
+            if (predefinedTasks.Any())
+            {
+                await this.synchronizationSubservice.PublishDeleteEvent(
+                    entitiesSyncIds: deleteContract,
+                    dateDeleted: dateDeleted ?? DateTime.UtcNow,
+                    siteId: predefinedTasks.First().SiteId);
+            }
+            return new OperationResultContract(isSuccess: true);
+        }
+
+        /// <summary>
+        /// Returns all predefined tasks ordered by Text.
+        /// </summary>
+        public async Task<List<GetPredefinedTaskContract>> GetAll()
+        {
+            return await this.managerTaskNoteHintRepository
+                .GetAll()
+                .OrderBy(x => x.Text)
+                .Select(p => new GetPredefinedTaskContract(p))
+                .ToListAsync();
+        }
+
+        /// <summary>
+        /// The entityIds argument is not applied here, so every task is exported, in no specified
+        /// order.
+        /// </summary>
+        public async Task<IList<FormPredefinedTaskInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
+        {
+            var query = managerTaskNoteHintRepository.GetAll();
+
+            var result = await
+                query
+                .Select(s => new FormPredefinedTaskInputContract(s))
+                .ToListAsync();
+            return result;
+        }
+    }
+}

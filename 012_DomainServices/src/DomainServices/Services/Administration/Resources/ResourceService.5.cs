@@ -1,0 +1,222 @@
+using DomainServices.Repositories.Administration.Articles;
+using DevExpress.Data.Spreadsheet;
+using DevExpress.XtraPrinting;
+using DomainServices.Interfaces.Administration.Serialization;
+using DomainServices.Mappers.Administration.Resources;
+using DomainServices.Repositories.Administration.Files;
+using DomainServices.Repositories.Administration.Resources;
+using DomainServices.Repositories.Administration.Tenants;
+using DomainServices.Repositories.Administration.Units;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Articles;
+using DomainServices.Contracts.Administration.CxdfImport;
+using DomainServices.Contracts.Administration.Files;
+using DomainServices.Contracts.Import;
+using DomainServices.Contracts.Administration.Resources;
+using DomainServices.Contracts.Administration.Resources.ResourceDevices;
+using DomainServices.Mappers.Administration.Resources.ResourceDevice;
+using DomainServices.Contracts.Administration.Resources.ResourceImages;
+using DomainServices.Contracts.Administration.Resources.ResourceMedia;
+using DomainServices.Contracts.Administration.Units;
+using DomainServices.Contracts.Administration.Users;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Configuration.ClientApp;
+using DomainServices.Contracts.Export;
+using DomainServices.Contracts.Map.Absence;
+using DomainServices.Contracts.Map.ExtendedTable;
+using DomainServices.Contracts.Map.ResourceVehicleType;
+using DomainServices.Contracts.Map.Symbol;
+using DomainServices.Contracts.Synchronization.Common;
+using DomainServices.Contracts.Timeline.Callout.Mission;
+using DomainServices.Contracts.PowerBiReporting.ResourcesAcknowledge;
+using DomainServices.Interfaces.Administration.Articles;
+using DomainServices.Interfaces.Administration.Common;
+using DomainServices.Interfaces.Administration.Files;
+using DomainServices.Interfaces.Administration.Resources;
+using DomainServices.Interfaces.Administration.Responsibilities;
+using DomainServices.Interfaces.Administration.ResourceVehicleTypeCategories;
+using DomainServices.Interfaces.Administration.ResourceVehicleTypes;
+using DomainServices.Interfaces.Administration.Serialization;
+using DomainServices.Interfaces.Administration.Units;
+using DomainServices.Interfaces.Administration.Users;
+using DomainServices.Interfaces.Audit;
+using DomainServices.Interfaces.AzureStorageTables;
+using DomainServices.Interfaces.Common;
+using DomainServices.Interfaces.Configuration.TenantSetting.ExpirationNotifications;
+using DomainServices.Interfaces.Document.PdfGenerator;
+using DomainServices.Interfaces.ExternalApi;
+using DomainServices.Interfaces.ExternalApi.ApiIntegration.Receive;
+using DomainServices.Interfaces.Map.Absence;
+using DomainServices.Interfaces.Map.ExtendedTable.AssignedTable;
+using DomainServices.Interfaces.Map.Mission;
+using DomainServices.Interfaces.Map.ResourceVehicleType;
+using DomainServices.Interfaces.Map.Symbol;
+using DomainServices.Interfaces.Mapping;
+using DomainServices.Interfaces.Monitoring;
+using DomainServices.Interfaces.Security.Certificates;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Administration;
+using DomainServices.Interfaces.Telemetry;
+using DomainServices.Interfaces.Timeline.Callout.Mission;
+using DomainServices.Interfaces.PowerBiReporting.ResourcesAcknowledge;
+using DomainServices.Mappers.Administration.Articles;
+using DomainServices.Mappers.Administration.Files;
+using DomainServices.Mappers.Administration.Resources;
+using DomainServices.Mappers.Administration.Resources.ResourceDevice;
+using DomainServices.Mappers.Administration.Resources.ResourceImages;
+using DomainServices.Mappers.Administration.Resources.ResourceMedia;
+using DomainServices.Mappers.Administration.ResourceVehicleTypes;
+using DomainServices.Mappers.Administration.Units;
+using DomainServices.Mappers.Audit;
+using DomainServices.Mappers.Common;
+using DomainServices.Mappers.Configuration.TenantSetting;
+using DomainServices.Mappers.Map.Absence;
+using DomainServices.Mappers.Map.ExtendedTable;
+using DomainServices.Mappers.Map.ExtendedTableValue;
+using DomainServices.Mappers.Map.Hospital;
+using DomainServices.Mappers.Map.ResourceVehicleType;
+using DomainServices.Mappers.Map.Shared;
+using DomainServices.Mappers.Map.Vehicles;
+using DomainServices.Mapping.Common;
+using DomainServices.Repositories.Administration.ExtendedTable;
+using DomainServices.Repositories.Administration.ResourceVehicleTypeCategories;
+using DomainServices.Repositories.Administration.ResourceVehicleTypes;
+using DomainServices.Repositories.Administration.Users;
+using DomainServices.Repositories.ConfigurationCatalogs.LocationMapping;
+using DomainServices.Repositories.Security.Certificates;
+using DomainServices.Services.Administration.Articles;
+using DomainServices.Services.Administration.Common;
+using DomainServices.Services.ExternalApi.ApiIntegration.Receive.Cad;
+using DomainServices.Services.Map.Absence;
+using DomainServices.Services.Map.ExtendedTable.AssignedTable;
+using DomainServices.Services.Telemetry;
+using DomainServices.Contracts.Administration.Tenants;
+using Common.Exceptions;
+using Common;
+using Common.Extensions;
+using Common.GpsDistance;
+using Common.Enums.EntityEnums;
+using Framework.DataAccess.DataContext;
+using Microsoft.EntityFrameworkCore;
+using Framework.DataAccess.DataContext.Repositories;
+using DomainServices.Repositories.Administration.Dispatching;
+using DomainServices.Contracts.Map.Mission;
+using DomainServices.Contracts.Map.Mission.MissionResources;
+using DomainServices.Contracts.Dictionary;
+using DomainModel.Common.Entities.Abstractions;
+
+namespace DomainServices.Services.Administration.Resources;
+
+public partial class ResourceService : IResourceService,
+    IImportableEntityService<AddEditResourceContract>,
+    IUniqueEntityService,
+    IAddableEntityService<AddEditResourceContract>,
+    IEditableEntityService<AddEditResourceContract>,
+    ISynchronizedAdministrativeEntityService<AddEditResourceContract, AddEditResourceContract, ListIdsContract>,
+    IExportableEntityService<ResourceImportContract>,
+    DomainModel.Interfaces.IImportableAdministrativeEntityService
+{
+    public async Task<ImportCxdfFileResultContract?> Import(List<AddEditResourceContract> contracts)
+    {
+        ImportCxdfFileResultContract resultContract = new()
+        {
+            TranslatedClientMessages = new List<TranslatedClientMessage>()
+        };
+
+        // An empty list returns zero counts and no messages without touching the database.
+        if (contracts.Any())
+        {
+            var contractsAbleToAdd = new List<AddEditResourceContract>();
+
+            // Lookups are loaded once up front so each contract is validated in memory rather than
+            // with its own queries.
+            var resourcesTypesForDeCompose = await resourceTypeRepository.GetAll().ToListAsync();
+            // Only identical ExternalId/Id pairs are removed by Distinct, so two live resources
+            // sharing one ExternalId make ToDictionaryAsync throw and abort the whole import
+            // before any contract is checked.
+            var resourceExternalIdWithtenantMapping = await resourceRepository.GetMany(f => f.DeleteDate == null && !string.IsNullOrEmpty(f.ExternalId))
+            .Select(s => new { s.ExternalId, s.Id }).Distinct().ToDictionaryAsync(x => x.ExternalId, y => y.Id);
+
+            var resourceTelemetryIdMap = await resourceRepository.GetMany(f => f.DeleteDate == null && !string.IsNullOrEmpty(f.TelemetryId)).ToListAsync();
+
+            foreach (var contract in contracts)
+            {
+                try
+                {
+                    // Validate signals rejection only through ValidationErrorException; any other
+                    // exception escapes the loop and ends the import for every contract.
+                    Validate(contract, resourcesTypesForDeCompose, resourceExternalIdWithtenantMapping, resourceTelemetryIdMap);
+                    contractsAbleToAdd.Add(contract);
+                    // Added counts contracts that passed validation, before anything is saved; if
+                    // the later save throws, no result is returned at all.
+                    resultContract.Added++;
+                }
+                catch (ValidationErrorException e)
+                {
+                    // A ValidationErrorException without Errors drops the contract silently, so it
+                    // is counted as neither added nor skipped.
+                    if (e.Errors != null)
+                    {
+                        resultContract.Skipped++;
+                        resultContract.TranslatedClientMessages.AddRange(
+                            e.Errors.Where(o => o.ClientMessage is TranslatedClientMessage)
+                                .Select(o => (TranslatedClientMessage)o.ClientMessage));
+                    }
+                }
+            }
+
+            // The shared scope lets the resource insert, the devices and the streams use one data
+            // context, so the ids created by AddRange are visible to the later steps.
+            using var dataContextScope = dataContextProvider.CreateSharedDataContextScope();
+            // Everything up to CommitAsync is one transaction; an exception before the commit
+            // disposes the scope uncommitted, so no resource, device or stream of the batch is
+            // kept.
+            await using var scope = dataContextProvider.CreateTransactionScope();
+
+            // Sync events are only stored here; they are published after the commit so that
+            // listeners never hear of rows that were rolled back.
+            var resources = await synchronizationSubservice.AddRange(contractsAbleToAdd, new SynchronizationCreationParams(null, false));
+
+            var resourceDevicesToAdds = new Dictionary<Guid, List<ResourceDeviceContract>>();
+
+            foreach (var addContractWithDevice in contractsAbleToAdd.Where(s => s.Devices.Any()))
+            {
+                // Saved resources are matched back to their contracts by ExternalId, so a contract
+                // whose resource cannot be found this way gets no devices.
+                var resource = resources.FirstOrDefault(r => r.ExternalId == addContractWithDevice.ExternalId);
+                if (resource is not null)
+                {
+                    // Dictionary.Add accepts each resource id only once; a second contract
+                    // matching the same resource throws and rolls back the batch.
+                    resourceDevicesToAdds.Add(resource.Id, addContractWithDevice.Devices);
+                }
+            }
+
+            // All devices are created in one call after the resources exist, because each entry is
+            // keyed by the new resource id.
+            await resourceDeviceModificationService.CreateResourceDevices(resourceDevicesToAdds);
+
+            //streamy
+            foreach (var addContractWithStreamInformation in contractsAbleToAdd.Where(s => s.StreamInformation is not null))
+            {
+                var resource = resources.FirstOrDefault(r => r.ExternalId == addContractWithStreamInformation.ExternalId);
+                if (resource is not null)
+                {
+                    // Each stream is upserted separately, inside the same transaction as its
+                    // resource.
+                    await resourceStreamService.UpsertResourceStream(resource.Id, addContractWithStreamInformation.StreamInformation!);
+                }
+            }
+
+            // The commit must come before PublishStoredEvents; reversing them would announce
+            // changes that could still be rolled back.
+            await scope.CommitAsync();
+
+            await synchronizationSubservice.PublishStoredEvents();
+
+            return resultContract;
+        }
+
+        return resultContract;
+    }
+}

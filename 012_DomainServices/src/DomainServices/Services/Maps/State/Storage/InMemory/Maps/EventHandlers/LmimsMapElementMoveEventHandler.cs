@@ -1,0 +1,28 @@
+using System;
+using System.Linq;
+using Common.Logging;
+using DomainServices.Dto.Maps.Events;
+using DomainServices.Dto.Maps.State;
+using DomainServices.Services.Maps.State.Storage.InMemory.Maps;
+
+namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
+{
+    internal class LmimsMapElementMoveEventHandler : LmimsEventHandler<MapElementEventDto>
+    {
+        public LmimsMapElementMoveEventHandler(ILogger logger) : base(logger)
+        {
+        }
+
+        public override Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MAP_ELEMENT;
+        public override Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Move;
+        protected override void HandleEvent(MapElementEventDto eventDto, MapStateDto mapState)
+        {
+            // Single throws if the element is missing or duplicated; the base handler turns that
+            // into a false result.
+            var element = mapState.MapElements.Single(e => e.ClientId == eventDto.ClientId);
+
+            // Move replaces the whole JsonData, exactly like Update.
+            element.JsonData = eventDto.JsonData;
+        }
+    }
+}

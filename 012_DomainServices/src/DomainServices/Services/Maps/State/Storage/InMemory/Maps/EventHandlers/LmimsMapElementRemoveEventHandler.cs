@@ -1,0 +1,28 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Common.Logging;
+using DomainServices.Dto.Maps.Events;
+using DomainServices.Dto.Maps.State;
+using DomainServices.Services.Maps.State.Storage.InMemory.Maps;
+
+namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
+{
+    internal class LmimsMapElementRemoveEventHandler : LmimsEventHandler<MapElementEventDto>
+    {
+        public LmimsMapElementRemoveEventHandler(ILogger logger) : base(logger)
+        {
+        }
+
+        public override Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MAP_ELEMENT;
+        public override Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Remove;
+        protected override void HandleEvent(MapElementEventDto eventDto, MapStateDto mapState)
+        {
+            // Throws when the element is absent, so removing twice fails the second time instead
+            // of being ignored.
+            var element = mapState.MapElements.Single(e => e.ClientId == eventDto.ClientId);
+
+            mapState.MapElements.Remove(element);
+        }
+    }
+}

@@ -1,0 +1,74 @@
+using Common.Enums.EntityEnums;
+using DomainServices.Dto.Maps.Events;
+using DomainServices.Interfaces.Maps.State.Transitions;
+using Stateless;
+using System.Collections.Generic;
+
+namespace DomainServices.Services.Maps.State.Transitions
+{
+    /// <summary>
+    /// Layer transitions depend on the layer type carried in the event. Any event that is not a
+    /// MapLayerEventDto is always rejected.
+    /// </summary>
+    internal class MapLayerEventTransitionSubservice : IMapEventTransitionSubservice
+    {
+        public MapEventCategory EventCategory { get; } = MapEventCategory.MapLayer;
+
+        public bool IsTransitionAllowed(MapEventType? fromEventType, MapEventType toEventType, BaseMapEventDto context)
+        {
+            if (!(context is MapLayerEventDto eventContext))
+            {
+                return false;
+            }
+
+            if (eventContext.LayerType == MapLayerType.ResourceManagementObjectMapLayer)
+            {
+                return CheckResourceManagementObjectLayer(fromEventType, toEventType);
+            }
+
+            return CheckDefault(fromEventType, toEventType);
+        }
+
+        /// <summary>
+        /// Resource management object layers may be deleted without being created first, and
+        /// deleted can repeat. Nothing is allowed after delete, and change is never allowed.
+        /// </summary>
+        private static bool CheckResourceManagementObjectLayer(MapEventType? fromEventType, MapEventType toEventType)
+        {
+            var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
+            fsm.Configure(default(MapEventType))
+                .Permit(MapEventType.MapLayerCreated, MapEventType.MapLayerCreated)
+                .Permit(MapEventType.MapLayerDeleted, MapEventType.MapLayerDeleted);
+
+            fsm.Configure(MapEventType.MapLayerCreated)
+                .Permit(MapEventType.MapLayerDeleted, MapEventType.MapLayerDeleted);
+
+            fsm.Configure(MapEventType.MapLayerDeleted)
+                .PermitReentry(MapEventType.MapLayerDeleted);
+            return fsm.CanFire(toEventType);
+        }
+
+        /// <summary>
+        /// Default layers: created, then changed or deleted. After a delete, changed is still
+        /// allowed and delete may repeat. After changed, only created is allowed, so a second
+        /// change or a delete needs a create first.
+        /// </summary>
+        private static bool CheckDefault(MapEventType? fromEventType, MapEventType toEventType)
+        {
+            var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
+            fsm.Configure(default(MapEventType))
+                .Permit(MapEventType.MapLayerCreated, MapEventType.MapLayerCreated);
+            fsm.Configure(MapEventType.MapLayerCreated)
+                .Permit(MapEventType.MapLayerDeleted, MapEventType.MapLayerDeleted)
+                .Permit(MapEventType.MapLayerChanged, MapEventType.MapLayerChanged);
+
+            fsm.Configure(MapEventType.MapLayerDeleted)
+                .PermitReentry(MapEventType.MapLayerDeleted)
+                .Permit(MapEventType.MapLayerChanged, MapEventType.MapLayerChanged);
+
+            fsm.Configure(MapEventType.MapLayerChanged)
+                .Permit(MapEventType.MapLayerCreated, MapEventType.MapLayerCreated);
+            return fsm.CanFire(toEventType);
+        }
+    }
+}

@@ -1,0 +1,21 @@
+using Common.Enums.EntityEnums;
+
+namespace DomainServices.Services.Messages.Internal.MessageTransportWays;
+
+internal abstract class BaseTransportWayLogic
+{
+    /// <summary>
+    /// These are the only channels a receiver logic keeps as requested. Any other requested way
+    /// falls back to RadioSubsystem.
+    /// </summary>
+    protected static readonly MessageTransportWayEnum[] availableTransportWays =
+    {
+        MessageTransportWayEnum.RadioSubsystem,
+        MessageTransportWayEnum.Email,
+        MessageTransportWayEnum.IncidentLog,
+        MessageTransportWayEnum.Pager,
+        MessageTransportWayEnum.PhoneCall,
+        MessageTransportWayEnum.Av800Voice,
+        MessageTransportWayEnum.Av800Text
+    };
+}

@@ -1,0 +1,626 @@
+using Common.Enums.EntityEnums;
+using Common.Extensions;
+using DocumentArchive.Abstractions.Metadata.Missions;
+using DocumentFormat.OpenXml.Spreadsheet;
+using DomainModel.Common.Entities.Abstractions;
+using DomainModel.DataTransferObjects.Models.ArtificialIntelligence;
+using DomainModel.DataTransferObjects.Models.Price;
+using DomainModel.Entitites;
+using DomainModel.Entitites.CommunicationLogs.EntityTypes;
+using DomainModel.Entitites.CommunicationLogs.ValueTypes;
+using DomainModel.Entitites.Markers;
+using DomainModel.Entitites.OrganogramAreas;
+using DomainModel.Entitites.WorkAssigner;
+using DomainModel.QueryFilters;
+using DomainModel.QueryFilters.CommunicationLogs;
+using DomainServices.Configuration.AgentToolsConfiguration.Tools;
+using DomainServices.Configuration.Resources;
+using DomainServices.Configuration.Users;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Common.Entities;
+using DomainServices.Contracts.Documentation;
+using DomainServices.Contracts.Documentation.CommandX.DocumentsArchive;
+using DomainServices.Contracts.Documentation.Outputs;
+using DomainServices.Contracts.Mission.Communications.Shared;
+using DomainServices.Contracts.Mission.Organogram;
+using DomainServices.Contracts.Mission.Organogram.Chart;
+using DomainServices.Contracts.Mission.Organogram.OrganogramMap;
+using DomainServices.Dto.Documentation;
+using DomainServices.Dto.Documentation.CommandX.DocumentsArchive;
+using DomainServices.Dto.Documentation.Outputs;
+using DomainServices.Dto.Mission;
+using DomainServices.Dto.Mission.Available;
+using DomainServices.Dto.Mission.Communications.Entity;
+using DomainServices.Dto.Mission.Communications.Entity.AssignFormation;
+using DomainServices.Dto.Mission.Communications.Entity.AssignOrganogramArea;
+using DomainServices.Dto.Mission.Communications.Entity.AssignSector;
+using DomainServices.Dto.Mission.Organogram;
+using DomainServices.Dto.Mission.Organogram.Chart;
+using DomainServices.Dto.Mission.Organogram.OrganogramMap;
+using DomainServices.Dto.Messages.RequestHandling;
+using DomainServices.Dto.Resources;
+using DomainServices.Dto.Resources.Resource;
+using DomainServices.Dto.Resources.Resource.CommandX.DocumentsArchive;
+using DomainServices.Helpers.Mission;
+using DomainServices.Interfaces.Database;
+using DomainServices.Interfaces.Location;
+using DomainServices.Interfaces.Mission;
+using DomainServices.Interfaces.Mission.Formation;
+using DomainServices.Interfaces.Mission.Organogram;
+using DomainServices.Interfaces.Mission.Task;
+using DomainServices.Interfaces.Messages;
+using DomainServices.Interfaces.Messages.RequestHandling;
+using DomainServices.Interfaces.OrganogramAreas;
+using DomainServices.Interfaces.ServiceCache;
+using DomainServices.Interfaces.Warehouse;
+using DomainServices.Mapping.Mission.Organogram;
+using DomainServices.QueryFilters;
+using DomainServices.Queues.RabbitMQ.Sender.Aggregate.EndPoints;
+using DomainServices.Queues.RabbitMQ.Services.Sender.Aggregate.EndPoints;
+using DomainServices.Resources;
+using DomainServices.SemanticKernel.Interfaces;
+using DomainServices.Services.Resources.Resource.CommandX.DocumentsArchive;
+using DomainServices.SignalR.DataTransferObjects.Entities;
+using DomainServices.SignalR.DataTransferObjects.Mission;
+using DomainServices.SignalR.DataTransferObjects.Mission.Chart;
+using DomainServices.SignalR.DataTransferObjects.Mission.OrganogramMap;
+using DomainServices.SignalR.DataTransferObjects.Resources.Resource;
+using DomainServices.SignalR.Interfaces;
+using DomainServices.SignalR.Notifications;
+using DomainServices.SignalR.Notifications.Entities.Mission;
+using DomainServices.SignalR.Notifications.Entities.Resources.Resource;
+using Framework.Base.DateTimeProvider;
+using Framework.DataAccess.DataContext.DataContextProvider;
+using Helpers.Mappings;
+using Mapping.Mission;
+using Microsoft.EntityFrameworkCore;
+using DomainServices.FileHandlers;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
+using Microsoft.EntityFrameworkCore.Storage;
+using Newtonsoft.Json;
+using MiviZo.SymbolBuilder.Abstractions;
+using MiviZo.AgentsApi.Contracts.Message.SynchronousCommunications;
+using Microsoft.AspNetCore.SignalR;
+using NLog;
+using Microsoft.Extensions.DependencyInjection;
+using System.Runtime.InteropServices.JavaScript;
+using Common.Enums.CommandXEnums.Settings;
+using Common.Enums.MipsEnums;
+using Common.Enums.SettingsEnums;
+using Common.Extensions.Chart;
+using DevExpress.Pdf;
+using DocumentArchive.Abstractions.Metadata.Documentation;
+using DocumentFormat.OpenXml;
+using DomainModel.Common.Services.DateTimeProvider;
+using DomainModel.DataTransferObjects.Models.Mission;
+using DomainModel.Entitites.Attachments;
+using DomainModel.Entitites.CommunicationLogs.UserCommunications;
+using DomainModel.Entitites.Markers.ValueTypes;
+using DomainModel.Entitites.OrganogramAreas.Status;
+using DomainModel.Entitites.OrganogramAreas.Supervisor;
+using DomainModel.Entitites.Resources.AgentsCall;
+using DomainModel.Entitites.Users;
+using DomainModel.Entitites.ValueTypes;
+using DomainModel.Entitites.WorkAssigner.Common;
+using DomainModel.QueryFilters.OrganogramAreaAttachments;
+using DomainModel.QueryFilters.OrganogramAreaSupervisors;
+using DomainModel.SortOptions.OrganogramAreaStatuses;
+using DomainServices.Audit.Contracts;
+using DomainServices.Configuration.AgentToolsConfiguration.Tools.Contracts.Agent;
+using DomainServices.Configuration.CommandXProjects;
+using DomainServices.Contracts.Database;
+using DomainServices.Contracts.Mission.AvailableFunctions;
+using DomainServices.Contracts.Mission.Communications.Logs;
+using DomainServices.Contracts.Mission.Communications.Messages;
+using DomainServices.Contracts.Mission.Communications.Shared.Chat;
+using DomainServices.Contracts.Mission.Organogram.History;
+using DomainServices.Contracts.Mission.Organogram.Layers;
+using DomainServices.Contracts.Mission.Organogram.Links;
+using DomainServices.Contracts.Mission.Organogram.Markers.DamageMarker;
+using DomainServices.Contracts.Mission.Organogram.Markers.FireMarker;
+using DomainServices.Contracts.Mission.Organogram.Markers.HazardsMarker;
+using DomainServices.Contracts.Mission.Organogram.Markers.Markers;
+using DomainServices.Contracts.Mission.Organogram.Mips;
+using DomainServices.Contracts.Mission.Organogram.Mips.OrganogramHierarchyStructureSaveMessageData;
+using DomainServices.Contracts.Mission.Organogram.Mips.Shared;
+using DomainServices.Contracts.Mission.Organogram.Specific;
+using DomainServices.Contracts.Mission.References.KeySegmentReference;
+using DomainServices.Contracts.Resources.Delta;
+using DomainServices.Dto;
+using DomainServices.Dto.Mission.Communications.Entity.AssignResource;
+using DomainServices.Dto.Mission.Communications.Logs;
+using DomainServices.Dto.Mission.Communications.Messages;
+using DomainServices.Dto.Mission.Communications.Shared.Chat;
+using DomainServices.Dto.Mission.Organogram.History;
+using DomainServices.Dto.Mission.Organogram.Layers;
+using DomainServices.Dto.Mission.Organogram.Links;
+using DomainServices.Dto.Mission.Organogram.Markers;
+using DomainServices.Dto.Mission.Organogram.Markers.DamageMarker;
+using DomainServices.Dto.Mission.Organogram.Markers.FireMarker;
+using DomainServices.Dto.Mission.Organogram.Markers.HazardsMarker;
+using DomainServices.Dto.Mission.Organogram.Markers.Markers;
+using DomainServices.Dto.Mission.Organogram.Mips.OrganogramHierarchyStructureSaveMessageData;
+using DomainServices.Dto.Mission.Organogram.Mips.Shared;
+using DomainServices.Dto.Mission.References.KeySegmentReference;
+using DomainServices.Dto.Mission.Shared.SetPositions;
+using DomainServices.Dto.Mision;
+using DomainServices.Dto.Resources.Resource.SystemResources.Vehicles;
+using DomainServices.DxDataPrint;
+using DomainServices.Exceptions;
+using DomainServices.Helpers;
+using DomainServices.Interfaces;
+using DomainServices.Interfaces.Mission.AvailableTasks;
+using DomainServices.Interfaces.OrganogramAreas.Attachment;
+using DomainServices.Interfaces.OrganogramAreas.ChildStatus;
+using DomainServices.Interfaces.OrganogramAreas.CommonSector;
+using DomainServices.Interfaces.OrganogramAreas.Status;
+using DomainServices.Interfaces.OrganogramAreas.Supervisor;
+using DomainServices.Queues.RabbitMQ.Services.Sender;
+using DomainServices.Resources.WorkActivity;
+using DomainServices.SignalR.DataTransferObjects;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.AssignOrganogramArea;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.AssignResource;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.Logs;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.Messages;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.Shared.Chat;
+using DomainServices.SignalR.DataTransferObjects.Mission.Information;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.History;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Layers;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Links;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Markers;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Markers.DamageAssessment;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Markers.DamageMarker;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Markers.FireMarker;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Markers.HazardsMarker;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Markers.Markers;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Mips;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Mips.OrganogramHierarchyStructureNotification;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Specific;
+using DomainServices.SignalR.DataTransferObjects.Mission.References.KeySegmentReference;
+using DomainServices.SignalR.DataTransferObjects.Mission.Shared.SetPositions;
+using DomainServices.SignalR.DataTransferObjects.Resources;
+using DomainServices.SignalR.DataTransferObjects.Resources.Delta;
+using DomainServices.SignalR.Events.Mission;
+using DomainServices.SignalR.Events.Mission.Organogram;
+using DomainServices.SignalR.Events.Mission.Organogram.Notifications;
+using DomainServices.SignalR.Events.Resources;
+using DomainServices.SignalR.Notifications;
+using DomainServices.SignalR.Notifications.Mission.Organogram.Markers;
+using Framework.Caching;
+using Framework.Caching.CacheItemFactories;
+using Autofac;
+using SixLabors.Fonts;
+using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
+using SixLabors.ImageSharp.Processing;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using CommandX.DataExchange.DataContracts;
+using CommandX.DataExchange.DataContracts.MipsDataContracts;
+using CommandX.DataExchange.DataContracts.MipsDataContracts.Report;
+using CommandX.DataExchange.DataContracts.UnitDataContracts;
+using DatabaseConnect;
+using DevExpress.Charts.Native;
+using DevExpress.Xpo;
+using DocumentArchive.Abstractions.UploadResult;
+using DomainModel.Converting;
+using DomainModel.Converting.CommandX;
+using DomainModel.Entitites.Documents;
+using DomainModel.Entitites.Layers;
+using DomainModel.Entitites.Mission;
+using DomainModel.Entitites.OrganogramAreas.ChildType;
+using DomainModel.Entitites.References.KeySegment;
+using DomainModel.QueryFilters.Attachments;
+using DomainModel.QueryFilters.OrganogramAreaStatuses;
+using DomainModel.QueryFilters.Users;
+using DomainServices.ApplicationCommon;
+using DomainServices.ApplicationEvents.Manager;
+using DomainServices.Collector.Contracts;
+using DomainServices.Configuration;
+using DomainServices.Configuration.AgentToolsConfiguration;
+using DomainServices.Configuration.AgentToolsConfiguration.Tools.Contracts.ProjectConfigurationQuery;
+using DomainServices.Configuration.CommandXProjects.SynchronizationExceptions.ProjectsReferences;
+using DomainServices.Contracts.Documentation.Outputs.OrganogramArea;
+using DomainServices.Contracts.Documentation.Outputs.OrganogramArea.Attachment;
+using DomainServices.Contracts.Documentation.Outputs.PerformanceReports;
+using DomainServices.Contracts.Mission.Communications;
+using DomainServices.Contracts.Mission.Communications.Shared;
+using DomainServices.Contracts.Mission.Communications.Shared.ChatMapping;
+using DomainServices.Contracts.Mission.Formation.Links;
+using DomainServices.Contracts.Mission.Organogram.Chart.UnitCrewCdp;
+using DomainServices.Contracts.Mission.Organogram.Markers;
+using DomainServices.Contracts.Mission.Organogram.Mips;
+using DomainServices.Contracts.Mission.References.DocumentTypeReference;
+using DomainServices.Contracts.Mission.References.KeySegmentReference;
+using DomainServices.Contracts.Resources.Attachment;
+using DomainServices.Contracts.Resources.Delta.Mips;
+using DomainServices.Dto.Externals;
+using DomainServices.Dto.Messages.RequestHandling.Organogram.Specialized;
+using DomainServices.Dto.Mission.Communications;
+using DomainServices.Dto.Mission.ContactPeople;
+using DomainServices.Dto.Mission.Organogram.History.OrganogramHistory;
+using DomainServices.Dto.Mission.Organogram.Links.OrganogramAreaLinks;
+using DomainServices.Dto.Mission.Organogram.Markers.DamageAssessment.OrganogramCooperation;
+using DomainServices.Dto.Mission.Organogram.Mips;
+using DomainServices.Dto.Mission.Organogram.Specific;
+using DomainServices.Dto.Mission.References.DocumentTypeReference;
+using DomainServices.Dto.Resources.Attachment;
+using DomainServices.Dto.Resources.Resource.CommandX.UI.PropertyEditors;
+using DomainServices.Dto.Resources.Resource.Delta.Mips;
+using DomainServices.Exceptions.Organogram;
+using DomainServices.Helpers.Organogram;
+using DomainServices.Helpers.Notification;
+using DomainServices.Helpers.RabbitMq;
+using DomainServices.Interfaces.ATM;
+using DomainServices.Interfaces.Common;
+using DomainServices.Interfaces.DocumentArchive.CommandX;
+using DomainServices.Interfaces.Mission.CommandTransmission;
+using DomainServices.Interfaces.Mission.Communications;
+using DomainServices.Interfaces.Mission.Communications.Shared;
+using DomainServices.Interfaces.Mission.Organogram.History;
+using DomainServices.Interfaces.Mission.Organogram.Layer;
+using DomainServices.Interfaces.Mission.Organogram.Links;
+using DomainServices.Interfaces.Mission.Organogram.Rac;
+using DomainServices.Interfaces.Mission.Organogram.Specific;
+using DomainServices.Interfaces.Mission.References.KeySegmentReference;
+using DomainServices.Interfaces.Mission.Resource.Attachment;
+using DomainServices.Interfaces.Outputs;
+using DomainServices.Interfaces.OutputTemplates;
+using DomainServices.Interfaces.OutputTemplates.CommandX;
+using DomainServices.Interfaces.Resources;
+using DomainServices.Interfaces.Resources.Attachment;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Camera;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Device;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Drone;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.GPS;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Radio;
+using DomainServices.Interfaces.Resources.Resource.CommandX.DocumentsArchive;
+using DomainServices.Interfaces.Resources.Resource.CommandX.UI.PropertyEditors;
+using DomainServices.Queues.RabbitMQ.Services;
+using DomainServices.Queues.RabbitMQ.Services.Senders;
+using DomainServices.Queues.Responder;
+using DomainServices.Resources.Base;
+using DomainServices.Resources.Resource.SystemResources.CommandVehicles;
+using DomainServices.SemanticKernel.Constants;
+using DomainServices.SemanticKernel.Helpers;
+using DomainServices.SemanticKernel.KernelFactory;
+using DomainServices.Services.Attachment;
+using DomainServices.Services.MissionServices;
+using DomainServices.Services.MissionServices.CommandTransmission;
+using DomainServices.Services.MissionServices.Communications;
+using DomainServices.Services.MissionServices.Organogram.History;
+using DomainServices.Services.MissionServices.Organogram.Layers;
+using DomainServices.Services.MissionServices.Organogram.Links;
+using DomainServices.Services.MissionServices.Organogram.MarkerServices;
+using DomainServices.Services.MissionServices.Organogram.Mips;
+using DomainServices.Services.MissionServices.Organogram.Rac;
+using DomainServices.Services.MissionServices.Organogram.Specific;
+using DomainServices.Services.MissionServices.References;
+using DomainServices.Services.OutputTemplates.CommandX.Settings;
+using DomainServices.Services.PerformancePrice.Mission;
+using DomainServices.Services.Resources.Note;
+using DomainServices.SignalR.DataTransferObjects.Externals;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.ContactPeople;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.Shared.Chat;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.Shared.ChatMapping;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Mips.Shared;
+using DomainServices.SignalR.DataTransferObjects.Mission.References.DocumentTypeReference;
+using DomainServices.SignalR.DataTransferObjects.Resources.Attachment;
+using DomainServices.SignalR.DataTransferObjects.Resources.Resource.PropertyEditor;
+using DomainServices.SignalR.DataTransferObjects.Shared;
+using DomainServices.SignalR.Events.Mission.Communications.Messages;
+using DomainServices.SignalR.Events.Mission.Communications.Messages.MojOrganogram;
+using DomainServices.SignalR.Events.Mission.Organogram.History;
+using DomainServices.SignalR.Events.Mission.Organogram.HistoryOperationStatus;
+using DomainServices.SignalR.Events.Mission.Organogram.Mips;
+using DomainServices.SignalR.Events.Resources.Attachment;
+using DomainServices.SignalR.Notifications.Mission.Communications.Chat.ChatMapping;
+using DomainServices.SignalR.Notifications.Mission.Communications.Shared;
+using DomainServices.SignalR.Notifications.Mission.Communications.Shared.Chat;
+using DomainServices.SignalR.Notifications.Mission.Organogram.Markers.DamageAssessment;
+using DomainServices.SignalR.Notifications.Mission.References.DocumentTypeReference;
+using DomainServices.SignalR.Notifications.Resources.Attachment;
+using Framework.DataAccess.DataContext.Repositories;
+using Orleans;
+using DevExpress.XtraReports.UI;
+using Framework.Caching.DependencyAccessors;
+using Framework.Caching.DependencyAccessors.ByIds;
+using DomainServices.Contracts.Documentation.Outputs.OrganogramArea.Supervisor;
+using DomainServices.Contracts.Documentation.Outputs.UserCommunicationsPrint;
+using DomainServices.Contracts.Documentation.Outputs.UserCommunicationsPrint.SignificantEvents;
+using DomainServices.Contracts.Mission.Communications.ContactPeople;
+using DomainServices.Contracts.Mission.Organogram.OrganogramAreaStatus;
+using DomainServices.Contracts.Mission.Organogram.Specific.AddEdit;
+using DomainServices.Dto.Common;
+using DomainServices.Dto.Messages;
+using DomainServices.Dto.Messages.Message.CommandX.Communication.AssignedToMission;
+using DomainServices.Dto.Mission.Communications.Entity.AssignSector.OrganogramArea;
+using DomainServices.Dto.Mission.Communications.UserCommunications;
+using DomainServices.Dto.Mission.Organogram;
+using DomainServices.Dto.Mission.Organogram.Available;
+using DomainServices.Dto.Mission.Organogram.Layers.AddingData;
+using DomainServices.Dto.Mission.Organogram.Links.Management;
+using DomainServices.Dto.Mission.Organogram.Markers.Preview;
+using DomainServices.Dto.Mission.Organogram.OrganogramAreaStatus;
+using DomainServices.Dto.Mission.Organogram.Specific;
+using DomainServices.Exceptions.Mission.Organogram;
+using DomainServices.Exceptions.Organogram.Supervisor;
+using DomainServices.FileHandlers.Audits;
+using DomainServices.FileHandlers.Organograms;
+using DomainServices.FileHandlers.Supervisors;
+using DomainServices.Helpers.DocumentationHelpers;
+using DomainServices.ImportExport.Organogram;
+using DomainServices.Interfaces.Mission.Communications.Messages;
+using DomainServices.Interfaces.Mission.Communications.Shared.ChatMapping;
+using DomainServices.Interfaces.Mission.Formation.Components;
+using DomainServices.Interfaces.Mission.Organogram.Layer.Sync;
+using DomainServices.Interfaces.Mission.Organogram.Mips;
+using DomainServices.Interfaces.Mission.Resource.PropertyEditor;
+using DomainServices.Interfaces.Mission.Task.Constants;
+using DomainServices.Interfaces.OrganogramAreas.AssignedResources;
+using DomainServices.Interfaces.OrganogramAreas.Place;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Agents;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Gate;
+using DomainServices.Interfaces.Resources.BasicValueSubservices.Placement;
+using DomainServices.MessageProcessing.MessagePublisher;
+using DomainServices.Mission.Structures.RelatedEntities.KeySegments;
+using DomainServices.Mission.Structures.RelatedEntities.OrganogramAreas;
+using DomainServices.Mission.Structures.RelatedSectors;
+using DomainServices.Mission.Structures.Resources.Projects.Resources.Agents;
+using DomainServices.QueryFilter;
+using DomainServices.Queues.RabbitMQ;
+using DomainServices.Queues.RabbitMQ.Converters;
+using DomainServices.Queues.RabbitMQ.Services.Senders.Mission;
+using DomainServices.ResourcesConverting;
+using DomainServices.Services.MacroAssignments;
+using DomainServices.Services.Mission.Outputs;
+using DomainServices.Services.Organogram;
+using DomainServices.SignalR.DataTransferObjects.External.InternalResources;
+using DomainServices.SignalR.DataTransferObjects.External.Mounting;
+using DomainServices.SignalR.DataTransferObjects.External.Serialization.Script.Mounting;
+using DomainServices.SignalR.DataTransferObjects.External.ShiftChangeReport;
+using DomainServices.SignalR.DataTransferObjects.Mission.AvailableFunctions;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.MojOrganogram;
+using DomainServices.SignalR.DataTransferObjects.Mission.Communications.Shared.ChatMapping;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Attachment;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.HistoryOperationStatus;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.OrganogramAreaStatus;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.OrganogramMap.OrganogramList;
+using DomainServices.SignalR.DataTransferObjects.Mission.Organogram.Specific;
+using DomainServices.SignalR.DataTransferObjects.Mission.Tasks;
+using DomainServices.SignalR.DataTransferObjects.Resources.PropertyEditor;
+using DomainServices.SignalR.Events.Mission.Formation.Components;
+using DomainServices.SignalR.Events.Mission.Organogram.Layers;
+using DomainServices.SignalR.Events.Mission.Organogram.Links;
+using DomainServices.SignalR.Events.Mission.Organogram.Mips;
+using DomainServices.SignalR.Events.Mission.Organogram.Specific;
+using DomainServices.SignalR.Events.Mission.Tasks;
+using DomainServices.SignalR.Events.Resources.BasicValues.PropertyEditor;
+using DomainServices.SignalR.Notifications.External.InternalResources;
+using DomainServices.SignalR.Notifications.External.Mounting;
+using DomainServices.SignalR.Notifications.External.Serialization.Script.Mounting;
+using DomainServices.SignalR.Notifications.External.ShiftChangeReport;
+using DomainServices.SignalR.Notifications.Mission.Organogram.Specific;
+using DomainServices.SignalR.SubscriptionRegistrars;
+using DomainServices.SignalR.SubscriptionRegistrars.Common;
+using DomainServices.Statistics;
+using Framework.DataAccess.Sorting;
+using Framework.DataAccess.Sorting.OrderBy;
+using Framework.DataAccess.Sorting.ThenBy;
+using Microsoft.VisualBasic;
+using Action = System.Action;
+using Entity = Common.Attributes.Deserializing.Entity;
+using Formation = DomainSerializationDataContracts.StandardContracts.Mission.Formation;
+using LocationType = Common.Enums.EntityEnums.LocationType;
+using Reference = Common.Attributes.Deserializing.Reference;
+using Marker = Common.Attributes.Deserializing.Marker;
+using Map = Common.Attributes.Deserializing.Map;
+
+namespace DomainServices.Services.MissionServices.Organogram;
+
+internal partial class OrganogramStandardService : BaseOrganogramService<OrganogramArea>, IOrganogramStandardService
+{
+    /// <summary>
+    /// Counts the commander nodes at the level where the item would be added.
+    /// </summary>
+    private async Task<int> GetNodeCommanderCountAsync(AddEditOrganogramItemContract addEditOrganogramItemContract)
+    {
+        var query = organogramAreasRepository.GetAll();
+
+        // With no parent, every commander node in the mission is counted, whatever its parent. A
+        // mission with three top-level nodes and two nested ones gives 5.
+        if (addEditOrganogramItemContract.ParentId == null) // paretni layer
+        {
+            query = query.Where(q => q.MissionId == addEditOrganogramItemContract.MissionId && q.Type == OrganogramAreaTypeEnum.CommanderNode);
+            return await query.CountAsync();
+        }
+
+        // With a parent, only the direct commander children of that parent in the same mission are
+        // counted. Grandchildren are not included.
+        query = query.Where(q => q.ParentAreaId == addEditOrganogramItemContract.ParentId && q.MissionId == addEditOrganogramItemContract.MissionId && q.Type == OrganogramAreaTypeEnum.CommanderNode);
+
+        return await query.CountAsync();
+    }
+
+    public async Task<MergeSectorsResultContract> MergeSectors(MergeContract mergeContract, DateTime? dateModified = null)
+    { 
+        // Everything up to CommitAsync runs inside one transaction scope, so if any step before it
+        // throws, the method never reaches the commit and nothing is committed. The scope is
+        // disposed when the using block ends.
+        using (var transactionScope = dataContextProvider.CreateTransactionScope())
+        {
+            // One timestamp is used for every change in this merge: the modified date, the soft
+            // delete and the published event. A replayed merge that passes dateModified keeps the
+            // caller's time rather than the local clock. For example, passing 10:00 stamps all
+            // three with 10:00.
+            var curentTime = dateModified ?? DateTime.UtcNow;
+
+            // The structure change data is read before any entity is touched, so it describes the
+            // tree as it was before the merge. If this call moved below the updates, it would see
+            // the merged state instead.
+            var structureChangeMessageData = await structureChangeSubservice.GetStructureChangeMessageDataWhenMergeOrSubItem(mergeContract.SourceId, mergeContract.DestinationId, OrganogramStructureChangeModeEnum.MergeSectors, mergeContract.RoleId);
+
+            // The named navigations are loaded with the source because the merge reads them.
+            // Removing one would hand the merge helpers an unloaded collection.
+            var source = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.SourceId, "MissionResources", "Damages", "Childrens", "Markers");
+
+            // The destination is resolved within the source's mission. MissionId.Value throws if
+            // the source has no mission.
+            var destination = await CommandXGetChildById(source.MissionId.Value, mergeContract);
+
+            // Note details are completed before MergeInformation runs. Both run before
+            // DateModified is set, so the destination carries the merge time and not a time set by
+            // either helper.
+            CompleteNoteInformation(source, destination, curentTime);
+            MergeInformation(source, destination);
+            destination.DateModified = curentTime;
+
+            await organogramAreasRepository.UpdateAsync(destination);
+            // Messages are moved to the destination while the source still exists and before it is
+            // marked deleted. This keeps the reassignment working on live areas.
+            await communicationMessagesOrganogramAreaSubservice.ReassignMessageBetweenOrganogramAreas(source.Id, destination.Id);
+            await organogramAreaMarkerSubservice.DeleteMarkerAsync(source);
+            // The source is soft deleted by setting DeleteDate, not removed. Its row, and the
+            // history written below, stay in place.
+            source.DeleteDate = curentTime;
+
+            // The source and destination are saved together, so the soft delete and the last
+            // destination state go out in one call.
+            await organogramAreasRepository.UpdateRangeAsync(new List<OrganogramArea> { source, destination });
+
+            // History is written after both updates, so both entries record the merged state.
+            await organogramHistoryService.AddHistory(destination);
+            await organogramHistoryService.AddHistory(source);
+
+            // TryAdd keeps at most one pending request per mission. If a request for this mission
+            // is already queued, the existing one stays and this one is dropped.
+            if (destination?.MissionId != null)
+                availableMessageReceiversAndSendersRequestContainer.TryAdd(destination.MissionId.Value, new AvailableMessageReceiversAndSendersRequestDto(destination.MissionId.Value, destination.SiteId));
+
+            // The commit comes before the refresh notification and the sync event. This way
+            // clients and other sites only hear about a merge that has been stored. A failure in
+            // either call below happens after the commit, so it cannot undo the merge.
+            await transactionScope.CommitAsync();
+
+            await CreateRefreshNotification(destination?.MissionId);
+
+            // The source id and mission go out with the event, so other sites can apply the same
+            // merge. The source keeps its Id and MissionId after the soft delete.
+            await organogramSynchronizationSubservice.PublishMergeOrganogramAreaEvent(mergeContract, source.Id, source.MissionId.Value, curentTime, source.SiteId);
+
+            return new MergeSectorsResultContract { Success = true, StructureChangeMessageData = structureChangeMessageData };
+        }
+    }
+
+    public async Task<SortSectorsResultContract> SortSectors(SortContract sortContract, DateTime? dateModified = null)
+    {
+        using (var transactionScope = dataContextProvider.CreateTransactionScope())
+        {
+            var parentId = sortContract.ParentId;
+            var currentTime = dateModified ?? DateTime.UtcNow;
+
+            sortContract = await GetSortContractWithRequiredAreasAsync(parentId, sortContract);
+
+            // This stays a query and is not a list. Every FirstOrDefault on it below sends a new
+            // query, inside the transaction before the commit and outside it after.
+            var siblings = organogramAreasRepository.GetAll().Where(q => q.ParentAreaId == parentId);
+
+            // The projection reads only the listed columns and navigations. Any other property on
+            // these items keeps its default value.
+            var siblingsList = await siblings
+                .Select(q => new OrganogramArea
+                {
+                    Id = q.Id,
+                    Name = q.Name,
+                    Symbol = q.Symbol,
+                    ParentAreaId = q.ParentAreaId,
+                    MissionId = q.MissionId,
+                    Number = q.Number,
+                    AssignmentState = q.AssignmentState,
+                    Childrens = q.Childrens,
+                    Note = q.Note,
+                    Resources = q.Resources,
+                    Damages = q.Damages,
+                    Markers = q.Markers,
+                    MarkerLinks = q.MarkerLinks
+                })
+                .ToListAsync();
+            
+            // A filled UpperLayerAreas takes the async path. That path also gets the live query,
+            // not just the loaded list.
+            if (sortContract.UpperLayerAreas.Any())
+            {
+                await SetValuesAsync(parentId, sortContract, siblings, siblingsList);
+            }
+            else
+            {
+                SetValues(siblingsList, sortContract);
+            }
+
+            // All siblings are saved in one call after their Number and order values are set.
+            await organogramAreasRepository.UpdateRangeAsync(siblingsList);
+
+            foreach (var sibling in siblingsList)
+            {
+                // Each sibling gets its own history entry limited to Number and Order, the only
+                // fields a sort changes.
+                await historyService.AddHistory(sibling, new[] { NameCaptions.Number, NameCaptions.Order });
+            }
+
+            // Only the first sibling gets the full organogram history and the upsert history
+            // entry. When there are no siblings, null is passed.
+            await organogramHistoryService.AddHistory(siblingsList.FirstOrDefault());
+            History.Services.CommandXAddHistory.DbUpSertHistory(siblingsList.FirstOrDefault(), _authenticatedUserTokenProvider, dataContextProvider.DataContext);
+            if (siblings.FirstOrDefault()?.MissionId != null)
+                availableMessageReceiversAndSendersRequestContainer.TryAdd(siblings.FirstOrDefault().MissionId.Value, new AvailableMessageReceiversAndSendersRequestDto(siblings.FirstOrDefault().MissionId.Value, siblings.FirstOrDefault().SiteId));
+
+            await transactionScope.CommitAsync();
+
+            await CreateRefreshNotification(siblings.FirstOrDefault()?.MissionId);
+
+            // At the top level, Guid.Empty is sent as the site. Below the top level, the
+            // authenticated user's site is sent.
+            await organogramSynchronizationSubservice.PublishSortOrganogramAreasEvent(sortContract, parentId, siblings.FirstOrDefault().MissionId.Value, currentTime, parentId == null ? Guid.Empty : _authenticatedUserTokenProvider.GetAuthenticatedSiteId());
+
+            return new SortSectorsResultContract { Success = true, ParentId = parentId };
+        }
+    }
+
+    /// <summary>
+    /// Returns the contract unchanged when the caller already supplied upper layer areas. Otherwise
+    /// it fills them from the database.
+    /// </summary>
+    private async Task<SortContract> GetSortContractWithRequiredAreasAsync(Guid? parentId, SortContract sortContract)
+    {
+        if (sortContract.UpperLayerAreas.Any())
+            return sortContract;
+
+        if (parentId.HasValue)
+        {
+            // Childrens is loaded with the parent so its child list can be filtered without
+            // another query.
+            var parent = await organogramAreasRepository.GetAll($"{NameCaptions.Childrens}").FirstOrDefaultAsync(x => x.Id == parentId.Value);
+            // The pattern is false for a missing parent, a null child list or an empty one. In all
+            // three cases the contract is returned without areas.
+            if (parent is { Childrens.Count: > 0 })
+            {
+                // Only the child whose Id equals SourceId is added, so at most one area goes in.
+                sortContract.AddUpperLayerArea(parent.Childrens.Where(x => x.Id == sortContract.SourceId));
+            }
+        }
+        else
+        {
+            // With no parent, the ids come from the areas matched by SimpleContains over
+            // AreaIdsSelect with SourceId. No match adds an empty list.
+            var query = organogramAreasRepository.GetAll().Where(SimpleContains<OrganogramArea, Guid>(AreaIdsSelect(), sortContract.SourceId));
+            var sortedSectorIds = await query.Select(x => x.Id).ToListAsync();
+            sortContract.AddUpperLayerArea(sortedSectorIds);
+        }
+
+        return sortContract;
+    }
+}

@@ -1,0 +1,643 @@
+using Abstractions.Authorization;
+using AutoMapper;
+using Common;
+using Common.Enums.EntityEnums;
+using DevExpress.Data.Filtering;
+using DocumentArchive.Dtos;
+using DomainModel.Common.Entities.Abstractions;
+using DomainModel.Entitites;
+using DomainModel.Extensions;
+using DomainModel.Helpers;
+using DomainServices.Common.Extensions;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Mission.Organogram;
+using DomainServices.Interfaces.Administration.RadioChannels;
+using DomainServices.Interfaces.Damages;
+using DomainServices.Interfaces.Messages.Internal;
+using DomainServices.Interfaces.Mission.Organogram;
+using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Security.Licenses;
+using DomainServices.Notifications.Grpc;
+using DomainServices.SecurityServices.License.InternModel.Grpc;
+using DomainServices.SecurityServices.License.UserSessionContextAccessors;
+using DomainServices.Services.ErrorHandling;
+using DomainServices.Services.SecurityServices.License.OperationKeys.Abstractions;
+using DomainServices.Services.Utils;
+using Framework.DataAccess.DataContext.Repositories;
+using MediatR;
+using Microsoft.EntityFrameworkCore;
+using DomainServices.Dto.OrganogramAreas;
+using System;
+using System.Collections.Generic;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+using static DomainServices.Services.Extensions.ContractsExtension;
+using System.Linq;
+using System.Net;
+using DomainModel.FrontendContracts.Organigram;
+
+namespace DomainServices.Services.MissionServices.Organogram;
+
+internal partial class OrganogramStandardService : BaseOrganogramService<OrganogramArea>, IOrganogramStandardService, IOrganogramService<OrganogramArea>
+{
+    private IRepository<Damage> damagesRepository;
+    private IRepository<DepartmentStation> departmentStationsRepository;
+    private IMessageReassignSubservice messageReassignSubservice;
+    private IDamageMarkerSubservice damageMarkerSubservice;
+    private IRepository<Mission> missionsRepository;
+    private ILicenseManager licenseManager;
+    private Func<INotificationHandler<MissionNotification>> missionNotificationHandlerFactory;
+    private IMissionInformationService missionInformationService;
+    private IRepository<MissionResource> missionResourcesRepository;
+    private IRepository<Victim> victimsRepository;
+    private IRadioChannelService radioChannelService;
+
+    public async Task<GetOrganogramDataContract> GetData(Guid id)
+    {
+        var data = await GetDataByPredicate(x => x.Id == id).SingleOrDefaultAsync();
+        
+        return new GetOrganogramDataContract(data);
+    }
+
+    public async Task<GetOrganogramFormContract> GetForm(Guid? id, OrganogramAreaTypeEnum? organogramAreaType = null)
+    {
+        var newContract = new AddEditOrganogramItemContract();
+        var operationKeyEditingUnlocked = await operationKeyContextAccessor.IsRequested<OperationKeyEditingUnlocked>();
+        GetOrganogramFormContract contract;
+        if (id.HasValue)
+        {
+            var form = await GetForm(x => x.Id == id).SingleOrDefaultAsync();
+            contract = new GetOrganogramFormContract(form, operationKeyEditingUnlocked);
+        }
+        else if (organogramAreaType == OrganogramAreaTypeEnum.MissionNumber)
+        {
+            var missionNumberFromMissionAsOrganogramArea = await missionAsOrganogramService.GetMissionNumberFromMissionAsOrganogramAreaOrGenerate();
+
+            newContract = new AddEditOrganogramItemContract()
+            {
+                Name = missionNumberFromMissionAsOrganogramArea
+            };
+            contract = new GetOrganogramFormContract(newContract, operationKeyEditingUnlocked);
+        }
+        else
+        {
+            contract = new GetOrganogramFormContract(newContract, operationKeyEditingUnlocked);
+        }
+
+        // Unlocked editing shows all default fields; otherwise only the fields allowed for a
+        // mission organ.
+        var settingsToUse = operationKeyEditingUnlocked.IsValid ? OrganogramSetting.DefaultSettings : OrganogramSetting.OrganForMissionSettings;
+
+        // Each setting is listed twice: once as is and once as a contract carrying only its name.
+        contract.Settings = settingsToUse.ToList().Concat(settingsToUse.Select(setting => new FieldSettingsContract
+        {
+            Name = setting.Name
+        }).ToList());
+        // Counts all areas the repository returns, not only those of one mission.
+        contract.OrgansCount = await GetOrganogramAreasRepository().GetAll().CountAsync();
+
+        // Organogram stays null when the id was given but no area matched.
+        if (contract.Organogram != null)
+        {
+            contract.Organogram.ResourceLeader = GetResourceLeader();
+        }
+
+        return contract;
+    }
+
+    public async Task<AddOrganogramResultContract> Add(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateCreated = null)
+    {
+        var validationContract = await Validate(addEditOrganogramItemContract);
+
+        if (validationContract is not null)
+        {
+            return validationContract;
+        }
+        // An empty ResourceId skips this check; otherwise a mission resource may sit in only one
+        // area.
+        if (!Equals(Guid.Empty, addEditOrganogramItemContract.ResourceId) && await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).AnyAsync(x => x.ResourceId == addEditOrganogramItemContract.ResourceId))
+        {
+            return new AddOrganogramResultContract(Guid.Empty, false, new StructureChangeMessageDataContract(), "Die Einsatzressource ist bereits in einem anderen Führungskanal vorhanden.");
+        }
+
+        // The sorting index is computed before the entity is created so the new area lands at its
+        // intended position.
+        await CalculateSortingNumber(addEditOrganogramItemContract);
+        // IsDepartment is derived from the type and overrides whatever the caller sent.
+        addEditOrganogramItemContract.IsDepartment = addEditOrganogramItemContract.Type == (int)OrganogramAreaTypeEnum.MyDepartment;
+        return await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).AddNewItem(() => CreateOrganogramAreaEntity(addEditOrganogramItemContract, dateCreated: dateCreated), async (entity, _) =>
+        {
+            await organogramHistoryService.AddHistory(entity);
+            UpdateMissionDispatchAreaIfCurrent(entity, addEditOrganogramItemContract, true);
+            // Inside the add callback so the message carries the id and sorting index of the saved
+            // entity.
+            return new StructureChangeMessageDataContract(entity.ParentAreaId, entity.Id, entity.SortingIndex, addEditOrganogramItemContract.PreviousId, "CommandCreated", addEditOrganogramItemContract.MissionNumber);
+        });
+    }
+
+    private async Task<Guid?> CheckExistingMissionArea(Guid missionId)
+    {
+#pragma warning disable CA1304 // Specify CultureInfo.
+        // Returns null when the mission has no mission-as-area record.
+        return await missionsRepository.GetAll().Where(q => q.Id == missionId && q.MissionAsOrganogramArea != null).Select(q => q.MissionAsOrganogramArea!.MissionId).FirstOrDefaultAsync();
+#pragma warning restore CA1304 // Specify CultureInfo.
+    }
+
+    public Task<int> GetSortingIndexAsync(AddEditOrganogramItemContract addEditOrganogramItemContract)
+    {
+        return GetSortingIndex(addEditOrganogramItemContract);
+    }
+
+    public async Task<OperationResultContract> Edit(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateModified = null, bool isFontendLogic = true)
+    {
+        var validationResult = await Validate(addEditOrganogramItemContract);
+
+        if (validationResult is not null)
+        {
+            return validationResult;
+        }
+
+        var oldItem = await GetDataByPredicate(x => x.Id == addEditOrganogramItemContract.Id).SingleOrDefaultAsync();
+        var newData = await CalculateSortingNumberOnUpdate(oldItem, addEditOrganogramItemContract);
+        // A move counts as a change when the calculated sorting index differs from the one the
+        // caller sent, or, if none was sent, from the stored index. For example stored 3,
+        // calculated 5, nothing sent gives hasChanges true.
+        var hasChanges = newData.OriginalContractResult.HasValue
+            ? newData.CalculatedResult != newData.OriginalContractResult.Value
+            : newData.CalculatedResult != oldItem!.SortingIndex;
+
+        // The index handed to EditItemAsync prefers the caller's original value over the
+        // calculated one.
+        return newData.OriginalContractResult.HasValue
+            ? await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).EditItemAsync(newData.OriginalContractResult.Value, UpdateOrganogramAreaEntityAndHistoryAsync)
+            : await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).EditItemAsync(newData.CalculatedResult, UpdateOrganogramAreaEntityAndHistoryAsync);
+
+        // Local function run by EditItemAsync; it captures oldItem, newData and hasChanges from
+        // the enclosing method.
+        async Task<StructureChangeMessageDataContract> UpdateOrganogramAreaEntityAndHistoryAsync(OrganogramArea organogramAreaEntity, DateTime dateModified)
+        {
+            // A default DateTime from the repository is replaced by the current UTC time.
+            dateModified = dateModified == default ? DateTime.UtcNow : dateModified;
+            if (hasChanges)
+            {
+                organogramAreaEntity.ChangeOrder(newData.CalculatedResult, addEditOrganogramItemContract.ParentId);
+            }
+            // Responsibility is only moved when a mission id is set, the flag actually changes,
+            // and the mission's responsible area is not already another area than this one.
+            if (!(addEditOrganogramItemContract.MissionId == Guid.Empty || addEditOrganogramItemContract.MissionId == null)
+                && addEditOrganogramItemContract.IsMissionResponsibility != organogramAreaEntity.IsMissionResponsibility
+                && !(await CheckExistingMissionArea((Guid)addEditOrganogramItemContract.MissionId) is Guid checkExistingMissionArea
+                && checkExistingMissionArea != organogramAreaEntity.Id))
+            {
+                CheckChildMissionIsAlreadyResponsibleInMission(addEditOrganogramItemContract, organogramAreaEntity);
+                UpdateMissionRepsonsibleArea(organogramAreaEntity, addEditOrganogramItemContract.Id.GetValueOrDefault(Guid.Empty), dateModified);
+            }
+
+            await UpdateChildMissionDispatchAreaOnEdit(addEditOrganogramItemContract);
+
+            UpdateMissionDispatchAreaIfCurrent(organogramAreaEntity, addEditOrganogramItemContract, isFontendLogic);
+
+            // Contract values are copied onto the entity only after the dispatch and
+            // responsibility checks above, which compare against the entity's stored flags.
+            organogramAreaEntity = EditOrganogramAreaEntity(organogramAreaEntity, addEditOrganogramItemContract);
+
+            organogramAreaEntity.DateModified = dateModified;
+
+            await HandleSynchronizationOnAreaChangeAsync(organogramAreaEntity, dateModified);
+            // The responsibility and dispatch-area flags are compared with oldItem, loaded before
+            // editing, because the entity itself has already been overwritten.
+            HandleSynchronizationOnResponsibilityChange(organogramAreaEntity, dateModified, oldItem is not null && oldItem.IsMissionResponsibility != organogramAreaEntity.IsMissionResponsibility);
+            await HandleSynchronizationOnDispatchAreaChangeAsync(organogramAreaEntity, dateModified, oldItem is not null && oldItem.IsMissionDispatchArea != organogramAreaEntity.IsMissionDispatchArea);
+
+            // Synchronization, notification and history all see the fully edited entity with its
+            // new DateModified.
+            await organogramSynchronizationSubservice.PublishUpdateEvent(organogramAreaEntity, dateModified);
+            
+            await TrySetChangedOrganogramBehaviourAsync(organogramAreaEntity);
+
+            string missionExternalId = missionsRepository.GetMissionExternalId(organogramAreaEntity.MissionId);
+
+            await mediator.Publish(new OrganogramAreaUpdateNotification(organogramAreaEntity, missionExternalId));
+
+            await organogramHistoryService.AddHistory(organogramAreaEntity);
+
+            // Missing parent or previous ids are sent as Guid.Empty in the structure change
+            // message.
+            var parentId = addEditOrganogramItemContract.ParentId ?? Guid.Empty;
+            var previousId = addEditOrganogramItemContract.PreviousId ?? Guid.Empty;
+            var message = new StructureChangeMessageDataContract(parentId, organogramAreaEntity.Id, organogramAreaEntity.SortingIndex,
+                previousId, "CommandUpdated", addEditOrganogramItemContract.MissionNumber);
+
+            return message;
+        }
+    }
+
+    private async Task UpdateChildMissionDispatchAreaOnEdit(AddEditOrganogramItemContract addEditOrganogramItemContract)
+    {
+        if (addEditOrganogramItemContract.ChildMissionId is null)
+        {
+            return;
+        }
+        // ChildMissionId is used as an area id; an unknown id is ignored.
+        OrganogramArea? organogramArea = await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).GetByIdOrDefaultAsync(addEditOrganogramItemContract.ChildMissionId.Value);
+
+        if (organogramArea is null)
+        {
+            return;
+        }
+        organogramArea.IsMissionDispatchArea = addEditOrganogramItemContract.IsMissionDispatchArea;
+        await organogramAreasRepository.UpdateAsync(organogramArea);
+        // Records old and new parent so synchronization can follow the move of the child mission
+        // area.
+        VirtualSynchronizationPath.Add(addEditOrganogramItemContract.ChildMissionId.Value, (addEditOrganogramItemContract.OldParentId, addEditOrganogramItemContract.ParentId));
+    }
+
+    private async Task<AddOrganogramResultContract?> Validate(AddEditOrganogramItemContract contract)
+    {
+        // The duplicate check runs only when both name and abbreviation are filled, and
+        // mission-number areas are exempt from it.
+        if (!string.IsNullOrEmpty(contract.Abbreviation) && !string.IsNullOrEmpty(contract.Name)
+                && await IsNameOrAbbreviationDuplicated(contract.Id ?? Guid.Empty, contract.ParentId, contract.MissionId, contract.Name, contract.Abbreviation)
+                && contract.Type != (int)OrganogramAreaTypeEnum.MissionNumber)
+        {
+            return new AddOrganogramResultContract(Guid.Empty, false, new StructureChangeMessageDataContract(), $"{contract.Name} oder {contract.Abbreviation} ist in dieser Hierarchieebene bereits vergeben.");
+        }
+
+#pragma warning disable CA1307 // Specify StringComparison.
+        // External ids must be unique per mission; the area itself is excluded by id so editing
+        // keeps its own value.
+        if (!contract.ExternalId.IsNullOrEmpty() && organogramAreasRepository.Any(x => x.MissionId == contract.MissionId && x.ExternalId == contract.ExternalId && x.Id != contract.Id))
+        {
+            return new AddOrganogramResultContract(Guid.Empty, false, new StructureChangeMessageDataContract(), $"Externe Id \"{contract.ExternalId}\" muss innerhalb eines Einsatzes eindeutig sein.");
+        }
+#pragma warning restore CA1307 // Specify StringComparison.
+        return null;
+    }
+
+    public async Task<GetOrganogramAreasForMapContract> GetOrganogramsForMap(Guid missionId, string phrase)
+    {
+        return await GetOrganogramsForMap(missionId, phrase, null);
+    }
+
+    public async Task<OrganogramAreaMarkerDto?> GetOrganogramForMap(Guid missionId, Guid organogramAreaId)
+    {
+        // An empty phrase skips the text filter, so only the extra id predicate narrows the
+        // result.
+        var organogramAreaContractResult = await GetOrganogramsForMap(missionId, string.Empty, oa => oa.Id == organogramAreaId);
+        return organogramAreaContractResult.OrganogramAreas.FirstOrDefault();
+    }
+
+    private async Task<GetOrganogramAreasForMapContract> GetOrganogramsForMap(Guid missionId, string phrase, Expression<Func<OrganogramArea, bool>>? additionalPredicate)
+    {
+        // Only non-deleted areas of the mission that have a symbol can appear on the map.
+        Expression<Func<OrganogramArea, bool>> predicate = (oa =>
+            oa.DeleteDate == null && oa.MissionId == missionId &&
+            oa.SymbolId != null);
+
+        if (!phrase.IsNullOrEmpty())
+            predicate = predicate.And<OrganogramArea>(oa =>
+                oa.Name.ToLower().Contains(phrase.ToLower()) ||
+                oa.Abbreviation.ToLower().Contains(phrase.ToLower()));
+
+        if (additionalPredicate != null)
+        {
+            predicate = predicate.And<OrganogramArea>(additionalPredicate);
+        }
+
+        // The Symbol navigation is included because the marker DTO reads it.
+        var organograms = await organogramAreasRepository.GetMany(predicate, "Symbol").OrderBy(x => x.Name).Select(x => new OrganogramAreaMarkerDto(x)).ToListAsync();
+
+        return new GetOrganogramAreasForMapContract { OrganogramAreas = organograms };
+    }
+
+    public Task<OperationResultContract> Delete(Guid id, bool deleteChildMissionForMissionArea = false)
+    {
+        return ((DataContextRepository<OrganogramArea>)organogramAreasRepository).DeleteItem(id, async (organogramAreaEntity, dateDeleted) =>
+        {
+            var organogramService = GetOrganogramAreasRepository();
+
+            using var transaction = await organogramAreasRepository.BeginTransactionAsync();
+
+            // Children are written to history before they are deleted so their last state is kept.
+            var children = organogramService.GetMany(x => x.ParentAreaId == organogramAreaEntity.Id);
+            await AddChildrenToHistory(dateDeleted, children);
+            await DeleteChildren(children);
+
+            await RemoveAllAssignedMessagesFromAreaAndFromSubGroupsAndDamagesAsync(organogramAreaEntity);
+
+            await organogramHistoryService.AddHistoryWithDateDeleted(organogramAreaEntity);
+
+            missionResourceStatusRepository.DeleteResourceStatusesByAreaId(id);
+
+            await DeleteInformations(id);
+            await organogramSynchronizationSubservice.PublishDeleteEvent(organogramAreaEntity, dateDeleted);
+            await DeleteMissionDispatchAreaIfCurrent(organogramAreaEntity);
+
+            await fileService.DeleteFilesAsync<OrganogramArea>(organogramAreaEntity.Id);
+
+            var organogramArea = await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).GetSingleByIdAsync(id);
+
+            if (!organogramArea.IsMissionResponsibility)
+            {
+                var isMissionResponsible = await checkIsMissionResponsibleService.Check(new CheckIsMissionResponsibleForAreaContract(organogramArea.Id, organogramArea.MissionId.GetValueOrDefault()));
+
+                if (isMissionResponsible.IsMissionResponsible)
+                {
+                    // Runs after children, messages, history, resource statuses, informations and
+                    // files were already processed, but inside the transaction that is only
+                    // committed at the end, so an exception here leaves the delete uncommitted.
+                    throw new HttpException("Ein anderer Einsatzführer ist den Einsatz ausgerückt. Sie bitten diesen Einsatzbereich zu entsperren: ", HttpStatusCode.Locked);
+                }
+            }
+
+            var missionAsOrganogramArea = await missionAsOrganogramService.IsMissionAsOrganogramArea(organogramAreaEntity.Id);
+
+            // Deleting an area that stands for a mission always throws Locked; the message is null
+            // unless deleteChildMissionForMissionArea is set, in which case it carries the mission
+            // number followed by the token built from the mission id.
+            if (missionAsOrganogramArea != null)
+            {
+                HttpException httpException;
+
+                var  deleteToken = $"Alarmierung{organogramAreaEntity.MissionId}";
+
+                if (!deleteChildMissionForMissionArea)
+                {
+                    httpException = new HttpException(null, HttpStatusCode.Locked);
+                }
+                else
+                {
+                    httpException = new HttpException($"{missionAsOrganogramArea.MissionNumber}{deleteToken}", HttpStatusCode.Locked);
+                }
+              
+                throw httpException;
+            }
+
+            // Only reachable when the area is not a mission area, since that case threw above.
+            if (deleteChildMissionForMissionArea)
+            {
+                await missionAsOrganogramService.DeleteMissionAsOrganogramArea(id);
+            }
+
+            // The area is soft-deleted by setting DeleteDate; the row stays and map queries filter
+            // on DeleteDate == null.
+            organogramAreaEntity.DeleteDate = dateDeleted;
+
+            await organogramAreasRepository.UpdateAsync(organogramAreaEntity);
+
+            await transaction.CommitAsync();
+
+            // Index 0 is passed in the previous-id slot of the delete message.
+            return new StructureChangeMessageDataContract(organogramAreaEntity.ParentAreaId, organogramAreaEntity.Id,
+                organogramAreaEntity.SortingIndex, 0, "CommandDeleted", organogramAreaEntity?.Mission?.MissionNumber);
+        });
+    }
+
+    public async Task<MergeSectorsResultContract> Merge(MergeContract mergeContract, DateTime? dateModified = null)
+    {
+        bool isMissionRepsonsibilityChange = false;
+
+        var dateModifiedTime = dateModified ?? DateTime.UtcNow;
+        OrganogramArea data;
+        if (Equals(mergeContract.OrganogramForm.Id, Guid.Empty) || mergeContract.OrganogramForm.Id is null)
+        {
+            var tempContractAddOrgano = new AddEditOrganogramItemContract();
+            AddEditOrganogramItemContractExtension.FillObject(tempContractAddOrgano, mergeContract.OrganogramForm);
+
+            var result = await Add(tempContractAddOrgano, dateModifiedTime);
+            // After Add the id was empty, so the new area id from the result is used.
+            data = await organogramAreasRepository.GetSingleByIdAsync(Equals(mergeContract.OrganogramForm.Id, Guid.Empty) || mergeContract.OrganogramForm.Id is null ? result.AreaId : (Guid)mergeContract.OrganogramForm.Id);
+        }
+        else
+        {
+            data = await organogramAreasRepository.GetSingleByIdAsync((Guid)mergeContract.OrganogramForm.Id);
+            AddEditOrganogramItemContractExtension.FillObject(data, mergeContract.OrganogramForm);
+            data.Id = (Guid)mergeContract.OrganogramForm.Id;
+            data.DateModified = dateModifiedTime;
+        }
+
+        // Loaded after the add or fill above, so for an existing area this reads the state at that
+        // point, not the request.
+        var oldItem = await GetDataByPredicate(x => x.Id == mergeContract.OrganogramForm.Id).SingleOrDefaultAsync();
+
+        isMissionRepsonsibilityChange = oldItem?.IsMissionResponsibility != data.IsMissionResponsibility;
+        await organogramAreasRepository.UpdateAsync(data);
+
+        // When the merged area takes responsibility, the previously responsible area of the
+        // mission loses it. GetSingleAsync expects exactly one such area.
+        if (mergeContract.OrganogramForm.MissionId.HasValue  && mergeContract.OrganogramForm.IsMissionResponsibility)
+        {
+            var previousResponsibility = await organogramAreasRepository.GetSingleAsync(x => x.MissionId == mergeContract.OrganogramForm.MissionId && x.IsMissionResponsibility == true && x.DeleteDate == null);
+            previousResponsibility.IsMissionResponsibility = false;
+            await organogramAreasRepository.UpdateAsync(previousResponsibility);
+            VirtualSynchronizationPath.Add(previousResponsibility.Id, (previousResponsibility.ParentAreaId, previousResponsibility.ParentAreaId));
+        }
+
+        // Damages, markers, children and resources are loaded because merging moves them to the
+        // target.
+        var sourceEntity = await organogramAreasRepository.GetManyAsync(x => mergeContract.SourceGuids.Contains(x.Id), "Damages", "OrganogramAreaMarkerHistory", "Childrens", "MissionResources");
+
+        await organogramSynchronizationSubservice.PublishUpdateEvent(data, dateModifiedTime);
+
+        string missionExternalId = missionsRepository.GetMissionExternalId(data.MissionId);
+
+        // Radio channels of all sources are copied to the target before the sources are removed.
+        var radioChannelContractResult = await radioChannelService.Copy(new RadioChannelsCopyContract
+        {
+            FromGuid = sourceEntity.Select(_ => _.Id).ToList(),
+            ToGuid = data.Id,
+            DepartmentStationId = data.DepartmentStationId,
+            MissionId = data.MissionId,
+            SourceType = RadioChannelSourceTypeEnum.Organogram
+        });
+
+        var radioChannelToExpando = MapRadioChannels(radioChannelContractResult.RadioChannels);
+        await MergeSectorHierarchy(sourceEntity, data, dateModifiedTime);
+        await CopyRelationships(sourceEntity, data, dateModifiedTime, data.Id);
+
+        await MergeData(sourceEntity, data, dateModifiedTime);
+
+        await AddAndDeleteHistory(mergeContract, data);
+
+        using (var transaction = await organogramAreasRepository.BeginTransactionAsync())
+        {
+            if (sourceEntity.Count > 0)
+            {
+                // The last source id is left out of the permanent deletion of areas, children and
+                // history; all loaded sources are still removed by RemoveRange.
+                var lastIndx = mergeContract.SourceGuids.Count - 1;
+
+                var organogramIds = mergeContract.SourceGuids.Where((_, idx) => idx != lastIndx).ToArray();
+                await organogramHistoryService.DeleteOrganogramsAndChildrenForeverAsync(organogramIds);
+                await organogramHistoryService.DeleteHistoryForeverByIds(organogramIds);
+                RemoveRange(sourceEntity);
+                foreach (var oldEntity in sourceEntity)
+                {
+                    await organogramSynchronizationSubservice.PublishDeleteEvent(oldEntity, dateModifiedTime);
+                }
+                await organogramAreasRepository.UpdateAsync(data);
+            }
+
+            await transaction.CommitAsync();
+        }
+
+        // Channels are ordered by id for the sortable list.
+        Func<RadioChannelContract, dynamic> map = mapper.Map<RadioChannelContract, dynamic>;
+
+        var mapContractToDynamic = new MergeSectorsResultContract
+        {
+            OrganogramForm = data,
+            RadioChannels = radioChannelToExpando,
+            IsMissionResponsibilityChange = isMissionRepsonsibilityChange,
+            RadioChannelsSortable = radioChannelContractResult.RadioChannels.OrderBy(_ => _.Id).Select(map).ToList()
+        };
+        return mapContractToDynamic;
+    }
+
+    private void MergeProperties(OrganogramArea sourceEntity, OrganogramArea destinationEntity, DateTime dateModified)
+    {
+        using (dataContextProvider.CreateSharedDataContextScope())
+        {
+            foreach (var damage in sourceEntity.Damages)
+            {
+                damage.AreaId = destinationEntity.Id;
+            }
+
+            foreach (var missionResource in sourceEntity.MissionResources)
+            {
+                missionResource.OrganogramAreaId = destinationEntity.Id;
+            }
+
+            // Children of a source move to the target, to top level when the target is the own
+            // department, or to the target's grandparent when the target has a parent.
+            foreach (var child in sourceEntity.Childrens)
+            {
+                OrganogramArea? destinationParent = null;
+                if (destinationEntity.ParentAreaId.HasValue)
+                {
+                    // Looked up once per child though it only depends on the target.
+                    destinationParent = organogramAreasRepository.GetSingle(q => q.Id == destinationEntity.ParentAreaId);
+                }
+
+                if (destinationEntity.Type == OrganogramAreaTypeEnum.MyDepartment)
+                {
+                    child.ParentAreaId = null;
+                }
+                else
+                {
+                    child.ParentAreaId = destinationParent is null ? destinationEntity.Id : destinationParent.ParentAreaId;
+                }
+                child.DateModified = dateModified;
+            }
+
+            foreach (var organogramAreaMarkerHistory in sourceEntity.Markers)
+            {
+                organogramAreaMarkerHistory.OrganogramAreaId = destinationEntity.Id;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Staff counts add up: a target with 4 staff and a source with 3 ends with 7.
+    /// </summary>
+    internal static void MergeValues(OrganogramArea sourceEntity, OrganogramArea destinationEntity)
+    {
+        destinationEntity.ActualStaff += sourceEntity.ActualStaff;
+        destinationEntity.ActualResourceLeader += sourceEntity.ActualResourceLeader;
+        destinationEntity.ActualGroupLeader += sourceEntity.ActualGroupLeader;
+    }
+
+    public async Task<SearchOrganogramResultContract> SearchOrganogramAreas(SearchOrganogramInputContract searchOrganogramInputContract)
+    {
+        // With IsTree set the parent filter is bypassed and every area is searched.
+        var ids = await organogramAreasRepository.GetMany(a => a.ParentAreaId == searchOrganogramInputContract.ParentId || searchOrganogramInputContract.IsTree, "MissionResources", "MissionResources.Resource", "MissionResources.Resource.ResourceType", "Childrens")
+                .Where(organogramArea =>
+                organogramArea.Name.Contains(searchOrganogramInputContract.Query)
+                || organogramArea.Abbreviation.Contains(searchOrganogramInputContract.Query)
+                || organogramArea.Leader.Contains(searchOrganogramInputContract.Query)
+                || organogramArea.MissionResources.Select(b => b.Name).Any(b => b.Contains(searchOrganogramInputContract.Query))
+                ).Select(a => a.Id).ToListAsync();
+
+        return new SearchOrganogramResultContract { OrganogramAreasIds = ids };
+    }
+
+    public async Task<OperationResultContract> EditData(Guid organogramAreaId, EditOrganogramDataContract editOrganogramDataContract, DateTime? dateModified = null)
+    {
+        using (dataContextProvider.CreateSharedDataContextScope())
+        {
+
+            var modified = (dateModified == null) ? DateTime.UtcNow : (DateTime)dateModified;
+            var organogramArea = await organogramAreasRepository.GetSingleByIdAsync(organogramAreaId);
+            organogramArea.Description = editOrganogramDataContract.AreaDescription;
+            organogramArea.DateModified = modified;
+            await organogramAreasRepository.UpdateAsync(organogramArea);
+            await organogramHistoryService.AddHistory(organogramArea);
+            // MissionId is assumed set; a null value throws here.
+            await organogramSynchronizationSubservice.PublishUpdateDataEvent(editOrganogramDataContract, organogramAreaId, organogramArea.MissionId!.Value, modified, organogramArea.SiteId);
+            string missionExternalId = missionsRepository.GetMissionExternalId(organogramArea.MissionId);
+
+            await mediator.Publish(new OrganogramAreaDataChangeNotification(organogramArea, missionExternalId));
+            return new OperationResultContract();
+        }
+    }
+
+    public async Task<OperationResultContract> ShareMission(OrganogramShareMissionContract shareMissionContract)
+    {
+        using (dataContextProvider.CreateSharedDataContextScope())
+        {
+            var organogramArea = await organogramAreasRepository.GetSingleByIdAsync(shareMissionContract.OrganogramAreaId);
+
+            // Throws before sharing when department or mission is missing or the area belongs to
+            // the caller's own department.
+            await ValidateShare(organogramArea);
+
+            return await missionShareService.ShareToDepartment(new Contracts.Missions.MissionShare.MissionShareToDepartmentContract
+            {
+                OrganogramAreaId = shareMissionContract.OrganogramAreaId,
+                DepartmentStationId = organogramArea.DepartmentStationId!.Value,
+                MissionId = organogramArea.MissionId.GetValueOrDefault(),
+                ShareStatus = shareMissionContract.ShareStatus
+            });
+        }
+    }
+
+    private async Task ValidateShare(OrganogramArea organogramArea)
+    {
+        _ = organogramArea.DepartmentStationId ?? throw new InvalidOperationException("Cannot share by Organogram when DepartmentStation not set.");
+
+        _ = organogramArea.MissionId ?? throw new InvalidOperationException("Cannot share by Organogram when Mission not set.");
+
+        var session = await userSessionManager.GetCurrentUserSession();
+        // Sharing to the caller's own department is rejected.
+        if (organogramArea.DepartmentStationId == session.DepartmentStationId)
+        {
+            throw new InvalidOperationException("Cannot share for current user department.");
+        }
+    }
+
+    public async Task<SortSectorsResultContract> SortAsync(SortContract sortContract, DateTime? dateModified = null)
+    {
+        var dateModifiedTime = dateModified ?? DateTime.UtcNow;
+
+        // GetSorted reorders first; only the last sort contract's values are then applied to the
+        // returned area.
+        OrganogramArea origin = await GetSorted(sortContract, dateModifiedTime);
+
+        using (var transaction = await organogramAreasRepository.BeginTransactionAsync())
+        {
+            origin = EditOrganogramAreaEntity(origin, sortContract.OrganogramAreaSortContracts.Last());
+            await organogramAreasRepository.UpdateAsync(origin);
+
+            await organogramHistoryService.AddHistory(origin);
+
+            string missionExternalId = missionsRepository.GetMissionExternalId(origin.MissionId);
+
+            await mediator.Publish(new OrganogramAreaUpdateNotification(origin, missionExternalId));
+
+            await transaction.CommitAsync();
+        }
+
+        // The result is the last sort contract, the same one applied to the area.
+        return sortContract.OrganogramAreaSortContracts.Last();
+    }
+}

@@ -1,0 +1,281 @@
+using Common;
+using Common.Abstractions.Context;
+using Common.Attributes;
+using Common.Constants;
+using Common.Entitites.Charts;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using Common.Extensions;
+using Common.Helpers;
+
+using MiviZo.Infrastructure.Context;
+using MiviZo.Infrastructure.UserSession.Abstractions;
+using MiviZo.Infrastructure.UserSession.Interfaces;
+using MiviZo.Infrastructure.UserSession.Models;
+
+using Contracts;
+using Contracts.Import;
+using Contracts.Import.Resources;
+using Contracts.Missions;
+using Contracts.Pagination;
+
+using DomainModel;
+using DomainModel.Entitites;
+using DomainModel.Exceptions;
+using DomainModel.Query.Missions.Instances;
+
+using DomainServices.Caching;
+using DomainServices.Caching.Expire;
+using DomainServices.Contracts.CatalogItems;
+using DomainServices.Contracts.Devices;
+using DomainServices.Contracts.Import;
+using DomainServices.Contracts.InspectionOrders;
+using DomainServices.Contracts.Map;
+using DomainServices.Contracts.Missions;
+using DomainServices.Contracts.Organizations;
+using DomainServices.Contracts.SelfAssignments;
+using DomainServices.Contracts.Security;
+using DomainServices.Contracts.Tasks;
+using DomainServices.Contracts.Users;
+using DomainServices.Dto.Cad;
+using DomainServices.Dto.Core;
+using DomainServices.Dto.Internal;
+using DomainServices.Dto.InspectionOrders;
+using DomainServices.Dto.Mission.Calendar;
+using DomainServices.Dto.Mission.Contracts;
+using DomainServices.Dto.Mission.Form;
+using DomainServices.Dto.Mission.Resources;
+using DomainServices.Dto.StatusReports;
+using DomainServices.Helpers;
+using DomainServices.Interfaces;
+using DomainServices.Interfaces.Administration.Common;
+using DomainServices.Interfaces.Cad;
+using DomainServices.Interfaces.CallService;
+using DomainServices.Interfaces.Cameras;
+using DomainServices.Interfaces.InspectionOrders;
+using DomainServices.Interfaces.Map;
+using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Organization;
+using DomainServices.Interfaces.Outside.Carchi;
+using DomainServices.Interfaces.Outside.Commons;
+using DomainServices.Interfaces.SelfAssignment;
+using DomainServices.Interfaces.Slid;
+using DomainServices.Interfaces.Tasks;
+using DomainServices.Interfaces.Users;
+using DomainServices.Queries.Mission;
+using DomainServices.Services.CadServices;
+using DomainServices.Services.Missions.Expire;
+using DomainServices.Settings.Common.Interfaces;
+using DomainServices.Settings.Sites;
+
+using Licensing;
+using Licensing.Abstractions;
+using Licensing.Enums;
+
+using Microsoft.EntityFrameworkCore;
+
+using Newtonsoft.Json;
+
+using Polly;
+
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+
+#nullable disable
+#pragma warning disable CS1591
+
+namespace DomainServices.Services.Missions
+{
+    internal partial class MissionService : IMissionService,
+        IExportableEntityService<MissionFormImportInputContract>,
+        IImportableEntityService<MissionFormImportInputContract>,
+        IUniqueEntityService,
+        IAddableEntityService<MissionFormImportInputContract>,
+        IEditableEntityService<MissionFormImportInputContract>
+    {
+        [SecurityCheckDisabled]
+        public async Task<GetInformationAndMissionListContract> GetMissionPaginatedResults(GetMissionSearchContract missionSearchContract, bool isEls)
+        {
+            // The search contract is required. Its Filters are read below when isEls is true.
+            ArgumentNullException.ThrowIfNull(missionSearchContract, nameof(missionSearchContract));
+
+            GetInformationAndMissionListContract result;
+
+            ISecurityContext securityContext = _authenticatedUserInfo.Get();
+
+            // All queries below run in one shared data context scope, which ends before the result
+            // is returned.
+            using (_dataContextFactory.CreateSharedDataContextScope())
+            {
+                var isDepartmentsUsageEnabled = await _siteSettingsService.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
+
+                var departmentStationId = securityContext.DepartmentStationId;
+
+                var userSession = await _sessionService.FindUserSession(securityContext.UserId);
+
+                // These ids are the missions the user currently has open in the session.
+                var idsOfMissionsOpenedByUser = userSession.OpenedMissions.Select(x => x.MissionId).ToList();
+
+                // The third argument is passed as true. The query contract combines the search
+                // filters with the user's session.
+                var missionQueryContract = await _missionQueryLogic.Create(missionSearchContract, userSession, true);
+
+                var filteredQuery = await _missionLogicQueries.GetFilteredQuery(missionQueryContract, false);
+
+                if (isEls)
+                {
+                    var onlyMissionWithResources = missionSearchContract.Filters.OnlyMissionWithResources;
+
+                    var onlyMissionWithUnresources = missionSearchContract.Filters.OnlyMissionWithoutResources;
+
+                    // The two flags only narrow the results when exactly one is set. When both or
+                    // neither are set, every filtered mission is kept.
+                    if (onlyMissionWithResources && !onlyMissionWithUnresources)
+                    {
+                        // A resource counts as active while its DeleteDate is null. Soft-deleted
+                        // resources do not make a mission "with resources".
+                        filteredQuery = filteredQuery.Where(m =>
+                            m.MissionResources.Any(r => r.DeleteDate == null));
+                    }
+                    else if (onlyMissionWithUnresources && !onlyMissionWithResources)
+                    {
+                        // This keeps missions that have no resources at all as well as missions
+                        // whose resources are all soft-deleted.
+                        filteredQuery = filteredQuery.Where(m =>
+                            !m.MissionResources.Any(r => r.DeleteDate == null));
+                    }
+                }
+
+                var childMissionQuery = filteredQuery.Include(m => m.MainDepartmentStation);
+
+                var license = await _licensingProvider.GetLicense();
+
+                // The license is read once per call and captured in the projection as a constant.
+                var isCriticalIncidentActive = license.Features.CriticalIncidentSituation;
+
+                if (missionSearchContract.IsMultiMissionActive)
+                {
+                    // Top-level missions are always listed. A sub-mission is listed on its own
+                    // only when its parent is not in the filtered set, so it never disappears from
+                    // the results; sub-missions whose parent matches are left out here and are
+                    // reached through that parent.
+                    var parentMissionsQuery = filteredQuery.Where(q => q.ParentMissionId == null);
+
+                    var childMissions = filteredQuery.Where(q => q.ParentMissionId != null &&
+                                                                 !parentMissionsQuery.Select(p => p.Id).Contains(q.ParentMissionId.Value));
+
+                    // Union removes duplicates, although the two sets cannot overlap because one
+                    // needs ParentMissionId null and the other needs it set.
+                    var missionQuery = parentMissionsQuery.Union(childMissions);
+
+                    // Sorting is applied after the union so that parents and orphaned sub-missions
+                    // share one ordering.
+                    var listingQuery = _missionLogicQueries.GetSortedQuery(missionQuery, missionQueryContract);
+
+                    var missionStateEnumType = typeof(MissionStateEnum);
+
+                    // The whole listing query is re-run on a SQL deadlock, using the helper with
+                    // arguments 3 and 100. The lambda must build a fresh enumeration each time,
+                    // which ToListAsync inside it does.
+                    var missions = await PolicyBuilderHelper.GetAsyncRetryPolicyOnSqlDeadlock(3,100).ExecuteAsync(async () => await listingQuery
+                        .Select(m => new GetMissionListContract
+                        {
+                            Id = m.Id,
+                            MissionState = (MissionStateEnum)Enum.Parse(missionStateEnumType,
+                                m.MissionStates.FirstOrDefault(s => s.DeleteDate == null).Value),
+                            DateCreated = m.DateCreated,
+                            TabsOpen = m.MissionResources.Count(r => r.DeleteDate == null),
+                            VirtualResources = m.MissionVirtualResources.Count,
+                            OutsideContracts = m.MissionContracts.Count(r => r.DeleteDate == null),
+                            Location = new GeoJsonLocation
+                            {
+                                GeoJsonLocationCoordinates = m.GeoJsonLocation.GeoJsonLocationCoordinates
+                            },
+
+                            HasCritical = isCriticalIncidentActive && m.HasCritical,
+                        }
+                    ).ToListAsync());
+
+                    // The total counts the union, not the sorted listing query, so it is the
+                    // number of rows before any paging that GetSortedQuery may apply. This count
+                    // runs outside the deadlock retry policy.
+                    result = new GetInformationAndMissionListContract()
+                    {
+                        Missions = missions,
+                        TotalMissionsCount = await missionQuery.CountAsync()
+                    };
+                }
+                else
+                {
+                    // Without multi-mission mode, parents and sub-missions are listed side by side
+                    // with no grouping.
+                    var listingQuery = _missionLogicQueries.GetSortedQuery(filteredQuery, missionQueryContract);
+
+                    var missionStateEnumType = typeof(MissionStateEnum);
+                    //You need this wrapper so you can control the number of retries and what time to wait between here
+                    var missions = await PolicyBuilderHelper.GetAsyncRetryPolicyOnSqlDeadlock(3,100).ExecuteAsync(async () => await listingQuery
+                        .Select(m => new GetMissionListContract
+                        {
+                            Id = m.Id,
+                            MissionState = (MissionStateEnum)Enum.Parse(missionStateEnumType,
+                                m.MissionStates.FirstOrDefault(s => s.DeleteDate == null).Value),
+                            DateCreated = m.DateCreated,
+                            TabsOpen = m.MissionResources.Count(r => r.DeleteDate == null),
+                            VirtualResources = m.MissionVirtualResources.Count,
+                            OutsideContracts = m.MissionContracts.Count(r => r.DeleteDate == null),
+                            Location = new GeoJsonLocation
+                            {
+                                GeoJsonLocationCoordinates = m.GeoJsonLocation.GeoJsonLocationCoordinates
+                            },
+                            HasCritical = isCriticalIncidentActive && m.HasCritical,
+                        }
+                    ).ToListAsync());
+
+                    result = new GetInformationAndMissionListContract()
+                    {
+                        Missions = missions,
+
+                        TotalMissionsCount = await filteredQuery.CountAsync()
+                    };
+                }
+
+                // Auto-open is only chosen when at least one mission was returned. Otherwise
+                // MissionToAutoOpen keeps its default.
+                if (result.Missions.Any())
+                {
+                    result.MissionToAutoOpen = await GetMissionToAutoOpen(result.Missions);
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Returns state-change history entries, newest first, with each stored value parsed into
+        /// MissionStateEnum and its icon.
+        /// </summary>
+        public async Task<List<MissionStateHistoryContract>> GetMissionStateHistory(Guid id, int count)
+        {
+            // Only history rows for the State field are read, and at most two of them, ordered by
+            // DateModified descending.
+            var stateHistory = await _missionHistory
+                .GetMany(h => h.MissionField == MissionField.State)
+                .OrderByDescending(h => h.DateModified)
+                .Take(2)
+                .Select(m => new MissionStateHistoryContract
+                {
+                    MissionState = (MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value),
+                    StateIcon = EnumImageContract<MissionStateEnum>.Get((MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value)),
+                    User = m.User,
+                    Role = m.Role,
+                    DateModified = m.DateModified
+                })
+                .ToListAsync();
+
+            return stateHistory;
+        }
+    }
+}

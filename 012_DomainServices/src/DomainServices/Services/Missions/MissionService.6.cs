@@ -1,0 +1,490 @@
+using AutoMapper;
+using Contracts;
+using Contracts.Import;
+using Contracts.Missions;
+using DevExpress.XtraReports.UI;
+using Microsoft.EntityFrameworkCore;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using Contracts.Mission.ServiceMode;
+using Contracts.SmartSense;
+using DomainModel.ChangeEvents;
+using DomainModel.Common.Entities.Abstractions;
+using DomainModel.Entitites;
+using DomainServices.Common;
+using DomainServices.Contracts.Administration.MissionPriorities;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Missions;
+using DomainServices.Contracts.Synchronization.Events;
+using DomainServices.Contracts.Synchronization.Mission;
+using DomainServices.CustomEventHandlers.Arguments;
+using DomainServices.Dto.Administration.Messages.AlarmKeyword;
+using DomainServices.Dto.Mission;
+using DomainServices.Dto.Mission.Resources;
+using DomainServices.Dto.Printing;
+using DomainServices.Extensions;
+using DomainServices.Interfaces;
+using DomainServices.Interfaces.Common.Notification;
+using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Report.DocumentTypes;
+using DomainServices.Interfaces.SmartSense;
+using DomainServices.Interfaces.SynchronizationService.Creators.MissionTabs;
+using DomainServices.Interfaces.Synchronization.Creators;
+using Modules.SmartSenseRescueClient.Interfaces;
+using DomainServices.Interfaces.Synchronization.Converters;
+using DomainServices.Interfaces.Synchronization.MissionTabs;
+using DomainServices.Types.Mission;
+using Framework.Common.Extensions;
+using Framework.DataAccess.DataContext.Repositories;
+using Framework.Services.DomainServices.Custom;
+using Framework.Services.Licensing;
+using Libraries.CommandXLoopback.Dto;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Headers;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Contracts.AlarmKeyword;
+using Contracts.Common;
+using Contracts.Import;
+using Contracts.Map;
+using Contracts.Message;
+using Contracts.Missions;
+using Contracts.Printing;
+using Contracts.Synchronization.Mission;
+using Contracts.Synchronization.Mission.MissionTabItems.MissionTabState;
+using Contracts.Synchronization.Mission.MissionTabs;
+using Contracts.Synchronization.Response;
+using Contracts.SynchronizationService.Mission.MissionTabs;
+using Contracts.SynchronizationService.Response;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using Common.Helpers;
+using Common.Helpers.Helpers;
+using Common.Helpers.Helpers.Files;
+using Common.Helpers.Helpers.ProtocolArchive;
+using DomainModel.ChangeEvents;
+using DomainModel.Entitites;
+using DomainServices.AutoMapperProfiles;
+using DomainServices.CustomEventHandlers;
+using DomainServices.CustomEventHandlers.Arguments;
+using DomainServices.Dto.Common;
+using DomainServices.Dto.Common.ClientApi;
+using DomainServices.Dto.Common.FilesShareWcfService;
+using DomainServices.Dto.Common.MobileApi;
+using DomainServices.Dto.FileManager;
+using DomainServices.Dto.Mission;
+using DomainServices.Dto.Mission.Resources;
+using DomainServices.Dto.Telephony;
+using DomainServices.Dto.Telephony.Asterisk.SipEvents;
+using DomainServices.Extensions;
+using DomainServices.Interfaces;
+using DomainServices.Interfaces.Common.Notification;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Report.DocumentTypes;
+using DomainServices.Interfaces.Smarts;
+using DomainServices.Interfaces.Smarts.Smart;
+using DomainServices.Interfaces.SynchronizationService.Creators.MissionEvent;
+using DomainServices.Interfaces.Synchronization.Creators;
+using DomainServices.Interfaces.Synchronization.Creators.Resources;
+using DomainServices.Interfaces.Synchronization.MissionTabs;
+using DomainServices.MissionProcessHandlers.MissionDepartmentStation;
+using DomainServices.Types.Mission;
+using DomainServices.Types.Mission.MissionState;
+using Framework.Api.FileSharingService;
+using Framework.Common.Codings;
+using Framework.Common.Exceptions;
+using Framework.Common.Extensions.MapExtensions;
+using Framework.Common.Security;
+using Framework.Common.Security.Contracts;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.DataContext.Repositories;
+using Framework.Services;
+using Framework.Services.DomainServices.Custom;
+using Framework.Services.Licensing;
+using Framework.Services.MobileApi.V1.Helpers;
+using Framework.Services.Notifications.UrgentManager;
+using Libraries.CommandXLoopback.Dto;
+using Libraries.IntegratedSecondarySecurity;
+using Libraries.TxtProcessing;
+using Libraries.Xslt;
+using Libraries.Xslt.EnumHelpers;
+using Libraries.Xslt.Helpers;
+using Libraries.Xslt.Helpers.XmlParser;
+using Libraries.Xslt.UserFields;
+using Microsoft.AspNetCore.Http;
+using Microsoft.EntityFrameworkCore;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Newtonsoft.Json.Serialization;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Linq;
+using System.Net.Http.Headers;
+using System.Net.NetworkInformation;
+using System.Text.Encodings.Web;
+using System.Text.RegularExpressions;
+using System.Threading.Tasks;
+using Framework.DataAccess.DataContext;
+using Framework.Services.OrmMap;
+using Framework.Services.SchedulerHandlers;
+using DevExpress.Xpo.Logger.Transport;
+
+namespace DomainServices.Services.Missions
+{
+    internal partial class MissionService : IMissionService
+    {
+        public async Task<GetInformationAndResourcesContract> GetInformationAndResources(GetInformationAndResourcesFilterContract filter)
+        {
+            var mission = await _missionRepository.GetMany(q => q.Id == filter.MissionId, [
+                "MissionEquipment", 
+                "MissionEquipment.Equipment",
+                "MissionEquipment.MissionEquipmentResources",
+                "MissionEquipment.MissionEquipmentResources.MissionResource",
+                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource",
+                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment",
+                "ChildMissions",
+                "ChildMissions.MissionEquipment",
+                "ChildMissions.MissionEquipment.Equipment",
+                "ChildMissions.MissionEquipment.MissionEquipmentResources",
+                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource",
+                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource.Resource"
+            ]).AsNoTracking().FirstOrDefaultAsync();
+
+            // An unknown mission id yields an empty contract rather than null, so callers cannot
+            // tell "not found" apart except by its default values.
+            if (mission == null)
+                return new GetInformationAndResourcesContract();
+
+            var missionResourcesInformation = await GetRelatedResources(filter.MissionId, filter.IsMultiMission);
+            var missionEquipmentInformation = await GetRelatedEquipment(mission);
+
+            // The priority query is started here and awaited inside the initializer, so it is
+            // issued after both related-data lookups above have finished.
+            var missionPriorities = _missionPriorityRepository.GetAll().Select(p => new MissionPriorityContract(p)).ToListAsync();
+
+            var model = new GetInformationAndResourcesContract
+            {
+                Id = mission.Id,
+                AlarmDetail = mission.AlarmDetail,
+                Description = mission.Description,
+                ObjectName = mission.ObjectName,
+                ObjectId = mission.ObjectId,
+                Street = mission.Street,
+                PostCode = mission.PostCode,
+                StreetNumber = mission.StreetNumber,
+                City = mission.City,
+                District = mission.District?.Name,
+                AdditionalInformation = mission.AdditionalInformation,
+                RelatedResources = missionResourcesInformation,
+                RelatedEquipment = missionEquipmentInformation,
+                StartDate = mission.StartDate,
+                YearId = mission.YearId,
+                State = mission.MissionState,
+                Priority = mission.Priority,
+                PriorityId = mission.PriorityId,
+                MissionPriorities = await missionPriorities,
+                ReporterContactPerson = mission.ReporterContactPerson,
+                SituationReported = mission.SituationReported,
+                SituationObserved = mission.SituationObserved,
+                MapAddress = mission.MapAddress,
+                MapLatitude = mission.MapLatitude,
+                MapLongitude = mission.MapLongitude,
+                HasChildren = mission.ChildMissions.Any(),
+                FMSStatuses = Enum.GetValues(typeof(FMSResourceStatusEnum)).Cast<FMSResourceStatusEnum>().Select(a => new EnumImageContract<FMSResourceStatusEnum>(a)).ToList(),
+                ParentMissionId = mission.ParentMissionId,
+                ChildMissions = mission.ChildMissions,
+                DispatchNumber = mission.DispatchNumber
+            };
+
+            return model;
+        }
+
+        /// <summary>
+        /// Works on an already loaded mission, so MissionEquipment and ChildMissions with their
+        /// equipment must be included by the caller; a null mission yields an empty list.
+        /// </summary>
+        public async Task<List<MissionRelatedEquipmentDto>> GetRelatedEquipment(Mission mission)
+        {
+            var groupedResult = new List<MissionRelatedEquipmentDto>();
+            if (mission == null)
+                return groupedResult;
+            // Equipment of the mission itself is grouped first; the flag passed here says whether
+            // the mission has children, so top-level entries can be marked accordingly.
+            // Soft-deleted entries (DeleteDate set) are skipped.
+            GroupMissionEquipmentByEquipment(mission.MissionEquipment.Where(q => !q.DeleteDate.HasValue).ToList(), mission.ChildMissions.Any(), ref groupedResult);
+
+            // Child missions' equipment is then merged into the same list with the flag false;
+            // grouping runs after the parent pass so both share one result.
+            GroupMissionEquipmentByEquipment(mission.ChildMissions.SelectMany(q => q.MissionEquipment).Where(q => !q.DeleteDate.HasValue).ToList(), false, ref groupedResult);
+
+            return groupedResult;
+        }
+
+        public async Task<List<MissionRelatedEquipmentDto>> GetRelatedEquipment(Guid missionId)
+        {
+            // Only the mission's own equipment is included here, not ChildMissions, so the child
+            // pass in the overload above sees whatever ChildMissions holds after this query.
+            var mission = await _missionRepository.GetMany(q => q.Id == missionId, [
+                "MissionEquipment",
+                "MissionEquipment.Equipment",
+                "MissionEquipment.MissionEquipmentResources",
+                "MissionEquipment.MissionEquipmentResources.MissionResource",
+                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource",
+                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment"
+            ]).FirstOrDefaultAsync();
+
+            if (mission == null)
+                return new List<MissionRelatedEquipmentDto>();
+
+            return await GetRelatedEquipment(mission);
+        }
+
+        public async Task<AddOperationResultContract> AddMultipleFromEvent(AddMultipleMissionSynchronizationContract addMultipleMissionSynchronizationContract)
+        {
+            var missionInfo = await AddMultiple(addMultipleMissionSynchronizationContract.Contract, addMultipleMissionSynchronizationContract);
+            return new AddOperationResultContract(missionInfo.Id, true, "");
+        }
+
+        private async Task SendChangeRequestsToSimulationTemplate(IEnumerable<Mission> missions)
+        {
+            // The user's display name is resolved once and shared by both notification passes; it
+            // may be null, in which case a null name is forwarded.
+            var currentUserSession = await _userHelperService.GetCurrentUserSession();
+            var userName = (await _userService.GetNames([currentUserSession.UserId])).FirstOrDefault();
+
+
+            // Running simulations are forwarded to their templates before template-edit missions
+            // raise their notification.
+            await SendChangeRequestsToSimulationMission(missions, userName);
+            await SendChangeRequestsToSimulationTemplateMission(missions, userName);
+        }
+
+        private async Task SendChangeRequestsToSimulationMission(IEnumerable<Mission> missions, BaseEntityContract? userName)
+        {
+            // The Any check only avoids the loop when nothing matches; the loop filters by
+            // category again for each mission.
+            var hasSimulationMission = missions.Any(x => x.MissionCategory == MissionCategoryEnum.SimulationInProgress);
+            if (!hasSimulationMission)
+            {
+                return;
+            }
+
+            foreach (var mission in missions)
+            {
+                if (mission.MissionCategory == MissionCategoryEnum.SimulationInProgress)
+                {
+                    // Each running simulation mission sends its changes through both the map
+                    // service and the smart category service, one after the other.
+                    await _simulationTemplateMapService.SendChangeRequestsToTemplate(mission.Id, userName?.Name);
+                    await _smartMissionCategoryService.SendChangeRequestToTemplate(mission.Id, userName?.Name);
+                }
+            }
+        }
+
+        private async Task SendChangeRequestsToSimulationTemplateMission(IEnumerable<Mission> missions, BaseEntityContract? userName)
+        {
+            var hasSimulationMission = missions.Any(x => x.MissionCategory == MissionCategoryEnum.SimulationTemplateInProgress);
+            if (!hasSimulationMission)
+            {
+                return;
+            }
+
+            foreach (var mission in missions)
+            {
+                if (mission.MissionCategory == MissionCategoryEnum.SimulationTemplateInProgress)
+                {
+                    // One notification is sent per matching mission, all with the same
+                    // NewTemplateMissionCreated event and no mission id.
+                    await _simulationTemplateChangeClientNotifier.Notify(new SimulationChangeEvent { ActionType = ActionTypeEnum.NewTemplateMissionCreated });
+                }
+            }
+        }
+        public async Task<bool> CanEditMission(Guid missionId)
+        {
+            var userSession = await _userHelperService.GetCurrentUserSession();
+
+            // Only a station-bound session is checked; sessions with no DepartmentStationId fall
+            // through to true without loading the mission.
+            if (userSession.DepartmentStationId != null)
+            {
+                var mission = await _missionRepository.GetSingleByIdAsync(missionId, "MissionShareConfigurations");
+                // A user without a department station may always edit; with one, editing is
+                // allowed when the mission has no main station, the user's station is the main
+                // station, or a share configuration grants that station full access. A share entry
+                // without HasFullAccess does not count.
+                if (mission.MainDepartmentStationId == null
+                    || mission.MainDepartmentStationId == userSession.DepartmentStationId.Value
+                    || mission.MissionShareConfigurations.Any(o => o.DepartmentStationId == userSession.DepartmentStationId.Value && o.HasFullAccess))
+                {
+                    return true;
+                }
+                else
+                {
+                    return false;
+                }
+            }
+
+            return true;
+        }
+
+        #region Mission State history
+
+        public async Task<List<MissionStateHistoryContract>> GetMissionStateHistory(Guid id, int count)
+        {
+            var states = new List<MissionStateHistoryContract>();
+            var mission = await _missionRepository.
+                GetMany(x => x.Id == id).
+                Include(x => x.MissionStateHistory).
+                    ThenInclude(x => x.UpdatedByNavigation).
+                    ThenInclude(x => x!.Person).
+                FirstOrDefaultAsync();
+
+            if (mission == null)
+            {
+                return states;
+            }
+
+            // Each history entry is mapped, then ordered newest first by UpdateDate and cut to
+            // count entries; a count of zero returns an empty list.
+            states = (from h in mission.MissionStateHistory
+                      let missionStateHistory = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(mission.MissionState?.Type.ToString())
+                      let missionStateAction = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(h.State?.Type.ToString())
+                      let missionStateReason = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(h.StateChangeReason?.Type.ToString())
+                      select new MissionStateHistoryContract(h)
+                      {
+                          MissionId = mission.Id,
+                          CurrentState = mission.MissionState is not null ? missionStateHistory.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
+                          NewState = h.MissionState is not null ? missionStateReason.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
+                          UpdatedByFirstname = h.UpdatedByNavigation?.Person.FirstName ?? "",
+                          UpdatedByLastname = h.UpdatedByNavigation?.Person.LastName ?? "",
+                          ChangeReason = h.StateChangeReason is not null ? missionStateAction.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
+                      }).
+                      OrderByDescending(x => x.UpdateDate).
+                      Take(count).
+                      ToList();
+            states = Post(states);
+            return states;
+        }
+        #endregion
+
+        public async Task<IList<MissionFormImportInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
+        {
+            var dependenciesReferenceId = new Dictionary<Enums.ResolveTypeEnum, List<Guid>>();
+            // Progress is created and reset before loading so clients see the export start even
+            // while the query runs.
+            var progressId = await _progressHandlerService.CreateProgressAndPublishInfo(new CreateProgressForWorkerDto("missionExport"));
+            await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportProgress", reset: true));
+            
+            // With entityIds null every non-deleted mission is exported; a DeleteDate equal to the
+            // default value is treated as not deleted.
+            var missions = await _missionRepository.GetMany(x => (entityIds == null || entityIds.Contains(x.Id)) && (x.DeleteDate == null || x.DeleteDate == default))
+                .Include(x => x.Priority)
+                .Include(x => x.DepartmentStation)
+                .Include(x => x.MissionSmokeDiverDepartmentStation)
+                .Include(x => x.MissionCategoryRelation)
+                .Include(x => x.MissionState)
+                .Include(x => x.MissionType)
+                .Include(x => x.MissionDepartmentStation)
+                .Include(x => x.Documents)
+                .ThenInclude(x => x.DocumentTypeRelation).ToListAsync();
+
+            // Building each contract also fills dependenciesReferenceId with the ids of referenced
+            // records, which must be complete before dependencies are resolved below.
+            var contracts = await missions.SelectAsync(async m => await CreateMissionContract(m, dependenciesReferenceId));
+            await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportLoadComplete"));
+            
+            // Referenced ids collected during contract creation are resolved to readable names,
+            // reporting progress under the same progress id.
+            await MissionEventDependencyHelper.PrepareDependencies(dependenciesReferenceId, this.GetDictionary, async (p) => { await _progressHandlerService.UpdateProgressAndPublishInfo(p); }, progressId);
+
+
+            // The final update resets and marks the progress complete before the contracts are
+            // returned.
+            await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportComplete", reset: true, isCompleted: true));
+          
+            return contracts;
+        }
+
+        private Dictionary<Guid, string> GetDictionary(KeyValuePair<Enums.ResolveTypeEnum, List<Guid>> dependenciesReferenceId)
+        {
+            // Each resolve type maps ids to a readable value of its entity; missions use their own
+            // id as text, personnel use the last name and resource types their Type. Unknown
+            // resolve types yield an empty dictionary.
+            var method = dependenciesReferenceId.Key switch
+            {
+                Enums.ResolveTypeEnum.MissionResolveType => GetDictionaryFromRepository(_missionRepository, r => r.Id.ToString(), r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.MissionPriorityResolveType => GetDictionaryFromRepository(_missionPriorityRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.RoleResolveType => GetDictionaryFromRepository(_roleRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.UserResolveType => GetDictionaryFromRepository(_userRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.DepartmentStationResolveType => GetDictionaryFromRepository(_departmentStationRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.RadioChannelResolveType => GetDictionaryFromRepository(_radioChannelRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.LandmarkObjectResolveType => GetDictionaryFromRepository(_landmarkObjectRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.VictimTriageLocationResolveType => GetDictionaryFromRepository(_victimTriageLocationRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.ResourceTypeResolveType => GetDictionaryFromRepository(_resourceTypeRepository, r => r.Type, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.AlarmKeywordResolveType => GetDictionaryFromRepository(_alarmKeywordRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.SymbolResolveType => GetDictionaryFromRepository(_symbolRepository, r => r.SymbolName, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.ResourceGroupTemplateResolveType => GetDictionaryFromRepository(_resourceGroupTemplateRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.PersonnelResolveType => GetDictionaryFromRepository(_personnelRepository, r => r.LastName, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.DistrictResolveType => GetDictionaryFromRepository(_districtRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.SpecialEquipmentResolveType => GetDictionaryFromRepository(_specialEquipmentRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                _ => new Dictionary<Guid, string>()
+            };
+            return method;
+        }
+
+        private Dictionary<Guid, string> GetDictionaryFromRepository<T>(IRepository<T> repository, Func<T, string> nameSelector, Func<T, Guid> idSelector, List<Guid> ids) where T : Entity
+        {
+            // Ids not found in the repository are simply absent from the result; the selectors are
+            // compiled delegates, so the projection runs after the filtered rows are loaded.
+            return repository.GetMany(r => ids.Contains(r.Id))
+                .Select(r => new KeyValuePair<Guid, string>(idSelector(r), nameSelector(r)))
+                .ToDictionary(kvp => kvp.Key, kvp => kvp.Value);
+        }
+
+        private object ConvertToSpecifiedType(JObject obj, string targetType)
+        {
+            // Strips the Version, Culture and PublicKeyToken parts of an assembly-qualified name
+            // so Type.GetType can resolve it against whatever assembly version is loaded. If the
+            // cleaned name still cannot be resolved, an InvalidOperationException naming the
+            // original type string is thrown.
+            var cleanedType = Regex.Replace(targetType, ", Version=[^,\\]]+, Culture=[^,\\]]+, PublicKeyToken=[^,\\]]+", "");
+            // ToObject is looked up with an empty parameter list to pick the parameterless generic
+            // overload, which is then closed over the runtime type because the target type is only
+            // known as a string.
+            var methodInfo = typeof(JObject).GetMethod("ToObject", new Type[0]);
+            var genericMethod = methodInfo.MakeGenericMethod(Type.GetType(cleanedType) ?? throw new InvalidOperationException("Can Not Convert Object to:" + targetType));
+            return genericMethod.Invoke(obj, null);
+        }
+
+        private async Task<List<BaseMissionSynchronizationEvent>> GetMissionEvents(Mission mission, Dictionary<Enums.ResolveTypeEnum, List<Guid>> dependenciesReference)
+        {
+            var items = new List<BaseMissionSynchronizationEvent>();
+            // Creators run in ascending Order, so events appear in that order in the result.
+            var orderedCreators = _synchronizationMissionEventCreators.OrderBy(a => a.Order);
+            foreach (var creator in orderedCreators)
+            {
+                // Events are created in export mode for every category except simulation
+                // templates.
+                bool forExport = mission.MissionCategory != MissionCategoryEnum.SimulationTemplate;
+                var events = await creator.CreateEvents(mission.Id, forExport: forExport);
+
+                foreach (var s in events)
+                {
+                    // Dependencies are collected from each event before values are removed for
+                    // export, so ids cleared by the removal are still recorded.
+                    GetEventDependencies(s, dependenciesReference);
+                    RemoveValuesBeforeExport(s);
+                }
+                     items.AddRange(events);
+            }
+            return items;
+        }
+    }
+}

@@ -1,0 +1,371 @@
+using System.Security.Cryptography;
+using Common.Security;
+using Ess.Base.Extensions.DateTime;
+using Microsoft.AspNetCore.Http;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using DomainServices.Synchronization.Common;
+using Entitites;
+using Security.Abstractions.Contexts;
+using Security.Abstractions.Enumerations.SystemPermission;
+using Security.Contracts;
+using Security.Contracts.Roles;
+using MiviZo.Infrastructure.UserSession.Internal;
+using MiviZo.Infrastructure.UserSession.Models;
+using BraneMex.Agents.EXTRA.Contract;
+using BraneMex.Agents.EXTRA.Enum;
+using BraneMex.Enums;
+using MiviZo.AgentsApi.Contracts;
+using MiviZo.Infrastructure.UserSession.Contracts;
+using Common.Enums;
+using Common.Enums.CacheEnum;
+using Common.Enums.EntityEnums;
+using Common.Enums.JsonConverter;
+using Common.Enums.PaginationEnums;
+using Common.Enumerations.Hubs;
+using Common.Extensions;
+using Common.FirebaseConfig;
+using Contracts.Import;
+using DomainModel;
+using DomainModel.Common;
+using DomainModel.Common.Entities.ABPReferences;
+using DomainModel.DbContext;
+using DomainModel.Entitites;
+using DomainModel.Security;
+using DomainServices.Administration.Common;
+using DomainServices.Administration.Organograms;
+using DomainServices.Administration.Personnels.Internals;
+using DomainServices.Contracts.Administration.MissionPriorities;
+using DomainServices.Contracts.Administration.Organogram;
+using DomainServices.Contracts.Administration.RadioChannels;
+using DomainServices.Contracts.Administration.RadioChannels.Add;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Contracts.Missions;
+using DomainServices.Contracts.MissionWorkflow;
+using DomainServices.Contracts.MissionWorkflow.Synchronization;
+using DomainServices.Contracts.Synchronization.Common;
+using DomainServices.Contracts.Synchronization.CreateEvents;
+using DomainServices.Contracts.Synchronization.Events;
+using DomainServices.Dto;
+using DomainServices.Dto.Mission.Resources;
+using DomainServices.Dto.Missions;
+using DomainServices.Dto.SystemMessages;
+using DomainServices.Hubs.Notifications.Interfaces;
+using DomainServices.Hubs.SmartSenseJson.InternalContracts;
+using DomainServices.Interfaces.Administration.Common;
+using DomainServices.Interfaces.Administration.Organogram;
+using DomainServices.Interfaces.Administration.RadioChannels;
+using DomainServices.Interfaces.Administration.RadioChannels.Generator;
+using DomainServices.Interfaces.Administration.RadioChannels.Resources;
+using DomainServices.Interfaces.Administration.Resources;
+using DomainServices.Interfaces.AutoReport;
+using DomainServices.Interfaces.AutoReport.BraneMex;
+using DomainServices.Interfaces.CommandCenter;
+using DomainServices.Interfaces.ExternalApi;
+using DomainServices.Interfaces.ExternalLocationProvider;
+using DomainServices.Interfaces.Identity;
+using DomainServices.Interfaces.Notifications;
+using DomainServices.Interfaces.Notifications.Common;
+using DomainServices.Interfaces.Notifications.Mission;
+using DomainServices.Interfaces.Notifications.ResourceCapacity;
+using DomainServices.Interfaces.Notifications.ResourceTimeChange;
+using DomainServices.Interfaces.Notifications.Situation;
+using DomainServices.Interfaces.Routes;
+using DomainServices.Interfaces.Setting;
+using DomainServices.Interfaces.Synchronization.Common;
+using DomainServices.Interfaces.Synchronization.Creators;
+using DomainServices.Interfaces.Synchronization.Events;
+using DomainServices.Interfaces.Synchronization.Internal;
+using DomainServices.Interfaces.Synchronization.Internal.Events;
+using DomainServices.Mappers.Profile;
+using DomainServices.NotificationSender.Common;
+using DomainServices.RestApi.Contracts.Missions;
+using DomainServices.Security.Sessions;
+using DomainServices.Services;
+using DomainServices.Services.Missions;
+using DomainServices.Services.Setting.Internal;
+using DomainServices.SignalR.Singleton;
+using DomainServices.Synchronization.Common.Encoding;
+using DomainModel.Common.Entities.NHP;
+using DomainModel.Common.Entities.BH;
+using DomainModel.Common.Entities.ED;
+using DomainModel.Common.Entities.BNMO;
+using DomainModel.Entitites.BilenLocations;
+using DomainModel.Common.Entities.Abstractions;
+using DomainModel.Common.Entities.Authentication;
+using DomainModel.Common.Entities.Authorization;
+using DomainModel.Entitites.BilenLocations.Extension;
+using DomainServices.Contracts.Common.AppSetting;
+using Enums;
+using Exceptions;
+using Interfaces.CommonServices;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+using Newtonsoft.Json.Linq;
+using FirebaseAdmin.Messaging;
+using BraneMex.SmartSenseRescueClient.Entities;
+using BraneMex.SmartSenseRescueClient.Entities.Tasking;
+using DomainServices.Contracts.MissionDiscussion;
+using MediatR;
+using DomainModel.Common.Entities;
+using DomainModel.Entitites.Authentication;
+using Common.Attributes;
+using DomainServices.Contracts.Synchronization.TriggerEvents;
+using BaseMissionUpdateResourceStatusEvent = DomainServices.Contracts.Synchronization.Events.BaseMissionUpdateResourceStatusEvent;
+using DomainServices.Contracts.Security;
+using MiviZo.Infrastructure.UserSession.Abstractions;
+using DomainServices.Contracts.Synchronization;
+using Common.Abstractions;
+using DomainServices.Extensions;
+using DomainServices.Contracts.Setting.AppSetting;
+using Common.Enumerations.AppUserSettings;
+using RouteDrawerSimulatorCreateIn = DomainServices.Interfaces.Synchronization.Creators.RouteDrawerSimulatorCreateIn;
+using DomainServices.Synchronization;
+using DomainServices.Contracts.Notifications;
+using DomainServices.Contracts.Workflow;
+using DomainServices.Interfaces.Synchronization.Internal;
+using DomainServices.Contracts.Synchronization.CommonOperationResult;
+using DomainServices.Services.Common;
+using DomainServices.Contracts.Notifications.Common;
+using Common.Interfaces.ReportUtilities;
+using DomainServices.Interfaces.Missions;
+using DomainServices.Synchronization.Missions;
+using Microsoft.Extensions.Localization;
+using SRETypes = BraneMex.SmartSenseRescueClient.Entities;
+using MissionMarkerType = DomainServices.Contracts.Synchronization.Common.MissionMarkerType;
+
+namespace DomainServices.Services.Missions;
+
+internal partial class MissionService : IMissionService, IExportableEntityService<global::Contracts.Import.MissionFormImportInputContract>,
+    IImportableEntityService<MissionFormImportInputContract>, IUniqueEntityService, IAddableEntityService<MissionFormImportInputContract>,
+    IEditableEntityService<MissionFormImportInputContract>
+{
+    /// <summary>
+    /// Strips values from the event contract before export, using the same unwrap-and-rebuild path
+    /// that import uses.
+    /// </summary>
+    private void RemoveValuesBeforeExport(BaseMissionSynchronizationEvent missionEvent)
+    {
+        var contract = this.ConvertToSpecifiedType(missionEvent.Contract as JObject, missionEvent.ContractType);
+
+        var objectType = contract.GetType();
+        if (objectType.IsGenericType && objectType.GetGenericTypeDefinition() == typeof(BaseSynchronizationCreateContract<>))
+        {
+            var contractProp = objectType.GetProperty("Contract");
+            if (contractProp != null)
+            {
+                var value2 = contractProp.GetValue(contract);
+                if (value2 is IRemovePropertyValueContract removeValueContract)
+                {
+                    // Values are removed from the inner contract before the wrapper is rebuilt
+                    // around it, so the new wrapper carries the stripped instance.
+                    renameDependency.Remove(removeValueContract);
+
+                    var ctor = objectType.GetConstructor(new[] { contractProp.PropertyType, typeof(DateTime) });
+
+                    // ctor is not checked for null on this path. A create contract without a
+                    // (contract, DateTime) constructor throws NullReferenceException here.
+                    var instance = ctor.Invoke(new[] { value2, missionEvent.PublishDate });
+                    missionEvent.Contract = instance;
+                }
+            }
+        }
+        else
+        {
+            if (contract is IRemovePropertyValueContract handleNoneExistsDependencyContract2)
+            {
+                renameDependency.Remove(handleNoneExistsDependencyContract2);
+            }
+
+            // Even when nothing is stripped, the event ends up holding the typed contract and no
+            // longer the JObject.
+            missionEvent.Contract = contract;
+        }
+    }
+
+    /// <summary>
+    /// Collects the ids this event refers to into dependenciesReference, grouped by resolve type,
+    /// so they can be shipped along with the export.
+    /// </summary>
+    private void GetEventDependencies(BaseMissionSynchronizationEvent missionEvent, Dictionary<ResolveTypeEnum, List<Guid>> dependenciesReference)
+    {
+        var contract = this.ConvertToSpecifiedType(missionEvent.Contract as JObject, missionEvent.ContractType);
+        resolveNoneExists.FillDependencies(contract, dependenciesReference);
+    }
+
+    public async Task<IList<UniqueValueContract>> GetUniqueValues()
+    {
+        // Distinct is applied to the (Id, Name) projection. Because Id is unique per mission,
+        // missions that share a name still each appear once.
+        var missions = await missionRepository.GetItems().Select(x => new UniqueValueContract()
+        {
+            Id = x.Id, ValueString = x.Name
+        }).Distinct().ToListAsync();
+
+        return new List<UniqueValueContract>(missions);
+    }
+
+    public async Task<AddOperationResultContract> Add(global::Contracts.Import.MissionFormImportInputContract addContract, SynchronizedEntityCreationParams syncedEntityParams = null)
+    {
+        try
+        {
+            // Events are replayed one at a time, in the order they were recorded. Later events may
+            // depend on entities that earlier ones created.
+            foreach (BaseMissionSynchronizationEvent missionSynchEvent in addContract.MissionEvents)
+            {
+                await this.ResolveEvent(missionSynchEvent, addContract.DependenciesReference);
+            }
+
+            // addContract.Id must have a value, both here and in the catch block. A null Id throws
+            // InvalidOperationException.
+            return new AddOperationResultContract(addContract.Id.Value, true, "");
+        }
+        catch (Exception e)
+        {
+            throw new MissionImportException(addContract.Id.Value, addContract.GlobaYearId, e);
+        }
+    }
+
+    /// <summary>
+    /// Resolves the references in one recorded event that do not exist locally, then replays the
+    /// event. dependenciesReference maps each resolve type to id/name pairs taken from the import
+    /// input.
+    /// </summary>
+    private async Task ResolveEvent(BaseSynchronizationEvent syncEvent, Dictionary<ResolveTypeEnum, Dictionary<Guid, string>> dependenciesReference)
+    {
+        var session = await sessionManager.GetCurrentUserSession();
+
+        // Each event gets its own DI scope, so the resolver, the security context and the claims
+        // provider are not shared between events. Impersonation set for one event cannot leak into
+        // the next.
+        using (var scope = scopeFactory.CreateScope())
+        {
+            var eventResolver = scope.ServiceProvider.GetRequiredService<IEventResolver>();
+            var securityContext = scope.ServiceProvider.GetRequiredService<ISecurityContextProvider>();
+            var synchronizationSiteClaimsProvider = scope.ServiceProvider.GetRequiredService<ISynchronizationSiteClaimsProvider>();
+            // The claims are looked up with the importing user's SiteId. The session is read
+            // before the scope opens, so it still belongs to the caller and not to the
+            // impersonated identity.
+            var climes = await synchronizationSiteClaimsProvider.GetClaimsForEvent(syncEvent, session.SiteId);
+            climes.DepartmentStationId = syncEvent.CurrentSession?.DepartmentStationId;
+            // The recorded session is cleared only after its DepartmentStationId has been copied
+            // into the claims. Reversing these two lines would always leave that claim null.
+            syncEvent.CurrentSession = null;
+
+            // Runs the rest of the import under the claims worked out for the event's original
+            // site, so reference resolution and the replay see that site's identity and not the
+            // importing user's. Disposing the handle at the end of the block ends the
+            // impersonation.
+            using (securityContext.Impersonate(climes))
+            {
+                var contract = this.ConvertToSpecifiedType(syncEvent.Contract as JObject, syncEvent.ContractType);
+                var objectType = contract.GetType();
+                if (objectType.IsGenericType && objectType.GetGenericTypeDefinition() == typeof(BaseSynchronizationCreateContract<>))
+                {
+                    var contractProp = objectType.GetProperty("Contract");
+                    if (contractProp != null)
+                    {
+                        // Only the wrapped inner contract gets its references resolved. If the
+                        // wrapper has no "Contract" property, or the inner value does not take
+                        // part in resolution, syncEvent.Contract keeps its raw JObject.
+                        var value2 = contractProp.GetValue(contract);
+                        if (value2 is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract2)
+                        {
+                            resolveNoneExists.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
+
+                            // A create contract is rebuilt through its (inner contract, DateTime)
+                            // constructor, and the event's PublishDate is passed in as that date.
+                            // If no such constructor exists the import fails here with a clear
+                            // message, not later with a null reference.
+                            var ctor = objectType.GetConstructor(new[] { contractProp.PropertyType, typeof(DateTime) })
+                                      ?? throw new InvalidOperationException(
+                                             $"No public ctor on {objectType.FullName} with ({contractProp.PropertyType.FullName}, DateTime).");
+
+                            var instance = ctor.Invoke(new[] { value2, syncEvent.PublishDate });
+
+                            syncEvent.Contract = instance;
+                        }
+                    }
+                }
+                else
+                {
+                    // A contract that is not a create wrapper is always written back in its typed
+                    // form, whether or not it needed resolving.
+                    if (contract is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract2)
+                    {
+                        resolveNoneExists.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
+                    }
+
+                    syncEvent.Contract = contract;
+                }
+
+                // Replay happens last, after the contract has been swapped for the resolved typed
+                // instance, and while impersonation is still active.
+                await eventResolver.ResolveEvent(syncEvent);
+            }
+        }
+    }
+
+    public async Task<OperationResultContract> Edit(MissionFormImportInputContract editContract, SynchronizedEntityModificationParams syncedEntityParams = null)
+    {
+        return new OperationResultContract(false, "");
+    }
+
+    /// <summary>
+    /// Merges equipment into groupedResult keyed by Equipment.Id. The first mission equipment seen
+    /// for an equipment creates the entry. Later ones only add their resources to FromResources.
+    /// Requested, Name and IsParentMission are kept from the first entry.
+    /// </summary>
+    private static void AddMissionEquipments(List<MissionEquipment> missionEquipmentList, bool isParent, List<MissionRelatedEquipmentDto> groupedResult)
+    {
+        foreach (var missionEquipment in missionEquipmentList)
+        {
+            // Equipment must be loaded: a null Equipment throws here. The lookup is linear, so
+            // with n items the merge costs O(n²).
+            var existingEquipment = groupedResult.Where(q => missionEquipment.Equipment.Id == q.EquipmentId).FirstOrDefault();
+
+            if (existingEquipment != null)
+            {
+                // In a merged entry, Supplied is the mission equipment's own Supplied value. In a
+                // new entry, Supplied is the matching special-equipment Amount on the resource, or
+                // null if there is none.
+                existingEquipment.FromResources.AddRange(missionEquipment.MissionEquipmentResources.Select(p => new MissionRelatedEquipmentFromResourcesDto()
+                {
+                    ResourceName = p.MissionResource.Name,
+                    IsParentMission = isParent,
+                    Supplied = p.MissionEquipment.Supplied,
+                    Abbreviation = p.MissionResource.Resource.Abbreviation,
+                    MissionEquipmentResourceId = p.Id,
+                    MissionResourceId = p.MissionResourceId,
+                    IsSelected = p.IsSelected,
+                }).ToList());
+            }
+            else
+            {
+                groupedResult.Add(new MissionRelatedEquipmentDto()
+                {
+                    EquipmentId = missionEquipment.Equipment.Id,
+                    MissionEquipmentId = missionEquipment.Id,
+                    Name = missionEquipment.Equipment.Name,
+                    Requested = missionEquipment.Requested,
+                    UnitOfMeasure = missionEquipment.Equipment.UnitOfMeasure,
+                    IsParentMission = isParent,
+                    FromResources = missionEquipment?.MissionEquipmentResources?.Select(p => new MissionRelatedEquipmentFromResourcesDto()
+                    {
+                        MissionEquipmentResourceId = p.Id,
+                        MissionResourceId = p.MissionResource.Id,
+                        ResourceName = p.MissionResource?.Name,
+                        IsParentMission = isParent,
+                        IsSelected = p.IsSelected,
+                        Supplied = p.MissionResource?.Resource?.ResourceSpecialEquipment?.Where(q => q.SpecialEquipmentId == missionEquipment.EquipmentId).FirstOrDefault()?.Amount,
+                        Abbreviation = p.MissionResource?.Resource?.Abbreviation,
+                    }).ToList(),
+                });
+            }
+        }
+    }
+}

@@ -1,0 +1,503 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Linq.Expressions;
+using System.Threading.Tasks;
+using Autofac;
+using Contracts.Enumerations.Mission;
+using Contracts.Events;
+using Contracts.Geocoding.Landmarks;
+using Contracts.Import;
+using Contracts.LogisticModule;
+using Contracts.Material;
+using Framework.DataAccess.DataContext.Repositories;
+using Contracts.Map;
+using Contracts.Missions;
+using Contracts.Missions.AddOrEditMission;
+using Contracts.PlannedActivityObject;
+using Contracts.Simulation;
+using Contracts.Users;
+using Contracts.Validation;
+using DevExpress.Xpo;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainModel.Enums;
+using DomainModel.Security;
+using DomainModel.Shared;
+using DomainServices.Constants.Messages;
+using DomainServices.Contracts.Missions;
+using DomainServices.Contracts.Organogram;
+using DomainServices.Contracts.Resources;
+using DomainServices.Contracts.Users;
+using DomainServices.Contracts.Notifications;
+using DomainServices.Exceptions.Missions;
+using DomainServices.Exceptions.Missions.Shifts.User;
+using DomainServices.Interfaces.Administration.Common;
+using DomainServices.Interfaces.Administration.Users;
+using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Mission.Organogram;
+using DomainServices.Interfaces.Mission.Organogram.Contracts;
+using DomainServices.Interfaces.Missions.Querying;
+using DomainServices.Interfaces.Missions.Querying.PredefinedAddresses;
+using DomainServices.Interfaces.Missions.Querying.QueryObjects;
+using DomainServices.Interfaces.Missions.Validations;
+using DomainServices.Interfaces.Missions.Validations.VictimTriageLocations;
+using DomainServices.Interfaces.Missions.VictimCategories;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Resources;
+using DomainServices.Interfaces.Security.Licenses;
+using DomainServices.Interfaces.Settings;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Creators;
+using DomainServices.Interfaces.Templates.Organogram;
+using Common.Logging;
+using DomainServices.Services.Missions.Querying;
+using DomainServices.Services.Missions.Subservices;
+using DomainServices.Services.Missions.VictimCategories;
+using DomainServices.Services.Missions.Shifts;
+using DomainServices.Services.Templates;
+using DomainServices.Settings.Sites;
+using DomainServices.Settings.Users;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.OperationTracking.Enums;
+using Interfaces.Administration.Symbols;
+using DomainServices.Interfaces.Messages;
+using Enums.Symbols;
+using Interfaces.CommonServices;
+using MediatR;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using DomainServices.Constants.CommonModerator;
+using DomainServices.Constants.Organogram;
+using DomainServices.Contracts.Missions.AddOrEditMission.Enums;
+using DomainServices.Contracts.Missions.DailyEditorReport;
+using DomainServices.Contracts.Missions.Map.MissionMap;
+using DomainServices.Contracts.Missions.MissionSettings;
+using DomainServices.Contracts.Missions.WorkingShift;
+using DomainServices.Enums.Missions;
+using DomainServices.Enums.Missions.PredefinedAddresses;
+using DomainServices.Enums.Missions.Querying;
+using DomainServices.Enums.Missions.VictimCategories;
+using DomainServices.Enums.PagedSort;
+using DomainServices.Interfaces.Exceptions;
+using DomainServices.Interfaces.Effectivity;
+using DomainServices.Interfaces.Effectivity.Enums;
+using DomainServices.Interfaces.Organogram;
+using DomainServices.Interfaces.ResourceAssingments;
+using DomainServices.Interfaces.Simulation;
+using DomainServices.Notifications.Grpc;
+using DomainServices.Security.Sessions;
+using DomainServices.Services.Notifiers.Responses;
+using DomainServices.Settings.Users.Models;
+using DomainServices.Shared.String;
+using DomainServices.Synchronization;
+using DomainServices.Constants.WebSockets;
+using DomainServices.Contracts.Missions.Querying;
+using DomainServices.Contracts.Missions.WorkingShift.Enums;
+using Services.HostedServices;
+using DomainServices.Enums.Missions.LivePersonnel;
+using DomainServices.Enums.Priorities;
+using Enums.Shared;
+using DomainModel.Entitites.AM;
+using DomainModel.Entitites.Organogram;
+using DomainServices.Contracts.Missions.Configuration;
+using DomainServices.Contracts.Organogram.DepartmentStations;
+using DomainServices.Interfaces.Common;
+using DomainServices.Interfaces.Notifiers.ClientNotifiersInterfaces;
+using Synchronization.Notifier;
+
+namespace DomainServices.Services.Missions
+{
+    internal partial class MissionService : IMissionService,
+        IExportableEntityService<MissionFormImportInputContract>,
+        IImportableEntityService<MissionFormImportInputContract>,
+        IUniqueEntityService,
+        IAddableEntityService<MissionFormImportInputContract>,
+        IEditableEntityService<MissionFormImportInputContract>
+    {
+        private IRepository<Personnel> _personnelRepository;
+        private IRepository<OrganogramArea> _organogramAreasRepository;
+        private IRepository<District> _districtRepository;
+        private IRemovePropertyValueService _removePropertyValueService;
+        private IResolveNoneExistsDependenciesService _resolveNoneExistsDependenciesService;
+        private IRepository<ResourceGroupTemplate> _resourceGroupTemplateRepository;
+        private IRepository<LandmarkObject> _landmarkObjectRepository;
+        private IRepository<Symbol> _symbolRepository;
+        private IRepository<VictimTriageLocation> _victimTriageLocationRepository;
+        private IRepository<ResourceType> _resourceTypeRepository;
+        private IRepository<RadioChannel> _radioChannelRepository;
+        private IRepository<DepartmentStation> _departmentStationRepository;
+        private IRepository<User> _userRepository;
+        private IRepository<UserResourceRole> _userResourceRoles;
+        private IServiceScopeFactory _scopeFactory;
+        private IEnumerable<ISynchronizationMissionEventCreator> _missionEventsCreators;
+        private IRepository<MissionHistory> _missionHistoriesRepository;
+        private ILogger _logger;
+        private ISynchronizationSettingsService _synchronizationSettingsService;
+        private ISecurityContextProvider _securityContextProvider;
+        private IMissionChangeClientNotifier _missionChangeClientNotifier;
+        private IUserSessionManager _userSessionManager;
+        private IOrganogramSynchronizationSubservice _organogramSynchronizationSubservice;
+        private IRepository<Mission> _missionRepository;
+        private IRepository<AlarmKeyword> _alarmKeywordRepository;
+        private IRepository<Role> _roleRepository;
+        private IRepository<AlarmDetail> _alarmDetailRepository;
+        private IMissionYearCalculationSubservice _missionYearCalculator;
+        private IMissionLockingSubservice _missionLockingSubservice;
+        private ISiteSettingsProvider _siteSettingsProvider;
+        private IRepository<MissionPriority> _missionPriorityRepository;
+        private IRepository<UserRole> _userRoleRepository;
+        private IDataContextProvider<DataEntitiesContext> _dataContextProvider;
+        private IMissionMapSubservice _missionMapSubservice;
+        private IMissionSynchronizationSubservice _missionSynchronizationSubservice;
+        private IElsMissionChangeClientNotifier _elsMissionChangeClientNotifier;
+        private IElsMissionCleanerSubservice _elsMissionCleanerSubservice;
+        private IUserSettingsProvider _userSettingsProvider;
+        private IResourceFMSSubservice _resourceFmsSubservice;
+        private IRepository<MissionShareConfiguration> _missionShareConfigurationRepository;
+        private IMissionMarkerSubservice _missionMarkerSubservice;
+        private IMissionSubservice _missionSubservice;
+        private ILicenseManager _licenseManager;
+        private IRepository<RoleDepartmentStation> _roleDepartmentStationRepository;
+        private IOrganogramTemplateMissionSubservice _organogramTemplateMissionSubservice;
+        private ISynchronizationMissionManagementService _synchronizationMissionManagementService;
+        private IMessageService _messageService;
+        private IStorybookService _storybookService;
+        private IUserService _userService;
+        private ISimulationChangeClientNotifier _simulationChangeClientNotifier;
+        private ISimulationWeatherService _simulationWeatherService;
+        private IMissionQueryingService _missionQueryingService;
+        private IGetMissionQueryContractCreator _getMissionQueryContractCreator;
+        private IUserSettingsService _userSettingsService;
+        private IRepository<SpecialEquipment> _specialEquipmentRepository;
+        private Func<INotificationHandler<MissionNotification>> _missionNotificationHandlerFactory;
+        private IMissionArchiveJob _missionArchiveJob;
+        private IRepository<Resource> _resourceRepository;
+
+        public MissionService(
+            IRepository<Personnel> personnelRepository,
+            IRepository<OrganogramArea> organogramAreasRepository,
+            IRepository<District> districtRepository,
+            IRemovePropertyValueService removePropertyValueService,
+            IResolveNoneExistsDependenciesService resolveNoneExistsDependenciesService,
+            IRepository<ResourceGroupTemplate> resourceGroupTemplateRepository,
+            IRepository<LandmarkObject> landmarkObjectRepository,
+            IRepository<Symbol> symbolRepository,
+            IRepository<VictimTriageLocation> victimTriageLocationRepository,
+            IRepository<ResourceType> resourceTypeRepository,
+            IRepository<RadioChannel> radioChannelRepository,
+            IRepository<DepartmentStation> departmentStationRepository,
+            IRepository<User> userRepository,
+            IRepository<UserResourceRole> userResourceRoles,
+            IServiceScopeFactory scopeFactory,
+            IEnumerable<ISynchronizationMissionEventCreator> missionEventsCreators,
+            IRepository<MissionHistory> missionHistoriesRepository,
+            ILogger logger,
+            ISynchronizationSettingsService synchronizationSettingsService,
+            ISecurityContextProvider securityContextProvider,
+            IMissionChangeClientNotifier missionChangeClientNotifier,
+            IUserSessionManager userSessionManager,
+            IOrganogramSynchronizationSubservice organogramSynchronizationSubservice,
+            IRepository<Mission> missionRepository,
+            IRepository<AlarmKeyword> alarmKeywordRepository,
+            IRepository<Role> roleRepository,
+            IRepository<AlarmDetail> alarmDetailRepository,
+            IMissionYearCalculationSubservice missionYearCalculator,
+            IMissionLockingSubservice missionLockingSubservice,
+            ISiteSettingsProvider siteSettingsProvider,
+            IRepository<MissionPriority> missionPriorityRepository,
+            IRepository<UserRole> userRoleRepository,
+            IDataContextProvider<DataEntitiesContext> dataContextProvider,
+            IMissionMapSubservice missionMapSubservice,
+            IMissionSynchronizationSubservice missionSynchronizationSubservice,
+            IElsMissionChangeClientNotifier elsMissionChangeClientNotifier,
+            IElsMissionCleanerSubservice elsMissionCleanerSubservice,
+            IUserSettingsProvider userSettingsProvider,
+            IResourceFMSSubservice resourceFmsSubservice,
+            IRepository<MissionShareConfiguration> missionShareConfigurationRepository,
+            IMissionMarkerSubservice missionMarkerSubservice,
+            IMissionSubservice missionSubservice,
+            ILicenseManager licenseManager,
+            IRepository<RoleDepartmentStation> roleDepartmentStationRepository,
+            IOrganogramTemplateMissionSubservice organogramTemplateMissionSubservice,
+            ISynchronizationMissionManagementService synchronizationMissionManagementService,
+            IMessageService messageService,
+            IStorybookService storybookService,
+            IUserService userService,
+            ISimulationChangeClientNotifier simulationChangeClientNotifier,
+            ISimulationWeatherService simulationWeatherService,
+            IMissionQueryingService missionQueryingService,
+            IGetMissionQueryContractCreator getMissionQueryContractCreator,
+            IUserSettingsService userSettingsService,
+            IRepository<SpecialEquipment> SpecialEquipmentRepository,
+            Func<INotificationHandler<MissionNotification>> missionNotificationHandlerFactory,
+            IMissionArchiveJob missionArchiveJob,
+            IRepository<Resource> resourceRepository)
+        {
+            _personnelRepository = personnelRepository;
+            _organogramAreasRepository = organogramAreasRepository;
+            _districtRepository = districtRepository;
+            _removePropertyValueService = removePropertyValueService;
+            _resolveNoneExistsDependenciesService = resolveNoneExistsDependenciesService;
+            _resourceGroupTemplateRepository = resourceGroupTemplateRepository;
+            _landmarkObjectRepository = landmarkObjectRepository;
+            _symbolRepository = symbolRepository;
+            _victimTriageLocationRepository = victimTriageLocationRepository;
+            _resourceTypeRepository = resourceTypeRepository;
+            _radioChannelRepository = radioChannelRepository;
+            _departmentStationRepository = departmentStationRepository;
+            _userRepository = userRepository;
+            _userResourceRoles = userResourceRoles;
+            _scopeFactory = scopeFactory;
+            _missionEventsCreators = missionEventsCreators;
+            _missionHistoriesRepository = missionHistoriesRepository;
+            _logger = logger;
+            _synchronizationSettingsService = synchronizationSettingsService;
+            _securityContextProvider = securityContextProvider;
+            _missionChangeClientNotifier = missionChangeClientNotifier;
+            _userSessionManager = userSessionManager;
+            _organogramSynchronizationSubservice = organogramSynchronizationSubservice;
+            _missionRepository = missionRepository;
+            _alarmKeywordRepository = alarmKeywordRepository;
+            _roleRepository = roleRepository;
+            _alarmDetailRepository = alarmDetailRepository;
+            _missionYearCalculator = missionYearCalculator;
+            _missionLockingSubservice = missionLockingSubservice;
+            _siteSettingsProvider = siteSettingsProvider;
+            _missionPriorityRepository = missionPriorityRepository;
+            _userRoleRepository = userRoleRepository;
+            _dataContextProvider = dataContextProvider;
+            _missionMapSubservice = missionMapSubservice;
+            _missionSynchronizationSubservice = missionSynchronizationSubservice;
+            _elsMissionChangeClientNotifier = elsMissionChangeClientNotifier;
+            _elsMissionCleanerSubservice = elsMissionCleanerSubservice;
+            _userSettingsProvider = userSettingsProvider;
+            _resourceFmsSubservice = resourceFmsSubservice;
+            _missionShareConfigurationRepository = missionShareConfigurationRepository;
+            _missionMarkerSubservice = missionMarkerSubservice;
+            _missionSubservice = missionSubservice;
+            _licenseManager = licenseManager;
+            _roleDepartmentStationRepository = roleDepartmentStationRepository;
+            _organogramTemplateMissionSubservice = organogramTemplateMissionSubservice;
+            _synchronizationMissionManagementService = synchronizationMissionManagementService;
+            _messageService = messageService;
+            _storybookService = storybookService;
+            _userService = userService;
+            _simulationChangeClientNotifier = simulationChangeClientNotifier;
+            _simulationWeatherService = simulationWeatherService;
+            _missionQueryingService = missionQueryingService;
+            _getMissionQueryContractCreator = getMissionQueryContractCreator;
+            _userSettingsService = userSettingsService;
+            _specialEquipmentRepository = SpecialEquipmentRepository;
+            _missionNotificationHandlerFactory = missionNotificationHandlerFactory;
+            _missionArchiveJob = missionArchiveJob;
+            _resourceRepository = resourceRepository;
+        }
+
+        /// <summary>
+        /// Lists the missions matching a search, together with every map symbol, for either the
+        /// rescue-service view (isEls) or the normal view.
+        /// </summary>
+        public async Task<GetInformationAndMissionListContract> GetList(GetMissionSearchContract missionSearchContract, bool isEls)
+        {
+            // Only active, undeleted missions are included. Category All matches every category.
+            // Otherwise the enum values are compared as integers, so MissionCategoryFilter and the
+            // mission category enum must keep matching numeric values. With isEls set, only
+            // missions taken over by the rescue service are returned. Without it, taken-over
+            // missions are excluded, and for the FireEmergency category, missions with a takeover
+            // date are excluded as well.
+            Expression<Func<Mission, bool>> predicate = (Mission mission) =>
+                mission.IsActive && !mission.DeleteDate.HasValue && (missionSearchContract.Category == MissionCategoryFilter.All || (int)mission.MissionCategory == (int)missionSearchContract.Category) && (isEls
+                                ? mission.IsElsTakenover == true
+                                : (mission.IsElsTakenover == false
+                                   && (missionSearchContract.Category != MissionCategoryFilter.FireEmergency || mission.TakeoverDate == null)));
+
+            IEnumerable<SymbolInformationContract> enumerable;
+            IEnumerable<MissionListContract> enumerable2;
+            int totalItemSize;
+            IQueryable<Mission> queryable2 = _missionRepository.GetAll();
+            // The search-contract filters are applied first, and this predicate is then added as a
+            // further Where. Both conditions must hold for a mission to be listed.
+            queryable2 = SetMissionSearchContract(queryable2, missionSearchContract, isEls);
+            queryable2 = queryable2.Where(predicate);
+            {
+                // All symbols are loaded regardless of which missions match, so the client can
+                // resolve any symbol a mission refers to.
+                enumerable = (await _symbolRepository.GetAll().ToListAsync()).Select((Symbol symbol) => new SymbolInformationContract(symbol));
+                IQueryable<Mission> query = queryable2;
+                // The summary is built per mission during projection, using the requested mission
+                // state.
+                List<MissionListContract> list = await query.Select((Mission missions) => new
+                {
+                    Value = _missionQueryingService.GetMissionListSummary(missions, missionSearchContract.MissionState, -1)
+                }).Select(x => x.Value).ToListAsync();
+                enumerable2 = list;
+                // This counts the same filtered query without paging, so it equals the number of
+                // missions listed.
+                totalItemSize = query.Count();
+            }
+
+            return new GetInformationAndMissionListContract(enumerable, enumerable2, totalItemSize);
+        }
+
+        #region Station-cockpit
+
+        /// <summary>
+        /// Cockpit missions are active and not deleted, and meet at least one of three conditions:
+        /// taken over by the rescue service and not in any closed state, having a takeover date, or
+        /// being in the FireAndEmergency category. Missions matching the last two conditions appear
+        /// even when closed.
+        /// </summary>
+        private static Expression<Func<Mission, bool>> GetStationCockpitMissionFilter()
+        {
+            return m =>
+                m.DeleteDate == null && m.IsActive == true && ((m.MissionState != MissionState.ClosedByTakeover &&
+                                                               m.MissionState != MissionState.Closed &&
+                                                               m.MissionState != MissionState.ClosedOfflineMission &&
+                                                               m.IsElsTakenover == true) ||
+                                                              m.TakeoverDate != null || m.MissionCategory == MissionCategoryType.FireAndEmergency);
+        }
+
+        /// <summary>
+        /// With departments enabled, only missions whose main department station equals the given
+        /// id pass, so a null id matches only missions without one. With departments disabled,
+        /// every mission passes.
+        /// </summary>
+        private static Expression<Func<Mission, bool>> GetStationCockpitDepartmentFilter(bool isDepartmentsUsageEnabled,
+            Guid? departmentStationId)
+        {
+            if (isDepartmentsUsageEnabled)
+            {
+                return m => m.MainDepartmentStationId == departmentStationId;
+            }
+
+            return m => true;
+        }
+
+        /// <summary>
+        /// Returns one page of the station cockpit's open missions, sorted as requested, with the
+        /// total count over all pages.
+        /// </summary>
+        public async Task<PagedContract<StationCockpitMissionContract, MissionOrderOptions>> GetStationCockpitList(
+           PagedSortContract<MissionOrderOptions> pagedSortContract)
+        {
+            // This one license setting decides both the department filter and how each
+            // StationCockpitMissionContract is built below.
+            var isDepartmentsUsageEnabled = _siteSettingsProvider.LicenseConfigSettings.UseDepartments;
+
+            // Stays null when departments are disabled or the logged-on user has no department
+            // station. With departments enabled, a null here restricts the list to missions whose
+            // MainDepartmentStationId is also null, because EF Core translates equality with a
+            // null parameter to IS NULL.
+            Guid? departmentStationId = null;
+
+            if (isDepartmentsUsageEnabled && _userSessionManager.LogonUser?.DepartmentStationId != null)
+            {
+                // The cast only unwraps the nullable. The check above has already ruled out null.
+                departmentStationId = (Guid)_userSessionManager.LogonUser?.DepartmentStationId;
+            }
+
+            Expression<Func<Mission, bool>> predicate = GetStationCockpitMissionFilter();
+
+            Expression<Func<Mission, bool>> departmentPredicate = GetStationCockpitDepartmentFilter(isDepartmentsUsageEnabled, departmentStationId);
+
+            var queryable = _missionRepository.GetAll().Include(x => x.GeoLocationOfInterest)
+                .Include(x => x.ControlCenter).Include(x => x.OriginalCenter).Where(predicate).Where(departmentPredicate);
+
+            // This counts after filtering but before sorting and paging, so the total covers every
+            // page and not just the one returned.
+            var totalItemSize = queryable.Count();
+
+            // Every sort option orders descending. Unknown options fall back to mission start
+            // date, which is the same order as CreateTime.
+            queryable = pagedSortContract.SortOptions switch
+            {
+                MissionOrderOptions.Name => queryable.OrderByDescending(x => x.Name),
+                MissionOrderOptions.SiteAddress => queryable.OrderByDescending(x => x.Site),
+                MissionOrderOptions.CreateTime => queryable.OrderByDescending(x => x.MissionStartDate),
+                MissionOrderOptions.MissionCode => queryable.OrderByDescending(x => x.MissionCode),
+                _ => queryable.OrderByDescending(x => x.MissionStartDate),
+            };
+
+            // Each mission is projected into a StationCockpitMissionContract inside the query, so
+            // the three Includes above are what make GeoLocationOfInterest, ControlCenter and
+            // OriginalCenter available to that constructor.
+            var query = await queryable.Select(
+                    x => new StationCockpitMissionContract(_missionQueryingService, x,
+                    isDepartmentsUsageEnabled))
+                    .Skip(pagedSortContract.PageSize * (pagedSortContract.PageNumber - 1))
+                    .Take(pagedSortContract.PageSize)
+                    .ToListAsync();
+
+            // The page number and size are echoed back unchanged, together with the total count
+            // from before paging.
+            return new PagedContract<StationCockpitMissionContract, MissionOrderOptions>(query, pagedSortContract.PageSize,
+                pagedSortContract.PageNumber, totalItemSize);
+        }
+
+        /// <summary>
+        /// Lists the station's free resources: active, undeleted resources that are not in
+        /// resourcesInMission and that belong to the given department. When departments are
+        /// disabled, any department is accepted.
+        /// </summary>
+        private async Task<List<StationCockpitResourceContract>> GetPredefinedDepartmentResources(Guid? departmentStationId, bool isDepartmentsUsageEnabled, List<Guid> resourcesInMission)
+        {
+            // With departments enabled and a null departmentStationId, only resources whose
+            // DepartmentId is null match. An empty resourcesInMission list excludes no resource.
+            Expression<Func<Resource, bool>> predicate = r =>
+                r.DeleteDate == null && r.IsActive && r.DeleteDate == null &&
+                (r.DepartmentId == departmentStationId || !isDepartmentsUsageEnabled) &&
+                !resourcesInMission.Contains(r.Id);
+
+            // The MissionResources and Mission includes load the data that the
+            // StationCockpitResourceContract constructor reads from each resource.
+            var allRes = await _resourceRepository.GetAll()
+                .Where(predicate)
+                .Include(x => x.MissionResources).ThenInclude(x => x.Mission)
+                .Select(x => new StationCockpitResourceContract(x))
+                .ToListAsync();
+
+            // IsDeactivated is read from the built contract, so this filter runs in memory after
+            // the query has executed.
+            return allRes
+                .Where(x => !x.IsDeactivated)
+                .ToList();
+        }
+
+        /// <summary>
+        /// Reloads cockpit rows for the given mission ids, for example to refresh specific entries.
+        /// No department filter or paging is applied here, and the result order is not tied to the
+        /// order of missionIds.
+        /// </summary>
+        public async Task<List<StationCockpitMissionContract>> GetStationCockpitListDetails(List<Guid> missionIds)
+        {
+            // This matches the cockpit filter except for the FireAndEmergency clause. An id whose
+            // mission falls only under that clause, or that is closed without a takeover date, is
+            // left out silently.
+            Expression<Func<Mission, bool>> predicate = m =>
+                m.DeleteDate == null && m.IsActive == true && ((m.MissionState != MissionState.ClosedByTakeover &&
+                                                                m.MissionState != MissionState.Closed &&
+                                                                m.MissionState != MissionState.ClosedOfflineMission &&
+                                                                m.IsElsTakenover == true) ||
+                                                               m.TakeoverDate != null);
+
+            var queryable = _missionRepository.GetAll().Include(x => x.GeoLocationOfInterest)
+                .Include(x => x.ControlCenter).Include(x => x.OriginalCenter).Where(predicate).Where(x => missionIds.Contains(x.Id));
+
+            // Read here, as in GetStationCockpitList, so that each row is built the same way the
+            // paged list builds it.
+            var isDepartmentsUsageEnabled = _siteSettingsProvider.LicenseConfigSettings.UseDepartments;
+
+            var query = await queryable.Select(
+                    x => new StationCockpitMissionContract(_missionQueryingService, x,
+                    isDepartmentsUsageEnabled))
+                .ToListAsync();
+
+            return query;
+        }
+        #endregion
+    }
+}

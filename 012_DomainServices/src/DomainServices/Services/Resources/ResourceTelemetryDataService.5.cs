@@ -1,0 +1,70 @@
+using DomainModel.Entitites;
+using DomainServices.Common.Services;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Dto.Resources;
+using DomainServices.Exceptions.Administration;
+using DomainServices.Interfaces.Resources;
+using DomainServices.Interfaces.Synchronization.Administration;
+using DomainServices.Queries.Options;
+using DomainServices.Services.Synchronization.Administration;
+using DomainServices.Specifications.Synchronization;
+using Framework.Authentication.Authentication;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.DataContext.Repositories;
+using Framework.Localization;
+using Microsoft.EntityFrameworkCore;
+using System.Linq.Expressions;
+
+using Framework.ExceptionHandling;
+
+namespace DomainServices.Services.Resources;
+
+public partial class ResourceTelemetryDataService : IResourceTelemetryDataService
+{
+    #region ISynchronizedAdministrativeEntityService
+
+    /// <summary>
+    /// Add, Edit and Delete take their contracts and complete without changing any data.
+    /// </summary>
+    public async Task Add(ResourceTelemetryDataContract inputContract)
+    {
+    }
+
+    public async Task Edit(ResourceTelemetryDataContract inputContract)
+    {
+    }
+
+    public async Task Delete(ListIdsContract input)
+    {
+    }
+    #endregion
+
+    #region IResourceTelemetryDataService
+
+    /// <summary>
+    /// Joins telemetry to mission resources on ResourceId only; missionId is not applied, so
+    /// markers of every mission come back, each tagged with the MissionId of its own mission
+    /// resource.
+    /// </summary>
+    public async Task<List<ResourceMarkerDto>> GetAll(Guid missionId)
+    {
+        return await
+        (from resourceTelemetryData in _resourceTelemetryDatas
+        join missionResource in _missionResources on resourceTelemetryData.ResourceId equals missionResource.ResourceId
+        select new ResourceMarkerDto
+        {
+            // A resource assigned to several mission resources yields one marker per assignment,
+            // since the join does not deduplicate.
+            MapLatitude = resourceTelemetryData.Latitude,
+            MapLongitude = resourceTelemetryData.Longitude,
+            ResourceDataTimestamp = resourceTelemetryData.ResourceDataTimestamp,
+            MissionId = missionResource.MissionId,
+            MissionResourceId = resourceTelemetryData.ResourceId,
+            MissionResourceName = resourceTelemetryData.Resource.Name
+        }).ToListAsync();
+
+    }
+
+    #endregion
+}

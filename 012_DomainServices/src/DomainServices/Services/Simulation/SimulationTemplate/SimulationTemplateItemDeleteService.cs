@@ -1,0 +1,145 @@
+using Common.Attributes;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using ConfigApi;
+using ConfigApi.DomainConfiguration;
+using Contracts.Mission.SimulationEntities;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Simulation.SimulationTemplate.Delete;
+using DomainServices.Contracts.Synchronization.Events;
+using DomainServices.Interfaces.Simulation.SimulationTemplate;
+using DomainServices.Interfaces.Synchronization;
+using Enums;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.DataContext.Repositories;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
+
+namespace DomainServices.Services.Simulation.SimulationTemplate;
+
+public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDeleteService
+{
+    private readonly IRepository<SimulationMessage> _simulationMessageRepository;
+    private readonly IRepository<SimulationEvent> _simulationEventRepository;
+    private readonly IRepository<SimulationInformation> _simulationInformationRepository;
+    private readonly ISynchronizationEventEmitterService _synchronizationEventEmitterService;
+    private readonly IDataContextProvider<DataEntitiesContext> _dataContextProvider;
+
+    public SimulationTemplateItemDeleteService(IRepository<SimulationMessage> simulationMessageRepository,
+        IRepository<SimulationEvent> simulationEventRepository,
+        IRepository<SimulationInformation> simulationInformationRepository,
+        ISynchronizationEventEmitterService synchronizationEventEmitterService,
+        IDataContextProvider<DataEntitiesContext> dataContextProvider)
+    {
+        _simulationMessageRepository = simulationMessageRepository;
+        _simulationEventRepository = simulationEventRepository;
+        _simulationInformationRepository = simulationInformationRepository;
+        _synchronizationEventEmitterService = synchronizationEventEmitterService;
+        _dataContextProvider = dataContextProvider;
+    }
+
+    /// <summary>
+    /// Handles one item type per call; an unrecognised type deletes nothing but still emits a
+    /// deletion event with empty mission and site ids.
+    /// </summary>
+    public async Task<OperationResultContract> DeleteSimulationTemplateItem(
+        DeleteSimulationTemplateItemContract contract)
+    {
+        var scope = _dataContextProvider.CreateTransactionScope();
+        try
+        {
+            // Message is the fallback type sent to sync when no case matches.
+            var eventType = SyncSimulationItemTypeEnum.SimulationMessage;
+            var siteId = Guid.Empty;
+            var missionId = Guid.Empty;
+
+            switch (contract.Type)
+            {
+                case SimulationItemTypeEnum.SimulationMessage:
+                    eventType = SyncSimulationItemTypeEnum.SimulationMessage;
+                    var messageItem = await _simulationMessageRepository
+                        .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
+                        .FirstOrDefaultAsync();
+
+                    // If no item matches both the id and the template, the item is null and this
+                    // line throws, so the whole deletion is aborted.
+                    siteId = messageItem.SiteId;
+                    missionId = messageItem.MissionId;
+                    await _simulationMessageRepository.DeleteAsync(messageItem!);
+                    break;
+
+                case SimulationItemTypeEnum.SimulationInformation:
+                    eventType = SyncSimulationItemTypeEnum.SimulationInformation;
+                    var informationItem = await _simulationInformationRepository
+                        .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
+                        .FirstOrDefaultAsync();
+
+                    siteId = informationItem.SiteId;
+                    missionId = informationItem.MissionId;
+                    await _simulationInformationRepository.DeleteAsync(informationItem!);
+                    break;
+
+                case SimulationItemTypeEnum.SimulationEvent:
+                    eventType = SyncSimulationItemTypeEnum.SimulationEvent;
+                    // Messages are unlinked before the event is removed so they survive without a
+                    // dangling event reference. This happens even if the event id belongs to
+                    // another template.
+                    await ClearMessagesRelation(contract.Id);
+                    var eventItem = await _simulationEventRepository
+                        .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
+                        .FirstOrDefaultAsync();
+
+                    siteId = eventItem.SiteId;
+                    missionId = eventItem.MissionId;
+                    await _simulationEventRepository.DeleteAsync(eventItem!);
+                    break;
+            }
+
+            var syncContract = new SyncSimulationEntityContract<ListIdsContract>
+            {
+                Contract = new ListIdsContract
+                {
+                    Ids = new List<Guid> { contract.SimulationTemplateId }
+                },
+                SimulationEntityType = eventType
+            };
+
+            var syncEvent = new BaseMissionSynchronizationEvent(
+                SynchronizationEventType.SimulationEventDeleted,
+                SynchronizationEventCategory.SimulationConfig,
+                missionId,
+                syncContract,
+                contract.SimulationTemplateId,
+                siteId);
+
+            await _synchronizationEventEmitterService.EmitEvent(syncEvent);
+
+            // Emitting before the commit means a commit failure leaves sync announcing a deletion
+            // that did not persist.
+            await scope.CommitAsync();
+            return new OperationResultContract();
+        }
+        finally
+        {
+            scope?.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Sets the event link of every message that references the given event to null; if none do, an
+    /// empty range is updated.
+    /// </summary>
+    private async Task ClearMessagesRelation(Guid eventId)
+    {
+        var eventMessages = await _simulationMessageRepository.GetMany(m => m.SimulationEventId == eventId)
+            .ToListAsync();
+        foreach (var eventMessage in eventMessages)
+        {
+            eventMessage.SimulationEventId = null;
+        }
+
+        await _simulationMessageRepository.UpdateRangeAsync(eventMessages);
+    }
+}

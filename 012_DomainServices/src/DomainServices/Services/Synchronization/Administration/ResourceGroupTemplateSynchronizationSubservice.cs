@@ -1,0 +1,48 @@
+using Autofac;
+using Common.Enums.EntityEnums;
+using Framework.DataAccess.DataContext.Repositories;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Administration;
+using Interfaces.CommonServices;
+using Common.Attributes.Dependency;
+
+namespace DomainServices.Services.Synchronization.Administration;
+
+/// <summary>
+/// Synchronization subservice for ResourceGroupTemplate entity.
+/// Handles create, update, and delete synchronization events.
+/// </summary>
+[ServiceDependency(interfaceType: typeof(IResourceGroupTemplateSynchronizationSubservice), lifeTime: Lifetime.Singleton)]
+public class ResourceGroupTemplateSynchronizationSubservice
+    : AdministrativeEntityBaseSynchronizationSubservice<ResourceGroupTemplate, AddEditResourceGroupFormInputContract, AddEditResourceGroupFormInputContract, DomainServices.Contracts.Common.ListIdsContract>,
+    IResourceGroupTemplateSynchronizationSubservice
+{
+    #region Constructors
+
+    /// <summary>
+    /// Creating and editing a template both use AddEditResourceGroupFormInputContract, so one event
+    /// type, ResourceGroupTemplateAddedOrUpdated, covers both. Deletions use the single or the bulk
+    /// type depending on the path. The base takes the repository before the emitter, reversing this
+    /// parameter order. The singleton lifetime means every injected service is held and shared for
+    /// as long as the container lives.
+    /// </summary>
+    public ResourceGroupTemplateSynchronizationSubservice(
+        Security.Sessions.IUserSessionManager userSessionManager,
+        ISynchronizationEventEmitterService synchronizationEventEmitterService,
+        IRepository<ResourceGroupTemplate> repository,
+        IEntityPropertiesSetterService entityPropertiesSetterService
+    ) : base(
+        userSessionManager,
+        repository,
+        synchronizationEventEmitterService,
+        entityPropertiesSetterService,
+        SynchronizationEventCategory.EntityResourceGroupTemplate,
+        SynchronizationEventType.ResourceGroupTemplateAddedOrUpdated,
+        SynchronizationEventType.ResourceGroupTemplateDeleted,
+        SynchronizationEventType.ResourceGroupTemplatesDeleted)
+    { }
+
+    #endregion
+}

@@ -1,0 +1,48 @@
+using Autofac;
+using Common.Enums.EntityEnums;
+using Framework.DataAccess.DataContext.Repositories;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.VictimTriageLocations;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Administration;
+using Interfaces.CommonServices;
+using Common.Attributes.Dependency;
+
+namespace DomainServices.Services.Synchronization.Administration;
+
+/// <summary>
+/// Synchronization subservice for VictimTriageLocation entity.
+/// Handles create, update, and delete synchronization events.
+/// </summary>
+[ServiceDependency(interfaceType: typeof(IVictimTriageLocationSynchronizationSubservice), lifeTime: Lifetime.Singleton)]
+public class VictimTriageLocationSynchronizationSubservice
+    : AdministrativeEntityBaseSynchronizationSubservice<VictimTriageLocation, VictimTriageLocationFormInputContract, VictimTriageLocationFormInputContract, DomainServices.Contracts.Common.ListIdsContract>,
+    IVictimTriageLocationSynchronizationSubservice
+{
+    #region Constructors
+
+    /// <summary>
+    /// Triage locations publish under their own category, with one add-or-update type and separate
+    /// single-delete and bulk-delete types. Bulk deletion takes a ListIdsContract. Create and edit
+    /// share one form contract. The repository is passed to the base before the emitter, reversing
+    /// this constructor's parameter order. The singleton registration shares the instance and its
+    /// services for the container's lifetime.
+    /// </summary>
+    public VictimTriageLocationSynchronizationSubservice(
+        Security.Sessions.IUserSessionManager userSessionManager,
+        ISynchronizationEventEmitterService synchronizationEventEmitterService,
+        IRepository<VictimTriageLocation> repository,
+        IEntityPropertiesSetterService entityPropertiesSetterService
+    ) : base(
+        userSessionManager,
+        repository,
+        synchronizationEventEmitterService,
+        entityPropertiesSetterService,
+        SynchronizationEventCategory.EntityVictimTriageLocation,
+        SynchronizationEventType.VictimTriageLocationAddedOrUpdated,
+        SynchronizationEventType.VictimTriageLocationDeleted,
+        SynchronizationEventType.VictimTriageLocationsDeleted)
+    { }
+
+    #endregion
+}

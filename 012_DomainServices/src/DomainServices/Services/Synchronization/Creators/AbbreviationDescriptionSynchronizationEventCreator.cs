@@ -1,0 +1,28 @@
+using Common.Enums.EntityEnums;
+using DomainModel.Entitites;
+using DomainModel.Enums;
+using DomainServices.Contracts.Administration.Contacts;
+using DomainServices.Contracts.Administration.MessageAbbreviations;
+using DomainServices.Contracts.Contacts;
+using DomainServices.Contracts.Services;
+using DomainServices.Contracts.Vehicles;
+using DomainServices.Interfaces.Synchronization.Creators;
+using DomainServices.Services.MessageAbbreviations;
+using Framework.DataAccess.DataContext.Repositories;
+using Framework.DataAccess.DataContext.Repositories.Includes;
+
+namespace DomainServices.Services.Synchronization.Creators;
+/// <summary>
+/// Reuses the generic administrative creator for abbreviation descriptions; the ordering, category
+/// and the updated event type are all fixed by the base constructor arguments.
+/// </summary>
+internal class AbbreviationDescriptionSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<AbbreviationDescription, MessageAbbreviationFormInputContract>, IAbbreviationDescriptionSynchronizationEventCreator
+{
+    /// <summary>
+    /// The last argument is passed as default, leaving that base option at its type's default
+    /// value.
+    /// </summary>
+    public AbbreviationDescriptionSynchronizationEventCreator(IRepository<AbbreviationDescription> repository) : base(repository, SynchronizationCreatorOrderEnum.MESSAGE_ABBREVIATIONS, SynchronizationEventCategory.MessageAbbreviationDescriptions, SynchronizationEventType.MessageAbbreviationDescriptionUpdated, default)
+    {
+    }
+}

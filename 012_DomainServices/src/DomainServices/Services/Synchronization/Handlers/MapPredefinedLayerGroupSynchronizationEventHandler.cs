@@ -1,0 +1,37 @@
+using Common.Enums.EntityEnums;
+using Common.Logging;
+using DomainModel.Entitites;
+using Framework.DataAccess.DataContext.Repositories;
+using DomainServices.Contracts.Administration.MapLayers;
+using DomainServices.Contracts.Common;
+using DomainServices.Interfaces.Administration.MapLayers;
+using DomainServices.Interfaces.Synchronization.Handlers;
+using DomainServices.Services.Synchronization.Abstraction;
+
+namespace DomainServices.Services.Synchronization.Handlers;
+
+/// <summary>
+/// Event handler for MapPredefinedLayerGroups
+/// </summary>
+public class MapPredefinedLayerGroupSynchronizationEventHandler : AdministrativeEntityBaseSynchronizationEventHandler<MapPredefinedLayerGroupInputContract, MapPredefinedLayerGroupInputContract, ListIdsContract, MapPredefinedLayerGroup>, ISynchronizationEventHandler
+{
+    /// <summary>
+    /// Behaviour comes entirely from the administrative base. Here only the layer-group category
+    /// and its create, edit and delete event types are bound, with the repository over
+    /// MapPredefinedLayerGroup.
+    /// </summary>
+    public MapPredefinedLayerGroupSynchronizationEventHandler(
+                                                IMapPredefinedLayerGroupService synchronizationEntityService, 
+                                                IRepository<MapPredefinedLayerGroup> repository, 
+                                                ILogger logger, 
+                                                ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) 
+                                                    : base(logger,
+                                                           synchronizationEntityService, 
+                                                           repository, 
+                                                           SynchronizationEventCategory.MapPredefinedLayerGroupSettingSynchronizationEvent,
+                                                           SynchronizationEventType.MapPredefinedLayerGroupCreateSynchronizationEvent, 
+                                                           SynchronizationEventType.MapPredefinedLayerGroupEditSynchronizationEvent, 
+                                                           SynchronizationEventType.MapPredefinedLayerGroupDeleteSynchronizationEvent,
+                                                           synchronizationHandlerScopeProvider)
+    { }
+}

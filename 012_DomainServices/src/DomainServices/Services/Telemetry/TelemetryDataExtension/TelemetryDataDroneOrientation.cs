@@ -1,0 +1,41 @@
+using MiviZo.RestApi.Contracts.Resource;
+using System;
+using System.Linq;
+
+namespace DomainServices.Services.Telemetry.TelemetryDataExtension;
+
+/// <summary>
+/// Shared lookup, change test and angle folding for the pitch, roll and yaw handlers.
+/// </summary>
+public abstract class TelemetryDataDroneOrientation
+{
+    protected const double MAX_ANGLE = 180.0;
+
+    protected double? GetValue(string propName, TelemetryDataRowRestApiContract[]? telemetryDataValues)
+    {
+        if (telemetryDataValues == null)
+            return null;
+
+        var telemetryValue = telemetryDataValues.FirstOrDefault(x => x.Name.Equals(propName, StringComparison.OrdinalIgnoreCase));
+        if (telemetryValue == null)
+            return null;
+
+        // Returns null when the value does not parse, which the caller treats like a missing
+        // reading.
+        return double.TryParse(telemetryValue.Value, out var value) ? value : null;
+    }
+
+    protected bool HasValueChanged(double? a, double? b)
+    {
+        var v1 = a;
+        var v2 = b;
+
+        return v1 != v2;
+    }
+
+    /// <summary>
+    /// The C# remainder keeps the sign: 190 gives 10, -190 gives -10, and null stays null.
+    /// </summary>
+    protected double? GetAngleValue(double? current) =>
+        current % MAX_ANGLE;
+}

@@ -1,0 +1,196 @@
+using Common;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Mission.Enforcement;
+using DomainServices.Dto.Templates;
+using DomainServices.Interfaces.Templates.Organogram;
+using Framework.DataAccess.DataContext.Repositories;
+using Framework.DataAccess.QueryExecuting.Extensions;
+using Microsoft.EntityFrameworkCore;
+
+namespace DomainServices.Services.Templates.Organogram;
+
+/// <summary>
+/// Service for cloning enforcement contacts.
+/// </summary>
+internal sealed class EnforcementContactsTemplateSubservice
+    : BaseOrganogramComponentTemplateSubservice<EnforcementContact>, IEnforcementContactsTemplateSubservice
+{
+    /// <summary>
+    /// Initializes a new instance of the <see cref="EnforcementContactsTemplateSubservice" /> class.
+    /// </summary>
+    /// <param name="enforcementContactRepository">"EnforcementContact" entity repository.</param>
+    public EnforcementContactsTemplateSubservice(IRepository<EnforcementContact> enforcementContactRepository)
+        : base(enforcementContactRepository)
+    {
+    }
+
+    /// <summary>
+    /// Clones the enforcement contacts to the specified mission template.
+    /// </summary>
+    /// <param name="clonedEntityDto">Cloned entity information.</param>
+    /// <param name="cloneType">Type of the organogram clone.</param>
+    /// <param name="parentId">Represents the parent for cloned components.</param>
+    public async Task DoCloning(ClonedEntityDto clonedEntityDto, CloneTypeEnum cloneType, Guid? parentId = null)
+    {
+        await ValidateAndClone(clonedEntityDto, cloneType, parentId);
+    }
+
+    /// <inheritdoc />
+    protected override async Task<IList<EnforcementContact>> CloneEntities(ClonedEntityDto clonedEntityDto,
+        CloneTypeEnum cloneType, Guid? parentId = default)
+    {
+        EnforcementContactTypeEnum[] otherContactTypes =
+        [
+            EnforcementContactTypeEnum.Coordination,
+            EnforcementContactTypeEnum.Supporting,
+            EnforcementContactTypeEnum.Other
+        ];
+
+        // Reads contacts of the cloned areas plus every contact of the cloned mission, including
+        // ones with no area.
+        List<EnforcementContact> entities = await repository
+            .GetMany(x => clonedEntityDto.ClonedOrganogramAreas.Keys.Contains(x.OrganogramAreaId.Value)
+                          || clonedEntityDto.ClonedMissionId == x.MissionId)
+            .ToListAsync();
+
+        // Contacts are grouped per area into Contact, Command and everything else; the Where drops
+        // mission contacts whose area is not cloned.
+        IEnumerable<IGrouping<(Guid? OrganogramAreaId, string Group), EnforcementContact>> linkedOrgAreaContactGroups =
+            entities
+                .Where(x => clonedEntityDto.ClonedOrganogramAreas.Keys.Contains(x.OrganogramAreaId!.Value))
+                .GroupBy(x => (x.OrganogramAreaId, Group: x.Type == EnforcementContactTypeEnum.Contact
+                    ? "Contact"
+                    : x.Type == EnforcementContactTypeEnum.Command
+                        ? "Command"
+                        : "Other"));
+
+        HashSet<int> pendingOrderValues = new HashSet<int>();
+
+        List<EnforcementContact> clonedEntities = [];
+        foreach (IGrouping<(Guid? OrganogramAreaId, string Group), EnforcementContact> contactGroup in
+                 linkedOrgAreaContactGroups)
+        {
+            // Every key here comes from the cloned-area map, so the lookup below always succeeds
+            // and the branch after it does not run.
+            Guid orgAreaId = contactGroup.Key.OrganogramAreaId!.Value;
+
+            // If contact is to other EnforcementUnit, move it to root node
+            if (!clonedEntityDto.ClonedOrganogramAreas.TryGetValue(orgAreaId, out ClonedEntityInfo clonedOrgArea))
+            {
+                foreach (EnforcementContact missionContactToClone in contactGroup)
+                {
+                    Guid? clonedParentId = missionContactToClone.OrganogramAreaId == null
+                        ? null
+                        : clonedEntityDto.ClonedOrganogramAreas[missionContactToClone.OrganogramAreaId.Value].CloneId;
+
+                    EnforcementContact clonedEntity = CreateEntityCopy(missionContactToClone, clonedParentId,
+                        clonedEntityDto.NewMissionId.Value,
+                        cloneType);
+
+                    FixPartnerRelationship(clonedEntity, cloneType);
+
+                    pendingOrderValues.Add(missionContactToClone.Order);
+
+                    clonedEntities.Add(clonedEntity);
+                }
+
+                continue;
+            }
+
+            // Contracts stored by an earlier step for this area's clone; each main contact below
+            // must match exactly one of them by source id, or Single throws.
+            List<AddEnforcementContactContract> clonedContacts =
+                clonedEntityDto.EnforcementContactContracts
+                    .Where(x => x.OrganogramAreaId == clonedOrgArea.CloneId)
+                    .ToList();
+
+            // Coordination, Supporting and Other contacts are not copied through this path.
+            List<EnforcementContact> mtdContactsToClone = contactGroup
+                .Where(x => !otherContactTypes.Contains(x.Type.Value))
+                .ToList();
+
+            // Template contacts are those not already in the new mission; they get free order
+            // slots first.
+            List<EnforcementContact> orgTemplateContacts = mtdContactsToClone
+                .Where(x => x.MissionId != clonedEntityDto.NewMissionId)
+                .ToList();
+
+            // Free order slots for the area; the first ones go to template contacts, the rest to
+            // mission contacts, e.g. 5 free slots and 2 template contacts leave 3 for the mission.
+            List<int> freeOrderValues =
+                await GetFreeOrderSpaces(contactGroup.Key.OrganogramAreaId.Value, orgTemplateContacts.Count);
+
+            Queue<int> queue = new Queue<int>(freeOrderValues);
+            Dictionary<int, int> orderLinking = [];
+
+            // Shares orderLinking with the next call so old-to-new order values map across both
+            // sets.
+            await ReassignOrderValuesAndFixLinking(orgTemplateContacts, queue, orderLinking);
+
+            // sources
+            List<EnforcementContact> missionContactsToClone = mtdContactsToClone
+                .Where(x => x.MissionId == clonedEntityDto.ClonedMissionId)
+                .ToList();
+
+            // Skipping keeps mission contacts from reusing a slot already given to a template
+            // contact.
+            List<int> missionContactFreeOrderValues = freeOrderValues.Skip(orgTemplateContacts.Count).ToList();
+
+            Queue<int> missionContactFreeOrderValuesQueue = new Queue<int>(missionContactFreeOrderValues);
+            await ReassignOrderValuesAndFixLinking(missionContactsToClone, missionContactFreeOrderValuesQueue,
+                orderLinking);
+
+            // Clone main contacts
+            foreach (EnforcementContact missionContactToClone in mtdContactsToClone)
+            {
+                AddEnforcementContactContract existingContactContract = clonedContacts
+                    .Single(x => x.SourceId == missionContactToClone.Id);
+
+                // The copy takes the contract's id as its area id and moves into the new mission.
+                EnforcementContact clonedEntity = CreateEntityCopy(missionContactToClone, existingContactContract.Id,
+                    clonedEntityDto.NewMissionId.Value,
+                    cloneType);
+
+                clonedEntities.Add(clonedEntity);
+            }
+
+            // Clone additional mission contacts
+            for (int i = missionContactsToClone.Count; i < clonedContacts.Count; i++)
+            {
+                AddEnforcementContactContract existingContactContract = clonedContacts[i];
+
+                // The first main contact serves as the shape for each extra copy.
+                EnforcementContact clonedEntity = CreateEntityCopy(mtdContactsToClone.First(),
+                    existingContactContract.Id,
+                    clonedEntityDto.NewMissionId.Value,
+                    cloneType);
+
+                FixPartnerRelationship(clonedEntity, cloneType);
+
+                clonedEntities.Add(clonedEntity);
+            }
+        }
+
+        return clonedEntities;
+    }
+
+    /// <inheritdoc />
+    protected override void StoreClonedEntities(IList<EnforcementContact> entities, ClonedEntityDto clonedEntityDto)
+    {
+        // Replaces the stored contact contracts with this run's copies.
+        clonedEntityDto.EnforcementContactContracts = entities.Select(x => AddEnforcementContactContract.FromEntity(x))
+            .ToList();
+    }
+
+    private static EnforcementContact CreateEntityCopy(EnforcementContact source, Guid? organogramId, Guid missionId,
+        CloneTypeEnum cloneType)
+    {
+        EnforcementContact clone = EntityCloningHelper.Clone(cloneType, source, null);
+        clone.OrganogramAreaId = organogramId;
+        clone.MissionId = missionId;
+
+        return clone;
+    }
+}

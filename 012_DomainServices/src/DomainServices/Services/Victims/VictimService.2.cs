@@ -1,0 +1,471 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using MediatR;
+using Entitites;
+using Common;
+using Common.Enums.EntityEnums;
+using Contracts.Administration.ExtendedProperties;
+using DomainModel;
+using DomainModel.ChangeEvents;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Mission;
+using DomainServices.Contracts.Mission.Organogram.Update;
+using DomainServices.Contracts.Parameters;
+using DomainServices.Contracts.Synchronization.Hospitals;
+using DomainServices.Contracts.Synchronization.Mission;
+using DomainServices.Contracts.Victims;
+using DomainServices.Enums;
+using DomainServices.Interfaces;
+using DomainServices.Interfaces.AgentSupervising;
+using DomainServices.Interfaces.Locations;
+using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Mission.Organogram;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Organogram;
+using DomainServices.Interfaces.Parameters;
+using DomainServices.Interfaces.Parameters.Landmark;
+using DomainServices.Interfaces.Victims;
+using DomainServices.Notifications.Grpc;
+using DomainModel.Common.Enums;
+using DomainServices.Constants;
+using Entitites.Synchronization.Common;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.DataContext.Repositories;
+using Interfaces.Administration.ExtendedProperties;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Storage;
+
+namespace DomainServices.Services.Victims
+{
+	internal partial class VictimService : IVictimService
+	{
+		/// <summary>
+		/// This adds victims one by one for each triage count, with the base data copied onto each.
+		/// Example: TC1=2 and Dead=1 give 3 victims, and TotalVictimsCount is 3. The result counts
+		/// come from the requested numbers, not from how many were actually added.
+		/// </summary>
+		private async Task<AddMultipleVictimsResultContractWithSyncParams> AddMultipleAsync(AddMultipleVictimsBaseDataContract baseData, AddMultipleVictimsTriageDataContract triageData, VictimGenderAgeEnum? genderAge, DateTime triageDate, List<VictimForAddMultipleSynchronizationContract> multipleVictimsSynchronizationInfo, DateTime? createdDate = null)
+		{
+			// The dictionary is enumerated in the order the entries were added. So victims are
+			// created TC1 first, then TC2, through PsychosocialSupport. A category with a count of
+			// zero or less adds nothing.
+			var victimsToAdd = new Dictionary<VictimTriageEnum, int>
+			{
+				{ VictimTriageEnum.TC1, triageData.TC1 },
+				{ VictimTriageEnum.TC2, triageData.TC2 },
+				{ VictimTriageEnum.TC3, triageData.TC3 },
+				{ VictimTriageEnum.TC4, triageData.TC4 },
+				{ VictimTriageEnum.Dead, triageData.Dead },
+				{ VictimTriageEnum.Unknown, triageData.Unknown },
+				{ VictimTriageEnum.Involved, triageData.Involved },
+				{ VictimTriageEnum.PsychosocialSupport, triageData.PsychosocialSupport },
+			};
+
+			// Every victim in the batch gets the same collection point triage, the first id the
+			// query returns. It is null-equivalent (default) when none exist.
+			var triageLocationId = knr.GetAll().Select(s => s.Id).FirstOrDefault();
+			var addedVictims = new List<VictimForAddMultipleSynchronizationContract>();
+			// The logic here is to add n victims for each triage with the same parameters as base data
+			foreach (var (triage, count) in victimsToAdd)
+			{
+				for (var i = 0; i < count; i++)
+				{
+					try
+					{
+						// The semaphore is taken once per victim, not per batch, so concurrent
+						// adds can interleave between victims. It guards only the number
+						// allocation and the insert of a single victim.
+						await semaphoreSlim.WaitAsync();
+						var addedVictim = new Victim
+						{
+							SectorId = baseData.SectorId,
+							MissionId = baseData.MissionId,
+							IsContaminationBiological = baseData.ContaminationBio,
+							IsContaminationChemical = baseData.ChemicalContamination,
+							IsContaminationRadiation = baseData.ContaminationRadiation,
+							HasBurnsOfDegree1 = baseData.Burn,
+							TriageEnum = triage,
+							TriageDate = triageDate,
+							CollectionPointTriageId = triageLocationId,
+							GenderAgeEnum = genderAge,
+						};
+
+						if (createdDate is not null)
+						{
+							addedVictim.DateCreated = createdDate.Value;
+						}
+
+						// Only entries that match both the triage and the gender/age are reused. A
+						// null list means no pre-assigned identities, and every victim is numbered
+						// fresh.
+						var victimSynchronizationInfo = multipleVictimsSynchronizationInfo?.FirstOrDefault(x => triage == x.TriageType && genderAge == x.GenderAge);
+
+						if (victimSynchronizationInfo != null)
+						{
+							addedVictim.Id = victimSynchronizationInfo.Id;
+							addedVictim.Number = victimSynchronizationInfo.Number;
+							// Each sync entry is consumed once, so when several victims share a
+							// triage and gender/age, the next one gets the next pre-assigned Id
+							// and Number. When the entries run out, new numbers are drawn from the
+							// mission.
+							multipleVictimsSynchronizationInfo!.Remove(victimSynchronizationInfo!);
+						}
+						else
+						{
+							// The missing mission id becomes Guid.Empty here, and the prefix is
+							// null, so batch victims are numbered without a prefix.
+							addedVictim.Number = knc.GetNextVictimNumber(null, baseData.MissionId.GetValueOrDefault());
+						}
+
+						var victimId = await kmt.AddAsync(addedVictim);
+						addedVictim.Id = victimId;
+						await knb.AddMarkerHistoryEntryAsync(victimId, false);
+						addedVictims.Add(new VictimForAddMultipleSynchronizationContract
+						{
+							Id = victimId,
+							Number = addedVictim.Number,
+							GenderAge = addedVictim.GenderAgeEnum,
+							TriageType = triage,
+						});
+
+						// The notification is published while the semaphore is still held, so it
+						// delays the next victim in the batch.
+						await SendVictimToGrpcService(addedVictim);
+					}
+					finally
+					{
+						semaphoreSlim.Release();
+					}
+				}
+			}
+
+			// Result
+			var result = new AddMultipleVictimsResultContractWithSyncParams
+			{
+				AddedVictims = addedVictims,
+				TriageDate = triageDate,
+				FirstTriageVictimsCount = triageData.TC1,
+				SecondTriageVictimsCount = triageData.TC2,
+				ThirdTriageVictimsCount = triageData.TC3,
+				FourthTriageVictimsCount = triageData.TC4,
+				InvolvedVictimsCount = triageData.Involved,
+				DeadVictimsCount = triageData.Dead,
+				NoneTriageVictimsCount = triageData.Unknown,
+				PsychosocialSupportVictimsCount = triageData.PsychosocialSupport,
+				TotalVictimsCount = triageData.TC1 + triageData.TC2 + triageData.TC3 + triageData.TC4 + triageData.Involved + triageData.Dead + triageData.Unknown + triageData.PsychosocialSupport,
+			};
+			return result;
+		}
+
+		public Task<IEnumerable<GetSectorsContract>> GetSectors(Guid? missionId)
+		{
+			return kmy.GetSectors(missionId);
+		}
+
+		public Task<Guid?> GetVictimIdByExternalId(string externalId)
+		{
+			return Task.Run(() => kmt.GetFirstOrDefault(v => v.ExternalId == externalId)?.Id);
+		}
+
+		public async Task<AddSingleVictimResultContract> AddSingleAsync(AddSingleVictimContract contract, DateTime? dateCreated = null)
+		{
+			if (contract == null)
+			{
+				throw new ArgumentNullException(nameof(contract));
+			}
+
+			kmz.ValidateInputContract(contract, contract.MissionId);
+			kne.ExecuteVictimInputLogic(contract);
+			using var scope = kno.CreateTransactionScope();
+			Victim addedVictim;
+			SingleVictimReportDataContract? victimsReportData;
+			try
+			{
+				// The number is allocated and the victim inserted under the same semaphore. This
+				// keeps two concurrent adds from receiving the same next number.
+				await semaphoreSlim.WaitAsync();
+				if (contract.Number is null)
+				{
+					contract.Number = knc.GetNextVictimNumber(contract.NumberPrefix, contract.MissionId);
+				}
+
+				addedVictim = contract.ToEntity();
+				if (dateCreated is not null)
+				{
+					addedVictim.DateCreated = dateCreated.Value;
+				}
+
+				addedVictim.ExtendedProperties = new List<EntityExtendedProperty>();
+				foreach (var item in contract.ExtendedProperties)
+				{
+					var prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+
+					// An unknown property id is created first as a Victim property and then read
+					// again. This way the victim links to the stored property and not a detached
+					// one.
+					if (prop is null)
+					{
+						await kmr.Add(new ExtendedPropertyFormInputContract()
+						{
+							Id = item.PropertyId,
+							Name = item.Name,
+							PossibleValues = item.PossibleValues.ToList(),
+							Type = typeof(Victim),
+						}, null);
+
+						// The re-read relies on kmr.Add having kept the given Id. If it did not,
+						// prop stays null here.
+						prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+					}
+
+					addedVictim.ExtendedProperties.Add(new EntityExtendedProperty
+					{
+						Property = prop,
+						Value = item.Value,
+					});
+				}
+
+				await kmt.AddAsync(addedVictim);
+			}
+			finally
+			{
+				semaphoreSlim.Release();
+			}
+
+			// Synchronize injuries
+			knd.SynchronizeVictimInjuries(addedVictim.Id, contract.Injuries);
+
+			// When the victim is already deleted, it is still stored and committed, but no marker
+			// history, sync events, external notification or client notification is sent.
+			if (!addedVictim.DeleteDate.HasValue)
+			{
+				// Notify subscribers
+				var mission = await kmv.GetSingleByIdAsync(contract.MissionId, includeProperties: "MissionAsOrganogramArea");
+				await knb.AddMarkerHistoryEntryAsync(addedVictim.Id, true);
+				await knp.PublishCreateSingleVictimEvent(contract, addedVictim.Id, contract.MissionId, addedVictim.DateCreated, addedVictim.SiteId);
+				// When the mission is an organogram area, the events are sent again for the parent
+				// mission, so that mission's subscribers also see the victim.
+				if (mission.MissionAsOrganogramArea != null)
+				{
+					await knp.PublishCreateSingleVictimEvent(contract, addedVictim.Id, mission.MissionAsOrganogramArea.MissionId!.Value, addedVictim.DateCreated, addedVictim.SiteId);
+				}
+
+				await SendVictimToGrpcService(addedVictim);
+				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = contract.MissionId, ActionType = ActionTypeEnum.Create, VictimIds = new List<Guid>() { addedVictim.Id } });
+				if (mission.MissionAsOrganogramArea != null)
+				{
+					await knv.VictimsChanged(new VictimChangedEvent() { MissionId = mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Create, VictimIds = new List<Guid>() { addedVictim.Id } });
+				}
+			}
+
+			// The report data is read after the commit, so it reflects the stored victim and its
+			// injuries.
+			await scope.CommitAsync();
+			victimsReportData = await knf.GetVictimsReportData(addedVictim.Id);
+
+			return new AddSingleVictimResultContract()
+			{
+				VictimId = addedVictim.Id,
+				VictimsReportData = victimsReportData,
+			};
+		}
+
+		/// <summary>
+		/// This is the same edit flow as EditSingleAsync, but it returns the report data. It
+		/// publishes and notifies only for the victim's own mission and never for a parent
+		/// organogram mission, because Mission is not loaded here.
+		/// </summary>
+		public async Task<AddSingleVictimResultContract> EditSingleAndGetDataAsync(EditSingleVictimContract contract, DateTime? dateModified = null)
+		{
+			if (contract == null)
+			{
+				throw new ArgumentNullException(nameof(contract));
+			}
+
+			using var scope = kno.CreateTransactionScope();
+
+			var victim = await kmt.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
+			{
+				"Parameters",
+				"ExtendedProperties.Property"
+			});
+
+			// Validation uses the stored mission, not the contract's. A victim without a mission
+			// fails here.
+			kmz.ValidateInputContract(contract, victim.MissionId!.Value);
+			kne.ExecuteVictimInputLogic(contract);
+
+			// The snapshot is taken before FillEntity, so it records the old triage alongside the
+			// new one. It requires Triage and TriageDate whenever a collection point is given.
+			if (contract.CollectionPointTriageId != null)
+			{
+				kna.TakeTriageHistorySnapshot(victim.Id, victim.TriageEnum, (VictimTriageEnum)contract.Triage!, (Guid)contract.CollectionPointTriageId!, contract.TriageDate!.Value);
+			}
+
+			contract.FillEntity(victim);
+			if (dateModified is not null)
+			{
+				victim.DateModified = dateModified.Value;
+			}
+
+			foreach (var item in contract.ExtendedProperties)
+			{
+				// Existing values are updated in place. Properties left out of the contract are
+				// kept and never removed.
+				var old = victim.ExtendedProperties.FirstOrDefault(p => p.Property.Id == item.PropertyId);
+
+				if (old is not null)
+				{
+					old.Value = item.Value;
+				}
+				else
+				{
+					// Unlike the add path, an unknown property is not created here, so prop can be
+					// null.
+					var prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+					victim.ExtendedProperties.Add(new EntityExtendedProperty()
+					{
+						Property = prop,
+						Value = item.Value,
+					});
+				}
+			}
+
+			await kmt.UpdateAsync(victim);
+
+			// Sync injuries
+			knd.SynchronizeVictimInjuries(victim.Id, contract.Injuries);
+
+			await knb.AddMarkerHistoryEntryAsync(victim.Id, true);
+			await knp.PublishEditSingleVictimEvent(contract, victim.Id, victim.MissionId!.Value, victim.DateModified, victim.SiteId);
+
+			await scope.CommitAsync();
+
+			// Clients are notified only after the commit, so they never see an edit that was
+			// rolled back.
+			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Edit, VictimIds = new List<Guid>() { victim.Id } });
+
+			var victimsReportData = await knf.GetVictimsReportData(victim.Id);
+			return new AddSingleVictimResultContract()
+			{
+				VictimId = victim.Id,
+				VictimsReportData = victimsReportData,
+			};
+		}
+
+		private async Task SendVictimToGrpcService(Victim victim)
+		{
+			// A mission without its own external id falls back to that of the main ELS takeover
+			// mission. When nothing is found, the notification carries an empty string.
+			var missionExternalId = kmv
+				.GetAll()
+				.Where(o => o.Id == victim.MissionId)
+				.Select(m => m.ExternalId != null
+					? m.ExternalId
+					: m.ElsMissionTakeOverHistories!.Where(o => o.IsMainElsMission).Select(o => o.Mission!.ExternalId).FirstOrDefault()!)
+				.SingleOrDefault();
+
+			var transportResourceExternalId = await knt.GetAll()
+				.Where(x => x.Id == victim.TransportResourceId)
+				.Select(o => o.Resource!.ExternalId)
+				.SingleOrDefaultAsync();
+			// LandmarkObjectId is treated as the hospital id. A missing hospital sends an empty
+			// external id and Guid.Empty.
+			var hospital = await knu.GetFirstOrDefaultAsync(x => x.Id == victim.LandmarkObjectId);
+
+			await kns.Publish(new AddVictimNotification
+			{
+				MissionId = victim.MissionId.GetValueOrDefault(),
+				MissionExternalId = missionExternalId ?? string.Empty,
+				ModifiedDate = DateTime.UtcNow,
+				Number = victim.Number.ToString(),
+				TransportResourceId = victim.TransportResourceId.GetValueOrDefault(),
+				TransportResourceExternalId = !string.IsNullOrEmpty(transportResourceExternalId) ? transportResourceExternalId : string.Empty,
+				HospitalObjectId = victim.LandmarkObjectId.GetValueOrDefault(),
+				HospitalObjectExternalId = hospital?.ExternalId ?? string.Empty,
+			});
+		}
+
+		public async Task<OperationResultContract> EditSingleAsync(EditSingleVictimContract contract, DateTime? dateModified = null)
+		{
+			if (contract == null)
+			{
+				throw new ArgumentNullException(nameof(contract));
+			}
+
+			using var scope = kno.CreateTransactionScope();
+
+			var victim = await kmt.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
+			{
+				"Parameters",
+				"ExtendedProperties.Property",
+				"Mission",
+				"Mission.MissionAsOrganogramArea",
+			});
+
+			kmz.ValidateInputContract(contract, victim.MissionId!.Value);
+			kne.ExecuteVictimInputLogic(contract);
+
+			if (contract.CollectionPointTriageId != null)
+			{
+				kna.TakeTriageHistorySnapshot(victim.Id, victim.TriageEnum, (VictimTriageEnum)contract.Triage!, (Guid)contract.CollectionPointTriageId!, contract.TriageDate!.Value);
+			}
+
+			contract.FillEntity(victim);
+			if (dateModified is not null)
+			{
+				victim.DateModified = dateModified.Value;
+			}
+
+			foreach (var item in contract.ExtendedProperties)
+			{
+				var old = victim.ExtendedProperties.FirstOrDefault(p => p.Property.Id == item.PropertyId);
+
+				if (old is not null)
+				{
+					old.Value = item.Value;
+				}
+				else
+				{
+					var prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+					victim.ExtendedProperties.Add(new EntityExtendedProperty()
+					{
+						Property = prop,
+						Value = item.Value,
+					});
+				}
+			}
+
+			await kmt.UpdateAsync(victim);
+
+			// Sync injuries
+			knd.SynchronizeVictimInjuries(victim.Id, contract.Injuries);
+
+			await knb.AddMarkerHistoryEntryAsync(victim.Id, true);
+			await knp.PublishEditSingleVictimEvent(contract, victim.Id, victim.MissionId!.Value, victim.DateModified, victim.SiteId);
+			// A mission that is an organogram area gets a second event for its parent mission.
+			// Mission and its area are included above so that this check can see them.
+			if (victim.Mission?.MissionAsOrganogramArea != null)
+			{
+				await knp.PublishEditSingleVictimEvent(contract, victim.Id, victim.Mission.MissionAsOrganogramArea.MissionId!.Value, victim.DateModified, victim.SiteId);
+			}
+
+			await scope.CommitAsync();
+
+			// Notify clients
+			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Edit, VictimIds = new List<Guid>() { victim.Id } });
+			if (victim.Mission?.MissionAsOrganogramArea != null)
+			{
+				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.Mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Edit, VictimIds = new List<Guid>() { victim.Id } });
+			}
+
+			return new OperationResultContract()
+			{
+				Success = true,
+			};
+		}
+	}
+}

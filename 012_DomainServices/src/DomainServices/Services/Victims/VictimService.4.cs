@@ -1,0 +1,640 @@
+using System.Diagnostics;
+using Common.Enums.EntityEnums;
+using Contracts.LogisticModule;
+using DataAccess;
+using DomainModel.Entitites;
+using DomainModel.Common.Entities.Abstractions;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Messages.Receivers;
+using DomainServices.Contracts.Victims;
+using DomainServices.Interfaces.Messages.Internal;
+using DomainServices.Interfaces.Victims;
+using DomainServices.Interfaces.Alerts;
+using DomainServices.Interfaces.Security;
+using Enums.PagedSort;
+using Framework.DataAccess.DataContext.Repositories;
+using DocumentFormat.OpenXml;
+using DomainModel.ChangeEvents;
+using Common;
+using DomainModel;
+using DomainServices.Caching.Security;
+using DomainServices.Contracts.Cache;
+using System.Security.Cryptography;
+using DomainServices.Contracts.Security;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.Logging;
+
+namespace DomainServices.Services.Victims
+{
+    internal partial class VictimService : IVictimService
+    {
+        /// <summary>
+        /// Classifies the request by how many filter rules match: none gives Reset, exactly one
+        /// gives CategoryFilter, two or more give CombinedFilter. The returned list keeps the order
+        /// of FilterRules.
+        /// </summary>
+        private (FilterType filterType, IReadOnlyList<FilterCategory> categories) RequestedFilter(VictimFilterContract contract)
+        {
+            var activeCategories = new List<FilterCategory>(capacity: 8);
+
+            // Evaluate each rule once and collect every matching category.
+            foreach (var (category, predicate) in FilterRules)
+            {
+                // A rule matching more than once is impossible here, since each rule is visited
+                // once, so the category list holds no duplicates unless FilterRules itself lists a
+                // category twice.
+                if (predicate(contract))
+                    activeCategories.Add(category);
+            }
+
+            var filterType = activeCategories.Count switch
+            {
+                0 => FilterType.Reset,
+                1 => FilterType.CategoryFilter,
+                _ => FilterType.CombinedFilter,
+            };
+
+            return (filterType, activeCategories);
+        }
+
+        /// <summary>
+        /// True when at least one state flag is set; the state flags together count as a single
+        /// category.
+        /// </summary>
+        private static bool HasStateFilter(VictimFilterContract contract) =>
+            contract.IsStateOxygen ||
+            contract.IsStateMonitored ||
+            contract.IsStateIntubated ||
+            contract.IsStateVentilated ||
+            contract.IsStateReanimated ||
+            contract.IsStatePSNV;
+
+        private static bool HasDecontaminationFilter(VictimFilterContract contract) =>
+            contract.IsPatientDecontamination ||
+            contract.IsVehicleDecontamination ||
+            contract.IsStaffDecontamination;
+
+        private static bool HasContaminationFilter(VictimFilterContract contract) =>
+            contract.IsChemicalContamination ||
+            contract.IsBiologicalContamination ||
+            contract.IsRadiationContamination ||
+            contract.IsNuclearContamination;
+
+        private static bool HasPositionFilter(VictimFilterContract contract) =>
+            contract.IsLayingPosition ||
+            contract.IsSittingPosition ||
+            contract.IsWalkingPosition ||
+            contract.IsWhellchairPosition;
+
+        private static bool HasTransportRequestFilter(VictimFilterContract contract) =>
+            contract.IsDoctorNeeded ||
+            contract.IsIcuNeeded ||
+            contract.IsIsolationNeeded ||
+            contract.IsReanimationNeeded;
+
+        /// <summary>
+        /// A set TransportType alone is enough to count as a transport filter, even when neither
+        /// priority nor ready is requested.
+        /// </summary>
+        private static bool HasTransportFilter(VictimFilterContract contract)
+        {
+            var isAssigned = contract.TransportType is not null ||
+                             contract.IsTransportPriority ||
+                             contract.IsTransportReady;
+
+            return isAssigned;
+        }
+
+        /// <summary>
+        /// Null and empty collections both mean "no filter", so a client may omit the field or send
+        /// an empty list.
+        /// </summary>
+        private static bool HasGenderAgeFilter(VictimFilterContract contract) =>
+            contract.GenderAges?.Any() == true;
+
+        private static bool HasTimeLineLocationSymbolsFilter(VictimFilterContract contract) =>
+            contract.TimelineLocationSymbols?.Any() == true;
+
+        /// <summary>
+        /// Null and empty names both mean "no sector filter"; a name of only whitespace still
+        /// counts as a filter.
+        /// </summary>
+        private static bool HasSectorNameFilter(VictimFilterContract contract) =>
+            contract.SectorName?.Length > 0;
+
+        [DebuggerStepThrough]
+        public async Task<PagedContract<GetVictimsContract, VictimOrderOptions>> GetAll(VictimFilterContract contract)
+        {
+            // Null GenderAges or TriageStates are logged as empty rather than throwing inside
+            // string.Join.
+            Debug.WriteLine($"[GetAll] MissionId={contract.MissionId}, SearchPhrase={contract.SearchPhrase}, " +
+                  $"GenderAges={string.Join(",", contract.GenderAges ?? Enumerable.Empty<VictimGenderAgeEnum>())}, " +
+                  $"TriageStates={string.Join(",", contract.TriageStates ?? Enumerable.Empty<VictimTriageEnum>())}, " +
+                  $"Now={contract.CurrentDateTime:O}, ExpiredVictims={contract.ExpiredVictims}");
+
+            var session = await _userSessionService.GetCurrentUserSession();
+            var missionIds = new List<Guid>();
+            // Without a MissionId the id list stays empty, so the query receives no mission ids to
+            // restrict on.
+            if (contract.MissionId != null)
+            {
+                missionIds.Add(contract.MissionId.Value);
+                // In multi-mission mode the child missions are added after the parent, so the
+                // parent is always first. Only one level of children is included.
+                if (contract.IsMultiMission)
+                {
+                    var mission = _missionRepository.GetSingleById(contract.MissionId.Value);
+                    if (mission?.ChildMissions != null)
+                    {
+                        missionIds.AddRange(mission.ChildMissions.Select(x => x.Id));
+                    }
+                }
+            }
+
+            // Sector access is resolved per user so that victims in sectors the user cannot see
+            // are left out of both the page and the counts.
+            var accessibleSectorIds = await GetAccessibleSectorIdsForCurrentUser(contract.MissionId);
+
+            var victims = BuildFilteredVictimsQuery(contract, session, missionIds, accessibleSectorIds);
+
+            // Count runs the filtered query once more just for the log line, on top of the paging
+            // query below.
+            Debug.WriteLine($"[GetAll] Final query count = {victims.Count}");
+
+            // ✅ FilterType / Categories im Response mitgeben
+            var (filterType, categories) = RequestedFilter(contract);
+            var categoryNames = categories.Select(c => c.ToString()).ToList();
+
+            Debug.WriteLine($"[GetAll] FilterType={filterType}, Categories={string.Join(",", categoryNames)}");
+
+            var result = victims.ToLogisticPageContract<Victim, VictimOrderOptions, GetVictimsContract>(contract);
+
+            // A null page is passed straight through, because a with-expression on null would
+            // throw.
+            if (result is null)
+            {
+                return result!;
+            }
+
+            return result with
+            {
+                FilterType = filterType.ToString(),
+                FilterCategories = categoryNames
+            };
+        }
+        [DebuggerStepThrough]
+        public async Task<List<VictimHistorySummaryContract>> GetHistorySummaryForVictims(VictimHistorySummaryRequestContract contract)
+        {
+            // Null or empty id lists return an empty result without touching the database.
+            if (contract.VictimIds is not { Count: > 0 })
+            {
+                return new List<VictimHistorySummaryContract>();
+            }
+
+            var victims = _victimRepository
+                .GetAll("TransportDependency", "TransportDependentResource")
+                .Where(x => contract.VictimIds.Contains(x.Id))
+                .ToList();
+
+            if (victims.Count == 0)
+            {
+                return new List<VictimHistorySummaryContract>();
+            }
+
+            var victimIds = victims.Select(x => x.Id).ToList();
+            // Dependency ids are included so that history of the victim a casualty depends on for
+            // transport is shown together with the casualty's own history.
+            var changeDependentIds = victims
+                .Select(x => x.TransportDependencyId)
+                .OfType<Guid>();
+
+            // Distinct avoids querying the same entity twice when a victim depends on another
+            // victim that was also requested.
+            var relevantIds = victimIds
+                .Concat(changeDependentIds)
+                .Distinct()
+                .ToList();
+
+            var histories = _historyRepository
+                .GetAll()
+                .Where(x => relevantIds.Contains(x.EntityId))
+                .OrderByDescending(x => x.DateCreated)
+                .ToList();
+
+            // Changes are sorted oldest first, while histories are sorted newest first; the
+            // summary builder receives both orders as they are.
+            var historyChanges = _historyChangeRepository
+                .GetAll()
+                .Where(x =>
+                        x.History != null &&
+                        relevantIds.Contains(x.History.EntityId))
+                .OrderBy(x => x.DateCreated)
+                .ToList();
+
+            var userIds = histories
+                .Select(x => x.ChangeUserId)
+                .Concat(historyChanges.Select(x => x.ChangeUserId))
+                .Distinct()
+                .ToList();
+
+            // Users are resolved through employee assignments, so a change author with no
+            // assignment does not appear in the user list.
+            var users = _employeeAssignmentRepository
+                .GetAll("Employee")
+                .Where(x => userIds.Contains(x.Employee.Id))
+                .Select(x => x.Employee)
+                .Distinct()
+                .ToList();
+
+            // Transport resources are gathered both from history entries and from the victims'
+            // current assignment, so resources that are no longer assigned can still be named.
+            // Guid.Empty is treated as "no resource" on victims only.
+            var transportResourceIds = histories
+                .Where(x => x.TransportResourceId != null)
+                .Select(x => x.TransportResourceId!.Value)
+                .Concat(
+                    victims
+                        .Where(x => x.TransportResourceId != null && x.TransportResourceId != Guid.Empty)
+                        .Select(x => x.TransportResourceId!.Value))
+                .Distinct()
+                .ToList();
+
+            // Skips the query entirely when no resource ids were found.
+            var transportResources = transportResourceIds.Count == 0
+                ? new List<ResourceAssignment>()
+                : _resourceAssignmentRepository
+                    .GetAll("ResourceAssignedFor", "ResourceAssignedTo", "ResourceAssignedTo.Hospital")
+                    .Where(x => transportResourceIds.Contains(x.Id))
+                    .ToList();
+
+            return victims
+                .Select(victim =>
+                {
+                    // Each victim gets its own history plus the history of its transport
+                    // dependency; with no dependency, only its own entries match.
+                    var allHistoryIds = histories
+                        .Where(x => x.EntityId == victim.Id || x.EntityId == victim.TransportDependencyId)
+                        .Select(x => x.Id)
+                        .ToHashSet();
+
+                    return new VictimHistorySummaryContract
+                    {
+                        VictimId = victim.Id,
+                        Histories = BuildVictimHistoriesSummary(
+                            allHistoryIds,
+                            histories,
+                            historyChanges,
+                            users,
+                            transportResources)
+                    };
+                })
+                .ToList();
+        }
+
+        /// <summary>
+        /// Each triage count returns null when the request carries no MissionId, and zero when the
+        /// mission has no victims of that category.
+        /// </summary>
+        public int? GetAllDead(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Black);
+        public int? GetAllBlue(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Blue);
+
+        public int? GetAllRed(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Red);
+
+        public int? GetAllYellow(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Yellow);
+
+        public int? GetAllGreen(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Green);
+
+        public int? GetAllBetroffene(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.PSNV);
+
+        /// <summary>
+        /// Counts Black triage only, the same value as GetAllDead.
+        /// </summary>
+        public int? GetAllVictims(VictimFilterContract contract) =>
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Black);
+
+        /// <summary>
+        /// Applies the same mission, multi-mission and sector filtering as GetAll, so the counts
+        /// agree with the list under identical filters.
+        /// </summary>
+        private int? GetNumberOfTriageStates(VictimFilterContract contract, VictimTriageEnum triageState)
+        {
+            if (contract.MissionId != null)
+            {
+                // Blocks synchronously on async calls because this method is synchronous.
+                var session = _userSessionService.GetCurrentUserSession().GetAwaiter().GetResult();
+                var accessibleSectorIds = GetAccessibleSectorIdsForCurrentUser(contract.MissionId.Value).GetAwaiter().GetResult();
+                var missionIds = new List<Guid> { contract.MissionId.Value };
+                if (contract.IsMultiMission)
+                {
+                    var mission = _missionRepository.GetSingleById(contract.MissionId.Value);
+                    if (mission?.ChildMissions != null)
+                    {
+                        missionIds.AddRange(mission.ChildMissions.Select(x => x.Id));
+                    }
+                }
+
+                var victims = BuildFilteredVictimsQuery(contract, session, missionIds, accessibleSectorIds);
+
+                return victims.Count(v => v.TriageEnum == triageState);
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Throws if the mission does not exist, since mission.Id is read without a null check.
+        /// </summary>
+        public async Task<VictimFormContract> GetAddForm(Guid missionId)
+        {
+            var mission = _missionRepository.GetSingleById(missionId);
+            var formContract = new VictimFormContract();
+
+            await _victimFormService.FillForm(formContract, mission.Id);
+
+            return formContract;
+        }
+
+        public async Task<VictimEditFormContract> GetEditForm(Guid id)
+        {
+            // Injuries, parameters and extended properties are loaded eagerly because
+            // VictimContract reads them. An unknown id causes a failure in the constructor or in
+            // the following line.
+            var victim = _victimRepository.GetSingleById(id, "Injuries", "Parameters", "ExtendedProperties.Property");
+
+            var formContract = new VictimEditFormContract
+            {
+                Victim = new VictimContract(victim)
+            };
+
+            await _victimFormService.FillForm(id, formContract, victim.MissionId);
+
+            return formContract;
+        }
+
+        public async Task<VictimTriageCountsContract> GetTriageCounts(Guid missionId)
+        {
+            var triage = await _victimFormService.GetMissionTriageCounts(missionId);
+
+            return triage;
+        }
+
+        /// <summary>
+        /// The mission id is not used; the collection points are the same for every mission.
+        /// </summary>
+        public IEnumerable<IdentifiableValueItemContract> GetTriageForm(Guid missionId)
+        {
+            var triageForm = _victimFormService.GetTriageCollectionPoints();
+            return triageForm;
+        }
+
+        public async Task SendVictimsReport(SendVictimsReportContract contract)
+        {
+            // Both scopes are shared and must wrap the report and the event, so that both calls
+            // run within one unit of work and data context. Each scope is disposed when the method
+            // exits.
+            using var _ = _unitOfWorkScope.CreateSharedScope();
+            using var __ = _dataContextScope.CreateSharedDataContextScope();
+
+            await _victimReportService.SendVictimsReport(contract);
+            await _missionEventReportingService.PublishSendVictimsReportEvent(contract);
+        }
+
+        public async Task SendVictimsTransportReport(SendVictimsReportContract contract)
+        {
+            using var _ = _unitOfWorkScope.CreateSharedScope();
+            using var __ = _dataContextScope.CreateSharedDataContextScope();
+
+            await _victimReportService.SendVictimsTransportReport(contract);
+            await _missionEventReportingService.PublishSendVictimsReportEvent(contract);
+        }
+
+        public async Task<VictimTransportReportReceiversContract> GetAvailableTransportReportReceivers(Guid missionId)
+        {
+
+            // The department abbreviation prefixes role names, for example "ABC: Role", so
+            // receivers from different departments can be told apart.
+            var currentUserSession = await _userSessionService.GetCurrentUserSession();
+
+            string? currentUserDepartmentAbbreviation = null;
+            if (currentUserSession.DepartmentStationId != null)
+            {
+                // SingleAsync throws when the session's department station id has no matching
+                // station.
+                currentUserDepartmentAbbreviation = await _departmentStationRepository.GetAll()
+                    .Where(d => d.Id == currentUserSession.DepartmentStationId.Value)
+                    .Select(d => d.Abbreviation)
+                    .SingleAsync();
+            }
+
+            var roleConfigurations = await _roleService.GetRoleConfigurations();
+
+            var defaultReceivers = new List<MessageRoleReceiverContract>();
+
+            var possibleReceivers = await _missionService.GetVictimReportPossibleReceivers(missionId, currentUserSession.DepartmentStationId);
+
+
+            var possibleReceiversRoles = possibleReceivers.Where(x => x is MessageRoleReceiverContract).Cast<MessageRoleReceiverContract>();
+
+            foreach (var role in possibleReceiversRoles)
+            {
+                // The indexer throws if a possible receiver role has no cached configuration.
+                var cachedRoleData = roleConfigurations[role.Id];
+                if (cachedRoleData.Functions.HasFlag(Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
+                {
+                    // A role is added to the defaults only if it has the transport report function
+                    // and is either available or forwards email while absent.
+                    if (role.Availability == MessageReceiverAvailabilityEnum.Available ||
+                        role.HasEmailForwardingDuringAbsence)
+                    {
+                        var fullRoleName = cachedRoleData.Name;
+                        if (!string.IsNullOrWhiteSpace(currentUserDepartmentAbbreviation))
+                        {
+                            fullRoleName = $"{currentUserDepartmentAbbreviation}: {fullRoleName}";
+                        }
+                        defaultReceivers.Add(new MessageRoleReceiverContract
+                        {
+                            Id = role.Id,
+                            Name = fullRoleName
+                        });
+                    }
+                }
+
+            }
+
+            // All role receivers are returned here, including those already in the defaults,
+            // without filtering by function or availability.
+            var currentDepartmentRoles = possibleReceivers
+                .Where(r => r is MessageRoleReceiverContract).Select(r => (MessageRoleReceiverContract)r)
+                .ToList();
+
+            var receiverGroups = possibleReceivers
+                .Where(r => r is MessageGroupReceiverContract).Select(r => (MessageGroupReceiverContract)r)
+                .ToList();
+
+            var departments = possibleReceivers
+                .Where(r => r is MessageDepartmentReceiverContract).Select(r => (MessageDepartmentReceiverContract)r)
+                .ToList();
+            var resources = possibleReceivers
+                .Where(r => r is MessageResourceReceiverContract).Select(r => (MessageResourceReceiverContract)r)
+                .ToList();
+
+            return new VictimTransportReportReceiversContract
+            {
+                DefaultReceivers = defaultReceivers,
+                RoleReceivers = currentDepartmentRoles,
+                DepartmentReceivers = departments,
+                ReceiverGroups = receiverGroups,
+                ResourceReceivers = resources
+            };
+        }
+
+        public async Task<VictimReportReceiversContract> GetAvailableReportReceivers(Guid missionId)
+        {
+            var currentUserSession = await _userSessionService.GetCurrentUserSession();
+
+            string? currentUserDepartmentAbbreviation = null;
+            if (currentUserSession.DepartmentStationId != null)
+            {
+                currentUserDepartmentAbbreviation = await _departmentStationRepository.GetAll()
+                    .Where(d => d.Id == currentUserSession.DepartmentStationId.Value)
+                    .Select(d => d.Abbreviation)
+                    .SingleAsync();
+            }
+            var roleConfigurations = await _roleService.GetRoleConfigurations();
+
+            var defaultReceivers = new List<MessageRoleReceiverContract>();
+
+            var possibleReceivers = await _missionService.GetVictimReportPossibleReceivers(missionId, currentUserSession.DepartmentStationId);
+
+
+            var possibleReceiversRoles = possibleReceivers.Where(x => x is MessageRoleReceiverContract).Cast<MessageRoleReceiverContract>();
+
+            foreach (var role in possibleReceiversRoles)
+            {
+                var cachedRoleData = roleConfigurations[role.Id];
+                // Also filters on the transport report function, the same as the transport
+                // receiver list.
+                if (cachedRoleData.Functions.HasFlag(Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
+                {
+                    if (role.Availability == MessageReceiverAvailabilityEnum.Available ||
+                        role.HasEmailForwardingDuringAbsence)
+                    {
+                        var fullRoleName = cachedRoleData.Name;
+                        if (!string.IsNullOrWhiteSpace(currentUserDepartmentAbbreviation))
+                        {
+                            fullRoleName = $"{currentUserDepartmentAbbreviation}: {fullRoleName}";
+                        }
+                        defaultReceivers.Add(new MessageRoleReceiverContract
+                        {
+                            Id = role.Id,
+                            Name = fullRoleName
+                        });
+                    }
+                }
+
+            }
+
+
+            var currentDepartmentRoles = possibleReceivers
+                .Where(r => r is MessageRoleReceiverContract).Select(r => (MessageRoleReceiverContract)r)
+                .ToList();
+
+            var receiverGroups = possibleReceivers
+                .Where(r => r is MessageGroupReceiverContract).Select(r => (MessageGroupReceiverContract)r)
+                .ToList();
+
+            var departments = possibleReceivers
+                .Where(r => r is MessageDepartmentReceiverContract).Select(r => (MessageDepartmentReceiverContract)r)
+                .ToList();
+
+            // Unlike the transport variant, this result carries no resource receivers.
+            return new VictimReportReceiversContract
+            {
+                DefaultReceivers = defaultReceivers,
+                RoleReceivers = currentDepartmentRoles,
+                DepartmentReceivers = departments,
+                ReceiverGroups = receiverGroups,
+            };
+        }
+
+        public async Task<OperationResultContract> Delete(ListIdsContract deleteContract)
+        {
+            // Victims that are already deleted or unknown are skipped, so repeated ids or a
+            // repeated call do nothing more.
+            var victimsToRemove = await _victimRepository.GetMany(x => deleteContract.Ids.Contains(x.Id) && x.DeleteDate == null).ToListAsync();
+            // All victims deleted in one call share a single timestamp, and that same value is
+            // sent in the events.
+            var deleteDate = DateTime.UtcNow;
+            var removedVictims = new List<Guid>();
+            foreach (var victim in victimsToRemove)
+            {
+                // The marker is removed before the deletion date is set on each victim.
+                await _deleteService.DeleteMarkerAsync(victim);
+                victim.DeleteDate = deleteDate;
+                removedVictims.Add(victim.Id);
+            }
+            await _victimRepository.UpdateRangeAsync(victimsToRemove);
+
+            // Events are published only when something was deleted. Mission and site are taken
+            // from the first victim, so all ids are assumed to belong to that mission.
+            if (victimsToRemove.Any())
+            {
+                var victim = victimsToRemove.First();
+                // Throws if the first victim has no MissionId.
+                var mission = await _missionRepository.GetSingleByIdAsync(victim.MissionId!.Value, "MissionAsOrganogramArea");
+                await _victimEventReportingService.PublishDeleteVictimEvent(deleteContract, victim.MissionId!.Value, deleteDate, victim.SiteId);
+                // When the mission is an organogram area of another mission, that mission gets the
+                // delete event as well.
+                if (mission?.MissionAsOrganogramArea != null)
+                {
+                    await _victimEventReportingService.PublishDeleteVictimEvent(deleteContract, mission.MissionAsOrganogramArea.MissionId!.Value, deleteDate, victim.SiteId);
+                }
+                // Inform consumers about changes
+                await _victimsChangedPublisherAdapter.VictimsChanged(new VictimChangedEvent
+                {
+                    MissionId = victim.MissionId.GetValueOrDefault(),
+                    ActionType = ActionTypeEnum.Deleted,
+                    VictimIds = removedVictims
+                });
+                if (mission?.MissionAsOrganogramArea != null)
+                {
+                    await _victimsChangedPublisherAdapter.VictimsChanged(new VictimChangedEvent
+                    {
+                        MissionId = mission.MissionAsOrganogramArea.MissionId!.Value,
+                        ActionType = ActionTypeEnum.Deleted,
+                        VictimIds = removedVictims
+                    });
+                }
+            }
+
+
+            // Always reports success, even when no victim matched.
+            return new OperationResultContract(true, "");
+        }
+        /// <inheritdoc />
+        public async Task<List<DorbevexVictimContract>> GetDorbevexVictims(DateTime offsetDate)
+        {
+            // Returns every victim changed at or after offsetDate, deleted ones included since
+            // there is no DeleteDate filter, ordered by creation time.
+            return await _victimRepository.GetMany(s => s.DateModified >= offsetDate, "Mission", "TransportResource", "Hospital")
+            .OrderBy(d => d.DateCreated)
+            .Select(s => new DorbevexVictimContract
+            {
+                MissionId = s.Mission.Id,
+                MissionExternalId = s.Mission.ExternalId != null ? s.Mission.ExternalId : s.Mission.ElsMissionTakeOverHistories.Where(o => o.IsMainElsMission).Select(o => o.Mission.ExternalId).FirstOrDefault(),
+                ModifiedDate = DateTime.UtcNow,
+                Number = s.Number.ToString() ?? string.Empty,
+                TransportResourceId = s.TransportResourceId.GetValueOrDefault(),
+                TransportResourceExternalId = s.TransportResourceId.HasValue && s.TransportResource!.Resource!.ExternalId != null ? s.TransportResource.Resource.ExternalId : string.Empty,
+                HospitalObjectId = s.LandmarkObjectId.GetValueOrDefault(),
+                HospitalObjectExternalId = s.LandmarkObjectId.HasValue && s.Hospital!.ExternalId != null ? s.Hospital!.ExternalId : string.Empty
+            }).ToListAsync();
+        }
+    }
+}

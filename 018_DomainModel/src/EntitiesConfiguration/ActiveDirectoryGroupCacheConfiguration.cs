@@ -1,0 +1,16 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration
+{
+    public partial class ActiveDirectoryGroupCacheConfiguration : IEntityTypeConfiguration<ActiveDirectoryGroupCache>
+    {
+        /// <summary>
+        /// Configure is not in this file; the other partial part must supply it.
+        /// </summary>
+        public ActiveDirectoryGroupCacheConfiguration()
+        {
+        }
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+using DomainModel.Entitites;
+
+namespace DomainModel.EntitiesConfiguration
+{
+    public class MapPredefinedLayerConfiguration : IEntityTypeConfiguration<MapPredefinedLayer>
+    {
+        public void Configure(EntityTypeBuilder<MapPredefinedLayer> builder)
+        {
+            // Unique per SiteId with no DeleteDate filter, so names are never reused within a
+            // site.
+            builder.HasIndex(e => new { e.Name, e.SiteId })
+                .IsUnique();
+        }
+    }
+}

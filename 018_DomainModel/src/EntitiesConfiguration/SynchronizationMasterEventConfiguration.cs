@@ -1,0 +1,10 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration
+{
+    public partial class SynchronizationMasterEventConfiguration : IEntityTypeConfiguration<SynchronizationMasterEvent>
+    {
+    }
+}

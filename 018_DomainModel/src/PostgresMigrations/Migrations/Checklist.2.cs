@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+
+#nullable disable
+
+namespace DomainModel.PostgresMigrations.Migrations
+{
+    /// <inheritdoc />
+    public partial class Checklist : Migration
+    {
+    }
+}

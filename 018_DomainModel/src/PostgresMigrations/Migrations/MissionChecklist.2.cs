@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DomainModel.PostgresMigrations.Migrations
+{
+    public partial class MissionChecklist : Migration
+    {
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace DomainModel.Common
+{
+	/// <summary>
+	/// Marker attribute without members.
+	/// </summary>
+	public class SimpleEntitySyncAttribute : Attribute
+	{
+	}
+}

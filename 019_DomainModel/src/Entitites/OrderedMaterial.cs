@@ -1,0 +1,128 @@
+using DomainModel.Common.Entities.Abstractions;
+using Enums;
+
+namespace DomainModel.Entitites;
+
+/// <summary>
+/// OrderedMaterial (Order positions) of FormStructureField with Josn-Content.
+/// </summary>
+public class OrderedMaterial : SitedEntity
+{
+    /// <summary>
+    /// Gets or sets the Requested Materials Id.
+    /// </summary>
+    public Guid? RequestedMaterialsId { get; set; }
+
+    /// <summary>
+    /// Gets or sets the Requested Materials entity.
+    /// </summary>
+    public RequestedMaterials? RequestedMaterials { get; set; }
+
+    /// <summary>
+    /// Ordered quantity of this material (for Supplier Order).
+    /// </summary>
+    public double OrderedQuantity { get; set; }
+
+    /// <summary>
+    /// Gets or sets the delivered quantity of the OrderedMaterial. This is the quantity of the OrderedMaterial that has been delivered to the stock-building site.
+    /// </summary>
+    public double? DeliveredQuantity { get; set; }
+
+    /// <summary>
+    /// Gets or sets the organogram stock quantity of the OrderedMaterial. This is the quantity of the OrderedMaterial that is available for use from the own stock of the operator (as reported with Status Report).
+    /// </summary>
+    public double? OrganogramStockQuantity { get; set; }
+
+    /// <summary>
+    /// Gets or sets the state of a <see cref="OrderedMaterial"/> with the current progress of the order.
+    /// </summary>
+    public MaterialOrderState State { get; set; } = MaterialOrderState.Requested;
+
+    /// <summary>
+    /// Gets or sets the Landmark Object Id.
+    /// </summary>
+    public Guid? LandmarkObjectId { get; set; }
+
+    /// <summary>
+    /// Gets or sets the Landmark Object.
+    /// </summary>
+    public LandmarkObject? LandmarkObject { get; set; }
+
+    /// <summary>
+    /// Gets or sets the Predefined Material Id.
+    /// </summary>
+    public Guid PredefinedMaterialId { get; set; }
+
+    /// <summary>
+    /// Gets or sets the Predefined Material.
+    /// </summary>
+    public PredefinedMaterial? PredefinedMaterial { get; set; }
+
+    /// <summary>
+    /// Gets or sets the creation date and time of the OrderedMaterial.
+    /// </summary>
+    [Attributes.OrderableProp(PagedSort.MaterialOrderOrderOptions.DateModifiedAscending)]
+    public DateTime DateModified { get; set; }
+
+    /// <summary>
+    /// Gets or sets the requested delivery date and time of the OrderedMaterial.
+    /// </summary>
+    public DateTime RequestedDeliveryDate { get; set; }
+
+    /// <summary>
+    /// Gets or sets the material request Id.
+    /// </summary>
+    public Guid? MaterialRequestId { get; set; }
+
+    /// <summary>
+    /// Gets or sets the material request.
+    /// </summary>
+    public MaterialRequest? MaterialRequest { get; set; }
+
+    /// <summary>
+    /// Gets or sets the organogram area Id.
+    /// </summary>
+    public Guid? OrganogramAreaId { get; set; }
+
+    /// <summary>
+    ///  Gets the previous order state.
+    /// </summary>
+    /// <param name="currentState"> Current order state. </param>
+    /// <returns> Previous valid state or the requested state. </returns>
+    public static MaterialOrderState GetPreviousState(MaterialOrderState currentState)
+    {
+        // The mapping runs Requested, StockOrder, SupplierOrder, Delivered, Canceled in reverse;
+        // any state outside that chain, Requested included, maps to Requested, so Requested is its
+        // own predecessor and stepping back from Canceled yields Delivered, not the state held
+        // before cancellation.
+        return currentState switch
+        {
+            MaterialOrderState.StockOrder => MaterialOrderState.Requested,
+            MaterialOrderState.SupplierOrder => MaterialOrderState.StockOrder,
+            MaterialOrderState.Delivered => MaterialOrderState.SupplierOrder,
+            MaterialOrderState.Canceled => MaterialOrderState.Delivered,
+            _ => MaterialOrderState.Requested
+        };
+    }
+
+    /// <summary>
+    ///  Gets the next order state.
+    /// </summary>
+    /// <param name="currentState"> Current order state. </param>
+    /// <returns> Next valid state or the requested state. </returns>
+    public static MaterialOrderState GetNextState(MaterialOrderState currentState)
+    {
+        // The mapping follows the chain Requested, StockOrder, SupplierOrder, Delivered, Canceled;
+        // Canceled and any state not listed wrap around to Requested, so calling this repeatedly
+        // cycles instead of stopping at a final state. Check for Canceled first when the end of
+        // the chain must hold.
+        return currentState switch
+        {
+            MaterialOrderState.Requested => MaterialOrderState.StockOrder,
+            MaterialOrderState.StockOrder => MaterialOrderState.SupplierOrder,
+            MaterialOrderState.SupplierOrder => MaterialOrderState.Delivered,
+            MaterialOrderState.Delivered => MaterialOrderState.Canceled,
+            _ => MaterialOrderState.Requested
+        };
+    }
+}

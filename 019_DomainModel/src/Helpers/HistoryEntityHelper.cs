@@ -1,0 +1,12 @@
+using DomainModel.Common.Base.Entities.Abstractions;
+using DomainModel.Common.Entities.Abstractions;
+
+namespace DomainModel.Helpers
+{
+    /// <summary>
+    /// Currently has no members.
+    /// </summary>
+    class HistoryEntityHelper
+    {
+    }
+}

@@ -1,0 +1,17 @@
+using Common.Enums;
+using Common.HardwareSecurityIntegration.KeyDeviceTokenManager;
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+
+namespace DomainModel
+{
+    public static class ModelBuilderExtensions
+    {
+        /// <summary>
+        /// Currently adds no seed data.
+        /// </summary>
+        public static void Seed(this ModelBuilder modelBuilder)
+        {
+        }
+    }
+}

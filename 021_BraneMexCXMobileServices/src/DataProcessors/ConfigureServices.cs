@@ -1,0 +1,28 @@
+using BraneMex.CXMobile.Services.CX5Api.Repository;
+using BraneMex.CXMobile.Services.DeviceSync.Services;
+using BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors;
+using Microsoft.Extensions.Caching.Memory;
+using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
+
+namespace BraneMex.CXMobile.Services.DataProcessors;
+
+public static class ConfigureServices
+{
+    public static bool IsAdded { get; private set; } = false;
+
+    /// <summary>
+    /// Add services required for the data processors
+    /// </summary>
+    public static IServiceCollection AddDataProcessorServices(this IServiceCollection services, IConfiguration configuration, bool fromAssembly = true)
+    {
+        if (IsAdded) return services;
+        IsAdded = true;
+
+        services.AddScoped<ColumnValueConverter>();
+        services.AddMemoryCache();
+            
+        services.AddProcessors(fromAssembly);
+        return services;
+    }
+}

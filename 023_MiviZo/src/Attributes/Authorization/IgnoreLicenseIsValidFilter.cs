@@ -1,0 +1,7 @@
+namespace MiviZo.Attributes.Authorization
+{
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Method)]
+    public class IgnoreLicenseIsValidFilter : Attribute
+    {
+    }
+}

@@ -1,0 +1,42 @@
+using Microsoft.AspNetCore.Mvc;
+using DevExpress.AspNetCore.Reporting.WebDocumentViewer.Native.Services;
+using DevExpress.XtraReports.Web.ReportDesigner;
+using DevExpress.AspNetCore.Reporting.ReportDesigner.Native.Services;
+using DevExpress.AspNetCore.Reporting.ReportDesigner;
+using MiviZo.Attributes.Authorization;
+using DevExpress.Utils;
+using DevExpress.XtraReports.Web.Hosting;
+
+namespace MiviZo.Controllers.Admin;
+
+public class CustomReportDesignerController : ReportDesignerController
+{
+    public CustomReportDesignerController(IReportDesignerMvcControllerService controllerService) : base(controllerService)
+    {
+    }
+
+    [HttpPost("[action]")]
+    public IActionResult GetDesignerModel([FromForm] string reportUrl, [FromServices] IReportDesignerClientSideModelGenerator modelGenerator)
+    {
+        ReportDesignerModel model = null;
+        IActionResult result = null;
+        DeserializationSettings.InvokeTrusted(() =>
+        {
+            model = modelGenerator.GetModel(reportUrl, null);
+            result = DesignerModel(model, null);
+        });
+        return result;
+    }
+
+
+    /// <inheritdoc />
+    public override Task<IActionResult> Invoke()
+    {
+        Task<IActionResult> result = null;
+        DeserializationSettings.InvokeTrusted(() =>
+        {
+            result = base.Invoke();
+        });
+        return result;
+    }
+}

@@ -1,0 +1,45 @@
+using MiviZo.Attributes.Authorization;
+using Common.Enums.EntityEnums;
+using DomainServices.Contracts.Messages;
+using DomainServices.Contracts.Overview;
+using DomainServices.Interfaces.Mission;
+using Interfaces.CommonServices;
+using Microsoft.AspNetCore.Mvc;
+
+namespace MiviZo.Controllers.Mission;
+
+[Route("api/missions/overview")]
+public class OverviewController : Controller
+{
+    private readonly IOverviewService overviewService;
+    private readonly ICacheService cacheService;
+    public OverviewController(IOverviewService overviewService, ICacheService cacheService)
+    {
+        this.overviewService = overviewService;
+        this.cacheService = cacheService;
+    }
+
+    [HttpGet("form")]
+    [HasAnyActiveRight(PermissionRightsEnum.View_Overview_Page, PermissionRightsEnum.View_Citizen_Overview_Page)]
+    public async Task<IActionResult> GetForm()
+    {
+        return Ok(await overviewService.GetForm());
+    }
+
+    [HttpGet("{missionId:guid}/sender-receiver")]
+    [HasAnyActiveRight(PermissionRightsEnum.View_Overview_Page, PermissionRightsEnum.View_Citizen_Overview_Page)]
+    public async Task<IActionResult> GetSenderAndReceiver([FromRoute] Guid missionId, [FromQuery] bool isMultiMission = false)
+    {
+        return Ok(await overviewService.GetSenderAndReceiver(missionId, isMultiMission));
+    }
+
+    [HttpPost("messages")]
+    [HasAnyActiveRight(PermissionRightsEnum.View_Overview_Page, PermissionRightsEnum.View_Citizen_Overview_Page)]
+    public async Task<IActionResult> GetMessages([FromBody] OverviewFilterContract filter)
+    {
+        var result = await cacheService.FromCache<GetOverviewMessagesContract, OverviewFilterContract>(
+            filter,
+            () => overviewService.GetMessages(filter));
+        return Ok(result);
+    }
+}

@@ -1,0 +1,9 @@
+namespace MiviZo.OfflineMapsServer.Model.Enums
+{
+    public enum OfflineMapsServerFileStatus
+    {
+        NotProcessed,
+        DuringProcessing,
+        Processed
+    }
+}

@@ -1,0 +1,8 @@
+namespace MiviZo.SignalR.Abstracts;
+
+public abstract class AnonymousHub : BaseHub
+{
+    protected AnonymousHub()
+    {
+    }
+}

@@ -1,0 +1,74 @@
+using MiviZo.SignalR.SiteFiltering;
+using Common.Enums.ExceptionEnums;
+using DomainModel.Entities.Rbac;
+using DomainModel.Security;
+using DomainServices.Interfaces.HostedService;
+using DomainServices.Interfaces.Notifiers.Base;
+using Framework.Exceptions;
+using System;
+using System.Security.Claims;
+using System.Threading.Tasks;
+using System.Timers;
+
+
+namespace MiviZo.SignalR.Abstracts;
+
+public abstract class IntervalSitedClientNotifier<THub> : IIntervalSitedClientNotifier, IDisposable where THub : TopicHub
+{
+    private readonly IHostedServiceSiteClaimsProvider hostedServiceSiteClaimsProvider;
+    private readonly ISecurityContextProvider securityContextProvider;
+    private Timer notificationTimer;
+
+
+    public abstract int NotificationTime { get; }
+    public abstract Task Execute();
+    private bool shouldRunNotificationTimer = false;
+
+    protected IntervalSitedClientNotifier(ITopicHubContext<THub> hubContext, IHostedServiceSiteClaimsProvider hostedServiceSiteClaimsProvider, ISecurityContextProvider securityContextProvider)
+    {
+        this.hostedServiceSiteClaimsProvider = hostedServiceSiteClaimsProvider;
+        this.securityContextProvider = securityContextProvider;
+
+        notificationTimer = new()
+        {
+            Interval = NotificationTime,
+            AutoReset = false,
+            Enabled = false
+        };
+        notificationTimer.Elapsed += NotificationTimer_Elapsed!;
+    }
+
+    private async void NotificationTimer_Elapsed(object sender, ElapsedEventArgs e)
+    {
+        foreach (var claim in (await hostedServiceSiteClaimsProvider.Get()))
+        {
+            using (securityContextProvider.Impersonate(claim))
+            {
+                await Execute();
+            }
+        }
+
+        if (!shouldRunNotificationTimer)
+        {
+            notificationTimer.Stop();
+        }
+
+        shouldRunNotificationTimer = false;
+    }
+
+
+    public void MarkChange()
+    {
+        shouldRunNotificationTimer = true;
+        if (!notificationTimer.Enabled)
+        {
+            notificationTimer.Start();
+        }
+    }
+
+    public void Dispose()
+    {
+        notificationTimer.Dispose();
+        notificationTimer = null!;
+    }
+}

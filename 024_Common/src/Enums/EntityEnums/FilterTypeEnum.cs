@@ -1,0 +1,11 @@
+namespace Common.Enums.EntityEnums
+{
+    /// <summary>
+    /// Overview is the only member. A zero or any other value does not map to a named filter type.
+    /// </summary>
+    public enum FilterTypeEnum
+    {
+        /// <summary>The operation display fields</summary>
+        Overview = 1,
+    }
+}

@@ -1,0 +1,17 @@
+using Common.Attributes;
+
+namespace Enums.EntityEnums;
+
+/// <summary>
+/// MaterialOrderState values are stored; LogisticsHubOrderSubscription lists the same names shifted
+/// by one.
+/// </summary>
+[GenerateClientEnum]
+public enum MaterialOrderState
+{
+    Reserved = 0,
+    Transport = 1,
+    Completed = 2,
+    OnReturn = 3,
+    Returned = 4,
+}

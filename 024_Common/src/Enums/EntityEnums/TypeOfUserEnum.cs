@@ -1,0 +1,36 @@
+using Common.Attributes;
+
+namespace Common.Enums.EntityEnums
+{
+	/// <summary>
+	/// User kinds. The values 2 to 4 are not assigned. Members 13 to 15 carry no display key.
+	/// </summary>
+	[GenerateClientEnum]
+	public enum TypeOfUserEnum
+	{
+		[TranslationKey("TypeOfUser_MainAdministrator")]
+		Administrator = 1,
+		[TranslationKey("TypeOfUser_BranemexApiUser")]
+		BranemexApiUser = 5,
+		[TranslationKey("TypeOfUser_MainUser")]
+		MainUser = 6,
+		[TranslationKey("TypeOfUser_User")]
+		User = 7,
+		[TranslationKey("TypeOfUser_SystemMonitoring")]
+		SystemMonitoring = 8,
+		[TranslationKey("TypeOfUser_OnlyImportFromCommandx")]
+		OnlyImportFromCommandx = 9,
+		[TranslationKey("TypeOfUser_SiteAdministrator")]
+		SiteAdministrator = 10,
+		[TranslationKey("TypeOfUser_HostedServiceExecutor")]
+		HostedServiceExecutor = 11,
+		[TranslationKey("TypeOfUser_BranemexConfigurationUser")]
+		BranemexConfigurationUser = 12,
+		LastLoginDateServiceExecutor = 13,
+		SynchronizationUser = 14,
+		/// <summary>
+		/// This member is used as a user kind in web service requests.
+		/// </summary>
+		Mobile = 15  //is used as TypeOfUserEnum in webservice requests or else where
+	}
+}

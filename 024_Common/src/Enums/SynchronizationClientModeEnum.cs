@@ -1,0 +1,14 @@
+using Common.Attributes;
+
+namespace Common.Enums
+{
+    /// <summary>
+    /// The two modes are numbered explicitly as 1 and 2.
+    /// </summary>
+    [GenerateClientEnum]
+    public enum SynchronizationClientModeEnum
+    {
+        Standard = 1,
+        AlwaysOffline = 2
+    }
+}

@@ -1,0 +1,12 @@
+namespace Common.Enums;
+
+public static class SynchronizationModeEnumHelper
+{
+    /// <summary>
+    /// Every mode except Other counts as a client.
+    /// </summary>
+    public static bool IsClient(SynchronizationModeEnum value)
+    {
+        return value != SynchronizationModeEnum.Other;
+    }
+}

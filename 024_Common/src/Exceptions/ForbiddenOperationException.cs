@@ -1,0 +1,15 @@
+using System;
+
+namespace Common.Exceptions;
+
+public class ForbiddenOperationException : Exception
+{
+    public ForbiddenOperationException()
+    {
+    }
+
+    public ForbiddenOperationException(string message)
+        : base(message)
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Exceptions;
+
+public class LicenseIsNotValidException : Exception
+{
+    public LicenseIsNotValidException()
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using System;
+
+namespace Common.Exceptions;
+
+public class MapCountExceededException : Exception
+{
+    public MapCountExceededException()
+    {
+    }
+
+    public MapCountExceededException(string message)
+        : base(message)
+    {
+    }
+}

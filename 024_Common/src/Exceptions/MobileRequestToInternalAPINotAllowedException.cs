@@ -1,0 +1,8 @@
+namespace Common.Exceptions;
+
+public class MobileRequestToInternalAPINotAllowedException : SessionException
+{
+    public MobileRequestToInternalAPINotAllowedException()
+    {
+    }    
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Exceptions;
+
+public class ObjectManagementCulExceededException : Exception
+{
+    public ObjectManagementCulExceededException()
+    {
+    }
+}

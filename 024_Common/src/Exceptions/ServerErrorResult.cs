@@ -1,0 +1,6 @@
+namespace Common.Exceptions;
+
+public class ServerErrorResult
+{
+    public string ErrorID { get; set; }
+}

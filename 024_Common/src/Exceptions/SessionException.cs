@@ -1,0 +1,10 @@
+using System;
+
+namespace Common.Exceptions;
+
+public class SessionException : Exception
+{
+    public SessionException()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Exceptions;
+
+public class UserSessionExpiredException : SessionException
+{
+    public UserSessionExpiredException()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Common.Exceptions;
+
+public class WebRequestToExternalAPINotAllowedException : SessionException
+{
+    public WebRequestToExternalAPINotAllowedException()
+    {
+    }
+}

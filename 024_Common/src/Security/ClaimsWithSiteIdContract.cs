@@ -1,0 +1,9 @@
+using System;
+
+namespace Common.Security
+{
+    public class ClaimsWithSiteIdContract : ClaimsContract
+    {
+        public Guid SiteId { get; set; }
+    }
+}

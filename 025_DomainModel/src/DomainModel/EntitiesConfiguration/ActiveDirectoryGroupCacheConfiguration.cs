@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+
+namespace DomainModel.EntitiesConfiguration;
+
+public class ActiveDirectoryGroupCacheConfiguration : IEntityTypeConfiguration<ActiveDirectoryGroupCache>
+{
+    
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+
+namespace DomainModel.EntitiesConfiguration;
+
+public class ActiveDirectoryUserCacheConfiguration : IEntityTypeConfiguration<ActiveDirectoryUserCache>
+{
+}

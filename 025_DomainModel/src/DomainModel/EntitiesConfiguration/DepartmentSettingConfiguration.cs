@@ -1,0 +1,16 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration;
+
+public class DepartmentSettingConfiguration : IEntityTypeConfiguration<DepartmentSetting>
+{
+    public void Configure(EntityTypeBuilder<DepartmentSetting> builder)
+    {
+        // One row per key for each station and site combination.
+        builder
+            .HasIndex(e => new { e.DepartmentStationId, e.Key, e.SiteId })
+            .IsUnique();
+    }
+}

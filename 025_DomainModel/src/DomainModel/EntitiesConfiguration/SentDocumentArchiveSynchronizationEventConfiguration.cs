@@ -1,0 +1,13 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration
+{
+    /// <summary>
+    /// Configuration for the <see cref="SentDocumentArchiveSynchronizationEvent"/> entity type.
+    /// </summary>
+    public partial class SentDocumentArchiveSynchronizationEventConfiguration : IEntityTypeConfiguration<SentDocumentArchiveSynchronizationEvent>
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration;
+
+public class SiteSettingConfiguration : IEntityTypeConfiguration<SiteSetting>
+{
+    public void Configure(EntityTypeBuilder<SiteSetting> builder)
+    {
+        // Each setting key appears once per site.
+        builder.HasIndex(e => new { e.Key, e.SiteId })
+               .IsUnique();
+    }
+}

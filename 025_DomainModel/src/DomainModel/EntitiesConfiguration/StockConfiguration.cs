@@ -1,0 +1,28 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration
+{
+    public class StockConfiguration : IEntityTypeConfiguration<Stock>
+    {
+        public void Configure(EntityTypeBuilder<Stock> builder)
+        {
+            // The composite key allows one stock row per landmark object and material.
+            builder.HasKey(s => new { s.LandmarkObjectId, s.PredefinedMaterialId });
+
+            // Deleting a landmark object deletes its stock rows.
+            builder.HasOne(s => s.LandmarkObject)
+                .WithMany(lo => lo.StockItems)
+                .HasForeignKey(s => s.LandmarkObjectId)
+                .OnDelete(DeleteBehavior.Cascade);
+
+            // As a key column the foreign key is required, so EF Core's default cascade delete
+            // applies.
+            builder.HasOne(s => s.PredefinedMaterial)
+                .WithMany(pm => pm.StockItems)
+                .HasForeignKey(s => s.PredefinedMaterialId);
+
+        }
+    }
+}

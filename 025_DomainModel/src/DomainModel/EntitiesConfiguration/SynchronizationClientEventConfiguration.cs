@@ -1,0 +1,16 @@
+using DomainModel.Entitites;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DomainModel.EntitiesConfiguration
+{
+    public class SynchronizationClientEventConfiguration : IEntityTypeConfiguration<SynchronizationClientEvent>
+    {
+        /// <summary>
+        /// No overrides: keys, columns and relationships come from EF Core conventions alone.
+        /// </summary>
+        public void Configure(EntityTypeBuilder<SynchronizationClientEvent> builder)
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations
+{
+	public partial class AddCrmShiftRelations : Migration
+	{
+	}
+}

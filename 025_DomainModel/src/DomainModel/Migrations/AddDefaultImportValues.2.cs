@@ -1,0 +1,10 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DomainModel.Migrations
+{
+    public partial class AddDefaultImportValues : Migration
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace DomainModel.Migrations
+{
+    using Microsoft.EntityFrameworkCore.Migrations;
+
+    public partial class AddOrderForObjectCategory : Migration
+    {
+    }
+}

@@ -1,0 +1,19 @@
+#nullable enable
+
+
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations
+{
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20211001050802_AlterDatabase1")]
+    public partial class AlterDatabase1 : Migration
+    {
+        public AlterDatabase1()
+            : base()
+        {
+        }
+    }
+}

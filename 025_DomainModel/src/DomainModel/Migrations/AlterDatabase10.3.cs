@@ -1,0 +1,10 @@
+using DomainModel;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations
+{
+    public partial class AlterDatabase10 : Migration
+    {
+    }
+}

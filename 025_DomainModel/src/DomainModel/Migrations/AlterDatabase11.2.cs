@@ -1,0 +1,18 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations
+{
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20220420131427_AlterDatabase11")]
+    public partial class AlterDatabase11 : Migration
+    {
+
+        /// <summary>
+        /// EF Core needs a parameterless constructor to create this migration.
+        /// </summary>
+        public AlterDatabase11()
+        {
+        }
+    }
+}

@@ -1,0 +1,10 @@
+using DomainModel.Entities;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations;
+
+public partial class ChangeSyncImplementation : Migration
+{
+}

@@ -1,0 +1,21 @@
+using System.Linq.Expressions;
+using DomainModel.Data;
+using DomainModel.Data.QueryExtensions;
+using DomainModel.Extensions;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Query;
+using Newtonsoft.Json;
+
+namespace DomainModel.Migrations
+{
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20241022160938_EfAddCrmSchedule")]
+    public partial class EfAddCrmSchedule: Migration
+    {
+        
+    }
+    
+}

@@ -1,0 +1,13 @@
+using DomainModel.Contexts;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DomainModel.Migrations
+{
+    public partial class Ef_PDCA118_Indexing : Migration
+    {
+    }
+}

@@ -1,0 +1,19 @@
+using DomainModel;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations
+{
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20250407070013_LatestResourceCommunication")]
+    public partial class LatestResourceCommunication : Migration
+    {
+        /// <summary>
+        /// EF Core creates migrations through a public parameterless constructor, so keep this one.
+        /// </summary>
+        public LatestResourceCommunication()
+        {
+        }
+    }
+}

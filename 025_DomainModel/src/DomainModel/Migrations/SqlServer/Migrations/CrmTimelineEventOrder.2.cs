@@ -1,0 +1,25 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace DomainModel.Migrations.SqlServer.Migrations
+{
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20260407152744_CrmTimelineEventOrder")]
+    /// <inheritdoc />
+    public partial class CrmTimelineEventOrder : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using MiviZo.SymbolBuilder.Abstractions;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+#nullable disable
+
+namespace DomainModel.Migrations.SqlServer.Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20260330151222_EfSqlSessionTables")]
+    public partial class EfSqlSessionTables : Migration
+    {
+    }
+}

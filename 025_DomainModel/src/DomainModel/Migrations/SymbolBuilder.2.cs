@@ -1,0 +1,37 @@
+using System.Linq.Expressions;
+using System.Collections.Concurrent;
+
+using Common;
+using Common.Text;
+using Common.Xml;
+using Common.Resources;
+using Common.Collections;
+using Common.Extensions;
+
+using DomainModel.Base;
+using DomainModel.Types;
+using DomainModel.Entities;
+using DomainModel.Entities.Core;
+using DomainModel.Extensions;
+using DomainModel.Security;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using MiviZo.SymbolBuilder.Abstractions;
+using MiviZo.SymbolBuilder.Abstractions.Configs;
+
+namespace DomainModel.Migrations
+{
+  [DbContext(typeof(DataEntitiesContext))]
+  [Migration("20241119145400_Symbol-Builder")]
+  public partial class SymbolBuilder : Migration
+  {
+    /// <summary>
+    /// EF Core's migration tooling creates this class through its public parameterless constructor
+    /// and applies it in order of the timestamp prefix in its Migration id.
+    /// </summary>
+    public SymbolBuilder()
+    {
+    }
+  }
+}

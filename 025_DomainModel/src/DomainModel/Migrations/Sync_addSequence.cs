@@ -1,0 +1,16 @@
+#pragma warning disable CA1814 // Prefer jagged arrays over multidimensional
+
+namespace DomainModel.Migrations;
+
+using CoreFramework.CommonContractService.DomainModel;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+#nullable disable
+
+[DbContext(typeof(DataEntitiesContext))]
+[Migration("20250924155419_Sync_addSequence")]
+public partial class Sync_addSequence : Migration
+{
+}

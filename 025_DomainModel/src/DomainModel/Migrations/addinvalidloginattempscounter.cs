@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace DomainModel.Migrations
+{
+    /// <inheritdoc />
+    public partial class addinvalidloginattempscounter : Migration
+    {
+    }
+}

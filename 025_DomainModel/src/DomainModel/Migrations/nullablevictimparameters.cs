@@ -1,0 +1,12 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Metadata;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+namespace DomainModel.Migrations
+{
+    public partial class nullablevictimparameters : Migration
+    {
+    }
+}

@@ -1,0 +1,8 @@
+namespace Migrations
+{
+    [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(DomainModel.DataEntitiesContext))]
+    [Microsoft.EntityFrameworkCore.Migrations.Migration("20241015073046_AddAddresses")]
+    public partial class AddAddresses : Microsoft.EntityFrameworkCore.Migrations.Migration
+    {
+    }
+}

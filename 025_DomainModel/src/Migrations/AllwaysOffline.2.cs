@@ -1,0 +1,9 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations
+{
+    /// <inheritdoc />
+    public partial class AllwaysOffline : Migration
+    {
+    }
+}

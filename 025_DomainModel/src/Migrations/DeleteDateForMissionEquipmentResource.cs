@@ -1,0 +1,10 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations;
+
+/// <inheritdoc />
+public partial class DeleteDateForMissionEquipmentResource : Migration
+{
+}

@@ -1,0 +1,16 @@
+using DomainModel;
+
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20231110152448_FixLandmarkObjectExternalIdForDeletedEntites")]
+    public partial class FixLandmarkObjectExternalIdForDeletedEntites : Migration
+    {
+    }
+}

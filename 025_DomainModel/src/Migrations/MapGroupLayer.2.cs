@@ -1,0 +1,6 @@
+namespace Migrations;
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+public partial class MapGroupLayer : Migration {
+}

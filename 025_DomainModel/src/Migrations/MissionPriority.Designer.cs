@@ -1,0 +1,16 @@
+using DomainModel;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    public partial class MissionPriority : Migration
+    {
+        public MissionPriority()
+        {
+        }
+    }
+}

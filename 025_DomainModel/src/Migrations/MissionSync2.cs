@@ -1,0 +1,14 @@
+using Microsoft.EntityFrameworkCore.Migrations;
+
+namespace Migrations;
+
+public partial class MissionSync2 : Migration
+{
+    /// <summary>
+    /// EF Core instantiates migrations by reflection, requiring this public parameterless
+    /// constructor.
+    /// </summary>
+    public MissionSync2()
+    {
+    }
+}

@@ -1,0 +1,12 @@
+#nullable disable
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    /// <inheritdoc />
+    public partial class MissionTakeoverDate : Migration
+    {
+    }
+}

@@ -1,0 +1,26 @@
+using DomainModel;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    /// <inheritdoc />
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20230905094114_OrganogramAreaIsHiddenExternally")]
+    public partial class OrganogramAreaIsHiddenExternally : Migration
+    {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+
+        }
+
+        /// <inheritdoc />
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,13 @@
+using DomainModel;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    public partial class SyncClientLastPuplishDate : Migration
+    {
+    }
+}

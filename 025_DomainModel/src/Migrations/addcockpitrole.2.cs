@@ -1,0 +1,13 @@
+#nullable disable
+
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    /// <inheritdoc />
+    public partial class addcockpitrole : Migration
+    {
+    }
+}

@@ -1,0 +1,9 @@
+#nullable disable
+
+namespace Migrations
+{
+    /// <inheritdoc />
+    public partial class addpropertiesmultimissionrelation : Microsoft.EntityFrameworkCore.Migrations.Migration
+    {
+    }
+}

@@ -1,0 +1,12 @@
+using DomainModel;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace Migrations
+{
+    public partial class removepolicehelmet : Migration
+    {
+    }
+}

@@ -1,0 +1,28 @@
+using DocumentArchive.Abstractions.Dtos;
+using DocumentArchive.Providers.HardDrive.Models;
+
+namespace DocumentArchive.Providers.HardDrive.Mappings;
+
+internal static class FileNodeMappings
+{
+    public static FileMetadataDto ToMetadataDto(this FileNode fileNode)
+        => fileNode is not null
+            ? new FileMetadataDto
+            {
+                Id = fileNode.Id,
+                DirectoryPath = fileNode.ParentDirectoryNodeId.ToString()!,
+                FileCategory = fileNode.FileCategory,
+                Extension = fileNode.Extension,
+                IsFavourite = fileNode.IsFavourite,
+                CreatedByUserId = fileNode.CreatedByUserId,
+                CreatedByUserName = fileNode.CreatedByUserName,
+                MimeType = fileNode.MimeType,
+                Name = fileNode.Name,
+                MainDepartmentId = fileNode.MainDepartmentId,
+				Completed = fileNode.Completed,
+                DateCreated = fileNode.DateCreated,
+                DateModified = fileNode.DateModified,
+                GeneratingEventsCompleted = fileNode.GeneratingShareEventsCompleted,
+            }
+            : throw new ArgumentNullException(nameof(fileNode));
+}

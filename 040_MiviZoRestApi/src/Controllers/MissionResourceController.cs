@@ -1,0 +1,25 @@
+using MiviZo.RestApi.Contracts.MissionResource;
+using MiviZo.RestApi.Controllers.Base;
+using MiviZo.RestApi.Interfaces;
+using DomainModel.Entitites;
+using DomainServices.Interfaces.Missions;
+using Framework.DataAccess.DataContext.Repositories;
+using Microsoft.AspNetCore.Mvc;
+using System.Diagnostics.CodeAnalysis;
+
+namespace MiviZo.RestApi.Controllers
+{
+    /// <summary>
+    /// Mission Resource API.
+    /// </summary>
+    [ApiController]
+    [ApiVersion("1.0")]
+    [Route("api/v{version:apiVersion}/rest-api/mission/{missionId}/mission-resource")]
+    public class MissionResourceController: BaseMissionController<IMissionResourceRestApiService, MissionResourceRestApiContract>
+    {
+        public MissionResourceController(IMissionResourceRestApiService service,
+            IRepository<Mission> missionRepository,
+            IRepository<ElsMissionTakeOverHistory> elsMissionTakeOverHistoryRepository,
+            IMissionService missionService) : base(service, missionRepository, elsMissionTakeOverHistoryRepository, missionService) { }
+    }
+}

@@ -1,0 +1,10 @@
+namespace MiviZo.RestApi.FilterModels
+{
+    /// <summary>
+    /// Query filter for resources by radio call.
+    /// </summary>
+    public class ResourceFilterModel()
+    {
+        public string? RadioCall { get; set; }
+    }
+}
