@@ -4,7 +4,6 @@ using DocumentArchive.Abstractions.Dtos;
 using DocumentArchive.Abstractions.Exceptions;
 using DocumentArchive.Abstractions.Storage;
 using DocumentArchive.Internals.Interfaces;
-using DocumentArchive.Internals.Storage;
 using DocumentArchive.Internals.Thubmnails;
 using DocumentArchive.Providers.SqlServer.DataAccess.Interfaces;
 using DocumentArchive.Providers.SqlServer.Entities;

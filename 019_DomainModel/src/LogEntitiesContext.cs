@@ -62,7 +62,7 @@ namespace DomainModel
                 case DatabaseProvider.SqlServer:
                     modelBuilder.Entity<LogEntry>().Property(logEntry => logEntry.Id).HasDefaultValueSql("NEWID()");
                     break;
-                case DatabaseProvider.Postgres:
+                case DatabaseProvider.PostgreSQL:
                     modelBuilder.Entity<LogEntry>().Property(logEntry => logEntry.Id).HasDefaultValueSql("gen_random_uuid()");
                     break;
                 default:

@@ -25,7 +25,6 @@ using Common.Middlewares;
 using Common.Utilities;
 using DevExpress.AspNetCore;
 using DevExpress.Utils;
-using DevExpress.Utils.DeserializationBlockers;
 using DevExpress.XtraReports.Web.ClientControls;
 using DocumentArchive.Abstractions;
 using DocumentArchive.Abstractions.Policies;
@@ -81,7 +80,7 @@ namespace MiviZo
         public const string ConfigKeyDocumentArchiveContext = "DocumentArchiveContext";
         public const string ConfigKeyCorsOrigins = "CorsOrigins";
         public const string ConfigKeyDataEntitiesContext = "CoreEntitiesContext";
-        private DatabaseProvider databaseProvider = DatabaseProvider.SQLServer;
+        private DatabaseProvider databaseProvider = DatabaseProvider.SqlServer;
 
         public Startup(IConfiguration configuration)
         {
@@ -93,7 +92,7 @@ namespace MiviZo
             string? provider = Configuration.GetValue<string>("DatabaseProvider");
             if (!string.IsNullOrEmpty(provider) && provider.Equals("postgresql", StringComparison.OrdinalIgnoreCase))
             {
-                databaseProvider = DatabaseProvider.PostgreSql;
+                databaseProvider = DatabaseProvider.PostgreSQL;
             }
         }
 
@@ -318,10 +317,10 @@ namespace MiviZo
 
         private void RemoveOtherDatabaseLogTargets()
         {
-            if (databaseProvider != DatabaseProvider.SQLServer)
+            if (databaseProvider != DatabaseProvider.SqlServer)
                 NLog.LogManager.Configuration.RemoveTarget("database");
 
-            if (databaseProvider != DatabaseProvider.PostgreSql)
+            if (databaseProvider != DatabaseProvider.PostgreSQL)
                 NLog.LogManager.Configuration.RemoveTarget("npgsqlDatabase");
 
             // Loggers that already exist keep their old target list until they are reconfigured

@@ -1,4 +1,3 @@
-using MiviZo.MapLocatorServices.Contracts;
 using MiviZo.RestApi.Contracts;
 using MiviZo.RestApi.Controllers.Base;
 using MiviZo.RestApi.Interfaces;

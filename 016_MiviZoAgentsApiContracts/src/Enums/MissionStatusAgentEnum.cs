@@ -11,6 +11,13 @@ namespace MiviZo.AgentsApi.Contracts.Enums
         Planned,
         Inspected,
         Finished,
-        Cancelled
+        Cancelled,
+        Draft,
+        TransferredToCommand,
+        Reserved,
+        Competence,
+        Closed,
+        PreComplete,
+        TakenOver
     }
 }

@@ -11,6 +11,12 @@ namespace MiviZo.AgentsApi.Contracts.Enums
         Technical,
         Hazmat,
         EMS,
-        Other
+        Other,
+        FireService,
+        FireEmergencyMedical,
+        TechnicalRescue,
+        NLA,
+        Transport,
+        Disaster
     }
 }

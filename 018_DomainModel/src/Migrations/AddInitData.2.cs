@@ -5,7 +5,6 @@ using DomainModel;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Newtonsoft.Json;
-using DevExpress.Data.Extensions;
 
 #nullable disable
 

@@ -3,6 +3,10 @@ using MiviZo.GrpcService.Providers;
 using MiviZo.GrpcService.Services;
 using DomainServices.Notifications.Grpc;
 using MediatR;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 
 namespace MiviZo.GrpcService.Configuration;
 

@@ -7,7 +7,7 @@ namespace MiviZo.GrpcService.Extensions
 {
     public static class GrpcMissionResourceExtensions
     {
-        public static GrpcMissionResource ToGrpcMissionResource(this MissionResource resource)
+        public static GrpcMissionResource ToGrpcMissionResource(this DomainModel.Entitites.MissionResource resource)
         {
             if (resource == null)
                 return new GrpcMissionResource();

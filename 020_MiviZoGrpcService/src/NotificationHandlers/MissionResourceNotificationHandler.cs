@@ -2,6 +2,7 @@ using MiviZo.GrpcService.Extensions;
 using MiviZo.GrpcService.Interfaces;
 using MediatR;
 using DomainServices.Notifications.Grpc;
+using Notifications.Grpc;
 
 namespace MiviZo.GrpcService.NotificationHandlers;
 

@@ -1,5 +1,4 @@
 using MiviZo.GrpcService.Interfaces;
-using CommandX_Grpc;
 using Common.Logging;
 using Grpc.Core;
 using Microsoft.AspNetCore.Authorization;

@@ -1,6 +1,5 @@
 using MiviZo.GrpcService.Helpers;
 using MiviZo.GrpcService.Interfaces;
-using CommandX_Grpc;
 using Common.Logging;
 using DomainServices.Interfaces.Victims;
 using Grpc.Core;

@@ -8,5 +8,9 @@ namespace Migrations
     /// <inheritdoc />
     public partial class AddCountyForMission : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

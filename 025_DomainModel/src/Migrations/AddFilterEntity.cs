@@ -10,6 +10,10 @@ namespace Migrations
 
     public partial class AddFilterEntity : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         
     }
 }

@@ -10,5 +10,9 @@ namespace Migrations
     [Migration("20230904132804_AddInputFormsTable")]
     public partial class AddInputFormsTable : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -13,5 +13,9 @@ namespace Migrations
     [Migration("20240105090438_AddIsSelectedForMissionEquipmentResource")]
     public partial class AddIsSelectedForMissionEquipmentResource : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

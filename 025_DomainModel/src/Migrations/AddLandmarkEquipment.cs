@@ -9,5 +9,9 @@ namespace Migrations
 {
     public partial class AddLandmarkEquipment : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

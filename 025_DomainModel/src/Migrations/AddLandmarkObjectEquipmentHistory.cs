@@ -7,5 +7,9 @@ namespace Migrations
     /// <inheritdoc />
     public partial class AddLandmarkObjectEquipmentHistory : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

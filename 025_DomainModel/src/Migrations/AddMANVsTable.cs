@@ -9,5 +9,10 @@ namespace Migrations
     /// <inheritdoc />
     [DbContext(typeof(DataEntitiesContext))]
     [Migration("20240408144433_AddMANVsTable")]
-    public partial class AddMANVsTable : Migration { }
+    public partial class AddMANVsTable : Migration
+    {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+    }
 }

@@ -9,6 +9,10 @@ namespace Migrations
 {
     public partial class AddMissionEquipment : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
 
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)

@@ -12,5 +12,9 @@ namespace Migrations
     [Migration("20231211162525_AddMissionEquipmentDeleteDate")]
     public partial class AddMissionEquipmentDeleteDate : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

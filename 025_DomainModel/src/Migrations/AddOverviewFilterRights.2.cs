@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240418105738_AddOverviewFilterRights")]
     public partial class AddOverviewFilterRights : Migration
     {
         /// <summary>

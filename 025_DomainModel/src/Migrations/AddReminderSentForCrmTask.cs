@@ -11,5 +11,9 @@ namespace Migrations
 {
     public partial class AddReminderSentForCrmTask : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240410132037_AddSortingIndexForOrganogramArea")]
     partial class AddSortingIndexForOrganogramArea
     {
     }

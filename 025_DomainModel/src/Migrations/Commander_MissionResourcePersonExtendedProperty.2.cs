@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20231213110027_Commander_MissionResourcePersonExtendedProperty")]
     public partial class Commander_MissionResourcePersonExtendedProperty : Migration
     {
         /// <summary>

@@ -12,5 +12,9 @@ namespace Migrations
     [Migration("20231206140739_Commander_VictimExtendedProperties")]
     public partial class Commander_VictimExtendedProperties : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

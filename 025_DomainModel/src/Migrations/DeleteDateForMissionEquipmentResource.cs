@@ -7,4 +7,8 @@ namespace Migrations;
 /// <inheritdoc />
 public partial class DeleteDateForMissionEquipmentResource : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
 }

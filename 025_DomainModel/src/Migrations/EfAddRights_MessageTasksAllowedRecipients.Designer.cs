@@ -10,5 +10,9 @@ namespace Migrations
 {
     public partial class EfAddRights_MessageTasksAllowedRecipients : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -6,5 +6,10 @@ namespace Migrations {
 
   [DbContext(typeof(DomainModel.DataEntitiesContext))]
   [Migration("20240930114946_EfCX5_885__CrmShift")]
-  public partial class EfCX5_885__CrmShift : Migration { }
+  public partial class EfCX5_885__CrmShift : Migration
+  {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+  }
 }

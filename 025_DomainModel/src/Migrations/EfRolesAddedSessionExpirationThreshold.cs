@@ -10,5 +10,9 @@ namespace Migrations
 {
     public partial class EfRolesAddedSessionExpirationThreshold : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

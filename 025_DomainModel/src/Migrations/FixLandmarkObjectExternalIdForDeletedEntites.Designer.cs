@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20231110152448_FixLandmarkObjectExternalIdForDeletedEntites")]
     public partial class FixLandmarkObjectExternalIdForDeletedEntites : Migration
     {
     }

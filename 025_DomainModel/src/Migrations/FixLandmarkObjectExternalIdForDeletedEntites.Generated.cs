@@ -6,8 +6,6 @@ namespace Migrations
     using Microsoft.EntityFrameworkCore.Migrations;
     
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20231110152448_FixLandmarkObjectExternalIdForDeletedEntites")]
     public partial class FixLandmarkObjectExternalIdForDeletedEntites : Migration
     {
     }

@@ -14,7 +14,7 @@ namespace Migrations
     /// </summary>
     [DbContext(typeof(DataEntitiesContext))]
     [Migration("20240816110419_MapGroupLayer")]
-    public class MapGroupLayer : Migration
+    public partial class MapGroupLayer : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)

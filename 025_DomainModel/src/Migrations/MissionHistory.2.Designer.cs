@@ -10,8 +10,6 @@ using Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240827131612_MissionHistory")]
     public partial class MissionHistory : Migration
     {
     }

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240827131612_MissionHistory")]
     public partial class MissionHistory : Migration
     {
     }

@@ -8,7 +8,5 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240827131612_MissionHistory")]
     public partial class MissionHistory : Migration { }
 }

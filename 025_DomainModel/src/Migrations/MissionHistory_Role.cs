@@ -9,8 +9,6 @@ using DomainModel;
 namespace Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240902075729_MissionHistory_Role")]
     public partial class MissionHistory_Role : Migration
     {
     }

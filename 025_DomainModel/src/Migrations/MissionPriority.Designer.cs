@@ -9,6 +9,10 @@ namespace Migrations
 {
     public partial class MissionPriority : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         public MissionPriority()
         {
         }

@@ -4,6 +4,10 @@ namespace Migrations;
 
 public partial class MissionSync2 : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
     /// <summary>
     /// EF Core instantiates migrations by reflection, requiring this public parameterless
     /// constructor.

@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20240924092241_Mission_Sync")]
     public partial class Mission_Sync : Migration
     {
         public Mission_Sync() { }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230905094114_OrganogramAreaIsHiddenExternally")]
     public partial class OrganogramAreaIsHiddenExternally : Migration
     {
         /// <inheritdoc />

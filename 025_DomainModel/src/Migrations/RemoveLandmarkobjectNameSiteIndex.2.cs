@@ -8,8 +8,6 @@ using DomainModel;
 namespace Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230804140202_RemoveLandmarkobjectNameSiteIndex")]
     public partial class RemoveLandmarkobjectNameSiteIndex : Migration
     {
     }

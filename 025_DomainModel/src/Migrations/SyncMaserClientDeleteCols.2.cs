@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(global::DomainModel.DataEntitiesContext))]
-    [Migration("20240423125927_SyncMaserClientDeleteCols")]
     /// <inheritdoc />
     public partial class SyncMaserClientDeleteCols : Migration
     {

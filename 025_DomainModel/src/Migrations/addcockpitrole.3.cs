@@ -7,8 +7,6 @@ using DomainModel;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20231107155126_add-cockpit-role")]
     public partial class addcockpitrole : Migration
     {
         /// <summary>

@@ -8,7 +8,7 @@ namespace Migrations
 {
     [DbContext(typeof(DomainModel.DataEntitiesContext))]
     [Migration("20231107155126_add-cockpit-role")]
-    public class addcockpitrole : Migration
+    public partial class addcockpitrole : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

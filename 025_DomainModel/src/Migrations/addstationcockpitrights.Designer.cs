@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241004140831_add-station-cockpit-rights")]
     partial class addstationcockpitrights
     {
     }

@@ -11,6 +11,10 @@ namespace Migrations;
 [Migration("20241015101329_decentralized_User")]
 public partial class decentralized_User : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
     public decentralized_User()
     {
     }

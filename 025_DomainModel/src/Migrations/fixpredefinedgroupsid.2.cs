@@ -8,8 +8,6 @@ using DomainModel.Entity.Table;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241013152152_fix-predefined-groups-id")]
     public partial class fixpredefinedgroupsid : Migration
     {
     }

@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241013152152_fix-predefined-groups-id")]
     public partial class fixpredefinedgroupsid : Migration
     {
     }

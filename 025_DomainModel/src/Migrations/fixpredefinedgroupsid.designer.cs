@@ -6,8 +6,6 @@ using DomainModel;
 
 namespace Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241013152152_fix-predefined-groups-id")]
     public partial class fixpredefinedgroupsid : Migration
     {
     }

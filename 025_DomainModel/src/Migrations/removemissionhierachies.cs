@@ -12,4 +12,8 @@ namespace Migrations;
 [Migration("20230906092712_remove-mission-hierachies")]
 public partial class removemissionhierachies : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
 }

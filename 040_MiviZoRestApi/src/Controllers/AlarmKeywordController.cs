@@ -1,17 +1,12 @@
-using Framework.DataAccess.Synchronization;
 
-using MiviZo.RestApi.Contracts.Argument;
 using MiviZo.RestApi.Contracts.Base;
 using MiviZo.RestApi.Contracts.Dictionary;
-using MiviZo.RestApi.Contracts.LandmarkObject;
 using MiviZo.RestApi.Contracts.Mission;
-using MiviZo.RestApi.Contracts.Resources;
 using MiviZo.RestApi.Contracts.Validators;
 using MiviZo.RestApi.Controllers.Base;
 using MiviZo.RestApi.FilterModels;
 using MiviZo.RestApi.Interfaces;
 
-using DomainServices.Contracts.Common.ValueSet;
 using DomainServices.Contracts.Synchronization.Common;
 
 using Microsoft.AspNetCore.Http;

@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Common.Exceptions;
 using MiviZo.RestApi.Controllers.Base;
 using MiviZo.RestApi.Contracts.Maps;
-using MiviZo.RestApi.Infrastructure;
 using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;

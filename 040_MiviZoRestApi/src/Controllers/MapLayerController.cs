@@ -1,6 +1,5 @@
 using MiviZo.RestApi.Controllers.Base;
 using MiviZo.RestApi.Interfaces;
-using MiviZo.RestApi.Services.Maps;
 using DomainModel.Entitites;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
@@ -12,7 +11,6 @@ using MiviZo.RestApi.Contracts.Maps.Layer;
 using DomainServices.Contracts.Common;
 using Common.Exceptions;
 using Microsoft.AspNetCore.Http;
-using MiviZo.RestApi.Contracts.ElsMissionTakeOverHistory;
 using DomainServices.Interfaces.Missions;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using MiviZo.RestApi.Controllers.Base;
 using MiviZo.RestApi.Interfaces;
-using MiviZo.RestApi.Services.Maps;
 using Microsoft.AspNetCore.Mvc;
 using System.Threading.Tasks;
 using Microsoft.AspNetCore.Authorization;

@@ -1,5 +1,4 @@
 using MiviZo.Infrastructure.UserSession.Contracts;
-using MiviZo.RestApi.Attributes;
 using MiviZo.RestApi.Contracts.Mission;
 using MiviZo.RestApi.Controllers.Base;
 using DomainModel.Entitites;

@@ -80,7 +80,7 @@ namespace MiviZo.RestApi.Interfaces
         /// <summary>
         /// Looks up a symbol by its type name.
         /// </summary>
-        public Task<SymbolContract> GetSymbolFromName(string symbolType);
+        public Task<DomainServices.Contracts.Map.Symbol.SymbolContract> GetSymbolFromName(string symbolType);
 
         #endregion
     }

@@ -68,7 +68,7 @@ namespace MiviZo.RestApi.Services
             _videoStreamUrlService = videoStreamUrlService;
         }
 
-        public async Task<(List<BranemexLiveVodsContract> vods, bool success)> GetVodByStreamIds(BranemexLiveVodsRequest streamIds)
+        public async Task<(List<BranemexLiveVodsContract> Response, bool Success)> GetVodByStreamIds(BranemexLiveVodsRequest streamIds)
         {
             List<BranemexLiveVodsContract> vods = new();
 
@@ -90,13 +90,13 @@ namespace MiviZo.RestApi.Services
             return (vods, true);
         }
 
-        public async Task<(string link, bool success)> GetOneTimeDownloadLink(string videoSourceId, string vodId)
+        public async Task<(string Response, bool Success)> GetOneTimeDownloadLink(string videoSourceId, string vodId)
         {
             var client = await GetOrAddClient(GetHostAndPortByVideoSourceId(videoSourceId));
             return await client.GetOneTimeDownloadLink(vodId);
         }
 
-        public async Task<(string link, bool success)> GetOneTimeStreamLink(string videoSourceId, string vodId)
+        public async Task<(string Response, bool Success)> GetOneTimeStreamLink(string videoSourceId, string vodId)
         {
             var client = await GetOrAddClient(GetHostAndPortByVideoSourceId(videoSourceId));
             return await client.GetOneTimeStreamLink(vodId);

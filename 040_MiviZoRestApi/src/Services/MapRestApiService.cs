@@ -617,7 +617,7 @@ namespace MiviZo.RestApi.Services
         /// nothing matches. When several symbols match, which one is first depends on the service's
         /// order.
         /// </summary>
-        public async Task<SymbolContract> GetSymbolFromName(string symbolType)
+        public async Task<DomainServices.Contracts.Map.Symbol.SymbolContract> GetSymbolFromName(string symbolType)
         {
             var symbols = await symbolService.GetSymbols(new GetSymbolsSearchContract
             {

@@ -14,6 +14,7 @@ using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
+using Newtonsoft.Json;
 
 
 namespace MiviZo.RestApi.Services
@@ -56,6 +57,44 @@ namespace MiviZo.RestApi.Services
             var roles = await CheckListService.GetSelectableRoles(roleRepository);
 
             return roles;
+        }
+
+        /// <summary>
+        /// Templates that can still be applied to the mission: none when the licence has no
+        /// checklists or the caller may not read them, and none already applied to this mission.
+        /// </summary>
+        public async Task<List<CheckListContract>> GetAvailableTemplates(Guid missionId)
+        {
+            var license = await licenseManager.GetLicense();
+
+            if (!license.Features.Checklists || !(await GetAccess()).CanRead)
+            {
+                return new List<CheckListContract>();
+            }
+
+            var alreadyAppliedTemplateIds = await missionChecklistStateRepository.GetAll()
+                .Where(x => x.MissionId == missionId && x.ChecklistId != null)
+                .Select(x => x.ChecklistId!.Value)
+                .ToListAsync();
+
+            var templates = await checkListRepository.GetAll()
+                .Include(x => x.Roles)
+                .Include(x => x.DepartmentStations)
+                .Where(x => !alreadyAppliedTemplateIds.Contains(x.Id))
+                .OrderBy(x => x.Name)
+                .ToListAsync();
+
+            return templates.Select(x => new CheckListContract
+            {
+                Id = x.Id,
+                Name = x.Name,
+                Description = x.Description,
+                MissionKeyword = x.MissionKeyword,
+                AddOnMissionKeywordMatch = x.AddOnMissionKeywordMatch,
+                Items = JsonConvert.DeserializeObject<CheckListItemsJsonContract>(x.Items ?? string.Empty)?.Items ?? new List<CheckListItemContract>(),
+                RoleIds = x.Roles?.Select(r => r.Id).ToList() ?? new List<Guid>(),
+                DepartmentStationIds = x.DepartmentStations?.Select(d => d.Id).ToList() ?? new List<Guid>()
+            }).ToList();
         }
 
         /// <summary>

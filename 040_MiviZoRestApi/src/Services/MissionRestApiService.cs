@@ -26,7 +26,6 @@ using DomainServices.Interfaces.Security.Resources;
 using DomainServices.Settings.AppSettings;
 using DomainServices.Settings.AppSettings.Types;
 using DomainServices.Settings.Sites;
-using MiviZo.RestApi.Enums;
 using Framework.DataAccess.DataContext.Repositories;
 using DomainModel.Common.Entities.Abstractions;
 using Common.Logging;

@@ -1,3 +1,17 @@
+using Common.Enums.EntityEnums;
+using Common.Extensions;
+using MiviZo.RestApi.Contracts.Resource;
+using MiviZo.RestApi.FilterModels;
+using MiviZo.RestApi.Interfaces;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Interfaces.Resources;
+using Framework.DataAccess.DataContext;
+using Framework.DataAccess.DataContext.Repositories;
+using Microsoft.EntityFrameworkCore;
+
 namespace MiviZo.RestApi.Services;
 
 /// <summary>

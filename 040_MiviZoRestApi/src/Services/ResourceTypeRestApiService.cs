@@ -1,5 +1,4 @@
 using MiviZo.RestApi.Contracts.Resource;
-using MiviZo.RestApi.Extensions;
 using MiviZo.RestApi.FilterModels;
 using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;

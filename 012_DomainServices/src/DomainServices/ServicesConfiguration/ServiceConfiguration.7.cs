@@ -9,7 +9,6 @@ using MiviZo.RestApi.Contracts.Models.Templates.Resource;
 using MiviZo.RestApi.Contracts.Models.Templates.Victim;
 using MiviZo.RestApi.Contracts.Models.Templates.Weather;
 using MiviZo.SmartSenseRescueClient;
-using DevExpress.XtraReports.Extensions;
 using DomainModel;
 using DomainModel.Administration.CheckList;
 using DomainModel.Configuration.ResourceDevice;

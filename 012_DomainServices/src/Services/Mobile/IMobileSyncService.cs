@@ -7,6 +7,6 @@ namespace Services.Mobile
         /// <summary>
         /// Reports failure through the tuple and its error message.
         /// </summary>
-        Task<(bool Succeeded, string ErrorMessage)> HandleEvent(object message);
+        Task<(bool success, string errorMessage)> HandleEvent(object message);
     }
 }

@@ -1,6 +1,6 @@
 using MiviZo.GrpcService;
 using Google.Protobuf.WellKnownTypes;
-using MissionResourceEntity = MiviZo.DomainModel.MissionResources.MissionResource;
+using MissionResourceEntity = DomainModel.Entitites.MissionResource;
 
 namespace GRPCService.Mappers;
 

@@ -2,7 +2,6 @@ using MiviZo.Attributes.Authorization;
 using DevExpress.AspNetCore.Reporting.QueryBuilder;
 using DevExpress.AspNetCore.Reporting.QueryBuilder.Native.Services;
 using DevExpress.AspNetCore.Reporting.ReportDesigner.Native.Services;
-using DevExpress.XtraReports.Native.Data;
 
 namespace MiviZo.Controllers.Admin;
 

@@ -5,7 +5,6 @@ using DevExpress.AspNetCore.Reporting.ReportDesigner.Native.Services;
 using DevExpress.AspNetCore.Reporting.ReportDesigner;
 using MiviZo.Attributes.Authorization;
 using DevExpress.Utils;
-using DevExpress.XtraReports.Web.Hosting;
 
 namespace MiviZo.Controllers.Admin;
 

@@ -13,6 +13,10 @@ namespace DomainModel.Migrations
     [Migration("20250306130945_AddCrmTimelineEvent")]
     public partial class AddCrmTimelineEvent : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         public AddCrmTimelineEvent()
         {
         }

@@ -11,6 +11,10 @@ namespace DomainModel.Migrations
 {
     public partial class AddEinsatznummerFieldToManvTable : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         public AddEinsatznummerFieldToManvTable()
         {
         }

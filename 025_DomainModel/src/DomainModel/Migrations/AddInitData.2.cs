@@ -21,6 +21,10 @@ namespace DomainModel.Migrations
 
     public partial class AddInitData : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
       
 
         /// <summary>

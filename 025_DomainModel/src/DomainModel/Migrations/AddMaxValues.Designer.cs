@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250401081813_AddMaxValues")]
     public partial class AddMaxValues : Migration
     {
     }

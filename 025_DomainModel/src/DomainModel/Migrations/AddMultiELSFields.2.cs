@@ -4,7 +4,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
     [Migration("20251205161905_AddMultiELSFields")]
     public partial class AddMultiELSFields : Migration
     {

@@ -10,5 +10,9 @@ namespace DomainModel.Migrations
     [Migration("20250224122111_AddNameAndDescriptionForDamage")]
     public partial class AddNameAndDescriptionForDamage : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -10,5 +10,9 @@ namespace DomainModel.Migrations
 {
     public partial class AddObjectCategorytable : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

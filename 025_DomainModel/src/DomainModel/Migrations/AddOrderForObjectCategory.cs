@@ -4,5 +4,9 @@ namespace DomainModel.Migrations
 
     public partial class AddOrderForObjectCategory : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

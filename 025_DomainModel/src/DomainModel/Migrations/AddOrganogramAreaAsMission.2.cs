@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260204073621_AddOrganogramAreaAsMission")]
     public partial class AddOrganogramAreaAsMission : Migration
     {
     }

@@ -9,5 +9,9 @@ namespace DomainModel.Migrations;
 [Migration("20250602140019_Add_ParentId_OrganogramTemplateMission")]
 public partial class Add_ParentId_OrganogramTemplateMission : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
     
 }

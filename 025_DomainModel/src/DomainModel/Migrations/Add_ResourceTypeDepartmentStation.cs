@@ -8,5 +8,9 @@ namespace DomainModel.Migrations
     [global::Microsoft.EntityFrameworkCore.Migrations.MigrationAttribute("20251104135624_Add_ResourceTypeDepartmentStation")]
     public partial class Add_ResourceTypeDepartmentStation : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250915084638_AddedFlagForFmsHistory")]
     public partial class AddedFlagForFmsHistory : Migration
     {
     }

@@ -7,5 +7,9 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class Added_DaltarixLayerSettings : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

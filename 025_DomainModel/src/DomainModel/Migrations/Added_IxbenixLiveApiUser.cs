@@ -11,5 +11,9 @@ namespace DomainModel.Migrations
     [Migration("20250304140748_Added_IxbenixLiveApiUser")]
     public partial class Added_IxbenixLiveApiUser : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -11,5 +11,9 @@ namespace DomainModel.Migrations
     [Migration("20250828114300_Added_Logistic")]
     public partial class Added_Logistic : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

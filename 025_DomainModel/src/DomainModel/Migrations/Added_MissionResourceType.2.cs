@@ -5,8 +5,6 @@ using DomainModel;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250711125459_Added_MissionResourceType")]
     public partial class Added_MissionResourceType : Migration
     {
         /// <inheritdoc />

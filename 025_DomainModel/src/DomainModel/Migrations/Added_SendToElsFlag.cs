@@ -11,5 +11,9 @@ namespace DomainModel.Migrations
     [Migration("20251111103305_Added_SendToElsFlag")]
     public partial class Added_SendToElsFlag : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -9,5 +9,9 @@ namespace DomainModel.Migrations
   [Migration("20251103132505_Added_SymbolDefinitions_DeleteDate")]
   public partial class Added_SymbolDefinitions_DeleteDate : Migration
   {
+      protected override void Up(MigrationBuilder migrationBuilder)
+      {
+      }
+
   }
 }

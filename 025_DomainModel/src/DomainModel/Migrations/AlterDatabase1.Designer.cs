@@ -11,6 +11,10 @@ namespace DomainModel.Migrations
     [Migration("20211001050802_AlterDatabase1")]
     public partial class AlterDatabase1 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         public AlterDatabase1()
             : base()
         {

@@ -3,8 +3,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20220420131427_AlterDatabase11")]
     public partial class AlterDatabase11 : Migration
     {
 

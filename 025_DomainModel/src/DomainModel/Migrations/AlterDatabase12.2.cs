@@ -7,5 +7,9 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class AlterDatabase12 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

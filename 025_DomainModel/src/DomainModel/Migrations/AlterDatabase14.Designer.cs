@@ -11,7 +11,7 @@ namespace DomainModel.Migrations
 {
     [DbContext(typeof(DataEntitiesContext))]
     [Migration("20220525133100_AlterDatabase14")]
-    public class AlterDatabase14 : Migration
+    public partial class AlterDatabase14 : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

@@ -10,8 +10,6 @@ using DomainModel;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20220525133100_AlterDatabase14")]
     public partial class AlterDatabase14 : Migration
     {
     }

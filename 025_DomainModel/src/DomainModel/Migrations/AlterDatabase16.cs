@@ -7,6 +7,10 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class AlterDatabase16 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -11,6 +11,10 @@ namespace DomainModel.Migrations
     [Migration("20220713092309_AlterDatabase17")]
     public partial class AlterDatabase17 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         protected override void Down(MigrationBuilder migrationBuilder)
         {
             // The check constraints reference AdministratorUserSubtype, so they are dropped before

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20220810133048_AlterDatabase18")]
     public partial class AlterDatabase18 : Migration
     {
     }

@@ -13,6 +13,10 @@ namespace DomainModel.Migrations
     [Migration("20211103135022_AlterDatabase2")]
     public partial class AlterDatabase2 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Undoes this migration's schema changes. Rows in the dropped tables and values in the
         /// dropped columns are lost, and applying the migration again recreates only empty

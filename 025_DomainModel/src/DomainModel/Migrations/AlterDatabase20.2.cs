@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-	[DbContext(typeof(DataEntitiesContext))]
-	[Migration("20220907124021_AlterDatabase20")]
 	public partial class AlterDatabase20 : Migration
 	{
 	}

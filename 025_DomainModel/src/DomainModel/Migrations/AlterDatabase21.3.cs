@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20220928112654_AlterDatabase21")]
     public partial class AlterDatabase21 : Migration
     {
     }

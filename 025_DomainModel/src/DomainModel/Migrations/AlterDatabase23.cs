@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20221026112014_AlterDatabase23")]
     public partial class AlterDatabase23 : Migration
     {
     }

@@ -9,5 +9,9 @@ namespace DomainModel.Migrations
 {
     public partial class AlterDatabase25 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20221221130558_AlterDatabase28")]
     public partial class AlterDatabase28 : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
     }

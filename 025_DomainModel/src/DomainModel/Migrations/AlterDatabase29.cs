@@ -7,5 +7,9 @@ namespace DomainModel.Migrations
     [Migration("20221228144257_AlterDatabase29")]
     public partial class AlterDatabase29 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -13,5 +13,9 @@ namespace DomainModel.Migrations
     [Migration("20211117144050_AlterDatabase3")]
     public partial class AlterDatabase3 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

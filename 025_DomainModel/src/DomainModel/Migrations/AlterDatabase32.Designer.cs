@@ -12,5 +12,9 @@ namespace DomainModel.Migrations
     [Migration("20230208132540_AlterDatabase32")]
     public partial class AlterDatabase32 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230222140559_AlterDatabase33")]
     public partial class AlterDatabase33 : Migration
     {
     }

@@ -10,5 +10,9 @@ namespace DomainModel.Migrations
     [Migration("20230308113920_AlterDatabase34")]
     public partial class AlterDatabase34 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230412124356_AlterDatabase36")]
     public partial class AlterDatabase36 : Migration
     {
     }

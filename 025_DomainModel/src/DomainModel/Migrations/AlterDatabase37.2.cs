@@ -8,9 +8,11 @@ using DomainModel;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230425122330_AlterDatabase37")]
     public partial class AlterDatabase37 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -14,5 +14,9 @@ namespace DomainModel.Migrations
     [Migration("20230509112703_AlterDatabase39")]
     public partial class AlterDatabase39 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

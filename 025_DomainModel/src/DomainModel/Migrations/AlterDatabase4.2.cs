@@ -9,8 +9,6 @@ using DomainModel;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20211117204754_AlterDatabase4")]
     public partial class AlterDatabase4 : Migration
     {
     }

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations;
 
 /// <inheritdoc />
-[DbContext(typeof(DataEntitiesContext))]
-[Migration("20211117204754_AlterDatabase4")]
 public partial class AlterDatabase4 : Migration
 {
 	/// <inheritdoc />

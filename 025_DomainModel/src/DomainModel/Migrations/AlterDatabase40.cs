@@ -9,5 +9,9 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class AlterDatabase40 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

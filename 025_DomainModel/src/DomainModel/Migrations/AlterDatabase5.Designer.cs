@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20211201141406_AlterDatabase5")]
     public partial class AlterDatabase5 : Migration
     {
         protected override void Down(MigrationBuilder migrationBuilder)

@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20211201141406_AlterDatabase5")]
     public partial class AlterDatabase5 : Migration
     {
         /// <summary>

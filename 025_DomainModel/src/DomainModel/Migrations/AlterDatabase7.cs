@@ -10,5 +10,9 @@ namespace DomainModel.Migrations
     [Migration("20220126134453_AlterDatabase7")]
     public partial class AlterDatabase7 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -9,6 +9,10 @@ namespace DomainModel.Migrations
     [Migration("20220221100622_AlterDatabase8")]
     public partial class AlterDatabase8 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Reverts the AlterDatabase8 schema update. Every column and table dropped here loses its
         /// data, and reapplying the update does not bring it back.

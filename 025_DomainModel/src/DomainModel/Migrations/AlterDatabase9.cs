@@ -1,3 +1,4 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
@@ -5,8 +6,14 @@ namespace DomainModel.Migrations
     /// <summary>
     /// AlterDatabase9
     /// </summary>
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20220323134003_AlterDatabase9")]
     public partial class AlterDatabase9 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Down
         /// </summary>

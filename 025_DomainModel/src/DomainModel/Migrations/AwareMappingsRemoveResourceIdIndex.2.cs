@@ -7,8 +7,6 @@ using DomainModel;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260127180312_AwareMappingsRemoveResourceIdIndex")]
     public partial class AwareMappingsRemoveResourceIdIndex : Migration
     {
     }

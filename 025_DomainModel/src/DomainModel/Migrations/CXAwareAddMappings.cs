@@ -8,6 +8,10 @@ namespace DomainModel.Migrations
 {
     public partial class CXAwareAddMappings : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
 
     }
 }

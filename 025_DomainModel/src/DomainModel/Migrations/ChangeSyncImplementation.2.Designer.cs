@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230804100442_ChangeSyncImplementation")]
     public partial class ChangeSyncImplementation : Migration
     {
     }

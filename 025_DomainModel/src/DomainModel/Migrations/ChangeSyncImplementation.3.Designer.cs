@@ -8,8 +8,6 @@ using Common.Components;
 #nullable disable
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20230804100442_ChangeSyncImplementation")]
     public partial class ChangeSyncImplementation
     {
     }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241209100257_Clear_UserRefreshToken")]
     public partial class Clear_UserRefreshToken : Migration
     {
         

@@ -6,6 +6,10 @@ namespace DomainModel.Migrations
     [Microsoft.EntityFrameworkCore.Migrations.Migration("20210429131443_CreateDatabaseSchema")]
     public partial class CreateDatabaseSchema : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
+        protected override void Up(Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Reverts the schema by dropping every table, so all data in them is lost. SQL Server
         /// refuses to drop a table that another table's foreign key still references. For that

@@ -10,5 +10,9 @@ namespace DomainModel.Migrations
     [Migration("20250401122634_CreateNewMissionResourceHistory")]
     public partial class CreateNewMissionResourceHistory : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

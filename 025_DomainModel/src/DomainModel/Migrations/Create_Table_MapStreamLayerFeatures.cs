@@ -12,4 +12,8 @@ namespace DomainModel.Migrations;
 [Migration( "20250211094942_Create_Table_MapStreamLayerFeatures" )]
 public partial class Create_Table_MapStreamLayerFeatures : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
 }

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241105122707_DepartmentStation_ShareDuration")]
     public partial class DepartmentStation_ShareDuration : Migration
     {
         /// <summary>

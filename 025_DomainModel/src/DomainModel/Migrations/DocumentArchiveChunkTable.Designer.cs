@@ -10,4 +10,8 @@ namespace DomainModel.Migrations;
 [Migration("20250313192306_DocumentArchiveChunkTable")]
 public partial class DocumentArchiveChunkTable : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
 }

@@ -8,6 +8,10 @@ namespace DomainModel.Migrations;
 
 /// <inheritdoc />
 public partial class EfAddCrmRolesTable: Migration {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
     /// <inheritdoc />
     public EfAddCrmRolesTable() { }
 

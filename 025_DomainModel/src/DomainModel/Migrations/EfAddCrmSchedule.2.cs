@@ -15,6 +15,10 @@ namespace DomainModel.Migrations
     [Migration("20241022160938_EfAddCrmSchedule")]
     public partial class EfAddCrmSchedule: Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         
     }
     

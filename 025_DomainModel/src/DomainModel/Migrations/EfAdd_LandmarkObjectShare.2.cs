@@ -6,7 +6,5 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations;
 
-[DbContext(typeof(DataEntitiesContext))]
-[Migration("20241105134607_EfAdd_LandmarkObjectShare")]
 public partial class EfAdd_LandmarkObjectShare : Migration {
 }

@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations;
 
 /// <inheritdoc />
-[DbContext(typeof(DataEntitiesContext))]
-[Migration("20241023100232_EfAddedColumn_CrmShiftSchedule_DepartmentId")]
 public partial class EfAddedColumn_CrmShiftSchedule_DepartmentId : Migration
 {
     /// <inheritdoc />

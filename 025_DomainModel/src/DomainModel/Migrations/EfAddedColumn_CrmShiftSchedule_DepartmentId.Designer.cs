@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241023100232_EfAddedColumn_CrmShiftSchedule_DepartmentId")]
     public partial class EfAddedColumn_CrmShiftSchedule_DepartmentId : Migration
     {
     }

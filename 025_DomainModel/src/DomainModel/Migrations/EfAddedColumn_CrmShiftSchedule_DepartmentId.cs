@@ -11,11 +11,6 @@ namespace DomainModel.Migrations
     public partial class EfAddedColumn_CrmShiftSchedule_DepartmentId : Migration
     {
         /// <inheritdoc />
-        protected override void Up(MigrationBuilder migrationBuilder)
-        {
-        }
-
-        /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
         }

@@ -9,8 +9,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241029151253_EfAdded_MessageMissionReceiver")]
     public partial class EfAdded_MessageMissionReceiver : Migration
     {
         /// <inheritdoc />

@@ -8,7 +8,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace DomainModel.Migrations
 {
-    [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(DataEntitiesContext))]
     [Microsoft.EntityFrameworkCore.Migrations.MigrationAttribute("20250502112504_EfCX5-2565_ExchangeMailing")]
     public partial class EfCX52565_ExchangeMailing : Migration
     {

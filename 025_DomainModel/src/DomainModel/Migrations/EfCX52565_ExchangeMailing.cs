@@ -5,7 +5,7 @@ namespace DomainModel.Migrations
 {
     [DbContext(typeof(DataEntitiesContext))]
     [Migration("20250502112504_EfCX5-2565_ExchangeMailing")]
-    public class EfCX52565_ExchangeMailing : Migration
+    public partial class EfCX52565_ExchangeMailing : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {

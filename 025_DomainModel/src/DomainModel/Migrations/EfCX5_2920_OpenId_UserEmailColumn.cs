@@ -34,5 +34,9 @@ namespace DomainModel.Migrations
 {
     public partial class EfCX5_2920_OpenId_UserEmailColumn : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -9,6 +9,10 @@ namespace DomainModel.Migrations
     [Migration("20241023125424_EfRemovedTable_CrmShift")]
     public partial class EfRemovedTable_CrmShift : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }
 #pragma warning restore

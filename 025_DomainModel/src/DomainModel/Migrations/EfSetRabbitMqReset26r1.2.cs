@@ -16,8 +16,6 @@ namespace DomainModel.Migrations
     /// <summary>
     /// [DataEntitiesContext] [EfSetRabbitMqReset26r1] [SqlServer]
     /// </summary>
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260128101916_EfSetRabbitMqReset26r1")]
     public partial class EfSetRabbitMqReset26r1 : Migration
     {
     }

@@ -10,6 +10,10 @@ namespace DomainModel.Migrations;
 
 public partial class EfSymbolBuilderSymbolDefinition : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
     /// <summary>
     ///     Constructs the EfSymbolBuilderSymbolDefinition migration.
     /// </summary>

@@ -6,5 +6,9 @@ namespace DomainModel.Migrations
 {
     public partial class EfSymbolBuilderSymbolId : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -11,7 +11,7 @@ namespace DomainModel.Migrations
 {
     [DbContext(typeof(DataEntitiesContext))]
     [Migration("20250312153851_EfSymbolDefinitionSiteId")]
-    public class EfSymbolDefinitionSiteId : Migration
+    public partial class EfSymbolDefinitionSiteId : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)

@@ -6,8 +6,6 @@ using System.Data.SqlTypes;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20241104092209_EfUpdateRoleRights_AllowedRecipients_Mission")]
     public partial class EfUpdateRoleRights_AllowedRecipients_Mission : Migration
     {
     }

@@ -12,5 +12,9 @@ namespace DomainModel.Migrations
     [Migration("20250620140713_EfUserMailUnique")]
     public partial class EfUserMailUnique : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

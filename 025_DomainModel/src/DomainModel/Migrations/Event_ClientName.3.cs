@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-  [DbContext(typeof(DataEntitiesContext))]
-  [Migration("20241119144722_Event_ClientName")]
     public partial class Event_ClientName : Migration
     {
     }

@@ -11,5 +11,9 @@ namespace DomainModel.Migrations
     [Migration("20241119144722_Event_ClientName")]
     public partial class Event_ClientName : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250407070013_LatestResourceCommunication")]
     public partial class LatestResourceCommunication : Migration
     {
         /// <summary>

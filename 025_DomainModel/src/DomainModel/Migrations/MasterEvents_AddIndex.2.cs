@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 #pragma warning disable CA1861 // Avoid constant arrays as arguments
 namespace DomainModel.Migrations;
 
-[DbContext(typeof(DataEntitiesContext))]
-[Migration("20250114121128_MasterEvents_AddIndex")]
 public partial class MasterEvents_AddIndex : Migration
 {
     /// <summary>

@@ -8,8 +8,6 @@ using Microsoft.Data.SqlClient;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250114121128_MasterEvents_AddIndex")]
     public partial class MasterEvents_AddIndex : Migration
     {
     }

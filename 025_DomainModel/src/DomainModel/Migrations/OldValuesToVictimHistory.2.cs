@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Infrastructure;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250411080132_OldValuesToVictimHistory")]
     public partial class OldValuesToVictimHistory : Migration
     {
     }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250506113219_STOMPSettings")]
     public partial class STOMPSettings : Migration
     {
     }

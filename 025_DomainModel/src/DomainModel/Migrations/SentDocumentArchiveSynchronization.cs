@@ -10,5 +10,9 @@ namespace DomainModel.Migrations
     [Migration("20250312085055_SentDocumentArchiveSynchronization")]
     public partial class SentDocumentArchiveSynchronization : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

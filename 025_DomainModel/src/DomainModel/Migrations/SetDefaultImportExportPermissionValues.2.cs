@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250305104934_SetDefaultImportExportPermissionValues")]
     public partial class SetDefaultImportExportPermissionValues : Migration
     {
     }

@@ -10,8 +10,6 @@ using DomainModel;
 
 namespace DomainModel.Migrations;
 
-[DbContext(typeof(DataEntitiesContext))]
-[Migration("20260326131451_SetDepartmentFilterValueForAllRoles")]
 public partial class SetDepartmentFilterValueForAllRoles : Migration
 {
 }

@@ -10,6 +10,10 @@ namespace DomainModel.Migrations
 {
     public partial class Simple_v2 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -11,5 +11,9 @@ namespace DomainModel.Migrations
     [Migration("20250310131251_SpecialEqupment_Added_ExternalId")]
     public partial class SpecialEqupment_Added_ExternalId : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -26,6 +26,10 @@ namespace DomainModel.Migrations
   [Migration("20241119145400_Symbol-Builder")]
   public partial class SymbolBuilder : Migration
   {
+      protected override void Up(MigrationBuilder migrationBuilder)
+      {
+      }
+
     /// <summary>
     /// EF Core's migration tooling creates this class through its public parameterless constructor
     /// and applies it in order of the timestamp prefix in its Migration id.

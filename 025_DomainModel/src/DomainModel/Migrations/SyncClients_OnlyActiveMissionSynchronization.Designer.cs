@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250710085308_SyncClients_OnlyActiveMissionSynchronization")]
     public partial class SyncClients_OnlyActiveMissionSynchronization : Migration
     {
     }

@@ -13,4 +13,8 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 [Migration("20250924155419_Sync_addSequence")]
 public partial class Sync_addSequence : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
 }

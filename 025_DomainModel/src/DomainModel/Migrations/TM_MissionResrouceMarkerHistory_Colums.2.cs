@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250901091135_TM_MissionResrouceMarkerHistory_Colums")]
     public partial class TM_MissionResrouceMarkerHistory_Colums : Migration
     {
         /// <inheritdoc />

@@ -12,5 +12,9 @@ namespace DomainModel.Migrations
     [Migration("20250325143541_Translation")]
     public partial class Translation : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

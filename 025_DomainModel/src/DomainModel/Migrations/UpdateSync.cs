@@ -11,6 +11,10 @@ namespace DomainModel.Migrations
     [Migration("20260127130944_UpdateSync")]
     public partial class UpdateSync : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
 
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)

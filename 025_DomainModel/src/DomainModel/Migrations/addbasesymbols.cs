@@ -23,6 +23,10 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class addbasesymbols : Migration
     {   
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Reverting this migration runs no commands, so the data it added stays in the database
         /// and running Up again meets those existing rows.

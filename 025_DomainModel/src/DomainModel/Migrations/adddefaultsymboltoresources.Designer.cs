@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250613152957_add-default-symbol-to-resources")]
     public partial class adddefaultsymboltoresources : Migration
     {
     }

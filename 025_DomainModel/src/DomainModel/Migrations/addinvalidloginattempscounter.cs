@@ -5,5 +5,9 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class addinvalidloginattempscounter : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250918171650_add-last-open-mission-date")]
     /// <inheritdoc />
     public partial class addlastopenmissiondate : Migration
     {

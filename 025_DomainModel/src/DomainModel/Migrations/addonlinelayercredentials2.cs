@@ -12,5 +12,9 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class addonlinelayercredentials2 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -8,5 +8,9 @@ namespace DomainModel.Migrations
 {
     public partial class nullablevictimparameters : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

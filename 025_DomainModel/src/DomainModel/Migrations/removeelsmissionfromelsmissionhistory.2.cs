@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations;
 
 /// <inheritdoc />
-[DbContext(typeof(DataEntitiesContext))]
-[Migration("20250212152405_remove-els-mission-from-elsmissionhistory")]
 public partial class removeelsmissionfromelsmissionhistory : Migration
 {
 }

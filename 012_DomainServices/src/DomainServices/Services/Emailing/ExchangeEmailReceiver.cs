@@ -2,7 +2,6 @@ using MiviZo.Services.Mail.Exchange;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Logging;
-using DevExpress.Pdf;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Administration.BlockedFileExtensions;
 using DomainServices.Contracts.Common;

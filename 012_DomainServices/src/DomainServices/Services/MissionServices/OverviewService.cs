@@ -194,8 +194,8 @@ internal partial class OverviewService(
         var context = dataContextProvider.Get();
         // PostgreSQL folds unquoted identifiers to lower case, so columns are written as
         // m."MessageGroupKey" there and as m.MessageGroupKey elsewhere.
-        string tablePrefix = context.DatabaseProvider == DatabaseProvider.PostgreSql ? "m.\"" : "m.";
-        string tableSuffix = context.DatabaseProvider == DatabaseProvider.PostgreSql ? "\"" : "";
+        string tablePrefix = context.DatabaseProvider == DatabaseProvider.PostgreSQL ? "m.\"" : "m.";
+        string tableSuffix = context.DatabaseProvider == DatabaseProvider.PostgreSQL ? "\"" : "";
 
         var groupKeyParams = new List<object>();
         // Builds one OR'd condition per group key. For two keys, where only the second has a

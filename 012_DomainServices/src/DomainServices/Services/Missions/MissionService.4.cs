@@ -9,8 +9,6 @@ using MediatR;
 using MiviZo.Infrastructure.UserSession.Attributes;
 using MiviZo.Infrastructure.UserSession.Contracts;
 using MiviZo.Infrastructure.UserSession.Exceptions;
-using DevExpress.DataAccess.DataFederation;
-using DevExpress.Xpo;
 using DocumentArchive.Abstractions.FileManagement;
 using DomainModel.Common;
 using DomainModel.Entitites;

@@ -134,7 +134,6 @@ using System.Threading.Tasks;
 using Framework.DataAccess.DataContext;
 using Framework.Services.OrmMap;
 using Framework.Services.SchedulerHandlers;
-using DevExpress.Xpo.Logger.Transport;
 
 namespace DomainServices.Services.Missions
 {

@@ -19,7 +19,6 @@ using Contracts.PlannedActivityObject;
 using Contracts.Simulation;
 using Contracts.Users;
 using Contracts.Validation;
-using DevExpress.Xpo;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Enums;

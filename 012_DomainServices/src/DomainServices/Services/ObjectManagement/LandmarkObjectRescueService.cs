@@ -1,6 +1,5 @@
 using DomainModel;
 using DomainModel.Entitites;
-using DevExpress.Xpo.Logger;
 using DomainServices.AutoMapperConfiguration;
 using DomainServices.Contracts.AccountManagement;
 using DomainServices.Contracts.Calendar;

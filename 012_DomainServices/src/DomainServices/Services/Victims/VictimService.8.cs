@@ -1,5 +1,3 @@
-using DevExpress.Xpo;
-using DevExpress.Xpo.DB.Helpers;
 using Common.Contracts.Enums;
 using Common.Contracts.Events.SmartTriage;
 using Common.Contracts.Victims;
@@ -39,7 +37,6 @@ using MiviZo.Infrastructure.Services;
 using MiviZo.Infrastructure.UserSession.Abstractions;
 using MiviZo.Infrastructure.UserSession.Abstractions.Dtos;
 using CommandX.OtdmProgramParticipationApi.Contracts.Enums;
-using DevExpress.DataAccess.Native.Data;
 using Framework.DataAccess.Extensions;
 using MediatR;
 using Microsoft.Extensions.Configuration;

@@ -1,4 +1,3 @@
-using DevExpress.XtraPrinting.Native;
 using DomainServices.Contracts.Synchronization.Events;
 using System;
 using System.Collections.Generic;

@@ -3,8 +3,6 @@ using DocumentArchive.Abstractions;
 using DevExpress.XtraReports.Web.WebDocumentViewer;
 using DevExpress.XtraReports.Web.Extensions;
 using DevExpress.XtraReports.UI;
-using DevExpress.Xpo;
-using DevExpress.Data.Filtering;
 using DomainModel.Entitites.Abstractions;
 using DomainModel.Entitites;
 using DevExpress.XtraReports.Services;
@@ -17,7 +15,6 @@ using DevExpress.XtraReports.Web.ReportDesigner;
 using DomainServices.Interfaces.Localization;
 using System.Text.Json;
 using Framework.DataAccess.DataContext;
-using DevExpress.XtraReports.Reporting;
 
 using Framework.DataAccess.DataContext.Repositories;
 

@@ -1,4 +1,3 @@
-using DevExpress.DataAccess.Sql;
 
 namespace DomainServices.Interfaces.Reports.Internal
 {

@@ -1,5 +1,3 @@
-using DevExpress.Xpo.DB;
-using DevExpress.Xpo.Logger;
 
 using Common;
 using Common.Enums.EntityEnums;
@@ -25,7 +23,6 @@ using DomainServices.Interfaces.Security.Licenses;
 using Common.Interfaces;
 using Common.Logging;
 using DomainServices.Contracts.Common;
-using DevExpress.Data.Xpo;
 
 namespace DomainServices.Services.Administration.Licenses;
 

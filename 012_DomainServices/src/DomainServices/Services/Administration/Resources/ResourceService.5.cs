@@ -1,5 +1,4 @@
 using DomainServices.Repositories.Administration.Articles;
-using DevExpress.Data.Spreadsheet;
 using DevExpress.XtraPrinting;
 using DomainServices.Interfaces.Administration.Serialization;
 using DomainServices.Mappers.Administration.Resources;

@@ -2,7 +2,6 @@ using Abstractions.Authorization;
 using AutoMapper;
 using Common;
 using Common.Enums.EntityEnums;
-using DevExpress.Data.Filtering;
 using DocumentArchive.Dtos;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;

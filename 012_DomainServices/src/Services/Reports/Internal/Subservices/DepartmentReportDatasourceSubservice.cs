@@ -4,8 +4,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
 using DevExpress.DataAccess.ObjectBinding;
-using DevExpress.DataAccess.Native.Web;
-using DevExpress.XtraPrinting.Native;
 using DomainModel.Entitites;
 using DomainServices.Database;
 using DomainServices.Dto.Reports;

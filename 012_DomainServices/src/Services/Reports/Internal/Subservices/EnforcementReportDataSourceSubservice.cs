@@ -3,7 +3,6 @@ using Bogus;
 using Common;
 using Common.Attributes;
 using DevExpress.DataAccess.ObjectBinding;
-using DevExpress.Xpo;
 using DevExpress.XtraReports.Parameters;
 using DomainModel.Entitites;
 using DomainServices.Dto.Reports;

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using DevExpress.DataAccess.ObjectBinding;
-using DevExpress.Xpo.DB;
 using DevExpress.XtraReports.Parameters;
 using DocumentFormat.OpenXml.Bibliography;
 using Common;

@@ -10,5 +10,9 @@ namespace DomainModel.Migrations.SqlServer.Migrations
     [Migration("20260923100956_EfAddMobileUserRolesAndMissionsStatus")]
     public partial class EfAddMobileUserRolesAndMissionsStatus : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260626110325_AddCreatorAdminSubType")]
     public partial class AddCreatorAdminSubType : Migration
     {
     }

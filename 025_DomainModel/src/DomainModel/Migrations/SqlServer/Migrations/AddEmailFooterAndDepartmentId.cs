@@ -10,4 +10,8 @@ namespace DomainModel.Migrations.SqlServer.Migrations;
 [Migration("20260723130507_AddEmailFooterAndDepartmentId")]
 public partial class AddEmailFooterAndDepartmentId : Migration
 {
+    protected override void Up(MigrationBuilder migrationBuilder)
+    {
+    }
+
 }

@@ -8,8 +8,6 @@ using Newtonsoft.Json;
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260617233330_AddFullSyncConfig")]
     public partial class AddFullSyncConfig : Migration
     {
     }

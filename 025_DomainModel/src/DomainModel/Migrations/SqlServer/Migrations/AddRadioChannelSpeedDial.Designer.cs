@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260714083013_AddRadioChannelSpeedDial")]
     public partial class AddRadioChannelSpeedDial : Migration
     {
         /// <inheritdoc />

@@ -6,6 +6,10 @@ namespace DomainModel.Migrations.SqlServer.Migrations
 {
     public partial class AddResourceAdministrativeProperties : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Reverses Up. Dropping these link tables and columns discards their stored rows and
         /// values, so running Up again does not bring that data back.

@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260630132233_AddSearchIndexForAdminDeps")]
     public partial class AddSearchIndexForAdminDeps : Migration
     {
     }

@@ -9,8 +9,6 @@ using DomainModel;
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260625080137_AddVictimType")]
     public partial class AddVictimType : Migration
     {
         #region Methods

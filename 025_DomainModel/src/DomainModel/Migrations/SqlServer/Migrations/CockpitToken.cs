@@ -8,6 +8,10 @@ namespace DomainModel.Migrations.SqlServer.Migrations
     /// <inheritdoc />
     public partial class CockpitToken : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260407152744_CrmTimelineEventOrder")]
     /// <inheritdoc />
     public partial class CrmTimelineEventOrder : Migration
     {

@@ -7,8 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations.SqlServer.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260511152003_EfHubColumnsUpdate")]
     public partial class EfHubColumnsUpdate : Migration
     {
     }

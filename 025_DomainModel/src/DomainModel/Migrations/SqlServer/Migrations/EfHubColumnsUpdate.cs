@@ -7,6 +7,10 @@ namespace DomainModel.Migrations.SqlServer.Migrations
     [Migration("20260511152003_EfHubColumnsUpdate")]
     public partial class EfHubColumnsUpdate : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Runs when the database is migrated back to an earlier migration. It drops the four hub
         /// columns from 218 tables, which is 872 DropColumn calls. On SQL Server, EF Core runs the

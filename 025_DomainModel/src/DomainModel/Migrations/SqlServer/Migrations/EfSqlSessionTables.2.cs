@@ -11,5 +11,9 @@ namespace DomainModel.Migrations.SqlServer.Migrations
     [Migration("20260330151222_EfSqlSessionTables")]
     public partial class EfSqlSessionTables : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -11,5 +11,9 @@ namespace DomainModel.Migrations.SqlServer.Migrations
     [Migration("20260513140920_UpdateHubColumns")]
     public partial class UpdateHubColumns : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

@@ -1,0 +1,28 @@
+using DocumentArchive.Providers.SqlServer.Entities.Interfaces;
+
+namespace DocumentArchive.Providers.SqlServer.Entities;
+
+/// <summary>
+/// Thumbnail of an image file; its id is the id of its <see cref="FileNode"/>.
+/// </summary>
+internal class FileThumbnail : IDocumentArchiveEntity
+{
+    public Guid Id { get; set; }
+    public DateTime DateCreated { get; set; }
+    public DateTime DateModified { get; set; }
+
+    public Guid SiteId { get; set; }
+    public Site Site { get; set; } = null!;
+
+    public Guid FileCategory { get; set; }
+
+    public string Name { get; set; } = null!;
+    public string MimeType { get; set; } = null!;
+    public long SizeBytes { get; set; }
+    public int ImageWidth { get; set; }
+    public int ImageHeight { get; set; }
+
+    public byte[] Content { get; set; } = Array.Empty<byte>();
+
+    public FileNode File { get; set; } = null!;
+}

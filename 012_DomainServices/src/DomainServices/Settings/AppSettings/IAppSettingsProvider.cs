@@ -1,0 +1,7 @@
+using DomainServices.Settings.Core.Interfaces;
+
+namespace DomainServices.Settings.AppSettings;
+
+public interface IAppSettingsProvider : ISettingsProvider<AppSettings>
+{
+}

@@ -1,0 +1,8 @@
+using DomainServices.Settings.Core.Interfaces;
+
+namespace DomainServices.Settings.Departments
+{
+    public interface IDepartmentSettingsProvider : ISettingsProvider<DepartmentSettings>
+    {
+    }
+}

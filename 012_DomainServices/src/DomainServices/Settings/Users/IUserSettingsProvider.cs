@@ -1,0 +1,8 @@
+using DomainServices.Settings.Core.Interfaces;
+
+namespace DomainServices.Settings.Users
+{
+    public interface IUserSettingsProvider : ISettingsProvider<UserSettings>
+    {
+    }
+}

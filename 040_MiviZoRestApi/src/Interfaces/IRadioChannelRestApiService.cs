@@ -1,0 +1,10 @@
+using MiviZo.RestApi.Contracts.Dictionary;
+
+namespace MiviZo.RestApi.Interfaces;
+
+/// <summary>
+/// Radio channels: read, add and update.
+/// </summary>
+public interface IRadioChannelRestApiService : IBaseRestApiService<RadioChannelRestApiContract>
+{
+}
