@@ -182,10 +182,10 @@ namespace MiviZo.Configurator
                 return;
             }
 
-            certificateFromStoreRadio.Checked = certificateSettingsDto.CertificateType == CertificateTypeEnum.FromStore;
-            certificateFromDiscRadio.Checked = certificateSettingsDto.CertificateType == CertificateTypeEnum.FromPath;
+            certificateFromStoreRadio.Checked = certificateSettingsDto.CertificateType == CertificateTypeEnum.Store;
+            certificateFromDiscRadio.Checked = certificateSettingsDto.CertificateType == CertificateTypeEnum.Path;
 
-            if (certificateSettingsDto.CertificateType == CertificateTypeEnum.FromPath)
+            if (certificateSettingsDto.CertificateType == CertificateTypeEnum.Path)
             {
                 // Both the encrypted password and its salt are needed to decrypt. If either is
                 // missing, the password box is cleared.
@@ -209,7 +209,7 @@ namespace MiviZo.Configurator
                 ChangeCertificateFromPathControlsState(true);
             }
 
-            if (certificateSettingsDto.CertificateType == CertificateTypeEnum.FromStore)
+            if (certificateSettingsDto.CertificateType == CertificateTypeEnum.Store)
             {
                 certificateLocationCombo.SelectedValue = certificateSettingsDto.CertificateLocation;
                 certificateStoreCombo.SelectedValue = certificateSettingsDto.CertificateStore;
@@ -281,9 +281,9 @@ namespace MiviZo.Configurator
 
             // Anything other than a checked store radio is saved as FromPath, including when both
             // radios are unchecked.
-            commandXSettings.CertificateSettings.CertificateType = !certificateFromStoreRadio.Checked ? CertificateTypeEnum.FromPath : CertificateTypeEnum.FromStore;
+            commandXSettings.CertificateSettings.CertificateType = !certificateFromStoreRadio.Checked ? CertificateTypeEnum.Path : CertificateTypeEnum.Store;
 
-            if (commandXSettings.CertificateSettings.CertificateType == CertificateTypeEnum.FromPath)
+            if (commandXSettings.CertificateSettings.CertificateType == CertificateTypeEnum.Path)
             {
                 commandXSettings.CertificateSettings.CertificatePath = certificatePathTxt.Text;
 
@@ -297,7 +297,7 @@ namespace MiviZo.Configurator
                 }
             }
 
-            if (commandXSettings.CertificateSettings.CertificateType == CertificateTypeEnum.FromStore)
+            if (commandXSettings.CertificateSettings.CertificateType == CertificateTypeEnum.Store)
             {
                 commandXSettings.CertificateSettings.CertificateStore = (string)certificateStoreCombo.SelectedValue;
                 commandXSettings.CertificateSettings.CertificateLocation = (StoreLocation)certificateLocationCombo.SelectedValue;
@@ -387,13 +387,13 @@ namespace MiviZo.Configurator
                 }
                 else if (postgreSQLUsed)
                 {
-                    commandXSettings.DatabaseType = DatabaseTypeEnum.PostgreSql;
+                    commandXSettings.DatabaseType = DatabaseTypeEnum.PostgreSQL;
                 }
                 else
                 {
-                    // Any selection other than SQL Server or PostgreSQL is treated as Sqlite. Its
+                    // Any selection other than SQL Server or PostgreSQL is treated as LocalDB. Its
                     // connection strings come from the local settings, not from the form.
-                    commandXSettings.DatabaseType = DatabaseTypeEnum.Sqlite;
+                    commandXSettings.DatabaseType = DatabaseTypeEnum.LocalDB;
                 }
 
                 if (sqlServerUsed || postgreSQLUsed)

@@ -1,7 +1,5 @@
 using Common;
-using Common.Configurator;
 using Common.Logging;
-using MiviZo.Configurator.Constants;
 using MiviZo.Configurator.Interfaces;
 using MiviZo.SettingsProcessor.Dto;
 using Newtonsoft.Json.Linq;
@@ -82,7 +80,7 @@ public partial class CommandXConfiguratorForm : Form
             // its current text.
             if (!configuratorService.IsItFirstRun() && !string.IsNullOrEmpty(settings.PasswordForAdministratorUser))
             {
-                if (settings.PasswordForAdministratorUser.TryDecrypt(logger, out var decryptedPassword))
+                if (EncryptionSettingsHelper.TryDecrypt(settings.PasswordForAdministratorUser, logger, out var decryptedPassword))
                 {
                     administratorPasswordTxt.Text = decryptedPassword;
                 }

@@ -27,11 +27,11 @@ namespace MiviZo.Configurator
             // Basic or NTLM, and the RabbitMQ credentials are not reused; any other scheme needs
             // no typed credentials here.
             bool requiresCredentials = enabled && 
-                (selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.Basic || selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.NTLM) && 
+                (selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.Basic || selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.Ntlm) && 
                 !checkBoxSyncProxyUseRabbitMqCredentials.Checked;
             // This repeats the scheme test without the checkbox condition, so the checkbox that
             // feeds requiresCredentials stays usable while it is ticked.
-            bool useRabbitMqCredentialsVisible = enabled && (selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.Basic || selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.NTLM);
+            bool useRabbitMqCredentialsVisible = enabled && (selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.Basic || selectedAuthScheme == MiviZo.SettingsProcessor.Enums.ProxyAuthSchemeEnum.Ntlm);
             // This overrides the plain enabled value set above, so the order matters: the checkbox
             // ends up following both the proxy switch and the scheme.
             checkBoxSyncProxyUseRabbitMqCredentials.Enabled = useRabbitMqCredentialsVisible;

@@ -1,7 +1,6 @@
 using Common;
 using MiviZo.Configurator.AppSettings;
 using MiviZo.Configurator.Dto;
-using MiviZo.Configurator.Enum;
 using MiviZo.Configurator.Interfaces;
 using MiviZo.Configurator.Properties;
 using MiviZo.SettingsProcessor.Enums;
@@ -17,10 +16,7 @@ using System.Threading.Tasks;
 using System.Windows.Forms;
 using MiviZo.Configurator.Helpers;
 using System.Security.Cryptography.X509Certificates;
-using MiviZo.SettingsProcessor.Runtime.Helpers;
 using ILogger = Common.Logging.ILogger;
-using MiviZo.Configurator.Validators;
-using static MiviZo.SettingsProcessor.Enums.EnumsHelper;
 
 namespace MiviZo.Configurator
 {
@@ -345,41 +341,6 @@ namespace MiviZo.Configurator
         }
 
         /// <summary>
-        /// The steps run one at a time in this order; the database controls are filled last among
-        /// the awaited fills so the provider state they set is not overwritten.
-        /// </summary>
-        private async Task FillFormAsync()
-        {
-            await FillUrls();
-            await FillCoreDbControlsAsync();
-            await FillLogDbControls();
-            await FillDocumentArchiveDbControls();
-            await FillOtherSettings();
-            await FillDatabaseControlsAsync();
-
-            // One execution mode DTO feeds the execution mode, certificate, licensing proxy and
-            // sync proxy fills, so it is read once here.
-            var executionModeDto = await configuratorService.GetExecutionModeSettings();
-
-            FillExecutionModeData(executionModeDto);
-            FillSelfSignedCertificateData(executionModeDto);
-            FillUseProxyWhenConnectingLicenseServerData(executionModeDto);
-            FillSyncProxyData(executionModeDto);
-            // The query string is evaluated before FillCertificateData so the certificate fill
-            // runs after it and decides the final certificate controls.
-            EvaluateCertificateFromQueryString();
-
-            FillCertificateData(executionModeDto);
-
-            // Maintenance runs only after the whole form is filled, and only when
-            // DoCommandXSettingsMaintenance was set before loading.
-            if (DoCommandXSettingsMaintenance)
-            {
-                await configuratorService.DoCommandXSettingsMaintenance();
-            }
-        }
-
-        /// <summary>
         /// Any database type other than the three listed throws, so a new enum value needs a radio
         /// button here.
         /// </summary>
@@ -393,7 +354,7 @@ namespace MiviZo.Configurator
                 case DatabaseTypeEnum.LocalDB:
                     rbLocalDB.Checked = true;
                     break;
-                case DatabaseTypeEnum.PostgreSql:
+                case DatabaseTypeEnum.PostgreSQL:
                     rbPostgreSQL.Checked = true;
                     break;
                 default:
@@ -470,7 +431,7 @@ namespace MiviZo.Configurator
                 settings.ConnectionStrings.DocumentArchiveContext,
                 settings.ConnectionStrings.LogEntitiesContext,
                 storedProvider,
-                rejectUntypedAz: true);
+                areConnectionStringsEncrypted: true);
 
             // The stored provider's strings are merged with that provider's defaults, so any
             // context whose Server is blank falls back to the default instead of showing empty
@@ -534,8 +495,8 @@ namespace MiviZo.Configurator
         /// </summary>
         private static DatabaseTypeEnum GetDatabaseProvider(DatabaseTypeEnum databaseType)
         {
-            return databaseType == DatabaseTypeEnum.PostgreSql
-                ? DatabaseTypeEnum.PostgreSql
+            return databaseType == DatabaseTypeEnum.PostgreSQL
+                ? DatabaseTypeEnum.PostgreSQL
                 : DatabaseTypeEnum.SqlServer;
         }
 
@@ -545,9 +506,9 @@ namespace MiviZo.Configurator
         /// </summary>
         private static DatabaseTypeEnum GetOtherDatabaseProvider(DatabaseTypeEnum databaseProvider)
         {
-            return databaseProvider == DatabaseTypeEnum.PostgreSql
+            return databaseProvider == DatabaseTypeEnum.PostgreSQL
                 ? DatabaseTypeEnum.SqlServer
-                : DatabaseTypeEnum.PostgreSql;
+                : DatabaseTypeEnum.PostgreSQL;
         }
 
         /// <summary>
@@ -556,7 +517,7 @@ namespace MiviZo.Configurator
         /// </summary>
         private async Task<DatabaseConnectionStringsDto> GetDefaultConnectionStringDtosAsync(DatabaseTypeEnum databaseProvider)
         {
-            if (databaseProvider == DatabaseTypeEnum.PostgreSql)
+            if (databaseProvider == DatabaseTypeEnum.PostgreSQL)
             {
                 // The null-conditional chain covers both missing app settings and a missing
                 // PostgreSqlConnectionStrings section; either way the built-in strings below are
@@ -569,8 +530,8 @@ namespace MiviZo.Configurator
                     GetValueOrDefault(configuredDefaults?.CoreEntitiesContext, "Host=127.0.0.1;Port=5432;Database=cx5_core;SSL Mode=disable;Include Error Detail=True;"),
                     GetValueOrDefault(configuredDefaults?.DocumentArchiveContext, "Host=127.0.0.1;Port=5432;Database=cx5_documents;SSL Mode=disable;Include Error Detail=True;"),
                     GetValueOrDefault(configuredDefaults?.LogEntitiesContext, "Host=127.0.0.1;Port=5432;Database=cx5_logs;SSL Mode=disable;Include Error Detail=True;"),
-                    DatabaseTypeEnum.PostgreSql,
-                    rejectUntypedAz: false));
+                    DatabaseTypeEnum.PostgreSQL,
+                    areConnectionStringsEncrypted: false));
             }
 
             var defaultSqlServerValues = await configuratorService.GetDefaultValues();
@@ -580,7 +541,7 @@ namespace MiviZo.Configurator
                 defaultSqlServerValues.ConnectionStrings.DocumentArchiveContext,
                 defaultSqlServerValues.ConnectionStrings.LogEntitiesContext,
                 DatabaseTypeEnum.SqlServer,
-                rejectUntypedAz: false));
+                areConnectionStringsEncrypted: false));
         }
     }
 }

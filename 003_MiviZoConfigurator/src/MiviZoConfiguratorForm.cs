@@ -3,11 +3,9 @@ using Common;
 using MiviZo.Configurator.AppSettings;
 using MiviZo.Configurator.Dto;
 using MiviZo.Configurator.Helpers;
-using MiviZo.Configurator.Models;
 using MiviZo.Configurator.Properties;
 using MiviZo.SettingsProcessor.Dto;
 using MiviZo.SettingsProcessor.Enums;
-using MiviZo.SettingsProcessor.LogFileProcessor;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Microsoft.Win32;
@@ -17,11 +15,10 @@ using System.Security.Cryptography.X509Certificates;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.Window;
 using static System.Windows.Forms.VisualStyles.VisualStyleElement.TextBox;
-using MiviZo.Configurator.Validation;
 
 namespace MiviZo.Configurator
 {
-    public partial class MiviZoConfiguratorForm : Form
+    public partial class CommandXConfiguratorForm : Form
     {
         #region Event handlers
 
@@ -80,7 +77,7 @@ namespace MiviZo.Configurator
         /// shows the updated settings. Because the handler is async void, an exception rethrown
         /// from maintenance is not returned to any caller.
         /// </summary>
-        private async void MiviZoConfiguratorForm_Shown(object sender, EventArgs e)
+        private async void CommandXConfiguratorForm_Shown(object sender, EventArgs e)
         {
             // The first-run state is captured before maintenance on purpose. Line 91 asks again
             // after maintenance, so the success message appears only when maintenance has left the
@@ -88,11 +85,11 @@ namespace MiviZo.Configurator
             // administrator-password prompt at the end.
             var isItFirstRun = configuratorService.IsItFirstRun();
 
-            if(DoMiviZoSettingsMaintenance || isItFirstRun)
+            if(DoCommandXSettingsMaintenance || isItFirstRun)
             {
                 try
                 {
-                    await configuratorService.DoMiviZoSettingsMaintenanceAsync();
+                    await configuratorService.DoCommandXSettingsMaintenanceAsync();
 
                     if(!configuratorService.IsItFirstRun())
                     {
@@ -107,9 +104,9 @@ namespace MiviZo.Configurator
             }
 
             await CreateSecurityFile();
-            await FillFormAsync();
+            await CommandXConfiguratorForm_LoadAsync(sender, e);
 
-            // Checked after FillFormAsync, so the text box already holds any stored password. On a
+            // Checked after the form is filled, so the text box already holds any stored password. On a
             // first run with no password, the user is told to enter one.
             if(isItFirstRun && string.IsNullOrEmpty(administratorPasswordTxt.Text))
             {
@@ -304,7 +301,7 @@ namespace MiviZo.Configurator
 
         private bool IsAnyHttps()
         {
-            return dataApiUrlTxt.Text.IsUrlHttps() || webPagesUrlTxt.Text.IsUrlHttps();
+            return UrlHelper.IsUrlHttps(dataApiUrlTxt.Text) || UrlHelper.IsUrlHttps(webPagesUrlTxt.Text);
         }
 
         /// <summary>
@@ -682,7 +679,7 @@ namespace MiviZo.Configurator
         /// </summary>
         private async Task CreateSecurityFile()
         {
-            var settings = await configuratorService.GetMiviZoSettingsAsync();
+            var settings = await configuratorService.GetCommandXSettingsAsync();
 
             if (settings is not null && !String.IsNullOrEmpty(settings.FrontendUrl))
             {
@@ -740,16 +737,16 @@ namespace MiviZo.Configurator
         {
             // The numeric values 0 to 3 identify the selected proxy authentication scheme. The
             // list starts at 0, no authentication.
-            RadioButtonData[] schemes = new[]
+            TextValueDto<int>[] schemes = new[]
             {
-                new RadioButtonData(0,
-                    "Keine Authentifizierung"),
-                new RadioButtonData(1,
-                    "Windows-Anmeldedaten (Kerberos/NTLM)"),
-                new RadioButtonData(2,
-                    "NTLM (explizite Credentials)"),
-                new RadioButtonData(3,
-                    "Basic (explizite Credentials)"),
+                new TextValueDto<int>(
+                    "Keine Authentifizierung", 0),
+                new TextValueDto<int>(
+                    "Windows-Anmeldedaten (Kerberos/NTLM)", 1),
+                new TextValueDto<int>(
+                    "NTLM (explizite Credentials)", 2),
+                new TextValueDto<int>(
+                    "Basic (explizite Credentials)", 3),
             };
 
             comboBoxSyncProxyAuthScheme.DisplayMember = radioDefaultDisplayMember;

@@ -114,7 +114,7 @@ internal static class Program
     private static void Run(CommandXConfiguratorArgumentsDto arguments,
         IServiceProvider serviceProvider)
     {
-        Application.SetHighDpiMode(HighDpiMode.SystemAware);
+        // System-aware high DPI comes from App.config: net48 has no Application.SetHighDpiMode.
         Application.EnableVisualStyles();
         Application.SetCompatibleTextRenderingDefault(false);
         // With CatchException, UI-thread exceptions go to the handler below and do not end the

@@ -1,4 +1,3 @@
-using MiviZo.Interfaces.Administration.GeoPortal;
 using DomainServices.Settings.Sites;
 using Microsoft.Extensions.Configuration;
 using System.Net.Http.Headers;

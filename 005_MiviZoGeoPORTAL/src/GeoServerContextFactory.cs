@@ -1,4 +1,4 @@
-using MiviZo.Interfaces.Administration.GeoPortal;
+using Interfaces.Administration.GeoPortal;
 using Common.Encryption;
 using DomainServices.Contracts.Administration.GeoPortal;
 using DomainServices.Settings.Shared;

@@ -589,11 +589,14 @@ namespace DocumentArchive.Providers.SqlServer
 
             using (executionContextDataContextScopeFactory.CreateSharedScope(executionContext!))
             {
-                DirectoryMetadataDto directoryMetadata = new()
+                // The root has no node, so it is listed with empty metadata of its own.
+                DirectoryNode? directoryNode = null;
+                if (directoryId != null)
                 {
-                    Id = directoryId,
-                    ParentDirectoryId = null,
-                };
+                    directoryNode = await directoryNodeRepository.GetFirstOrDefaultAsync(dn => dn.Id == directoryId);
+                }
+
+                DirectoryMetadataDto directoryMetadata = directoryNode?.ToShortMetadataDto() ?? new DirectoryMetadataDto();
 
                 IQueryable<DirectoryNode> subdirectoriesQuery = directoryNodeRepository.GetMany(d => d.ParentDirectoryNodeId == directoryId);
                 if (directoryId == null)
@@ -603,18 +606,9 @@ namespace DocumentArchive.Providers.SqlServer
 
                 List<DirectoryNode> subdirectories = await subdirectoriesQuery.ToListAsync();
 
-                if (showForMap)
+                foreach (var subdirectory in subdirectories.Where(u => !showForMap || u.UseOnMap == showForMap))
                 {
-                    directoryMetadata.Subdirectories = subdirectories
-                        .Where(u => u.UseOnMap == showForMap)
-                        .Select(sd => sd.ToShortMetadataDto())
-                        .ToList();
-                }
-                else
-                {
-                    directoryMetadata.Subdirectories = subdirectories
-                        .Select(sd => sd.ToShortMetadataDto())
-                        .ToList();
+                    directoryMetadata.Directories.Add(subdirectory.ToShortMetadataDto());
                 }
 
                 // Mission-bound files never show in ordinary directory listings.
@@ -627,53 +621,9 @@ namespace DocumentArchive.Providers.SqlServer
 
                 List<FileNode> files = await filesQuery.ToListAsync();
 
-                if (showForMap)
+                foreach (var file in files.Where(u => !showForMap || u.ShowToUserOnMap == showForMap))
                 {
-                    directoryMetadata.Files = files
-                        .Where(u => u.ShowToUserOnMap == showForMap)
-                        .Select(f => f.ToMetadataDto())
-                        .ToList();
-                }
-                else
-                {
-                    directoryMetadata.Files = files.Select(f => f.ToMetadataDto()).ToList();
-                }
-
-                // The root has no node, so for the root ParentDirectoryId and PathParts stay
-                // unset.
-                DirectoryNode? directoryNode = null;
-                if (directoryId != null)
-                {
-                    directoryNode = await directoryNodeRepository.GetFirstOrDefaultAsync(dn => dn.Id == directoryId);
-                }
-
-                if (directoryNode != null)
-                {
-                    DirectoryNode? parentDirectoryNode = null;
-                    if (directoryNode.ParentDirectoryNodeId != null)
-                    {
-                        directoryMetadata.ParentDirectoryId = directoryNode.ParentDirectoryNodeId;
-
-                        parentDirectoryNode = await directoryNodeRepository.GetFirstOrDefaultAsync(dn => dn.Id == directoryNode.ParentDirectoryNodeId);
-                    }
-
-
-                    // PathParts holds at most two names, the parent and the current directory. For
-                    // example, parent "Projects" and current "Drafts" give ["Projects", "Drafts"].
-                    // Blank names are dropped by RemoveEmptyEntries.
-                    if (parentDirectoryNode != null)
-                    {
-                        string linkBackPathParts = parentDirectoryNode.Name
-                            + FileNodeMappings.PathPartsDelimiter
-                            + directoryNode.Name;
-                        directoryMetadata.PathParts = linkBackPathParts.Split(FileNodeMappings.PathPartsDelimiter,
-                            StringSplitOptions.RemoveEmptyEntries |
-                            StringSplitOptions.TrimEntries);
-                    }
-                    else
-                    {
-                        directoryMetadata.PathParts = new string[] { directoryNode.Name };
-                    }
+                    directoryMetadata.Files.Add(file.ToMetadataDto());
                 }
 
                 return directoryMetadata;
@@ -1138,9 +1088,8 @@ namespace DocumentArchive.Providers.SqlServer
         }
 
         /// <summary>
-        /// Lists the files bound to one mission as a flat listing with no subdirectories. The
-        /// agreement, contract-package and hide flags must each match the content type exactly.
-        /// Files with the ".shared" extension are always left out.
+        /// Lists the files bound to one mission as a flat listing with no subdirectories. Files with
+        /// the ".shared" extension are always left out.
         /// </summary>
         public async Task<DirectoryMetadataDto> ListMissionDirectory(Guid missionId, DocumentArchiveConstantsContentTypes contentTypes)
         {
@@ -1148,23 +1097,10 @@ namespace DocumentArchive.Providers.SqlServer
             {
                 IQueryable<FileNode> files = fileNodeRepository.GetMany(d => d.MissionId == missionId);
 
-                DirectoryMetadataDto metadata = new DirectoryMetadataDto()
-                {
-                    Id = null,
-                    Files = new(),
-                    ParentDirectoryId = null,
-                    Subdirectories = new(),
-                };
-
-                bool isAgreement = contentTypes.IsAgreementContentType();
-                bool isContractPackage = contentTypes.IsContractPackageContentType();
-                bool isHide = contentTypes.IsHideContentType();
+                DirectoryMetadataDto metadata = new DirectoryMetadataDto();
 
                 List<FileNode> filesList = await files
-                    .Where(d => d.IsAgreement == isAgreement &&
-                                d.IsContractPackage == isContractPackage &&
-                                d.IsHide == isHide &&
-                                d.Extension != ".shared")
+                    .Where(d => d.Extension != ".shared")
                     .ToListAsync();
 
                 foreach (var file in filesList)

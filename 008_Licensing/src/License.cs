@@ -11,7 +11,7 @@ public class License : ISignableObject
     public DateTime? ExpirationDate { get; set; }
     public LicenseTypeEnum? Type { get; set; }
     public bool IsInternal { get; set; }
-    public bool DaldetroContract { get; set; }
+    public bool EvbitsContract { get; set; }
     public string Version { get; set; }
     public string Hash { get; set; }
     public int? ScenarioCul { get; set; }

@@ -2,8 +2,6 @@ namespace Licensing
 {
   using System;
   using System.Collections.Generic;
-  using Common.Entities.Director;
-  using Common.Entities.User;
   using Common.Enums.EntityEnums;
   using Common.Roles;
   using Licensing.Enums;

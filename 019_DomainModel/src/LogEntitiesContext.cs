@@ -2,8 +2,8 @@ namespace DomainModel
 {
     using Common;
     using Common.Entities.Interfaces;
-    using Common.Enums;
-    using Common.Extensions;
+    using global::Common.Enums;
+    using global::Common.Extensions;
     using DomainModel.Common;
     using DomainModel.Interfaces;
     using Framework.DataAccess.DataContext;

@@ -1,5 +1,4 @@
 using Common.Enums;
-using Common.HardwareSecurityIntegration.KeyDeviceTokenManager;
 using DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
 

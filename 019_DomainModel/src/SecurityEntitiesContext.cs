@@ -1,6 +1,6 @@
 namespace DomainModel
 {
-    using Common.Extensions;
+    using global::Common.Extensions;
     using DomainModel.Common;
     using DomainModel.Entitites;
     using DomainModel.Interfaces;

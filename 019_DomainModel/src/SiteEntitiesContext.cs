@@ -1,9 +1,7 @@
 namespace DomainModel
 {
-    using MiviZo.Infrastructure.UserSession.SecurityEntitiesContext;
     using Common.Entities.Interfaces;
-    using Common.Enums;
-    using Common.SiteCache.Entities;
+    using global::Common.Enums;
     using DomainModel.Common;
     using DomainModel.Entitites;
     using DomainModel.Interfaces;

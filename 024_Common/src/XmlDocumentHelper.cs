@@ -26,7 +26,7 @@ namespace Common
             return null;
         }
 
-        public static string GetNodeOuterXml(XmlDocument licenseXml, string xpath, string defaultValue)
+        public static string GetNodeOuterXml(this XmlDocument licenseXml, string xpath, string defaultValue = null)
         {
             var node = licenseXml.SelectSingleNode(xpath);
 
@@ -39,7 +39,7 @@ namespace Common
             return node.OuterXml;
         }
 
-        public static T GetNodeValue<T>(XmlDocument licenseXml, string xpath, T defaultValue)
+        public static T GetNodeValue<T>(this XmlDocument licenseXml, string xpath, T defaultValue = default)
         {
             var node = licenseXml.SelectSingleNode(xpath);
             if (node == null)
@@ -64,7 +64,7 @@ namespace Common
             }
         }
 
-        public static T? GetEnum<T>(XmlDocument licenseXml, string xpath) where T : struct, IConvertible
+        public static T? GetEnum<T>(this XmlDocument licenseXml, string xpath) where T : struct, IConvertible
         {
             if (!typeof(T).IsEnum)
             {

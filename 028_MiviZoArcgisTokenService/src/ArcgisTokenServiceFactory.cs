@@ -1,4 +1,3 @@
-using MiviZo.ArcgisTokenService.HttpClient;
 using System;
 using System.Net.Http;
 using System.Threading.Tasks;

@@ -8,4 +8,6 @@ public enum DocumentArchiveConstantsContentTypes
 	All = 0,//all available documents/photos/videos
 	Photo = 1,//only photo files
 	Video = 2,//only video files
+	Files = 3,//only the files bound to the mission, without directory information
+	MapNone = 4,//no map content
 }

@@ -9,7 +9,6 @@ using DocumentArchive.Providers.HardDrive.Interfaces;
 using DocumentArchive.Providers.HardDrive.Mappings;
 using DocumentArchive.Providers.HardDrive.Models;
 using DomainServices.Interfaces.DocumentArchive;
-using Microsoft.EntityFrameworkCore;
 
 namespace DocumentArchive.Providers.HardDrive
 {
@@ -388,7 +387,7 @@ namespace DocumentArchive.Providers.HardDrive
                 }
 
                 var departmentId = this.documentArchiveShareService.GetCurrentDepartmentStationId();
-                var ids = await this.documentArchiveShareService.GetAllowedIds();
+                var ids = this.documentArchiveShareService.GetAllowedIdsByShare()?.ToHashSet();
 
                 if (ids != null)
                 {
@@ -458,24 +457,23 @@ namespace DocumentArchive.Providers.HardDrive
             using (await this.executionContextDataContextScopeFactory.CreateSharedScope(this.executionContext))
             {
                 var departmentId = this.documentArchiveShareService.GetCurrentDepartmentStationId();
-                var ids = await this.documentArchiveShareService.GetAllowedIds();
+                var ids = this.documentArchiveShareService.GetAllowedIdsByShare()?.ToHashSet() ?? [];
 
                 Expression<Func<DirectoryNode, bool>> departmentDirectoryRestrictionsCondition = GetDepartmentCondition(departmentId, ids);
                 var departmentFileRestrictionsCondition = GetFileCondition(departmentId, ids);
 
-                // The root has no node of its own, so its parent info is built from the allowed
-                // folders. In map mode the root gets no parent info at all.
-                var parentDirectoryInfo = directoryId.HasValue ? this.metadataDirectoryService.GetSingleById(directoryId.Value)?.ToMetadataDto() : MetadataMappings.Empty(this.documentArchiveShareService.GetAllowedFolders(), true);
-
-                if (useForMap)
-                {
-                    departmentDirectoryRestrictionsCondition = departmentDirectoryRestrictionsCondition.AndAlso(d => d.UseOnMap);
-                    parentDirectoryInfo = directoryId.HasValue ? this.metadataDirectoryService.GetSingleById(directoryId.Value)?.ToMetadataDto() : null;
-                }
+                // The listed directory's own metadata; the root has no node of its own, so it is
+                // listed with empty metadata.
+                var directoryInfo = directoryId.HasValue ? this.metadataDirectoryService.GetSingleById(directoryId.Value)?.ToMetadataDto() ?? new DirectoryMetadataDto() : new DirectoryMetadataDto();
 
                 var subdirectoriesQuery = this.metadataDirectoryService.GetAll()
                                               .Where(s => s.ParentDirectoryNodeId == directoryId)
                                               .Where(departmentDirectoryRestrictionsCondition);
+
+                if (useForMap)
+                {
+                    subdirectoriesQuery = subdirectoriesQuery.Where(d => d.UseOnMap);
+                }
 
                 var subdirectories = subdirectoriesQuery.ToList();
 
@@ -485,16 +483,17 @@ namespace DocumentArchive.Providers.HardDrive
 
                 var files = filesQuery.ToList();
 
-                var subdirectoriesDto = subdirectories.Select(s => MetadataMappings.ToMetadataDto(s));
-                var filesDto = files.Select(f => f.ToMetadataDto())
-                                    .ToList();
-
-                return new DirectoryMetadataDto
+                foreach (var subdirectory in subdirectories)
                 {
-                    Files = filesDto,
-                    Subdirectories = subdirectoriesDto,
-                    Parent = parentDirectoryInfo
-                };
+                    directoryInfo.Directories.Add(subdirectory.ToMetadataDto());
+                }
+
+                foreach (var file in files)
+                {
+                    directoryInfo.Files.Add(file.ToMetadataDto());
+                }
+
+                return directoryInfo;
             }
         }
 
@@ -702,16 +701,15 @@ namespace DocumentArchive.Providers.HardDrive
                 // are present.
                 if (Ids != null && !string.IsNullOrWhiteSpace(dto.SearchName))
                 {
-                    // The search text is wrapped in % for a contains match. Any % or _ inside the
-                    // text also act as LIKE wildcards.
-                    files = files.Where(f => (f.MainDepartmentId.HasValue && f.MainDepartmentId == departmentId || !f.MainDepartmentId.HasValue || Ids.Contains(f.Id)) && EF.Functions.Like(f.Name, string.Format("%{0}%", dto.SearchName)));
+                    // The search text matches anywhere in the name, ignoring case.
+                    files = files.Where(f => (f.MainDepartmentId.HasValue && f.MainDepartmentId == departmentId || !f.MainDepartmentId.HasValue || Ids.Contains(f.Id)) && f.Name.Contains(dto.SearchName, StringComparison.OrdinalIgnoreCase));
                 }
                 else if (!string.IsNullOrWhiteSpace(dto.SearchName))
                 {
-                    files = files.Where(f => EF.Functions.Like(f.Name, string.Format("%{0}%", dto.SearchName)));
+                    files = files.Where(f => f.Name.Contains(dto.SearchName, StringComparison.OrdinalIgnoreCase));
                 }
 
-                var res = (await files.ToListAsync()).Select(f => f.ToMetadataDto());
+                var res = files.ToList().Select(f => f.ToMetadataDto());
 
                 return res.ToList();
             }
@@ -767,8 +765,8 @@ namespace DocumentArchive.Providers.HardDrive
             {
                 // Mapping and sorting by name happen in memory after the query has been loaded.
                 // Unknown ids are simply absent from the result.
-                var result = (await this.metadataFileService.GetMany(x => filesIds.Contains(x.Id))
-                                        .ToListAsync()).Select(x => x.ToMetadataDto())
+                var result = this.metadataFileService.GetMany(x => filesIds.Contains(x.Id))
+                                        .ToList().Select(x => x.ToMetadataDto())
                                                        .OrderBy(x => x.Name)
                                                        .ToList();
 
@@ -988,39 +986,39 @@ namespace DocumentArchive.Providers.HardDrive
         {
             using (await this.executionContextDataContextScopeFactory.CreateSharedScope(this.executionContext))
             {
-                var parentDirectoryInfo = this.metadataDirectoryService.GetAll()
-                    .Where(m => m.MissionId == missionId).Select(d => d.ToMetadataDto()).FirstOrDefault();
+                var parentDirectory = this.metadataDirectoryService.GetAll()
+                    .FirstOrDefault(m => m.MissionId == missionId);
                 
-                var filesQuery = this.metadataFileService.GetAll()
-                                     .Where(m => m.MissionId == missionId);
-                
-                // The files are loaded once for the synthetic-parent lookup. filesDto is a
-                // separate query over the same filter.
-                var files = await filesQuery.ToListAsync();
-                var filesDto = filesQuery.Select(f => f.ToMetadataDto());
+                var files = this.metadataFileService.GetAll()
+                                     .Where(m => m.MissionId == missionId)
+                                     .ToList();
 
                 if (contentTypes == DocumentArchiveConstantsContentTypes.Files)
-                    return new DirectoryMetadataDto
+                {
+                    var filesOnly = new DirectoryMetadataDto();
+                    foreach (var file in files)
                     {
-                        Files = filesDto,
-                        Subdirectories = [],
-                        Parent = null
-                    };
+                        filesOnly.Files.Add(file.ToMetadataDto());
+                    }
+
+                    return filesOnly;
+                }
                 
                 var passFirstFolder = false;
-                if (parentDirectoryInfo == null)
+                Guid parentDirectoryId;
+                DirectoryMetadataDto parentDirectoryInfo;
+                if (parentDirectory == null)
                 {
                     var firstFile = files.FirstOrDefault();
                     if (firstFile != null)
                     {
+                        parentDirectoryId = Guid.NewGuid();
                         parentDirectoryInfo = new DirectoryMetadataDto
                         {
-                            Id = Guid.NewGuid(),
-                            CreatedByUserId = firstFile.CreatedByUserId,
-                            CreatedByUserName = firstFile.CreatedByUserName,
+                            DirectoryPath = parentDirectoryId.ToString(),
                             DateCreated = firstFile.DateCreated,
-                            DateModified = firstFile.DateModified ?? firstFile.DateCreated,
-                            Name = "1_КД" + missionId.ToString()
+                            DateModified = firstFile.DateModified,
+                            DirectoryName = "1_КД" + missionId.ToString()
                         };
                         passFirstFolder = true;
                     }
@@ -1029,32 +1027,30 @@ namespace DocumentArchive.Providers.HardDrive
                         throw new DocumentArchiveException("Directory with mission =" + missionId +  "not found here");
                     }
                 }
+                else
+                {
+                    parentDirectoryId = parentDirectory.Id;
+                    parentDirectoryInfo = parentDirectory.ToMetadataDto();
+                }
                 
-                var subdirectoriesQuery = this.metadataDirectoryService.GetAll()
-                                              .Where(s => s.ParentDirectoryNodeId == parentDirectoryInfo.Id);
-
-                var subdirectories = await subdirectoriesQuery.ToListAsync();
+                var subdirectories = this.metadataDirectoryService.GetAll()
+                                              .Where(s => s.ParentDirectoryNodeId == parentDirectoryId)
+                                              .ToList();
 
                 if (subdirectories.Count == 0 && passFirstFolder)
                 {
-                    List<FileNode> subFiles = [];
-
                     var currDirectories = this.metadataDirectoryService.GetAll()
                                               .ToList();
                     
                     currDirectories.Add(new DirectoryNode
                     {
-                        Id = parentDirectoryInfo.Id,
-                        Name = parentDirectoryInfo.Name,
+                        Id = parentDirectoryId,
+                        Name = parentDirectoryInfo.DirectoryName,
                         ParentDirectoryNodeId = null,
-                        CreatedByUserId = parentDirectoryInfo.CreatedByUserId,
                         UseOnMap = parentDirectoryInfo.UseOnMap,
                         MainDepartmentId = parentDirectoryInfo.MainDepartmentId,
                         ParentDirectoryNode = null,
                         Subdirectories = null,
-                        DateCreated = parentDirectoryInfo.DateCreated,
-                        DateModified = parentDirectoryInfo.DateModified,
-                        CreatedByUserName = parentDirectoryInfo.CreatedByUserName
                     });
 
                     // A file is kept only when its topmost ancestor directory has the same name as
@@ -1071,33 +1067,28 @@ namespace DocumentArchive.Providers.HardDrive
                             tmpDirectory = currDirectories.SingleOrDefault(s => s.Id == tmpDirectory.ParentDirectoryNodeId!.Value);
                         }
                         
-                        if (tmpDirectory?.Name == parentDirectoryInfo.Name)
-                            subFiles.Add(file);
+                        if (tmpDirectory?.Name == parentDirectoryInfo.DirectoryName)
+                            parentDirectoryInfo.Files.Add(file.ToMetadataDto());
                     }
 
-                    return new DirectoryMetadataDto
-                    {
-                        Files = subFiles.Select(f => f.ToMetadataDto()),
-                        Subdirectories = null,
-                        Parent = parentDirectoryInfo
-                    };
+                    return parentDirectoryInfo;
                 }
                 
-                var directoryFilesQuery = this.metadataFileService.GetAll()
-                                     .Where(f => f.ParentDirectoryNodeId == parentDirectoryInfo.Id);
+                var directoryFiles = this.metadataFileService.GetAll()
+                                     .Where(f => f.ParentDirectoryNodeId == parentDirectoryId)
+                                     .ToList();
 
-                var directoryFiles = await directoryFilesQuery.ToListAsync();
-
-                var subdirectoriesDto = subdirectories.Select(s => MetadataMappings.ToMetadataDto(s));
-                var directoryFilesDto = directoryFiles.Select(f => f.ToMetadataDto())
-                                              .ToList();
-
-                return new DirectoryMetadataDto
+                foreach (var subdirectory in subdirectories)
                 {
-                    Files = directoryFilesDto,
-                    Subdirectories = subdirectoriesDto,
-                    Parent = parentDirectoryInfo
-                };
+                    parentDirectoryInfo.Directories.Add(subdirectory.ToMetadataDto());
+                }
+
+                foreach (var directoryFile in directoryFiles)
+                {
+                    parentDirectoryInfo.Files.Add(directoryFile.ToMetadataDto());
+                }
+
+                return parentDirectoryInfo;
             }
         }
     }

@@ -17,9 +17,9 @@ public static class ConfigureCxMobileServices
     {
         // The options callback runs when the singleton factory first builds options, so a missing
         // connection string fails at first context creation rather than at registration.
-        services.AddDbContextFactory<CxCoreDbContext>(options =>
+        services.AddDbContextFactory<CxCoreDbContext>((serviceProvider, options) =>
         {
-            var connectionStringConfiguration = new ConnectionStringConfiguration(configuration);
+            var connectionStringConfiguration = new ConnectionStringConfiguration(configuration, serviceProvider.GetRequiredService<ILogger>());
             var connectionString = connectionStringConfiguration.CoreEntitiesContext;
             if (connectionString == null)
                 throw new InvalidOperationException("Connection string 'CoreEntitiesContext' not found.");

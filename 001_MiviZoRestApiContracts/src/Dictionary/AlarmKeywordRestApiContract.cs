@@ -1,7 +1,7 @@
 using System.ComponentModel.DataAnnotations;
 using MiviZo.RestApi.Contracts.Base;
 using MiviZo.RestApi.Contracts.Validators;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Contracts.Dictionary;
 

@@ -1,7 +1,7 @@
 using MiviZo.RestApi.Contracts.Base;
 using MiviZo.RestApi.Contracts.Validators;
 using System.ComponentModel.DataAnnotations;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Contracts.Dictionary;
 

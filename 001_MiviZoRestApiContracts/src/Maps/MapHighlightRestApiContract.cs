@@ -1,5 +1,5 @@
 using System.ComponentModel.DataAnnotations;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Contracts.Maps;
 

@@ -1,6 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using MiviZo.RestApi.Contracts.Base;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Contracts.Maps;
 

@@ -1,4 +1,4 @@
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Contracts.Maps;
 

@@ -10,6 +10,7 @@ namespace MiviZo.RestApi.Contracts.Message
         Video,
         Image,
         PDF,
-        Audio
+        Audio,
+        File
     }
 }

@@ -8,6 +8,11 @@ namespace MiviZo.RestApi.Contracts.Message
         ElsMessage = 1, 
         Message = 2, 
         Note = 3, 
-        ExternalMessage = 9
+        ExternalMessage = 9,
+        Info,
+        Task,
+        Alarm,
+        StateLocationNotificationMessage,
+        PressRelease
     }
 }

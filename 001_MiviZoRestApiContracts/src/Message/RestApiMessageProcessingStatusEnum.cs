@@ -6,6 +6,8 @@ namespace MiviZo.RestApi.Contracts.Message
     public enum RestApiMessageProcessingStatusEnum
     {
         InProcess = 1,
-        Completed
+        Completed,
+        Rejected,
+        Approved
     }
 }

@@ -11,6 +11,12 @@ namespace MiviZo.RestApi.Contracts.Message
         InProgress, 
         Completed, 
         Forwarded, 
+        Unread,
+        ProcessedRemoved,
+        Sending,
+        Sent,
+        NotSent,
+        Invalid,
         Unknown = 100
     }
 }

@@ -11,5 +11,10 @@ namespace MiviZo.RestApi.Contracts.Resource
 
         [Required]
         public TelemetryDataRowRestApiContract[] Data { get; set; }
+
+        /// <summary>
+        /// When the stored telemetry was last changed; filled on reads.
+        /// </summary>
+        public DateTime TimeStamp { get; set; }
     }
 }

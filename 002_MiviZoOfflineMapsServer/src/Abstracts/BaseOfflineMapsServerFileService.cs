@@ -104,14 +104,14 @@ namespace MiviZo.OfflineMapsServer.Abstracts
         }
 
         /// <summary>
-        /// A file that cannot be processed is still reported as Processable; every other file takes
-        /// its status from the stored processing state.
+        /// A file that needs no processing is reported as Processed; every other file takes its
+        /// status from the stored processing state.
         /// </summary>
         private OfflineMapsServerFileStatusEnum GetFileStatus(string siteCode, OfflineMapsServerFileInfoDto fileDto, OfflineMapsServerProcessingResultDto processingResultDto)
         {
             if (!processingResultDto.IsProcessable)
             {
-                return OfflineMapsServerFileStatusEnum.Processable;
+                return OfflineMapsServerFileStatusEnum.Processed;
             }
             else
             {
@@ -180,7 +180,7 @@ namespace MiviZo.OfflineMapsServer.Abstracts
                     else
                     {
                         zipFile.FileType = UnknownFileType;
-                        zipFile.Status = OfflineMapsServerFileStatusEnum.Unknown;
+                        zipFile.Status = OfflineMapsServerFileStatusEnum.UnrecognizedFileTypeInsideZip;
                         unrecognizedZipFiles.Add(zipFile);
                     }
                 }
@@ -363,7 +363,7 @@ namespace MiviZo.OfflineMapsServer.Abstracts
         /// excluded providers are dropped from the result, while unrecognised zips are always
         /// returned.
         /// </summary>
-        public async Task<OfflineMapsServerFilesInfoDto<BaseOfflineMapsServerProvider<TFileTypeEnum>>> GetFilesInfoAsync(string siteCode, bool filterFiles = true, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.All)
+        public async Task<OfflineMapsServerFilesInfoDto<BaseOfflineMapsServerProvider<TFileTypeEnum>>> GetFilesInfoAsync(string siteCode, bool filterFiles = true, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.WithStaticMapFiles)
         {
             Dictionary<BaseOfflineMapsServerProvider<TFileTypeEnum>, List<OfflineMapsServerFileInfoDto>> filesByProvider = new Dictionary<BaseOfflineMapsServerProvider<TFileTypeEnum>, List<OfflineMapsServerFileInfoDto>>();
 
@@ -375,9 +375,9 @@ namespace MiviZo.OfflineMapsServer.Abstracts
             //Filter providers for all or only staticmap
             IList<BaseOfflineMapsServerProvider<TFileTypeEnum>> availableProviders = staticMapFilesFilter switch
             {
-                StaticMapFileFilterTypeEnum.All => providers,
-                StaticMapFileFilterTypeEnum.Normal => providers.Where(x => !x.IsStaticMapProvider).ToList(),
-                StaticMapFileFilterTypeEnum.StaticMap => providers.Where(x => x.IsStaticMapProvider).ToList(),
+                StaticMapFileFilterTypeEnum.WithStaticMapFiles => providers,
+                StaticMapFileFilterTypeEnum.WithoutStaticMapFiles => providers.Where(x => !x.IsStaticMapProvider).ToList(),
+                StaticMapFileFilterTypeEnum.StaticMapsOnly => providers.Where(x => x.IsStaticMapProvider).ToList(),
                 _ => providers,
             };
 

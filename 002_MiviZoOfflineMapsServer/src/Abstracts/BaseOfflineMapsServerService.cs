@@ -85,7 +85,7 @@ public abstract class BaseOfflineMapsServerService<TFileFormatEnum, TOfflineMaps
             
             if (processingResultDto.IsProcessable && processingResultDto.OfflineMapsServerProcessingState == OfflineMapsServerProcessingStateEnum.ProcessedSuccess)
             {
-                string directoryToRemove = fileService.GetFileProcessedDestinationDirectory(siteCode, itemFileNameWithExtension, isAbsolutePath: false);
+                string directoryToRemove = fileService.GetFileProcessedDestinationDirectory(siteCode, itemFileNameWithExtension, createIfNotExists: false);
                 try { if (Directory.Exists(directoryToRemove)) { Directory.Delete(directoryToRemove, recursive: true); } }
                 catch (Exception ex2) { this.logger.Error(ex2, "Error during removing processed directory."); }
             }
@@ -105,7 +105,7 @@ public abstract class BaseOfflineMapsServerService<TFileFormatEnum, TOfflineMaps
         }
     }
 
-    protected void ValidateApiStringParameter(string paramName, string value, string siteCode)
+    protected void ValidateApiStringParameter(string paramName, string value, string siteCode = null)
     {
         if (string.IsNullOrEmpty(value))
         {
@@ -208,7 +208,7 @@ public abstract class BaseOfflineMapsServerService<TFileFormatEnum, TOfflineMaps
 
     public async Task<OfflineMapsServerFilesInfoContract> GetFilesListAsync(string siteCode, 
         bool filterFiles, 
-        StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.KnownFilesBoth)
+        StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.WithStaticMapFiles)
     {
         ValidateApiStringParameter(nameof(siteCode), siteCode, siteCode: null);
         ValidatePathNameParameter(nameof(siteCode), siteCode, siteCode: null);

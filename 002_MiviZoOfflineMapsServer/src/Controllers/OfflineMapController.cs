@@ -72,7 +72,7 @@ namespace MiviZo.OfflineMapsServer.Controllers
 
         [HttpGet("map-files-info")]
         public async Task<IActionResult> GetMapFilesInfo(string siteCode,
-            bool filterFiles, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.ShowValidStaticMapFile)
+            bool filterFiles, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.WithStaticMapFiles)
         {
             var filesList = await this.offlineMapService.GetFilesListAsync(siteCode, filterFiles, staticMapFilesFilter);
             return Ok(filesList);

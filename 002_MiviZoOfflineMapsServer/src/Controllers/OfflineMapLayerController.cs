@@ -38,7 +38,7 @@ namespace MiviZo.OfflineMapsServer.Controllers
         {
             // Layer listing never filters files and always uses the valid-file filter.
             return Ok(await offlineMapLayerService.GetFilesListAsync(siteCode, false,
-                StaticMapFileFilterTypeEnum.ShowValidStaticMapFile));
+                StaticMapFileFilterTypeEnum.WithStaticMapFiles));
         }
 
         [HttpGet("map-layer-file-info")]

@@ -19,14 +19,14 @@ namespace MiviZo.OfflineMapsServer.Enums
 		/// <returns></returns>
 		public static OfflineMapsServerFileStatusEnum ConvertToOfflineMapsServerFileStatusEnum(OfflineMapsServerProcessingStateEnum offlineMapsServerProcessingState)
 		{
-			// A retryable failure maps back to Uploaded, so the next pass picks the file up again;
-			// unknown states are also treated as Uploaded.
+			// A retryable failure maps back to NotProcessed, so the next pass picks the file up again;
+			// unknown states are also treated as NotProcessed.
 			return offlineMapsServerProcessingState switch
 			{
-				OfflineMapsServerProcessingStateEnum.ProcessedSuccess => OfflineMapsServerFileStatusEnum.ProcessedSuccess,
-				OfflineMapsServerProcessingStateEnum.ProcessedNotSuccessRetryPossible => OfflineMapsServerFileStatusEnum.Uploaded,
-				OfflineMapsServerProcessingStateEnum.ProcessedNotSuccesRetryNotPossible => OfflineMapsServerFileStatusEnum.ProcessedNotSuccessRetryNotPossible,
-				_ => OfflineMapsServerFileStatusEnum.Uploaded,
+				OfflineMapsServerProcessingStateEnum.ProcessedSuccess => OfflineMapsServerFileStatusEnum.Processed,
+				OfflineMapsServerProcessingStateEnum.ProcessedNotSuccessRetryPossible => OfflineMapsServerFileStatusEnum.NotProcessed,
+				OfflineMapsServerProcessingStateEnum.ProcessedNotSuccesRetryNotPossible => OfflineMapsServerFileStatusEnum.ProcessingError,
+				_ => OfflineMapsServerFileStatusEnum.NotProcessed,
 			};
 		} //ConvertToOfflineMapsServerFileStatusEnum
 

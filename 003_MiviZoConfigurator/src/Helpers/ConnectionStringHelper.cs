@@ -51,7 +51,7 @@ namespace MiviZo.Configurator.Helpers
                 ConnectionString = connectionString
             };
 
-            if (databaseType != DatabaseTypeEnum.PostgreSql)
+            if (databaseType != DatabaseTypeEnum.PostgreSQL)
             {
                 string server = GetStringValueFromConnectionString(builder, serverKey);
                 string databaseName = GetStringValueFromConnectionString(builder, databaseNameKey);
@@ -116,7 +116,7 @@ namespace MiviZo.Configurator.Helpers
         /// </summary>
         public static string GetNewConnectionString(string connectionString, ConnectionStringDto connectionStringDto, DatabaseTypeEnum databaseTypeEnum, bool skipDatabaseName = false)
         {
-            if (databaseTypeEnum != DatabaseTypeEnum.PostgreSql)
+            if (databaseTypeEnum != DatabaseTypeEnum.PostgreSQL)
             {
                 DbConnectionStringBuilder builder = new DbConnectionStringBuilder
                 {

@@ -37,7 +37,7 @@ namespace MiviZo.Configurator.Helpers
             // database type.
             if (!optionsBuilder.IsConfigured)
             {
-                if (databaseType == DatabaseTypeEnum.PostgreSql)
+                if (databaseType == DatabaseTypeEnum.PostgreSQL)
                     optionsBuilder.UseNpgsql(connectionString);
                 else
                     optionsBuilder.UseSqlServer(connectionString);

@@ -1,4 +1,4 @@
-using Common.Consts;
+using static Common.Consts;
 using System;
 using System.IO;
 using System.Text;

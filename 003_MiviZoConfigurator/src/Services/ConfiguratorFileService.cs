@@ -1,4 +1,3 @@
-using MiviZo.SettingsProcessor.Extensions;
 using MiviZo.SettingsProcessor.Interfaces;
 using HtmlAgilityPack;
 using Newtonsoft.Json;

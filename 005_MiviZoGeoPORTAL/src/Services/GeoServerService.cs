@@ -9,7 +9,6 @@ using System.Net.Http.Json;
 using System.Text;
 using System.Text.Json;
 using System.Xml.Linq;
-using static GeoServerDataModel;
 
 
 namespace MiviZo.GeoPORTAL.Services

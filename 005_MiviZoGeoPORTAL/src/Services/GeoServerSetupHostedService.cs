@@ -47,7 +47,7 @@ public class GeoServerSetupHostedService : BackgroundService
             {
                 using var scope = _serviceProvider.CreateScope();
                 var setup = scope.ServiceProvider.GetRequiredService<GeoServerSettingService>();
-                await setup.SetupGeoServer(isAutoConfig: false);
+                await setup.SetupGeoServer(force: false);
 
                 _logger.LogInformation("GeoServer bootstrap finished (attempt {Attempt}).", attempt);
                 return;

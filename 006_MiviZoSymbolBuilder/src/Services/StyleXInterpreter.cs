@@ -11,7 +11,6 @@ using MiviZo.SymbolBuilder.Services.Arcade;
 using CsvHelper;
 using CsvHelper.Configuration;
 using Esri.ArcGISRuntime.Geometry;
-using Esri.ArcGISRuntime.UI;
 using Jint;
 using Jint.Runtime;
 using SQLite;

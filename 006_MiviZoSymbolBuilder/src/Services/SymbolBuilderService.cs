@@ -1,29 +1,20 @@
 using AutoMapper;
 using AutoMapper.QueryableExtensions;
 using Common.Enums.EntityEnums;
-using Common.Factory.Interfaces;
 using Common.Interfaces;
-using MiviZo.SymbolBuilder.Common.Dictionaries;
 using MiviZo.SymbolBuilder.Common.Exceptions;
 using MiviZo.SymbolBuilder.Contracts;
 using MiviZo.SymbolBuilder.Entities;
-using MiviZo.SymbolBuilder.Mappers;
 using Framework.DataAccess.DataContext.Repositories;
-using DomainModel.Common.Entities.Factories;
 using DomainModel.Entitites;
 using DomainServices;
 using DomainServices.Common.Symbols;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Entities.Symbols;
 using DomainServices.Interfaces.Synchronization.Administration;
-using DomainServices.Models.Entites.Symbols;
 using Enums;
-using Enums.DistributedSync;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using Services.Base.Implementation.Synchronization.Administration.Entities;
 using Services.Synchronization.Handlers;
-using Common.Configs.Contracts;
 
 namespace MiviZo.SymbolBuilder.Services;
 
@@ -89,7 +80,7 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
 
         if (!string.IsNullOrWhiteSpace(contract.OrderBy))
         {
-            var orderAscending = contract.OrderDirection != PagedOrderDirection.DESC;
+            var orderAscending = contract.OrderDirection != PagedOrderDirection.Descending;
 
             // Only "name" and "symbolcategory" are recognised, case-insensitively; any other value
             // leaves the database's default order.

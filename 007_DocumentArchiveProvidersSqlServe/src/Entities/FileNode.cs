@@ -45,9 +45,6 @@ internal class FileNode : IDocumentArchiveEntity, IFilterableByDepartment
     public Guid? MissionId { get; set; }
 
     public bool ShowToUserOnMap { get; set; }
-    public bool IsAgreement { get; set; }
-    public bool IsContractPackage { get; set; }
-    public bool IsHide { get; set; }
 
     /// <summary>
     /// Null marks a file at the archive root.

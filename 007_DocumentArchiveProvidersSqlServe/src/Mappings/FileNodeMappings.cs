@@ -5,11 +5,6 @@ namespace DocumentArchive.Providers.SqlServer.Mappings;
 
 internal static class FileNodeMappings
 {
-    /// <summary>
-    /// Separates the directory names of a listing's path parts.
-    /// </summary>
-    public const string PathPartsDelimiter = "/";
-
     public static FileMetadataDto ToMetadataDto(this FileNode fileNode)
         => fileNode is not null
             ? new FileMetadataDto

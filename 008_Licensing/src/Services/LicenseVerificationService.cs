@@ -33,7 +33,7 @@ namespace Licensing.Services
             if (verificationWithouKey == LicenseVerificationResultEnum.Ok && licenseKeyVerificationService.IsVerificationNeeded(license))
             {
                 return licenseKeyVerificationService.Verify(license, key) 
-                    ? LicenseVerificationResultEnum.Ok : LicenseVerificationResultEnum.LicenseKeyNotVerified;
+                    ? LicenseVerificationResultEnum.Ok : LicenseVerificationResultEnum.InvalidKey;
             }
 
             return verificationWithouKey;

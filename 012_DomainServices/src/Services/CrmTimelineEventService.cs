@@ -67,7 +67,7 @@ public class CrmTimelineEventService : ICrmTimelineEventService
                 DepartmentId = q.CreatorDepartmentId,
                 EventOrder = q.EventOrder,
                 Tasks = q.Tasks
-                    .Where(task => task.Messages.Any(m => m.Status == MessageStatusEnum.Sended || CrmTaskStatusSubservice.ActiveMessageStatuses.Contains(m.Status)))
+                    .Where(task => task.Messages.Any(m => m.Status == MessageStatusEnum.Sent || CrmTaskStatusSubservice.ActiveMessageStatuses.Contains(m.Status)))
                     .Select(task => new GetCrmTaskResultContract()
                     {
                         CrmTaskId = task.Id,

@@ -6,9 +6,10 @@ namespace DomainModel.EntitiesConfiguration
 {
     public partial class ActiveDirectoryGroupCacheConfiguration : IEntityTypeConfiguration<ActiveDirectoryGroupCache>
     {
-        /// <summary>
-        /// Configure is not in this file; the other partial part must supply it.
-        /// </summary>
+        public void Configure(EntityTypeBuilder<ActiveDirectoryGroupCache> builder)
+        {
+        }
+
         public ActiveDirectoryGroupCacheConfiguration()
         {
         }

@@ -7,9 +7,10 @@ namespace DomainModel.EntitiesConfiguration
 {
     public partial class ActiveDirectoryUserCacheConfiguration : IEntityTypeConfiguration<ActiveDirectoryUserCache>
     {
-        /// <summary>
-        /// Configure is not in this file; the other partial part must supply it.
-        /// </summary>
+        public void Configure(EntityTypeBuilder<ActiveDirectoryUserCache> builder)
+        {
+        }
+
         public ActiveDirectoryUserCacheConfiguration()
         {
         }

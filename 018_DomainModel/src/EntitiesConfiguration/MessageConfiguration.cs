@@ -44,10 +44,10 @@ namespace DomainModel.EntitiesConfiguration
             {
                 // CrmTaskId is required exactly when Category is CrmManoucheria and must be null
                 // for every other category.
-                tb.HasCheckConstraint("CHK_Message_CrmTaskId", $"(\"Category\" = {(int)MessageCategoryEnum.CrmManoucheria} AND \"CrmTaskId\" IS NOT NULL) OR (\"Category\" <> {(int)MessageCategoryEnum.CrmManoucheria} AND \"CrmTaskId\" IS NULL)");
+                tb.HasCheckConstraint("CHK_Message_CrmTaskId", $"(\"Category\" = {(int)MessageCategoryEnum.CrmTask} AND \"CrmTaskId\" IS NOT NULL) OR (\"Category\" <> {(int)MessageCategoryEnum.CrmTask} AND \"CrmTaskId\" IS NULL)");
                 // Priority follows the reverse rule: it is null for CrmManoucheria and required
                 // for every other category.
-                tb.HasCheckConstraint("CHK_Message_Priority", $"(\"Category\" = {(int)MessageCategoryEnum.CrmManoucheria} AND \"Priority\" IS NULL) OR (\"Category\" <> {(int)MessageCategoryEnum.CrmManoucheria} AND \"Priority\" IS NOT NULL)");
+                tb.HasCheckConstraint("CHK_Message_Priority", $"(\"Category\" = {(int)MessageCategoryEnum.CrmTask} AND \"Priority\" IS NULL) OR (\"Category\" <> {(int)MessageCategoryEnum.CrmTask} AND \"Priority\" IS NOT NULL)");
             });
         }
     }

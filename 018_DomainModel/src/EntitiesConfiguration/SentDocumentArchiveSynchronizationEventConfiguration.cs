@@ -6,10 +6,10 @@ namespace DomainModel.EntitiesConfiguration;
 
 public partial class SentDocumentArchiveSynchronizationEventConfiguration : IEntityTypeConfiguration<SentDocumentArchiveSynchronizationEvent>
 {
-    /// <summary>
-    /// The configuration is declared partial and this constructor is empty; the mapping is provided
-    /// by the class's other partial declaration.
-    /// </summary>
+    public void Configure(EntityTypeBuilder<SentDocumentArchiveSynchronizationEvent> builder)
+    {
+    }
+
     public SentDocumentArchiveSynchronizationEventConfiguration()
     {
     }

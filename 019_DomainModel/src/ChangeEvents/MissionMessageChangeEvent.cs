@@ -1,4 +1,3 @@
-using DomainModel.Interfaces.MapServerPublishableEntities;
 
 namespace DomainModel.ChangeEvents
 {

@@ -1,7 +1,6 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Messages;
-using DomainModel.Interfaces.MapServerPublishableEntities;
 
 namespace DomainModel.ChangeEvents
 {

@@ -1,15 +1,12 @@
 using Common;
 using Common.Interfaces;
 using Common.Logging;
-using Common.Permissions;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Crm;
-using DomainModel.Entitites.Planning;
 using DomainModel.Interceptors;
-using DomainModel.Utils;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
 using System.Data.Common;

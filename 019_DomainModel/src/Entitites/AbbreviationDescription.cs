@@ -1,4 +1,3 @@
-using DomainModel.Common.Base.Entities.Interfaces;
 using DomainModel.Common.Entities.Abstractions;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

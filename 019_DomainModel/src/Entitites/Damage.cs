@@ -1,5 +1,6 @@
 namespace DomainModel.Entitites;
 
+using global::Common.Attributes;
 using Attributes;
 using Common.Entities.Interfaces;
 using DomainModel.Common;

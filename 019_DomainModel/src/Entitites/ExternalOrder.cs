@@ -1,3 +1,4 @@
+using PagedSort = global::Enums.PagedSort;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Attributes;

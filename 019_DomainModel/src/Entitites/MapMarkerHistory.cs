@@ -1,5 +1,6 @@
 namespace DomainModel.Entitites;
 
+using global::Common.Enums.EntityEnums;
 using Common.Entities.Interfaces;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;

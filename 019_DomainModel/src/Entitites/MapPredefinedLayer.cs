@@ -1,7 +1,8 @@
 namespace DomainModel.Entitites;
 
+using global::Common.Enums.EntityEnums;
 using Common.Entities.Abstractions;
-using Common.Enums;
+using global::Common.Enums;
 using DomainModel.Common;
 using Enums;
 using Framework.DataAccess.Entities;

@@ -1,6 +1,6 @@
 namespace DomainModel.Entitites;
 
-using Common.Interfaces;
+using global::Common.Interfaces;
 using DomainModel.Common.Entities.Abstractions;
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,3 +1,4 @@
+using PagedSort = global::Enums.PagedSort;
 using Attributes;
 using BraneMex.Enums;
 using Common.Attributes;
@@ -166,7 +167,7 @@ namespace DomainModel.Entitites
         [DefaultValue(MissionTypeEnum.Unknown)]
         public MissionTypeEnum MissionType { get; set; }
 
-        [DefaultValue(MissionCategoryEnum.Unknown)]
+        [DefaultValue(MissionCategoryEnum.Mission)]
         [TemplateIgnoreClone]
         [TakeoverIgnoreClone]
         public MissionCategoryEnum MissionCategory { get; set; }
@@ -482,12 +483,12 @@ namespace DomainModel.Entitites
         }
 
         /// <summary>
-        /// Both Templates and EmergencyResponsePlan categories count as templates; any other
+        /// Both MissionTemplate and OrganogramTemplate categories count as templates; any other
         /// category is a normal mission.
         /// </summary>
         public bool IsTemplate()
         {
-            return MissionCategory == MissionCategoryEnum.Templates || MissionCategory == MissionCategoryEnum.EmergencyResponsePlan;
+            return MissionCategory == MissionCategoryEnum.MissionTemplate || MissionCategory == MissionCategoryEnum.OrganogramTemplate;
         }
 
         /// <summary>

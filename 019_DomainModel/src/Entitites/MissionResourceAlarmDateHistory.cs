@@ -4,9 +4,7 @@ using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 using Common.Enums.EntityEnums;
-using Common.Monitor;
 using DomainModel.Common.Entities.Abstractions;
-using Framework.UserSession.Abstractions.Interfaces;
 using Common.Entities.Interfaces;
 using Common.Enums;
 

@@ -1,5 +1,4 @@
 using Common.Attributes;
-using Common.BackgroundQueue.Contracts;
 using Newtonsoft.Json;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,3 +1,5 @@
+using global::Enums.EntityEnums;
+using PagedSort = global::Enums.PagedSort;
 using DomainModel.Common.Entities.Abstractions;
 using Enums;
 

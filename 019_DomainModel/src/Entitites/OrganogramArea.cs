@@ -2,6 +2,7 @@ using Common;
 using Common.Attributes;
 using Common.Enums.EntityEnums;
 using Common.Interfaces;
+using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using Newtonsoft.Json;

@@ -1,4 +1,5 @@
 using Common.Enums.EntityEnums;
+using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using Newtonsoft.Json;

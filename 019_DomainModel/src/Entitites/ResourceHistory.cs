@@ -3,7 +3,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using Common.Attributes;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
-using DomainModel.UserEntities.Interfaces;
 using Framework.DataAccess.Entities;
 using Newtonsoft.Json;
 

@@ -4,7 +4,6 @@ using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using DomainModel.Helpers;
-using DomainModel.UserEntities.Interfaces;
 using Framework.DataAccess.Entities;
 using Newtonsoft.Json;
 

@@ -1,6 +1,5 @@
 using System.ComponentModel.DataAnnotations.Schema;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.UserEntities.Interfaces;
 
 namespace DomainModel.Entitites
 {

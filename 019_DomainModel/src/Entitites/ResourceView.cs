@@ -5,7 +5,6 @@ using Common.Enums.EntityEnums;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
-using DomainModel.UserEntities.Interfaces;
 using Framework.DataAccess.Entities;
 
 namespace DomainModel.Entitites

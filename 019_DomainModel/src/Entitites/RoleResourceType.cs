@@ -1,5 +1,4 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using Common.Common;
 using DomainModel.Common.Entities.Abstractions;
 using Common.Enums.EntityEnums;
 

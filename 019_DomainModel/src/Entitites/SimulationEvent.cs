@@ -1,6 +1,5 @@
 using Common.Attributes;
 using Common.Enums.EntityEnums;
-using Common.UserDefinedLayers;
 using System;
 using System.ComponentModel.DataAnnotations.Schema;
 using DomainModel.Common;

@@ -1,8 +1,6 @@
 using System.ComponentModel.DataAnnotations.Schema;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using Common.Attributes;
 using Common.Enums.EntityEnums;
-using Common.Providers;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;

@@ -2,7 +2,6 @@ using DomainModel.Entitites;
 using System.ComponentModel.DataAnnotations.Schema;
 using Common.Attributes;
 using Common.Enums.EntityEnums;
-using Common.Providers;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using Framework.DataAccess.Entities;

@@ -2,9 +2,8 @@ namespace DomainModel.Entitites;
 
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.Common.Tools;
 using DomainModel.Entitites.Messages;
-using Entitites;
+using global::Entitites;
 
 /// <summary>
 /// This entity is a copy of the Conditions of Use.

@@ -1,5 +1,6 @@
 namespace DomainModel.Entitites;
 
+using global::Enums;
 using Attributes;
 using DomainModel.Common.Entities.Abstractions;
 using Enums;

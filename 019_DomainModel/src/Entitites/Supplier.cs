@@ -1,5 +1,6 @@
 namespace DomainModel.Entitites;
 
+using PagedSort = global::Enums.PagedSort;
 using Attributes;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;

@@ -1,7 +1,6 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.Entitites.LandmarkObjects;
 using Enums;
 using Framework.DataAccess.Entities;
 using System.ComponentModel.DataAnnotations.Schema;

@@ -1,6 +1,5 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.Entitites.LandmarkObjects;
 using Enums;
 using Framework.DataAccess.Entities;
 

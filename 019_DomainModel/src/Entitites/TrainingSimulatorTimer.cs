@@ -2,8 +2,6 @@ using System.ComponentModel.DataAnnotations.Schema;
 using Common.Attributes;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using MiviZo.Infrastructure.UserSession.Abstractions;
-using Common.Providers;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
 using Enums;

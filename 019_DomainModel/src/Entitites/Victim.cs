@@ -1,14 +1,14 @@
+using Attributes;
+using PagedSort = global::Enums.PagedSort;
 using Common.Attributes;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using Common.Providers;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using DomainModel.Entitites;
 using Entitites;
 using Enums;
-using Enums.Attributes;
 using System.ComponentModel.DataAnnotations;
 using System.ComponentModel.DataAnnotations.Schema;
 

@@ -8,8 +8,6 @@ using Common.Enums.EntityEnums;
 using DomainModel.Common.Entities;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
-using DomainModel.Common.StringResources;
-using static Infrastructure.Services.Resources.LocalizationService;
 
 namespace DomainModel.Entitites
 {

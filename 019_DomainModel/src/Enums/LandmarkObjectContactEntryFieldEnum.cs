@@ -1,4 +1,3 @@
-using Common.Enums.Abstractions;
 using Common.Enums;
 using Common.Attributes;
 using Common;

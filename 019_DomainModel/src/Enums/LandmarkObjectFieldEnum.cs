@@ -1,5 +1,4 @@
 using Common.Attributes;
-using Common.Enums.Abstractions;
 
 namespace DomainModel.Enums
 {

@@ -1,6 +1,5 @@
 using Common.Attributes;
 using Common.Enums;
-using Common.Enums.Abstractions;
 
 namespace DomainModel.Enums
 {

@@ -1,8 +1,7 @@
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
-using EnumUtility;
 using Microsoft.EntityFrameworkCore;
 using System;
 using System.Linq;
@@ -271,19 +270,19 @@ namespace DomainModel.Helpers
 			// start in status Initial and go by Email. Priority rises from Normal through High
 			// (Nachforderung) to Urgent (Eilmeldung). The Color values let each type be told apart
 			// at a glance.
-			context.MessageTypes.Add(new MessageType { Name = "Auftrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Out, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Initial, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Blue });
-			context.MessageTypes.Add(new MessageType { Name = "Anfrage", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Out, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Initial, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.DarkYellow });
-			context.MessageTypes.Add(new MessageType { Name = "Nachforderung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Out, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Initial, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Red });
-			context.MessageTypes.Add(new MessageType { Name = "Eilmeldung", Priority = MessagePriorityEnum.Urgent, Direction = MessageDirectionEnum.Out, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Initial, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Orange });
+			context.MessageTypes.Add(new MessageType { Name = "Auftrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Blue });
+			context.MessageTypes.Add(new MessageType { Name = "Anfrage", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.DarkYellow });
+			context.MessageTypes.Add(new MessageType { Name = "Nachforderung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Red });
+			context.MessageTypes.Add(new MessageType { Name = "Eilmeldung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Orange });
 			// Radio notes and log entries (ETB Eintrag) record something that has already
 			// happened. They go both ways (InOut) and start in status Done, so they never wait in
 			// the open state the way the outgoing types do.
-			context.MessageTypes.Add(new MessageType { Name = "Gesprächsnotiz", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.InOut, TransportWay = MessageTransportWayEnum.Radio, Status = MessageStatusEnum.Done, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Green });
-			context.MessageTypes.Add(new MessageType { Name = "ETB Eintrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.InOut, TransportWay = MessageTransportWayEnum.Notice, Status = MessageStatusEnum.Done, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Gray });
+			context.MessageTypes.Add(new MessageType { Name = "Gesprächsnotiz", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Radio, Status = MessageStatusEnum.Completed, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Green });
+			context.MessageTypes.Add(new MessageType { Name = "ETB Eintrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Verbal, Status = MessageStatusEnum.Completed, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Gray });
 			// Lagemeldung is the only InOut type that starts as Initial and goes by Email, so it
 			// follows the same open-to-done path as the outgoing types.
-			context.MessageTypes.Add(new MessageType { Name = "Lagemeldung", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.InOut, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Initial, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.LightBlue });
-			context.MessageTypes.Add(new MessageType { Name = "Sonstiges", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Out, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Initial, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Black });
+			context.MessageTypes.Add(new MessageType { Name = "Lagemeldung", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.LightBlue });
+			context.MessageTypes.Add(new MessageType { Name = "Sonstiges", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Black });
 
 			// A single ready-made text. More of them can be added in the same way, since nothing
 			// refers to them here.

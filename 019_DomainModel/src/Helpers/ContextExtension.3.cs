@@ -2,7 +2,6 @@ using Microsoft.EntityFrameworkCore;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DomainModel.Common.Base.Interfaces;
 
 namespace DomainModel.Helpers
 {

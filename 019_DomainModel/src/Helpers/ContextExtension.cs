@@ -1742,7 +1742,7 @@ public static partial class ContextExtension
         context.MessageTypes.Add(new MessageType
         {
             Name = "Nachforderung",
-            Priority = MessagePriorityEnum.Urgent,
+            Priority = MessagePriorityEnum.High,
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
@@ -1750,12 +1750,11 @@ public static partial class ContextExtension
             Color = BasicColorEnum.Yellow
         });
 
-        // Eilmeldung is the only type with Flash priority, and Nachforderung the only one with
-        // Urgent.
+        // Eilmeldung and Nachforderung are the only types with High priority.
         context.MessageTypes.Add(new MessageType
         {
             Name = "Eilmeldung",
-            Priority = MessagePriorityEnum.Flash,
+            Priority = MessagePriorityEnum.High,
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
@@ -1770,8 +1769,8 @@ public static partial class ContextExtension
             Name = "Gesprächsnotiz",
             Priority = MessagePriorityEnum.Normal,
             Direction = MessageDirectionEnum.Incoming,
-            TransportWay = MessageTransportWayEnum.Telephone,
-            Status = MessageStatusEnum.Done,
+            TransportWay = MessageTransportWayEnum.Phone,
+            Status = MessageStatusEnum.Completed,
             Accuracy = MessageAccuracyEnum.Confirmed,
             Color = BasicColorEnum.Green
         });
@@ -1781,8 +1780,8 @@ public static partial class ContextExtension
             Name = "ETB Eintrag",
             Priority = MessagePriorityEnum.Normal,
             Direction = MessageDirectionEnum.Incoming,
-            TransportWay = MessageTransportWayEnum.Internal,
-            Status = MessageStatusEnum.Done,
+            TransportWay = MessageTransportWayEnum.System,
+            Status = MessageStatusEnum.Completed,
             Accuracy = MessageAccuracyEnum.Confirmed,
             Color = BasicColorEnum.Gray
         });

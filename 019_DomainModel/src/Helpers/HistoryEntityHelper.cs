@@ -1,4 +1,3 @@
-using DomainModel.Common.Base.Entities.Abstractions;
 using DomainModel.Common.Entities.Abstractions;
 
 namespace DomainModel.Helpers

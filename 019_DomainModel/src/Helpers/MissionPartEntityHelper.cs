@@ -1,4 +1,3 @@
-using DomainModel.Common.Base.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;
 using System.Collections.Generic;
 using DomainModel.Entitites;

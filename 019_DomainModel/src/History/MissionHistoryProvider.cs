@@ -1,4 +1,3 @@
-using Common.Entities.Abstractions;
 using Common.Entities.Interfaces;
 using Common.Enums;
 using Common.Enums.EntityEnums;

@@ -19,8 +19,8 @@ namespace DomainModel.Interceptors
         static ConcurrentBag<CommandInfo> executedCommandsHistory = new ConcurrentBag<CommandInfo>();
 
         private DbInterceptorPerformanceLogger dbInterceptorPerfromanceLogger;
-        private Common.Logging.ILogger logger;
-        public CommandInterceptor(Common.Logging.ILogger logger)
+        private global::Common.Logging.ILogger logger;
+        public CommandInterceptor(global::Common.Logging.ILogger logger)
         {
             this.logger = logger;
         }

@@ -13,7 +13,7 @@ namespace DomainModel.Interceptors
     {
         private DbInterceptorPerformanceLogger dbInterceptorPerfromanceLogger;
 
-        public ConnectionInterceptor(Common.Logging.ILogger logger)
+        public ConnectionInterceptor(global::Common.Logging.ILogger logger)
         {
             // One timer per interceptor instance, started here and never restarted, so every later
             // call measures time since construction.

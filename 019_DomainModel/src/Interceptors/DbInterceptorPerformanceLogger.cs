@@ -8,11 +8,11 @@ namespace DomainModel.Interceptors
     /// </summary>
     public class DbInterceptorPerformanceLogger
     {
-        private readonly Common.Logging.ILogger logger;
+        private readonly global::Common.Logging.ILogger logger;
         private readonly Stopwatch stopWatch;
         private const double MinTimeSpanForLongRunningInSeconds = 0.5;
 
-        public DbInterceptorPerformanceLogger(Common.Logging.ILogger logger)
+        public DbInterceptorPerformanceLogger(global::Common.Logging.ILogger logger)
         {
             this.logger = logger;
             stopWatch = new Stopwatch();

@@ -13,7 +13,7 @@ namespace DomainModel.Interceptors
     {
         private DbInterceptorPerformanceLogger dbInterceptorPerfromanceLogger;
 
-        public TransactionInterceptor(Common.Logging.ILogger logger)
+        public TransactionInterceptor(global::Common.Logging.ILogger logger)
         {
             // The timer starts once here and is stopped by the first logging call, so all later
             // events report that same elapsed value.

@@ -3,7 +3,6 @@ using Common.Logging;
 using Grpc.Core;
 using Microsoft.AspNetCore.Authorization;
 using DomainServices.Contracts.Messages;
-using DomainModel.Enums.Messages;
 using MiviZo.GrpcService.Helpers;
 using DomainServices.Interfaces.Messages.Querying;
 

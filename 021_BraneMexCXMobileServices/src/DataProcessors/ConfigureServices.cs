@@ -1,3 +1,5 @@
+using BraneMex.CXMobile.Services.CX5Api.Abstractions;
+using BraneMex.CXMobile.Services.CX5Api.Options;
 using BraneMex.CXMobile.Services.CX5Api.Repository;
 using BraneMex.CXMobile.Services.DeviceSync.Services;
 using BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors;
@@ -21,6 +23,11 @@ public static class ConfigureServices
 
         services.AddScoped<ColumnValueConverter>();
         services.AddMemoryCache();
+
+        // The message processor sends to the CX5 server configured under CxCoreOptions.Key.
+        services.Configure<CxCoreOptions>(configuration.GetSection(CxCoreOptions.Key));
+        services.AddHttpClient();
+        services.AddScoped<ICxCoreService, CxCoreService>();
             
         services.AddProcessors(fromAssembly);
         return services;

@@ -1,4 +1,3 @@
-using Common.Abstractions.Enums;
 using Common.Attributes;
 
 namespace Common.Enums;

@@ -1,5 +1,4 @@
 using System;
-using Common.Constans.API;
 using Common.Exceptions;
 using Common.Extensions;
 using Microsoft.AspNetCore.Builder;

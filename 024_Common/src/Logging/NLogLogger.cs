@@ -3,7 +3,6 @@ using Common.Exceptions;
 using Common.Interfaces;
 using Microsoft.AspNetCore.Http;
 using NLog;
-using Common.Constans.API;
 using Common.Extensions;
 using NLog.Web;
 

@@ -1,5 +1,4 @@
 using System.Text;
-using Common.Maintenance.Helpers;
 
 namespace Common.Logging
 {

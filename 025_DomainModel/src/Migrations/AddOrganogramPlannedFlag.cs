@@ -11,5 +11,8 @@ namespace Migrations
     [Migration("20241021163331_AddOrganogramPlannedFlag")]
     public partial class AddOrganogramPlannedFlag : Microsoft.EntityFrameworkCore.Migrations.Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
     }
 }

@@ -4,6 +4,7 @@ using Microsoft.EntityFrameworkCore.Migrations.Operations;
 using System;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Infrastructure;
 
 
 #nullable disable
@@ -16,10 +17,6 @@ namespace Migrations
     public partial class Commander_MissionResourcePersonExtendedProperty : Migration
     {
 
-        /// <summary>
-        /// Only this site gets the seeded definition.
-        /// </summary>
-        readonly Guid SiteId = Guid.Parse("A8854A76-02B7-4F35-81E7-88F8F9377580");
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {

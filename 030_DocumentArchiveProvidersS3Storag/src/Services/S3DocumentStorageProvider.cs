@@ -799,7 +799,7 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
 
         // Zapisujemy nasze custom metadane w nagłówkach x-amz-meta-*
         FileMetaData.AddMetadataToRequest(
-            request: putRequest.Metadata,
+            metadata: putRequest.Metadata,
             dto: new FileMetadataDto
             {
                 Id = fileId,

@@ -43,9 +43,9 @@ internal class UserSessionProvider : IUserSessionProvider
 
         sharedUserSessionDataContext = new AsyncLocal<IUserSessionDataContext?>();
 
-        userSessionDictionary = this.sharedDataFactory.CreateDictionary<ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>>>(ESessionDictionaryType.UserSession);
-        userOpenRolesAndMissionsDictionary = this.sharedDataFactory.CreateDictionary<ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>>(ESessionDictionaryType.UserOpenRolesAndMissions);
-        mobileUserOpenRolesAndMissionsDictionary = this.sharedDataFactory.CreateDictionary<ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>>(ESessionDictionaryType.UserMissionsMobile);
+        userSessionDictionary = this.sharedDataFactory.CreateDictionary<ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>>>(ESessionDictionaryType.UserSessionDictionary);
+        userOpenRolesAndMissionsDictionary = this.sharedDataFactory.CreateDictionary<ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>>(ESessionDictionaryType.UserRolesAndMissionsDictionary);
+        mobileUserOpenRolesAndMissionsDictionary = this.sharedDataFactory.CreateDictionary<ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>>(ESessionDictionaryType.MobileUserRolesAndMissionsDictionary);
     }
 
     #region IUserSessionProvider

@@ -13,10 +13,10 @@ internal interface IMetadataFileService<TNode>
     /// <summary>
     /// paramsToInclude holds the names of related members to load with each node.
     /// </summary>
-    IQueryable<TNode> GetAll(string[] paramsToInclude);
+    IQueryable<TNode> GetAll(params string[] paramsToInclude);
     IQueryable<TNode> GetMany(Expression<Func<TNode, bool>> function);
     TNode GetSingleById(Guid id);
-    TNode GetSingleById(Guid id, string[] paramsToInclude);
+    TNode GetSingleById(Guid id, params string[] paramsToInclude);
 
     /// <summary>
     /// When id is null the implementation picks one; the task gives back the id that was used.

@@ -17,4 +17,5 @@ internal class DirectoryNode : Node, IFilterableByDepartment
 
     public bool UseOnMap { get; set; } = false;
     public Guid? MainDepartmentId { get; set; } = null;
+    public Guid? MissionId { get; set; } = null;
 }

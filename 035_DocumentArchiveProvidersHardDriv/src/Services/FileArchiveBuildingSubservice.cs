@@ -1,6 +1,5 @@
 using System.IO.Compression;
 using System.Linq.Expressions;
-using Microsoft.EntityFrameworkCore;
 using DocumentArchive.Providers.HardDrive.Interfaces;
 using DocumentArchive.Providers.HardDrive.Models;
 using DocumentArchive.Abstractions.Dtos;
@@ -114,7 +113,7 @@ internal class FileArchiveBuildingSubservice : IFileArchiveBuildingSubservice
     /// <summary>
     /// Includes Content so file bytes are loaded together with the metadata.
     /// </summary>
-    private async Task<IEnumerable<FileNode>> GetDirectoryFiles(Guid? directoryId, Expression<Func<FileNode, bool>>? fileFilter = null)
+    private Task<IEnumerable<FileNode>> GetDirectoryFiles(Guid? directoryId, Expression<Func<FileNode, bool>>? fileFilter = null)
     {
         var query = metadataFileService.GetAll("Content").Where(f => f.ParentDirectoryNodeId == directoryId);
         if (fileFilter != null)
@@ -122,11 +121,11 @@ internal class FileArchiveBuildingSubservice : IFileArchiveBuildingSubservice
             query = query.Where(fileFilter);
         }
 
-        return await query.ToListAsync();
+        return Task.FromResult<IEnumerable<FileNode>>(query.ToList());
     }
 
-    private async Task<IEnumerable<DirectoryNode>> GetAllDirectories()
+    private Task<IEnumerable<DirectoryNode>> GetAllDirectories()
     {
-        return await metadataDirectoryService.GetAll("Subdirectories").ToListAsync();
+        return Task.FromResult<IEnumerable<DirectoryNode>>(metadataDirectoryService.GetAll("Subdirectories").ToList());
     }
 }

@@ -56,7 +56,7 @@ internal class MetadataFileService<TNode> : IMetadataFileService<TNode>
     }
 
 
-    public IQueryable<TNode> GetAll(string[] paramsToInclude)
+    public IQueryable<TNode> GetAll(params string[] paramsToInclude)
     {
         foreach (var param in paramsToInclude)
         {
@@ -92,7 +92,7 @@ internal class MetadataFileService<TNode> : IMetadataFileService<TNode>
     }
 
 
-    public TNode? GetSingleById(Guid id, string[] paramsToInclude)
+    public TNode? GetSingleById(Guid id, params string[] paramsToInclude)
     {
         return GetAll(paramsToInclude)
             .SingleOrDefault(n => n.Id == id);

@@ -79,14 +79,14 @@ namespace MiviZo.AgentsApi.Services
                     MessageTypeId = messageType?.Id,
                     MissionId = mission.Id,
                     Receiver = new TextMessageReceiverDto(ignisACPSettings.ReceiverName, false),
-                    Status = MessageStatusEnum.Draft,
+                    Status = MessageStatusEnum.Open,
                     ExternalDateModified = contract.DateModified,
                     ExternalId = contract.MessageExternalId,
                     ParentMessageId = (existingMessage?.ExternalDateModified != contract.DateModified) ? existingMessage?.Id : null,
                     Sender = new MessageSenderDto { Text = ignisACPSettings.SenderName },
-                    Direction = MessageDirectionEnum.External,
-                    TransportWay = MessageTransportWayEnum.ApiMessageQueue,
-                    Priority = MessagePriorityEnum.Medium,
+                    Direction = MessageDirectionEnum.Incoming,
+                    TransportWay = MessageTransportWayEnum.System,
+                    Priority = MessagePriorityEnum.Normal,
                     Accuracy = MessageAccuracyEnum.Draft,
                     DateCreated = existingMessage?.ExternalDateModified != contract.DateModified ? contract.DateCreated : existingMessage?.ExternalDateModified,
                 };
@@ -97,7 +97,7 @@ namespace MiviZo.AgentsApi.Services
                 {
                     MessageDto = message,
                     ReceiverName = ignisACPSettings.ReceiverName,
-                    Category = MessageCategoryEnum.APIMessage
+                    Category = MessageCategoryEnum.ExternalMessage
                 };
 
                 var result = await messageService.AddApiMessage(messageCreationContract);

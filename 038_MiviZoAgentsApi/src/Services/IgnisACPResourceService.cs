@@ -85,7 +85,7 @@ namespace MiviZo.AgentsApi.Services
                         s.ExternalId == updateResourceContract.MissionExternalId) ?? null!;
 
                     var resource = await resourceRepository.GetFirstOrDefaultAsync(s =>
-                        s.ExternalId == updateResourceContract.ResourceExternalId, include: new[] { "Symbol", "ResourceType" }) ??
+                        s.ExternalId == updateResourceContract.ResourceExternalId, new[] { "Symbol", "ResourceType" }) ??
                         null!;
 
                     // Both must exist before taking over; if either is missing, nothing is added

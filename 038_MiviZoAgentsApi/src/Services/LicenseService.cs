@@ -25,23 +25,23 @@ namespace MiviZo.AgentsApi.Services
             var license = await licenseManager.GetLicense();
 
             // Each entry pairs an agent type with a licence flag of a different name, for example
-            // SEAgent with SebAgent and STATUS3Agent with Status3IT; keep the pairs aligned when
+            // Email with MailSvcAgent and Seb with SebAgent; keep the pairs aligned when
             // adding types.
             return new BranemexAgentLicenseInformationContract
             {
                 ExpirationDate = license.ExpirationDate,
                 BranemexAgents = new List<BranemexAgentContract>
                 {
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.CommServiceAgent, Enabled = license.CommSvcAgent },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.TelematicsAgent, Enabled = license.TelematicsAgent },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.MailServiceAgent, Enabled = license.MailSvcAgent },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.IprServiceAgent, Enabled = license.IprSvcAgent },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.SEAgent, Enabled = license.SebAgent },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.TetraPeiAgent, Enabled = license.TetraPei },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.STATUS3Agent, Enabled = license.Status3IT },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.COBRAAgent, Enabled = license.Cobra },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.CommSvcAgent, Enabled = license.CommSvcAgent },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.Telematics, Enabled = license.TelematicsAgent },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.Email, Enabled = license.MailSvcAgent },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.IprSvc, Enabled = license.IprSvcAgent },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.Seb, Enabled = license.SebAgent },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.TetraPei, Enabled = license.TetraPei },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.Status3IT, Enabled = license.Status3IT },
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.Cobra, Enabled = license.Cobra },
                     new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.IxraDexLvS, Enabled = license.IxraDexLvS },
-                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.DiviAgent, Enabled = license.Divi }
+                    new BranemexAgentContract { AgentTypeEnum = AgentTypeEnum.Divi, Enabled = license.Divi }
                 }
             };
         }

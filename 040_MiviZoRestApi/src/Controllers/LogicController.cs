@@ -1,3 +1,4 @@
+using Common.Enums.EntityEnums;
 using MiviZo.RestApi.Contracts.Department;
 using MiviZo.RestApi.Contracts.Message;
 using MiviZo.RestApi.Contracts.Mission;
@@ -10,17 +11,13 @@ using Common.Attributes;
 using Common.Exceptions;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
-using DomainServices.Contracts.Administration.Departments;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.MissionResources;
 using DomainServices.Interfaces.Administration.DepartmentsStations;
 using DomainServices.Interfaces.Administration.Resources;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Missions;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.UnitOfWork.Base;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
@@ -197,7 +194,7 @@ public class LogicController : BaseGetMissionIdController
     [Route("update-message-status-as-sent/{messageId}")]
     public async Task<OperationResultContract> UpdateMessageStatusAsSent(Guid messageId)
     {
-        if (await messageRepository.AnyAsync(o => o.Id == messageId && o.TransportWay == VisibilityTypeEnum.DorbeVexMessages))
+        if (await messageRepository.AnyAsync(o => o.Id == messageId && o.TransportWay == MessageTransportWayEnum.Dorbevex))
         {
             return await messagePropertyService.UpdateMessageStatusAsSent(messageId);
         }

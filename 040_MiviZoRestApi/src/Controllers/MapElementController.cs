@@ -53,7 +53,7 @@ namespace MiviZo.RestApi.Controllers
             {
                 MapId = mapId,
                 ClientId = clientId,
-                EventType = MapEventType.Delete
+                EventType = MapEventType.Remove
             };
 
             return await service.AddEvent(model);
@@ -77,7 +77,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Line, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -142,7 +142,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Highlight, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -208,7 +208,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Arrow, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -272,8 +272,8 @@ namespace MiviZo.RestApi.Controllers
             {
                 MapId = mapId,
                 ClientId = clientId,
-                JsonData = SerializeObject(contract, MapToolEnum.Shape, clientId),
-                EventType = MapEventType.New
+                JsonData = SerializeObject(contract, MapToolEnum.Drawing, clientId),
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -292,7 +292,7 @@ namespace MiviZo.RestApi.Controllers
             {
                 MapId = mapId,
                 ClientId = clientId,
-                JsonData = SerializeObject(contract, MapToolEnum.Shape, clientId),
+                JsonData = SerializeObject(contract, MapToolEnum.Drawing, clientId),
                 EventType = MapEventType.Update
             };
 
@@ -313,7 +313,7 @@ namespace MiviZo.RestApi.Controllers
             {
                 MapId = mapId,
                 ClientId = clientId,
-                JsonData = SerializeObject(contract, MapToolEnum.Shape, clientId),
+                JsonData = SerializeObject(contract, MapToolEnum.Drawing, clientId),
                 EventType = MapEventType.Move
             };
 
@@ -337,7 +337,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Dispersion, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -401,7 +401,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Text, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -466,7 +466,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Symbol, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -504,7 +504,7 @@ namespace MiviZo.RestApi.Controllers
             {
                 ClientId = contract.ClientId,
                 JsonData = SerializeObject(symbolContract, MapToolEnum.Symbol, contract.ClientId),
-                EventType = MapEventType.New,
+                EventType = MapEventType.Add,
                 IsSymbolFromBraneMexLive = true
             };
 
@@ -570,7 +570,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Group, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);
@@ -657,7 +657,7 @@ namespace MiviZo.RestApi.Controllers
                 MapId = mapId,
                 ClientId = clientId,
                 JsonData = SerializeObject(contract, MapToolEnum.Image, clientId),
-                EventType = MapEventType.New
+                EventType = MapEventType.Add
             };
 
             return await service.AddEvent(model);

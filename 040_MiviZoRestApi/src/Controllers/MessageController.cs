@@ -5,8 +5,6 @@ using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.Exceptions.BadRequest;
-using Framework.Exceptions.Validation;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Swashbuckle.AspNetCore.Annotations;

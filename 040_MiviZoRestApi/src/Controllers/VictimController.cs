@@ -1,4 +1,3 @@
-using MiviZo.Infrastructure.Security;
 using MiviZo.RestApi.Controllers.Base;
 using MiviZo.RestApi.Contracts.Victim;
 using MiviZo.RestApi.Interfaces;

@@ -9,35 +9,35 @@ namespace MiviZo.RestApi.Helpers
         /// Returns null for internal categories the interface does not expose, so callers must
         /// handle a missing category.
         /// </summary>
-        public static RestApiMessageCategoryEnum? GetRestApiMessageCategory(MessageCategoryEnum messageCategory)
+        public static RestApiMessageCategoryEnum? GetRestApiMessageCategory(this MessageCategoryEnum messageCategory)
         {
             return messageCategory switch
             {
-                MessageCategoryEnum.Info => RestApiMessageCategoryEnum.Info,
-                MessageCategoryEnum.Task => RestApiMessageCategoryEnum.Task,
-                MessageCategoryEnum.Alarm => RestApiMessageCategoryEnum.Alarm,
+                MessageCategoryEnum.Message => RestApiMessageCategoryEnum.Message,
+                MessageCategoryEnum.Note => RestApiMessageCategoryEnum.Note,
+                MessageCategoryEnum.ElsMessage => RestApiMessageCategoryEnum.ElsMessage,
                 _ => null,
             };
         }
 
         /// <summary>
-        /// Null and unknown interface values both default to Info, so inbound messages always get a
+        /// Null and unknown interface values both default to Message, so inbound messages always get a
         /// category.
         /// </summary>
         public static MessageCategoryEnum GetEntityMessageCategory(RestApiMessageCategoryEnum? restApiMessageCategory)
         {
             if (restApiMessageCategory is null)
             {
-                return MessageCategoryEnum.Info;
+                return MessageCategoryEnum.Message;
             }
 
-            // Info is covered by the fallback arm.
+            // Message is covered by the fallback arm.
             return restApiMessageCategory switch
             {
-                RestApiMessageCategoryEnum.Task => MessageCategoryEnum.Task,
-                RestApiMessageCategoryEnum.Alarm => MessageCategoryEnum.Alarm,
-                RestApiMessageCategoryEnum.StateLocationNotificationMessage => MessageCategoryEnum.StateLocationNotificationMessage,
-                _ => MessageCategoryEnum.Info,
+                RestApiMessageCategoryEnum.Note => MessageCategoryEnum.Note,
+                RestApiMessageCategoryEnum.ElsMessage => MessageCategoryEnum.ElsMessage,
+                RestApiMessageCategoryEnum.ExternalMessage => MessageCategoryEnum.ExternalMessage,
+                _ => MessageCategoryEnum.Message,
             };
         }
     }

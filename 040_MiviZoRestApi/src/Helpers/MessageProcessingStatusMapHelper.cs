@@ -9,7 +9,7 @@ namespace MiviZo.RestApi.Helpers
         /// Any status other than Rejected, including unset or unknown values, is treated as
         /// Approved.
         /// </summary>
-        public static MessageProcessingStatusEnum GetEntityMessageProcessingStatus(RestApiMessageProcessingStatusEnum restApiMessageProcessingStatus)
+        public static MessageProcessingStatusEnum GetEntityMessageProcessingStatus(this RestApiMessageProcessingStatusEnum restApiMessageProcessingStatus)
         {
             return restApiMessageProcessingStatus switch
             {

@@ -13,21 +13,21 @@ namespace MiviZo.RestApi.Helpers
         {
             // Creating messages that are in any view state other than Unprocessed or Removed fall
             // through to the send-state switch and end up as Invalid.
-            if (entityMessageStatus is MessageStatusEnum.Creating or MessageStatusEnum.AlarmCreating && entityMessageViewStatus == MessageViewStatusEnum.Unprocessed)
+            if (entityMessageStatus is MessageStatusEnum.Open or MessageStatusEnum.InProcess && entityMessageViewStatus == MessageViewStatusEnum.None)
             {
                 return RestApiMessageStatusEnum.Unread; // "Nepočítané"
             }
             else
-            if (entityMessageStatus is MessageStatusEnum.Creating or MessageStatusEnum.AlarmCreating && entityMessageViewStatus == MessageViewStatusEnum.Removed)
+            if (entityMessageStatus is MessageStatusEnum.Open or MessageStatusEnum.InProcess && entityMessageViewStatus == MessageViewStatusEnum.ViewedByReceiver)
             {
                 return RestApiMessageStatusEnum.ProcessedRemoved; // "Spracované"
             }
 
             return entityMessageStatus switch
             {
-                MessageStatusEnum.Sending => RestApiMessageStatusEnum.Sending,
-                MessageStatusEnum.Sended => RestApiMessageStatusEnum.Sent,
-                MessageStatusEnum.NotSended => RestApiMessageStatusEnum.NotSent,
+                MessageStatusEnum.ToSend => RestApiMessageStatusEnum.Sending,
+                MessageStatusEnum.Sent => RestApiMessageStatusEnum.Sent,
+                MessageStatusEnum.NotSent => RestApiMessageStatusEnum.NotSent,
                 _ => RestApiMessageStatusEnum.Invalid,
             };
         }
@@ -40,10 +40,10 @@ namespace MiviZo.RestApi.Helpers
         {
             return restApiMessageStatus switch
             {
-                RestApiMessageStatusEnum.Sending => MessageStatusEnum.Sending,
-                RestApiMessageStatusEnum.Sent => MessageStatusEnum.Sended,
-                RestApiMessageStatusEnum.NotSent => MessageStatusEnum.NotSended,
-                _ => MessageStatusEnum.Creating,
+                RestApiMessageStatusEnum.Sending => MessageStatusEnum.ToSend,
+                RestApiMessageStatusEnum.Sent => MessageStatusEnum.Sent,
+                RestApiMessageStatusEnum.NotSent => MessageStatusEnum.NotSent,
+                _ => MessageStatusEnum.Open,
             };
         }
 
@@ -53,12 +53,12 @@ namespace MiviZo.RestApi.Helpers
         /// </summary>
         public static MessageViewStatusEnum GetEntityMessageViewStatus(RestApiMessageStatusEnum restApiMessageStatus, MessageViewStatusEnum? actualMessageViewStatus = null)
         {
-            if (restApiMessageStatus == RestApiMessageStatusEnum.Unread && actualMessageViewStatus == MessageViewStatusEnum.Removed ||
+            if (restApiMessageStatus == RestApiMessageStatusEnum.Unread && actualMessageViewStatus == MessageViewStatusEnum.ViewedByReceiver ||
                 restApiMessageStatus is RestApiMessageStatusEnum.ProcessedRemoved or RestApiMessageStatusEnum.Sending or RestApiMessageStatusEnum.Sent or RestApiMessageStatusEnum.NotSent)
             {
-                return MessageViewStatusEnum.Removed;
+                return MessageViewStatusEnum.ViewedByReceiver;
             }
-            return MessageViewStatusEnum.Unprocessed;
+            return MessageViewStatusEnum.None;
         }
     }
 }

@@ -1,7 +1,6 @@
 using MiviZo.RestApi.Contracts.Message;
 using MiviZo.RestApi.FilterModels;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Enums;
 using DomainServices.Contracts.Messages;
 
 namespace MiviZo.RestApi.Interfaces;

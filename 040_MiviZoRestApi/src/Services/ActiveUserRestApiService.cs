@@ -1,5 +1,4 @@
 using Common;
-using Common.Extension;
 using MiviZo.RestApi.Contracts.User;
 using MiviZo.RestApi.Interfaces;
 using DomainServices.Contracts.Security;

@@ -1,4 +1,3 @@
-using Common.Extension;
 using MiviZo.RestApi.Contracts.Dictionary;
 using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;

@@ -1,5 +1,4 @@
 using Common.Enums.EntityEnums;
-using Common.Extension;
 using DomainModel;
 using MiviZo.RestApi.Contracts.Authentication;
 using MiviZo.RestApi.Contracts.User;
@@ -64,7 +63,7 @@ public class AuthenticationRestApiService :
 			authenticationContract.DepartmentStationId = null;
 		}
 
-		var loginResult = await loginService.LoginUser(new LoginWrapperContract(authenticationContract), isOperatorsWebApp: false);
+		var loginResult = await loginService.LoginUser(new LoginWrapperContract(authenticationContract), false);
 
 		return new AuthenticationResultRestApiContract
 		{

@@ -1,9 +1,7 @@
 using Common.Logging;
 using Contracts.Resources.BranemexLive;
 using DomainModel.Entitites;
-using DomainServices.Contracts.Administration.BranemexLive;
 using DomainServices.Contracts.Administration.VideoStreamUrls;
-using DomainServices.Contracts.Administration.VideoStreamUrls.ForGrpc;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Resources.BranemexLive;
 using DomainServices.Contracts.Synchronization.Common;
@@ -14,7 +12,6 @@ using DomainServices.Interfaces.Administration.BranemexLive;
 using DomainServices.Interfaces.Administration.VideoStreamUrls;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Synchronization.Administration;
-using DomainServices.Interfaces.Synchronization.Common;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.Extensions.Configuration;
 using System.Collections.Concurrent;
@@ -184,7 +181,7 @@ namespace MiviZo.RestApi.Services
                 }
             }
 
-            return new DataResultContract<MacsMapsResponseContract>(maps, success, error);
+            return new DataResultContract<MacsMapsResponseContract> { Data = maps, Success = success, Message = error };
         }
 
         public async Task<OperationResultContract> SetMacsMap(MacsMapContract contract)
@@ -230,7 +227,7 @@ namespace MiviZo.RestApi.Services
             
             var client = await GetOrAddClient(baseUrl);
             var (contract, success, error) = await client.GetDroneSensors(source);
-            return new DataResultContract<MacsDroneSensorsResponseContract>(contract, success, error);
+            return new DataResultContract<MacsDroneSensorsResponseContract> { Data = contract, Success = success, Message = error };
         }
 
         public async Task<DataResultContract<MacsBranemexMapContract>> GetMacsSensorSettings(Guid resourceId, string mapName)
@@ -238,7 +235,7 @@ namespace MiviZo.RestApi.Services
             var (baseUrl, _) = await _missionResourceStreamService.GetMacsBranemexBaseUrlAndSourceAsync(resourceId);
             var client = await GetOrAddClient(baseUrl);
             var (tonemappings, success, error) = await client.GetMacsMap(mapName);
-            return new DataResultContract<MacsBranemexMapContract>(tonemappings, success, error);
+            return new DataResultContract<MacsBranemexMapContract> { Data = tonemappings, Success = success, Message = error };
         }
 
         /// <summary>

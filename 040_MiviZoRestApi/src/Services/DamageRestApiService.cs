@@ -5,7 +5,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Mission.Damages;
 using DomainServices.Interfaces.Mission;
-using DomainServices.Interfaces.Metadata;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;

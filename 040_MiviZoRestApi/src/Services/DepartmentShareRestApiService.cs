@@ -10,7 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Services
 {

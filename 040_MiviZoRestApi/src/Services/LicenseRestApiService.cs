@@ -34,10 +34,10 @@ namespace MiviZo.RestApi.Services
             var branemexAgents = new List<BranemexAgentRestApiContract>
             {
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.CommSvcAgent, Enabled = license.CommSvcAgent },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.TelematicsAgent, Enabled = license.TelematicsAgent },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.MailSvcAgent, Enabled = license.MailSvcAgent },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IprSvcAgent, Enabled = license.IprSvcAgent },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.SebAgent, Enabled = license.SebAgent },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Telematics, Enabled = license.TelematicsAgent },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Email, Enabled = license.MailSvcAgent },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IprSvc, Enabled = license.IprSvcAgent },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Seb, Enabled = license.SebAgent },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.TetraPei, Enabled = license.TetraPei },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Cobra, Enabled = license.Cobra },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IxraDexLvS, Enabled = license.IxraDexLvS },
@@ -46,17 +46,17 @@ namespace MiviZo.RestApi.Services
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.SmsApi, Enabled = false },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.EmailMacro, Enabled = false },
 
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Ignis, Enabled = license.Ignis },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IgnisACP, Enabled = license.Ignis },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Divera, Enabled = license.Divera },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.HELS, Enabled = license.HELS },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.ESC, Enabled = false},
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.NIDA, Enabled = license.NIDA },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.NIDAeMANV, Enabled = license.NIDA },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.EMID, Enabled = license.EMID },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.KEZ, Enabled = license.KEZ },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Eldis3, Enabled = license.Eldis3 },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Katsys, Enabled = license.Katsys },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.MAUXML, Enabled = license.MAUXML },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.ZFCloud, Enabled = license.ZFCloud },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.ZfCloud, Enabled = license.ZFCloud },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.RTMLardis, Enabled = license.RTMLardis },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.SepuraPEI, Enabled = license.SepuraPEI },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IxraDexCiS, Enabled = license.IxraDexCiS },
@@ -82,10 +82,10 @@ namespace MiviZo.RestApi.Services
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.MPBOS, Enabled = license.MPBOS },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Bosch, Enabled = license.Bosch },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Magirus, Enabled = license.Magirus },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.CxAware, Enabled = license.CxAware},
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.CX_Aware, Enabled = license.CxAware},
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.EventLink, Enabled = license.EventLink},
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Weber, Enabled = license.Weber},
-				new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IMBOS, Enabled = license.IMBOS }
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.WeberSmartForce, Enabled = license.Weber},
+				new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Imbos, Enabled = license.IMBOS }
 			};
 
             // The REST API agent counts as enabled if any of read, add or logic is licensed.

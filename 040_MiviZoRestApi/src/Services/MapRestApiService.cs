@@ -281,7 +281,7 @@ namespace MiviZo.RestApi.Services
             var contract = new MapUserSettingContract
             {
                 MapId = mapId,
-                SettingType = MapUserSettingEnum.Bookmark,
+                SettingType = MapUserSettingEnum.Bookmarks,
                 JsonData = jsonData
             };
 
@@ -326,7 +326,7 @@ namespace MiviZo.RestApi.Services
         {
             var result = new List<MapBookmarkRestApiContract>();
 
-            var settingTypes = new MapUserSettingEnum[] { MapUserSettingEnum.Bookmark };
+            var settingTypes = new MapUserSettingEnum[] { MapUserSettingEnum.Bookmarks };
 
             var mapSettings = await mapUserSettingService.GetAllAsync(mapId, settingTypes);
 
@@ -438,30 +438,30 @@ namespace MiviZo.RestApi.Services
 
                 // The integer is cast straight to the enum without a range check; a value with no
                 // matching member falls to the default case and is ignored.
-                var mapElementType = (MapElementTypeEnum)(int)propertyType.Value;
+                var mapElementType = (MapToolEnum)(int)propertyType.Value;
                 switch (mapElementType)
                 {
-                    case MapElementTypeEnum.MapArrow:
+                    case MapToolEnum.Arrow:
                         var arrowContract = jo.ToObject<MapArrowRestApiContract>();
                         mapStateRestApi.MapArrows.Add(arrowContract);
                         break;
-                    case MapElementTypeEnum.MapDispersion:
+                    case MapToolEnum.Dispersion:
                         var dispersionContract = jo.ToObject<MapDispersionRestApiContract>();
                         mapStateRestApi.MapDispersions.Add(dispersionContract);
                         break;
-                    case MapElementTypeEnum.MapGeometry:
+                    case MapToolEnum.Drawing:
                         var geometryContract = jo.ToObject<MapShapeRestApiContract>();
                         mapStateRestApi.MapShapes.Add(geometryContract);
                         break;
-                    case MapElementTypeEnum.MapGroup:
+                    case MapToolEnum.Group:
                         var groupContract = jo.ToObject<MapGroupRestApiContract>();
                         mapStateRestApi.MapGroups.Add(groupContract);
                         break;
-                    case MapElementTypeEnum.MapHighlight:
+                    case MapToolEnum.Highlight:
                         var highlightContract = jo.ToObject<MapHighlightRestApiContract>();
                         mapStateRestApi.MapHighlights.Add(highlightContract);
                         break;
-                    case MapElementTypeEnum.MapImage:
+                    case MapToolEnum.Image:
                         var imageContract = jo.ToObject<MapImageRestApiContract>();
                         // Images are stored by file reference, so the bytes are fetched and
                         // inlined as base64. With several image elements this downloads each file
@@ -474,15 +474,15 @@ namespace MiviZo.RestApi.Services
                         }
                         mapStateRestApi.MapImages.Add(imageContract);
                         break;
-                    case MapElementTypeEnum.MapLine:
+                    case MapToolEnum.Line:
                         var lineContract = jo.ToObject<MapLineRestApiContract>();
                         mapStateRestApi.MapLines.Add(lineContract);
                         break;
-                    case MapElementTypeEnum.MapPointSymbol:
+                    case MapToolEnum.Symbol:
                         var symbolContract = jo.ToObject<MapSymbolRestApiContract>();
                         mapStateRestApi.MapSymbols.Add(symbolContract);
                         break;
-                    case MapElementTypeEnum.MapText:
+                    case MapToolEnum.Text:
                         var textContract = jo.ToObject<MapTextRetApiContract>();
                         mapStateRestApi.MapTexts.Add(textContract);
                         break;

@@ -1,4 +1,3 @@
-using MiviZo.Infrastructure.Core.Extensions;
 using MiviZo.Infrastructure.UserSession.Interfaces;
 using MiviZo.RestApi.Contracts.Base;
 using MiviZo.RestApi.Contracts.Message;
@@ -6,15 +5,12 @@ using MiviZo.RestApi.FilterModels;
 using MiviZo.RestApi.Helpers;
 using MiviZo.RestApi.Interfaces;
 using Common;
-using Common.Countries;
 using Common.Enums.EntityEnums;
 using Contracts.Messages;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
-using DomainModel.Entitites.Stakeholders;
 using DomainModel.Security;
-using DomainServices.CommandX.Checklist.Interfaces;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Messages.Receivers;
@@ -122,9 +118,9 @@ public class MessageRestApiService : IMessageRestApiService
             Text = contract.Text,
             Status = MessageStatusMapHelper.GetEntityMessageStatus(contract.MessageStatus),
             ViewStatus = MessageStatusMapHelper.GetEntityMessageViewStatus(contract.MessageStatus),
-            Direction = MessageDirectionEnum.Outbox,
-            TransportWay = MessageTransportWayEnum.Unknown,
-            Priority = contract.Priority ?? MessagePriorityEnum.Secondary,
+            Direction = MessageDirectionEnum.Incoming,
+            TransportWay = MessageTransportWayEnum.System,
+            Priority = contract.Priority ?? MessagePriorityEnum.Normal,
             Accuracy = MessageAccuracyEnum.Precise,
             Sender = new MessageSenderDto
             {
@@ -180,9 +176,9 @@ public class MessageRestApiService : IMessageRestApiService
             return senderAndReceiverValidation;
         }
 
-        // MessageNotSent is rejected as an input status. Only statuses from the sent path can be
+        // NotSent is rejected as an input status. Only statuses from the sent path can be
         // created through the API.
-        if (contract.MessageStatus == RestApiMessageStatusEnum.MessageNotSent)
+        if (contract.MessageStatus == RestApiMessageStatusEnum.NotSent)
         {
             return (false, "Invalid Message status.");
         }
@@ -348,7 +344,7 @@ public class MessageRestApiService : IMessageRestApiService
         // below matches ValidateSenderAndReceivers.
         if (contract.ReceiverRoleId.HasValue && contract.ReceiverDepartmentStationId.HasValue)
         {
-            return new RoleMessageReceiverDto(contract.ReceiverRoleId.Value, contract.ReceiverDepartmentStationId.Value, contract.ReceiverName);
+            return new RoleMessageReceiverDto(contract.ReceiverRoleId.Value, contract.ReceiverDepartmentStationId.Value, contract.ReceiverName, false);
         }
 
         if (contract.ReceiverRoleId.HasValue)
@@ -357,7 +353,7 @@ public class MessageRestApiService : IMessageRestApiService
         }
         if (contract.ReceiverDepartmentStationId.HasValue)
         {
-            return new DepartmentMessageReceiverDto(contract.ReceiverDepartmentStationId.Value, contract.ReceiverName);
+            return new DepartmentMessageReceiverDto(contract.ReceiverDepartmentStationId.Value, contract.ReceiverName, false);
         }
         if(contract.ReceiverOrganogramAreaId.HasValue)
         {
@@ -371,7 +367,7 @@ public class MessageRestApiService : IMessageRestApiService
         // Free text is used only when no receiver id is set.
         if (!string.IsNullOrEmpty(contract.ReceiverName))
         {
-            return new TextMessageReceiverDto(contract.ReceiverName);
+            return new TextMessageReceiverDto(contract.ReceiverName, false);
         }
 
         // A message may have no receiver at all, and the DTO then carries null.
@@ -681,10 +677,10 @@ public class MessageRestApiService : IMessageRestApiService
         // neither finds an existing one.
         var existingMessageTypeId = await GetExistingMessageTypeId(model.MessageTypeName, model.MessageTypeId);
 
-        // The pattern reads as "is null, or (is Guid.Empty and a type contract was sent)", because
-        // "and" binds tighter than "or" in patterns. So a null id with no type contract does not
-        // enter this block and is rejected by the check below.
-        if (existingMessageTypeId is null or Guid.Empty && model.MessageTypeRestApiContract != null)
+        // A new type is created only when no type was found and a type contract was sent. So a
+        // null id with no type contract does not enter this block and is rejected by the check
+        // below.
+        if ((existingMessageTypeId is null || existingMessageTypeId == Guid.Empty) && model.MessageTypeRestApiContract != null)
         {
             var newMessageType = await this.messageTypeTypeService.Add(model.MessageTypeRestApiContract);
             if (newMessageType.Success && newMessageType.Id != Guid.Empty)

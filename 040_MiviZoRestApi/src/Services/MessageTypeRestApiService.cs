@@ -1,9 +1,7 @@
-#if RestApi
 using MiviZo.RestApi.Contracts.Message;
 using MiviZo.RestApi.FilterModels;
 using MiviZo.RestApi.Interfaces;
 using DomainServices.Contracts.Administration.MessageTypes;
-using DomainServices.Contracts.Code;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Administration.Common;
@@ -11,7 +9,6 @@ using DomainServices.Interfaces.Administration.MessageTypes;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using DomainModel.Entitites.Messages;
-using Common.Enums.EntityClasses;
 using Common.Enums.EntityEnums;
 
 namespace MiviZo.RestApi.Services
@@ -112,7 +109,7 @@ namespace MiviZo.RestApi.Services
                     Status = m.Status,
                     ExternalId = m.ExternalId,
                     IsNote = m.IsNote,
-                    Receivers = m.Receivers.Select(n => new MessageTypeReceiverContract()
+                    Receivers = m.Receivers.Select(n => new MiviZo.RestApi.Contracts.Message.MessageTypeReceiverContract()
                     {
                         IsCc = n.IsCc,
                         RoleId = n.RoleId
@@ -128,4 +125,3 @@ namespace MiviZo.RestApi.Services
         }
     }
 }
-#endif

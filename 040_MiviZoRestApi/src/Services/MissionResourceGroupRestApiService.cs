@@ -46,7 +46,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
     {
         // A type name that does not match leaves resourceType null, so the group is stored without
         // a type rather than the call failing.
-        var resourceType = await this.resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, contract.ServiceType);
+        var resourceType = await this.resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, (ResourceServicesEnum)contract.ServiceType);
         // An unknown channel name likewise yields a null RadioChannel id instead of an error.
         var radioChannel = await this.radioChannelService.GetByChannelName(contract.RadioChannel);
 
@@ -76,7 +76,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
                         StaffCount = contract.ActualStaffCount.GetValueOrDefault(),
                         ResourceLeaderCount = contract.ActualResourceLeaderCount.GetValueOrDefault()
                     },
-                    ServiceType = contract.ServiceType,
+                    ServiceType = (ResourceServicesEnum)contract.ServiceType,
                     ResourceType = resourceType?.Id,
                     Location = new LocationContract(contract.MapLatitude, contract.MapLongitude, contract.MapAddress),
                     MissionStatus = contract.ResourceMissionStatusEnum,
@@ -113,7 +113,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
 
     public async Task<OperationResultContract> Update(MissionResourceGroupRestApiContract contract, Guid id, Guid missionId)
     {
-        var resourceType = await this.resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, contract.ServiceType);
+        var resourceType = await this.resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, (ResourceServicesEnum)contract.ServiceType);
         var radioChannel = await this.radioChannelService.GetByChannelName(contract.RadioChannel);
 
         var editContract = new EditResourceInputContract
@@ -132,7 +132,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
                 StaffCount = contract.ActualStaffCount.GetValueOrDefault(),
                 ResourceLeaderCount = contract.ActualResourceLeaderCount.GetValueOrDefault()
             },
-            ServiceType = contract.ServiceType,
+            ServiceType = (ResourceServicesEnum)contract.ServiceType,
             ResourceType = resourceType?.Id,
             Location = new LocationContract(contract.MapLatitude, contract.MapLongitude, contract.MapAddress),
             MissionStatus = contract.ResourceMissionStatusEnum,

@@ -6,13 +6,10 @@ using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
 using MiviZo.RestApi.Contracts.MissionResource;
 using Common.Attributes;
-using Common.DateTimeProvider;
 using Common.Logging;
 using Common;
-using Common.Helpers.FormattableString;
 using MiviZo.RestApi.Contracts.Resource;
 using MiviZo.RestApi.Interfaces;
-using DomainModel.Entitites.Resources;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -637,7 +634,7 @@ namespace MiviZo.RestApi.Services
             {
                 logger.WorkflowInfo($"Starting mission takeover. MissionId: {missionId}.");
 
-                License license = await licenseManager.GetLicense(null);
+                License license = await licenseManager.GetLicense();
                 if (license.Organization != OrganizationEnum.Police)
                 {
                     await elsMissionService.Takeover(missionId, null, null, null);
@@ -698,8 +695,8 @@ namespace MiviZo.RestApi.Services
                 .Include(x => x.MissionResourceDevices)
                 .Where(o => o.DeleteDate == null
                     && !o.Mission.IsLocked
-                    && o.Mission.MissionCategory != MissionCategoryEnum.Exercise
-                    && o.Mission.MissionCategory != MissionCategoryEnum.Template
+                    && o.Mission.MissionCategory != MissionCategoryEnum.Simulation
+                    && o.Mission.MissionCategory != MissionCategoryEnum.MissionTemplate
                     && o.Mission.EndDate == null
                     && (missionStartDateMin == null || o.Mission.StartDate >= missionStartDateMin)
                     && (string.IsNullOrEmpty(resourceExternalId) || o.Resource.ExternalId == resourceExternalId)
@@ -838,7 +835,7 @@ namespace MiviZo.RestApi.Services
 
         private async Task<Guid?> GetDefaultSymbol(RestApiResourceServicesEnum serviceType)
         {
-            SymbolCategoryEnum symbolCategoryEnum = SymbolCategoryMapHelper.GetSymbolCategory(serviceType);
+            SymbolCategoryEnum symbolCategoryEnum = SymbolCategoryMapHelper.GetSymbolCategory((ResourceServicesEnum)serviceType);
 
             Guid symbolId = await symbolRepository.GetMany(o => o.SymbolCategoryEnum == symbolCategoryEnum && o.IsResourceBaseSymbol)
                 .Select(o => o.Id)

@@ -22,7 +22,6 @@ using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Missions.Querying;
 using DomainServices.Interfaces.Security.Internal;
 using DomainServices.Interfaces.Security.Licenses;
-using DomainServices.Interfaces.Security.Resources;
 using DomainServices.Settings.AppSettings;
 using DomainServices.Settings.AppSettings.Types;
 using DomainServices.Settings.Sites;
@@ -293,7 +292,7 @@ public class MissionRestApiService(IAppSettingsProvider appSettingsProvider,
             if (missionTakeOverId.HasValue && missionTakeOverId.Value != id)
             {
                 contract.ExternalId = null;
-                contract.MissionCategory = MissionCategoryEnum.Ordinary;
+                contract.MissionCategory = MissionCategoryEnum.Mission;
                 contract.IsElsTakenover = false;
                 return await Update(missionTakeOverId.Value, contract);
             }
@@ -437,7 +436,7 @@ public class MissionRestApiService(IAppSettingsProvider appSettingsProvider,
                 PriorityName = mission.Priority != null ? mission.Priority.Name : string.Empty,
                 LockedByUser = mission.LockedByUser != null ? mission.LockedByUser.Name : string.Empty,
                 LeadingResourceId = filterModel != null && filterModel.IncludeLeadingResourceId != null && filterModel.IncludeLeadingResourceId.Value
-                            ? mission.MissionResources.Where(o => o.IsOrganogramAreaLeadingResource && (int?)o.OrganogramArea.Type == (int?)MissionResourceOrganogramAreaTypeEnum.LeadingLevel)
+                            ? mission.MissionResources.Where(o => o.IsOrganogramAreaLeadingResource && (int?)o.OrganogramArea.Type == (int?)OrganogramAreaTypeEnum.Command)
                                 .Select(o => (Guid?)o.ResourceId)
                                 .FirstOrDefault()
                             : null,

@@ -55,7 +55,7 @@ namespace MiviZo.RestApi.Services
 
         public async Task<List<MessageRestApiContract>> Get(MessageFilterModel filterModel)
         {
-            return await GetMessagesForRestApi(filterModel: filterModel);
+            return await GetMessagesForRestApi(missionId: null, messageFilterModel: filterModel);
         }
 
         /// <summary>
@@ -70,7 +70,7 @@ namespace MiviZo.RestApi.Services
                 .Select(o => o.MissionId)
                 .FirstOrDefaultAsync();
 
-            var messages = await GetMessagesForRestApi(missionId: messageMissionId, messageId: id);
+            var messages = await GetMessagesForRestApi(missionId: messageMissionId, id: id);
 
             // The null-conditional guards against the shared query returning no list.
             return messages?.FirstOrDefault();
@@ -87,7 +87,7 @@ namespace MiviZo.RestApi.Services
                 .Select(o => o.MissionId)
                 .FirstOrDefaultAsync();
 
-            var messages = await GetMessagesForRestApi(missionId: messageMissionId, messageId: null, externalId: externalId);
+            var messages = await GetMessagesForRestApi(missionId: messageMissionId, id: null, externalId: externalId);
 
             return messages?.FirstOrDefault();
         }

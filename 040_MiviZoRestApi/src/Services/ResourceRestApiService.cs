@@ -88,7 +88,7 @@ public class ResourceRestApiService : IResourceRestApiService
         await ValidateResourceContract(contract);
 
         ResourceTypeGridContract resourceType = await resourceTypeService.GetByTypeNameAndServiceType
-            (contract.ResourceType, contract.ServiceType);
+            (contract.ResourceType, (ResourceServicesEnum)contract.ServiceType);
         GetRadioChannelContract radioChannel = await radioChannelService.GetByChannelName(contract.RadioChannel);
         DistrictContract district = await districtService.GetByName(contract.DistrictName);
 
@@ -129,7 +129,7 @@ public class ResourceRestApiService : IResourceRestApiService
         contract.IgnoreShareOptions ??= true;
         await ValidateResourceContract(contract);
 
-        ResourceTypeGridContract resourceTypeContract = await resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, contract.ServiceType);
+        ResourceTypeGridContract resourceTypeContract = await resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, (ResourceServicesEnum)contract.ServiceType);
         GetRadioChannelContract radioChannel = await radioChannelService.GetByChannelName(contract.RadioChannel);
         DistrictContract district = await districtService.GetByName(contract.DistrictName);
 
@@ -251,7 +251,7 @@ public class ResourceRestApiService : IResourceRestApiService
 			    RequiredStaffCount = resource.NominalStaffCount,
 			    RequiredResourceLeaderCount = resource.NominalResourceLeaderCount,
 			    RequiredScbaCount = resource.NominalScbaCount,
-			    ServiceType = resource.ServiceType,
+			    ServiceType = (RestApiResourceServicesEnum)resource.ServiceType,
 			    Email = resource.Email,
 			    Phone = resource.Phone,
 			    Mobile = resource.Mobile,
@@ -320,7 +320,7 @@ public class ResourceRestApiService : IResourceRestApiService
 		    ResourceTypeId = resourceType?.Id,
 		    RadioCall = contract.RadioCall,
 		    RadioChannelId = radioChannel?.Id,
-		    ServiceType = contract.ServiceType,
+		    ServiceType = (ResourceServicesEnum)contract.ServiceType,
 		    Station = contract.Station,
 		    HomeStation = contract.HomeStation,
 		    DistrictId = district?.Id,
@@ -381,9 +381,9 @@ public class ResourceRestApiService : IResourceRestApiService
 
     private async Task SetDefaultSymbol(ResourceRestApiContract contract)
     {
-        var symbolCategoryEnum = SymbolCategoryMapHelper.GetSymbolCategory(contract.ServiceType);
+        var symbolCategoryEnum = SymbolCategoryMapHelper.GetSymbolCategory((ResourceServicesEnum)contract.ServiceType);
         var defaultSymbol = await symbolRepository.GetAll().Where(e =>
-                e.SymbolCategoryEnum == (int)symbolCategoryEnum && e.IsResourceBaseSymbol)
+                e.SymbolCategoryEnum == symbolCategoryEnum && e.IsResourceBaseSymbol)
             .Select(o => o.Id).FirstOrDefaultAsync();
         if (defaultSymbol != Guid.Empty)
         {

@@ -4,7 +4,6 @@ using Common;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using Common.JsonConverters;
-using Common.Tools.CutOffProtection;
 using Contracts.Mission.Resources;
 using DomainModel;
 using DomainModel.ChangeEvents;
@@ -12,7 +11,6 @@ using DomainModel.Entitites;
 using DomainModel.Enums;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Resources;
-using DomainServices.Contracts.Resource;
 using DomainServices.Contracts.Telemetry;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Resources;
@@ -27,7 +25,6 @@ using MediatR;
 using Microsoft.EntityFrameworkCore;
 using EntityFrameworkQueryableExtensions = Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions;
 using Common.Enums;
-using Common.Enums.Amphi;
 
 namespace MiviZo.RestApi.Services
 {
@@ -327,7 +324,7 @@ namespace MiviZo.RestApi.Services
 
                 await missionResourceChangeClientNotifier.MissionResourceChanged(new MissionResourceChangedEvent
                 {
-                    ActionType = ActionTypeEnum.Modified,
+                    ActionType = ActionTypeEnum.Update,
                     MissionId = item.MissionId,
                     DepartmentStationId = item.MainDepartmentStationId,
                     MissionResourceId = item.Id,

@@ -1,6 +1,7 @@
 using MiviZo.RestApi.Contracts.Resource;
 using MiviZo.RestApi.FilterModels;
 using MiviZo.RestApi.Interfaces;
+using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourceTypes;
 using DomainServices.Contracts.Common;
@@ -31,7 +32,7 @@ public class ResourceTypeRestApiService : IResourceTypeRestApiService
         return await resourceTypeService.Add(new FormResourceTypeInputContract()
         {
             Description = contract.Description,
-            ServiceType = contract.ServiceType,
+            ServiceType = (ResourceServicesEnum)contract.ServiceType,
             Type = contract.Type,
             ExternalId = contract.ExternalId,
             RequiredGroupLeaderCount = contract.GroupLeaderCount,
@@ -82,7 +83,7 @@ public class ResourceTypeRestApiService : IResourceTypeRestApiService
         return await resourceTypeService.Edit(new FormResourceTypeInputContract()
         {
             Description = contract.Description,
-            ServiceType = contract.ServiceType,
+            ServiceType = (ResourceServicesEnum)contract.ServiceType,
             Type = contract.Type,
             Id = id,
             RequiredGroupLeaderCount = contract.GroupLeaderCount,

@@ -2,7 +2,6 @@ using MiviZo.RestApi.Contracts.Symbol;
 using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
-using Framework.DataAccess.DataContext.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using static System.Convert;

@@ -1,7 +1,6 @@
 using MiviZo.RestApi.Contracts.User;
 using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;
-using Framework.DataAccess.DataContext.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 
@@ -52,7 +51,7 @@ public class UserRestApiService : IUserRestApiService
     public async Task<bool> HasApiUser()
     {
         // Deactivated accounts do not count; one active user of type ApiUser is enough for true.
-        var hasApiUser = await userRepository.GetMany(u => u.TypeOfUser == Common.Enums.EntityEnums.TypeOfUserEnum.ApiUser && !u.AccountDeactivated).AnyAsync();
+        var hasApiUser = await userRepository.GetMany(u => u.TypeOfUser == Common.Enums.EntityEnums.TypeOfUserEnum.BranemexApiUser && !u.AccountDeactivated).AnyAsync();
         return hasApiUser;
     }
 }

@@ -2,7 +2,6 @@ using MiviZo.RestApi.Contracts.Victim;
 using MiviZo.RestApi.Interfaces;
 using DomainModel.Entitites;
 using DomainServices.Interfaces.Victims;
-using Framework.DataAccess.DataContext.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 

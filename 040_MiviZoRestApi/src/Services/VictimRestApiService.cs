@@ -155,8 +155,8 @@ namespace MiviZo.RestApi.Services
             if (onlyActiveMission)
             {
                 query = query.Where(o => !o.Mission.IsLocked &&
-                    o.Mission.MissionCategory != DomainModel.Common.Enums.MissionCategoryEnum.RescueExercise &&
-                    o.Mission.MissionCategory != DomainModel.Common.Enums.MissionCategoryEnum.WorkingDrill &&
+                    o.Mission.MissionCategory != global::Common.Enums.EntityEnums.MissionCategoryEnum.Simulation &&
+                    o.Mission.MissionCategory != global::Common.Enums.EntityEnums.MissionCategoryEnum.MissionTemplate &&
                     o.Mission.EndDate == null);
             }
 

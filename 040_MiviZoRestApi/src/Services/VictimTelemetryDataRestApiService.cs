@@ -121,6 +121,16 @@ namespace MiviZo.RestApi.Services
 			return await entityTelemetryDataQueryable.Select(MapToRestApiContract).ToListAsync();
 		}
 
+		/// <summary>
+		/// The stored JSON rows become the contract's Data; used as a projection over the query.
+		/// </summary>
+		private static System.Linq.Expressions.Expression<Func<VictimTelemetryData, VictimTelemetryDataRestApiContract>> MapToRestApiContract =>
+			x => new VictimTelemetryDataRestApiContract
+			{
+				TelemetryId = x.TelemetryId,
+				Data = JsonHelper.ToObject<TelemetryDataRowRestApiContract[]>(x.TelemetryDataJson)
+			};
+
 		private async Task SendNotification(VictimTelemetryDataContract telemetryDataContract)
 		{
 			// One telemetry id can belong to several casualties; each one matched gets its own
@@ -143,7 +153,7 @@ namespace MiviZo.RestApi.Services
 				// casualties sends three change events.
 				await victimClientNotifier.VictimsChanged(new VictimChangedEvent()
 					{
-						ActionType = ActionTypeEnum.Updated,
+						ActionType = ActionTypeEnum.Update,
 						MissionId = victim.MissionId.Value,
 						VictimIds = new List<Guid> { victim.Id },
 					}

@@ -10,6 +10,7 @@ using BraneMex.CXMobile.Services.CXDatabase;
 using BraneMex.CXMobile.Services.DeviceSync.Models;
 using BraneMex.CXMobile.Services.DeviceSync.Services;
 using Common.Enums;
+using Common.Enums.EntityEnums;
 using Framework.DataAccess.DataContext;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -211,7 +212,7 @@ public class MobileSyncService : IMobileSyncService
 
                 OperationType = message.op.ToLower() switch
                 {
-                    "put" => ActionTypeEnum.Create,
+                    "put" => ActionTypeEnum.Add,
                     "patch" => ActionTypeEnum.Update,
                     "delete" => ActionTypeEnum.Delete,
                     _ => throw new InvalidOperationException($"Unknown operation type: {message.op}")

@@ -140,12 +140,12 @@ namespace MiviZo.OfflineMapsServer.Services.Processors
 
 				foreach (var siteCode in siteCodes)
 				{
-					var filesInfos = await fileService.GetFilesInfoAsync(siteCode, false, StaticMapFileFilterTypeEnum.ExcludeTempFiles);
+					var filesInfos = await fileService.GetFilesInfoAsync(siteCode, false, StaticMapFileFilterTypeEnum.WithStaticMapFiles);
 
 					foreach (var filesByProvider in filesInfos.FilesByProvider)
 					{
 						IEnumerable<OfflineMapsServerFileInfoDto> filesToProcess = filesByProvider.Value
-							.Where(x => x.Status == OfflineMapsServerFileStatusEnum.Uploaded);
+							.Where(x => x.Status == OfflineMapsServerFileStatusEnum.NotProcessed);
 
 						var provider = filesByProvider.Key;
 

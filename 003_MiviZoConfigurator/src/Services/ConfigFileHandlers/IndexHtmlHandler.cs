@@ -55,7 +55,7 @@ public class IndexHtmlHandler : IConfigFileHandler
         var configurationJsNode = scriptNodes?.Where(x => x.Attributes[srcAttribute]?.Value?.Contains(indexHtmlConfigurationJsReplacementPattern) ?? false).FirstOrDefault();
         if (configurationJsNode == null)
         {
-            ConfigurationFileValidator.HandleFileDoesntContainElement(filePath, indexHtmlConfigurationJsReplacementPattern);
+            ConfigurationFileValidator.HandleFileDoesntContainElement(indexHtmlConfigurationJsReplacementPattern, filePath);
         }
         else
         {

@@ -1,8 +1,5 @@
 using DomainModel.Common.Entities;
-using DomainServices.Contracts.Administration.MissionDays;
 using DomainServices.Contracts.Administration.MissionPriorities;
-using DomainServices.Contracts.Administration.Missions.MissionImportData;
-using DomainServices.Contracts.Administration.Missions.MissionImportData.MissionImportAdditionalData;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Administration.Common;

@@ -1,6 +1,7 @@
 using System;
 using Attributes;
 using Enums;
+using PagedSort = Enums.PagedSort;
 
 namespace Contracts.LogisticModule
 {

@@ -26,9 +26,9 @@ namespace Contracts.Maps
         public Guid MissionId { get; set; }
         
         /// <summary>
-        /// Resolved through the Controller strategy when not supplied.
+        /// Resolved through the User strategy when not supplied.
         /// </summary>
-        [ResolveIfNotExists(ResolveTypeEnum.Controller)]
+        [ResolveIfNotExists(ResolveTypeEnum.User)]
         public Guid? CreatorUserId { get; set; }
         /// <summary>
         /// Resolved through the User strategy when not supplied.

@@ -1,7 +1,6 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Contracts.Mission;
-using Contracts.Mission.MissionHistories;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Missions;
 

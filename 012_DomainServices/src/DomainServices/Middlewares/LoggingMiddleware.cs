@@ -13,7 +13,6 @@ using System.Diagnostics;
 using Common.Logging.Extension;
 using Commands.Repository;
 using DomainModel.Entitites;
-using DomainServices.Serialization.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Framework.DataAccess.Context.AdHoc;
 using Common.Exceptions;

@@ -52,7 +52,7 @@ namespace DomainServices.Notifications
         /// are filled only when those navigations are loaded. If they are not loaded, the names
         /// stay null even when DistrictId or PriorityId is set.
         /// </summary>
-        public MissionMarkerUpdated(Entitites.Mission m)
+        public MissionMarkerUpdated(DomainModel.Entitites.Mission m)
         {
             MissionId = m.Id;
             MapLongitude = m.MapLongitude;

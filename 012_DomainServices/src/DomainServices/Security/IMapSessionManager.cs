@@ -1,5 +1,4 @@
 using Contracts.Maps;
-using DomainServices.Configurations;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Security;
 

@@ -26,13 +26,10 @@ using DomainServices.Interfaces.Platform;
 using DomainServices.Services.Maps;
 using DomainServices.Services.Maps.Access;
 using DomainServices.Services.Maps.Internal;
-using DomainServices.Services.Maps.Internal.AgInterval;
 using DomainServices.Services.Maps.Internal.EventAdding;
-using DomainServices.Services.Maps.Internal.Initialization;
 using DomainServices.Services.Maps.Internal.StreamingMode;
 using DomainServices.Services.Maps.State;
 using DomainServices.Services.Maps.State.Storage;
-using DomainServices.Services.Maps.State.Storage.Base.MapSettings;
 using DomainServices.Services.Maps.State.Storage.Factories;
 using DomainServices.Services.Maps.State.Storage.InMemory.Maps;
 using DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers;
@@ -43,20 +40,9 @@ using DomainServices.Services.Maps.State.Storage.Persistence.MapEvents;
 using DomainServices.Services.Maps.State.Storage.Persistence.MapEventBuffers;
 using DomainServices.Services.Maps.State.Transitions;
 using DomainServices.Services;
-using DomainServices.Services.Certificate;
-using DomainServices.Services.City;
 using DomainServices.Services.Emailing;
-using DomainServices.Services.External;
-using DomainServices.Services.Maintenance;
-using DomainServices.Services.Map;
-using DomainServices.Services.Media;
-using DomainServices.Services.Platform;
-using DomainServices.Services.Platform.AutoDestroyService;
-using DomainServices.Services.Reporting;
-using DomainServices.Services.Statistic;
-using DomainServices.Services.User;
-using DomainServices.Services.User.AuthenticationService;
 using Microsoft.Extensions.DependencyInjection;
+using MiviZo.Services.Mail.Exchange;
 
 // ReSharper disable once CheckNamespace
 namespace DomainServices.ServicesConfiguration

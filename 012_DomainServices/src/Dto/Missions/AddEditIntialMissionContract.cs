@@ -160,7 +160,7 @@ namespace Dto.Missions
         /// names what kind of dependency each one is, for example priority, user, organization or
         /// mission.
         /// </summary>
-        [ResolveIfNotExists(ResolveTypeEnum.PriorityResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.MissionPriority)]
         public Guid? PriorityId { get; set; }
 
         /// <summary>
@@ -168,20 +168,20 @@ namespace Dto.Missions
         /// no District, and ToEntity does not write it back.
         /// </summary>
         public string District { get; set; }
-        [ResolveIfNotExists(ResolveTypeEnum.UserResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.User)]
         public Guid CreatorUserId { get; set; }
-        [ResolveIfNotExists(ResolveTypeEnum.OrganizationResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.Department)]
         public Guid? PoliceOrganogramDepartmentId { get; set; }
-        [ResolveIfNotExists(ResolveTypeEnum.OrganizationResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.Department)]
         public Guid? MainDepartmentStationId { get; set; }
-        [ResolveIfNotExists(ResolveTypeEnum.OrganizationResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.Department)]
         public Guid? CreatorDepartmentId { get; set; }
 
         #endregion
 
         #region Security
 
-        [ResolveIfNotExists(ResolveTypeEnum.UserResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.User)]
         public Guid? LockedByUserId { get; set; }
         public CrisisAlarmEnum CrisisAlarmEnum { get; set; }
         public DateTime? CrisisAlarmDate { get; set; }
@@ -195,7 +195,7 @@ namespace Dto.Missions
         public string Municipality { get; set; }
         public string Country { get; set; }
 
-        [ResolveIfNotExists(ResolveTypeEnum.MissionResolving)]
+        [ResolveIfNotExists(ResolveTypeEnum.Mission)]
         public Guid? ParentMissionId { get; set; }
 
         public bool IsElsBeingTakenover { get; set; }

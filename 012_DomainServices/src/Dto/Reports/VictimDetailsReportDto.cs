@@ -1,5 +1,4 @@
 using Common.Enums.EntityEnums;
-using Dto.Penalties;
 
 using Entitites;
 

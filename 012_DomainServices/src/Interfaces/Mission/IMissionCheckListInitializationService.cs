@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using DomainServices.Dto.Mission.General.MissionChecklist;
 
 namespace Interfaces.Mission
 {

@@ -1,10 +1,10 @@
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Mission.MissionEquipment;
-using DomainServices.Dto.Equipment;
 using DomainServices.Dto.Mission.Resources;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using Contracts.Mission.MissionEquipment;
+using Dto.Equipment;
 
 
 namespace Interfaces.Mission

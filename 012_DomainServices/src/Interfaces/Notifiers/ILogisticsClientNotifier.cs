@@ -1,9 +1,10 @@
 using System;
 using System.Threading.Tasks;
-using DomainServices.Contracts.LogisticModule;
-using DomainServices.Contracts.LogisticModule.signalR;
-using DomainServices.Enums;
 using Common.Enums.EntityEnums;
+using Contracts.LogisticModule;
+using Contracts.LogisticModule.signalR;
+using Enums;
+using Enums.EntityEnums;
 
 namespace Interfaces.Notifiers
 {

@@ -1,5 +1,5 @@
-using DomainServices.Contracts.Mission.ChangeEvents;
 using System.Threading.Tasks;
+using ChangeEvents;
 
 
 namespace Interfaces.Notifiers

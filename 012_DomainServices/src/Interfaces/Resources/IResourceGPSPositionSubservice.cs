@@ -1,13 +1,13 @@
 using System.Threading.Tasks;
-using ChangeEvents = DomainServices.Contracts.Mission.ChangeEvents;
 using Common.Enums.EntityEnums;
-using Contracts = DomainServices.Contracts.Mission.Resources;
-using Enums = DomainModel.Enums;
 
 
 
 namespace Interfaces.Resources
 {
+    using Contracts = global::Contracts.Mission.Resources;
+    using Enums = global::DomainModel.Enums;
+
     public interface IResourceGPSPositionSubservice
     {
         /// <summary>

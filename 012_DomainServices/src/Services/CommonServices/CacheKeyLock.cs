@@ -1,6 +1,7 @@
 using System.Collections.Concurrent;
 
 using Microsoft.Extensions.Caching.Memory;
+using Interfaces.CommonServices;
 
 namespace Services.CommonServices;
 

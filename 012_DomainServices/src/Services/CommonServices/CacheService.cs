@@ -6,6 +6,7 @@ using DomainServices.Contracts.InternalCommunication;
 using DomainServices.Interfaces.Notifiers;
 
 using Microsoft.Extensions.Caching.Memory;
+using Interfaces.CommonServices;
 
 namespace Services.CommonServices;
 

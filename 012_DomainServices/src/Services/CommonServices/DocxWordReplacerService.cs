@@ -1,5 +1,6 @@
 using DocumentFormat.OpenXml.Packaging;
 using DocumentFormat.OpenXml.Wordprocessing;
+using Interfaces.CommonServices;
 
 namespace Services.CommonServices;
 

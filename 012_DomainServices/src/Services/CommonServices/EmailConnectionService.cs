@@ -8,6 +8,7 @@ using Emailing.Dto;
 
 using MimeKit;
 using EmailOutboxSettings = Emailing.Dto.EmailOutboxSettings;
+using Interfaces.CommonServices;
 
 namespace Services.CommonServices;
 

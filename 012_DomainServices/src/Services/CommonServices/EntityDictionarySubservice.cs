@@ -3,6 +3,7 @@ using DomainServices.Contracts.Common;
 using Framework.DataAccess.DataContext.Repositories;
 using Framework.DataAccess.Entities;
 using System.Linq.Expressions;
+using Interfaces.CommonServices;
 
 namespace Services.CommonServices;
 

@@ -10,6 +10,8 @@ using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Common;
 using Services.Interfaces.Filter;
 using Newtonsoft.Json;
+using Dto.Filter;
+using Interfaces.Filter;
 
 
 namespace Services.Filter

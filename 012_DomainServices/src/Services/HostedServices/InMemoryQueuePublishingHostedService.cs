@@ -1,9 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using Common.Logging;
-using DomainServices.Constants;
 using DomainServices.Contracts.Synchronization.Rabbit;
-using DomainServices.Entities.Types.Synchronization;
 using DomainServices.Interfaces.HostedService;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;

@@ -1,11 +1,9 @@
-using DomainServices.Entities.Types;
 using DomainServices.Interfaces.HostedService;
 using DomainServices.Services.HostedServices;
 using Microsoft.Extensions.Configuration;
 using System;
 using System.Threading.Tasks;
 using Common.Logging;
-using DomainServices.Constants;
 using Microsoft.Extensions.DependencyInjection;
 
 namespace Services.HostedServices

@@ -162,10 +162,10 @@ namespace Services.LogisticModule
             {
                 Id = Guid.NewGuid(),
                 Text = text,
-                ViewStatus = MessageViewStatusEnum.NoSet,
+                ViewStatus = MessageViewStatusEnum.None,
                 Direction = MessageDirectionEnum.Outgoing,
-                TransportWay = MessageTransportWayEnum.AsideSystem,
-                Priority = MessagePriorityEnum.Regular,
+                TransportWay = MessageTransportWayEnum.System,
+                Priority = MessagePriorityEnum.Normal,
                 Accuracy = MessageAccuracyEnum.Storybook,
                 MissionId = missionId,
                 Receiver = receiver,
@@ -178,7 +178,7 @@ namespace Services.LogisticModule
             // has.
             if (groupKey.HasValue) { msg.MessageGroupKey = groupKey.Value; }
 
-            await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.Material_Request, msg);
+            await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.Logistic, msg);
         }
 
         /// <summary>
@@ -194,10 +194,10 @@ namespace Services.LogisticModule
             {
                 Id = Guid.NewGuid(),
                 Text = text,
-                ViewStatus = MessageViewStatusEnum.NoSet,
+                ViewStatus = MessageViewStatusEnum.None,
                 Direction = MessageDirectionEnum.Outgoing,
-                TransportWay = MessageTransportWayEnum.AsideSystem,
-                Priority = MessagePriorityEnum.Regular,
+                TransportWay = MessageTransportWayEnum.System,
+                Priority = MessagePriorityEnum.Normal,
                 Accuracy = MessageAccuracyEnum.Storybook,
                 MissionId = missionId,
                 Receiver = receiver,
@@ -206,7 +206,7 @@ namespace Services.LogisticModule
                 Status = MessageStatusEnum.Sent
             };
 
-            await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.Material_Requirements_for_Mission, msg);
+            await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.LogisticRequirement, msg);
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using Contracts.LogisticModule;
 using Contracts.LogisticModule.signalR;
 using Contracts.SignalR.model;
 using DomainModel.Entitites;
-using DomainServices.DepartmentStationsModule;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using MimeKit;
@@ -33,6 +32,7 @@ using Infrastructure;
 using Common.SystemLogs.Activity;
 using static Common.SystemLogs.Activity.ActivityDetailBuilder;
 using System.Linq;
+using Common.Roles;
 
 namespace Services.LogisticModule;
 

@@ -9,7 +9,6 @@ using Contracts.General.WebpageNotification;
 using Contracts.LogisticModule;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
-using DomainServices.Abstractions.Security;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Security;
 using Enums.EntityEnums;

@@ -9,9 +9,6 @@ using DomainServices.Attributes;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Facility;
 using DomainServices.Contracts.LogisticModule;
-using DomainServices.Services.AdminstrationModule.OrganogramAreaService;
-using DomainServices.Services.LogisticModule.MaterialRequest;
-using DomainServices.Services.Notifications;
 using Enums;
 using Enums.EntityEnums;
 using Framework.DataAccess.DataContext;
@@ -19,6 +16,7 @@ using Framework.DataAccess.DataContext.Repositories;
 using GARTATOR.SmartSense.SharedHttpHandler;
 using Microsoft.EntityFrameworkCore;
 using Services.Interfaces.LogisticModule;
+using Interfaces.LogisticModule;
 
 namespace Services.LogisticModule;
 

@@ -27,6 +27,8 @@ using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Document;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.SymbolBuilder.Abstractions;
+using DomainModel;
+using DomainServices.Contracts.Administration.MissionPriorities;
 
 namespace Services.LogisticModule
 {

@@ -20,6 +20,7 @@ using System.Linq;
 using Common.Extensions;
 using MissionResourceNotification = Notifications.Grpc.MissionResourceNotification;
 using MissionResourceNotificationChangeType = Notifications.Grpc.MissionResourceNotificationChangeType;
+using Interfaces.Resources;
 
 namespace Services.Resources
 {
@@ -106,7 +107,7 @@ namespace Services.Resources
                     ((contract.ResourceId == r.ResourceId) ||
                     (!contract.TelemetryId.IsNullOrWhiteSpace() && contract.TelemetryId == r.TelemetryId) ||
                     (!contract.TelemetryId.IsNullOrWhiteSpace() && contract.TelemetryId == r.Resource.TelemetryId)) &&
-                    r.Mission.EndDate == null && r.Mission.MissionCategory != MissionCategoryEnum.Adhoc && r.Mission.IsActive == true)
+                    r.Mission.EndDate == null && r.Mission.MissionCategory != MissionCategoryEnum.Simulation && r.Mission.IsActive == true)
                     .Include(r => r.Resource)
                     .ToListAsync();
 
@@ -234,7 +235,7 @@ namespace Services.Resources
             var missionResourceResult = await missionResourceRepository.GetMany(r =>
                     r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Deactivated &&
                     r.TelemetryId == contract.TelemetryId &&
-                    r.Mission.EndDate == null && r.Mission.MissionCategory != MissionCategoryEnum.Adhoc && r.Mission.IsActive == true)
+                    r.Mission.EndDate == null && r.Mission.MissionCategory != MissionCategoryEnum.Simulation && r.Mission.IsActive == true)
                     .Include(r => r.Resource)
                     .ToListAsync();
 

@@ -77,7 +77,7 @@ namespace DomainModel.Entitites.Messages
 
         /// <summary>
         /// Select correct message receiver kind based on related identifier which is not null.
-        /// If all identifiers are null, return <see cref="MessageReceiverKindEnum.Person"/>.
+        /// If all identifiers are null, return <see cref="MessageReceiverKindEnum.Text"/>.
         /// </summary>
         /// <returns> Message receiver kind. </returns>
         public MessageReceiverKindEnum GetMessageReceiverKind()
@@ -88,11 +88,11 @@ namespace DomainModel.Entitites.Messages
             var checks = new List<(MessageReceiverKindEnum Kind, bool IsKind)>
             {
                 (MessageReceiverKindEnum.Role, RoleId.HasValue),
-                (MessageReceiverKindEnum.DepartmentStation, DepartmentStationId.HasValue),
+                (MessageReceiverKindEnum.Department, DepartmentStationId.HasValue),
                 (MessageReceiverKindEnum.Mission, MissionId.HasValue),
                 (MessageReceiverKindEnum.MissionResource, MissionResourceId.HasValue),
                 (MessageReceiverKindEnum.OrganogramArea, OrganogramAreaId.HasValue),
-                (MessageReceiverKindEnum.Person, true)
+                (MessageReceiverKindEnum.Text, true)
             };
 
             return checks.Where(x => x.IsKind).Select(x => x.Kind).First();

@@ -61,7 +61,7 @@ namespace DomainModel.Entitites.Messages
 
         /// <summary>
         /// Select correct message sender kind based on related identifier which is not null.
-        /// If all identifiers are null, return <see cref="MessageSenderKindEnum.Person"/>.
+        /// If all identifiers are null, return <see cref="MessageSenderKindEnum.Text"/>.
         /// </summary>
         /// <returns> Message sender kind. </returns>
         public MessageSenderKindEnum GetMessageSenderKind()
@@ -73,7 +73,7 @@ namespace DomainModel.Entitites.Messages
             (MessageSenderKindEnum.Role, RoleId.HasValue),
             (MessageSenderKindEnum.MissionResource, MissionResourceId.HasValue),
             (MessageSenderKindEnum.OrganogramArea, OrganogramAreaId.HasValue),
-            (MessageSenderKindEnum.Person, true)
+            (MessageSenderKindEnum.Text, true)
             };
 
             return checks.Where(x => x.IsKind).Select(x => x.Kind).First();

@@ -21,11 +21,16 @@ internal static class ProcessorServiceExtensions
         }
 
         // Registers every concrete processor by its own type, which is how the factory resolves
-        // them.
+        // them, and as ISyncDataProcessor for the sync service, which takes the first that accepts
+        // a record; the catch-all goes last so it does not shadow the others.
         foreach (var processorType in typeof(ISyncDataProcessor).Assembly
                  .GetTypes()
-                 .Where(t => typeof(ISyncDataProcessor).IsAssignableFrom(t) && !t.IsInterface && !t.IsAbstract))
+                 .Where(t => typeof(ISyncDataProcessor).IsAssignableFrom(t) && !t.IsInterface && !t.IsAbstract)
+                 .OrderBy(t => t == typeof(UnhandledRecordProcessor)))
+        {
             services.AddTransient(processorType);
+            services.AddTransient(typeof(ISyncDataProcessor), processorType);
+        }
 
         services.AddSingleton<ProcessorFactory>();
         return services;

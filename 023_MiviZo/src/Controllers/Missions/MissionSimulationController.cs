@@ -37,7 +37,7 @@ namespace MiviZo.Controllers.Missions
 {
     [Authorize]
     [Route("api/missions/simulation")]
-    [HasLicenseFeature(nameof(Licensing.LicenseFeature.TrainingSimulationEnabled))]
+    [HasLicenseFeature(nameof(Licensing.LicenseFeatures.TrainingSimulationEnabled))]
     public class MissionSimulationController : MissionSimulationBaseController
     {
         private readonly IMissionService missionService;

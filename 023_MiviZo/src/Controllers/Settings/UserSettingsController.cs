@@ -25,7 +25,7 @@ public class UserSettingsController(IUserSettingsService userSettingsService) : 
     /// Only changing the language needs the license feature; reading it does not.
     /// </summary>
     [HttpPut("language")]
-    [HasLicenseFeature(Common.Licensing.LicenseFeature.ChooseLanguage)]
+    [HasLicenseFeature(nameof(Licensing.LicenseFeatures.ChooseLanguage))]
     public async Task<IActionResult> SetUiLanguageSettings([FromBody] SetUserSettingContract<Language> setSettingContract)
     {
         // The lambda selects UiLanguage as the field to write, and the service returns the result.

@@ -15,7 +15,7 @@ namespace MiviZo.Controllers.Simulation;
 [Route("api/simulation/weather")]
 [HasAnyRight(PermissionRightsEnum.MissionSimulationManagement)]
 [ApiController]
-[HasLicenseFeature(Common.Licensing.LicenseFeature.TrainingSimulationEnabled)]
+[HasLicenseFeature(nameof(Licensing.LicenseFeatures.TrainingSimulationEnabled))]
 public class SimlationWeatherController(
     ISimulationWeatherService simulationWeatherService,
     ISimulationTemplateService missionSimulationTemplateService,

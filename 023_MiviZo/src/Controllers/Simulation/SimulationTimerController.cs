@@ -14,7 +14,7 @@ namespace MiviZo.Controllers.Simulation;
 [Authorize]
 [Route("api/simulation/timer")]
 [ApiController]
-[HasLicenseFeature(Common.Licensing.LicenseFeature.TrainingSimulationEnabled)]
+[HasLicenseFeature(nameof(Licensing.LicenseFeatures.TrainingSimulationEnabled))]
 public class SimulationTimerController(
     ISimulationTimerService simulationTimerService)
     : Controller

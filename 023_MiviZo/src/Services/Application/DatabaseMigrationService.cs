@@ -135,7 +135,7 @@ namespace MiviZo.Services.Application
 
             switch (context.DatabaseProvider)
             {
-                case SupportedDatabaseProvidersType.SqlServer:
+                case DatabaseProvider.SqlServer:
                     // Change the recovery mode from full to simple on DB create
                     // Doing this will reduce the size of the LDF transaction log file
                     string script =

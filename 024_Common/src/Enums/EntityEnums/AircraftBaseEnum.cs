@@ -12,15 +12,15 @@ namespace Common.Enums.EntityEnums
 
         [Tab]
         [TranslationKey("SE_aircraft")]
-        [Rect(270, 84, resizerPos: ResizerPosEnum.BL, size: SizeEnum.M)]
-        [Rect(270, 419, resizerPos: ResizerPosEnum.BR, size: SizeEnum.M)]
+        [Rect(270, 84, resizerPos: ResizerPosEnum.BL, size: SizeEnum.Standard)]
+        [Rect(270, 419, resizerPos: ResizerPosEnum.BR, size: SizeEnum.Standard)]
         [Image("se_631_aircraft")]
         Aircraft = 1,
 
         [Tab]
         [TranslationKey("SE_plane")]
-        [Rect(213, 124, resizerPos: ResizerPosEnum.BL, size: SizeEnum.M)]
-        [Rect(213, 372, resizerPos: ResizerPosEnum.BR, size: SizeEnum.M)]
+        [Rect(213, 124, resizerPos: ResizerPosEnum.BL, size: SizeEnum.Standard)]
+        [Rect(213, 372, resizerPos: ResizerPosEnum.BR, size: SizeEnum.Standard)]
         [Image("se_632_helicopter")]
         Helicopter = 2,
 

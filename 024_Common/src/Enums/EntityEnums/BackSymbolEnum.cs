@@ -146,7 +146,7 @@ namespace Common.Enums.EntityEnums
         /// </summary>
         [TranslationKey("dangerGroup")]
         [Range(115f, 179f, 204f, 175f)]
-        [Rect(290f, 145f, resizerPos: ResizerPosEnum.BL, size: SizeEnum.M)]
+        [Rect(290f, 145f, resizerPos: ResizerPosEnum.BL, size: SizeEnum.Standard)]
         [Image("se_18_danger")]
         Danger = 23,
 

@@ -361,7 +361,7 @@ namespace Common.Enums.EntityEnums
                 {
                     MessageStatusEnum.InProcess => SimulationMessageStatusEnum.SentAndInProgress,
                     MessageStatusEnum.Completed => SimulationMessageStatusEnum.SentAndCompleted,
-                    MessageStatusEnum.PrintedInStorybook => SimulationMessageStatusEnum.SentAndOpen,
+                    MessageStatusEnum.NotUsed => SimulationMessageStatusEnum.SentAndOpen,
                     _ =>
                         viewStatusOfSentMessage == MessageViewStatusEnum.ViewedByReceiver
                         ? SimulationMessageStatusEnum.SentAndRead

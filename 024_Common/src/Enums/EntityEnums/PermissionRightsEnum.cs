@@ -549,52 +549,52 @@ namespace Common.Enums.EntityEnums
         /// Simulator_Run passes the optional fourth argument as true, like most write-type
         /// Simulator rights. Simulator_Export and Simulator_Read omit it.
         /// </summary>
-        [Permission(1 << 0, "Simulator_Run", PermissionRightsTypeEnum.Simulator, true)]
+        [Permission(1 << 0, "Simulator_Run", PermissionRightsTypeEnum.Simulation, true)]
         Simulator_Run,
 
         /// <summary>
         /// /odata/SimulatorScenario
         /// /ws/simulatorMonitoring
         /// </summary>
-        [Permission(1 << 1, "Simulator_Write", PermissionRightsTypeEnum.Simulator, true)]
+        [Permission(1 << 1, "Simulator_Write", PermissionRightsTypeEnum.Simulation, true)]
         Simulator_Write,
 
         /// <summary>
         /// /odata/SimulatorScenario
         /// </summary>
-        [Permission(1 << 2, "Simulator_Delete", PermissionRightsTypeEnum.Simulator, true)]
+        [Permission(1 << 2, "Simulator_Delete", PermissionRightsTypeEnum.Simulation, true)]
         Simulator_Delete,
 
         /// <summary>
         /// /odata/SimulatorScenario
         /// </summary>
-        [Permission(1 << 3, "Simulator_Import", PermissionRightsTypeEnum.Simulator, true)]
+        [Permission(1 << 3, "Simulator_Import", PermissionRightsTypeEnum.Simulation, true)]
         Simulator_Import,
 
         /// <summary>
         /// /odata/SimulatorScenario
         /// </summary>
-        [Permission(1 << 4, "Simulator_Export", PermissionRightsTypeEnum.Simulator)]
+        [Permission(1 << 4, "Simulator_Export", PermissionRightsTypeEnum.Simulation)]
         Simulator_Export,
 
         /// <summary>
         /// /odata/SimulatorScenario
         /// /ws/simulatorMonitoring
         /// </summary>
-        [Permission(1 << 5, "Simulator_Read", PermissionRightsTypeEnum.Simulator)]
+        [Permission(1 << 5, "Simulator_Read", PermissionRightsTypeEnum.Simulation)]
         Simulator_Read,
 
         /// <summary>
         /// /odata/SimulatorScenario
         /// /ws/simulatorMonitoring
         /// </summary>
-        [Permission(1 << 6, "Simulator_WriteOnlyOwnData", PermissionRightsTypeEnum.Simulator, true)]
+        [Permission(1 << 6, "Simulator_WriteOnlyOwnData", PermissionRightsTypeEnum.Simulation, true)]
         Simulator_WriteOnlyOwnData,
 
         /// <summary>
         /// Administrator only
         /// </summary>
-        [Permission(1 << 7, "Simulator_Share", PermissionRightsTypeEnum.Simulator, true)]
+        [Permission(1 << 7, "Simulator_Share", PermissionRightsTypeEnum.Simulation, true)]
         Simulator_Share,
 
         #endregion Simulator
@@ -911,7 +911,7 @@ namespace Common.Enums.EntityEnums
         /// "/odata/LogisticsRequest"
         /// "/odata/LogisticsRequest/{missionId}"
         /// </summary>
-        [Permission(1 << 0, "LogisticsRequest_Read", PermissionRightsTypeEnum.Logistics)]
+        [Permission(1 << 0, "LogisticsRequest_Read", PermissionRightsTypeEnum.LogisticsRequest)]
         Logistics_Read,
 
         /// <summary>
@@ -920,7 +920,7 @@ namespace Common.Enums.EntityEnums
         /// "/v2/Mission/{id}/request/{requestId}]"
         /// "/v2/Mission/{id}/request"
         /// </summary>
-        [Permission(1 << 1, "LogisticsRequest_Write", PermissionRightsTypeEnum.Logistics)]
+        [Permission(1 << 1, "LogisticsRequest_Write", PermissionRightsTypeEnum.LogisticsRequest)]
         Logistics_Write,
 
         /// <summary>
@@ -928,7 +928,7 @@ namespace Common.Enums.EntityEnums
         /// "/odata/LogisticsDispatch/{missionId}{missionResourceOrGroupingResourceId}"
         /// "/v2/Mission/{id}/request/{requestId}/group/{groupId}"
         /// </summary>
-        [Permission(1 << 2, "LogisticsDispatch_Dispatch", PermissionRightsTypeEnum.Logistics)]
+        [Permission(1 << 2, "LogisticsDispatch_Dispatch", PermissionRightsTypeEnum.LogisticsRequest)]
         Logistics_Dispatch,
 
         #endregion Logistics

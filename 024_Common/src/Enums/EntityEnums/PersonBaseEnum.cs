@@ -18,8 +18,8 @@ namespace Common.Enums.EntityEnums
         [Image("se_14_person")]
         [Head("se_staff_root")]
         [Range(104, 187, 195, 202)]
-        [Rect(30, 197.5, ResizerPosEnum.MiddleCenter, SizeEnum.Medium)]
-        [Rect(271, 355, ResizerPosEnum.TopLeft, SizeEnum.Small)]
+        [Rect(30, 197.5, ResizerPosEnum.Center, SizeEnum.Center)]
+        [Rect(271, 355, ResizerPosEnum.TL, SizeEnum.Standard)]
         Person = 1,
     }
 }

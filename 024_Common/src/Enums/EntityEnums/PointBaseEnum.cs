@@ -13,20 +13,20 @@ namespace Common.Enums.EntityEnums
         [TranslationKey("SE_point")]
         [Head("se_staff_root")]
         [Range(99, 157, 249, 219)]
-        [Rect(30, 197.5, ResizerPosEnum.MiddleCenter, SizeEnum.Medium)]
+        [Rect(30, 197.5, ResizerPosEnum.Center, SizeEnum.Center)]
         [Image("se_13_point")]
         Point = 1,
         [Tab]
         [Head("se_staff_root")]
         [Range(99, 157, 249, 219)]
-        [Rect(30, 197.5, ResizerPosEnum.MiddleCenter, SizeEnum.Medium)]
+        [Rect(30, 197.5, ResizerPosEnum.Center, SizeEnum.Center)]
         [TranslationKey("SE_HQ_point")]
         [Image("se_000_hq_point")]
         HqPoint = 2,
         [Tab]
         [Head("se_staff_root")]
         [Range(99, 157, 249, 219)]
-        [Rect(30, 197.5, ResizerPosEnum.MiddleCenter, SizeEnum.Medium)]
+        [Rect(30, 197.5, ResizerPosEnum.Center, SizeEnum.Center)]
         [TranslationKey("SE_Supply_point")]
         [Image("se_000_suply_point")]
         SupplyPoint = 3,

@@ -21,7 +21,7 @@ namespace Common.Enums.EntityEnums
 		SquadHQ = 3, 
 		[ImageAttribute("se_413_platoon")]
 		[TranslationKey("SE_group")]
-		[Rect(20.000000, 175.500000, ResizerPosEnum.BottomLeft, SizeEnum.Big)]
+		[Rect(20.000000, 175.500000, ResizerPosEnum.BL, SizeEnum.Center)]
 		Platoon= 4,
 		[ImageAttribute("se_414_company")]
 		[TranslationKey("SE_Company")]

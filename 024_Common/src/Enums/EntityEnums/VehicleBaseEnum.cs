@@ -63,14 +63,14 @@ namespace Common.Enums.EntityEnums
 		/// the top-right resizer and y 400 at the bottom-right one.
 		/// </summary>
 		[ImageAttribute("se_619_motorbike")]
-		[Rect(277.000000, 110.000000, ResizerPosEnum.TopRight, SizeEnum.Big)]
-		[Rect(277.000000, 400.000000, ResizerPosEnum.BottomRight, SizeEnum.Big)]
+		[Rect(277.000000, 110.000000, ResizerPosEnum.TR, SizeEnum.Center)]
+		[Rect(277.000000, 400.000000, ResizerPosEnum.BR, SizeEnum.Center)]
 		[TabAttribute]
 		[TranslationKey("SE_motorcycle")]
 		Motorbike=9,
 		[ImageAttribute("se_6110_bike")]
-		[Rect(277.000000, 110.000000, ResizerPosEnum.TopRight, SizeEnum.Big)]
-		[Rect(277.000000, 400.000000, ResizerPosEnum.BottomRight,SizeEnum.Big)]
+		[Rect(277.000000, 110.000000, ResizerPosEnum.TR, SizeEnum.Center)]
+		[Rect(277.000000, 400.000000, ResizerPosEnum.BR,SizeEnum.Center)]
 		[TabAttribute]
 		[TranslationKey("SE_bicycle")]
 

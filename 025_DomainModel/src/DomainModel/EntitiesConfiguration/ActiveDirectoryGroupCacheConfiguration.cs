@@ -1,9 +1,13 @@
 using DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
 
 namespace DomainModel.EntitiesConfiguration;
 
 public class ActiveDirectoryGroupCacheConfiguration : IEntityTypeConfiguration<ActiveDirectoryGroupCache>
 {
+    public void Configure(EntityTypeBuilder<ActiveDirectoryGroupCache> builder)
+    {
+    }
     
 }

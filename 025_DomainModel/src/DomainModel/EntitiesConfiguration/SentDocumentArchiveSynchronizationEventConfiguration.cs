@@ -9,5 +9,8 @@ namespace DomainModel.EntitiesConfiguration
     /// </summary>
     public partial class SentDocumentArchiveSynchronizationEventConfiguration : IEntityTypeConfiguration<SentDocumentArchiveSynchronizationEvent>
     {
+        public void Configure(EntityTypeBuilder<SentDocumentArchiveSynchronizationEvent> builder)
+        {
+        }
     }
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using DomainModel.SqlServer.Data;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

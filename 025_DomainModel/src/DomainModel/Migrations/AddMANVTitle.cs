@@ -6,6 +6,10 @@ namespace DomainModel.Migrations
     [Microsoft.EntityFrameworkCore.Migrations.Migration("20250818074022_AddMANVTitle")]
     public partial class AddMANVTitle : global::Microsoft.EntityFrameworkCore.Migrations.Migration
     {
+        protected override void Up(global::Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Entity Framework Core creates migrations through a public parameterless constructor, so
         /// keep it.

@@ -1,10 +1,8 @@
-using DomainModel.DomainModel.Migrations.Generated;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [Migration("20251205161905_AddMultiELSFields")]
     public partial class AddMultiELSFields : Migration
     {
         /// <summary>

@@ -1,6 +1,5 @@
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Pelrenor.CAD.LanreFen.ESPro.DomainModel;
 
 #nullable disable
 

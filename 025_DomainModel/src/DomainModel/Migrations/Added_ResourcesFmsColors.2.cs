@@ -6,10 +6,6 @@ namespace DomainModel.Migrations
 {
   public partial class Added_ResourcesFmsColors : Migration
   {
-      protected override void Up(MigrationBuilder migrationBuilder)
-      {
-      }
-
     #region Constructors
     /// <summary>
     /// EF Core instantiates migrations by reflection through this parameterless constructor.

@@ -9,10 +9,6 @@ namespace DomainModel.Migrations
 {
     public partial class AlterDatabase10 : Migration
     {
-        protected override void Up(MigrationBuilder migrationBuilder)
-        {
-        }
-
         protected override void Down(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.DropTable(

@@ -7,9 +7,5 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     public partial class AlterDatabase12 : Migration
     {
-        protected override void Up(MigrationBuilder migrationBuilder)
-        {
-        }
-
     }
 }

@@ -4,6 +4,8 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20230111140753_AlterDatabase30")]
     public partial class AlterDatabase30 : Migration
     {
         /// <inheritdoc />

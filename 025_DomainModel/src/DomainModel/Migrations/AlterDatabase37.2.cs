@@ -1,4 +1,3 @@
-using Common.Entity;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Migrations;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -10,9 +9,5 @@ namespace DomainModel.Migrations
 {
     public partial class AlterDatabase37 : Migration
     {
-        protected override void Up(MigrationBuilder migrationBuilder)
-        {
-        }
-
     }
 }

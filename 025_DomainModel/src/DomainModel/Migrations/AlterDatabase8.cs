@@ -1,5 +1,5 @@
 using System;
-using Common.Consts;
+using static Common.Consts;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 

@@ -1,5 +1,3 @@
-using DomainModel.EntityAdapter;
-using DomainModel.Model;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

@@ -1,7 +1,4 @@
 using System.Linq.Expressions;
-using DomainModel.Data;
-using DomainModel.Data.QueryExtensions;
-using DomainModel.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;

@@ -8,7 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations.Operations;
 using Microsoft.EntityFrameworkCore.Migrations.Operations.Builders;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
-using MyResults = global::DomainModel.Interface.Abstraction.MyResults;
 using System.Linq.Expressions;
 
 namespace DomainModel.Migrations

@@ -1,5 +1,5 @@
 using System;
-using Common.Consts;
+using static Common.Consts;
 using DomainModel;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;

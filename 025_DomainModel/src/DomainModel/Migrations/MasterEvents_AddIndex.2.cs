@@ -1,4 +1,3 @@
-using DomainModel.DataProvider;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 #nullable disable

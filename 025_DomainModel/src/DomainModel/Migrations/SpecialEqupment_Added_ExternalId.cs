@@ -1,6 +1,5 @@
 #nullable disable
 
-using DomainModel.Contexts;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 

@@ -2,23 +2,13 @@ using System.Linq.Expressions;
 using System.Collections.Concurrent;
 
 using Common;
-using Common.Text;
-using Common.Xml;
 using Common.Resources;
-using Common.Collections;
 using Common.Extensions;
 
-using DomainModel.Base;
-using DomainModel.Types;
-using DomainModel.Entities;
-using DomainModel.Entities.Core;
-using DomainModel.Extensions;
 using DomainModel.Security;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using MiviZo.SymbolBuilder.Abstractions;
-using MiviZo.SymbolBuilder.Abstractions.Configs;
 
 namespace DomainModel.Migrations
 {

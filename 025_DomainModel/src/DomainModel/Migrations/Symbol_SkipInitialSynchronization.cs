@@ -1,5 +1,3 @@
-using DomainModel.DataAccess;
-using DomainModel.DataAccess.Models;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;

@@ -2,7 +2,6 @@
 
 namespace DomainModel.Migrations;
 
-using CoreFramework.CommonContractService.DomainModel;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

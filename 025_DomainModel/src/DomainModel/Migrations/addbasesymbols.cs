@@ -3,12 +3,7 @@
 using System.Data.Common;
 using System.Linq.Expressions;
 using Common;
-using Common.Abstractions;
-using MiviZo.SymbolBuilder.Abstractions;
-using DomainModel.Entities;
-using DomainModel.Extensions;
 using DomainModel.Interfaces;
-using DomainModel.ModelBase;
 using DomainModel;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;

@@ -1,5 +1,4 @@
 using DomainModel;
-using DomainModel.Commands.Database;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;

@@ -1,4 +1,3 @@
-using DomainModel.Data;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
 #nullable disable
@@ -7,5 +6,10 @@ namespace DomainModel.Migrations
     /// <inheritdoc />
     [DbContext(typeof(DataEntitiesContext))]
     [Migration("20250521084646_add-missionResourceDevice")]
-    public partial class addmissionResourceDevice(): Migration();
+    public partial class addmissionResourceDevice(): Migration
+    {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+    }
 }

@@ -31,13 +31,13 @@ public class SynchronizationSessionOperation<TDictionary> : IAsyncDisposable
 
         // The snapshot is made only for the dictionary shapes that the session type names. For any
         // other type or shape, initialInstanceCopy stays null.
-        if (SessionType == ESessionDictionaryType.SitesSessions && currentDictionaryInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>> siteSessionsDictionary)
+        if (SessionType == ESessionDictionaryType.UserSessionDictionary && currentDictionaryInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>> siteSessionsDictionary)
         {
             var copy = SynchronizationSessionHelper.CreateCopySiteSessionsDictionary(siteSessionsDictionary) as TDictionary;
             this.initialInstanceCopy = copy;
         }
 
-        if ((SessionType == ESessionDictionaryType.TypesMissionsStatus || SessionType == ESessionDictionaryType.ControllersMissionsStatus) &&
+        if ((SessionType == ESessionDictionaryType.UserRolesAndMissionsDictionary || SessionType == ESessionDictionaryType.MobileUserRolesAndMissionsDictionary) &&
              currentDictionaryInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> userTypeMissionsDictionary)
         {
             var copy = SynchronizationSessionHelper.CreateCopyUserRolesAndMissionsStatusDictionary(userTypeMissionsDictionary) as TDictionary;

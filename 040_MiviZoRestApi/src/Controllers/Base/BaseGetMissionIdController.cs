@@ -40,16 +40,16 @@ public abstract class BaseGetMissionIdController(
         {
             // An ELS mission in the middle of a takeover or a deletion must not be read or
             // changed, so it resolves to null.
-            if (mission.MissionCategory == MissionCategoryEnum.ElsMission && mission.IsElsBeingTakenover)
+            if (mission.MissionCategory == MissionCategoryEnum.Els && mission.IsElsBeingTakenover)
                 return null;
 
-            if (mission.MissionCategory == MissionCategoryEnum.ElsMission && mission.IsElsBeingDeleted)
+            if (mission.MissionCategory == MissionCategoryEnum.Els && mission.IsElsBeingDeleted)
                 return null;
 
             // For an ELS mission that was taken over, the id comes from its takeover history row.
             // SingleOrDefault throws if several rows exist and yields an empty Guid if there are
             // none.
-            if(mission.MissionCategory == MissionCategoryEnum.ElsMission && mission.IsElsTakenover)
+            if(mission.MissionCategory == MissionCategoryEnum.Els && mission.IsElsTakenover)
                 return (from o in elsMissionTakeOverHistoryRepository.GetMany(o => o.MissionId == mission.Id) select o.MissionId).SingleOrDefault();
 
             return mission.Id;

@@ -8,7 +8,6 @@ using Microsoft.AspNetCore.Mvc;
 using Swashbuckle.AspNetCore.Annotations;
 using MiviZo.RestApi.Contracts.Base;
 using Common.Exceptions;
-using DomainServices.Contracts.Base;
 using DomainServices.Contracts.Common;
 
 namespace MiviZo.RestApi.Controllers.Base;

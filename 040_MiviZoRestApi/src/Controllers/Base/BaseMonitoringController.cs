@@ -1,7 +1,6 @@
 using MiviZo.RestApi.Contracts.Base;
 using MiviZo.RestApi.Interfaces;
 using Common.Exceptions;
-using DomainServices.Contracts.Base;
 using DomainServices.Contracts.Common;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

@@ -12,7 +12,7 @@ namespace MiviZo.OfflineMapsServer.Interfaces.Services.OfflineMapsServerServices
 public interface IOfflineMapLayerService
 {
     Task<string> GetMapLayerAsync(string siteCode, string fileNameWithExtension);
-    Task<OfflineMapsServerFilesInfoContract> GetFilesListAsync(string siteCode, bool filterFiles, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.KnownFilesBoth);
+    Task<OfflineMapsServerFilesInfoContract> GetFilesListAsync(string siteCode, bool filterFiles, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.WithStaticMapFiles);
     Task<OfflineMapsServerFileInfoContract> GetFileInfoAsync(string siteCode, string fileNameWithExtension);
     Task<OfflineMapsServerRawSubFileDto> GetRawSubFileContentAsync(GetSubFileContract contract, OfflineMapLayerFormatEnum fileFormat);
     Task<OfflineMapsServerSimpleResponseContract> UploadPartFileAsync(UploadPartFileRequestContract request, IFormFileCollection requestFiles);

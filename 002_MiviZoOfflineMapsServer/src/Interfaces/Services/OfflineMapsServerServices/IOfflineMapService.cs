@@ -15,7 +15,7 @@ public interface IOfflineMapService
     
     Task<GetMapExtentResponseContract> GetMapExtentAsync(string siteCode, string fileNameWithExtension);
     
-    Task<OfflineMapsServerFilesInfoContract> GetFilesListAsync(string siteCode, bool filterFiles, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.KnownFilesBoth);
+    Task<OfflineMapsServerFilesInfoContract> GetFilesListAsync(string siteCode, bool filterFiles, StaticMapFileFilterTypeEnum staticMapFilesFilter = StaticMapFileFilterTypeEnum.WithStaticMapFiles);
     Task<OfflineMapsServerFileInfoContract> GetFileInfoAsync(string siteCode, string fileNameWithExtension);
     Task<OfflineMapsServerRawSubFileDto> GetRawSubFileContentAsync(GetSubFileContract contract, OfflineMapFormatEnum fileFormat);
     Task<OfflineMapsServerSimpleResponseContract> UploadPartFileAsync(UploadPartFileRequestContract request, IFormFileCollection requestFiles);

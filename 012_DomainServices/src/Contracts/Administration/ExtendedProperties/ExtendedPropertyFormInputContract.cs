@@ -1,6 +1,5 @@
 using Common.Abstrations.Interfaces.Administration.Common;
 using DomainModel.Entitites;
-using DomainServices.Contracts.Administration.ExtendedProperties;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.CsvImport;

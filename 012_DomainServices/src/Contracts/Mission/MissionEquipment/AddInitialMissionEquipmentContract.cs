@@ -17,9 +17,9 @@ public class AddInitialMissionEquipmentContract : IResolveNoneExistsDependencies
     public Guid Id { get; set; }
 
     /// <summary>
-    /// Marked so that a missing equipment reference is resolved as an Equipment dependency.
+    /// Marked so that a missing equipment reference is resolved as a SpecialEquipment dependency.
     /// </summary>
-    [ResolveIfNotExists(ResolveTypeEnum.Equipment)]
+    [ResolveIfNotExists(ResolveTypeEnum.SpecialEquipment)]
     public Guid? EquipmentId { get; set; }
     /// <summary>
     /// Each tuple holds two Guids and a flag, one per equipment resource entry.

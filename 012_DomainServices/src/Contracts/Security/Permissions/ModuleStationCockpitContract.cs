@@ -1,3 +1,5 @@
+using Common.Enums.EntityEnums;
+
 namespace Contracts.Security.Permissions;
 
 using global::Common.Enums.EntityEnums;

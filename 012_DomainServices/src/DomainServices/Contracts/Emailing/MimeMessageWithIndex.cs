@@ -1,5 +1,6 @@
 using DomainServices.Interfaces.Emailing;
 using MimeKit;
+using IMimeMessage = DomainServices.Interfaces.Emailing.IMimeMessage;
 
 namespace DomainServices.Contracts.Emailing
 {

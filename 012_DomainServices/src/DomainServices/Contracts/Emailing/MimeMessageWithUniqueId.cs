@@ -1,6 +1,7 @@
 using DomainServices.Interfaces.Emailing;
 using MailKit;
 using MimeKit;
+using IMimeMessage = DomainServices.Interfaces.Emailing.IMimeMessage;
 
 namespace DomainServices.Contracts.Emailing
 {

@@ -4,6 +4,8 @@ using DomainModel.Entitites.Maps;
 
 namespace DomainServices.Contracts.Maps;
 
+using Map = DomainModel.Entitites.Maps.Map;
+
 /// <summary>
 /// Contains map properties required by various features.
 /// </summary>

@@ -4,7 +4,6 @@ using Common.Attributes.Validation;
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Simulation.Scheduler;
 using DomainServices.Contracts.Synchronization;
-using DomainServices.Dto.BusinessLogic.Messages.Process.DocumentArchive;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Simulation.Scheduler;
 using Microsoft.AspNetCore.Http;

@@ -1,4 +1,3 @@
-using DomainServices.Contracts.Mission.MissionBoard;
 
 namespace DomainServices.Contracts.Messages
 {

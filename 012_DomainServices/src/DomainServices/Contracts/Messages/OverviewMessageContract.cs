@@ -86,7 +86,7 @@ namespace DomainServices.Contracts.Messages
         /// </summary>
         [NotMapped]
         [JsonProperty("category")]
-        public EnumContract<MessageCategoryEnum> CategoryContract { get; set; } = new EnumContract<MessageCategoryEnum>(MessageCategoryEnum.Sent);
+        public EnumContract<MessageCategoryEnum> CategoryContract { get; set; } = new EnumContract<MessageCategoryEnum>(MessageCategoryEnum.Message);
 
         public Guid? MessageSubTypeId { get; set; }
 

@@ -1,4 +1,5 @@
 using DomainServices.Dto.Missions;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Contracts.Missions;
 
@@ -56,7 +57,7 @@ public class AddEditELSMissionContract
             Keyword = Keyword,
             Detail = AlarmDetail,
             MissionType = MissionType,
-            MissionCategory = MissionCategoryEnum.Other,
+            MissionCategory = MissionCategoryEnum.Els,
             MaxTimeFire = MaxTimeFire,
             MaxTimeArmy = MaxTimeArmy,
             MaxTimeEMS = MaxTimeEMS,

@@ -1,4 +1,5 @@
 using DomainServices.Dto.Missions;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Contracts.Missions;
 

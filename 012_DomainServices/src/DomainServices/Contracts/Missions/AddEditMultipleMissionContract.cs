@@ -1,4 +1,5 @@
 namespace DomainServices.Contracts.Missions;
+using Mission = DomainModel.Entitites.Mission;
 
 /// <summary>
 /// Input for a multi mission. It is turned straight into an entity without an intermediate DTO.

@@ -1,3 +1,5 @@
+using Common.Enums.EntityEnums;
+
 namespace DomainServices.Contracts.Missions;
 
 /// <summary>

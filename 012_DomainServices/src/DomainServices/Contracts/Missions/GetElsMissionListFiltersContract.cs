@@ -1,4 +1,5 @@
 using Common.Enums.EntityEnums;
+using Common.Enums;
 
 namespace DomainServices.Contracts.Missions;
 

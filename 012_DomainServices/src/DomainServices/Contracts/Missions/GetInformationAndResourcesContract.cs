@@ -1,8 +1,11 @@
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.MissionPriorities;
 using DomainServices.Dto.Mission.Resources;
+using Common.Enums;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Contracts.Missions;
+using Mission = DomainModel.Entitites.Mission;
 
 /// <summary>
 /// Detail view of a mission together with its related resources and equipment, and the lookup lists

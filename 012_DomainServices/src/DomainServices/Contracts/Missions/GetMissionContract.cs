@@ -2,8 +2,12 @@ using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Administration.MissionPriorities;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Missions;
+using Common.Enums;
 
 namespace DomainServices.Contracts.Missions;
+
+using Mission = DomainModel.Entitites.Mission;
+
 /// <summary>
 /// Read model of one mission for list and detail views. Some values are derived from the DTO rather
 /// than copied from it.

@@ -5,6 +5,7 @@ using CsvHelper.Configuration;
 using DomainModel.Entitites;
 
 namespace DomainServices.Contracts.Missions;
+using Mission = DomainModel.Entitites.Mission;
 
 /// <summary>
 /// Full mission details. Maximum response times are held in hours, while the entity stores them in

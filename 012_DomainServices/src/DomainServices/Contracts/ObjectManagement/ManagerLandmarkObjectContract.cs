@@ -1,4 +1,3 @@
-using Common.Enums.DataTableEnums;
 using DomainModel.Entitites;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Settings.Sites.Types;

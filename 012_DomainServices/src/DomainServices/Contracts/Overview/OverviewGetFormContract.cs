@@ -1,7 +1,5 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using DomainServices.Contracts.MessageTemplates;
-using DomainServices.Contracts.UserContext;
 
 namespace DomainServices.Contracts.Overview
 {

@@ -12,7 +12,7 @@ namespace DomainServices.Contracts.Templates
         public bool IsUsed { get; set; }
 
         public GetOrganogramTemplateContract(Guid id, string name, string author, DateTime dateCreated, DateTime dateModified, bool isUsed = false) :
-            base(id, name, author, MissionCategoryEnum.Organogram, dateCreated, dateModified)
+            base(id, name, author, MissionCategoryEnum.OrganogramTemplate, dateCreated, dateModified)
         {
             this.IsUsed = isUsed;
         }

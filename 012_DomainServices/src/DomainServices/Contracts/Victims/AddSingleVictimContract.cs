@@ -1,4 +1,5 @@
 using Interfaces.CommonServices;
+using DomainModel.Entitites;
 
 namespace DomainServices.Contracts.Victims;
 

@@ -1,3 +1,6 @@
+using Common.Attributes.Validation;
+using DomainModel.Entitites;
+
 namespace DomainServices.Contracts.Victims;
 
 public class EditSingleVictimContract : VictimInputContract

@@ -1,3 +1,6 @@
+using Common.Enums.EntityEnums;
+using DomainModel.Entitites;
+
 namespace DomainServices.Contracts.Victims;
 
 /// <summary>

@@ -1,4 +1,5 @@
 using System.ComponentModel.DataAnnotations;
+using Common.Attributes.Validation;
 
 namespace DomainServices.Contracts.Victims;
 

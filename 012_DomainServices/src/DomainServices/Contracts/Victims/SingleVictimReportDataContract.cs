@@ -1,3 +1,6 @@
+using Common.Enums;
+using Common.Enums.EntityEnums;
+
 namespace DomainServices.Contracts.Victims;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using DomainModel.Entitites;
+
 namespace DomainServices.Contracts.Victims;
 
 /// <summary>

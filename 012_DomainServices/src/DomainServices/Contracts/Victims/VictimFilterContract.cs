@@ -1,6 +1,6 @@
 using Common.Enums.EntityEnums;
 using Contracts.Material;
-using DomainServices.Enums.PagedSort;
+using Enums.PagedSort;
 
 namespace DomainServices.Contracts.Victims;
 

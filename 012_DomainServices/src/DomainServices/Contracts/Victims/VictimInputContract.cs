@@ -26,7 +26,7 @@ public class VictimInputContract : IResolveNoneExistsDependenciesContract, IRemo
     /// the dependency resolver.
     /// </summary>
     [Required]
-    [ResolveIfNotExists(ResolveTypeEnum.CollectionPoint)]
+    [ResolveIfNotExists(ResolveTypeEnum.VictimTriageLocation)]
     public Guid? CollectionPointTriageId { get; set; }
     [Required]
     public VictimTriageEnum? Triage { get; set; }
@@ -69,7 +69,7 @@ public class VictimInputContract : IResolveNoneExistsDependenciesContract, IRemo
     /// Optional. When set, an unknown hospital id is resolved like the collection point. It is
     /// stored as the entity's LandmarkObjectId.
     /// </summary>
-    [ResolveIfNotExists(ResolveTypeEnum.Hospital)]
+    [ResolveIfNotExists(ResolveTypeEnum.LandmarkObject)]
     public Guid? HospitalId { get; set; }
     public string? Destination { get; set; }
     public Guid? TransportResourceId { get; set; }

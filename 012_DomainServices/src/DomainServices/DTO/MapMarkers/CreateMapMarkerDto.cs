@@ -11,7 +11,7 @@ namespace DomainServices.Dto.MapMarkers
         public string MapAddress { get; set; }
         public double MapLongitude { get; set; }
         public double MapLatitude { get; set; }
-        public Common.Enums.EntityEnums.MapColorsEnum Color { get; set; }
+        public global::Common.Enums.EntityEnums.MapColorsEnum Color { get; set; }
         public double MarkerRotationAngle { get; set; }
     }
 }

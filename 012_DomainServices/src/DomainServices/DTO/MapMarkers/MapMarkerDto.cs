@@ -9,7 +9,7 @@ namespace DomainServices.Dto.MapMarkers
     {
         public Guid MapMarkerId { get; set; }
         public string Name { get; set; }
-        public Common.Enums.EntityEnums.MapColorsEnum Color { get; set; }
+        public global::Common.Enums.EntityEnums.MapColorsEnum Color { get; set; }
         public double MapLongitude { get; set; }
         public double MapLatitude { get; set; }
         public string MapAddress { get; set; }

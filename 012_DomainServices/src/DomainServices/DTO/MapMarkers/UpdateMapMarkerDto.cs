@@ -15,7 +15,7 @@ namespace DomainServices.Dto.MapMarkers
         public Guid Id { get; set; }
         public string Name { get; set; }
         public string MapAddress { get; set; }
-        public Common.Enums.EntityEnums.MapColorsEnum Color { get; set; }
+        public global::Common.Enums.EntityEnums.MapColorsEnum Color { get; set; }
         /// <summary>
         /// Nullable coordinates, unlike CreateMapMarkerDto, so an update can carry no position.
         /// </summary>

@@ -5,7 +5,7 @@ namespace DomainServices.Dto.Messages
     /// </summary>
     public class LandmarkObjectManagerTaskAttachmentDto
     {
-        public Common.Enums.EntityEnums.FileCategoryEnum DocumentArchiveFileCategory { get; set; }
+        public global::Common.Enums.EntityEnums.FileCategoryEnum DocumentArchiveFileCategory { get; set; }
 
         public Guid DocumentArchiveFileId { get; set; }
 

@@ -146,7 +146,7 @@ public class ResourceMarkerDto
     /// <summary>
     /// Links is kept as a JSON string through a custom converter rather than as a nested object.
     /// </summary>
-    [JsonConverter(typeof(Common.JsonExt.JsonStringForceConverter))]
+    [JsonConverter(typeof(global::Common.JsonExt.JsonStringForceConverter))]
     public string Links { get; set; }
 
     /// <summary>

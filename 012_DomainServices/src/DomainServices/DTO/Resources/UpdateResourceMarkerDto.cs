@@ -28,7 +28,7 @@ public class UpdateResourceMarkerDto : IUpdateMapObjectMarkerDto
     /// Same converter as ResourceMarkerDto.Links, so both sides handle the raw JSON string the same
     /// way.
     /// </summary>
-    [JsonConverter(typeof(Common.JsonExt.JsonStringForceConverter))]
+    [JsonConverter(typeof(global::Common.JsonExt.JsonStringForceConverter))]
     public string Links { get; set; }
 
     public bool IsVisibleOnMap { get; set; }

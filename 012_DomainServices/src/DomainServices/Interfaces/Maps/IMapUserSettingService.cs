@@ -1,3 +1,7 @@
+using Common.Enums.EntityEnums;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Maps.MapUserSettings;
+
 namespace DomainServices.Interfaces.Maps;
 
 /// <summary>

@@ -1,3 +1,5 @@
+using DomainServices.Contracts.Maps.MapUserSettings;
+
 namespace DomainServices.Interfaces.Maps;
 
 public interface IMapUserSettingSynchronizationSubservice

@@ -1,3 +1,7 @@
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.DocumentArchive.Files;
+using DomainServices.Contracts.Messages;
+
 namespace DomainServices.Interfaces.Messages;
 
 /// <summary>

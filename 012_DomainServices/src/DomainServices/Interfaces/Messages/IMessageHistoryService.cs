@@ -1,4 +1,5 @@
 using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Messages.MessageHistory;
 
 namespace DomainServices.Interfaces.Messages;
 

@@ -1,3 +1,6 @@
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Messages;
+
 namespace DomainServices.Interfaces.Messages;
 
 /// <summary>

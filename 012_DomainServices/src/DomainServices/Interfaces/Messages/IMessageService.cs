@@ -1,6 +1,8 @@
 using System.Linq.Expressions;
 using Contracts.Messages;
 using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Messages;
 
 namespace DomainServices.Interfaces.Messages;
 

@@ -1,4 +1,3 @@
-using DomainModel.Entitites.Common;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Messages;
 using DomainServices.Dto.Messages.Querying;

@@ -25,5 +25,5 @@ public interface IMissionCheckListService
     /// <summary>
     /// Pushes the change to connected clients with its action type.
     /// </summary>
-    Task SendUpdateToClients(Guid id, Guid missionId, Common.Enums.EntityEnums.ActionTypeEnum actionType);
+    Task SendUpdateToClients(Guid id, Guid missionId, global::Common.Enums.EntityEnums.ActionTypeEnum actionType);
 }

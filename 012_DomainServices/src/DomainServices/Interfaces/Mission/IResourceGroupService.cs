@@ -2,7 +2,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Synchronization.Resources;
 using DomainModel.Entitites;
-using DomainModel.Entitites.Explosive;
 
 namespace DomainServices.Interfaces.Mission;
 

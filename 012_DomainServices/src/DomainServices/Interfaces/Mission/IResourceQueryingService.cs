@@ -32,19 +32,19 @@ public interface IResourceQueryingService
     /// <summary>
     /// True when another resource already uses this name and service type.
     /// </summary>
-    Task<bool> IsNameAndServiceTypeAlreadyUsed(string resourceName, Common.Enums.EntityEnums.ResourceServicesEnum serviceType, Guid? excludeResourceId);
+    Task<bool> IsNameAndServiceTypeAlreadyUsed(string resourceName, global::Common.Enums.EntityEnums.ResourceServicesEnum serviceType, Guid? excludeResourceId);
 
     /// <summary>
     /// Filters by service type and phrase for one map.
     /// </summary>
-    Task<GetResourcesForMapContract> GetResourcesForMap(Guid missionId, Common.Enums.EntityEnums.ResourceServicesEnum serviceType, string phrase, Guid mapId);
+    Task<GetResourcesForMapContract> GetResourcesForMap(Guid missionId, global::Common.Enums.EntityEnums.ResourceServicesEnum serviceType, string phrase, Guid mapId);
 
     Task<GetResourceMarkerContract> GetResourceForMap(Guid missionId, Guid mapId, Guid missionResourceId);
 
     /// <summary>
     /// Templates not yet deployed in the mission, for placing on the map.
     /// </summary>
-    Task<IEnumerable<ResourceMainDataContract>> GetPreconfiguredResourcesForMap(Guid missionId, Common.Enums.EntityEnums.ResourceServicesEnum serviceType, string phrase);
+    Task<IEnumerable<ResourceMainDataContract>> GetPreconfiguredResourcesForMap(Guid missionId, global::Common.Enums.EntityEnums.ResourceServicesEnum serviceType, string phrase);
 
     Task<ResourceMainDataContract> GetPreconfiguredResourceForMap(Guid missionId, Guid resourceId);
 

@@ -6,7 +6,6 @@ using Contracts.LogisticModule;
 using Contracts.Material;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Files;
 using DomainServices.Contracts.Maps;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Missions;
@@ -18,13 +17,15 @@ using DomainServices.Contracts.Synchronization.Mission;
 using DomainServices.Contracts.Templates;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Missions;
-using DomainServices.Dto.ObjectManagement.LandmarkObject;
 using DomainServices.Interfaces.Administration.Common;
 using Enums.PagedSort;
 using System.Linq.Expressions;
 using Dto.Missions;
 
 namespace DomainServices.Interfaces.Missions;
+
+using Mission = DomainModel.Entitites.Mission;
+
 /// <summary>
 /// Mission entry point: the same form contract serves export, import, add and edit, so changing its
 /// shape affects all four paths.

@@ -6,6 +6,9 @@ using DomainServices.Dto.Synchronization.Mission;
 using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Missions;
+
+using Mission = DomainModel.Entitites.Mission;
+
 /// <summary>
 /// Lower-level mission creation and editing used behind IMissionService.
 /// </summary>

@@ -1,6 +1,7 @@
 using DomainModel.Entitites;
 
 namespace DomainServices.Interfaces.Missions;
+using Mission = DomainModel.Entitites.Mission;
 
 /// <summary>
 /// Narrows a mission query to the missions the current synchronization access allows.

@@ -2,6 +2,9 @@ using System.Linq.Expressions;
 using DomainModel.Entitites;
 
 namespace DomainServices.Interfaces.Missions;
+
+using Mission = DomainModel.Entitites.Mission;
+
 /// <summary>
 /// Walks the parent and child relations between missions in a multi-mission.
 /// </summary>

@@ -1,4 +1,3 @@
-using Contracts.Crm;
 using DomainModel.ChangeEvents;
 
 namespace DomainServices.Interfaces.Notifiers

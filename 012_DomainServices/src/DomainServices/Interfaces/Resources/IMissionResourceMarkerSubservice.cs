@@ -1,6 +1,7 @@
 using Common.Enums;
 using DomainServices.Dto.Resources;
 using DomainModel.Entitites;
+using EntityEnums = Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Resources;
 

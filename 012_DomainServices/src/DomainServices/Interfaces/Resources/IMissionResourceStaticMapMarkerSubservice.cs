@@ -2,7 +2,7 @@ using DomainModel.Entitites;
 using Common.Enums;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Dto.Resources;
-using DomainServices.Dto.Resources.ResourceCommunicationLog;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Resources;
 

@@ -15,7 +15,7 @@ public interface IResourceFMSSubservice
     /// system calls.
     /// </summary>
     Task<MissionResource> ChangeFMSStatus(ChangeResourcesFMSContract contract, bool ignorePermissions = false);
-    List<EnumImageContract<Common.Enums.EntityEnums.FMSResourceStatusEnum>> FMSStatusesShouldChangeToPreviusValue();
+    List<EnumImageContract<global::Common.Enums.EntityEnums.FMSResourceStatusEnum>> FMSStatusesShouldChangeToPreviusValue();
     /// <summary>
     /// The optional predicate narrows the mission resources beyond the search contract. Null
     /// applies no extra filter.

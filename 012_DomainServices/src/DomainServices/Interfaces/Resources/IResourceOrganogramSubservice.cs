@@ -2,6 +2,7 @@ using Common.Enums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Dto.Mission.Organogram;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Resources;
 

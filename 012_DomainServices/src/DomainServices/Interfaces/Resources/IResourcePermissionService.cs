@@ -1,7 +1,8 @@
 using Common.Enums;
-using Common.Roles.RoleRights;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
+using Common.Enums.EntityEnums;
+using Common.Roles;
 
 namespace DomainServices.Interfaces.Resources;
 

@@ -2,6 +2,7 @@ using Common.Enums;
 using Contracts.Mission.Resources;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Synchronization;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Resources;
 

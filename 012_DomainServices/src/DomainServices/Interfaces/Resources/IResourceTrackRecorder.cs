@@ -1,4 +1,5 @@
 using Common.Enums;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Resources;
 

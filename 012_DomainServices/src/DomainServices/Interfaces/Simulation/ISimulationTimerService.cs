@@ -3,6 +3,7 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Simulation;
 
 namespace DomainServices.Interfaces.Simulation;
+using Mission = DomainModel.Entitites.Mission;
 
 /// <summary>
 /// Controls the simulated clock of a training mission: start, pause and jumping to a time.

@@ -10,6 +10,7 @@ using DomainServices.Contracts.Map.Symbol;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Synchronization.Administration;
+using SymbolContract = DomainServices.Contracts.Map.Symbol.SymbolContract;
 
 namespace DomainServices.Interfaces.Symbols;
 

@@ -1,4 +1,3 @@
-using Common.Attributes.DomainServices;
 using Common.Enums.EntityEnums;
 using MediatR;
 
@@ -20,7 +19,7 @@ namespace DomainServices.Notifications.Grpc
         /// </summary>
         public MessagePriorityEnum? Priority { get; set; }
         public MessageDirectionEnum? Direction { get; set; }
-        public MessageCategoryEnum MessageCategory { get; set; } = MessageCategoryEnum.Other;
+        public MessageCategoryEnum MessageCategory { get; set; } = MessageCategoryEnum.Message;
         public bool SendToEls { get; set; } = false;
         public MessageAccuracyEnum Accuracy { get; set; }
         public Guid? ParentMessageId { get; set; }

@@ -1,5 +1,4 @@
 using DomainModel.Entitites;
-using Common.Attributes.DomainServices;
 using MediatR;
 
 namespace DomainServices.Notifications.Grpc

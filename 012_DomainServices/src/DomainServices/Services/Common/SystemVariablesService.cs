@@ -35,7 +35,7 @@ using System.Threading.Tasks;
 using Xpo.Moudule.Treatment.Contracts;
 using static DomainServices.Interfaces.Mission.IResourceQueryingService;
 
-namespace DomainServices.Services.Common
+namespace Services.CommonServices
 {
     public class SystemVariablesService : ISystemVariablesService
     {

@@ -1,4 +1,3 @@
-using DomainServices.DataLakeConfiguration;
 
 namespace DomainServices.Services.DataLakeConfiguration;
 

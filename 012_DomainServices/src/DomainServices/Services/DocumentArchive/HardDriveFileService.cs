@@ -9,6 +9,7 @@ using DomainServices.Interfaces.Notifiers;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Configuration;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.DocumentArchive;
 

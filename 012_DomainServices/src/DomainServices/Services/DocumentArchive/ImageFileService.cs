@@ -27,7 +27,7 @@ internal class ImageFileService(
     IConfiguration configuration,
     ILogger logger,
     IImageFileSynchronizationSubservice baseFileSynchronizationSubservice,
-    Security.Sessions.IUserSessionManager userSessionManager,
+    DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
     IDocumentArchiveClientNotifier documentArchiveClientNotifier) : BaseFileService(
     processQueueRepo,
     shareRepo,

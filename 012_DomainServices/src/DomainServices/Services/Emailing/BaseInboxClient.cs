@@ -35,5 +35,25 @@ namespace DomainServices.Services.Emailing
             // A client that connects but is not authenticated is reported as invalid credentials.
             throw new EmailInvalidCredentialsException();
         }
+
+        /// <summary>
+        /// Ends the session cleanly (for POP3 the QUIT that removes the messages marked for
+        /// deletion) and releases the client.
+        /// </summary>
+        public void Dispose()
+        {
+            if (client == null)
+            {
+                return;
+            }
+
+            if (client.IsConnected)
+            {
+                client.Disconnect(true);
+            }
+
+            client.Dispose();
+            client = default;
+        }
     }
 }

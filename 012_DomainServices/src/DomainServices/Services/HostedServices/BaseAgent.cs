@@ -5,7 +5,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Common.Logging;
 using Common.Services.HostedServices;
 using DomainModel.Security;
-using DomainServices.Exceptions.AgentExceptions;
 using System;
 using System.Threading.Tasks;
 

@@ -10,7 +10,7 @@ public interface IMapStreamLayerService
     /// <summary>
     /// Returns the layer resources together with the mission id of the map.
     /// </summary>
-    Task<(List<DjiLayerResourceContract> resources, Guid missionId)> GetDjiLayerSettingsAsync(Guid mapId);
+    Task<(List<DjiLayerResourceContract> Resources, Guid MissionId)> GetDjiLayerSettingsAsync(Guid mapId);
     Task<AddOperationResultContract> AddOrUpdateLayerFeature(MapStreamLayerFeatureContracts mapStreamLayerFeatureFeature);
     Task DeleteLayerFeatureByExternalId(string id);
 

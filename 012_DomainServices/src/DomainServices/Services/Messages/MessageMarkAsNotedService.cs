@@ -91,7 +91,7 @@ namespace DomainServices.Services.Messages
             // updated or given a reading note.
             messageMarkAsNotedValidationSubservice.ValidateMessageCategory(message.Category);
 
-            message.Status = MessageStatusEnum.Viewed;
+            message.Status = MessageStatusEnum.Completed;
             message.DateCompleted = await messageDateTimeProvider.GetCalculatedUtcNow(message.MissionId);
             // The message is reassigned because ApplyTemplateIfNecessary returns the instance to
             // persist, which may differ from the loaded one.
@@ -182,13 +182,13 @@ namespace DomainServices.Services.Messages
                 MissionId = message.MissionId,
                 Receiver = receiversDtos.FirstOrDefault(),
                 Sender = senderDto,
-                TransportWay = MessageTransportWayEnum.None,
+                TransportWay = MessageTransportWayEnum.System,
                 Status = MessageStatusEnum.Sent,
                 Priority = MessagePriorityEnum.Normal,
                 MessageGroupKey = message.MessageGroupKey
             };
 
-            return new AddOperationResultContract(await messageCreationSubservice.CreateMessage(MessageCategoryEnum.ReadingNote, messageDto));
+            return new AddOperationResultContract(await messageCreationSubservice.CreateMessage(MessageCategoryEnum.ProcessingNote, messageDto));
         }
     }
 }

@@ -84,12 +84,12 @@ public class MessageProcessingService(
 
         var validationResult = messageProcessingValidationSubservice.ValidateMessageCategory(message.Category);
 
-        // For a message that arrived by email and is still in WaitingForGpRegistration, the
-        // transition is validated as if it started from Created, so the email path is not rejected
+        // For a message that arrived by email and is still in ToSend, the
+        // transition is validated as if it started from Open, so the email path is not rejected
         // just because GP registration has not happened yet.
         var transitionValidation = messageProcessingValidationSubservice.ValidateStatusTransition(
-            messageStatusProcessingContract.IsExecutedAsResultOfReceivingEmail && message.Status == MessageStatusEnum.WaitingForGpRegistration
-                    ? (MessageProcessingStatusEnum)MessageStatusEnum.Created
+            messageStatusProcessingContract.IsExecutedAsResultOfReceivingEmail && message.Status == MessageStatusEnum.ToSend
+                    ? (MessageProcessingStatusEnum)MessageStatusEnum.Open
                     : (MessageProcessingStatusEnum)message.Status,
             messageStatusProcessingContract.MessageProcessingStatus);
 
@@ -259,7 +259,7 @@ public class MessageProcessingService(
             Receiver = receiversDtos.Single(),
             Sender = senderDto,
             TransportWay = message.TransportWay,
-            Status = MessageStatusEnum.Created,
+            Status = MessageStatusEnum.Open,
             Priority = message.Priority,
             MessageGroupKey = message.MessageGroupKey,
             Attachments = await GetAttachments(changeMessageStatusContract.Attachments),
@@ -274,10 +274,10 @@ public class MessageProcessingService(
         // here, after the status has already been updated, so the whole transaction rolls back.
         var createdMessageId = changeMessageStatusContract.MessageProcessingStatus switch
         {
-            MessageProcessingStatusEnum.WaitingForDispatchingToGp => await messageCreationSubservice.CreateMessage(
-                MessageCategoryEnum.GpProcessingRequest, messageDto),
-            MessageProcessingStatusEnum.ProcessingGpInstruction => await messageCreationSubservice.CreateMessage(
-                MessageCategoryEnum.RptProcessingRequest, messageDto),
+            MessageProcessingStatusEnum.InProcess => await messageCreationSubservice.CreateMessage(
+                MessageCategoryEnum.ProcessingNote, messageDto),
+            MessageProcessingStatusEnum.Completed => await messageCreationSubservice.CreateMessage(
+                MessageCategoryEnum.CompletionNote, messageDto),
             _ => throw new NotSupportedException("No processing message defined for selected message processing status.")
         };
 

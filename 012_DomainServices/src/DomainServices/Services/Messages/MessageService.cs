@@ -18,8 +18,6 @@ using DomainModel.Entitites.Messages;
 using DomainModel.Entitites.Organogram;
 using DomainModel.Helpers;
 
-using DomainServices.Common.Exceptions;
-using DomainServices.Common.Extensions;
 using DomainServices.Contracts.Administration.EmailDetails;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.LicenseProperties;
@@ -294,7 +292,7 @@ namespace DomainServices.Services.Messages
             // "empty_receiver" tokens apply only to the other categories. Example: a
             // CommandAndControl message with no sender never matches "empty_sender".
             return predicate.And(message =>
-                (int)message.Category == (int)MessageCategoryEnum.CommandAndControl
+                (int)message.Category == (int)MessageCategoryEnum.ProcessingNote
                     ? filters.Contains(isSender
                         ? message.ParentMessage!.Sender!.Text
                         : message.ParentMessage!.Receiver!.Text)
@@ -341,9 +339,9 @@ namespace DomainServices.Services.Messages
             // Only the three closing statuses are offered on the form. The other statuses cannot
             // be picked when entering a message.
             var messageStatuses = MessageStatusEnumHelper.GetMessageStatuses()
-                                                         .Where(x => x == MessageStatusEnum.Closed
-                                                                     || x == MessageStatusEnum.ClosedWithoutAction
-                                                                     || x == MessageStatusEnum.Incomplete)
+                                                         .Where(x => x == MessageStatusEnum.Completed
+                                                                     || x == MessageStatusEnum.Canceled
+                                                                     || x == MessageStatusEnum.InProcess)
                                                          .Select(
                                                              m => new MessageEnumContract
                                                              {
@@ -490,7 +488,7 @@ namespace DomainServices.Services.Messages
             {
                 RoleReceivers = possibleReceivers.OfType<MessageRoleReceiverContract>().Where(
                                                      r => !r.IsExternal && !r.IsDorbevex &&
-                                                          r.Availability == MessageReceiverAvailabilityEnum.InVideodokumentation)
+                                                          r.Availability == MessageReceiverAvailabilityEnum.Online)
                                                  .ToList(),
                 OrganogramAreaReceivers = possibleReceivers.OfType<MessageOrganogramAreaReceiverContract>()
                                                            .ToList(),
@@ -917,14 +915,14 @@ namespace DomainServices.Services.Messages
             var license = await licenseManager.GetLicense();
 
             if (!license.Features.CommsvrSupport)
-                transportWays = transportWays.Where(x => x != MessageTransportWayEnum.Intranet);
+                transportWays = transportWays.Where(x => x != MessageTransportWayEnum.Commsvr);
             if (!license.Features.Email)
                 transportWays = transportWays.Where(x => x != MessageTransportWayEnum.Email);
             if (!license.Features.LardisSupport)
-                transportWays = transportWays.Where(x => x != MessageTransportWayEnum.Plis);
+                transportWays = transportWays.Where(x => x != MessageTransportWayEnum.TetraSds);
 
             return transportWays
-                   .Where(x => license.Features.CommsvrSupport || x != MessageTransportWayEnum.Intranet)
+                   .Where(x => license.Features.CommsvrSupport || x != MessageTransportWayEnum.Commsvr)
                    .Select(a => new MessageEnumContract
                        { Id = (int)a, Name = a.ToString(), TranslationKey = a.GetTranslationKey() })
                    .ToList();

@@ -48,7 +48,7 @@ namespace DomainServices.Services.MissionServices
             {
                 // Only CRM poll messages belong to a task, so every other category is ignored
                 // before any scope is opened.
-                if (notification.MessageCategory != MessageCategoryEnum.CrmPoll)
+                if (notification.MessageCategory != MessageCategoryEnum.CrmTask)
                 {
                     return;
                 }
@@ -67,7 +67,7 @@ namespace DomainServices.Services.MissionServices
                         .Include(m => m.CrmTask)
                         .ThenInclude(t => t.Messages)
                         .Where(m => m.Id == notification.MessageId)
-                        .Where(m => m.Category == MessageCategoryEnum.CrmPoll)
+                        .Where(m => m.Category == MessageCategoryEnum.CrmTask)
                         .Select(m => m.CrmTask)
                         .SingleAsync();
 

@@ -192,10 +192,10 @@ internal class CrmTaskService : ICrmTaskService
                     MessageGroupKey = messageGroupKey,
                     Receiver = receiver,
                     Sender = sender,
-                    TransportWay = MessageTransportWayEnum.DataBase,
+                    TransportWay = MessageTransportWayEnum.System,
                     CrmTaskId = crmTaskId,
                 };
-                Guid createdMessageId = await messageCreationSubservice.CreateMessage(MessageCategoryEnum.CRM, messageDto);
+                Guid createdMessageId = await messageCreationSubservice.CreateMessage(MessageCategoryEnum.CrmTask, messageDto);
                 createdMessagesIds.Add(createdMessageId);
             }
         }
@@ -231,7 +231,7 @@ internal class CrmTaskService : ICrmTaskService
             q => q.Messages.Any(p => p.DateReminder.HasValue && now >= p.DateReminder.Value
                                      && q.ReminderSent == null
                                      && p.Status != MessageStatusEnum.Completed
-                                     && p.Status != MessageStatusEnum.Accepted))
+                                     && p.Status != MessageStatusEnum.InProcess))
                 .Include(q => q.Messages)
                 .ThenInclude(q => q.Receiver)
                 .Include(q => q.Messages)
@@ -275,14 +275,14 @@ internal class CrmTaskService : ICrmTaskService
                         {
                             MissionId = overdueTask.MissionId,
                             Text = $"{localizationProvider.GetLocalizedValue("CRMTaskReminderTitle", culture)} {overdueTask.Messages.First().LocalNumber}: {localizationProvider.GetLocalizedValue("CRMTaskReminderMessage", culture)}",
-                            Status = MessageStatusEnum.New,
+                            Status = MessageStatusEnum.Open,
                             Receiver = matchingReceiver,
                             Sender = sender,
-                            TransportWay = MessageTransportWayEnum.DataBase,
+                            TransportWay = MessageTransportWayEnum.System,
                             CrmTaskId = overdueTask.Id,
                         };
 
-                        Guid createdMessageId = await messageCreationSubservice.CreateMessage(MessageCategoryEnum.Reminder, messageDto);
+                        Guid createdMessageId = await messageCreationSubservice.CreateMessage(MessageCategoryEnum.CrmTask, messageDto);
                         await messageRelationRepository.AddAsync(new MessageRelation
                         {
                             MessageId = overdueTask.Messages.First().Id,
@@ -373,7 +373,7 @@ internal class CrmTaskService : ICrmTaskService
 
         IQueryable<CrmTask> queryable = crmTaskRepository.GetAll().AsNoTracking()
             .Include(q => q.CrmTimelineEvent)
-            .Include(m => m.Messages.Where(message => message.Status != MessageStatusEnum.Cancelled))
+            .Include(m => m.Messages.Where(message => message.Status != MessageStatusEnum.Canceled))
             .ThenInclude(m => m.Receiver)
             .Where(t => t.MissionId == contract.MissionId)
             .Where(t => t.DepartmentStationId == currentUserSession.DepartmentStationId

@@ -17,8 +17,8 @@ internal class CrmTaskStatusSubservice : ICrmTaskStatusSubservice
 
     public static readonly HashSet<MessageStatusEnum> ActiveMessageStatuses = new()
     {
-        MessageStatusEnum.New,
-        MessageStatusEnum.Passed
+        MessageStatusEnum.Open,
+        MessageStatusEnum.InProcess
     };
     public static readonly HashSet<MessageStatusEnum> CompletedMessageStatuses = new()
     {
@@ -52,7 +52,7 @@ internal class CrmTaskStatusSubservice : ICrmTaskStatusSubservice
         {
             return MessageProcessingStatusEnum.Completed;
         }
-        else if (messageStatuses.Any(s => s == MessageStatusEnum.Passed))
+        else if (messageStatuses.Any(s => s == MessageStatusEnum.InProcess))
         {
             return MessageProcessingStatusEnum.InProcess;
         }
@@ -110,12 +110,12 @@ internal class CrmTaskStatusSubservice : ICrmTaskStatusSubservice
     {
         // check if task can be move back to open - if any message is not Open - set to Open
         var messagesToUpdate = crmTask.Messages
-            .Where(m => m.Status != MessageStatusEnum.New)
+            .Where(m => m.Status != MessageStatusEnum.Open)
             .Where(m => m.Status != MessageStatusEnum.Canceled);
 
         foreach (var messageToUpdate in messagesToUpdate)
         {
-            messageToUpdate.Status = MessageStatusEnum.New;
+            messageToUpdate.Status = MessageStatusEnum.Open;
             await messageHistoryAddingSubservice.Add(messageToUpdate.Id, messageToUpdate.Status, messageToUpdate.ViewStatus, messageOperatingUser);
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageToUpdate.Id,
@@ -134,12 +134,12 @@ internal class CrmTaskStatusSubservice : ICrmTaskStatusSubservice
     private async Task SetTaskToInProcess(CrmTask crmTask, MessageOperatingUserContract messageOperatingUser)
     {
         var messagesToUpdate = crmTask.Messages
-            .Where(m => m.Status != MessageStatusEnum.Passed)
+            .Where(m => m.Status != MessageStatusEnum.InProcess)
             .Where(m => m.Status != MessageStatusEnum.Canceled);
 
         foreach (var messageToUpdate in messagesToUpdate)
         {
-            messageToUpdate.Status = MessageStatusEnum.Passed;
+            messageToUpdate.Status = MessageStatusEnum.InProcess;
             await messageHistoryAddingSubservice.Add(messageToUpdate.Id, messageToUpdate.Status, messageToUpdate.ViewStatus, messageOperatingUser);
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageToUpdate.Id,

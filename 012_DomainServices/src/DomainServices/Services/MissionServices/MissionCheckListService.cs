@@ -524,18 +524,18 @@ namespace DomainServices.Services.MissionServices
                 Id = Guid.NewGuid(),
                 Text = text.ToString(),
                 MissionId = contract.MissionId,
-                ViewStatus = MessageViewStatusEnum.NotViewed,
+                ViewStatus = MessageViewStatusEnum.None,
                 Direction = MessageDirectionEnum.Outgoing,
-                TransportWay = MessageTransportWayEnum.Local,
+                TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
                 Accuracy = MessageAccuracyEnum.Accurate,
-                Status = MessageStatusEnum.None,
+                Status = MessageStatusEnum.Sent,
                 IsStorybookMessagePrint = false,
                 Sender = sender,
                 Receiver = receiver
             };
 
-            await messageCreationSubservice.CreateMessage(MessageCategoryEnum.CheckList, msg);
+            await messageCreationSubservice.CreateMessage(MessageCategoryEnum.SystemNote, msg);
         }
 
         private async Task SendCheckListAddedNote(MissionCheckListAddEditContract contract)
@@ -574,18 +574,18 @@ namespace DomainServices.Services.MissionServices
                 Id = Guid.NewGuid(),
                 Text = text.ToString(),
                 MissionId = contract.MissionId,
-                ViewStatus = MessageViewStatusEnum.NotViewed,
+                ViewStatus = MessageViewStatusEnum.None,
                 Direction = MessageDirectionEnum.Outgoing,
-                TransportWay = MessageTransportWayEnum.Local,
+                TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
                 Accuracy = MessageAccuracyEnum.Accurate,
-                Status = MessageStatusEnum.None,
+                Status = MessageStatusEnum.Sent,
                 IsStorybookMessagePrint = false,
                 Sender = sender,
                 Receiver = receiver
             };
 
-            await messageCreationSubservice.CreateMessage(MessageCategoryEnum.CheckList, msg);
+            await messageCreationSubservice.CreateMessage(MessageCategoryEnum.SystemNote, msg);
         }
 
         private async Task SendCheckListDeletedNote(MissionCheckListState entity)
@@ -619,18 +619,18 @@ namespace DomainServices.Services.MissionServices
                 Id = Guid.NewGuid(),
                 Text = text,
                 MissionId = entity.MissionId,
-                ViewStatus = MessageViewStatusEnum.NotViewed,
+                ViewStatus = MessageViewStatusEnum.None,
                 Direction = MessageDirectionEnum.Outgoing,
-                TransportWay = MessageTransportWayEnum.Local,
+                TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
                 Accuracy = MessageAccuracyEnum.Accurate,
-                Status = MessageStatusEnum.None,
+                Status = MessageStatusEnum.Sent,
                 IsStorybookMessagePrint = false,
                 Sender = sender,
                 Receiver = receiver
             };
 
-            await messageCreationSubservice.CreateMessage(MessageCategoryEnum.CheckList, msg);
+            await messageCreationSubservice.CreateMessage(MessageCategoryEnum.SystemNote, msg);
         }
 
         /// <summary>

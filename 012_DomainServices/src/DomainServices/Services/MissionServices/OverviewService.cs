@@ -223,10 +223,10 @@ internal partial class OverviewService(
 
         // ByReceiver is always part of the mask; the other bits are added per role kind.
         MessageViewStatusEnum viewStatus = MessageViewStatusEnum.None;
-        viewStatus |= MessageViewStatusEnum.ByReceiver;
-        if (isQualityManager) viewStatus |= MessageViewStatusEnum.ByQualityManager;
-        if (isRadio) viewStatus |= MessageViewStatusEnum.ByRadio;
-        if (isAssistant) viewStatus |= MessageViewStatusEnum.ByAssistant;
+        viewStatus |= MessageViewStatusEnum.ViewedByReceiver;
+        if (isQualityManager) viewStatus |= MessageViewStatusEnum.ViewedByQualityManager;
+        if (isRadio) viewStatus |= MessageViewStatusEnum.ViewedByRadio;
+        if (isAssistant) viewStatus |= MessageViewStatusEnum.ViewedByAssistant;
 
         object[] sqlparams =
         {
@@ -313,13 +313,13 @@ internal partial class OverviewService(
         // null feature name and need no license.
         var localizationDictionary = new Dictionary<MessageCategoryEnum, string>()
         {
-              { MessageCategoryEnum.Organogram, "Organogram" },
-              { MessageCategoryEnum.Crm, "Crm" },
-              { MessageCategoryEnum.Email, "Email" },
-              { MessageCategoryEnum.Victims, "Victims" },
-              { MessageCategoryEnum.VictimsMovement, "Victims" },
-              { MessageCategoryEnum.Els, "Els" },
-              { MessageCategoryEnum.TacticalMap, "TacticalMap" }
+              { MessageCategoryEnum.StructureChange, "Organogram" },
+              { MessageCategoryEnum.CrmTask, "Crm" },
+              { MessageCategoryEnum.ExternalMessage, "Email" },
+              { MessageCategoryEnum.VictimsReport, "Victims" },
+              { MessageCategoryEnum.VictimsTransportReport, "Victims" },
+              { MessageCategoryEnum.ElsMessage, "Els" },
+              { MessageCategoryEnum.MapNote, "TacticalMap" }
         };
 
         // enumObj must be a MessageCategoryEnum value, or the cast below throws. A value without
@@ -382,10 +382,10 @@ internal partial class OverviewService(
         var predicate = await CreateBaseFilterPredicate(isSimulationTrainer, filter.MissionId, filter.isMultiMission);
 
         if (!filter.Incoming)
-            predicate = predicate.And(message => message.Direction != MessageDirectionEnum.Receiver);
+            predicate = predicate.And(message => message.Direction != MessageDirectionEnum.Incoming);
 
         if (!filter.Outgoing)
-            predicate = predicate.And(message => message.Direction != MessageDirectionEnum.Sender);
+            predicate = predicate.And(message => message.Direction != MessageDirectionEnum.Outgoing);
 
         if (!filter.Note)
             predicate = predicate.And(message => message.Category != MessageCategoryEnum.Note);

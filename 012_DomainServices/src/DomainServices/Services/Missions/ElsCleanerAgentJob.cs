@@ -124,14 +124,14 @@ namespace DomainServices.Services.Missions
 
                 // LastModifyDateTime is read as a shadow property, so it must exist in the model
                 // mapping or the query fails at translation.
-                query = query.Where(m => EF.Property<DateTime>(m, "LastModifyDateTime") < filterDate && (int)m.MissionCategory == (int)MissionCategoryEnum.Else && !m.IsElsTakenover);
+                query = query.Where(m => EF.Property<DateTime>(m, "LastModifyDateTime") < filterDate && (int)m.MissionCategory == (int)MissionCategoryEnum.Els && !m.IsElsTakenover);
             } 
             else
             {
                 // Keeps the elsMissionsLimit oldest-by-start missions and selects the newer ones
                 // beyond it; e.g. 1600 candidates with limit 1500 yield the 100 most recently
                 // started.
-                query = query.Where(m => m.MissionCategory == MissionCategoryEnum.Else && !m.IsElsTakenover).OrderBy(m => m.StartDate).Skip(elsMissionsLimit);
+                query = query.Where(m => m.MissionCategory == MissionCategoryEnum.Els && !m.IsElsTakenover).OrderBy(m => m.StartDate).Skip(elsMissionsLimit);
             }
 
             // Set number of mission to delete

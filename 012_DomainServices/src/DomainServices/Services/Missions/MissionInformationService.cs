@@ -140,7 +140,7 @@ internal class MissionInformationService : IMissionInformationService
             : MissionStateEnumHelper.ActiveMissionStates.Select(v => new MissionStateContract(v, false)).Concat(MissionStateEnumHelper.InactiveMissionStates.Select(v => new MissionStateContract(v, true))).ToList();
         // An ELS mission that has not been taken over yet is limited to the ELS states. This
         // replaces both the multi-mission list and the active/inactive list.
-        if (mission.MissionCategory == MissionCategoryEnum.ELSMission && !mission.TakeoverDate.HasValue) missionStates = MissionStateEnumHelper.ElsMissionStates.Select(v => new MissionStateContract(v, false)).ToList();
+        if (mission.MissionCategory == MissionCategoryEnum.Els && !mission.TakeoverDate.HasValue) missionStates = MissionStateEnumHelper.ElsMissionStates.Select(v => new MissionStateContract(v, false)).ToList();
         var missionResources = await missionResourceRepository.GetMany(r => r.MissionId == id)
                   .Select(r => new FormResourceContract(){
                     Name = r.Name,
@@ -392,16 +392,16 @@ internal class MissionInformationService : IMissionInformationService
         {
             MissionId = mission.Id,
             Text = missionStatusChangeTranslation,
-            Status = MessageStatusEnum.Read,
-            Priority = MessagePriorityEnum.Medium,
+            Status = MessageStatusEnum.Completed,
+            Priority = MessagePriorityEnum.Normal,
             Direction = MessageDirectionEnum.Incoming,
-            TransportWay = MessageTransportWayEnum.Internal,
+            TransportWay = MessageTransportWayEnum.System,
             ParentMessageId = null,
             MessageGroupKey = Guid.NewGuid(),
             Sender = await messageSenderSubservice.CreateMessageSender(createMessageSender),
         };
 
         // The created message is discarded; only the side effect is needed.
-        var _ = await messageCreationSubservice.CreateMessage(MessageCategoryEnum.MissionChangeSystem, message);
+        var _ = await messageCreationSubservice.CreateMessage(MessageCategoryEnum.SystemNote, message);
     }
 }

@@ -5,7 +5,6 @@ using DomainServices.Contracts.Missions.Querying;
 using DomainServices.Dto.Missions;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Missions.Querying;
-using DomainServices.Missions.Querying;
 using DomainServices.Notifications;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;

@@ -20,14 +20,14 @@ namespace DomainServices.Services.Missions
     {
         public async Task<CanOpenMissionResultContract> CanMissionBeOpenedByUser(Guid missionId)
         {
-            // The state filter limits the search to GEPJAVITANI and MEGNYITHATO missions, so a
+            // The state filter limits the search to Active and Inactive missions, so a
             // mission in any other state is reported as not found rather than refused.
             GetMissionSearchContract search = new GetMissionSearchContract()
             {
                 MissionIds = [missionId],
                 Filters = new GetMissionSearchContract.GetMissionSearchFilter()
                 {
-                    MissionState = [MissionStateLabelEnum.GEPJAVITANI, MissionStateLabelEnum.MEGNYITHATO],
+                    MissionState = [MissionStateLabelEnum.Active, MissionStateLabelEnum.Inactive],
                 },
             };
             DomainServices.Contracts.Security.UserSessionContract session = await sessionManager.GetCurrentUserSession();
@@ -87,7 +87,7 @@ namespace DomainServices.Services.Missions
 
                 // The simulation check runs only for SEMMI missions, so the role list is never
                 // loaded for other categories; one role with a logged-in user is enough to refuse.
-                bool isSimulationMissionAlreadyOpened = (missionCategory == MissionCategoryEnum.SEMMI &&
+                bool isSimulationMissionAlreadyOpened = (missionCategory == MissionCategoryEnum.Simulation &&
                     (await GetActiveRoleListForMission(missionId))
                         .Any(x => x.IsAnyLoggedUserInSelectedMission));
                 if (isSimulationMissionAlreadyOpened)

@@ -99,11 +99,11 @@ internal partial class MissionService : IMissionService,
 
     public async Task<GetMissionListFiltersContract> GetMissionListFilters()
     {
-        // SmartSenseRescue missions are kept out of the keyword and definition choices.
+        // Els missions are kept out of the keyword and definition choices.
         var alarmKeywords = await GetDistinctValues<string>(x => x.AlarmKeyword,
-            x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory != MissionCategoryEnum.SmartSenseRescue);
+            x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory != MissionCategoryEnum.Els);
         var alarmDefinitions = await GetDistinctValues<string>(x => x.AlarmDefinition,
-            x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory != MissionCategoryEnum.SmartSenseRescue);
+            x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory != MissionCategoryEnum.Els);
         // Missions with an empty creator id are skipped so the creator filter holds only real
         // users.
         var creators = await GetDistinctValues<string>(x => x.CreatorUser.Name,
@@ -121,7 +121,7 @@ internal partial class MissionService : IMissionService,
             MultiMissionState = EnumHelper.GetEnumContractList<MissionStateEnum>(MissionStateEnumHelper.AllMissionStatesMultiMissionList),
             AlarmDefinition = alarmDefinitions,
             Creator = creators,
-            ExpandedCategory = MissionCategoryEnum.AgriculturalFastAttack,
+            ExpandedCategory = MissionCategoryEnum.Mission,
             DepartmentStations = new List<Guid>()
         };
 

@@ -24,8 +24,6 @@ using DomainModel.Entitites;
 using DomainModel.Exceptions;
 using DomainModel.Query.Missions.Instances;
 
-using DomainServices.Caching;
-using DomainServices.Caching.Expire;
 using DomainServices.Contracts.CatalogItems;
 using DomainServices.Contracts.Devices;
 using DomainServices.Contracts.Import;
@@ -46,7 +44,6 @@ using DomainServices.Dto.Mission.Contracts;
 using DomainServices.Dto.Mission.Form;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.StatusReports;
-using DomainServices.Helpers;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Cad;
@@ -62,9 +59,6 @@ using DomainServices.Interfaces.SelfAssignment;
 using DomainServices.Interfaces.Slid;
 using DomainServices.Interfaces.Tasks;
 using DomainServices.Interfaces.Users;
-using DomainServices.Queries.Mission;
-using DomainServices.Services.CadServices;
-using DomainServices.Services.Missions.Expire;
 using DomainServices.Settings.Common.Interfaces;
 using DomainServices.Settings.Sites;
 

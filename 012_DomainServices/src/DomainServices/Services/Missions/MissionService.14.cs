@@ -12,6 +12,7 @@ using DomainServices.Interfaces.Administration.Common;
 using Common.Enums.EntityEnums;
 using Contracts.Enums;
 using Enums.PagedSort;
+using Contracts.Material;
 
 namespace DomainServices.Services.Missions
 {

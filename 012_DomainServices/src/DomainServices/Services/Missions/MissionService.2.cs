@@ -130,7 +130,7 @@ namespace DomainServices.Services.Missions
                 MissionIds = idsContract.Ids,
                 Filters = new()
                 {
-                    MissionState = new() { MissionStateLabelEnum.Acting },
+                    MissionState = new() { MissionStateLabelEnum.Active },
                     MissionCategory = MissionCategoryEnumHelper.CategoriesForListForSwitch
                 },
                 SortColumn = MissionFilterSortColumn.MissionState,

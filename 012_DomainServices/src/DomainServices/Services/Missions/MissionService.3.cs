@@ -79,10 +79,7 @@ using DomainServices.Interfaces.Setup.OperationsMasterData;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.ResourceAvailabilities;
 using DomainServices.Interfaces.Users;
-using DomainServices.Providers.Requests;
-using DomainServices.Providers.Responses;
 using DomainServices.Services.Missions;
-using DomainServices.Services.Missions.Resources;
 using DomainServices.Settings.Core;
 using DomainServices.Settings.Sites;
 using Dto;
@@ -113,7 +110,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Unit = Framework.Authentication.PropertyDefinitions.Unit;
 using MiviZo.Infrastructure.UserSession.Abstractions;
-using DomainServices.ServiceInterfaces.Services;
+using DomainServices.Contracts.Missions;
 
 namespace DomainServices.Services.Missions;
 
@@ -518,7 +515,7 @@ internal partial class MissionService : IMissionService,
             if (alarmKeyword.MissionType is > MissionTypeEnum.none)
             {
                 alarmKeyword.MissionCategoryAndType =
-                    MissionCategoryAndTypeHelper.GetValue(MissionCategoryEnum.Einsatz, (MissionTypeEnum)alarmKeyword.MissionType);
+                    MissionCategoryAndTypeHelper.GetValue(MissionCategoryEnum.Mission, (MissionTypeEnum)alarmKeyword.MissionType);
             }
         }
 

@@ -88,9 +88,9 @@ namespace DomainServices.Services.Missions
         public async Task<GetElsMissionListFiltersContract> GetElsFilters()
         {
             // Keyword and definition filters list only distinct non-empty values from
-            // AlarmDetected missions.
-            List<string> keywords = await GetDistinctValues(x => x.AlarmKeyword, x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory == MissionCategoryEnum.AlarmDetected);
-            List<string> definitions = await GetDistinctValues(x => x.AlarmDefinition, x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory == MissionCategoryEnum.AlarmDetected);
+            // Els missions.
+            List<string> keywords = await GetDistinctValues(x => x.AlarmKeyword, x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory == MissionCategoryEnum.Els);
+            List<string> definitions = await GetDistinctValues(x => x.AlarmDefinition, x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory == MissionCategoryEnum.Els);
             Licensing.License license = await kzn.GetLicense();
             return new GetElsMissionListFiltersContract
             {
@@ -101,7 +101,7 @@ namespace DomainServices.Services.Missions
                 MissionState = MissionStateLabelHelper.GetElsStates(IsCurrentUserAdmin()),
                 MultiMissionState = EnumHelper.GetEnumContractList(MissionStateEnumHelper.AllMissionStatesMultiMissionList),
                 AlarmDefinition = definitions,
-                ExpandedCategory = MissionCategoryEnum.AlarmDetected
+                ExpandedCategory = MissionCategoryEnum.Els
             };
         }
 
@@ -184,16 +184,16 @@ namespace DomainServices.Services.Missions
             Mission mission = addEditMissionContract.ToEntity(resourceMaxMissionTime);
             var securityCtx = kyq.Get();
             // Synchronized missions keep the year number sent with them; local ones get a new
-            // Operation year id for the current UTC time. GlobalYearId mirrors YearId in both
+            // Mission year id for the current UTC time. GlobalYearId mirrors YearId in both
             // cases.
-            mission.YearId = synchronizationContract?.MissionInfo?.GlobalYearId ?? await kyy.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Operation, 0);
+            mission.YearId = synchronizationContract?.MissionInfo?.GlobalYearId ?? await kyy.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Mission, 0);
             mission.GlobalYearId = mission.YearId;
             mission.Id = synchronizationContract?.MissionInfo?.Id ?? Guid.NewGuid();
             mission.CreatorUserId = synchronizationContract?.MissionInfo?.CreatorUserId ?? securityCtx.UserId;
             mission.DateCreated = synchronizationContract?.MissionInfo?.DateCreated ?? DateTime.UtcNow;
-            // The category is forced to Operation after ToEntity, so the Operation check below
+            // The category is forced to Mission after ToEntity, so the Mission check below
             // always holds for missions created here.
-            mission.MissionCategory = MissionCategoryEnum.Operation;
+            mission.MissionCategory = MissionCategoryEnum.Mission;
             // A synchronized mission takes its main department from the sync data even when that
             // value is null; only local creation uses the caller's department.
             mission.MainDepartmentStationId = synchronizationContract?.MissionInfo != null ? synchronizationContract.MissionInfo.MainDepartmentId : securityCtx.DepartmentStationId;
@@ -202,7 +202,7 @@ namespace DomainServices.Services.Missions
             using (kzf.BeginSynchronizationSuspendedEventEmittingScope())
             {
                 await kzf.AssignMissionGlobalNumber(mission);
-                if (mission.MissionCategory == MissionCategoryEnum.Operation)
+                if (mission.MissionCategory == MissionCategoryEnum.Mission)
                 {
                     var missionCreatedMapData = await kze.AutoGenerateOnlineMapWhenNeeded(missionData.Id, missionData.CreatedMapId, missionData.CreatedMapDateCreated, missionData.CreatedBasemapId, false);
                     // Returns null when no map was generated, so the map ids from AddNewMission
@@ -246,7 +246,7 @@ namespace DomainServices.Services.Missions
                     // A missing mission, test missions, any multiple-mission category and
                     // informational operations are never auto-opened; the method returns null
                     // instead of falling back to another mission.
-                    if (mission == null || mission.MissionCategory == MissionCategoryEnum.Test || mission.MissionCategory == MissionCategoryEnum.OperationMultiple || mission.MissionCategory == MissionCategoryEnum.ExerciseMultiple || mission.MissionCategory == MissionCategoryEnum.TestMultiple || mission.MissionType == MissionTypeEnum.InformationalOperation)
+                    if (mission == null || mission.MissionCategory == MissionCategoryEnum.Simulation || mission.MissionCategory == MissionCategoryEnum.MissionTemplate || mission.MissionCategory == MissionCategoryEnum.SimulationTemplate || mission.MissionCategory == MissionCategoryEnum.OrganogramTemplate || mission.MissionType == MissionTypeEnum.Training)
                     {
                         return null;
                     }
@@ -258,12 +258,12 @@ namespace DomainServices.Services.Missions
                         // Fallback when the stored last mission is inactive: take the in-progress
                         // mission from the list with the latest start year, then the highest
                         // YearId within that year.
-                        GetMissionListContract lastActiveMission = missions.Where(o => o.StateLabel.Value == MissionStateLabelEnum.InProgress)
+                        GetMissionListContract lastActiveMission = missions.Where(o => o.StateLabel.Value == MissionStateLabelEnum.Active)
                             .OrderByDescending(o => o.StartDate.Year).ThenByDescending(o => o.YearId).FirstOrDefault();
                         
                         // The fallback also skips test missions and informational operations, but
                         // multiple-mission categories are not rechecked here.
-                        if (lastActiveMission == null || lastActiveMission.MissionCategory == MissionCategoryEnum.Test || lastActiveMission.MissionType.Value == MissionTypeEnum.InformationalOperation)
+                        if (lastActiveMission == null || lastActiveMission.MissionCategory == MissionCategoryEnum.Simulation || lastActiveMission.MissionType.Value == MissionTypeEnum.Training)
                         {
                             return null;
                         }

@@ -17,12 +17,10 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Contracts.Synchronization.Mission;
-using DomainServices.CustomEventHandlers.Arguments;
 using DomainServices.Dto.Administration.Messages.AlarmKeyword;
 using DomainServices.Dto.Mission;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Printing;
-using DomainServices.Extensions;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Common.Notification;
 using DomainServices.Interfaces.Missions;
@@ -34,7 +32,6 @@ using DomainServices.Interfaces.Synchronization.Creators;
 using Modules.SmartSenseRescueClient.Interfaces;
 using DomainServices.Interfaces.Synchronization.Converters;
 using DomainServices.Interfaces.Synchronization.MissionTabs;
-using DomainServices.Types.Mission;
 using Framework.Common.Extensions;
 using Framework.DataAccess.DataContext.Repositories;
 using Framework.Services.DomainServices.Custom;
@@ -70,9 +67,6 @@ using Common.Helpers.Helpers.Files;
 using Common.Helpers.Helpers.ProtocolArchive;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
-using DomainServices.AutoMapperProfiles;
-using DomainServices.CustomEventHandlers;
-using DomainServices.CustomEventHandlers.Arguments;
 using DomainServices.Dto.Common;
 using DomainServices.Dto.Common.ClientApi;
 using DomainServices.Dto.Common.FilesShareWcfService;
@@ -82,7 +76,6 @@ using DomainServices.Dto.Mission;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Telephony;
 using DomainServices.Dto.Telephony.Asterisk.SipEvents;
-using DomainServices.Extensions;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Common.Notification;
 using DomainServices.Interfaces.Notifiers;
@@ -93,9 +86,6 @@ using DomainServices.Interfaces.SynchronizationService.Creators.MissionEvent;
 using DomainServices.Interfaces.Synchronization.Creators;
 using DomainServices.Interfaces.Synchronization.Creators.Resources;
 using DomainServices.Interfaces.Synchronization.MissionTabs;
-using DomainServices.MissionProcessHandlers.MissionDepartmentStation;
-using DomainServices.Types.Mission;
-using DomainServices.Types.Mission.MissionState;
 using Framework.Api.FileSharingService;
 using Framework.Common.Codings;
 using Framework.Common.Exceptions;
@@ -269,7 +259,7 @@ namespace DomainServices.Services.Missions
         {
             // The Any check only avoids the loop when nothing matches; the loop filters by
             // category again for each mission.
-            var hasSimulationMission = missions.Any(x => x.MissionCategory == MissionCategoryEnum.SimulationInProgress);
+            var hasSimulationMission = missions.Any(x => x.MissionCategory == MissionCategoryEnum.Simulation);
             if (!hasSimulationMission)
             {
                 return;
@@ -277,7 +267,7 @@ namespace DomainServices.Services.Missions
 
             foreach (var mission in missions)
             {
-                if (mission.MissionCategory == MissionCategoryEnum.SimulationInProgress)
+                if (mission.MissionCategory == MissionCategoryEnum.Simulation)
                 {
                     // Each running simulation mission sends its changes through both the map
                     // service and the smart category service, one after the other.
@@ -289,7 +279,7 @@ namespace DomainServices.Services.Missions
 
         private async Task SendChangeRequestsToSimulationTemplateMission(IEnumerable<Mission> missions, BaseEntityContract? userName)
         {
-            var hasSimulationMission = missions.Any(x => x.MissionCategory == MissionCategoryEnum.SimulationTemplateInProgress);
+            var hasSimulationMission = missions.Any(x => x.MissionCategory == MissionCategoryEnum.SimulationTemplate);
             if (!hasSimulationMission)
             {
                 return;
@@ -297,7 +287,7 @@ namespace DomainServices.Services.Missions
 
             foreach (var mission in missions)
             {
-                if (mission.MissionCategory == MissionCategoryEnum.SimulationTemplateInProgress)
+                if (mission.MissionCategory == MissionCategoryEnum.SimulationTemplate)
                 {
                     // One notification is sent per matching mission, all with the same
                     // NewTemplateMissionCreated event and no mission id.

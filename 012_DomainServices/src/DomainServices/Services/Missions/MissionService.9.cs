@@ -5,21 +5,15 @@ using Common.Enums.EntityEnums;
 using Contracts.Import;
 using Contracts.Missions;
 using DomainModel.Entitites;
-using DomainServices.Common.Services;
 using DomainServices.Contracts.Administration.MissionPriorities;
 using DomainServices.Contracts.Missions;
 using DomainServices.Dto.Missions;
 using DomainServices.Dto.Reporting.CustomReports.Situations;
 using DomainServices.Exceptions;
-using DomainServices.Extensions;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.ImportExport;
 using DomainServices.Interfaces.MessageService;
 using DomainServices.Interfaces.Missions;
-using DomainServices.Languages.Cultures;
-using DomainServices.Mappings.Missions;
-using DomainServices.Resources;
-using DomainServices.Services.MissionModule.Common;
 using Framework.DataAccess.O;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
@@ -96,7 +90,7 @@ internal partial class MissionService : IMissionService,
                         .Select(c => GetMissionDTO(
                             c,
                             c.MissionHistories
-                                .Where(h => h.MissionField == MissionFieldEnum.CurrentStateId)
+                                .Where(h => h.MissionField == MissionFieldEnum.MissionState)
                                 .OrderByDescending(h => h.DateModified)
                                 .Take(2)
                                 .Select(m => new MissionStateHistoryContract
@@ -120,12 +114,12 @@ internal partial class MissionService : IMissionService,
                 x.DateModified,
                 x.HistoryInformation,
                 MissionCreatorRole = x.MissionHistories
-                            .Where(h => h.MissionField == MissionFieldEnum.CurrentStateId)
+                            .Where(h => h.MissionField == MissionFieldEnum.MissionState)
                             .OrderBy(h => h.DateModified)
                             .Select(m => m.Role)
                             .FirstOrDefault(),
                 MissionStateHistories = x.MissionHistories
-                            .Where(h => h.MissionField == MissionFieldEnum.CurrentStateId)
+                            .Where(h => h.MissionField == MissionFieldEnum.MissionState)
                             .OrderByDescending(h => h.DateModified)
                             .Take(2)
                             .Select(m => new MissionStateHistoryContract

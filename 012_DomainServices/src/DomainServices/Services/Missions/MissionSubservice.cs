@@ -265,7 +265,7 @@ namespace DomainServices.Services.Missions
             // not send its own sync event before the mission sync below.
             using (_missionSynchronizationSubservice.BeginSynchronizationSuspendedEventEmittingScope())
             {
-                if (mission.MissionCategory == MissionCategoryEnum.ICad)
+                if (mission.MissionCategory == MissionCategoryEnum.Mission)
                 {
                     var missionCreatedMapData =
                         await _missionMapSubservice.AutoGenerateOnlineMapWhenNeeded(missionData.Id, createdMapId, createdMapDateCreated, createdBasemapId, false);
@@ -402,7 +402,7 @@ namespace DomainServices.Services.Missions
             mission.HasEnforcementOrganogram = isEnforcement;
             // A missing year id falls back to the current UTC year for an ICad mission with no
             // suggested global id.
-            mission.YearId = mission?.YearId ?? await _missionYearCalculator.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.ICad, 0);
+            mission.YearId = mission?.YearId ?? await _missionYearCalculator.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Mission, 0);
             mission.GlobalYearId = mission.YearId;
             mission.ParentMissionId = GetValidParentMissionId(mission.ParentMissionId);
 
@@ -538,7 +538,7 @@ namespace DomainServices.Services.Missions
                 return;
             }
 
-            if (mission.MissionCategory == MissionCategoryEnum.Template)
+            if (mission.MissionCategory == MissionCategoryEnum.MissionTemplate)
             {
                 await _missionTemplateChangeNotifier.Notify(new MissionTemplateChangeEvent
                     { ActionType = ActionTypeEnum.Create, TemplateIds = new List<Guid> { id } });

@@ -12,7 +12,6 @@ using DomainServices.Interfaces.Administration.ObjectManagement;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.ObjectManagement;
 using DomainServices.Interfaces.Reports.Internal.Subservices;
-using DomainServices.Services.Synchronization.Common;
 using DomainServices.Settings.Core.Interfaces;
 using DomainServices.Settings.Sites;
 using DomainServices.Settings.Sites.Types;

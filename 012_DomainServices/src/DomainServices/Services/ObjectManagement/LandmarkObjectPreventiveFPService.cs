@@ -13,7 +13,6 @@ using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.ObjectManagement;
 using DomainServices.Interfaces.Reports;
 using DomainServices.Interfaces.Reports.Internal.Subservices;
-using DomainServices.Synchronizers.Common;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.CommonServices;

@@ -1,6 +1,5 @@
 using DomainModel;
 using DomainModel.Entitites;
-using DomainServices.AutoMapperConfiguration;
 using DomainServices.Contracts.AccountManagement;
 using DomainServices.Contracts.Calendar;
 using DomainServices.Contracts.Common;

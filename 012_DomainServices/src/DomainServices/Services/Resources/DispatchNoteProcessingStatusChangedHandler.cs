@@ -28,7 +28,7 @@ public class DispatchNoteProcessingStatusChangedHandler : INotificationHandler<M
     public async Task Handle(MessageProcessingStatusChanged notification, CancellationToken cancellationToken)
     {
         // Other message categories are ignored.
-        if (notification.MessageCategory == MessageCategoryEnum.IncomingDispatchOrder)
+        if (notification.MessageCategory == MessageCategoryEnum.DispatchNote)
         {
             // SingleAsync throws if the message is not found, so a missing message fails the
             // handler instead of being skipped.

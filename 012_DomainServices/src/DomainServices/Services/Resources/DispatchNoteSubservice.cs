@@ -32,7 +32,7 @@ namespace DomainServices.Services.Resources
         /// containing the same mission resources is sent.
         /// </summary>
         private static readonly ImmutableHashSet<MessageStatusEnum> ActiveDispatchNoteStatuses =
-            [MessageStatusEnum.Sent, MessageStatusEnum.DeliveredToClient, MessageStatusEnum.Delivered, MessageStatusEnum.Read];
+            [MessageStatusEnum.Sent, MessageStatusEnum.ToSend, MessageStatusEnum.Open, MessageStatusEnum.InProcess];
 
         private readonly IDataContextProvider<DataEntitiesContext> dataContextProvider;
         private readonly IUserSessionManager userSessionManager;
@@ -156,7 +156,7 @@ namespace DomainServices.Services.Resources
             // An empty match leaves the loop idle and sends proceed with nothing cancelled.
             foreach (var message in messagesToCancel)
             {
-                message.Status = MessageStatusEnum.Cancelled;
+                message.Status = MessageStatusEnum.Canceled;
 
                 // History is recorded after the status change, so it holds the Cancelled status.
                 await messageHistoryAddingSubservice.Add(message.Id, message.Status, message.ViewStatus, messageOperatingUser);
@@ -167,7 +167,7 @@ namespace DomainServices.Services.Resources
                     message.RelatedMissionId,
                     message.SiteId,
                     ActionTypeEnum.Update,
-                    MessageChangeTypeEnum.CancelledOrRead,
+                    MessageChangeTypeEnum.Status,
                     false));
             }
         }

@@ -34,7 +34,6 @@ using MiviZo.SymbolBuilder.Abstractions.Models;
 using MiviZo.SymbolBuilder.Abstractions.Queries;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
-using DomainServices.Extensions;
 
 using TelemetryData = DomainServices.Contracts.Mission.Resources.ResourceTelemetryDataContract;
 using Common.Roles.RoleRights;
@@ -213,7 +212,7 @@ namespace DomainServices.Services.Resources
 
                 // The global view, used when no mission is given, always leaves out command post,
                 // permanent and temporary missions.
-                predicate=predicate.And(r =>   r.Mission.MissionType !=MissionTypeEnum.CommandPostMission && r.Mission.MissionCategory != MissionCategoryEnum.CommandPostMission && r.Mission.MissionCategory != MissionCategoryEnum.PermanentMission && r.Mission.MissionCategory != MissionCategoryEnum.TemporarilyMission);
+                predicate=predicate.And(r =>   r.Mission.MissionType !=MissionTypeEnum.CommandPostMission && r.Mission.MissionCategory != MissionCategoryEnum.MissionTemplate && r.Mission.MissionCategory != MissionCategoryEnum.OrganogramTemplate && r.Mission.MissionCategory != MissionCategoryEnum.SimulationTemplate);
             }
 
             // On a geolocated map, a marker needs coordinates on either the mission resource or

@@ -102,7 +102,7 @@ namespace DomainServices.Services.Resources
         /// </summary>
         /// <param name="resourceId">Идентификатор ресурса (Resource.Id)</param>
         /// <returns>Базовый URL вида {protocol}://{ip с учетом порта}, sourceId из внешнего идентификатора</returns>
-        public async Task<(string? BaseUrl, string? SourceId)> GetMacsBranemexBaseUrlAndSourceAsync(Guid resourceId)
+        public async Task<(string? BaseUrl, string? Source)> GetMacsBranemexBaseUrlAndSourceAsync(Guid resourceId)
         {
             // Several mission records can share one ResourceId; the first one found is used, with
             // no ordering applied.

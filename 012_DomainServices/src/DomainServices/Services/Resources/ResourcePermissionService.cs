@@ -11,6 +11,7 @@ using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
 using Services.CommonServices;
+using Common.Roles;
 
 namespace DomainServices.Services.Resources
 {

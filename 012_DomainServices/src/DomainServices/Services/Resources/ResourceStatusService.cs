@@ -30,9 +30,7 @@ using DomainServices.Interfaces.Server;
 using DomainServices.Interfaces.Simulation;
 using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Interfaces.Users;
-using DomainServices.Mission.Dto.Resources;
 using DomainServices.Security.Sessions;
-using DomainServices.Services.Organogram;
 using DomainServices.Settings.Core.Interfaces;
 using DomainServices.Settings.Sites;
 using Framework.DataAccess.DataContext;
@@ -42,7 +40,6 @@ using MediatR;
 using Newtonsoft.Json;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Interfaces.Errors;
-using DomainServices.Resources.Errors;
 using Services.CommonServices;
 using DomainModel;
 using DomainServices.Contracts.Security;
@@ -244,10 +241,10 @@ internal partial class ResourceStatusService(
 		{
 			Id = Guid.NewGuid(),
 			Text = contract.Text,
-			ViewStatus = MessageViewStatusEnum.Unseen,
-			Direction = MessageDirectionEnum.Output,
-			TransportWay = MessageTransportWayEnum.MDT,
-			Priority = MessagePriorityEnum.Standard,
+			ViewStatus = MessageViewStatusEnum.None,
+			Direction = MessageDirectionEnum.Incoming,
+			TransportWay = MessageTransportWayEnum.TetraSds,
+			Priority = MessagePriorityEnum.Normal,
 			Accuracy = MessageAccuracyEnum.Normal,
 			MissionId = contract.MissionId,
 			Attachments =
@@ -272,14 +269,14 @@ internal partial class ResourceStatusService(
 			MessageGroupKey = messageGroupKey,
 
 			IsStorybookMessagePrint = false,
-			Status = receiver == null ? MessageStatusEnum.Finished : MessageStatusEnum.Waiting
+			Status = receiver == null ? MessageStatusEnum.Completed : MessageStatusEnum.Open
 		};
 
 		// The sync event is published once per message, so with N receivers the same contract is
 		// published N times.
 		await messageSynchronizationSubservice.PublishSendVideoDokumentationEvent(contract);
 
-		return await messageCreationSubservice.CreateMessage(MessageCategoryEnum.VideoRequest, msg);
+		return await messageCreationSubservice.CreateMessage(MessageCategoryEnum.VideoDokumentationNote, msg);
 	}
 
 	public async Task<ChangeResourcesMissionStatusFormContract> GetChangeMissionStatusForm(
@@ -346,8 +343,8 @@ internal partial class ResourceStatusService(
 
 		// A single Training or Simulation incident among the selected rows marks the whole batch
 		// as simulated. The time below is then taken from the first row's incident only.
-		var isSimulationOrTraining = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.Training || q.Mission.MissionType == MissionTypeEnum.Simulation);
-		var isSimulationTemplate = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.TrainingTemplate);
+		var isSimulationOrTraining = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.Simulation || q.Mission.MissionType == MissionTypeEnum.Simulation);
+		var isSimulationTemplate = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.SimulationTemplate);
 
 		var modified = dateModified ?? DateTime.UtcNow;
 		// First() throws when no receiver id matches a row, so an empty or stale id list fails

@@ -1,4 +1,3 @@
-using DomainServices.Services.Map;
 using Framework.DataAccess.Context;
 using Common.Constants.Authorization;
 using MiviZo.Infrastructure.UserSession.Abstractions;
@@ -10,7 +9,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Resources;
 using Microsoft.EntityFrameworkCore;
 using Common.Constants.Exception.Extensions;
-using DomainServices.Data;
 using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Resources;

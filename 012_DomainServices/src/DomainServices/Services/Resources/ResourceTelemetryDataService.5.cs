@@ -1,14 +1,10 @@
 using DomainModel.Entitites;
-using DomainServices.Common.Services;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Dto.Resources;
-using DomainServices.Exceptions.Administration;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Synchronization.Administration;
-using DomainServices.Queries.Options;
 using DomainServices.Services.Synchronization.Administration;
-using DomainServices.Specifications.Synchronization;
 using Framework.Authentication.Authentication;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;

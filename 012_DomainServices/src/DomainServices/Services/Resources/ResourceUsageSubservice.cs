@@ -2,7 +2,6 @@ using DomainModel.Entitites;
 
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Interfaces.Mission;
-using DomainServices.Specifications.Mission;
 
 using Framework.DataAccess.EF.Expressions;
 using Framework.DataAccess.DataContext.Repositories;

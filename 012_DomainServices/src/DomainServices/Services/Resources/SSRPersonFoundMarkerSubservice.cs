@@ -4,7 +4,6 @@ using DomainModel.Services.SystemParameter;
 using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Notifications.Markers;
-using DomainServices.Specifications.Resources;
 using Framework.DataAccess.DataContext.Repositories;
 using Framework.DataAccess.EF.Expressions;
 using MediatR;

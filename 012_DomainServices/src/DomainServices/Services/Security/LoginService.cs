@@ -23,10 +23,10 @@ using System.Threading.Tasks;
 using MiviZo.Infrastructure.UserSession.Contracts;
 using Common;
 using Common.Security;
-using DomainServices.Security.Common;
 using static Common.Enums.EntityEnums;
 using Common.Enums;
 using MiviZo.Infrastructure.UserSession.Scenario.Common;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Security;
 

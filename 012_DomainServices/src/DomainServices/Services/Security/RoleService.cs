@@ -19,6 +19,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Security;
 

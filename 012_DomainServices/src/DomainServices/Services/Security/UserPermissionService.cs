@@ -10,6 +10,7 @@ using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Security.Permissions;
 using DomainServices.Interfaces.Security;
 using DomainServices.Security.Sessions;
+using Common.Roles;
 
 namespace DomainServices.Services.Security;
 

@@ -4,7 +4,6 @@ using Contracts.Mission.SimulationEntities;
 using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
-using DomainServices.Abstractions;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Simulation;
 using DomainServices.Contracts.Synchronization;

@@ -121,7 +121,7 @@ public partial class StorybookService : IStorybookService
                     MessageSubTypeName = x.MessageSubTypeNameOfSentMessage,
                     Level = x.LevelOfSentMessage,
                     Status = x.StatusOfSentMessage,
-                    IsViewed = x.ViewStatusOfSentMessage == MessageViewStatusEnum.Opened,
+                    IsViewed = x.ViewStatusOfSentMessage == MessageViewStatusEnum.ViewedByReceiver,
                     ReceiverText = x.ReceiverTextOfSentMessage,
                     SenderText = x.SenderTextOfSentMessage
                 }

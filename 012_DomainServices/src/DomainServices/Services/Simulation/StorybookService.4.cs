@@ -147,7 +147,7 @@ public partial class StorybookService : IStorybookService
 					MessageSubTypeName = x.MessageSubTypeNameOfSentMessage,
 					Level = x.LevelOfSentMessage,
 					Status = x.StatusOfSentMessage,
-					IsViewed = x.ViewStatusOfSentMessage == MessageViewStatusEnum.Viewed,
+					IsViewed = x.ViewStatusOfSentMessage == MessageViewStatusEnum.ViewedByReceiver,
 					ReceiverText = x.ReceiverTextOfSentMessage,
 					SenderText = x.SenderTextOfSentMessage
 				} : null

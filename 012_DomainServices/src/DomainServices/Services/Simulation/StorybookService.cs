@@ -15,7 +15,6 @@ using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Simulation;
 using DomainServices.Interfaces.Simulation.Scheduler;
-using DomainServices.Mappers;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -24,6 +23,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using DomainModel;
 
 namespace DomainServices.Services.Simulation
 {

@@ -6,9 +6,6 @@ using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Map.Symbol;
-using DomainServices.Extensions;
-using DomainServices.Facades.LandmarkObjectTypes;
-using DomainServices.Facades.Missions;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Security.Licenses;
@@ -384,7 +381,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
             this.selectableSymbolEnumMappingService.SelectableSymbolCategory_To_ResourceServices.GetValueOrDefault(selectableCategory) ?? []).ToList();
 
         var existingResourceIdsInMission = await this.resourceRepository
-            .GetMany(x => x.IsActive && resourceServiceEnumValues.Contains(x.ServiceType) || resourceServiceEnumValues.Contains(ResourceServicesEnum.MissionResourceGroup)&& missionCategoryAndTypeValues.CategoryEnum == MissionCategoryEnum.Incident && missionCategoryAndTypeValues.TypeEnum == MissionTypeEnum.Incident)
+            .GetMany(x => x.IsActive && resourceServiceEnumValues.Contains(x.ServiceType) || resourceServiceEnumValues.Contains(ResourceServicesEnum.MissionResourceGroup)&& missionCategoryAndTypeValues.CategoryEnum == MissionCategoryEnum.Mission && missionCategoryAndTypeValues.TypeEnum == MissionTypeEnum.Standard)
             .Select(x => x.Id)
             .ToArrayAsync();
 

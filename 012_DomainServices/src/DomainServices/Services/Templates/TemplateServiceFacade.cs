@@ -38,7 +38,7 @@ namespace DomainServices.Services.Templates
 {
     internal partial class TemplateServiceFacade : ITemplateServiceFacade
     {
-        private readonly IRepository<Mission> missionRepository;
+        private readonly IRepository<DomainModel.Entitites.Mission> missionRepository;
         private readonly IMissionTemplateSubservice missionTemplateSubservice;
         private readonly ICrmShiftScheduleTemplateSubservice crmShiftScheduleTemplateSubservice;
         private readonly IOrganogramTemplateSubservice organogramTemplateSubservice;
@@ -61,7 +61,7 @@ namespace DomainServices.Services.Templates
         private readonly IRepository<InputForms> inputFormsRepository;
 
 
-        public TemplateServiceFacade(IRepository<InputForms> inputFormsRepository, ICrmShiftScheduleTemplateSubservice crmShiftScheduleTemplateSubservice, IResourceQueryingService resourceQueryingService, IRepository<MissionResource> missionResourceRepository, IGetMissionQueryContractCreator getMissionQueryContractCreator, IMissionQueryingService missionQueryingService, IRepository<AlarmDetail> alarmDetailRepository, IRepository<AlarmKeyword> alarmKeywordRepository, IRepository<District> districtRepository, ISiteSettingsProvider siteSettingsProvider, IRepository<Mission> missionRepository, IMissionTemplateSubservice missionTemplateSubservice, IOrganogramTemplateSubservice organogramTemplateSubservice, IResourceTemplateSubservice resourceTemplateSubservice, IMapTemplateSubservice mapTemplateSubservice, IDataContextProvider<DataEntitiesContext> dataContextProvider, IMissionTemplateChangeClientNotifier missionTemplateChangeNotifier, IMissionSynchronizationSubservice missionSynchronizationSubservice, IOrganogramSynchronizationSubservice organogramSynchronizationSubservice, IDamageSynchronizationSubservice damageSynchronizationSubservice, Interfaces.Missions.IMissionService missionService)
+        public TemplateServiceFacade(IRepository<InputForms> inputFormsRepository, ICrmShiftScheduleTemplateSubservice crmShiftScheduleTemplateSubservice, IResourceQueryingService resourceQueryingService, IRepository<MissionResource> missionResourceRepository, IGetMissionQueryContractCreator getMissionQueryContractCreator, IMissionQueryingService missionQueryingService, IRepository<AlarmDetail> alarmDetailRepository, IRepository<AlarmKeyword> alarmKeywordRepository, IRepository<District> districtRepository, ISiteSettingsProvider siteSettingsProvider, IRepository<DomainModel.Entitites.Mission> missionRepository, IMissionTemplateSubservice missionTemplateSubservice, IOrganogramTemplateSubservice organogramTemplateSubservice, IResourceTemplateSubservice resourceTemplateSubservice, IMapTemplateSubservice mapTemplateSubservice, IDataContextProvider<DataEntitiesContext> dataContextProvider, IMissionTemplateChangeClientNotifier missionTemplateChangeNotifier, IMissionSynchronizationSubservice missionSynchronizationSubservice, IOrganogramSynchronizationSubservice organogramSynchronizationSubservice, IDamageSynchronizationSubservice damageSynchronizationSubservice, Interfaces.Missions.IMissionService missionService)
         {
             this.resourceQueryingService = resourceQueryingService;
             this.missionResourceRepository = missionResourceRepository;
@@ -92,7 +92,7 @@ namespace DomainServices.Services.Templates
         /// </summary>
         public async Task<GetTemplatesContract> GetMissionTemplates(GetMissionSearchContract missionSearchContract)
         {
-            var templates = await GetTemplatesQuery(new MissionCategoryEnum[] { MissionCategoryEnum.MissionTemplates }, missionSearchContract)
+            var templates = await GetTemplatesQuery(new MissionCategoryEnum[] { MissionCategoryEnum.MissionTemplate }, missionSearchContract)
                 .Select(x => new GetTemplateContract(x.Id, GetMissionTemplateName(x), x.CreatorUser.Name, x.MissionCategory, x.DateCreated, x.DateModified))
                 .ToListAsync();
             return new GetTemplatesContract(templates);
@@ -104,7 +104,7 @@ namespace DomainServices.Services.Templates
         /// </summary>
         public async Task<GetTemplatesContract> GetMissionTemplates(IEnumerable<Guid> templateIds)
         {
-            var templates = await GetTemplatesQuery(new MissionCategoryEnum[] { MissionCategoryEnum.MissionTemplates }, null)
+            var templates = await GetTemplatesQuery(new MissionCategoryEnum[] { MissionCategoryEnum.MissionTemplate }, null)
                 .Where(x => templateIds.Contains(x.Id))
                 .Select(x => new GetTemplateContract(x.Id, GetMissionTemplateName(x), x.CreatorUser.Name, x.MissionCategory, x.DateCreated, x.DateModified))
                 .ToListAsync();
@@ -114,9 +114,9 @@ namespace DomainServices.Services.Templates
 
         public async Task<GetOrganogramTemplatesContract> GetOrganogramTemplates(Guid missionId, Guid? parentId)
         {
-            var templates = await GetTemplatesQuery(new MissionCategoryEnum[] { MissionCategoryEnum.OrganogramTemplates }, null)
+            var templates = await GetTemplatesQuery(new MissionCategoryEnum[] { MissionCategoryEnum.OrganogramTemplate }, null)
                .Select(x => new GetOrganogramTemplateContract(x.Id,
-                                                            x.MissionCategory == MissionCategoryEnum.OrganogramTemplates ? x.Description : GetMissionTemplateName(x),
+                                                            x.MissionCategory == MissionCategoryEnum.OrganogramTemplate ? x.Description : GetMissionTemplateName(x),
                                                             x.CreatorUser.Name,
                                                             x.DateCreated,
                                                             x.DateModified,
@@ -132,7 +132,7 @@ namespace DomainServices.Services.Templates
             ClonedEntityDto clonedEntityDto = new ClonedEntityDto();
             using (var scope = dataContextProvider.CreateTransactionScope())
             {
-                Mission templateMission = await missionTemplateSubservice.CreateMissionTemplate(missionId, clonedEntityDto);
+                DomainModel.Entitites.Mission templateMission = await missionTemplateSubservice.CreateMissionTemplate(missionId, clonedEntityDto);
                 await CreateTemplate(clonedEntityDto, cloneConfiguration);
                 await scope.CommitAsync();
                 // Synchronisation runs only after the commit has succeeded. If the commit throws,
@@ -157,7 +157,7 @@ namespace DomainServices.Services.Templates
             ClonedEntityDto clonedEntityDto = new ClonedEntityDto();
             using (var scope = dataContextProvider.CreateTransactionScope())
             {
-                Mission templateMission = await missionTemplateSubservice.CreateSimplifiedMissionTemplate(contract.MissionId, contract.TemplateName, clonedEntityDto);
+                DomainModel.Entitites.Mission templateMission = await missionTemplateSubservice.CreateSimplifiedMissionTemplate(contract.MissionId, contract.TemplateName, clonedEntityDto);
                 await CreateTemplate(clonedEntityDto, cloneConfiguration);
                 await scope.CommitAsync();
                 // Other sites are told about the template only after the local commit.
@@ -166,7 +166,7 @@ namespace DomainServices.Services.Templates
             return new AddOperationResultContract(clonedEntityDto.ClonedMission.CloneId, true, "");
         }
 
-        private async Task SynchronizeCreateTemplate(ClonedEntityDto clonedEntityDto, Mission mission)
+        private async Task SynchronizeCreateTemplate(ClonedEntityDto clonedEntityDto, DomainModel.Entitites.Mission mission)
         {
             MissionInfoDto missionInfoDto = CreateMissionInfoDto(clonedEntityDto, mission);
            
@@ -176,7 +176,7 @@ namespace DomainServices.Services.Templates
             await SynchronizeEnforcementAreaData(clonedEntityDto, mission.Id, mission.SiteId);
         }
 
-        private async Task SynchronizeUseTemplate(ClonedEntityDto clonedEntityDto, Mission mission)
+        private async Task SynchronizeUseTemplate(ClonedEntityDto clonedEntityDto, DomainModel.Entitites.Mission mission)
         {
             await SynchronizeOrganogramAreaData(clonedEntityDto, clonedEntityDto.ClonedMission.CloneId, mission.SiteId);
             await SynchronizeEnforcementAreaData(clonedEntityDto, clonedEntityDto.ClonedMission.CloneId, mission.SiteId);
@@ -244,7 +244,7 @@ namespace DomainServices.Services.Templates
             }
         }
 
-        private MissionInfoDto CreateMissionInfoDto(ClonedEntityDto clonedEntityDto, Mission mission)
+        private MissionInfoDto CreateMissionInfoDto(ClonedEntityDto clonedEntityDto, DomainModel.Entitites.Mission mission)
         {
             // The area of Type 1 is used as the command area and the area of Type 2 as the
             // dispatch area. If either is missing, Guid.Empty and the current UTC time are sent
@@ -278,7 +278,7 @@ namespace DomainServices.Services.Templates
                                                                                      mr.DeleteDate == null,
                                                                                     new[] { "Resource" }).ToListAsync();
 
-                var usgaelist = new List<Tuple<Resource, GetResourceUsageContract>>();
+                var usgaelist = new List<Tuple<DomainModel.Entitites.Resource, GetResourceUsageContract>>();
                 foreach (var item in missionresources)
                 {
                     var usgae = await resourceQueryingService.GetUsageInformation(item.ResourceId,
@@ -288,7 +288,7 @@ namespace DomainServices.Services.Templates
 
                     if (usgae.Missions.Any())
                     {
-                        usgaelist.Add(new Tuple<Resource, GetResourceUsageContract>(item.Resource, usgae));
+                        usgaelist.Add(new Tuple<DomainModel.Entitites.Resource, GetResourceUsageContract>(item.Resource, usgae));
                     }
                 }
 
@@ -361,7 +361,7 @@ namespace DomainServices.Services.Templates
         /// This joins whichever of keyword, detail and description are non-empty with ", ". For
         /// example, "A", empty and "C" give "A, C". If all are empty, the result is "".
         /// </summary>
-        private static string GetMissionTemplateName(Mission templateMission)
+        private static string GetMissionTemplateName(DomainModel.Entitites.Mission templateMission)
         {
             var names = new List<string>();
             if (!string.IsNullOrEmpty(templateMission.AlarmKeyword))

@@ -4,9 +4,6 @@ using Common.Enums.EntityEnums;
 using DomainModel.Common.Constants;
 using DomainModel.Entitites;
 
-using DomainServices.Common.Abstractions;
-using DomainServices.Common.Exceptions;
-using DomainServices.Common.Validator;
 using DomainServices.Contracts.Categories;
 using DomainServices.Contracts.Helicopters;
 using DomainServices.Contracts.MessageContracts;
@@ -17,15 +14,9 @@ using DomainServices.Contracts.Resources;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.ThreatAreas;
 using DomainServices.Contracts.Victims;
-using DomainServices.Helpers;
-using DomainServices.Helpers.ListCommand;
-using DomainServices.Helpers.Security;
-using DomainServices.Helpers.Static;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Victims;
 using DomainServices.Repositories.Interfaces;
-using DomainServices.Validations.Victims;
-using DomainServices.Validations.Victims.Context;
 
 using Enums.Hub;
 using Enums.PagedSort;

@@ -17,7 +17,6 @@ using DocumentFormat.OpenXml;
 using DomainModel.ChangeEvents;
 using Common;
 using DomainModel;
-using DomainServices.Caching.Security;
 using DomainServices.Contracts.Cache;
 using System.Security.Cryptography;
 using DomainServices.Contracts.Security;
@@ -449,7 +448,7 @@ namespace DomainServices.Services.Victims
                 {
                     // A role is added to the defaults only if it has the transport report function
                     // and is either available or forwards email while absent.
-                    if (role.Availability == MessageReceiverAvailabilityEnum.Available ||
+                    if (role.Availability == MessageReceiverAvailabilityEnum.Online ||
                         role.HasEmailForwardingDuringAbsence)
                     {
                         var fullRoleName = cachedRoleData.Name;
@@ -522,7 +521,7 @@ namespace DomainServices.Services.Victims
                 // receiver list.
                 if (cachedRoleData.Functions.HasFlag(Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
                 {
-                    if (role.Availability == MessageReceiverAvailabilityEnum.Available ||
+                    if (role.Availability == MessageReceiverAvailabilityEnum.Online ||
                         role.HasEmailForwardingDuringAbsence)
                     {
                         var fullRoleName = cachedRoleData.Name;

@@ -11,7 +11,6 @@ using DomainModel.Entitites;
 using DomainModel.Enums.EntityEnums;
 using DomainModel.Exceptions;
 using DomainServices.Contracts.Victims;
-using DomainServices.Events;
 using DomainServices.Interfaces.Victims;
 using Framework.DataAccess.DataContext.Repositories;
 using Framework.DataAccess.Descriptors;

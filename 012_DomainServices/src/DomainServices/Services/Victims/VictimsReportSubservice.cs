@@ -42,7 +42,7 @@ internal class VictimsReportSubservice : IVictimsReportSubservice
         // Messages are created first so their ids can drive the automatic copies. Both steps share
         // one transaction, so if either fails and the commit is never reached, nothing is
         // committed.
-        await CreateAutomaticCopies(await CreateMessagesToReceivers(contract, MessageCategoryEnum.ReportToDispatchCentre));
+        await CreateAutomaticCopies(await CreateMessagesToReceivers(contract, MessageCategoryEnum.VictimsReport));
         await scope.CommitAsync();
     }
 
@@ -55,7 +55,7 @@ internal class VictimsReportSubservice : IVictimsReportSubservice
         using Microsoft.EntityFrameworkCore.Storage.IDbContextTransaction scope = dataContextProvider.CreateTransactionScope();
         // Same flow as SendVictimsReport; only the message category differs, here addressed to
         // receiving hospitals.
-        await CreateAutomaticCopies(await CreateMessagesToReceivers(contract, MessageCategoryEnum.ReportToReceivingHospitals));
+        await CreateAutomaticCopies(await CreateMessagesToReceivers(contract, MessageCategoryEnum.VictimsTransportReport));
         await scope.CommitAsync();
     }
 

@@ -79,6 +79,16 @@ public class DatabaseAppSetting<T> : IModifiableSetting<T>
 		return settingValue;
 	}
 
+	/// <summary>
+	/// App settings are global, so the id is not used.
+	/// </summary>
+	public Task<T> GetValueAsync(Guid id, string settingName) => GetValueAsync(settingName);
+
+	/// <summary>
+	/// App settings are global, so the id is not used.
+	/// </summary>
+	public Task SetValueAsync(Guid id, string settingName, T value) => SetValueAsync(settingName, value);
+
 	public async Task SetValueAsync(string settingName, T value)
 	{
 		if (settingName == null)

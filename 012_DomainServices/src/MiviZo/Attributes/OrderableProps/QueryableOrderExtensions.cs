@@ -3,6 +3,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using CommandX.Enums;
 using Contracts.Material;
+using Enums;
 
 namespace MiviZo.Attributes.OrderableProps
 {

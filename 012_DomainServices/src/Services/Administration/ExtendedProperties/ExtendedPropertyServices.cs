@@ -13,6 +13,7 @@ using Framework.DataAccess.DataContext;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Contracts.Administration.ExtendedProperties;
 using DomainServices.Contracts.Synchronization.Common;
+using Interfaces.Administration.ExtendedProperties;
 
 namespace Services.Administration.ExtendedProperties;
 /// <summary>

@@ -10,6 +10,7 @@ using DomainServices.Settings.Shared;
 using DomainServices.Settings.Sites;
 using Common.Encryption;
 using Common.Enums.EntityEnums;
+using Interfaces.Administration.GeoPortal;
 
 
 namespace Services.Administration.GeoPortal;

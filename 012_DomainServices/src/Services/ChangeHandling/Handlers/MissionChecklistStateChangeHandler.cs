@@ -4,6 +4,7 @@ using DomainServices.Interfaces.Mission;
 using DomainServices.Services.ChangeHandling;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
+using DomainModel.Entitites;
 
 namespace Services.ChangeHandling.Handlers
 {

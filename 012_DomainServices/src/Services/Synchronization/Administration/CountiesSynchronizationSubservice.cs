@@ -2,6 +2,7 @@ using Common.Enums.EntityEnums;
 using Contracts.Administration.Counties;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Administration;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Synchronization.Administration;
 using Entitites;

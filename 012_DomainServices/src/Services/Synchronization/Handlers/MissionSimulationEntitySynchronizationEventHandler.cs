@@ -18,7 +18,6 @@ using DomainServices.Interfaces.Simulation;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Services.Synchronization.Handlers;
-using DomainServices.Services.Synchronization.Enums;
 
 using Microsoft.EntityFrameworkCore;
 

@@ -12,7 +12,6 @@ using DomainServices.Interfaces.Synchronization.Creators;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Services.Synchronization.Administration;
 using DomainServices.Services.Synchronization.Handlers;
-using DomainServices.Services.Synchronization.Enums;
 
 using Framework.DataAccess.DataContext.Repositories;
 

@@ -11,7 +11,6 @@ using DomainServices.Interfaces.Synchronization.Administration;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Synchronization.Administration;
 using DomainServices.Services.Synchronization.Handlers;
-using DomainServices.Services.Synchronization.Enums;
 
 using Framework.DataAccess.DataContext.Repositories;
 

@@ -101,7 +101,7 @@ public class ReplicationMessageProcessor(
     }
 
     private async Task HandleTableChange(PgOutputReplicationMessage message,
-        Common.Enums.EntityEnums.ActionTypeEnum operationType,
+        global::Common.Enums.EntityEnums.ActionTypeEnum operationType,
         IServiceProvider serviceProvider)
     {
         var tableName = message switch

@@ -1,6 +1,4 @@
 using BraneMex.CXMobile.Services.DeviceSync.Models;
-using BraneMex.CXMobile.Services.DeviceSync.Services.Models;
-using BraneMex.Databases.VistaDB;
 
 namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors;
 

@@ -9,6 +9,7 @@ using Microsoft.Extensions.Logging;
 using System.Net.Http.Json;
 using System.Reflection;
 using System.Text.Json;
+using MessageCategoryEnum = Common.Enums.EntityEnums.MessageCategoryEnum;
 
 namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors
 {
@@ -150,8 +151,8 @@ namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors
                         var form = MapData(data, messageAggregateState.Sender, messageAggregateState.Receiver);
 
                         // Determine the call path based on message category
-                        bool isStatusUpdateMessage = form.Category == (int)EMessageCategory.Processing ||
-                                                     form.Category == (int)EMessageCategory.Completed;
+                        bool isStatusUpdateMessage = form.Category == (int)MessageCategoryEnum.ProcessingNote ||
+                                                     form.Category == (int)MessageCategoryEnum.CompletionNote;
 
                         HttpResponseMessage res;
                         if (isStatusUpdateMessage)
@@ -171,9 +172,9 @@ namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors
                             var statusUpdate = new PostMessageProcessingUpdate
                             {
                                 MessageId = form.ParentMessageId ?? throw new ArgumentNullException(nameof(form.ParentMessageId)),
-                                MessageProcessingStatus = form.Category == (int)EMessageCategory.Completed
+                                MessageProcessingStatus = form.Category == (int)MessageCategoryEnum.CompletionNote
                                     ? MessageProcessingStatusEnum.Completed
-                                    : MessageProcessingStatusEnum.Processing,
+                                    : MessageProcessingStatusEnum.InProcess,
                                 MessageProcessingText = form.Text,
                                 RoleId = form.Sender?.RoleId,
                                 MissionId = form.MissionId,
@@ -357,7 +358,7 @@ namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors
                 Status = objMessage.Status,
                 Text = objMessage.Text ?? "",
                 Accuracy = objMessage.Accuracy,
-                IsNote = objMessage.IsNote == 1 || objMessage.Category == (int)EMessageCategory.Note,
+                IsNote = objMessage.IsNote == 1 || objMessage.Category == (int)MessageCategoryEnum.Note,
                 Category = objMessage.Category,
                 MapAddress = objMessage.MapAddress ?? "",
                 MapLatitude = objMessage.MapLatitude,

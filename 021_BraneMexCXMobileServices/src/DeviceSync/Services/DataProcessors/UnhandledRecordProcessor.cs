@@ -10,7 +10,7 @@ using BraneMex.CXMobile.Services.CXDatabase;
 
 namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors;
 
-[BraneMex.CXMobile.Models.Attribute.ProcessorTypeSelector("*")]
+[ProcessorTypeSelector("*")]
 internal class UnhandledRecordProcessor : ISyncDataProcessor
 {
     private ILogger<UnhandledRecordProcessor> _logger;

@@ -184,7 +184,7 @@ namespace DomainServices.Contracts.Security
 
             // Admin rights depend only on the user type; the roles' SiteRights are never consulted
             // on this path.
-            if (type == PermissionRightsTypeEnum.AdminBitField)
+            if (type == PermissionRightsTypeEnum.Site)
             {
                 return userSessionContract.UserType == TypeOfUserEnum.AdministratorUser;
             }
@@ -237,7 +237,7 @@ namespace DomainServices.Contracts.Security
                 {
                     continue;
                 }
-                // AdminBitField rights are tested against the roles' SiteRights here, not against
+                // Site rights are tested against the roles' SiteRights here, not against
                 // the user type.
                 if (AnyRoleHasRight(activeRoles, permissionAttribute.RightType, permissionAttribute.Mask))
                 {
@@ -255,7 +255,7 @@ namespace DomainServices.Contracts.Security
                 throw new ArgumentNullException(nameof(userSessionContract));
             }
 
-            if (type == PermissionRightsTypeEnum.AdminBitField)
+            if (type == PermissionRightsTypeEnum.Site)
             {
                 return userSessionContract.UserType == TypeOfUserEnum.AdministratorUser;
             }
@@ -280,93 +280,93 @@ namespace DomainServices.Contracts.Security
         }
 
         /// <summary>
-        /// MessagingRights and MessageRights both read MessageRights; unmapped types yield 0, which
+        /// Messages and Overview both read MessageRights; unmapped types yield 0, which
         /// grants nothing.
         /// </summary>
         private static int GetRoleRights(PermissionRightsTypeEnum type, RoleConfigurationContract roleConfigurationContract)
         {
             switch (type)
             {
-                case PermissionRightsTypeEnum.MissionRights:
+                case PermissionRightsTypeEnum.Mission:
                     return roleConfigurationContract.MissionRights;
 
-                case PermissionRightsTypeEnum.VictimsMissionRights:
+                case PermissionRightsTypeEnum.Victims:
                     return roleConfigurationContract.VictimsRights;
 
-                case PermissionRightsTypeEnum.StationCockpitRights:
+                case PermissionRightsTypeEnum.StationCockpit:
                     return roleConfigurationContract.StationCockpitRights;
 
-                case PermissionRightsTypeEnum.CockpitRights:
+                case PermissionRightsTypeEnum.Cockpit:
                     return roleConfigurationContract.CockpitRights;
 
-                case PermissionRightsTypeEnum.MessageTasksAllowedRecipientsRights:
+                case PermissionRightsTypeEnum.MessagesAllowedRecipients:
                     return roleConfigurationContract.MessageTasksAllowedRecipientsRights;
 
 
-                case PermissionRightsTypeEnum.TacticalMapRights:
+                case PermissionRightsTypeEnum.TacticalMap:
                     return roleConfigurationContract.TacticalMapRights;
 
-                case PermissionRightsTypeEnum.DocumentArchiveRights:
+                case PermissionRightsTypeEnum.DocumentArchive:
                     return roleConfigurationContract.DocumentArchiveRights;
 
-                case PermissionRightsTypeEnum.CrmTransferRights:
+                case PermissionRightsTypeEnum.CRM:
                     return roleConfigurationContract.CRMRights;
 
-                case PermissionRightsTypeEnum.MessagingRights:
+                case PermissionRightsTypeEnum.Messages:
                     return roleConfigurationContract.MessageRights;
 
-                case PermissionRightsTypeEnum.OrganogramRights:
+                case PermissionRightsTypeEnum.Organogram:
                     return roleConfigurationContract.OrganogramRights;
 
-                case PermissionRightsTypeEnum.OrganogramTemplateRights:
+                case PermissionRightsTypeEnum.OrganogramTemplate:
                     return roleConfigurationContract.OrganogramTemplateRights;
 
-                case PermissionRightsTypeEnum.OverviewFilterRights:
+                case PermissionRightsTypeEnum.OverviewFilter:
                     return roleConfigurationContract.OverviewFilterRights;
 
-                case PermissionRightsTypeEnum.AdminBitField:
+                case PermissionRightsTypeEnum.Site:
                     return roleConfigurationContract.SiteRights;
 
-                case PermissionRightsTypeEnum.MessageRights:
+                case PermissionRightsTypeEnum.Overview:
                     return roleConfigurationContract.MessageRights;
 
-                case PermissionRightsTypeEnum.ElsMissionRights:
+                case PermissionRightsTypeEnum.Els:
                     return roleConfigurationContract.MissionElsRights;
 
-                case PermissionRightsTypeEnum.MissionTemplateRights:
+                case PermissionRightsTypeEnum.MissionTemplates:
                     return roleConfigurationContract.MissionTemplatesRights;
 
-                case PermissionRightsTypeEnum.SimulatorRights:
+                case PermissionRightsTypeEnum.Simulation:
                     return roleConfigurationContract.SimulatorRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectOverviewRights:
+                case PermissionRightsTypeEnum.LandmarkObjectOverview:
                     return roleConfigurationContract.LandmarkObjectOverviewRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectBasicDataRights:
+                case PermissionRightsTypeEnum.LandmarkObjectBasicData:
                     return roleConfigurationContract.LandmarkObjectBasicDataRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectContactsRights:
+                case PermissionRightsTypeEnum.LandmarkObjectContacts:
                     return roleConfigurationContract.LandmarkObjectContactsRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectRescueRights:
+                case PermissionRightsTypeEnum.LandmarkObjectRescue:
                     return roleConfigurationContract.LandmarkObjectRescueRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectFireDepartmentRights:
+                case PermissionRightsTypeEnum.LandmarkObjectFireDepartment:
                     return roleConfigurationContract.LandmarkObjectFireDepartmentRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectPreventiveFpRights:
+                case PermissionRightsTypeEnum.LandmarkObjectPreventiveFp:
                     return roleConfigurationContract.LandmarkObjectPreventiveFpRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectHazardsRights:
+                case PermissionRightsTypeEnum.LandmarkObjectHazards:
                     return roleConfigurationContract.LandmarkObjectHazardsRights;
 
-                case PermissionRightsTypeEnum.LandmarkObjectDocumentsRights:
+                case PermissionRightsTypeEnum.LandmarkObjectDocuments:
                     return roleConfigurationContract.LandmarkObjectDocumentsRights;
 
-                case PermissionRightsTypeEnum.LogisticsRequestRights:
+                case PermissionRightsTypeEnum.LogisticsRequest:
                     return roleConfigurationContract.LogisticsRequestRights;
 
-                case PermissionRightsTypeEnum.ChecklistsRights:
+                case PermissionRightsTypeEnum.Checklist:
                     return roleConfigurationContract.ChecklistsRights;
 
                 default: return 0;

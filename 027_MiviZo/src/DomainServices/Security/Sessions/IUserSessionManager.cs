@@ -9,7 +9,6 @@ using Common.Enums.EntityEnums;
 using Common.Security;
 using DomainModel;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Filters;
 using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Security;

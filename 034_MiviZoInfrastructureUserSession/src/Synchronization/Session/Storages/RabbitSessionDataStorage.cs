@@ -66,19 +66,19 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
         {
             switch (type)
             {
-                case ESessionDictionaryType.SessionData when typeof(TDictionary) == typeof(ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>>):
+                case ESessionDictionaryType.UserSessionDictionary when typeof(TDictionary) == typeof(ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>>):
                     {
                         // Always fetch from database to ensure fresh state
                         var sessions = await dbStorage.GetAllSessionsAsync();
                         return sessions as TDictionary;
                     }
-                case ESessionDictionaryType.RolesAndMissions when typeof(TDictionary) == typeof(ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>):
+                case ESessionDictionaryType.UserRolesAndMissionsDictionary when typeof(TDictionary) == typeof(ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>):
                     {
                         // Always fetch from database to ensure fresh state
                         var roles = await dbStorage.GetAllRolesAsync();
                         return roles as TDictionary;
                     }
-                case ESessionDictionaryType.MobileRoles when typeof(TDictionary) == typeof(ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>):
+                case ESessionDictionaryType.MobileUserRolesAndMissionsDictionary when typeof(TDictionary) == typeof(ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>>):
                     {
                         // Always fetch from database to ensure fresh state
                         var mobileRoles = await dbStorage.GetAllMobileRolesAsync();
@@ -101,7 +101,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
             {
                 // If either snapshot is null or of another type, no case matches and the default
                 // branch throws.
-                case ESessionDictionaryType.SessionData when initialInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>> initialUserSessions
+                case ESessionDictionaryType.UserSessionDictionary when initialInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>> initialUserSessions
                     && finalInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserSessionData>> finalUserSessions:
                     {
                         var changed = SynchronizationSessionHelper.CompareSiteSessionsDictionaries(initialUserSessions, finalUserSessions);
@@ -117,7 +117,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                         }
                     }
                     break;
-                case ESessionDictionaryType.RolesAndMissions when initialInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> initialRolesAndMissions
+                case ESessionDictionaryType.UserRolesAndMissionsDictionary when initialInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> initialRolesAndMissions
                     && finalInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> finalRolesAndMissions:
                     {
                         var changed = SynchronizationSessionHelper.CompareUserRolesAndMissionsStatusDictionary(initialRolesAndMissions, finalRolesAndMissions);
@@ -131,7 +131,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                         }
                     }
                     break;
-                case ESessionDictionaryType.MobileRoles when initialInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> initialMobileRolesAndMissions
+                case ESessionDictionaryType.MobileUserRolesAndMissionsDictionary when initialInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> initialMobileRolesAndMissions
                     && finalInstance is ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, ConcurrentDictionary<Guid, UserRolesAndMissionsStatus>>> finalMobileRolesAndMissions:
                     {
                         var changed = SynchronizationSessionHelper.CompareUserRolesAndMissionsStatusDictionary(initialMobileRolesAndMissions, finalMobileRolesAndMissions);

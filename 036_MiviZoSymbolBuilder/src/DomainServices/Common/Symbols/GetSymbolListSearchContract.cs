@@ -1,4 +1,4 @@
-using DomainServices.Common.Enums;
+using Enums;
 
 namespace DomainServices.Common.Symbols;
 

@@ -4,7 +4,6 @@ using Common.Extensions;
 using Contracts.Maps;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
-using DomainServices.Infrastructure.MapStreamLayer.SessionUsers.Contracts;
 using DomainServices.Services.Maps;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

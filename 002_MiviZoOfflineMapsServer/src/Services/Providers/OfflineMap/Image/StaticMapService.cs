@@ -174,8 +174,7 @@ public class StaticMapService : IStaticMapService
 	private unsafe Image<Bgra32> PdfBitmapToImage(PdfBitmap bitmap)
 	{
 		// Four bytes per BGRA pixel; this assumes the bitmap rows have no padding.
-		var bytes = bitmap.Width * bitmap.Height * 4;
-		using var rawImage = Image.WrapMemory<Bgra32>(bitmap.Pointer.ToPointer(), bytes, bitmap.Width, bitmap.Height);
+		using var rawImage = Image.WrapMemory<Bgra32>(bitmap.Pointer.ToPointer(), bitmap.Width, bitmap.Height);
 		// Copies the pixels because the wrapped memory belongs to the PDF bitmap, which is
 		// disposed after this method returns.
 		return rawImage.Clone();

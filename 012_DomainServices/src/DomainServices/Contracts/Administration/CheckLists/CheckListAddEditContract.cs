@@ -1,6 +1,5 @@
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.MissionADS.ALS;
 using DomainServices.Interfaces.Administration.Common;
 using Newtonsoft.Json;
 

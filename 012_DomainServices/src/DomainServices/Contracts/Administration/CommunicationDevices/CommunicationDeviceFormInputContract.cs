@@ -1,8 +1,6 @@
 using DomainModel.Entitites;
 using DomainModel.Enums;
-using DomainModel.Enums.EntityEnums;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.MissionADS.ALS;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.CsvImport;
 

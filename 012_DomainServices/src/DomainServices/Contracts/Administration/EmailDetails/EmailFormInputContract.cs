@@ -1,11 +1,11 @@
 using Common.Attributes;
-using DomainServices.Enums;
+using Enums;
 
 namespace DomainServices.Contracts.Administration.EmailDetails;
 
 using DomainModel.Entitites;
-using Common.Enums;
-using Common.Enums.EntityEnums;
+using global::Common.Enums;
+using global::Common.Enums.EntityEnums;
 /// <summary>
 /// Mailbox configuration form covering the incoming server, SMTP, footer and department.
 /// </summary>

@@ -9,7 +9,7 @@ namespace DomainServices.Contracts.Administration.MapLayers;
 /// Form contract for a predefined layer group. It converts to and from the MapPredefinedLayerGroup
 /// entity, with the group's layers carried as id/order pairs.
 /// </summary>
-public class MapPredefinedLayerGroupInputContract : IFormInputContract
+public class MapPredefinedLayerGroupInputContract : IFormInputContract, IConvertableToEntity<MapPredefinedLayerGroup>, IFillableFromEntity<MapPredefinedLayerGroup>
 {
     public Guid? Id { get; set; }
     public Guid? ParentId { get; set; }

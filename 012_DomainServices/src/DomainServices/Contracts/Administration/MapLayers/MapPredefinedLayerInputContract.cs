@@ -14,7 +14,7 @@ namespace DomainServices.Contracts.Administration.MapLayers;
 /// Form contract for a single predefined map layer. It also validates the fields that only apply to
 /// layers loaded from a URL.
 /// </summary>
-public class MapPredefinedLayerInputContract : IFormInputContract, IValidatableObject
+public class MapPredefinedLayerInputContract : IFormInputContract, IConvertableToEntity<MapPredefinedLayer>, IFillableFromEntity<MapPredefinedLayer>, IValidatableObject
 {
     public Guid? Id { get; set; }
     public Guid? GroupId { get; set; }

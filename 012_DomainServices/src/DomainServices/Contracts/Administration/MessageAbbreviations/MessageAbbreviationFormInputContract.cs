@@ -9,7 +9,7 @@ namespace DomainServices.Contracts.Administration.MessageAbbreviations;
 /// Form contract for an abbreviation. It is also used for CSV import, where CsvImportFileRowNumber
 /// records the source row.
 /// </summary>
-public class MessageAbbreviationFormInputContract : IFormInputContract, ICsvImportContractWithRowNumber
+public class MessageAbbreviationFormInputContract : IFormInputContract, IConvertableToEntity<AbbreviationDescription>, IFillableFromEntity<AbbreviationDescription>, ICsvImportContractWithRowNumber
 {
     public Guid? Id { get; set; }
     public string Name { get; set; }

@@ -7,7 +7,7 @@ namespace DomainServices.Contracts.Administration.MessageReceiverGroups;
 /// <summary>
 /// Form contract for a receiver group, holding role members and email members in separate lists.
 /// </summary>
-public class MessageReceiverGroupsFormInputContract : IFormInputContract
+public class MessageReceiverGroupsFormInputContract : IFormInputContract, IConvertableToEntity<MessageReceiverGroup>, IFillableFromEntity<MessageReceiverGroup>
 {
     public Guid? Id { get; set; }
     public string Name { get; set; }

@@ -7,7 +7,7 @@ namespace DomainServices.Contracts.Administration.MessageSubTypes
     /// <summary>
     /// Form contract for a message subtype. The parent type is referenced only by its Id.
     /// </summary>
-    public class MessageSubTypeFormInputContract : IFormInputContract
+    public class MessageSubTypeFormInputContract : IFormInputContract, IConvertableToEntity<MessageSubType>, IFillableFromEntity<MessageSubType>
     {
         public Guid? Id { get; set; }
         public string Name { get; set; }

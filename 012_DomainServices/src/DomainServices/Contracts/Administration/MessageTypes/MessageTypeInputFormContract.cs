@@ -15,7 +15,7 @@ namespace DomainServices.Contracts.Administration.MessageTypes
     /// entity and FillFromEntity reads them back, so a field added to one method must be added to
     /// the other.
     /// </summary>
-    public class MessageTypeInputFormContract : IFormInputContract
+    public class MessageTypeInputFormContract : IFormInputContract, IConvertableToEntity<MessageType>, IFillableFromEntity<MessageType>
     {
         public Guid? Id { get; set; }
         public string Name { get; set; }

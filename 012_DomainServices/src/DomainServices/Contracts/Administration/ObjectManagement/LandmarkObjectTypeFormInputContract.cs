@@ -12,7 +12,7 @@ namespace DomainServices.Contracts.Administration.ObjectManagement
     /// <summary>
     /// Landmark object type input; a symbol is required.
     /// </summary>
-    public class LandmarkObjectTypeFormInputContract : IFormInputContract
+    public class LandmarkObjectTypeFormInputContract : IFormInputContract, IConvertableToEntity<LandmarkObjectType>, IFillableFromEntity<LandmarkObjectType>
     {
         public Guid? Id { get; set; }
         public Guid? CategoryId { get; set; }

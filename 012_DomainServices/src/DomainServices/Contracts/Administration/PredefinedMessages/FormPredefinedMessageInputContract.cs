@@ -10,7 +10,7 @@ namespace DomainServices.Contracts.Administration.PredefinedMessages
     /// <summary>
     /// Predefined message input; MessageTypeName is not mapped to or from the entity.
     /// </summary>
-    public class FormPredefinedMessageInputContract : IFormInputContract
+    public class FormPredefinedMessageInputContract : IFormInputContract, IConvertableToEntity<PredefinedMessage>, IFillableFromEntity<PredefinedMessage>
     {
         public Guid? Id { get; set; }
 

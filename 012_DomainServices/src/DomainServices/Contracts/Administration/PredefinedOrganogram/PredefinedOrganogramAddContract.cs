@@ -13,7 +13,7 @@ namespace DomainServices.Contracts.Administration.PredefinedOrganogram
     /// <summary>
     /// Predefined organisation-chart role; the three CanBe flags are stored as one bit mask.
     /// </summary>
-    public class PredefinedOrganogramAddContract : IFormInputContract
+    public class PredefinedOrganogramAddContract : IFormInputContract, IConvertableToEntity<OrganogramAbbreviation>, IFillableFromEntity<OrganogramAbbreviation>
     {
         public Guid? Id { get; set; }
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.RadioChannels;
 using DomainServices.Contracts.Common;
-using DomainServices.Repositories.PredefinedOrganogram;
 
 namespace DomainServices.Contracts.Administration.PredefinedOrganogram
 {

@@ -12,7 +12,7 @@ namespace DomainServices.Contracts.Administration.RadioChannels
     /// <summary>
     /// Radio channel input shared by the edit form and CSV import.
     /// </summary>
-    public class RadioChannelFormInputContract : IFormInputContract, ICsvImportContractWithRowNumber
+    public class RadioChannelFormInputContract : IFormInputContract, IConvertableToEntity<RadioChannel>, IFillableFromEntity<RadioChannel>, ICsvImportContractWithRowNumber
     {
         public Guid? Id { get; set; }
         public string Name { get; set; }

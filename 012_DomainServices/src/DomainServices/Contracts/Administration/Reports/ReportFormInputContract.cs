@@ -11,7 +11,7 @@ namespace DomainServices.Contracts.Administration.Reports
     /// <summary>
     /// Report input shared by the edit form and CSV import.
     /// </summary>
-    public class ReportFormInputContract : IFormInputContract, ICsvImportContractWithRowNumber
+    public class ReportFormInputContract : IFormInputContract, IConvertableToEntity<DomainModel.Entitites.Report>, IFillableFromEntity<DomainModel.Entitites.Report>, ICsvImportContractWithRowNumber
     {
         public string Name { get; set; }
 

@@ -16,7 +16,7 @@ namespace DomainServices.Contracts.Administration.Roles;
 /// Form model for creating and editing a role; it converts to and from the Role entity and
 /// validates the function selection.
 /// </summary>
-public class RoleFormInputContract : IValidatableObject, IFormInputContract
+public class RoleFormInputContract : IValidatableObject, IFormInputContract, IConvertableToEntity<Role>, IFillableFromEntity<Role>
 {
     public Guid? Id { get; set; }
     [Required] public string Name { get; set; }

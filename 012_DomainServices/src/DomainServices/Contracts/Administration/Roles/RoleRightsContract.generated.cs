@@ -395,7 +395,7 @@ public partial class RoleRightsContract
     /// cleared. Any other bits keep whatever a new RoleRights holds, so bits that no switch covers
     /// are not carried over from the instance given to SetRoleRights.
     /// </summary>
-    public Common.Roles.RoleRights GetRoleRights()
+    public global::Common.Roles.RoleRights GetRoleRights()
     {
         // A new instance is built each time, so callers can change the result without affecting
         // this contract or earlier results.

@@ -1,5 +1,4 @@
 using Common.Attributes.Validation;
-using Common.Consts;
 using Common.Enums.EntityEnums;
 using Common.Security;
 using DomainModel.Entitites;

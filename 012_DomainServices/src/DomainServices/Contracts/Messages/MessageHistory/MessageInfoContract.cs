@@ -7,6 +7,7 @@ using System.Collections.Generic;
 
 namespace DomainServices.Contracts.Messages.MessageHistory
 {
+    using Mission = DomainModel.Entitites.Mission;
     /// <summary>
     /// One message in a history tree; replies nest in Children.
     /// </summary>

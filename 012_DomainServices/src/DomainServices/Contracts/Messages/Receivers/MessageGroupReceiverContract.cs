@@ -7,6 +7,6 @@ namespace DomainServices.Contracts.Messages.Receivers
     /// </summary>
     public class MessageGroupReceiverContract : MessageReceiverContract
     {
-        public override MessageReceiverKindEnum Type => MessageReceiverKindEnum.Group;
+        public override MessageReceiverKindEnum Type => MessageReceiverKindEnum.ReceiverGroup;
     }
 }

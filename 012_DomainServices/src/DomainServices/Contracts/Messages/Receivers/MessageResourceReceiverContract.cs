@@ -5,7 +5,7 @@ namespace DomainServices.Contracts.Messages.Receivers
 {
     public class MessageResourceReceiverContract : MessageReceiverContract
     {
-        public override MessageReceiverKindEnum Type => MessageReceiverKindEnum.Resource;
+        public override MessageReceiverKindEnum Type => MessageReceiverKindEnum.MissionResource;
         public ResourceMissionStatusEnum? MissionStatus { get; set; }
 
         public Guid? OrganogramAreaId { get; set; }

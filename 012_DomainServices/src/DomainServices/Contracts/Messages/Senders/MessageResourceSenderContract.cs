@@ -5,7 +5,7 @@ namespace DomainServices.Contracts.Messages.Senders
 {
     public class MessageResourceSenderContract : MessageSenderContract
     {
-        public override MessageSenderKindEnum Type => MessageSenderKindEnum.Resource;
+        public override MessageSenderKindEnum Type => MessageSenderKindEnum.MissionResource;
 
         public ResourceMissionStatusEnum? MissionStatus { get; set; }
 

@@ -1,3 +1,11 @@
+using Attributes;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Common;
+using DomainServices.Interfaces.Administration.Common;
+using Interfaces.CommonServices;
+using MiviZo.RestApi.Contracts.MissionCheckList;
+using Enums;
+
 namespace DomainServices.Contracts.Mission.CheckLists;
 
 /// <summary>
@@ -24,7 +32,7 @@ public class MissionCheckListAddEditContract : IResolveNoneExistsDependenciesCon
     /// When this station does not exist, it is resolved by the department-station resolver rather
     /// than rejected.
     /// </summary>
-    [ResolveIfNotExists(ResolveTypeEnum.DepartmentStation)]
+    [ResolveIfNotExists(ResolveTypeEnum.Department)]
     public Guid? DepartmentStationId { get; set; }
 
     public List<Guid> RoleIds { get; set; }
@@ -50,6 +58,11 @@ public class MissionCheckListAddEditContract : IResolveNoneExistsDependenciesCon
             .ToList();
         CheckListId = entity.ChecklistId;
         RoleIds = entity.Roles?.Select(x => x.Id).ToList() ?? new List<Guid>();
+    }
+
+    public UniqueValueContract GetUniqueValueContract()
+    {
+        return new UniqueValueContract(Id ?? Guid.Empty, [Name]);
     }
 
     /// <summary>

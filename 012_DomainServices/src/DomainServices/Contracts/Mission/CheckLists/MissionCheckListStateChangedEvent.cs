@@ -1,3 +1,6 @@
+using Common.Enums.EntityEnums;
+using MiviZo.RestApi.Contracts.MissionCheckList;
+
 namespace DomainServices.Contracts.Mission.CheckLists;
 
 /// <summary>

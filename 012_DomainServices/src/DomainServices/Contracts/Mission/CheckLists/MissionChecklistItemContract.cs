@@ -1,3 +1,6 @@
+using DomainModel.Entitites;
+using MiviZo.RestApi.Contracts.MissionCheckList;
+
 namespace DomainServices.Contracts.Mission.CheckLists;
 
 /// <summary>

@@ -24,7 +24,7 @@ namespace DomainServices.Contracts.Mission.Damages
         /// rejected outright.
         /// </summary>
         [Required]
-        [ResolveIfNotExists(ResolveTypeEnum.DamageSymbol)]
+        [ResolveIfNotExists(ResolveTypeEnum.Symbol)]
         public Guid SymbolId { get; set; }
 
         public double? MapLatitude { get; set; }

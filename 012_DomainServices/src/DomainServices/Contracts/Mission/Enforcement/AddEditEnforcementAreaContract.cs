@@ -2,8 +2,8 @@ namespace DomainServices.Contracts.Mission.Enforcement;
 
 using DomainModel.Entitites;
 using Organogram;
-using Common.Enums.EntityEnums;
-using Common.Enums;
+using global::Common.Enums.EntityEnums;
+using global::Common.Enums;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 

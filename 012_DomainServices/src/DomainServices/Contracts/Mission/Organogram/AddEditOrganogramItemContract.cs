@@ -6,7 +6,6 @@ using DomainModel.Entitites;
 using Enums;
 using Interfaces.CommonServices;
 using System.ComponentModel.DataAnnotations;
-using static Common.ExceptionHandling.ExceptionHandling;
 
 namespace DomainServices.Contracts.Mission.Organogram
 {
@@ -29,7 +28,7 @@ namespace DomainServices.Contracts.Mission.Organogram
         /// <summary>
         /// Marks this id to be resolved when the referenced symbol does not exist yet.
         /// </summary>
-        [ResolveIfNotExists(ResolveTypeEnum.OrganogramItemSymbol)]
+        [ResolveIfNotExists(ResolveTypeEnum.Symbol)]
         public Guid? SymbolId { get; set; }
         public string RadioCall { get; set; }
         public string RadioChannel { get; set; }
@@ -53,7 +52,7 @@ namespace DomainServices.Contracts.Mission.Organogram
         [MaxLength(6)]
         public string? SymbolLabel { get; set; }
 
-        [ResolveIfNotExists(ResolveTypeEnum.DepartmentStationId)]
+        [ResolveIfNotExists(ResolveTypeEnum.Department)]
         public Guid? DepartmentStationId { get; set; }
         public Guid? LeadingResourceId { get; set; }
 

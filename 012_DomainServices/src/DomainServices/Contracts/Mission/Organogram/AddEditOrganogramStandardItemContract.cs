@@ -1,7 +1,6 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Common;
 using DomainModel.Entitites;
-using DomainServices.Services.Common;
 using Licensing;
 
 namespace DomainServices.Contracts.Mission.Organogram

@@ -1,14 +1,10 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainServices.Common.Extensions;
 using DomainServices.Contracts.Mission.Enforcement;
-using DomainServices.Contracts.Mission.Mission;
-using DomainServices.Services.Mission;
 using RestSharp.Extensions;
 using System;
 using System.Collections.Generic;
-using DomainServices.Services.Common;
 
 namespace DomainServices.Contracts.Mission.Organogram
 {

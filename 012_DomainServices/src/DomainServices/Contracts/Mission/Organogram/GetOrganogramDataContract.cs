@@ -2,7 +2,6 @@ using Common.Enums.EntityEnums;
 using DomainModel.Common;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
-using DomainServices.Services.Common;
 using RestSharp.Extensions;
 using System;
 using System.Collections.Generic;

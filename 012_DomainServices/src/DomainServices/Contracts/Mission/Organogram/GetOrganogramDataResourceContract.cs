@@ -1,7 +1,6 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
-using DomainServices.Services.Mission;
 using System;
 
 namespace DomainServices.Contracts.Mission.Organogram

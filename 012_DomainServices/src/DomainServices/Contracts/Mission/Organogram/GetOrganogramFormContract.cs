@@ -4,7 +4,6 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using System;
 using System.Collections.Generic;
-using DomainServices.Services.Common;
 using System.Linq;
 
 namespace DomainServices.Contracts.Mission.Organogram

@@ -2,7 +2,6 @@ using Common;
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
-using DomainServices.Contracts.Administration.Organogram;
 using Interfaces.CommonServices;
 using System;
 using System.Collections.Generic;

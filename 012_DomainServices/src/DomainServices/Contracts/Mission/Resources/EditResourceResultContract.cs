@@ -1,5 +1,4 @@
 using Common.Enums.EntityEnums;
-using DomainServices.Contracts.Administration.Organogram;
 using System.Collections.Generic;
 using System.Linq;
 

@@ -1,8 +1,6 @@
 using Common;
-using Common.Czechia;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using Common.Utilities;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Contracts.Mission.Resources.Streams;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.Enums.ResourceEnums;
 
 namespace DomainServices.Contracts.Mission.Resources;
 

@@ -23,7 +23,7 @@ public class ResourceMainDataContract : IResolveNoneExistsDependenciesContract {
 
     public Guid? Id { get; set; }
 
-    [ResolveIfNotExists(ResolveTypeEnum.ResourceSymbol)]
+    [ResolveIfNotExists(ResolveTypeEnum.Symbol)]
     public Guid? Symbol { get; set; }
 
     [MaxLength(200)]
@@ -32,10 +32,10 @@ public class ResourceMainDataContract : IResolveNoneExistsDependenciesContract {
     [MaxLength(100)]
     public string? RadioCall { get; set; }
 
-    [ResolveIfNotExists(ResolveTypeEnum.ResourceRadioChannelById)]
+    [ResolveIfNotExists(ResolveTypeEnum.RadioChannel)]
     public Guid? RadioChannel { get; set; }
 
-    [ResolveIfNotExists(ResolveTypeEnum.ResourceTypeById)]
+    [ResolveIfNotExists(ResolveTypeEnum.ResourceType)]
     public Guid? ResourceType { get; set; }
 
     public ResourceServicesEnum ServiceType { get; set; }
@@ -100,7 +100,7 @@ public class ResourceMainDataContract : IResolveNoneExistsDependenciesContract {
     public Guid? AwareMappingId { get; set; }
     public bool IsOwnResource { get; set; }
 
-    [ResolveIfNotExists(ResolveTypeEnum.DepartmentStation)]
+    [ResolveIfNotExists(ResolveTypeEnum.Department)]
     public Guid? DepartmentStationId { get; set; }
 
     public string MissionAssignmentCode { get; set; }

@@ -2,7 +2,6 @@ using Common;
 
 using DomainModel.Entitites;
 
-using DomainServices.Contracts.Administration.Areas;
 
 using Common.Enums.EntityEnums;
 

@@ -3,8 +3,8 @@ using Common.Extensions;
 
 using DomainModel.Entitites;
 
-using DomainServices.Contracts.Administration.Common;
 using DomainServices.Interfaces.Administration.Common;
+using DomainServices.Contracts.Common;
 
 namespace DomainServices.Contracts.Mission.Resources;
 

@@ -1,4 +1,4 @@
-using Common.Roles.RoleRights;
+using Common.Roles;
 
 namespace DomainServices.Contracts.Security.Permissions;
 

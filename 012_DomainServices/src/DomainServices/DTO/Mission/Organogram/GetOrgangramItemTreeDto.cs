@@ -14,7 +14,7 @@ public class GetOrgangramItemTreeDto
     public Guid? ParentAreaId { get; set; }
     public string Name { get; set; }
     public string Abbreviation { get; set; }
-    public Common.Enums.EntityEnums.OrganogramAreaTypeEnum Type { get; set; }
+    public global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum Type { get; set; }
     public List<GetOrgangramItemTreeDto> Children { get; set; }
     /// <summary>
     /// These setters are internal, so only code in the same assembly fills the counts.

@@ -2,7 +2,6 @@ using Common.Enums.EntityEnums;
 using Contracts.Administration.MapLayers;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.MapLayers;
-using DomainServices.Contracts.Administration.MapLayers.Common;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Import.PredefinedLayerGroup;
 using DomainServices.Contracts.Synchronization.Common;

@@ -3,7 +3,6 @@ using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.ObjectManagement.DocumentType;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Common.ExcelValidationResults;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Framework.DataAccess.DataContext;

@@ -1,9 +1,7 @@
 using Common.Enums.EntityEnums;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using Contracts.Administration.ObjectManagement;
 using DomainModel;
 using DomainModel.Entitites;
-using DomainServices.Common.Extensions;
 using DomainServices.Contracts.Administration.ObjectManagement;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Common;

@@ -1,11 +1,8 @@
-using MiviZo.AgentsApi.Contracts.Users;
-using DomainModel.Entitites.Mail;
 using Common.Enums;
 using Common.Roles;
 using DomainServices.Contracts.Administration.Roles;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Import;
-using DomainServices.Dto.Administration.Mail;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Synchronization.Administration;
 

@@ -1,4 +1,3 @@
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using DomainServices.Contracts.Administration.Sites;
 using DomainServices.Contracts.Common;
 

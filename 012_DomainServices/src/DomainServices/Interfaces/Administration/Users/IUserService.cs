@@ -3,7 +3,6 @@ using DomainServices.Contracts.Administration.ActiveUsers;
 using DomainServices.Contracts.Administration.ActiveUsers.Grid;
 using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Synchronization.AdminEntities;
 using DomainServices.Interfaces.Administration.Common;
 using Common.Enums;
 using DomainServices.Contracts.Import;

@@ -1,5 +1,6 @@
 using DomainServices.Contracts.Common;
 using DomainServices.Dto.Maps.State;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.Access;
 

@@ -1,3 +1,5 @@
+using Common.Enums.EntityEnums;
+
 namespace DomainServices.Interfaces.Maps.Access;
 
 /// <summary>

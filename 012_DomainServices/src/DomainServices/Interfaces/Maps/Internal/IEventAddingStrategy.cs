@@ -1,4 +1,5 @@
 using DomainServices.Contracts.Maps.Events;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.Internal;
 

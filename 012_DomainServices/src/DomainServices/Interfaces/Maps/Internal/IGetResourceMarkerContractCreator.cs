@@ -1,4 +1,5 @@
 using DomainServices.Contracts.MapObjects.Resources;
+using DomainServices.Dto.Resources;
 
 namespace DomainServices.Interfaces.Maps.Internal;
 

@@ -1,3 +1,5 @@
+using DomainServices.Contracts.Maps;
+
 namespace DomainServices.Interfaces.Maps.Internal;
 
 /// <summary>

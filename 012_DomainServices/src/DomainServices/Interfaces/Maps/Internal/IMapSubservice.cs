@@ -3,6 +3,7 @@ using DomainModel.Entitites.Maps;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
 using DomainServices.Dto.Maps;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.Internal;
 

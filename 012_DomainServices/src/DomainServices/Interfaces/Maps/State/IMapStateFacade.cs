@@ -1,6 +1,7 @@
 using DomainServices.Dto.Maps;
 using DomainServices.Dto.Maps.Events;
 using DomainServices.Dto.Maps.State;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.State;
 

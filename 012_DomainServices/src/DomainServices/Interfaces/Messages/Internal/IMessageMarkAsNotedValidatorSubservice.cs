@@ -1,6 +1,5 @@
 using Common.Attributes;
 using Common.Enums.EntityEnums;
-using DomainServices.Interfaces.DependencyInjection;
 
 namespace DomainServices.Interfaces.Messages.Internal
 {

@@ -1,5 +1,4 @@
 using DomainModel.Entitites.Messages;
-using DomainServices.Contracts.Explosive;
 using DomainServices.Dto.Messages.Querying;
 
 namespace DomainServices.Interfaces.Messages.Querying;

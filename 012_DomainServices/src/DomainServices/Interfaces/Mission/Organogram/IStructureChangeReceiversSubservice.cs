@@ -7,7 +7,7 @@ namespace DomainServices.Interfaces.Mission.Organogram
     /// </summary>
     internal interface IStructureChangeReceiversSubservice
     {
-        Task<IEnumerable<StructureChangeMessageReceiverContract>> GetWhenMergeOrSubsector(Guid sourceId, Guid? destinationId, Common.Enums.EntityEnums.OrganogramStructureChangeModeEnum mode, Guid? missionId);
+        Task<IEnumerable<StructureChangeMessageReceiverContract>> GetWhenMergeOrSubsector(Guid sourceId, Guid? destinationId, global::Common.Enums.EntityEnums.OrganogramStructureChangeModeEnum mode, Guid? missionId);
         Task<IEnumerable<StructureChangeMessageReceiverContract>> GetWhenAdd(Guid id, Guid? parentId, Guid missionId);
         /// <summary>
         /// Only the former parent is passed because the deleted area no longer exists.

@@ -6,6 +6,7 @@ using System.Threading.Tasks;
 
 namespace DomainServices.Interfaces.Missions.Querying
 {
+    using Mission = DomainModel.Entitites.Mission;
     /// <summary>
     /// Contract for building mission queries; every method returns a deferred IQueryable, so
     /// nothing runs against the database until the caller enumerates it.

@@ -1,7 +1,6 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainServices.Contracts.Dashboards;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Contracts.Messages.Senders;
@@ -12,6 +11,7 @@ using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Process;
 
 namespace DomainServices.Interfaces.Simulation.SimulationTemplate;
+using Mission = DomainModel.Entitites.Mission;
 
 /// <summary>
 /// Builds the lookup lists and selected values shown when editing a template.

@@ -120,7 +120,7 @@ namespace DomainServices.Interfaces.Synchronization.Internal
         /// <summary>
         /// Sets how the named client generates events.
         /// </summary>
-        Task ChangeClientSyncState(string name, Common.Enums.ClientGenerateEventsModeEnum mode);
+        Task ChangeClientSyncState(string name, global::Common.Enums.ClientGenerateEventsModeEnum mode);
         Task EmitResetClientDataBaseEvent(
             Guid clientId
         );

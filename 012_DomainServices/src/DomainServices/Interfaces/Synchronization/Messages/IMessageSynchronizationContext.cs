@@ -25,7 +25,7 @@ internal interface IMessageSynchronizationContext
     IMessageSynchronizationContextBaseInfoTemplateContract GetFirstUnprocessedTemplate(Type type);
     void AddCreationInformation(Guid entityId, DateTime dateCreated, Type typeOfCreatedEntity, Guid siteId, Guid? missionId);
     void AddMessageHistoryCreationInformation(Guid entityId, Guid? roleId, DateTime dateCreated, Guid siteId, Guid? missionId);
-    void AddMessageCreationInformation(Guid entityId, DateTime dateCreated, DateTime? dateSent, Common.Enums.EntityEnums.MessageTransportWayEnum? transportWay, Guid siteId, Guid? missionId);
+    void AddMessageCreationInformation(Guid entityId, DateTime dateCreated, DateTime? dateSent, global::Common.Enums.EntityEnums.MessageTransportWayEnum? transportWay, Guid siteId, Guid? missionId);
     void AddModificationInformation(Guid entityId, DateTime dateModified, Type typeOfCreatedEntity, Guid siteId, Guid? missionId);
     /// <summary>
     /// Returns the entity with the template values applied, or unchanged when no template is

@@ -20,5 +20,5 @@ public interface IMissionEventSynchronizationRefreshJob
     /// <summary>
     /// The categories that trigger this job.
     /// </summary>
-    Common.Enums.EntityEnums.SynchronizationEventCategory[] GetSynchronizationEventCategories();
+    global::Common.Enums.EntityEnums.SynchronizationEventCategory[] GetSynchronizationEventCategories();
 }

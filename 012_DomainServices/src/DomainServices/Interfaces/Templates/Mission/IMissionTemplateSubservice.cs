@@ -11,12 +11,12 @@ public interface IMissionTemplateSubservice
     /// <summary>
     /// Builds a template from an existing mission and returns the created mission entity.
     /// </summary>
-    Task<Entitites.Mission> CreateMissionTemplate(Guid missionId, ClonedEntityDto clonedEntityDto);
+    Task<DomainModel.Entitites.Mission> CreateMissionTemplate(Guid missionId, ClonedEntityDto clonedEntityDto);
     
     /// <summary>
     /// Variant that also takes the name to give the new template.
     /// </summary>
-    Task<Entitites.Mission> CreateSimplifiedMissionTemplate(Guid missionId, string templateName,
+    Task<DomainModel.Entitites.Mission> CreateSimplifiedMissionTemplate(Guid missionId, string templateName,
         ClonedEntityDto clonedEntityDto);
 
     Task<AddOperationResultContract> DuplicateTemplate(Guid? id);
@@ -25,6 +25,6 @@ public interface IMissionTemplateSubservice
     /// <summary>
     /// Applies a template to the given target mission and returns the resulting mission entity.
     /// </summary>
-    Task<Entitites.Mission> UseSimplifiedMissionTemplate(Guid templateId, Guid targetMissionId,
+    Task<DomainModel.Entitites.Mission> UseSimplifiedMissionTemplate(Guid templateId, Guid targetMissionId,
         ClonedEntityDto clonedEntityDto);
 }

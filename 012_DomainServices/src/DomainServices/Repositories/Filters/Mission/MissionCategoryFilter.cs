@@ -26,7 +26,7 @@ namespace DomainServices.Repositories.Filters.Mission
         /// </summary>
         private Expression<Func<DomainModel.Entitites.Mission, bool>> CreateElsPredicate()
         {
-            return m => m.MissionCategory == MissionCategoryEnum.Normal
+            return m => m.MissionCategory == MissionCategoryEnum.Mission
                         && m.TakeoverDate != null;
         }
 
@@ -47,7 +47,7 @@ namespace DomainServices.Repositories.Filters.Mission
             // Because the categories of missions are 
             // - ATS #1, ELS-Non-ATS #2 and ELS-With-ATS #4;
             // the important check here is the missions that we want to show in the upper-category "ELS" (i.e. checkbox) should have a TakeOverDate.
-            if (searchContract.Filters.MissionCategory.Contains(MissionCategoryEnum.ELS))
+            if (searchContract.Filters.MissionCategory.Contains(MissionCategoryEnum.Els))
                 orBuilders.Add(CreateElsPredicate());
             // With ELS selected, a Normal mission with a TakeoverDate matches even if Normal was
             // not requested.

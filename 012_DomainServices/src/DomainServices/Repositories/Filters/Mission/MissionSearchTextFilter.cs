@@ -9,7 +9,7 @@ namespace DomainServices.Repositories.Filters.Mission
     /// Narrows missions to those whose text fields contain the search text. With multi-mission mode
     /// on, a parent mission also matches when any of its child missions matches.
     /// </summary>
-    public class MissionSearchTextFilter : EntityFilter<GetMissionSearchContract, Entitites.Mission>
+    public class MissionSearchTextFilter : EntityFilter<GetMissionSearchContract, DomainModel.Entitites.Mission>
     {
         /// <summary>
         /// An empty or null search text means no text filter, so every mission passes.
@@ -19,7 +19,7 @@ namespace DomainServices.Repositories.Filters.Mission
             return !String.IsNullOrEmpty(searchContract.SearchText);
         }
 
-        protected override IQueryable<Entitites.Mission> ApplyInternal(IQueryable<Entitites.Mission> entitySet,
+        protected override IQueryable<DomainModel.Entitites.Mission> ApplyInternal(IQueryable<DomainModel.Entitites.Mission> entitySet,
             GetMissionSearchContract searchContract)
         {
             // Year and YearId are compared as strings, so "02" matches years such as 2020 or 2002,

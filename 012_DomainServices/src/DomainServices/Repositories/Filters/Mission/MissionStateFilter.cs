@@ -10,7 +10,7 @@ using Expression = System.Linq.Expressions.Expression;
 
 namespace DomainServices.Repositories.Filters.Mission
 {
-    public partial class MissionStateFilter : EntityFilter<GetMissionSearchContract, Entitites.Mission>
+    public partial class MissionStateFilter : EntityFilter<GetMissionSearchContract, DomainModel.Entitites.Mission>
     {
         /// <summary>
         /// Runs only when at least one mission state was requested. A null filter object or a null
@@ -25,11 +25,11 @@ namespace DomainServices.Repositories.Filters.Mission
         /// Each requested state adds its own predicate, and the predicates are OR-combined, so
         /// asking for Inactive and Deleted returns missions in either state.
         /// </summary>
-        protected override IQueryable<Entitites.Mission> ApplyInternal(IQueryable<Entitites.Mission> entitySet,
+        protected override IQueryable<DomainModel.Entitites.Mission> ApplyInternal(IQueryable<DomainModel.Entitites.Mission> entitySet,
             GetMissionSearchContract searchContract)
         {
             var missionStates = searchContract.Filters.MissionState;
-            var predicates = new List<Expression<Func<Entitites.Mission, bool>>>();
+            var predicates = new List<Expression<Func<DomainModel.Entitites.Mission, bool>>>();
             // Reuses the sequence when it is already an array, so it is not enumerated once per
             // Contains check.
             var missionStateEnums = missionStates as MissionStateLabelEnum[] ?? missionStates.ToArray();
@@ -38,15 +38,15 @@ namespace DomainServices.Repositories.Filters.Mission
             if (missionStateEnums.Contains(MissionStateLabelEnum.Deleted))
                 predicates.Add(CreatePredicateForDeleted());
             // Whether ELS is among the requested categories widens what counts as taken over.
-            if (missionStateEnums.Contains(MissionStateLabelEnum.ElsTakenover))
-                predicates.Add(CreatePredicateForElsTakenOver(searchContract.Filters?.MissionCategory?.Contains(MissionCategoryEnum.ELS)));
+            if (missionStateEnums.Contains(MissionStateLabelEnum.ElsTakenOver))
+                predicates.Add(CreatePredicateForElsTakenOver(searchContract.Filters?.MissionCategory?.Contains(MissionCategoryEnum.Els)));
             if (missionStateEnums.Contains(MissionStateLabelEnum.Active))
                 predicates.Add(CreatePredicateForActive());
-            Expression<Func<Entitites.Mission, bool>> x = PredicateBuilder.Or(predicates);
+            Expression<Func<DomainModel.Entitites.Mission, bool>> x = PredicateBuilder.Or(predicates);
             return entitySet.Where(x);
         }
 
-        private Expression<Func<Entitites.Mission, bool>> CreatePredicateForDeleted()
+        private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForDeleted()
         {
             return mission => mission.DeleteDate.HasValue;
         }
@@ -56,26 +56,26 @@ namespace DomainServices.Repositories.Filters.Mission
         /// IsElsTakenover match. When ELS is requested, Regular missions that have a TakeoverDate
         /// also match.
         /// </summary>
-        private Expression<Func<Entitites.Mission, bool>> CreatePredicateForElsTakenOver(bool? ElsIncluded)
+        private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForElsTakenOver(bool? ElsIncluded)
         {
             if (!ElsIncluded.HasValue || !ElsIncluded.Value)
             {
                 return mission => mission.IsElsTakenover;
             }
 
-            return mission => mission.IsElsTakenover || (mission.MissionCategory == MissionCategoryEnum.Regular && mission.TakeoverDate != null);
+            return mission => mission.IsElsTakenover || (mission.MissionCategory == MissionCategoryEnum.Mission && mission.TakeoverDate != null);
         }
 
         /// <summary>
         /// Active means not inactive, not deleted and not taken over. The taken-over test uses the
         /// same ELS widening as the ElsTakenover state, so the two sets stay complementary.
         /// </summary>
-        private Expression<Func<Entitites.Mission, bool>> CreatePredicateForActive()
+        private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForActive()
         {
-            var predicate = PredicateBuilder.True<Entitites.Mission>()
+            var predicate = PredicateBuilder.True<DomainModel.Entitites.Mission>()
                 .And(PredicateBuilder.Not(CreatePredicateForInactive()))
                 .And(PredicateBuilder.Not(CreatePredicateForDeleted()));
-            return predicate.And(PredicateBuilder.Not(CreatePredicateForElsTakenOver(searchContract.Filters?.MissionCategory?.Contains(MissionCategoryEnum.ELS))));
+            return predicate.And(PredicateBuilder.Not(CreatePredicateForElsTakenOver(searchContract.Filters?.MissionCategory?.Contains(MissionCategoryEnum.Els))));
 
         }
     }

@@ -8,7 +8,7 @@ namespace DomainServices.Repositories.Filters.Mission;
 /// Matches missions whose type is in the requested list. In multi-mission mode a parent also
 /// matches when any child mission's type is in the list.
 /// </summary>
-public class MissionTypeFilter : EntityFilter<GetMissionSearchContract, Entitites.Mission>
+public class MissionTypeFilter : EntityFilter<GetMissionSearchContract, DomainModel.Entitites.Mission>
 {
     /// <summary>
     /// A null or empty type list leaves the query unfiltered.
@@ -18,7 +18,7 @@ public class MissionTypeFilter : EntityFilter<GetMissionSearchContract, Entitite
         return searchContract.Filters?.MissionType?.Any() ?? false;
     }
 
-    protected override IQueryable<Entitites.Mission> ApplyInternal(IQueryable<Entitites.Mission> entitySet,
+    protected override IQueryable<DomainModel.Entitites.Mission> ApplyInternal(IQueryable<DomainModel.Entitites.Mission> entitySet,
         GetMissionSearchContract searchContract)
     {
         return entitySet.Where(m =>

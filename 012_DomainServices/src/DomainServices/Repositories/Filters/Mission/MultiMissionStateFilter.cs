@@ -10,14 +10,14 @@ namespace DomainServices.Repositories.Filters.Mission;
 /// list. Unlike the other filters, children are checked whether or not multi-mission mode is
 /// active.
 /// </summary>
-public class MultiMissionStateFilter : EntityFilter<GetMissionSearchContract, Entitites.Mission>
+public class MultiMissionStateFilter : EntityFilter<GetMissionSearchContract, DomainModel.Entitites.Mission>
 {
     protected override bool CanBeAppliedInternal(GetMissionSearchContract searchContract)
     {
         return searchContract.Filters?.MultiMissionState?.Any() ?? false;
     }
 
-    protected override IQueryable<Entitites.Mission> ApplyInternal(IQueryable<Entitites.Mission> entitySet,
+    protected override IQueryable<DomainModel.Entitites.Mission> ApplyInternal(IQueryable<DomainModel.Entitites.Mission> entitySet,
         GetMissionSearchContract searchContract)
     {
         var multimissionState = searchContract.Filters.MultiMissionState;

@@ -323,4 +323,37 @@ public partial class CheckListService :
 
         return result != Guid.Empty && result != excludeId;
     }
+
+    public async Task<IList<UniqueValueContract>> GetUniqueValues()
+    {
+        var uniqueValues = await checkListRepository.GetAll()
+            .AsNoTracking()
+            .Select(x => new { x.Id, x.Name })
+            .ToListAsync();
+
+        return uniqueValues
+            .Select(x => new UniqueValueContract(x.Id, [x.Name]))
+            .ToList();
+    }
+
+    private IQueryable<CheckListContract> GetListQuery()
+    {
+        return checkListRepository.GetAll()
+            .Select(x => new CheckListContract
+            {
+                Id = x.Id,
+                Name = x.Name,
+                Description = x.Description,
+                MissionKeyword = x.MissionKeyword,
+                AddOnMissionKeywordMatch = x.AddOnMissionKeywordMatch,
+                Items = DeserializeItems(x.Items),
+                RoleIds = x.Roles.Select(r => r.Id).ToList(),
+                DepartmentStationIds = x.DepartmentStations.Select(d => d.Id).ToList(),
+            });
+    }
+
+    private static List<CheckListItemContract> DeserializeItems(string items)
+    {
+        return items == null ? null : JsonConvert.DeserializeObject<CheckListItemsJsonContract>(items)?.Items;
+    }
 }

@@ -26,7 +26,7 @@ namespace DomainServices.Services.Administration.CmdxImport
         /// <summary>
         /// Returns nulls when nothing is pending, including after FinishImport has cleared it.
         /// </summary>
-        public (CmdxDto? cmdxDto, ReactionIfErrorEnum? ReactionIfErrorEnum) GetDataToImport()
+        public (CmdxDto? data, ReactionIfErrorEnum? reactionIfErrorEnum) GetDataToImport()
         {
             return (CmdxContract, ReactionIfErrorEnum);
         }

@@ -12,7 +12,7 @@ using DomainServices.Interfaces.Synchronization.Internal.Management;
 using DomainServices.Security.Sessions;
 using Microsoft.EntityFrameworkCore;
 
-namespace DomainServices.Services.Administration.Common
+namespace DomainServices.Services.Administration
 {
     public class AdministrativeEntityService : IAdministrativeEntityService
     {

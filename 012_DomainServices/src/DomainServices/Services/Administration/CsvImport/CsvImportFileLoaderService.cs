@@ -9,7 +9,6 @@ using CsvHelper.TypeConversion;
 using DomainEntities.Services;
 using DomainModel;
 using DomainServices.Contracts.Administration.CsvImport;
-using DomainServices.Services.AbstractEntityServices;
 using DomainServices.Interfaces.Administration.CsvImport;
 using Framework.DataAccess.Transaction;
 using Interfaces.CommonServices;

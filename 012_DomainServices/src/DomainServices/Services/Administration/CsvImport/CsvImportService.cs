@@ -50,6 +50,7 @@ using Enums;
 using Interfaces.Administration.Reports;
 using Contracts.LogisticModule;
 using Contracts.LogisticModule.SortContracts;
+using DomainServices.Interfaces.Victims;
 using global::Interfaces.LogisticModule;
 
 namespace DomainServices.Services.Administration.CsvImport;

@@ -10,7 +10,6 @@ using DomainServices.Interfaces.Administration.CsvImport;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using DomainServices.Common.ExceptionHandling;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
 
 namespace DomainServices.Services.Administration.CsvImport

@@ -1,7 +1,6 @@
 using DomainServices.Contracts.Administration.DefaultMapSettings;
 using DomainServices.Contracts.Administration.DepartmentsStations;
 using DomainServices.Contracts.Common;
-using DomainServices.DataAccess.Sql.DataLayer.Dal;
 using DomainServices.Interfaces.Administration.DefaultMapSettings;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings.Sites;

@@ -15,7 +15,6 @@ using DomainServices.Contracts.Synchronization.Administration.VictimTriageLocati
 using Interfaces.Synchronization.Creators;
 using DomainServices.Contracts.Synchronization.ResourceTypes;
 using DomainServices.Contracts.Synchronization.Symbols;
-using DomainServices.Helpers;
 using DomainServices.Interfaces.Administration.InitialData;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Interfaces.Synchronization.Administration;

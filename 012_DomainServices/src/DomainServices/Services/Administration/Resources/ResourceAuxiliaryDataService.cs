@@ -24,7 +24,7 @@ public class ResourceAuxiliaryDataService : IResourceAuxiliaryDataService
     private readonly IRepository<LandmarkObject> landmarkObjectRepository;
     private readonly IRepository<DepartmentStation> departmentStationRepository;
     private readonly IRepository<RadioChannel> radioChannelRepository;
-    private readonly IRepository<ResourceType> resourceTypeRepository;
+    private readonly IRepository<DomainModel.Entitites.ResourceType> resourceTypeRepository;
     private readonly ICommunicationDeviceService communicationDeviceService;
     private readonly IRepository<District> districtRepository;
     private readonly IRepository<Resource> resourceRepository;
@@ -37,7 +37,7 @@ public class ResourceAuxiliaryDataService : IResourceAuxiliaryDataService
         IRepository<LandmarkObject> landmarkObjectRepository,
         IRepository<DepartmentStation> departmentStationRepository,
         IRepository<RadioChannel> radioChannelRepository,
-        IRepository<ResourceType> resourceTypeRepository,
+        IRepository<DomainModel.Entitites.ResourceType> resourceTypeRepository,
         ICommunicationDeviceService communicationDeviceService,
         IRepository<District> districtRepository,
         IRepository<Resource> resourceRepository,

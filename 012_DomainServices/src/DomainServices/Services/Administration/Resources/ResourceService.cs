@@ -19,7 +19,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Import;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Exports.Administration.Resources;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.RadioChannels;
 using DomainServices.Interfaces.Administration.ResourceType;
@@ -43,11 +42,8 @@ using DomainServices.Interfaces.SpecialEquipment;
 using DomainServices.Interfaces.SpecialEquipment.Repository;
 using DomainServices.Settings;
 using DomainServices.Contracts.Settings;
-using DomainServices.Import.ImportModels;
 using DomainServices.Interfaces.Maps.Telemetry;
-using DomainServices.Import.ImportModels.TelemetryLayer;
 using DomainModel.ProtectedLayer.Extensions;
-using DomainServices.OData;
 
 namespace DomainServices.Services.Administration.Resources;
 
@@ -58,7 +54,7 @@ public partial class ResourceService : IResourceService
     private readonly IRepository<SpecialEquipment> predefindedSpecialEquipmentRepository;
     private readonly IRepository<Symbol> symbolRepository;
     private readonly IRepository<SpecialEquipment> specialEquipmentRepository;
-    private readonly IRepository<ResourceType> resourceTypeRepository;
+    private readonly IRepository<DomainModel.Entitites.ResourceType> resourceTypeRepository;
     private readonly IRepository<MissionResource> missionResourceRepository;
     private readonly IResourceDeviceReadingSubservice resourceDeviceReadingSubservice;
     private readonly IResourceDeviceModificationService resourceDeviceModificationService;
@@ -91,7 +87,7 @@ public partial class ResourceService : IResourceService
         IRepository<ResourceSpecialEquipment> resourceSpecialEquipmentRepository,
         IRepository<Symbol> symbolRepository,
         IRepository<SpecialEquipment> specialEquipmentRepository,
-        IRepository<ResourceType> resourceTypeRepository,
+        IRepository<DomainModel.Entitites.ResourceType> resourceTypeRepository,
         IRepository<MissionResource> missionResourceRepository,
         IResourceDeviceReadingSubservice resourceDeviceReadingSubservice,
         IResourceDeviceModificationService resourceDeviceModificationService,
@@ -146,7 +142,7 @@ public partial class ResourceService : IResourceService
     /// queries. The first rule that fails throws a ValidationErrorException; nothing is thrown when
     /// all rules pass.
     /// </summary>
-    private void Validate(AddEditResourceContract contract, List<ResourceType> resourceTypes, Dictionary<string, Guid> externalIdExists, List<DomainModel.Entitites.Resource> resourcesWithSameTelemetryId)
+    private void Validate(AddEditResourceContract contract, List<DomainModel.Entitites.ResourceType> resourceTypes, Dictionary<string, Guid> externalIdExists, List<DomainModel.Entitites.Resource> resourcesWithSameTelemetryId)
     {
         // The contract's ResourceTypeId is expected to be in resourceTypes. The next line reads
         // resourceType without a null check.

@@ -22,7 +22,6 @@ using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Victims;
-using DomainServices.Services.Common.Abstractions;
 using Framework.Cache;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;

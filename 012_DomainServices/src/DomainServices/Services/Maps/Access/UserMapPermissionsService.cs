@@ -1,3 +1,13 @@
+using Common.Enums.EntityEnums;
+using DomainServices.Contracts.Maps;
+using DomainServices.Contracts.Security;
+using DomainServices.Interfaces.Maps.Access;
+using DomainServices.Interfaces.Maps.Internal;
+using DomainServices.Interfaces.Security.Licenses;
+using DomainServices.Interfaces.Synchronization.Handlers;
+using DomainServices.Security;
+using DomainServices.Security.Sessions;
+using Licensing;
 namespace DomainServices.Services.Maps.Access;
 
 /// <summary>

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 
 using Common;
 
-using DomainServices.Constants.Maps;
 using DomainServices.Contracts.Enums.Symbols;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Contracts.Resources;

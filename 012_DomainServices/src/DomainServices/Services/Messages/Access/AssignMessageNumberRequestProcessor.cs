@@ -56,7 +56,7 @@ internal class AssignMessageNumberRequestProcessor : JobItemsProcessor<IAssignMe
 	    await missionMessageChangeNotifier.Notify(new MissionMessageChangeEvent
 	    {
 	        ActionType = ActionTypeEnum.Add,
-	        Messages = new List<IMissionMessageChangeInfoEvent>(completedJobItems.Select(x => new MissionMessageChangeNumberAssignedInfoEvent(x.MessageId, x.MissionId, x.SiteId, ActionTypeEnum.Add, MessageChangeTypeEnum.Sent, x.LocalNumber, x.GlobalNumber, false))),
+	        Messages = new List<IMissionMessageChangeInfoEvent>(completedJobItems.Select(x => new MissionMessageChangeNumberAssignedInfoEvent(x.MessageId, x.MissionId, x.SiteId, ActionTypeEnum.Add, MessageChangeTypeEnum.NumberAssigned, x.LocalNumber, x.GlobalNumber, false))),
 	    });
 
 	    var synchronizationSettingsService = serviceScope.ServiceProvider.GetService<ISynchronizationSettingsService>();

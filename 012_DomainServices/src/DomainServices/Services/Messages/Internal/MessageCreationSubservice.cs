@@ -39,11 +39,11 @@ namespace DomainServices.Services.Messages.Internal
         {
             ArgumentNullException.ThrowIfNull(messageDto, nameof(messageDto));
 
-            // An exact category match wins; otherwise the creator for Other is used, and only when
+            // An exact category match wins; otherwise the creator for Message is used, and only when
             // neither is registered does creation fail. With duplicate registrations the first in
             // enumeration order is taken.
             var messageCreator = messageCreators.FirstOrDefault(c => c.MessageCategory == messageCategory) ??
-                                 messageCreators.FirstOrDefault(c => c.MessageCategory == MessageCategoryEnum.Other) ?? throw new NotSupportedException("Selected message category is not currently supported.");
+                                 messageCreators.FirstOrDefault(c => c.MessageCategory == MessageCategoryEnum.Message) ?? throw new NotSupportedException("Selected message category is not currently supported.");
 
             var message = await messageCreator.CreateMessage(messageDto);
             // Forwarding runs after creation, so a failure here propagates to the caller although
@@ -56,11 +56,11 @@ namespace DomainServices.Services.Messages.Internal
         private async Task SendMessageByGrpc(Message message)
         {
             // Transport ways other than the three listed are not forwarded at all.
-            if (message.TransportWay == MessageTransportWayEnum.AIRWAYSTETRA)
+            if (message.TransportWay == MessageTransportWayEnum.TetraSds)
             {
                 await SendMessageToTetra(message);
             }
-            else if (message.TransportWay == MessageTransportWayEnum.RPTC || message.TransportWay == MessageTransportWayEnum.AIRWAYSGRPC)
+            else if (message.TransportWay == MessageTransportWayEnum.Commsvr || message.TransportWay == MessageTransportWayEnum.Dorbevex)
             {
                 await SendMessageToGenericGRPC(message);
             }
@@ -68,9 +68,9 @@ namespace DomainServices.Services.Messages.Internal
 
         private async Task SendMessageToGenericGRPC(Message message)
         {
-            // Non-Other messages without a message type are never forwarded; Other messages go out
+            // Non-Message messages without a message type are never forwarded; Message messages go out
             // even without a type, with an empty type name and SendToEls false.
-            if (message.Category != MessageCategoryEnum.Other && !message.MessageTypeId.HasValue)
+            if (message.Category != MessageCategoryEnum.Message && !message.MessageTypeId.HasValue)
             {
                 return;
             }

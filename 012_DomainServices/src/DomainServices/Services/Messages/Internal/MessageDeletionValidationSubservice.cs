@@ -19,7 +19,7 @@ namespace DomainServices.Services.Messages.Internal
             Guid? messageMissionId,
             bool isIncomingMailMonitoring)
             =>
-            messageCategory == MessageCategoryEnum.IncomingMail &&
+            messageCategory == MessageCategoryEnum.ExternalMessage &&
             !messageMissionId.HasValue &&
             isIncomingMailMonitoring;
 

@@ -71,7 +71,7 @@ internal class MessageDepartmentReceiverSubservice(
             {
                 Id = d.Id,
                 Name = d.Name,
-                Availability = allActiveRoles.Any(n => n.DepartmentId == d.Id) ? MessageReceiverAvailabilityEnum.ONLINE : MessageReceiverAvailabilityEnum.OFFLINE,
+                Availability = allActiveRoles.Any(n => n.DepartmentId == d.Id) ? MessageReceiverAvailabilityEnum.Online : MessageReceiverAvailabilityEnum.Offline,
                 Children = roles
                     .Where(x => x.DepartmentId == d.Id)
                     .OrderBy(x => x.Name)
@@ -232,7 +232,7 @@ internal class MessageDepartmentReceiverSubservice(
                             Id = role.Id,
                             DepartmentId = department.Id,
                             Availability = allActiveRolesList.Any(ar => ar.RoleId == role.Id && ar.DepartmentId == role.DepartmentId) 
-                                ? MessageReceiverAvailabilityEnum.ONLINE : MessageReceiverAvailabilityEnum.OFFLINE,
+                                ? MessageReceiverAvailabilityEnum.Online : MessageReceiverAvailabilityEnum.Offline,
                             Name = $"{department.Name}: {roleConfiguration.Name}",
                             DropdownName = $"{roleConfiguration.Name}: {roleConfiguration.ShortDescription}",
                             HasEmailForwardingDuringAbsence = !string.IsNullOrEmpty(roleConfiguration.OutboxEmail) && EmailHelper.IsEmail(roleConfiguration.OutboxEmail)

@@ -35,13 +35,13 @@ internal class MessageForwardingReceiverValidationSubservice(
         // Categories not listed here cannot be forwarded and raise NotSupportedException.
         switch (messageToForward.Category)
         {
-            case MessageCategoryEnum.MessageForOverload:
-            case MessageCategoryEnum.MessageFromPhm:
-            case MessageCategoryEnum.Query:
-            case MessageCategoryEnum.Report:
+            case MessageCategoryEnum.Message:
+            case MessageCategoryEnum.Note:
+            case MessageCategoryEnum.InformationNote:
+            case MessageCategoryEnum.ExternalMessage:
                 await ValidateMessageForwardReceivers(messageToForward.Id, missionId, receivers, isQualityManager, isAssistant);
                 break;
-            case MessageCategoryEnum.Crm:
+            case MessageCategoryEnum.CrmTask:
                 await ValidateCrmMessageForwardReceivers(missionId, receivers);
                 break;
             default:
@@ -124,7 +124,7 @@ internal class MessageForwardingReceiverValidationSubservice(
                     break;
                 // Text-only receivers are free text and are accepted without looking at the
                 // possible receivers.
-                case MessageReceiverKindEnum.TextOnly:
+                case MessageReceiverKindEnum.Text:
                     isValid = true;
                     break;
             }

@@ -118,15 +118,15 @@ internal class MessageForwardingService : IMessageForwardingService {
         // The set of receivers depends on the category. CRM tasks use a mission-wide list that
         // ignores the QM and assistant flags. Any other category is rejected.
         var possibleReceivers = (await (messageToForward.Category switch {
-            MessageCategoryEnum.Incoming or MessageCategoryEnum.OutgoingPhone or MessageCategoryEnum.InboundPhone or MessageCategoryEnum.Outgoing
+            MessageCategoryEnum.Note or MessageCategoryEnum.InformationNote or MessageCategoryEnum.ExternalMessage or MessageCategoryEnum.Message
                 => this.messageReceiverSubservice.GetMessagePossibleForwardReceivers(messageId, missionId, currentUserSession.DepartmentStationId, isQualityManager, isAssistant),
-            MessageCategoryEnum.Task => this.messageReceiverSubservice.GetCrmTaskPossibleForwardReceivers(missionId, currentUserSession.DepartmentStationId),
+            MessageCategoryEnum.CrmTask => this.messageReceiverSubservice.GetCrmTaskPossibleForwardReceivers(missionId, currentUserSession.DepartmentStationId),
             _ => throw new NotSupportedException(),
         })).ToList();
 
         var forwardContract = new GetForwardMessageFormContract {
             MessageId = messageId,
-            IsCrmMessage = messageToForward.Category == MessageCategoryEnum.Task,
+            IsCrmMessage = messageToForward.Category == MessageCategoryEnum.CrmTask,
         };
 
         FillAvailableMessagePriorities(forwardContract, messageToForward);
@@ -161,7 +161,7 @@ internal class MessageForwardingService : IMessageForwardingService {
     /// and a Task yields an empty array.
     /// </summary>
     private static MessagePriorityEnum[] GetAvailableMessagePriorities(Message messageToForward) {
-        if (messageToForward.Category is MessageCategoryEnum.Task) {
+        if (messageToForward.Category is MessageCategoryEnum.CrmTask) {
             // CRM tasks don't have priorities, so we return empty array for them
             return [];
         }
@@ -278,7 +278,7 @@ internal class MessageForwardingService : IMessageForwardingService {
                 messageToForward.Id,
                 messageToForward,
                 ActionTypeEnum.Update,
-                MessageChangeTypeEnum.StatusChanged,
+                MessageChangeTypeEnum.Status,
                 null,
                 null));
 
@@ -314,7 +314,7 @@ internal class MessageForwardingService : IMessageForwardingService {
          .Include(m => m.Sender)
          .Include(m => m.Receiver)
          .Where(m => m.Id == messageId)
-         .Where(m => m.MissionId == missionId || (m.MissionId == null && m.Category == MessageCategoryEnum.InboundPhone))
+         .Where(m => m.MissionId == missionId || (m.MissionId == null && m.Category == MessageCategoryEnum.ExternalMessage))
          .SingleOrDefaultAsync();
 
     /// <summary>
@@ -353,15 +353,15 @@ internal class MessageForwardingService : IMessageForwardingService {
                 // InboundPhone originals are forwarded through the external path and Task
                 // originals through the CRM path. The other categories keep their own category.
                 var createdMessageId = messageToForward.Category switch {
-                    MessageCategoryEnum.Outgoing => await this.CreateForwardedRegularMessage(
-                            messageToForward, messageSender, messageReceiver, messageCreatedBy, MessageCategoryEnum.Outgoing),
-                    MessageCategoryEnum.Incoming => await this.CreateForwardedRegularMessage(
-                            messageToForward, messageSender, messageReceiver, messageCreatedBy, MessageCategoryEnum.Incoming),
-                    MessageCategoryEnum.OutgoingPhone => await this.CreateForwardedRegularMessage(
-                            messageToForward, messageSender, messageReceiver, messageCreatedBy, MessageCategoryEnum.OutgoingPhone),
-                    MessageCategoryEnum.InboundPhone => await this.CreateForwardedExternalMessage(
+                    MessageCategoryEnum.Message => await this.CreateForwardedRegularMessage(
+                            messageToForward, messageSender, messageReceiver, messageCreatedBy, MessageCategoryEnum.Message),
+                    MessageCategoryEnum.Note => await this.CreateForwardedRegularMessage(
+                            messageToForward, messageSender, messageReceiver, messageCreatedBy, MessageCategoryEnum.Note),
+                    MessageCategoryEnum.InformationNote => await this.CreateForwardedRegularMessage(
+                            messageToForward, messageSender, messageReceiver, messageCreatedBy, MessageCategoryEnum.InformationNote),
+                    MessageCategoryEnum.ExternalMessage => await this.CreateForwardedExternalMessage(
                             messageToForward, messageSender, messageReceiver, messageCreatedBy),
-                    MessageCategoryEnum.Task => await this.CreateForwardedCrmMessage(messageToForward, messageSender, messageReceiver),
+                    MessageCategoryEnum.CrmTask => await this.CreateForwardedCrmMessage(messageToForward, messageSender, messageReceiver),
                     _ => throw new NotSupportedException(),
                 };
 
@@ -427,12 +427,12 @@ internal class MessageForwardingService : IMessageForwardingService {
             MissionId = messageToForward.MissionId!.Value,
             Text = messageToForward.Text,
             CrmTaskId = messageToForward.CrmTaskId,
-            Status = MessageStatusEnum.New,
+            Status = MessageStatusEnum.Open,
             DateReminder = messageToForward.DateReminder,
             MessageGroupKey = messageToForward.MessageGroupKey,
             Receiver = receiverToCreate,
             Sender = messageSender,
-            TransportWay = MessageTransportWayEnum.Internal,
+            TransportWay = MessageTransportWayEnum.System,
             ParentMessageId = messageToForward.Id,
             IsParentMessageBeingForwarded = true,
             Accuracy = messageToForward.Accuracy,
@@ -441,7 +441,7 @@ internal class MessageForwardingService : IMessageForwardingService {
             MapLongitude = messageToForward.MapLongitude,
         };
 
-        var msg = await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.Task, messageDto);
+        var msg = await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.CrmTask, messageDto);
 
         var relatedMessageIds = await this.relatedMessageService.GetRelatedMessages(new GetRelatedMessagesContract { IdsOfMessages = [messageToForward.Id] });
         if (relatedMessageIds.Any()) {
@@ -470,7 +470,7 @@ internal class MessageForwardingService : IMessageForwardingService {
             Direction = messageToForward.Direction,
             Text = messageToForward.Text,
             TransportWay = messageToForward.TransportWay,
-            Status = MessageStatusEnum.New,
+            Status = MessageStatusEnum.Open,
             MessageGroupKey = messageToForward.MessageGroupKey,
             Receiver = receiverToCreate,
             Sender = messageSender,
@@ -485,7 +485,7 @@ internal class MessageForwardingService : IMessageForwardingService {
             MapLongitude = messageToForward.MapLongitude,
         };
 
-        var msg = await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.InboundPhone, messageDto);
+        var msg = await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.ExternalMessage, messageDto);
 
         var relatedMessageIds = await this.relatedMessageService.GetRelatedMessages(new GetRelatedMessagesContract { IdsOfMessages = [messageToForward.Id] });
         if (relatedMessageIds.Any()) {

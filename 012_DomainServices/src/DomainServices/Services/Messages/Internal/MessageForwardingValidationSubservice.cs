@@ -14,19 +14,19 @@ internal class MessageForwardingValidationSubservice : IMessageForwardingValidat
 {
     public static readonly ICollection<MessageCategoryEnum> ForwardableMessageCategories = new[]
     {
-        MessageCategoryEnum.MessageIn,
-        MessageCategoryEnum.MessageOut,
-        MessageCategoryEnum.MessageMarker, // email
-        MessageCategoryEnum.MessageQueueDispatchUnitGroup,
-        MessageCategoryEnum.MessageSendToCommand,
+        MessageCategoryEnum.Message,
+        MessageCategoryEnum.Note,
+        MessageCategoryEnum.ExternalMessage, // email
+        MessageCategoryEnum.InformationNote,
+        MessageCategoryEnum.CrmTask,
     };
 
     public static readonly ICollection<MessageStatusEnum> ForwardableMessageStatuses = new[]
     {
         MessageStatusEnum.Completed,
-        MessageStatusEnum.CompletedIncident,
-        MessageStatusEnum.Information,
-        MessageStatusEnum.Received
+        MessageStatusEnum.InProcess,
+        MessageStatusEnum.Open,
+        MessageStatusEnum.Forwarded
     };
 
     /// <summary>
@@ -60,7 +60,7 @@ internal class MessageForwardingValidationSubservice : IMessageForwardingValidat
         var roleRequirementSatisfied = isQualityManager || isAssistant || isRadio && !isQualityManagerOnline;
 
         // forwarding an email requires both one of "the roles" and the user to have the mail monitoring privilege
-        if (messageCategory == MessageCategoryEnum.MessageMarker)
+        if (messageCategory == MessageCategoryEnum.ExternalMessage)
         {
             return isIncomingMailMonitoring && roleRequirementSatisfied;
         }

@@ -83,7 +83,7 @@ internal class MessageHistoryAddingSubservice : IMessageHistoryAddingSubservice
     {
         messageViewStatus = messageViewStatus.GetViewedByReceiverOrNone();
         var historyDto = await GetLatestMessageHistoryDto(messageId);
-        await Add(messageId, historyDto?.Status ?? MessageStatusEnum.Unknown, messageViewStatus, messageOperatingUser);
+        await Add(messageId, historyDto?.Status ?? MessageStatusEnum.Open, messageViewStatus, messageOperatingUser);
     }
 
     /// <summary>

@@ -11,8 +11,8 @@ internal class MessageMarkAsNotedValidatorSubservice : IMessageMarkAsNotedValida
 {
     private static readonly MessageCategoryEnum[] validCategories =
     {
-        MessageCategoryEnum.MessageIn,
-        MessageCategoryEnum.MessageOut
+        MessageCategoryEnum.Message,
+        MessageCategoryEnum.Note
     };
 
     public bool CanMarkAsNoted(MessageCategoryEnum category)

@@ -1,12 +1,9 @@
 using Common.Extensions;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites.Messages;
-using DomainServices.Configuration.Messages.Enums;
 using DomainServices.Dto.Container.MessageNumbering;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.RequestHandling;
-using DomainServices.Handlers.Messages.Access;
-using DomainServices.Handlers.Messages.RequestHandling;
 using DomainServices.Interfaces.Messages.Access;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages.RequestHandling;

@@ -26,14 +26,14 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
     /// IsMessageCategoryValid.
     /// </summary>
     private static readonly ImmutableHashSet<MessageCategoryEnum> processableMessageCategories = new HashSet<MessageCategoryEnum> {
-        MessageCategoryEnum.Email,
-        MessageCategoryEnum.CitizenCall,
-        MessageCategoryEnum.EmergencyCall,
-        MessageCategoryEnum.IncomingAgencyMail,
-        MessageCategoryEnum.MonitoringMail,
-        MessageCategoryEnum.HightechMail,
-        MessageCategoryEnum.WebsiteMail,
-        MessageCategoryEnum.EmailChange
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.Message,
+        MessageCategoryEnum.Message,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage
     }.ToImmutableHashSet();
 
     /// <summary>
@@ -41,14 +41,14 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
     /// differ.
     /// </summary>
     private static readonly ImmutableHashSet<MessageCategoryEnum> completableMessageCategories = new HashSet<MessageCategoryEnum> {
-        MessageCategoryEnum.Email,
-        MessageCategoryEnum.CitizenCall,
-        MessageCategoryEnum.EmergencyCall,
-        MessageCategoryEnum.IncomingAgencyMail,
-        MessageCategoryEnum.MonitoringMail,
-        MessageCategoryEnum.HightechMail,
-        MessageCategoryEnum.WebsiteMail,
-        MessageCategoryEnum.EmailChange
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.Message,
+        MessageCategoryEnum.Message,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage,
+        MessageCategoryEnum.ExternalMessage
     }.ToImmutableHashSet();
 
     /// <summary>
@@ -123,7 +123,7 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
 
         var isQualityManagerWithPermission =
             isQualityManager
-            && (category == MessageCategoryEnum.IncomingAgencyMail
+            && (category == MessageCategoryEnum.ExternalMessage
                 || message.Entity.Receiver?.Role?.Functions.HasFlag(RoleFunctionEnum.ProcessTopics) == true);
 
         return
@@ -141,7 +141,7 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
 
         var isQualityManagerWithPermission =
             isQualityManager
-            && (category == MessageCategoryEnum.IncomingAgencyMail
+            && (category == MessageCategoryEnum.ExternalMessage
                 || message.Entity.Receiver?.Role?.Functions.HasFlag(RoleFunctionEnum.ProcessTopics) == true);
 
         return

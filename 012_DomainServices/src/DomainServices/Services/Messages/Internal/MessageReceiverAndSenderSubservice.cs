@@ -58,9 +58,9 @@ namespace DomainServices.Services.Messages.Internal
             MissionCategoryEnum missionCategory = await missionRepository.GetMany(x => x.Id == missionId).Select(s => s.MissionCategory).SingleOrDefaultAsync();
             return missionCategory switch
             {
-                MissionCategoryEnum.Meeting => DisplayTextSenderReceiverResultEnum.OnlyText,
-                MissionCategoryEnum.InternalCausingEvents => DisplayTextSenderReceiverResultEnum.TextAndSenderReceiverCausingResources,
-                _ => DisplayTextSenderReceiverResultEnum.TextAndSenderReceiver,
+                MissionCategoryEnum.Simulation => DisplayTextSenderReceiverResultEnum.Simulation,
+                MissionCategoryEnum.SimulationTemplate => DisplayTextSenderReceiverResultEnum.SimulationTemplate,
+                _ => DisplayTextSenderReceiverResultEnum.None,
             };
         }
 
@@ -134,7 +134,7 @@ namespace DomainServices.Services.Messages.Internal
                     Id = r.Id,
                     ResourceId = r.ResourceId,
                     Name = r.Name,
-                    Availability = onlineResourceIds.Contains(r.ResourceId) ? MessageReceiverAvailabilityEnum.Yes : MessageReceiverAvailabilityEnum.No,
+                    Availability = onlineResourceIds.Contains(r.ResourceId) ? MessageReceiverAvailabilityEnum.Online : MessageReceiverAvailabilityEnum.Offline,
                     MissionStatus = r.ResourceMissionStatusEnum,
                     OrganogramAreaId = r.OrganogramAreaId,
                     Email = r.Email

@@ -16,7 +16,6 @@ using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
-using DomainServices.Services.Exceptions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using System;
@@ -345,7 +344,7 @@ namespace DomainServices.Services.Messages.Internal
                     Id = r.Key,
                     Name = r.Value.Name,
                     IsExternal = true,
-                    DefaultTransportWay = MessageTransportWayEnum.QurredMessenger
+                    DefaultTransportWay = MessageTransportWayEnum.Email
                 }).ToList();
         }
 
@@ -415,7 +414,7 @@ namespace DomainServices.Services.Messages.Internal
                 Availability = onlineResourceIds.Contains(r.ResourceId) ? MessageReceiverAvailabilityEnum.Online : MessageReceiverAvailabilityEnum.Offline,
                 MissionStatus = r.MissionStatus,
                 OrganogramAreaId = r.OrganogramAreaId,
-                DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(r.Email) ? MessageTransportWayEnum.QurredMessenger : null
+                DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(r.Email) ? MessageTransportWayEnum.Email : null
             }).ToList();
         }
 
@@ -432,7 +431,7 @@ namespace DomainServices.Services.Messages.Internal
                     OrganogramAreaType = c.OrganogramAreaType,
                     ShortName = c.ShortName,
                     DepartmentId = c.DepartmentStationId,
-                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(c.Email) ? MessageTransportWayEnum.QurredMessenger : null,
+                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(c.Email) ? MessageTransportWayEnum.Email : null,
                     Children = GetChildren(organogramAreas, c.Id, sendOrganogramResourceMessagesViaEmailSetting)
                 })
                 .ToList();
@@ -450,7 +449,7 @@ namespace DomainServices.Services.Messages.Internal
                     OrganogramAreaType = c.OrganogramAreaType,
                     ShortName = c.ShortName,
                     DepartmentId = c.DepartmentStationId,
-                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(c.Email) ? MessageTransportWayEnum.QurredMessenger : null,
+                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(c.Email) ? MessageTransportWayEnum.Email : null,
                     Children = GetChildren(organogramAreas, c.Id, sendOrganogramResourceMessagesViaEmailSetting)
                 })
                 .ToList();
@@ -472,14 +471,14 @@ namespace DomainServices.Services.Messages.Internal
                     Availability = y.Availability,
                     MissionStatus = y.MissionStatus,
                     OrganogramAreaId = y.OrganogramAreaId,
-                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(y.Email) ? MessageTransportWayEnum.QurredMessenger : null
+                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(y.Email) ? MessageTransportWayEnum.Email : null
                 }).ToList(),
                 OrganogramAreas = x.OrganogramAreas.Select(y => new MessageOrganogramAreaReceiverContract()
                 {
                     Id = y.Id,
                     Name = y.Name,
                     ShortName = y.ShortName,
-                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(y.Email) ? MessageTransportWayEnum.QurredMessenger : null,
+                    DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(y.Email) ? MessageTransportWayEnum.Email : null,
                     Children = y.Children.Select(z => new MessageResourceReceiverContract()
                     {
                         Id = z.Id,
@@ -487,7 +486,7 @@ namespace DomainServices.Services.Messages.Internal
                         MissionStatus = z.MissionStatus,
                         OrganogramAreaId = z.OrganogramAreaId,
                         ShortName = z.ShortName,
-                        DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(z.Email) ? MessageTransportWayEnum.QurredMessenger : null
+                        DefaultTransportWay = sendOrganogramResourceMessagesViaEmailSetting && !string.IsNullOrEmpty(z.Email) ? MessageTransportWayEnum.Email : null
                     })
                 }).ToList()
             });

@@ -41,7 +41,7 @@ internal class MessageRoleReceiverSubservice : IMessageRoleReceiverSubservice
 			.Select(id => new MessageRoleReceiverContract
 			{
 				Id = id,
-				Availability = allActiveRoles.Any(ar => ar.RoleId == id) ? MessageReceiverAvailabilityEnum.Available : MessageReceiverAvailabilityEnum.Offline,
+				Availability = allActiveRoles.Any(ar => ar.RoleId == id) ? MessageReceiverAvailabilityEnum.Online : MessageReceiverAvailabilityEnum.Offline,
 				Name = roleConfigurations[id].Name + ": " + roleConfigurations[id].ShortDescription,
 				ShortName = roleConfigurations[id].Name
 			}).ToList();

@@ -50,7 +50,7 @@ namespace DomainServices.Services.Messages.Internal
             // names and addresses become empty strings, a missing priority becomes Normal and a
             // missing parent becomes Guid.Empty, so later steps never see null for these.
             var messages = await messageRepository.GetMany(x => x.TransportWay == MessageTransportWayEnum.Email
-                                                           && x.Status == MessageStatusEnum.InUse)
+                                                           && x.Status == MessageStatusEnum.ToSend)
                                                   .Select(x => new
                                                   {
                                                       x.Id,

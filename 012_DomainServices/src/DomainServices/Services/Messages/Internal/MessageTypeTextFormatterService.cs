@@ -41,8 +41,8 @@ public class MessageTypeTextFormatterService : IMessageTypeTextFormatterService
         // names and returns the localized category.
         return messageCategory switch
         {
-            MessageCategoryEnum.Off => fullTypeName,
-            MessageCategoryEnum.Arrived => !string.IsNullOrEmpty(fullTypeName)
+            MessageCategoryEnum.Message => fullTypeName,
+            MessageCategoryEnum.ExternalMessage => !string.IsNullOrEmpty(fullTypeName)
                 ? fullTypeName
                 : localizationProvider.GetLocalizedValue(EnumHelper.GetTranslationKey(messageCategory)),
             _ => localizationProvider.GetLocalizedValue(EnumHelper.GetTranslationKey(messageCategory)),

@@ -27,12 +27,12 @@ internal class MessageViewStatusCalculationSubservice : IMessageViewStatusCalcul
 
         // A message with the NotViewed flag set is treated as viewed and excluded, the same
         // reading IsViewedByRole uses.
-        predicate = predicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.NotViewed));
+        predicate = predicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver));
 
         if (isRadio)
         {
             // The radio flag only filters for radio users, so the others still see these messages.
-            predicate = predicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.SentRadioPosition));
+            predicate = predicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByRadio));
         }
 
         return predicate;
@@ -42,25 +42,25 @@ internal class MessageViewStatusCalculationSubservice : IMessageViewStatusCalcul
         bool isAssistant, bool isRadio)
     {
         var predicate = (Expression<Func<Message, bool>>)(message => true);
-        predicate = predicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.NotViewed));
+        predicate = predicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver));
 
         // A role-specific flag excludes a message only when the caller holds that role.
         if (isQualityManager)
         {
             predicate = predicate.And(message =>
-                !message.ViewStatus.HasFlag(MessageViewStatusEnum.QualityManagerNotViewed));
+                !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByQualityManager));
         }
 
         if (isAssistant)
         {
             predicate = predicate.And(message =>
-                !message.ViewStatus.HasFlag(MessageViewStatusEnum.AssistantNotViewed));
+                !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByAssistant));
         }
 
         if (isRadio)
         {
             predicate = predicate.And(message =>
-                !message.ViewStatus.HasFlag(MessageViewStatusEnum.SentRadioPosition));
+                !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByRadio));
         }
 
         return predicate;
@@ -73,11 +73,11 @@ internal class MessageViewStatusCalculationSubservice : IMessageViewStatusCalcul
     {
         // The NotViewed flag counts for everyone. The quality manager, assistant and radio flags
         // count only when the caller holds that role.
-        var isViewed = viewStatus.HasFlag(MessageViewStatusEnum.NotViewed) ||
-                       (viewStatus.HasFlag(MessageViewStatusEnum.QualityManagerNotViewed) &&
+        var isViewed = viewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver) ||
+                       (viewStatus.HasFlag(MessageViewStatusEnum.ViewedByQualityManager) &&
                         isQualityManager) ||
-                       (viewStatus.HasFlag(MessageViewStatusEnum.AssistantNotViewed) && isAssistant) ||
-                       (viewStatus.HasFlag(MessageViewStatusEnum.SentRadioPosition) && isRadio);
+                       (viewStatus.HasFlag(MessageViewStatusEnum.ViewedByAssistant) && isAssistant) ||
+                       (viewStatus.HasFlag(MessageViewStatusEnum.ViewedByRadio) && isRadio);
 
         if (isViewed)
         {

@@ -37,9 +37,9 @@ internal class OverviewMessageContractCreatorService : IOverviewMessageContractC
         // if the QualityManager, Assistant or Radio flag matches the user's role. Example:
         // ViewStatus = Assistant counts only when isAssistant is true.
         var messageViewed = messagesInGroup
-            .Select(x => !(!x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.DispatcherCenter) &&
-                     !(x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.QualityManager) && isQualityManager) &&
-                     !((x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.Assistant)) && isAssistant)) || (x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.Radio) && isRadio)).ToArray();
+            .Select(x => !(!x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver) &&
+                     !(x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByQualityManager) && isQualityManager) &&
+                     !((x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByAssistant)) && isAssistant)) || (x.Entity.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByRadio) && isRadio)).ToArray();
 
         // Max over bools is true when any message has the flag set, so flags, IsViewed and mission
         // values come from the whole group. Id is the highest entity id, which need not be the

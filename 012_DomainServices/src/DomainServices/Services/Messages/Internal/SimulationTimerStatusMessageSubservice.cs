@@ -94,7 +94,7 @@ namespace DomainServices.Services.Messages.Internal
                 Sender = sender,
             };
 
-            await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.SimulationTimerStatusChange, messageDto);
+            await this.messageCreationSubservice.CreateMessage(MessageCategoryEnum.SimulationTimerStatus, messageDto);
         }
     }
 }

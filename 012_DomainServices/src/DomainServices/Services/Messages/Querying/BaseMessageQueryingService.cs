@@ -81,9 +81,9 @@ public abstract class BaseMessageQueryingService : BaseMessageExistenceQueryingS
     {
         // Base condition: always filter out messages with the specified statuses
         Expression<Func<Message, bool>> predicate =
-            message => (showEmptyMessages || (!String.IsNullOrEmpty(message.Text) && message.Status != MessageStatusEnum.Deleted)) &&
-                       message.Status != MessageStatusEnum.Archived &&
-                       message.Status != MessageStatusEnum.IncomingMailTrash;
+            message => (showEmptyMessages || (!String.IsNullOrEmpty(message.Text) && message.Status != MessageStatusEnum.Hidden)) &&
+                       message.Status != MessageStatusEnum.Hidden &&
+                       message.Status != MessageStatusEnum.Hidden;
 
         if (missionId.HasValue)
         {
@@ -242,10 +242,10 @@ public abstract class BaseMessageQueryingService : BaseMessageExistenceQueryingS
     }
 
     protected Expression<Func<Message, bool>> CreatePredicateForOpenedMessage() =>
-        message => message.Status == MessageStatusEnum.Opened;
+        message => message.Status == MessageStatusEnum.Open;
 
     protected Expression<Func<Message, bool>> CreatePredicateForProcessedMessage() =>
-        message => message.Status == MessageStatusEnum.Processed;
+        message => message.Status == MessageStatusEnum.Completed;
 
     /// <summary>
     /// A message belongs to a mission either as its own mission or as a related mission.

@@ -119,9 +119,9 @@ internal class ExternalMessageQueryingService : BaseMessageQueryingService, IExt
 	{
 		var resultPredicate = await CreateBaseMessageFilterPredicate(null, searchText, messageIds, false);
 
-		resultPredicate = resultPredicate.And(message => message.Status != MessageStatusEnum.ForwardToState);
-		resultPredicate = resultPredicate.And(message => message.Status != MessageStatusEnum.ProcessOwnerChanging);
-		resultPredicate = resultPredicate.And(message => message.Status != MessageStatusEnum.InvalidInsertIntoConditionalReport);
+		resultPredicate = resultPredicate.And(message => message.Status != MessageStatusEnum.Forwarded);
+		resultPredicate = resultPredicate.And(message => message.Status != MessageStatusEnum.ForwardedByQualityManager);
+		resultPredicate = resultPredicate.And(message => message.Status != MessageStatusEnum.Hidden);
 		// Only categories listed by IncomingMessageQueryingService are kept. The fragments added
 		// later narrow this further to External.
 		resultPredicate = resultPredicate.And(message => IncomingMessageQueryingService.IncomingMessageCategories.Contains(message.Category));
@@ -131,7 +131,7 @@ internal class ExternalMessageQueryingService : BaseMessageQueryingService, IExt
 		switch(messageStatusFilter)
 		{
 			case IncomingMessageStatusFilterEnum.Deleted:
-				resultPredicate = resultPredicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.IsMarkAsDeleted));
+				resultPredicate = resultPredicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver));
 				break;
 			case IncomingMessageStatusFilterEnum.Opened:
 				resultPredicate = resultPredicate.And(CreatePredicateForOpenedMessage());
@@ -164,7 +164,7 @@ internal class ExternalMessageQueryingService : BaseMessageQueryingService, IExt
 	protected Expression<Func<Message, bool>> CreatePredicateForExternalMessageNotInMission(Guid? departmentStationId)
 	{
 		Expression<Func<Message, bool>> resultPredicate = message => true;
-		return resultPredicate.And(message => message.Category == MessageCategoryEnum.External
+		return resultPredicate.And(message => message.Category == MessageCategoryEnum.ExternalMessage
 		                                      && ((message.Receiver.DepartmentStationId is null) || (message.Receiver.DepartmentStationId == departmentStationId))
 		                                      && message.MissionId == null);
 	}
@@ -172,7 +172,7 @@ internal class ExternalMessageQueryingService : BaseMessageQueryingService, IExt
 	protected Expression<Func<Message, bool>> CreatePredicateForExternalMessageWithoutParentAndInMission(Guid missionId)
 	{
 		Expression<Func<Message, bool>> resultPredicate = message => true;
-		return resultPredicate.And(message => message.Category == MessageCategoryEnum.External
+		return resultPredicate.And(message => message.Category == MessageCategoryEnum.ExternalMessage
 		                                      && message.ParentMessageId == null
 		                                      && message.MissionId == missionId);
 	}

@@ -78,7 +78,7 @@ internal class MessageQueryingService : IMessageQueryingService
     public async Task<IList<GetNewsMessageContract>> GetNewsMessages(Guid missionId)
     {
         // Archived messages are excluded; the rest are returned oldest first.
-        return await messageRepository.GetMany(x=> x.MissionId == missionId && x.IsNewsMessage && x.Status != MessageStatusEnum.Archived, nameof(Message.MessageType)).OrderBy(x => x.DateCreated).Select(x=>new GetNewsMessageContract(x)).ToListAsync();
+        return await messageRepository.GetMany(x=> x.MissionId == missionId && x.IsNewsMessage && x.Status != MessageStatusEnum.Hidden, nameof(Message.MessageType)).OrderBy(x => x.DateCreated).Select(x=>new GetNewsMessageContract(x)).ToListAsync();
     }
 
     public async Task<MessageExistenceContract> CheckMessageExistence(MessageExistenceFilterContract filter)
@@ -145,8 +145,8 @@ internal class MessageQueryingService : IMessageQueryingService
     {
         // The time bound is strict, so a message created exactly at offsetDate is not returned;
         // passing the DateCreated of the last message handled therefore does not repeat it. Only
-        // approved messages sent by Cits that have a message type are included.
-        return await messageRepository.GetMany(m => m.DateCreated > offsetDate && m.TransportWay == TransportWayEnum.Cits && m.MessageTypeId != null && m.Status == MessageStatusEnum.Approved,
+        // completed messages sent by Commsvr that have a message type are included.
+        return await messageRepository.GetMany(m => m.DateCreated > offsetDate && m.TransportWay == MessageTransportWayEnum.Commsvr && m.MessageTypeId != null && m.Status == MessageStatusEnum.Completed,
                 nameof(Message.MessageType), nameof(Message.Mission), "Sender.Role", "Receiver.Role")
             .OrderBy(m => m.DateCreated)
             .Select(m => new DorbevexMessageContract

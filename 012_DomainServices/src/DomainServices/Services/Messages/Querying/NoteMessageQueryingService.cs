@@ -177,7 +177,7 @@ internal class NoteMessageQueryingService(
             additionalPredicate = additionalPredicate.And(message => message.MessageTypeId.HasValue && filter.FilterTypes.Contains(message.MessageTypeId.Value));
 
         if (filter.FilterMissions.Any())
-            additionalPredicate = additionalPredicate.And(message => (message.MissionId.HasValue ? filter.FilterMissions.Contains(message.MissionId) : message.Category == MessageCategoryEnum.Notification && message.MissionId == null));
+            additionalPredicate = additionalPredicate.And(message => (message.MissionId.HasValue ? filter.FilterMissions.Contains(message.MissionId) : message.Category == MessageCategoryEnum.Note && message.MissionId == null));
 
         // The final shape is: base AND (sent OR received OR created OR the radio extras) AND each
         // optional filter that was set.
@@ -219,7 +219,7 @@ internal class NoteMessageQueryingService(
         {
             // extra condition for viewed messages whose receiver role is
             // not one of the active roles of the department
-            Expression<Func<Message, bool>> getRadioMessagesForReceiver = message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.NotViewed)
+            Expression<Func<Message, bool>> getRadioMessagesForReceiver = message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver)
                                                                     && message.Receiver.RoleId.HasValue
                                                                     && !idsOfActiveRoles.Contains(message.Receiver.RoleId.Value)
                                                                     && (message.Receiver.DepartmentStationId == null || message.Receiver.DepartmentStationId == departmentId);

@@ -28,8 +28,8 @@ namespace DomainServices.Services.Messages.Querying
         /// </summary>
         private static readonly ImmutableHashSet<MessageCategoryEnum> OutgoingMessageCategories = new[]
         {
-            MessageCategoryEnum.ExternalMessageOutgoing,
-            MessageCategoryEnum.Created
+            MessageCategoryEnum.ExternalMessage,
+            MessageCategoryEnum.Message
         }.ToImmutableHashSet();
 
         private readonly IRelatedMessageService relatedMessageService;
@@ -225,7 +225,7 @@ namespace DomainServices.Services.Messages.Querying
                 // A message without a mission passes the mission filter only when it is of the
                 // Created category; any other category with no mission is always dropped once a
                 // mission filter is set.
-                additionalPredicate = additionalPredicate.And(message => message.MissionId.HasValue ? filter.FilterMissions.Contains(message.MissionId) : message.Category == MessageCategoryEnum.Created && message.MissionId == null);
+                additionalPredicate = additionalPredicate.And(message => message.MissionId.HasValue ? filter.FilterMissions.Contains(message.MissionId) : message.Category == MessageCategoryEnum.Message && message.MissionId == null);
             }
 
 
@@ -301,7 +301,7 @@ namespace DomainServices.Services.Messages.Querying
         {
             // Matches anything sent to an email receiver, and any message in Sent or ForwardFailed
             // status, whoever the sender is.
-            return message => message.Receiver.IsEmail || message.Status == MessageStatusEnum.ForwardFailed || message.Status == MessageStatusEnum.Sent;
+            return message => message.Receiver.IsEmail || message.Status == MessageStatusEnum.NotDelivered || message.Status == MessageStatusEnum.Sent;
         }
 
         /// <summary>
@@ -314,11 +314,11 @@ namespace DomainServices.Services.Messages.Querying
             var basePredicate = await CreateBaseMessageFilterPredicate(missionId, searchText, messageIds, isMultiMission, false);
 
             // Exclude deleted messages
-            basePredicate = basePredicate.And(message => message.Status != MessageStatusEnum.EmailDeleted);
+            basePredicate = basePredicate.And(message => message.Status != MessageStatusEnum.Hidden);
             // Messages in any of the email deletion states are hidden, whether the deletion
             // succeeded, is pending or failed.
-            basePredicate = basePredicate.And(message => message.Status != MessageStatusEnum.EmailDeleting);
-            basePredicate = basePredicate.And(message => message.Status != MessageStatusEnum.EmailNotDeleted);
+            basePredicate = basePredicate.And(message => message.Status != MessageStatusEnum.Hidden);
+            basePredicate = basePredicate.And(message => message.Status != MessageStatusEnum.Hidden);
 
             // Exclude all outgoing messages that are not sent from the frontend which are messages send to other department users from this department
             // Also exclude Sit. Rep. messages

@@ -6,7 +6,6 @@ using DomainModel.Entitites.Messages;
 using DomainModel.Helpers;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Messages.MessageExistence;
-using DomainServices.Dictionaries.Extensions.Querying;
 using DomainServices.Interfaces.Messages.Querying;
 using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
@@ -23,7 +22,6 @@ namespace DomainServices.Services.Messages.Querying;
 
 using MiviZo.Infrastructure.UserSession.Contracts;
 using DomainServices.Contracts.Security;
-using DomainServices.Utils.DataAccess;
 using Microsoft.EntityFrameworkCore.Internal;
 using System.Collections.Generic;
 using static Common.Roles.RoleConstants;

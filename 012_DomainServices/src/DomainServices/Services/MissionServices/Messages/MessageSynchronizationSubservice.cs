@@ -16,7 +16,6 @@ using DomainServices.Services.Messages.Synchronization;
 using DomainServices.Services.Settings;
 using DomainServices.Settings.DocumentSettings;
 using DomainServices.Settings.WebMailSettings;
-using DomainServices.Validation.Telemetry;
 using Emailing.Dto;
 using Framework.DataAccess.DataContext.Repositories;
 using Framework.WebMail;

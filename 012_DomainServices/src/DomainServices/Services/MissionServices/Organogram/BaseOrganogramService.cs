@@ -19,7 +19,6 @@ using DomainServices.Dto.Mission.Organogram;
 using DomainServices.Dto.Mission.Resource;
 using DomainServices.Dto.OrganogramAreas;
 using DomainServices.Dto.Resources;
-using DomainServices.Extensions;
 using DomainServices.Interfaces.Messages.RequestHandling;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Mission;
@@ -28,7 +27,6 @@ using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.OrganogramAreas;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Notifications.Grpc;
-using DomainServices.PhotoUploadExternal;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -39,6 +37,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using DomainModel;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 

@@ -15,7 +15,6 @@ using DomainServices.Contracts.Roles;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Messages.RequestHandling;
 using DomainServices.Dto.OrganogramAreas;
-using DomainServices.HttpClients.Clients.CommandXDb.V1;
 using DomainServices.Interfaces.Administration.RadioChannels;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Mission.Organogram;
@@ -695,7 +694,7 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
         var structureChangeMessageData = await structureChangeSubservice.GetStructureChangeMessageDataWhenMergeOrSubItem(
             mergeContract.SourceId,
             mergeContract.DestinationId,
-            OrganogramStructureChangeModeEnum.Delete,
+            OrganogramStructureChangeModeEnum.Merge,
             mergeContract.RoleId);
 
         var enforcement = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.SourceId, includes: new[] { "MissionResources", "EnforcementAreaTasks", "Childrens" });

@@ -13,7 +13,6 @@ using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Security;
 using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Interfaces.Notification;
-using DomainServices.Helpers.Pdf;
 
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Queries;

@@ -14,7 +14,6 @@ using DomainServices.Dto.Messages.RequestHandling;
 using DomainServices.Interfaces.Messages.RequestHandling;
 using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Notifications.Grpc;
-using DomainServices.Subservice.OrganogramHistory;
 using Licensing;
 using MediatR;
 using Microsoft.EntityFrameworkCore;

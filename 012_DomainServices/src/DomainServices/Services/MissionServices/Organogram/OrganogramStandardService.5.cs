@@ -8,7 +8,6 @@ using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Notifications.Grpc;
-using DomainServices.Services.MissionServices.Organogram.Factories;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using System.Collections.Concurrent;
@@ -17,7 +16,6 @@ using Licensing;
 using DomainModel.Common.Entities.Abstractions;
 using DomainServices.Interfaces.Messages.RequestHandling;
 using DomainServices.Dto.Messages.RequestHandling;
-using DomainServices.Services.MissionServices.Organogram.Subservices;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 

@@ -25,11 +25,11 @@ internal class StructureChangeReceiversSubserviceToOrganogarm : IStructureChange
 	public async Task<IEnumerable<StructureChangeMessageReceiverContract>> GetWhenMergeOrSubsector(Guid sourceId, Guid? destinationId,
 		OrganogramStructureChangeModeEnum mode, Guid? missionId)
 	{
-		// Only merge, subordination and change of owner are accepted here. Any other mode throws.
+		// Only merge, merge as subsector and merge as substaging are accepted here. Any other mode throws.
 		return mode switch
 		{
 			OrganogramStructureChangeModeEnum.Merge => await GetWhenMerge(sourceId, destinationId, missionId),
-			OrganogramStructureChangeModeEnum.Subordination or OrganogramStructureChangeModeEnum.ChangeOwner 
+			OrganogramStructureChangeModeEnum.MergeAsSubsector or OrganogramStructureChangeModeEnum.MergeAsSubstaging 
 				=> await GetWhenSubItem(sourceId, destinationId),
 			_ => throw new Exception("Invalid mode for GetWhenMergeOrSubsector")
 		};

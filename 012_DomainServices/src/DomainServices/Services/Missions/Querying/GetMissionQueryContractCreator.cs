@@ -70,7 +70,7 @@ internal class GetMissionQueryContractCreator(
 			return false;
 
 		var missionCategories = searchContract.Filters?.MissionCategory;
-		if (missionCategories?.All(m => m == MissionCategoryEnum.Exercising) == true)
+		if (missionCategories?.All(m => m == MissionCategoryEnum.Els) == true)
 		{
 			return await siteSettingsProvider.GetValueAsync(x => x.FilterELSMissionsByDepartmentSetting);
 		}

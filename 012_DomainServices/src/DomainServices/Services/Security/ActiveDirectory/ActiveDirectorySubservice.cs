@@ -4,7 +4,6 @@ using DomainModel.Entitites;
 
 using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Dto.Security.ActiveDirectory;
-using DomainServices.Enums.Security.ActiveDirectory;
 using DomainServices.Interfaces.Security.ActiveDirectory;
 using DomainServices.Repositories;
 

@@ -42,7 +42,7 @@ namespace DomainServices.Services.Security.Licenses
         /// These mission categories are counted against the scenario limit instead of the geomap
         /// limit when a map is opened or taken over.
         /// </summary>
-        private static readonly MissionCategoryEnum[] missionCategoriesToUseScenarionCulInstedOfGeomapCul = new[] { MissionCategoryEnum.InstallationPreparation, MissionCategoryEnum.MissionStop, };
+        private static readonly MissionCategoryEnum[] missionCategoriesToUseScenarionCulInstedOfGeomapCul = new[] { MissionCategoryEnum.Simulation, MissionCategoryEnum.SimulationTemplate, };
         private const int MissionCategoryCacheExpirationInSeconds = 60;
 
         public LicenseCulVerificationService(

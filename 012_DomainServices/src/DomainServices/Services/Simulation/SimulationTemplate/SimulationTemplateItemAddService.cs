@@ -383,7 +383,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
 
     /// <summary>
     /// A dated message with a positive priority keeps that value, a dated message with no or zero
-    /// priority becomes Unknown, and an undated message gets null.
+    /// priority becomes Low, and an undated message gets null.
     /// </summary>
     private MessagePriorityEnum? GetPriority(AddSimulationMessageContract contract)
     {
@@ -396,7 +396,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
         if (contract.MessageDateTime.HasValue &&
             (contract.Priority is null || contract.Priority.Value == 0))
         {
-            return MessagePriorityEnum.Unknown;
+            return MessagePriorityEnum.Low;
         }
 
         return default;

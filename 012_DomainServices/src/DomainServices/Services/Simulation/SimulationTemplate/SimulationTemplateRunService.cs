@@ -133,14 +133,14 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
         private async Task<Guid> CloneMission(RunSimulationContract runSimulationContract, Mission missionSimulation)
         {
             var missionCopy = await CreateEntityCopy(missionSimulation);
-            // The copy becomes a real mission; its year is worked out for that category from the
+            // The copy becomes a simulation mission; its year is worked out for that category from the
             // new start date.
-            missionCopy.MissionCategory = MissionCategoryEnum.Real;
+            missionCopy.MissionCategory = MissionCategoryEnum.Simulation;
             missionCopy.SimulationStartDate = runSimulationContract.StartDateTime;
             missionCopy.StartDate = runSimulationContract.StartDateTime;
             missionCopy.YearId = await missionYearCalculationSubservice.CalculateMissionYearId(
                 runSimulationContract.StartDateTime,
-                MissionCategoryEnum.Real);
+                MissionCategoryEnum.Simulation);
             // The global year is the same as the mission year.
             missionCopy.GlobalYearId = missionCopy.YearId;
 

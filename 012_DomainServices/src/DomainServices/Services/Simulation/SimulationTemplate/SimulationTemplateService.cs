@@ -105,7 +105,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
         public async Task<SimulationBasicContract> GetSimulationBasicContract(Guid id)
         {
             var missionData = await missionRepository.GetMany(s => s.Id == id)
-                                                            .Where(s => s.MissionCategory == MissionCategoryEnum.Model || s.MissionCategory == MissionCategoryEnum.ClonedModel)
+                                                            .Where(s => s.MissionCategory == MissionCategoryEnum.SimulationTemplate || s.MissionCategory == MissionCategoryEnum.Simulation)
                                                             .Select(s => new
                                                             {
                                                                 s.Id,
@@ -120,7 +120,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
             var result = new SimulationBasicContract
             {
                 CreatorUserId = missionData.CreatorUserId,
-                IsTemplate = missionData.MissionCategory == MissionCategoryEnum.Model
+                IsTemplate = missionData.MissionCategory == MissionCategoryEnum.SimulationTemplate
             };
 
             return result;

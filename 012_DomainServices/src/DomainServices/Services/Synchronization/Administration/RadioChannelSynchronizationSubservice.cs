@@ -29,7 +29,7 @@ public class RadioChannelSynchronizationSubservice
     /// between callers.
     /// </summary>
     public RadioChannelSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<RadioChannel> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

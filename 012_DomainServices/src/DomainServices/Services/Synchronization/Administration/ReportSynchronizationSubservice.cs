@@ -29,7 +29,7 @@ public class ReportSynchronizationSubservice
     /// container's lifetime.
     /// </summary>
     public ReportSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<Report> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

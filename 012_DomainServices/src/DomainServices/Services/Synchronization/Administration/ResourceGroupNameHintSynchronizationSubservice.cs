@@ -28,7 +28,7 @@ public class ResourceGroupNameHintSynchronizationSubservice
     /// singleton, the instance and its dependencies are shared by all callers.
     /// </summary>
     public ResourceGroupNameHintSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<ResourceGroupNameHint> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

@@ -29,7 +29,7 @@ public class ResourceGroupTemplateSynchronizationSubservice
     /// as long as the container lives.
     /// </summary>
     public ResourceGroupTemplateSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<ResourceGroupTemplate> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

@@ -29,7 +29,7 @@ public class ResourceTelemetryDataSynchronizationSubservice
     /// dependencies for the container's lifetime.
     /// </summary>
     public ResourceTelemetryDataSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<ResourceTelemetryData> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

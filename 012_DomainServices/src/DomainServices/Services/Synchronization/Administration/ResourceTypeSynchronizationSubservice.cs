@@ -29,7 +29,7 @@ public class ResourceTypeSynchronizationSubservice
     /// dependencies across all callers.
     /// </summary>
     public ResourceTypeSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<ResourceType> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

@@ -29,7 +29,7 @@ public class RoleSynchronizationSubservice
     /// for the container's lifetime.
     /// </summary>
     public RoleSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<Role> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

@@ -29,7 +29,7 @@ public class SpecialEquipmentSynchronizationSubservice
     /// long as the container.
     /// </summary>
     public SpecialEquipmentSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<SpecialEquipment> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

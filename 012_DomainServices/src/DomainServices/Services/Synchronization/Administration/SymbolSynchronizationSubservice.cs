@@ -29,7 +29,7 @@ public class SymbolSynchronizationSubservice
     /// services shared.
     /// </summary>
     public SymbolSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<Symbol> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

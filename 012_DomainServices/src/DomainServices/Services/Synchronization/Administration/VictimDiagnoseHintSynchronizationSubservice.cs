@@ -29,7 +29,7 @@ public class VictimDiagnoseHintSynchronizationSubservice
     /// container's lifetime.
     /// </summary>
     public VictimDiagnoseHintSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<VictimDiagnoseHint> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

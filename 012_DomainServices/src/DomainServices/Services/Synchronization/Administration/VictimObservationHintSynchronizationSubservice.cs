@@ -29,7 +29,7 @@ public class VictimObservationHintSynchronizationSubservice
     /// this instance and its dependencies are shared by all callers.
     /// </summary>
     public VictimObservationHintSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<VictimObservationHint> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

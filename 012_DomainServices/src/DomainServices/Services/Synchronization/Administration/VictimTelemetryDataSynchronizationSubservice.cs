@@ -29,7 +29,7 @@ public class VictimTelemetryDataSynchronizationSubservice
     /// dependencies alive for the whole container.
     /// </summary>
     public VictimTelemetryDataSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<VictimTelemetryData> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

@@ -29,7 +29,7 @@ public class VictimTriageLocationSynchronizationSubservice
     /// services for the container's lifetime.
     /// </summary>
     public VictimTriageLocationSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<VictimTriageLocation> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

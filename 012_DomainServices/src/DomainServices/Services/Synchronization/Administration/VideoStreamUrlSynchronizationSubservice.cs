@@ -29,7 +29,7 @@ public class VideoStreamUrlSynchronizationSubservice
     /// injected dependencies are held and shared for the container's lifetime.
     /// </summary>
     public VideoStreamUrlSynchronizationSubservice(
-        Security.Sessions.IUserSessionManager userSessionManager,
+        DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
         ISynchronizationEventEmitterService synchronizationEventEmitterService,
         IRepository<VideoStreamUrl> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService

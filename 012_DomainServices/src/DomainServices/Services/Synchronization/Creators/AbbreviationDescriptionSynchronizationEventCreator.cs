@@ -7,7 +7,6 @@ using DomainServices.Contracts.Contacts;
 using DomainServices.Contracts.Services;
 using DomainServices.Contracts.Vehicles;
 using DomainServices.Interfaces.Synchronization.Creators;
-using DomainServices.Services.MessageAbbreviations;
 using Framework.DataAccess.DataContext.Repositories;
 using Framework.DataAccess.DataContext.Repositories.Includes;
 

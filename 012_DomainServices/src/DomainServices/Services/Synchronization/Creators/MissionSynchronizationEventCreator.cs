@@ -7,6 +7,7 @@ using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Creators;
 using DomainServices.Security.Roles;
 using Framework.DataAccess.DataContext.Repositories;
+using Entitites;
 
 namespace DomainServices.Services.Synchronization.Creators;
 

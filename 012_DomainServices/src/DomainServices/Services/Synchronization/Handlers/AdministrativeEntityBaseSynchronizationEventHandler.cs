@@ -30,6 +30,26 @@ public abstract partial class AdministrativeEntityBaseSynchronizationEventHandle
     protected readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
     protected readonly ILogger logger;
 
+    protected AdministrativeEntityBaseSynchronizationEventHandler(
+        ILogger logger,
+        ISynchronizedAdministrativeEntityService<AddContract, EditContract, DeleteContract> synchronizationAdministrativeEntityService,
+        IRepository<Entity> repository,
+        SynchronizationEventCategory eventCategory,
+        SynchronizationEventType eventTypeWhenCreate,
+        SynchronizationEventType eventTypeWhenUpdate,
+        SynchronizationEventType eventTypeWhenDelete,
+        ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
+    {
+        this.logger = logger;
+        _synchronizationAdministrativeEntityService = synchronizationAdministrativeEntityService;
+        _repository = repository;
+        _eventCategory = eventCategory;
+        EventTypeWhenCreate = eventTypeWhenCreate;
+        EventTypeWhenUpdate = eventTypeWhenUpdate;
+        EventTypeWhenDelete = eventTypeWhenDelete;
+        this.synchronizationHandlerScopeProvider = synchronizationHandlerScopeProvider;
+    }
+
     public override SynchronizationEventCategory EventCategory => _eventCategory;
 
     /// <summary>

@@ -7,7 +7,6 @@ using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Contracts.ObjectManagement.Tasks;
 using DomainServices.Interfaces.ObjectManagement.Tasks;
-using DomainServices.Services.Synchronization.Abstraction;
 
 namespace DomainServices.Services.Synchronization.Handlers;
 

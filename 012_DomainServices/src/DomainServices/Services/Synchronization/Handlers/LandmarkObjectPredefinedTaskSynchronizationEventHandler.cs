@@ -6,7 +6,6 @@ using DomainServices.Contracts.Administration.ObjectManagement.PredefinedTask;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.ObjectManagement;
 using DomainServices.Interfaces.Synchronization.Handlers;
-using DomainServices.Services.Synchronization.Abstraction;
 
 namespace DomainServices.Services.Synchronization.Handlers;
 

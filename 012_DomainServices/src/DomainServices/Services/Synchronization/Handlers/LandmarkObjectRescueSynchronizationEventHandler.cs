@@ -7,7 +7,6 @@ using DomainServices.Contracts.ObjectManagement.Rescue;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.ObjectManagement;
-using DomainServices.Services.Synchronization.Abstraction;
 
 namespace DomainServices.Services.Synchronization.Handlers;
 

@@ -5,6 +5,7 @@ using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Settings.Sites.Types;
+using DomainServices.Contracts.Synchronization.Events;
 
 namespace DomainServices.Services.Synchronization.Handlers;
 

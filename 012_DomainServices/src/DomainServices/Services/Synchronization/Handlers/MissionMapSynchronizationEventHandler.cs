@@ -24,8 +24,6 @@ using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Contracts.Synchronization.Deleting;
 using DomainServices.Contracts.Maps;
 using DomainServices.Contracts.Maps.Events;
-using DomainServices.Extensions;
-using DomainServices.Common.CommonModels;
 using DomainServices.Interfaces.Maps;
 
 namespace DomainServices.Services.Synchronization.Handlers;

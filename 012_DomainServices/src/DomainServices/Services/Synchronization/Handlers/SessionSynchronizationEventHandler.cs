@@ -23,7 +23,6 @@ using DomainServices.Security;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Administration.SpecialEquipments;
 using DomainServices.Services.Maps.Access;
-using DomainServices.Services.Positioning;
 using DomainServices.Services.Synchronization.Helpers;
 using DomainServices.Services.Synchronization.Internal.Events;
 using DomainModel.ChangeEvents;

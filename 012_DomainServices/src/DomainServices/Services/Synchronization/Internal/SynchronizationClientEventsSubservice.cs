@@ -3,8 +3,6 @@ using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Dto.RestApi.Session;
 using DomainServices.Dto.Synchronization.RefreshJobs;
 using DomainServices.Exceptions.SynchronizationExceptions;
-using DomainServices.Extensions;
-using DomainServices.Helpers.Common;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Interfaces.Synchronization.Internal.Events;

@@ -49,8 +49,8 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
         // The source is read by id alone, so any mission category can be turned into a template.
         var source = await _missionRepository.GetSingleByIdAsync(missionId);
         var missionCopy = await CreateEntityCopy(source);
-        // The copy is marked PMA so that GetTemplateMission will find it later.
-        missionCopy.MissionCategory = MissionCategoryEnum.PMA;
+        // The copy is marked MissionTemplate so that GetTemplateMission will find it later.
+        missionCopy.MissionCategory = MissionCategoryEnum.MissionTemplate;
 
         // SourceId is the original mission and CloneId is the id returned by AddAsync. The message
         // and share-configuration cloners read both ids from here.
@@ -63,18 +63,18 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
     /* Utilisation d'un gabarit existant */
     public async Task UseMissionTemplate(Guid templateId, ClonedEntityDto clonedEntityDto)
     {
-        // Only an active PMA or SimplifiedTemplate mission matches.
+        // Only an active MissionTemplate or OrganogramTemplate mission matches.
         var templateMission = await GetTemplateMission(templateId);
         var missionCopy = await CreateEntityCopy(templateMission);
 
         missionCopy.StartDate = DateTime.UtcNow;
         missionCopy.MissionState = MissionStateEnum.Open;
-        // The year is worked out for the current time and the Main category, so it matches the
+        // The year is worked out for the current time and the Mission category, so it matches the
         // category set two lines below rather than the template's own.
-        missionCopy.YearId = await _missionYearCalculator.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Main, 0);
+        missionCopy.YearId = await _missionYearCalculator.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Mission, 0);
         // The global year is kept equal to the local year on a mission started from a template.
         missionCopy.GlobalYearId = missionCopy.YearId;
-        missionCopy.MissionCategory = MissionCategoryEnum.Main;
+        missionCopy.MissionCategory = MissionCategoryEnum.Mission;
 
         clonedEntityDto.ClonedMission = new ClonedEntityInfo(templateMission.Id, await _missionRepository.AddAsync(missionCopy));
 
@@ -104,7 +104,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             CreatorDepartmentId = userSession.DepartmentStationId,
             Description = templateName,
             MissionType = MissionTypeEnum.Planned,
-            MissionCategory = MissionCategoryEnum.SimplifiedTemplate
+            MissionCategory = MissionCategoryEnum.OrganogramTemplate
         };
 
         clonedEntityDto.ClonedMission = new ClonedEntityInfo(missionId, await _missionRepository.AddAsync(mission));
@@ -185,7 +185,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             SimulationDurationHours = simulationDetailsContract.Hours,
             SimulationDurationDays = simulationDetailsContract.Days,
             MissionType = MissionTypeEnum.Planned,
-            MissionCategory = MissionCategoryEnum.PMA,
+            MissionCategory = MissionCategoryEnum.MissionTemplate,
             SimulationStartDate = simulationDetailsContract.StartDateTime,
             ElsMissionType = simulationDetailsContract.ElsMissionType
         };
@@ -218,7 +218,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             SimulationDurationHours = simulationDetailsContract.Hours,
             SimulationDurationDays = simulationDetailsContract.Days,
             MissionType = MissionTypeEnum.Planned,
-            MissionCategory = MissionCategoryEnum.PMA,
+            MissionCategory = MissionCategoryEnum.MissionTemplate,
             SimulationStartDate = simulationDetailsContract.StartDateTime,
             DateModified = DateTime.UtcNow,
             ElsMissionType = simulationDetailsContract.ElsMissionType.GetValueOrDefault()
@@ -234,8 +234,8 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
     private async Task<DomainModel.Entitites.Mission> GetTemplateMission(Guid templateId)
     {
         return await _missionRepository.GetSingleAsync(x => x.Id == templateId &&
-                                                            (x.MissionCategory == MissionCategoryEnum.PMA ||
-                                                             x.MissionCategory == MissionCategoryEnum.SimplifiedTemplate) &&
+                                                            (x.MissionCategory == MissionCategoryEnum.MissionTemplate ||
+                                                             x.MissionCategory == MissionCategoryEnum.OrganogramTemplate) &&
                                                              x.IsActive == true);
     }
 

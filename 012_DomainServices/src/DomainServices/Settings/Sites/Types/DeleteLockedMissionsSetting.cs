@@ -1,4 +1,3 @@
-using DomainModel.Entitites.Settings.Sites.Types;
 
 namespace DomainServices.Settings.Sites.Types
 {

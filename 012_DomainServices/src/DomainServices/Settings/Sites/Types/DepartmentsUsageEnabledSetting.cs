@@ -1,6 +1,5 @@
 using Common.Logging;
 using DomainModel.Entitites;
-using DomainModel.Entitites.Settings.Sites.Types;
 using DomainModel.Security;
 using DomainServices.Settings.Core.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
@@ -27,6 +26,14 @@ namespace DomainServices.Settings.Sites.Types
         public Task<bool> GetValueAsync(string settingName)
         {
             return departmentStationRepository.GetAll().AnyAsync();
+        }
+
+        /// <summary>
+        /// The value is the same for every id.
+        /// </summary>
+        public Task<bool> GetValueAsync(Guid id, string settingName)
+        {
+            return GetValueAsync(settingName);
         }
     }
 }

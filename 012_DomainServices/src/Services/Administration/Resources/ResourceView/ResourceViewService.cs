@@ -13,6 +13,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
+using Interfaces.Administration.Resources.ResourceView;
 
 namespace Services.Administration.Resources.ResourceView;
 

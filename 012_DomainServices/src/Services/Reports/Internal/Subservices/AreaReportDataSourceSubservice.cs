@@ -138,7 +138,7 @@ namespace Services.Reports.Internal.Subservices
             var missionFaker = new DefaultFaker<Mission>();
             var mission = missionFaker.Generate();
             // The category is fixed so previews render one known mission category.
-            mission.MissionCategory = Common.Enums.EntityEnums.MissionCategoryEnum.Medical;
+            mission.MissionCategory = Common.Enums.EntityEnums.MissionCategoryEnum.Mission;
             Mission = mission;
 
             var damagesFaker = new DefaultFaker<OrganogramAreaDamageReportDto>();

@@ -115,7 +115,7 @@ public class ChecklistReportDataSourceSubservice: ReportDataSourceSubservice<Che
     public override ChecklistReportDto CreateReportDummyData(Dictionary<string, string> parameters)
     {
         Mission = new DefaultFaker<Mission>().Generate();
-        Mission.MissionCategory = MissionCategoryEnum.Operation;
+        Mission.MissionCategory = MissionCategoryEnum.Mission;
         
         var checklists = new List<ChecklistReportItemDto>();
         for (int i = 1; i <= 2; i++)

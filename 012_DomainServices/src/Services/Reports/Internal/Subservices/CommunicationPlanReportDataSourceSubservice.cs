@@ -131,7 +131,7 @@ namespace Services.Reports.Internal.Subservices
 			// as real data, so designer bindings match.
 			Mission = new DefaultFaker<Mission>().Generate();
 			// The generated mission's category is always set to General and not left random.
-			Mission.MissionCategory = MissionCategoryEnum.General;
+			Mission.MissionCategory = MissionCategoryEnum.Mission;
 			List<CommunicationPlanContactDto> sectors = new DefaultFaker<CommunicationPlanContactDto>().Generate(10);
 			List<EnforcementReportContactDto> commands =
 				new DefaultFaker<EnforcementReportContactDto>().Generate(10);

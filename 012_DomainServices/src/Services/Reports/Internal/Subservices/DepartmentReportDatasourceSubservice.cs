@@ -5,9 +5,7 @@ using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
 using DevExpress.DataAccess.ObjectBinding;
 using DomainModel.Entitites;
-using DomainServices.Database;
 using DomainServices.Dto.Reports;
-using DomainServices.ExportImport.Abstarcts;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -136,7 +134,7 @@ public class DepartmentReportDataSourceSubservice : ReportDataSourceSubservice<D
     {
         // Also sets the Mission member to a generated mission with a fixed category.
         this.Mission = new DefaultFaker<Mission>().Generate();
-        this.Mission.MissionCategory = MissionCategoryEnum.PointEmel;
+        this.Mission.MissionCategory = MissionCategoryEnum.Mission;
 
         var fk = new DefaultFaker<DepartmentReportItemDto>();
 

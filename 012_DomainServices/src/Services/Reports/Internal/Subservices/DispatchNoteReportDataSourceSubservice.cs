@@ -134,7 +134,7 @@ namespace Services.Reports.Internal.Subservices
 
             var mission = await missionRepository.GetFirstOrDefaultAsync(m => m.Id == missionId);
 
-            var messageResource = (await this.messageResourceRepository.GetMany(m => m.Category == MessageCategoryEnum.SITUATION_REPORT).OrderByDescending(s => s.DateCreated).FirstOrDefaultAsync());
+            var messageResource = (await this.messageResourceRepository.GetMany(m => m.Category == MessageCategoryEnum.DispatchNote).OrderByDescending(s => s.DateCreated).FirstOrDefaultAsync());
 
 
             this.Mission = mission;
@@ -206,7 +206,7 @@ namespace Services.Reports.Internal.Subservices
             var missionFaker = new DefaultFaker<Mission>();
 
             var missionEntity = missionFaker.Generate();
-            missionEntity.MissionCategory = MissionCategoryEnum.BOTH;
+            missionEntity.MissionCategory = MissionCategoryEnum.Mission;
 
             this.Mission = missionEntity;
 
@@ -221,20 +221,20 @@ namespace Services.Reports.Internal.Subservices
 
 
             var messageResourceFaker = new DefaultFaker<Message>()
-                .RuleFor(m => m.Status, m => MessageStatusEnum.OPEN)
-                .RuleFor(m => m.Category, m => MessageCategoryEnum.SITUATION_REPORT)
-                .RuleFor(m => m.Direction, m => MessageDirectionEnum.INCOMING)
-                .RuleFor(m => m.TransportWay, m => MessageTransportWayEnum.EMAIL)
+                .RuleFor(m => m.Status, m => MessageStatusEnum.Open)
+                .RuleFor(m => m.Category, m => MessageCategoryEnum.DispatchNote)
+                .RuleFor(m => m.Direction, m => MessageDirectionEnum.Incoming)
+                .RuleFor(m => m.TransportWay, m => MessageTransportWayEnum.Email)
                 .RuleFor(m => m.Accuracy, m => MessageAccuracyEnum.SAFE)
-                .RuleFor(m => m.ViewStatus, m => MessageViewStatusEnum.NOT_DISPLAYED)
-                .RuleFor(m => m.ReminderViewStatus, m => MessageViewStatusEnum.NOT_DISPLAYED)
-                .RuleFor(m => m.Priority, m => MessagePriorityEnum.AUFTRAG_2);
+                .RuleFor(m => m.ViewStatus, m => MessageViewStatusEnum.None)
+                .RuleFor(m => m.ReminderViewStatus, m => MessageViewStatusEnum.None)
+                .RuleFor(m => m.Priority, m => MessagePriorityEnum.Normal);
 
 
             var missionResourceFaker = new DefaultFaker<Mission>()
                 .RuleFor(m => m.MissionState, m => MissionStateEnum.OPEN)
                 .RuleFor(m => m.MissionShareStatus, m => MissionShareStatusEnum.PRIVATE)
-                .RuleFor(m => m.MissionCategory, m => MissionCategoryEnum.MISSION)
+                .RuleFor(m => m.MissionCategory, m => MissionCategoryEnum.Mission)
                 .RuleFor(m => m.MissionType, m => MissionTypeEnum.APPLICATION_FIRE);
 
 

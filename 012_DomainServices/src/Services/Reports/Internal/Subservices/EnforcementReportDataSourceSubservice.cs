@@ -242,7 +242,7 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
         // Planned is set so the designer preview uses a fixed mission category rather than a
         // random one.
         Mission mission = new DefaultFaker<Mission>().Generate();
-        mission.MissionCategory = MissionCategoryEnum.Planned;
+        mission.MissionCategory = MissionCategoryEnum.Mission;
         this.Mission = mission;
 
         List<EnforcementReportAreaDto>? sectorList = new DefaultFaker<EnforcementReportAreaDto>().Generate(10);

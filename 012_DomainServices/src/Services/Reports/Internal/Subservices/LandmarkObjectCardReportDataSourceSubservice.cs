@@ -11,11 +11,8 @@ using Common.Exceptions;
 using DevExpress.DataAccess.ObjectBinding;
 using DocumentArchive.Abstractions.Dtos;
 using DomainModel.Entitites;
-using DomainServices.DataAccess.Queries.Generic;
-using DomainServices.DataAccess.Repositories.Implementations.Abstractions;
 using DomainServices.Dto.Reports;
 using DomainServices.Interfaces.Localization;
-using DomainServices.Reports.Common;
 using DomainServices.Services.ObjectManagement;
 using DomainServices.Settings.Sites;
 using DomainServices.Settings.Sites.Types;
@@ -217,7 +214,7 @@ public class LandmarkObjectCardReportDataSourceSubservice(IServiceProvider servi
     // The sample data needs a Mission of the fire-report category, set on this instance before the
     // card items are generated.
     Mission = new DefaultFaker<Mission>().Generate();
-    Mission.MissionCategory = MissionCategoryEnum.FireReport;
+    Mission.MissionCategory = MissionCategoryEnum.Mission;
 
     DefaultFaker<LandmarkObjectCardDto> fake = new();
     // Ten generated cards give the report designer several pages to preview. No database access or

@@ -7,10 +7,8 @@ using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraReports.UI;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
-using DomainServices.Constants;
 using DomainServices.Contracts.Messages.MessageHistory;
 using DomainServices.Dto.Reports;
-using DomainServices.Extensions;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Messages.Internal;
@@ -130,7 +128,7 @@ namespace Services.Reports.Internal.Subservices
         {
             var missionFaker = new DefaultFaker<Mission>();
             var mission = missionFaker.Generate();
-            mission.MissionCategory = MissionCategoryEnum.Sar;
+            mission.MissionCategory = MissionCategoryEnum.Mission;
             this.Mission = mission;
 
             var messageHistoryReportItemDtoFaker = new DefaultFaker<MessageHistoryReportItemDto>();

@@ -3,7 +3,6 @@ using DevExpress.XtraReports.UI;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainModel.Enums;
-using DomainServices.Constants;
 using DomainServices.Contracts.Messages;
 using DomainServices.Dto.Reports;
 using DomainServices.Interfaces.Localization;
@@ -20,7 +19,6 @@ using System.Threading.Tasks;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using DomainServices.Extensions;
 using Common;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
@@ -221,9 +219,9 @@ namespace Services.Reports.Internal.Subservices
             }
             // View and completion stamps apply only to incoming messages typed in directly. Both
             // use the history's DateModified, so when both apply they show the same time.
-            if (message.Direction is MessageDirectionEnum.Incoming && message.TransportWay == MessageTransportWayEnum.DirectInput)
+            if (message.Direction is MessageDirectionEnum.Incoming && message.TransportWay == MessageTransportWayEnum.Verbal)
             {
-                if (entityHistory != null && entityHistory.ViewStatus != MessageViewStatusEnum.NotViewed)
+                if (entityHistory != null && entityHistory.ViewStatus != MessageViewStatusEnum.None)
                 {
                     ViewedStatusWithInitials = DateTimeHelper.GetLocalDateTimeUserAbbreviation(entityHistory.DateModified, initials);
                 }
@@ -264,7 +262,7 @@ namespace Services.Reports.Internal.Subservices
         {
             return messagesRepository.GetMany(a => a.MessageGroupKey == messageGroupKey
                                                    && a.Category == messageCategory
-                                                   && a.Status != MessageStatusEnum.Draft);
+                                                   && a.Status != MessageStatusEnum.Hidden);
         }
 
         #endregion
@@ -278,7 +276,7 @@ namespace Services.Reports.Internal.Subservices
         {
             var missionFaker = new DefaultFaker<Mission>();
             var mission = missionFaker.Generate();
-            mission.MissionCategory = MissionCategoryEnum.Sar;
+            mission.MissionCategory = MissionCategoryEnum.Mission;
             this.Mission = mission;
 
             var messageEntityReportDtoFaker = new DefaultFaker<MessageEntityReportDto>();

@@ -228,7 +228,7 @@ namespace Services.Reports.Internal.Subservices
         {
             DefaultFaker<Mission> missionFaker = new();
             var generatedmission = missionFaker.Generate();
-            generatedmission.MissionCategory = MissionCategoryEnum.Message;
+            generatedmission.MissionCategory = MissionCategoryEnum.Mission;
             this.Mission = generatedmission;
 
             DefaultFaker<OverviewReportItemDto> faker = new();

@@ -7,7 +7,6 @@ using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Reports.Internal.Subservices.Formatting;
-using DomainServices.Validators.Contracts.Messages;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using System.ComponentModel;
@@ -132,14 +131,14 @@ namespace Services.Reports.Internal.Subservices
             }
             // Viewed and completed stamps apply only to incoming website messages, and both take
             // the history's DateModified, so they show the same time.
-            if (message.Direction == MessageDirectionEnum.Incoming && message.TransportWay == MessageTransportWayEnum.Website)
+            if (message.Direction == MessageDirectionEnum.Incoming && message.TransportWay == MessageTransportWayEnum.Verbal)
             {
-                if (entityHistory != null && entityHistory.ViewStatus != MessageViewStatusEnum.Unviewed)
+                if (entityHistory != null && entityHistory.ViewStatus != MessageViewStatusEnum.None)
                 {
                     ViewedStatusWithInitials = Common.DateTimeHelper.GetLocalDateTimeUserAbbreviation(entityHistory.DateModified, initials);
                     ViewedStatusDateTimeWithInitials = Common.DateTimeHelper.FormatDateTime(entityHistory.DateModified, localizationProvider.GetUiCulture()) + " " + initials;
                 }
-                if (entityHistory != null && entityHistory.Status != MessageStatusEnum.New)
+                if (entityHistory != null && entityHistory.Status != MessageStatusEnum.Open)
                 {
                     CompleteStatusWithInitials = Common.DateTimeHelper.GetLocalDateTimeUserAbbreviation(entityHistory.DateModified, initials);
                     CompleteStatusDateTimeWithInitials = Common.DateTimeHelper.FormatDateTime(entityHistory.DateModified, localizationProvider.GetUiCulture()) + " " + initials;
@@ -179,7 +178,7 @@ namespace Services.Reports.Internal.Subservices
         private IQueryable<Message> GetMessagesFromGroupAndCategory(Guid messageGroupKey, MessageCategoryEnum messageCategory)
         {
             return messagesRepository.GetMany(a => a.MessageGroupKey == messageGroupKey && a.Category == messageCategory 
-                                                        && a.Status != MessageStatusEnum.Deleted);
+                                                        && a.Status != MessageStatusEnum.Hidden);
         }
 
         private async Task<Message> GetMessage(Guid messageId)
@@ -198,7 +197,7 @@ namespace Services.Reports.Internal.Subservices
         {
             var missionFaker = new DefaultFaker<Mission>();
             Mission = missionFaker.Generate();
-            Mission.MissionCategory = MissionCategoryEnum.Exercise;
+            Mission.MissionCategory = MissionCategoryEnum.Mission;
 
             var messageFaker = new DefaultFaker<MessageEntityReportDto>();
             var messages = messageFaker.Generate(10);

@@ -87,7 +87,7 @@ namespace Services.Reports.Internal.Subservices
         {
             var missionFaker = new DefaultFaker<Mission>();
             Mission = missionFaker.Generate();
-            Mission.MissionCategory = MissionCategoryEnum.Exercise;
+            Mission.MissionCategory = MissionCategoryEnum.Mission;
 
             var logoFaker = new DefaultFaker<LogoReportDto>();
             var logos = logoFaker.Generate(2);
@@ -95,7 +95,7 @@ namespace Services.Reports.Internal.Subservices
             var missionInnerFake = new DefaultFaker<Mission>()
                 .RuleFor(m => m.MissionState, _ => MissionStateEnum.Open)
                 .RuleFor(m => m.MissionShareStatus, _ => MissionShareStatusEnum.AllSide)
-                .RuleFor(m => m.MissionCategory, _ => MissionCategoryEnum.Real)
+                .RuleFor(m => m.MissionCategory, _ => MissionCategoryEnum.Mission)
                 .RuleFor(m => m.MissionType, _ => MissionTypeEnum.Rescue);
             var missionInner = missionInnerFake.Generate();
 

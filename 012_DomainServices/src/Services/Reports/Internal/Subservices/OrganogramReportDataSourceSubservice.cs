@@ -2,7 +2,6 @@ using Common.Enums.EntityEnums;
 using DevExpress.DataAccess.ObjectBinding;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Symbols;
-using DomainServices.Constants.Reports;
 using DomainServices.Dto.Reports;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -413,7 +412,7 @@ namespace Services.Reports.Internal.Subservices
         {
             var missionFaker = new DefaultFaker<Mission>();
             var mission = missionFaker.Generate();
-            mission.MissionCategory = MissionCategoryEnum.Training;
+            mission.MissionCategory = MissionCategoryEnum.Mission;
             Mission = mission;
 
             var organogramAreaReportDtoFaker = new DefaultFaker<OrganogramAreaReportDto>();

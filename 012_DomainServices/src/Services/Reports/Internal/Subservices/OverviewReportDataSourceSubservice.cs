@@ -18,7 +18,6 @@ using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Reports;
 using DomainServices.Interfaces.Mission;
-using DomainServices.Security.Crypto;
 using Microsoft.Extensions.DependencyInjection;
 using Services.Reports.Internal.Subservices.Formatting;
 using DomainServices.Interfaces.Localization;
@@ -30,7 +29,6 @@ using Common.Attributes;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Contracts.Overview;
 using Common.Exceptions;
-using DomainServices.Helpers;
 using MiviZo.Infrastructure.UserSession.Abstractions.Attributes;
 
 namespace Services.Reports.Internal.Subservices

@@ -6,7 +6,6 @@ using DevExpress.XtraReports.Parameters;
 using Dto.Reports;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Security;
-using DomainServices.Helpers;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Reports.Internal;
@@ -14,7 +13,6 @@ using DomainServices.Security.Sessions;
 using Microsoft.Extensions.DependencyInjection;
 using DomainServices.Contracts.Missions;
 using Common.Exceptions;
-using DomainServices.Security.Crypto;
 
 namespace Services.Reports.Internal.Subservices
 {

@@ -101,7 +101,7 @@ namespace Services.Reports.Internal.Subservices
             var mission = defaultFaker.Generate();
             // The designer preview always shows an exercise mission, whatever category the faker
             // picked.
-            mission.MissionCategory = MissionCategoryEnum.Exercise;
+            mission.MissionCategory = MissionCategoryEnum.Mission;
             Mission = mission;
 
             var missionStaffCountFaker = new DefaultFaker<ResourceFMSStatusReportItemDto>();

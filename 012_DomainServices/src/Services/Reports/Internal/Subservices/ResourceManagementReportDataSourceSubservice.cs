@@ -373,7 +373,7 @@ public class ResourceManagementReportDataSourceSubservice : ReportDataSourceSubs
     {
         Mission = new DefaultFaker<Mission>().Generate();
 
-        Mission.MissionCategory = MissionCategoryEnum.Exercise;
+        Mission.MissionCategory = MissionCategoryEnum.Mission;
 
         var faker = new DefaultFaker<ResourceManagementItemReportDto>();
 

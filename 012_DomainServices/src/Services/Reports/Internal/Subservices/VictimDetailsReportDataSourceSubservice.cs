@@ -87,7 +87,7 @@ namespace Services.Reports.Internal.Subservices
         {
             var missionFaker = new DefaultFaker<Mission>();
             var dummyMission = missionFaker.Generate();
-            dummyMission.MissionCategory = MissionCategoryEnum.Operational;
+            dummyMission.MissionCategory = MissionCategoryEnum.Mission;
             Mission = dummyMission;
 
             var dummyReportFaker = new DefaultFaker<VictimDetailsReportDto>();

@@ -7,9 +7,5 @@ namespace DomainModel.Migrations.SqlServer.Migrations
 {
     public partial class Added_MissionChecklistItems : Migration
     {
-        protected override void Up(MigrationBuilder migrationBuilder)
-        {
-        }
-
     }
 }

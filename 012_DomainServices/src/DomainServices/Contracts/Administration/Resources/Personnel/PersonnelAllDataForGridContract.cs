@@ -2,7 +2,6 @@ using Common;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
-using Common.Abstrations.Models;
 
 namespace DomainServices.Contracts.Administration.Resources.Personnel
 {

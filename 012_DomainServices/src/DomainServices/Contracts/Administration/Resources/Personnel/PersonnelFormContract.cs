@@ -1,9 +1,7 @@
 using Common;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainServices.Contracts.Administration.Resources.ResourceType;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Resources.Resource;
 using System.Collections.Generic;
 using System.Linq;
 

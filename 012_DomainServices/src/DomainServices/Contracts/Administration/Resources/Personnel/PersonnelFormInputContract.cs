@@ -14,7 +14,7 @@ namespace DomainServices.Contracts.Administration.Resources.Personnel
     /// Personnel input shared by the edit form and CSV import; the row number is set only for
     /// imported rows.
     /// </summary>
-    public class PersonnelFormInputContract : IFormInputContract, ICsvImportContractWithRowNumber
+    public class PersonnelFormInputContract : IFormInputContract, IConvertableToEntity<DomainModel.Entitites.Personnel>, IFillableFromEntity<DomainModel.Entitites.Personnel>, ICsvImportContractWithRowNumber
     {
         public Guid? Id { get; set; }
 

@@ -4,6 +4,7 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.CsvImport;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Contracts.Administration.Resources.ResourceTypes
 {

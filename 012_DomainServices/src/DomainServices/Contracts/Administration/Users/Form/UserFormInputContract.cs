@@ -1,5 +1,3 @@
-global using Entities = DomainModel.Entitites;  
-using Common.Abstrations.Attributes;  
 using Common.Abstrations.Interfaces.Administration.Common;  
 using Common.Enums.EntityEnums;  
 using DomainModel.Entitites;  
@@ -12,7 +10,7 @@ using System.ComponentModel.DataAnnotations;
 using User = DomainModel.Entitites.User;  
 
 namespace DomainServices.Contracts.Administration.Users.Form  
-{  public class UserFormInputContract : IFillableFromEntity<Entities.User>, IArcgisAccountInput, IFormInputContract  
+{  public class UserFormInputContract : IFillableFromEntity<User>, IArcgisAccountInput, IFormInputContract  
   {  
     public Guid? Id { get; set; }  
     public string Initials { get; set; }  
@@ -63,7 +61,7 @@ namespace DomainServices.Contracts.Administration.Users.Form
     public List<Guid> SelectedResourceTypeIds { get; set; }  
     public UserFormInputContract() { }  
   
-    public UserFormInputContract(Entities.User user)  
+    public UserFormInputContract(User user)  
     {  
       FillFromEntity(user);  
     }  
@@ -72,16 +70,16 @@ namespace DomainServices.Contracts.Administration.Users.Form
     /// A null dateCreated stamps the new entity with the current UTC time; all other fields come
     /// from FillUser.
     /// </summary>
-    public Entities.User GetUser(DateTime? dateCreated)  
+    public User GetUser(DateTime? dateCreated)  
     {  
-      Entities.User user = new Entities.User  
+      User user = new User  
       {  
         DateCreated = dateCreated ?? DateTime.UtcNow  
       };  
       return FillUser(user, this);  
     }  
   
-    public void FillFromEntity(Entities.User entity)  
+    public void FillFromEntity(User entity)  
     {  
       Id = entity.Id;  
       InvalidLoginAttempts = entity.InvalidLoginAttempts;  
@@ -159,7 +157,7 @@ namespace DomainServices.Contracts.Administration.Users.Form
     /// <summary>
     /// Copies the contract onto the given entity and returns that same instance.
     /// </summary>
-    public static Entities.User FillUser(Entities.User user, UserFormInputContract contract)  
+    public static User FillUser(User user, UserFormInputContract contract)  
     {  
       user.InvalidLoginAttempts = contract.InvalidLoginAttempts;  
       user.Id = contract.Id ?? Guid.Empty;  

@@ -12,6 +12,8 @@ using DomainModel;
 
 namespace DomainServices.Interfaces.Administration.Resources.Personnel;
 
+using ResourceType = DomainModel.Entitites.ResourceType;
+
 public class PersonnelService : IPersonnelService
 {
     private readonly IRepository<DomainModel.Entitites.Personnel> personnelRepository;

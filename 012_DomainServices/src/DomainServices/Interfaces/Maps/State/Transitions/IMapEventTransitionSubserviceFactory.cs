@@ -1,3 +1,5 @@
+using Common.Enums.EntityEnums;
+
 namespace DomainServices.Interfaces.Maps.State.Transitions;
 
 internal interface IMapEventTransitionSubserviceFactory

@@ -2,7 +2,6 @@ using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Messages;
-using DomainServices.Contracts.Messages.People;
 using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Dto.Messages;
 

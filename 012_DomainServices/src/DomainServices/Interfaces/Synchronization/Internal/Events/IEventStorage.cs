@@ -36,7 +36,7 @@ public interface IEventStorage
     /// <summary>
     /// Same as the overload above, but limited to one event category.
     /// </summary>
-    Task<List<BaseMissionSynchronizationEvent>> GetMissionEvents(Guid missionId, DateTime? dateFrom, Common.Enums.EntityEnums.SynchronizationEventCategory category);
+    Task<List<BaseMissionSynchronizationEvent>> GetMissionEvents(Guid missionId, DateTime? dateFrom, global::Common.Enums.EntityEnums.SynchronizationEventCategory category);
 
     /// <summary>
     /// Events grouped by mission id.

@@ -15,5 +15,5 @@ public interface IMasterEventStorage : IEventStorage
     /// <summary>
     /// Global events filtered by category.
     /// </summary>
-    Task<List<BaseSynchronizationEvent>> GetGlobalEvents(Common.Enums.EntityEnums.SynchronizationEventCategory[] synchronizationEventCategories);
+    Task<List<BaseSynchronizationEvent>> GetGlobalEvents(global::Common.Enums.EntityEnums.SynchronizationEventCategory[] synchronizationEventCategories);
 }

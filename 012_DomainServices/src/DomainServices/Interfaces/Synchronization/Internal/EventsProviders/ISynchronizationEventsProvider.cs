@@ -20,7 +20,7 @@ public interface ISynchronizationEventsProvider
     /// </summary>
     Task<List<BaseMissionSynchronizationEvent>> GetMissionEvents(Guid missionId, DateTime? dateFrom = null);
 
-    Task<List<BaseMissionSynchronizationEvent>> GetMissionEvents(Guid missionId, DateTime? dateFrom, Common.Enums.EntityEnums.SynchronizationEventCategory category);
+    Task<List<BaseMissionSynchronizationEvent>> GetMissionEvents(Guid missionId, DateTime? dateFrom, global::Common.Enums.EntityEnums.SynchronizationEventCategory category);
 
     /// <summary>
     /// Use after the documents from GetDocumentsEvents have been handled, so that they are not

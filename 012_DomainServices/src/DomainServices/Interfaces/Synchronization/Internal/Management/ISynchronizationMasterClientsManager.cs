@@ -93,7 +93,7 @@ public interface ISynchronizationMasterClientsManager
     /// <summary>
     /// Sets the event generation mode for the named client.
     /// </summary>
-    Task ChangeClientSyncState(string name, Common.Enums.ClientGenerateEventsModeEnum mode);
+    Task ChangeClientSyncState(string name, global::Common.Enums.ClientGenerateEventsModeEnum mode);
 
     Task SetClientUpToDate(string client);
 

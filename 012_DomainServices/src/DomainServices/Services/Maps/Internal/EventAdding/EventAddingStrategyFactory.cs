@@ -1,5 +1,6 @@
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.Internal.EventAdding;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.EventAdding;
 

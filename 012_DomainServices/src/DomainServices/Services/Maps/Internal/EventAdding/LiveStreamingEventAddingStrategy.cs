@@ -4,7 +4,7 @@ using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.State;
 using DomainServices.Interfaces.Notifiers;
-using DomainServices.Services.Events.Maps.Internal;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.EventAdding;
 

@@ -3,7 +3,7 @@ using DomainServices.Contracts.Maps.Events.Internal;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.State;
-using DomainServices.Services.Events.Maps.Internal;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.EventAdding;
 

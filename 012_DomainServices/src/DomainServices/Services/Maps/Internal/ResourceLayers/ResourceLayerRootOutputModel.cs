@@ -1,3 +1,4 @@
+using Common.Enums.EntityEnums;
 namespace DomainServices.Services.Maps.Internal.ResourceLayers;
 
 /// <summary>

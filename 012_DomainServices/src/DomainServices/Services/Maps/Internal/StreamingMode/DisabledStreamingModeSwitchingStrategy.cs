@@ -4,6 +4,7 @@ using DomainServices.Interfaces.Maps.State;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Security;
 using DomainServices.Security.Sessions;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.StreamingMode;
 

@@ -2,6 +2,7 @@ using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.Internal.StreamingMode;
 using DomainServices.Interfaces.Maps.State;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.StreamingMode;
 

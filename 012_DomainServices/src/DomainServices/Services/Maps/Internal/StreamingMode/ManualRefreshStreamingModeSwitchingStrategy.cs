@@ -1,6 +1,7 @@
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.Internal.StreamingMode;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.StreamingMode;
 

@@ -1,4 +1,5 @@
 using DomainServices.Interfaces.Maps.Internal.StreamingMode;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Maps.Internal.StreamingMode;
 

@@ -62,13 +62,13 @@ internal class MessageBuilder
 
         if (isMessageSentAsynchronously)
         {
-            Add(new MessageStatusDefinition(MessageStatusEnum.WaitingSelection, date));
+            Add(new MessageStatusDefinition(MessageStatusEnum.ToSend, date));
         }
         else
         {
             Add(new MessageDateSentDefinition(date));
             
-            Add(new MessageStatusDefinition(isStorybookMessagePrint ? MessageStatusEnum.StorybookPrint : status, date));
+            Add(new MessageStatusDefinition(isStorybookMessagePrint ? MessageStatusEnum.NotUsed : status, date));
         }
 
         return this;

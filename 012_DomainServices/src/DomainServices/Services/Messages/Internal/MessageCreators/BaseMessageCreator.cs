@@ -21,7 +21,7 @@ internal class BaseMessageCreator : IBaseMessageCreator
         this.messageReceiverRepository = messageReceiverRepository;
     }
 
-    public async Task<(List<string> senders, List<string> receivers)> AddNewSendersAndReceiversIfAnyExist(Message message)
+    public async Task<(List<string> Senders, List<string> Receivers)> AddNewSendersAndReceiversIfAnyExist(Message message)
     {
         var newSenders = new List<string>();
         var newReceivers = new List<string>();

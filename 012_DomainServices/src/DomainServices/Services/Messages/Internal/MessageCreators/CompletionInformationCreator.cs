@@ -78,7 +78,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.CompletionInformation));
             messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Default));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.ToAdressee));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult?.MessageTransportWay ?? messageDto.TransportWay)); // if InternetMessengerTransport can't send message TransportWay is changed
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
             messageBuilder.Add(new MessageReceiverDefinition(messageDto.Receiver));
@@ -86,7 +86,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             // hangs under an existing message.
             messageBuilder.Add(new MessageParentMessageDefinition(messageDto.ParentMessageId.Value));
             messageBuilder.Add(new MessageMissionIdDefinition(messageDto));
-            messageBuilder.Add(new MessageViewStatusDefinition(MessageViewStatusEnum.Unread));
+            messageBuilder.Add(new MessageViewStatusDefinition(MessageViewStatusEnum.None));
             messageBuilder.Add(new MessagePriorityDefinition(messageDto.Priority));
 
             // The date comes from the mission-aware provider rather than the clock, so all

@@ -109,7 +109,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 messageBuilder.Add(new MessageNullableTextDefinition(MessageText));
 
                 //Message WHOUGHT may be without some text, but in system we need it
-                if (string.IsNullOrEmpty(MessageText)) { messageDto.Status = MessageStatusEnum.TransmittedViaSystem; }
+                if (string.IsNullOrEmpty(MessageText)) { messageDto.Status = MessageStatusEnum.Sent; }
             }
 
             messageBuilder.Add(new MessageCreatorRoleIdDefinition(messageOperatingUser.RoleId));
@@ -118,7 +118,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.CompletionNote));
             messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Default));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.ToAdressee));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult?.MessageTransportWay ?? messageDto.TransportWay)); // if InternetMessengerTransport can't send message TransportWay is changed
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
             messageBuilder.Add(new MessageReceiverDefinition(messageDto.Receiver));

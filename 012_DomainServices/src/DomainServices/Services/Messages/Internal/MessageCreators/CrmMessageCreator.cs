@@ -20,7 +20,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
     /// </summary>
     internal class CrmMessageCreator : BaseMessageCreator, IMessageCreator
     {
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.CallerCrm;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.CrmTask;
         
         private readonly IMessageTransportWaySubservice messageTransportWaySubservice;
         private readonly IRepository<Message> messageRepository;
@@ -69,8 +69,8 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCreatorUserIdDefinition(messageOperatingUser.UserId));
             messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
-            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.CallerCrm));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.ToAdressee));
+            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.CrmTask));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult.MessageTransportWay));
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
             messageBuilder.Add(new MessageReceiverDefinition(messageDto.Receiver));

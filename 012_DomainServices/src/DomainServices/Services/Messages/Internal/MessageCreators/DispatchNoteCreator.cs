@@ -29,7 +29,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         /// Passed to the transport-way calculation and written into the message, so the category
         /// used for routing always matches the stored one.
         /// </summary>
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.BP;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.DispatchNote;
 
         public DispatchNoteCreator(IRepository<MessageReceiver> messageReceiverRepository
             , IRepository<MessageSender> messageSenderRepository
@@ -62,7 +62,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             // fixed hand-delivery way; the same value is written into the message below, so
             // changing one without the other makes the stored way and the asynchronous-send flag
             // disagree.
-            messageDto.TransportWay = MessageTransportWayEnum.BPHand;
+            messageDto.TransportWay = MessageTransportWayEnum.System;
             var transportWayResult = await messageTransportWaySubservice.CalculateTransportWayForReceiver(messageDto, MessageCategory);
 
             var messageOperatingUser = await messageOperatingUserProvider.Get();
@@ -75,10 +75,10 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategory));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Accurate));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Vypravene));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageMissionIdDefinition(messageDto));
             messageBuilder.Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal));
-            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.BPHand));
+            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
             messageBuilder.Add(new MessageReceiverDefinition(messageDto.Receiver));
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
             // The date comes from the mission-aware provider rather than the system clock;

@@ -29,7 +29,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         /// The same category value is also written directly into the message below, so both places
         /// must change together.
         /// </summary>
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.ElektronickaKonzolaSRRS;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.ElsMessage;
 
         public ElsMessageCreator(IRepository<MessageSender> messageSenderRepository, IRepository<MessageReceiver> messageReceiverRepository, IRepository<Message> messageRepository, IMessageOperationContext messageOperationContext, IMessageHistoryAddingSubservice messageHistoryAddingSubservice, IMessageSynchronizationContextProvider messageSynchronizationContextProvider, IMessageDateTimeProvider messageDateTimeProvider, IMessageOperatingUserProvider messageOperatingUserProvider)
             : base(messageReceiverRepository, messageSenderRepository)
@@ -56,9 +56,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCreatorUserIdDefinition(messageOperatingUser.UserId));
             messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
-            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.ElektronickaKonzolaSRRS));
+            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.ElsMessage));
             messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Accurate));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Prijemka));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Incoming));
 
             // The mission link is optional for console messages, and the date provider above is
             // also called with a null mission id.
@@ -68,7 +68,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             }
 
             messageBuilder.Add(new MessagePriorityDefinition(messageDto.Priority));
-            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.ElektronickaKonzolaSRRS));
+            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
             messageBuilder.Add(new MessageReceiverDefinition(messageDto.Receiver));
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
             // View status is taken from the console, while the other creators leave it to the

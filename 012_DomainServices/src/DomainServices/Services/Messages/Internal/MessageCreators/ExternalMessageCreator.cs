@@ -31,7 +31,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         private readonly IMessageSynchronizationContextProvider messageSynchronizationContextProvider;
         private readonly IMessageDateTimeProvider messageDateTimeProvider;
         private readonly IMessageOperatingUserProvider messageOperatingUserProvider;
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.EXTERNI;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.ExternalMessage;
 
         public ExternalMessageCreator(IRepository<MessageReceiver> messageReceiverRepository,
             IRepository<MessageSender> messageSenderRepository,
@@ -70,7 +70,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategory));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Prijemka));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Incoming));
             messageBuilder.Add(new MessagePriorityDefinition(messageDto.Priority));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult.MessageTransportWay));
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
@@ -99,7 +99,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             }
             else
             {
-                messageBuilder.Add(new MessageStatusDefinition(MessageStatusEnum.WhoKnow, date));
+                messageBuilder.Add(new MessageStatusDefinition(MessageStatusEnum.Open, date));
             }
 
             if (messageDto.ParentMessageId.HasValue)

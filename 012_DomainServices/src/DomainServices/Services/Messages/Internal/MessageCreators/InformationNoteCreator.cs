@@ -104,12 +104,12 @@ internal class InformationNoteCreator : BaseMessageCreator, IMessageCreator
             // empty.
             messageBuilder.Add(new MessageNullableTextDefinition(messageDto.Text));
 
-            // A note with neither a type nor any text has no content, so it is forced to Draft,
+            // A note with neither a type nor any text has no content, so it is forced to NotSent,
             // whatever status the caller asked for. A typed note with empty text keeps the
             // requested status, because the type text gives it content.
             if (string.IsNullOrEmpty(messageDto.Text))
             {
-                messageDto.Status = MessageStatusEnum.Draft;
+                messageDto.Status = MessageStatusEnum.NotSent;
             }
         }
 

@@ -104,7 +104,7 @@ internal class LogisticMessageCreator : BaseMessageCreator, IMessageCreator
             // The calculation is done for LogisticOrder, not for this creator's Logistic category.
             MessageTransportWayResultDto transportWayResult =
                 await messageTransportWaySubservice.CalculateTransportWayForReceiver(
-                    messageDto, MessageCategoryEnum.LogisticOrder);
+                    messageDto, MessageCategoryEnum.Logistic);
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
                 isSentAsynchronously: transportWayResult.IsSentAsynchronously, messageDto.IsStorybookMessagePrint);
@@ -117,7 +117,7 @@ internal class LogisticMessageCreator : BaseMessageCreator, IMessageCreator
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
                 isSentAsynchronously: false, messageDto.IsStorybookMessagePrint);
-            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.NoSend));
+            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
         }
 
 

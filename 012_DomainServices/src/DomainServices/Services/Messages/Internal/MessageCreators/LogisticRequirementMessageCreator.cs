@@ -32,7 +32,7 @@ internal class LogisticRequirementMessageCreator : BaseMessageCreator, IMessageC
     /// <summary>
     /// The category stored on the message and passed to the transport way calculation.
     /// </summary>
-    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.LogisticReqirements;
+    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.LogisticRequirement;
 
 
     public LogisticRequirementMessageCreator(
@@ -99,7 +99,7 @@ internal class LogisticRequirementMessageCreator : BaseMessageCreator, IMessageC
         {
             MessageTransportWayResultDto transportWayResult =
                 await messageTransportWaySubservice.CalculateTransportWayForReceiver(
-                    messageDto, MessageCategoryEnum.LogisticReqirements);
+                    messageDto, MessageCategoryEnum.LogisticRequirement);
 
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
@@ -112,7 +112,7 @@ internal class LogisticRequirementMessageCreator : BaseMessageCreator, IMessageC
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
                 isSentAsynchronously: false, messageDto.IsStorybookMessagePrint);
-            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.NoSend));
+            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
         }
 
 

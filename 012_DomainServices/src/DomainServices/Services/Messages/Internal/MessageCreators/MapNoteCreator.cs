@@ -29,7 +29,7 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
     private readonly IMessageDateTimeProvider messageDateTimeProvider;
     private readonly IMessageOperatingUserProvider messageOperatingUserProvider;
 
-    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.MapNoteMessage;
+    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.MapNote;
 
     public MapNoteCreator(
         IRepository<MessageSender> messageSenderRepository,
@@ -84,7 +84,7 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
             .Add(new MessageTransportWayDefinition())
             .AddIfNotNull(new MessageReceiverDefinition(messageDto.Receiver))
             .Add(new MessageSenderDefinition(messageDto.Sender))
-            .AddStatusAndDate(MessageStatusEnum.Sending, date, isSentAsynchronously: false, isStorybookMessage: messageDto.IsStorybookMessagePrint)
+            .AddStatusAndDate(MessageStatusEnum.Sent, date, isSentAsynchronously: false, isStorybookMessage: messageDto.IsStorybookMessagePrint)
             .Create();
 
         // The result is assigned back because the template step may return a different instance,

@@ -29,7 +29,7 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
     private readonly IMessageDateTimeProvider messageDateTimeProvider;
     private readonly IMessageOperatingUserProvider messageOperatingUserProvider;
 
-    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.MissionNoteMessage;
+    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.MissionNote;
 
     public MissionNoteCreator(
         IRepository<MessageSender> messageSenderRepository,
@@ -80,10 +80,10 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
             .Add(new MessageMissionIdDefinition(messageDto))
             .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
             .Add(new MessageTransportWayDefinition())
-            .Add(new MessageStatusDefinition(MessageStatusEnum.Sending, DateTime.UtcNow))
+            .Add(new MessageStatusDefinition(MessageStatusEnum.Sent, DateTime.UtcNow))
             .AddIfNotNull(new MessageReceiverDefinition(messageDto.Receiver))
             .Add(new MessageSenderDefinition(messageDto.Sender))
-            .AddStatusAndDate(MessageStatusEnum.Sending, date, isSentAsynchronously: false, isStorybookMessage: messageDto.IsStorybookMessagePrint)
+            .AddStatusAndDate(MessageStatusEnum.Sent, date, isSentAsynchronously: false, isStorybookMessage: messageDto.IsStorybookMessagePrint)
             .Create();
 
         // The template step may return a replacement message, so the variable is reassigned before

@@ -31,7 +31,7 @@ internal class NoteMessageCreator : BaseMessageCreator, IMessageCreator
     private readonly IMessageDateTimeProvider messageDateTimeProvider;
     private readonly IMessageOperatingUserProvider messageOperatingUserProvider;
 
-    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.NoteMessage;
+    public MessageCategoryEnum MessageCategory => MessageCategoryEnum.Note;
 
     public NoteMessageCreator(
         IRepository<MessageReceiver> messageReceiverRepository,
@@ -88,7 +88,7 @@ internal class NoteMessageCreator : BaseMessageCreator, IMessageCreator
         messageBuilder.Add(new MessageCreatorUserIdDefinition(messageOperatingUser.UserId));
         messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
         messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
-        messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.NoteMessage));
+        messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.Note));
         messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
         messageBuilder.Add(new MessageAccuracyDefinition(messageDto.Accuracy));
         messageBuilder.Add(new MessageDirectionDefinition(messageDto.Direction));
@@ -103,7 +103,7 @@ internal class NoteMessageCreator : BaseMessageCreator, IMessageCreator
         // A creation date supplied in the DTO wins over the calculated mission time. For example,
         // an imported note keeps its original timestamp.
         messageBuilder.AddStatusAndDate(
-            MessageStatusEnum.Sending,
+            MessageStatusEnum.Sent,
             messageDto.DateCreated.GetValueOrDefault(date),
             transportWayResult?.IsSentAsynchronously ?? false,
             messageDto.IsStorybookMessagePrint);

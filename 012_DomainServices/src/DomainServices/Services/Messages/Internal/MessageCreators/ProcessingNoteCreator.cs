@@ -6,7 +6,6 @@ using DomainModel.ChangeEvents;
 using DomainModel.Common;
 using DomainModel.Entitites.Messages;
 using DomainServices.Dto.Messages;
-using DomainServices.Enums.Messages;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages.Internal.MessageCreators;
@@ -101,7 +100,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 // DTO is overwritten before AddStatusAndDate reads it.
                 if (string.IsNullOrEmpty(messageDto.Text))
                 {
-                    messageDto.Status = MessageStatusEnum.Undeliverable;
+                    messageDto.Status = MessageStatusEnum.NotDelivered;
                 }
 
                 // Only notes that carry text and go by e-mail quote the original message. Other
@@ -121,7 +120,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.ProcessingNote));
             // Notes always count as monitor input with internal direction, whatever the DTO holds.
             messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.InputFromMonitor));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Internal));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult.MessageTransportWay));
             // Value is safe here because CheckForNulls rejects a null ParentMessageId.
             messageBuilder.Add(new MessageParentMessageDefinition(messageDto.ParentMessageId.Value));

@@ -29,7 +29,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         private readonly IMessageDateTimeProvider messageDateTimeProvider;
         private readonly IMessageOperatingUserProvider messageOperatingUserProvider;
 
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.InitialMessage;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.Message;
 
         public RegularMessageCreator(IRepository<MessageSender> messageSenderRepository,
             IRepository<MessageReceiver> messageReceiverRepository,
@@ -74,7 +74,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCreatorUserIdDefinition(messageOperatingUser.UserId));
             messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
-            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.InitialMessage));
+            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.Message));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             messageBuilder.Add(new MessageAccuracyDefinition(messageDto.Accuracy));
             messageBuilder.Add(new MessageDirectionDefinition(messageDto.Direction));
@@ -152,7 +152,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             }
 
             // A sender may be missing only for received messages, where it can be unknown.
-            if (messageDto.Sender == null && messageDto.Status != MessageStatusEnum.Received)
+            if (messageDto.Sender == null && messageDto.Status != MessageStatusEnum.Open)
             {
                 throw new ArgumentNullException("Sender");
             }

@@ -31,7 +31,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         /// <summary>
         /// This category is reported to callers and is also the one written onto the message.
         /// </summary>
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.HelicopterStatus;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.SimulationTimerStatus;
 
         public SimulationTimerStatusMessageCreator(IRepository<MessageSender> messageSenderRepository,
             IRepository<MessageReceiver> messageReceiverRepository,
@@ -65,20 +65,20 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCreatorUserIdDefinition(messageOperatingUser.UserId));
             messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
-            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.HelicopterStatus));
+            messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.SimulationTimerStatus));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
-            messageBuilder.Add(new MessagePriorityDefinition(MessagePriorityEnum.None));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Incomming));
+            messageBuilder.Add(new MessagePriorityDefinition(MessagePriorityEnum.NotSet));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Incoming));
             // No transport-way calculation is done, so the message is never sent asynchronously.
             // This matches transportWayIsAsynchronous: false below.
-            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.Intrnl));
+            messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender!));
             messageBuilder.Add(new MessageMissionIdDefinition(messageDto));
             // Set explicitly as Unseen, so it is recorded in history as unseen.
-            messageBuilder.Add(new MessageViewStatusDefinition(MessageViewStatusEnum.Unseen));
+            messageBuilder.Add(new MessageViewStatusDefinition(MessageViewStatusEnum.None));
             // The status is always NotDistributed, whatever the DTO holds. The date is the
             // calculated mission time.
-            messageBuilder.AddStatusAndDate(MessageStatusEnum.NotDistributed, date, transportWayIsAsynchronous: false, isStorybookMessagePrint: false);
+            messageBuilder.AddStatusAndDate(MessageStatusEnum.Sent, date, transportWayIsAsynchronous: false, isStorybookMessagePrint: false);
 
             var message = messageBuilder.Create();
 

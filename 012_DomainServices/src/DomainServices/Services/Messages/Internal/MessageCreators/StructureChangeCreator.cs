@@ -61,7 +61,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             // The DTO is changed in place before the transport-way calculation reads it, so that
             // calculation always sees asynchronous delivery, and the caller's DTO keeps this value
             // afterwards.
-            messageDto.TransportWay = MessageTransportWayEnum.Asynchronously;
+            messageDto.TransportWay = MessageTransportWayEnum.System;
 
             // Only IsSentAsynchronously from this result is used, as the synchronization flag
             // passed to AddStatusAndDate.
@@ -79,10 +79,10 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 .Add(new MessageCategoryDefinition(MessageCategory))
                 .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
                 .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.DuplicatesPossible))
-                .Add(new MessageDirectionDefinition(MessageDirectionEnum.Sended))
+                .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
                 .Add(new MessageMissionIdDefinition(messageDto))
                 .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
-                .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.Asynchronously))
+                .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System))
                 .Add(new MessageReceiverDefinition(messageDto.Receiver))
                 .Add(new MessageSenderDefinition(messageDto.Sender))
                 .AddStatusAndDate(MessageStatusEnum.Sent,

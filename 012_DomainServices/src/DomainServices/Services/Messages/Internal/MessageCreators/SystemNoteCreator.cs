@@ -71,14 +71,14 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 .Add(new MessageCategoryDefinition(MessageCategory))
                 .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
                 .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.DuplicatesNotPossible))
-                .Add(new MessageDirectionDefinition(MessageDirectionEnum.Created))
+                .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
                 .Add(new MessageMissionIdDefinition(messageDto))
                 .Add(new MessagePriorityDefinition(MessagePriorityEnum.Low))
-                .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.Asynchronously))
-                .Add(new MessageStatusDefinition(MessageStatusEnum.Readed, readDate: DateTime.UtcNow))
+                .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System))
+                .Add(new MessageStatusDefinition(MessageStatusEnum.Completed, readDate: DateTime.UtcNow))
                 .AddIfNotNull(new MessageReceiverDefinition(messageDto.Receiver))
                 .Add(new MessageSenderDefinition(messageDto.Sender))
-                .AddStatusAndDate(MessageStatusEnum.Readed,
+                .AddStatusAndDate(MessageStatusEnum.Completed,
                                   date,
                                   isSynchronized: false,
                                   messageDto.IsStorybookMessagePrint)

@@ -30,7 +30,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         /// Category under which this creator is registered; it is also passed to the transport-way
         /// calculation and written into the message.
         /// </summary>
-        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.Telemetry;
+        public MessageCategoryEnum MessageCategory => MessageCategoryEnum.TelemetryMessage;
 
         public TelemetryMessageCreator(IRepository<MessageSender> messageSenderRepository,
                                        IRepository<MessageReceiver> messageReceiverRepository,
@@ -60,7 +60,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             var synchronizationContext = messageSynchronizationContextProvider.GetContext(true);
             // The DTO is changed in place before the transport-way calculation reads it, so the
             // caller's DTO also ends up asynchronous.
-            messageDto.TransportWay = MessageTransportWayEnum.Asynchronously;
+            messageDto.TransportWay = MessageTransportWayEnum.System;
 
             // Only IsSentAsynchronously from this result is used, as the synchronization flag
             // passed to AddStatusAndDate.
@@ -77,10 +77,10 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 .Add(new MessageCategoryDefinition(MessageCategory))
                 .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
                 .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.DuplicatesPossible))
-                .Add(new MessageDirectionDefinition(MessageDirectionEnum.Sended))
+                .Add(new MessageDirectionDefinition(MessageDirectionEnum.Incoming))
                 .Add(new MessageMissionIdDefinition(messageDto))
                 .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
-                .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.Asynchronously))
+                .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System))
                 .Add(new MessageReceiverDefinition(messageDto.Receiver))
                 .Add(new MessageSenderDefinition(messageDto.Sender))
                 .AddStatusAndDate(messageDto.Status,

@@ -1,3 +1,4 @@
+using Common.Attributes;
 using Common.Enums.EntityEnums;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites.Messages;
@@ -77,7 +78,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             // The transport way is always Telephone for this category; any TransportWay supplied
             // by the caller is ignored and overwritten below.
-            var messageTransportWay = MessageTransportWayEnum.Telephone;
+            var messageTransportWay = MessageTransportWayEnum.Phone;
 
             // Written back into the DTO before the calculation because
             // CalculateTransportWayForReceiver receives the DTO itself, not the fixed value.
@@ -98,7 +99,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             // Accuracy, direction and priority are fixed here; the DTO values for them are not
             // used for this category.
             messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.SeveralMinutes));
-            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.KORChed));
+            messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageMissionIdDefinition(messageDto));
             messageBuilder.Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal));
             messageBuilder.Add(new MessageTransportWayDefinition(messageTransportWay));

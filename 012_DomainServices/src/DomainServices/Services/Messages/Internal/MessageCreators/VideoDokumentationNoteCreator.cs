@@ -1,3 +1,4 @@
+using Common.Attributes;
 using Common.Enums.EntityEnums;
 using DomainModel.ChangeEvents;
 using DomainModel.Common;
@@ -77,7 +78,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             // Telephone is forced into the DTO, so the transport way definition added later reads
             // Telephone and not the caller's value.
-            var messageTransportWay = MessageTransportWayEnum.Telephone;
+            var messageTransportWay = MessageTransportWayEnum.Phone;
 
             messageDto.TransportWay = messageTransportWay;
 

@@ -10,12 +10,12 @@ internal abstract class BaseTransportWayLogic
     /// </summary>
     protected static readonly MessageTransportWayEnum[] availableTransportWays =
     {
-        MessageTransportWayEnum.RadioSubsystem,
+        MessageTransportWayEnum.Radio,
         MessageTransportWayEnum.Email,
-        MessageTransportWayEnum.IncidentLog,
-        MessageTransportWayEnum.Pager,
-        MessageTransportWayEnum.PhoneCall,
-        MessageTransportWayEnum.Av800Voice,
-        MessageTransportWayEnum.Av800Text
+        MessageTransportWayEnum.Verbal,
+        MessageTransportWayEnum.Fax,
+        MessageTransportWayEnum.Phone,
+        MessageTransportWayEnum.Commsvr,
+        MessageTransportWayEnum.TetraSds
     };
 }

@@ -24,7 +24,7 @@ internal class DepartmentTransportWayLogic : BaseTransportWayLogic, IReceiverTra
 
         // A requested way that is not in the allowed list becomes RadioSubsystem. Department
         // receivers have no further checks.
-        MessageTransportWayEnum transportWay = availableTransportWays.Contains(message.TransportWay) ? message.TransportWay : MessageTransportWayEnum.RadioSubsystem;
+        MessageTransportWayEnum transportWay = availableTransportWays.Contains(message.TransportWay) ? message.TransportWay : MessageTransportWayEnum.Radio;
 
         MessageTransportWayResultDto result = MessageTransportWayResultConfiguration.Get(transportWay);
         return await Task.FromResult(result);

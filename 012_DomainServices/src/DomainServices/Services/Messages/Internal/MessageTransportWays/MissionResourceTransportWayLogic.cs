@@ -43,9 +43,9 @@ internal class MissionResourceTransportWayLogic : BaseTransportWayLogic, IReceiv
         MessageTransportWayEnum transportWay;
         // Av800Text is kept only when one of the resource's devices has a monitoring id. Otherwise
         // it follows the general rules below.
-        if (preferredMessageTransportWay == MessageTransportWayEnum.Av800Text && hasMonitoringId)
+        if (preferredMessageTransportWay == MessageTransportWayEnum.TetraSds && hasMonitoringId)
         {
-            transportWay = MessageTransportWayEnum.Av800Text;
+            transportWay = MessageTransportWayEnum.TetraSds;
         }
         else
         {
@@ -62,7 +62,7 @@ internal class MissionResourceTransportWayLogic : BaseTransportWayLogic, IReceiv
                 ? MessageTransportWayEnum.Email
                 : availableTransportWays.Contains(preferredMessageTransportWay)
                     ? preferredMessageTransportWay
-                    : MessageTransportWayEnum.RadioSubsystem;
+                    : MessageTransportWayEnum.Radio;
         }
 
         return MessageTransportWayResultConfiguration.Get(transportWay);

@@ -21,7 +21,7 @@ internal class MissionTransportWayLogic : BaseTransportWayLogic, IReceiverTransp
 
         // A requested way that is not in the allowed list becomes RadioSubsystem. Mission
         // receivers have no further checks.
-        MessageTransportWayEnum transportWay = availableTransportWays.Contains(message.TransportWay) ? message.TransportWay : MessageTransportWayEnum.RadioSubsystem;
+        MessageTransportWayEnum transportWay = availableTransportWays.Contains(message.TransportWay) ? message.TransportWay : MessageTransportWayEnum.Radio;
 
         MessageTransportWayResultDto result = MessageTransportWayResultConfiguration.Get(transportWay);
         return await Task.FromResult(result);

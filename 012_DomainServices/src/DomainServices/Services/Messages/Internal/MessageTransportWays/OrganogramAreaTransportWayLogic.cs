@@ -13,7 +13,7 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
 {
     /// <summary>
     /// Picks the transport way for messages addressed to an organisational unit; the e-mail route
-    /// is chosen only when the requested way is DoNotUseSms, the site setting is on and the unit
+    /// is chosen only when the requested way is Email, the site setting is on and the unit
     /// has an address.
     /// </summary>
     internal class OrganogramAreaTransportWayLogic : BaseTransportWayLogic, IReceiverTransportWayLogic
@@ -49,15 +49,15 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
 
             // The requested way is checked first, so the setting and the database lookup are
             // skipped for every other requested way.
-            var shouldUseEmail = message.TransportWay == MessageTransportWayEnum.DoNotUseSms &&
+            var shouldUseEmail = message.TransportWay == MessageTransportWayEnum.Email &&
                 await ShouldUseEmail(organogramAreaReceiver.OrganogramAreaId);
 
-            // A requested way outside availableTransportWays falls back to DoNotUseSmsNotEmail
+            // A requested way outside availableTransportWays falls back to Radio
             // instead of being passed on.
-            var transportWay = shouldUseEmail ? MessageTransportWayEnum.DoNotUseSms :
+            var transportWay = shouldUseEmail ? MessageTransportWayEnum.Email :
                 (availableTransportWays.Contains(message.TransportWay)
                     ? message.TransportWay
-                    : MessageTransportWayEnum.DoNotUseSmsNotEmail);
+                    : MessageTransportWayEnum.Radio);
 
             return MessageTransportWayResultConfiguration.Get(transportWay);
         }

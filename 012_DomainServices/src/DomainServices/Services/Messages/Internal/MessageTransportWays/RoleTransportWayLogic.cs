@@ -82,13 +82,13 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
 
             var roleFunctions = new RoleFunctions(receiverRole.Functions);
 
-            // Order matters: external roles always get DoNotUseSms; otherwise a role the current
-            // user does not hold that has an outbox address also gets DoNotUseSms; only then is
+            // Order matters: external roles always get Email; otherwise a role the current
+            // user does not hold that has an outbox address also gets Email; only then is
             // the Dorbevex role or the requested way considered.
-            var transportWay = roleFunctions.ExternalRole || roleFunctions.ExternalUserViaEmailRole ? MessageTransportWayEnum.DoNotUseSms :
-                !(hasCurrentUserActiveRole || string.IsNullOrWhiteSpace(receiverRole.OutboxEmail)) ? MessageTransportWayEnum.DoNotUseSms :
-                roleFunctions.DorbevexRole ? MessageTransportWayEnum.SendViaDorbevexOrFallback :
-                availableTransportWays.Contains(message.TransportWay) ? message.TransportWay : MessageTransportWayEnum.DoNotUseSmsNotEmail;
+            var transportWay = roleFunctions.ExternalRole || roleFunctions.ExternalUserViaEmailRole ? MessageTransportWayEnum.Email :
+                !(hasCurrentUserActiveRole || string.IsNullOrWhiteSpace(receiverRole.OutboxEmail)) ? MessageTransportWayEnum.Email :
+                roleFunctions.DorbevexRole ? MessageTransportWayEnum.Dorbevex :
+                availableTransportWays.Contains(message.TransportWay) ? message.TransportWay : MessageTransportWayEnum.Radio;
 
 
             return MessageTransportWayResultConfiguration.Get(transportWay);

@@ -29,18 +29,18 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
                 throw new ArgumentException("Invalid message receiver type provided: " + message.Receiver.GetType().Name);
             }
 
-            // Automatic Dorbevex messages always get DoNotUseSmsNotEmail, even when the text is an
+            // Automatic system messages always get Radio, even when the text is an
             // e-mail address.
-            if (msgCategory == MessageCategoryEnum.AutomaticMessageSentToDorbevex)
+            if (msgCategory == MessageCategoryEnum.SystemNote)
             {
-                return MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.DoNotUseSmsNotEmail);
+                return MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.Radio);
             }
 
             // E-mail is used only when the receiver text is an address and the message has
             // non-blank text to send.
             if (Common.EmailHelper.IsEmail(textReceiver.Text) && !string.IsNullOrWhiteSpace(message.Text))
             {
-                var result = MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.DoNotUseSms);
+                var result = MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.Email);
 
                 // A message that is not to be sent is handled synchronously instead of being
                 // queued.
@@ -49,7 +49,7 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
                 return result;
             }
 
-            return availableTransportWays.Contains(message.TransportWay) ? MessageTransportWayResultConfiguration.Get(message.TransportWay) : MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.DoNotUseSmsNotEmail);
+            return availableTransportWays.Contains(message.TransportWay) ? MessageTransportWayResultConfiguration.Get(message.TransportWay) : MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.Radio);
         }
     }
 }

@@ -27,9 +27,9 @@ internal abstract class MessageUpdateFlagSubservice : IMessageUpdateFlagSubservi
 
     public static readonly MessageCategoryEnum[] CategoriesThatUseMainMessageFlags =
     [
-        MessageCategoryEnum.Report,
+        MessageCategoryEnum.Message,
         MessageCategoryEnum.Note,
-        MessageCategoryEnum.RadioNote
+        MessageCategoryEnum.InformationNote
     ];
 
     protected abstract MessageChangeTypeEnum MessageChangeType { get; }

@@ -48,18 +48,18 @@ internal class MessageUpdateLocationSubservice : IMessageUpdateLocationSubservic
 
         var AllowedCategoriesToUpdate = new List<MessageCategoryEnum>()
         {
-            MessageCategoryEnum.Report,
+            MessageCategoryEnum.Message,
             MessageCategoryEnum.Note,
-            MessageCategoryEnum.RadioNote,
-            MessageCategoryEnum.Tactical,
-            MessageCategoryEnum.Document,
-            MessageCategoryEnum.Order,
-            MessageCategoryEnum.Request,
-            MessageCategoryEnum.Other,
-            MessageCategoryEnum.Image,
-            MessageCategoryEnum.Audio,
-            MessageCategoryEnum.Video,
-            MessageCategoryEnum.Url
+            MessageCategoryEnum.ProcessingNote,
+            MessageCategoryEnum.MapNote,
+            MessageCategoryEnum.ExternalMessage,
+            MessageCategoryEnum.DispatchNote,
+            MessageCategoryEnum.LogisticRequirement,
+            MessageCategoryEnum.Message,
+            MessageCategoryEnum.MissionNote,
+            MessageCategoryEnum.VideoDokumentationNote,
+            MessageCategoryEnum.VideoDokumentationNote,
+            MessageCategoryEnum.CompletionNote
         };
         if (!AllowedCategoriesToUpdate.Contains(message.Category))
         {

@@ -40,5 +40,5 @@ internal class MessageUpdatePressReleaseFlagSubservice : MessageUpdateFlagSubser
         return true;
     }
 
-    protected override MessageChangeTypeEnum MessageChangeType { get; } = MessageChangeTypeEnum.PressRelease;
+    protected override MessageChangeTypeEnum MessageChangeType { get; } = MessageChangeTypeEnum.IsPressReleaseChanged;
 }

@@ -40,5 +40,5 @@ internal class MessageUpdateSituationReportFlagSubservice : MessageUpdateFlagSub
         return true;
     }
 
-    protected override MessageChangeTypeEnum MessageChangeType { get; } = MessageChangeTypeEnum.SituationReport;
+    protected override MessageChangeTypeEnum MessageChangeType { get; } = MessageChangeTypeEnum.IsSituationReportChanged;
 }

@@ -124,7 +124,7 @@ internal class MessageUpdateStatusAsHiddenFlagSubservice : IMessageUpdateStatusA
 
     private async Task UpdateMessage(Message message)
     {
-        message.Status = MessageStatusEnum.UserIgnored;
+        message.Status = MessageStatusEnum.Hidden;
 
         // The template is applied before the update, so the stored entity and the modification
         // record both describe the message after the template.

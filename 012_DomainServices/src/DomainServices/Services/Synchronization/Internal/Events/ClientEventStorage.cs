@@ -1,4 +1,5 @@
 using DomainModel.Entitites;
+using DomainServices.Interfaces.Synchronization.Internal.Events;
 using Framework.DataAccess.DataContext.Repositories;
 
 namespace DomainServices.Services.Synchronization.Internal.Events

@@ -22,6 +22,8 @@ using DomainServices.Contracts.Common;
 using Newtonsoft.Json;
 using System.Threading;
 using Common.Enums.EntityEnums;
+using DomainModel;
+using Enums;
 
 namespace DomainServices.Services.Synchronization.Internal.Management
 {

@@ -7,7 +7,6 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Common.Logging;
 using DomainServices.Interfaces.Synchronization.Internal.Management;
-using DomainServices.ServicesInternal.PublicApi.Abstractions;
 
 namespace DomainServices.Services.Synchronization.Internal.SynchronizationClientConnectivityCheckerStrategies;
 

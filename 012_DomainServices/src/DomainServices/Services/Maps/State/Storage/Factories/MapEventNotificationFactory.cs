@@ -1,6 +1,5 @@
 using System;
 
-using DomainServices.Configuration.Database;
 using DomainServices.Dto.Maps.Events;
 using DomainServices.Interfaces.Maps.State.Storage.Factories;
 using DomainServices.Notifications;

@@ -12,7 +12,7 @@ internal class MessageDirectionDefinition : IMessageBuildingPartDefinition
     public MessageDirectionDefinition(MessageDirectionEnum? messageDirection)
     {
         // A missing direction defaults to outgoing, so a message always has a direction.
-        MessageDirection = messageDirection ?? MessageDirectionEnum.Out;
+        MessageDirection = messageDirection ?? MessageDirectionEnum.Outgoing;
     }
     
     public void Apply(Message message)

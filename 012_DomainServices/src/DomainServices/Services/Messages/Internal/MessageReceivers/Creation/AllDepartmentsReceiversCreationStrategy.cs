@@ -83,7 +83,7 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Creation
             this.missionRepository = missionRepository;
         }
 
-        public override MessageReceiverKindEnum ReceiverType { get; } = MessageReceiverKindEnum.ALL_FIRE_BRIGADES;
+        public override MessageReceiverKindEnum ReceiverType { get; } = MessageReceiverKindEnum.AllDepartments;
 
         private readonly IRepository<DepartmentStation> departmentStationRepository;
         private readonly IRepository<MissionShareConfiguration> missionShareConfigurationRepository;

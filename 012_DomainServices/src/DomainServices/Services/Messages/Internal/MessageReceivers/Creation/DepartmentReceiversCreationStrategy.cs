@@ -52,7 +52,7 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Creation
             this.departmentStationRepository = departmentStationRepository;
             // Set once in the constructor; the getter-only override keeps it fixed for the
             // instance.
-            ReceiverType = MessageReceiverKindEnum.FIRE_BRIGADE;
+            ReceiverType = MessageReceiverKindEnum.Department;
         }
 
         public override MessageReceiverKindEnum ReceiverType { get; }

@@ -46,7 +46,7 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Creation
             this.multiMissionService = multiMissionService;
         }
 
-        public override MessageReceiverKindEnum ReceiverType => MessageReceiverKindEnum.MISSION;
+        public override MessageReceiverKindEnum ReceiverType => MessageReceiverKindEnum.Mission;
 
         private readonly IMultiMissionService multiMissionService;
     }

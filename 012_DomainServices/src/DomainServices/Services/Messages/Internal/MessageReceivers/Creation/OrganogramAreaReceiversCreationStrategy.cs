@@ -4,7 +4,6 @@ using Common.Extensions;
 using DomainModel.Entitites;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Receivers;
-using DomainServices.Extensions.Security;
 using DomainServices.Interfaces.Messages.Internal.MessageReceivers;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Security.Sessions;

@@ -29,7 +29,7 @@ internal class ReceiverGroupReceiversCreationStrategy : BaseMessageReceiverCreat
         _departmentStationRepository = departmentStationRepository;
         _roleReceiverNameFormatter = roleReceiverNameFormatter;
 
-        ReceiverType = MessageReceiverKindEnum.MessageReceiverGroup;
+        ReceiverType = MessageReceiverKindEnum.ReceiverGroup;
     }
 
     public override MessageReceiverKindEnum ReceiverType { get; }

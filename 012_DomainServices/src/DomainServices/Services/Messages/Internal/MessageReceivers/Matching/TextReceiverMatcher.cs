@@ -9,7 +9,7 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Matching
     /// </summary>
     internal class TextReceiverMatcher : IMessageReceiverTypeMatcher
     {
-        public MessageReceiverKindEnum ReceiverType => MessageReceiverKindEnum.AdHoc;
+        public MessageReceiverKindEnum ReceiverType => MessageReceiverKindEnum.Text;
 
         public bool DoesMatch(MessageReceiverTypeMatchingDto receiverTypeMatchingDto)
         {

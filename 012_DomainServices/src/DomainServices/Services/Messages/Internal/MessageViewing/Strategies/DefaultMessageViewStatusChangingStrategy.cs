@@ -63,7 +63,7 @@ namespace DomainServices.Services.Messages.Internal.MessageViewing.Strategies
 
             if (isExecutedAsResultOfReceivingEmail)
             {
-                resultMessageViewStatus |= MessageViewStatusEnum.IsViewedByCommander;
+                resultMessageViewStatus |= MessageViewStatusEnum.ViewedByReceiver;
             }
             else
             {
@@ -71,22 +71,22 @@ namespace DomainServices.Services.Messages.Internal.MessageViewing.Strategies
                 {
                     if (isQualityManager)
                     {
-                        resultMessageViewStatus |= MessageViewStatusEnum.IsViewedByQualityManager;
+                        resultMessageViewStatus |= MessageViewStatusEnum.ViewedByQualityManager;
                     }
 
                     if (isAssistant)
                     {
-                        resultMessageViewStatus |= MessageViewStatusEnum.IsViewedByAssistant;
+                        resultMessageViewStatus |= MessageViewStatusEnum.ViewedByAssistant;
                     }
 
                     if (isRadio)
                     {
-                        resultMessageViewStatus |= MessageViewStatusEnum.IsViewedByRadioman;
+                        resultMessageViewStatus |= MessageViewStatusEnum.ViewedByRadio;
                     }
                 }
                 else
                 {
-                    resultMessageViewStatus |= MessageViewStatusEnum.IsViewedByCommander;
+                    resultMessageViewStatus |= MessageViewStatusEnum.ViewedByReceiver;
                 }
             }
 

@@ -27,16 +27,16 @@ internal class NoteMessageViewStatusChangingStrategy : IMessageViewStatusChangin
 
         if (isExecutedAsResultOfReceivingEmail)
         {
-            newStatus |= MessageViewStatusEnum.ReadByRecipient;
+            newStatus |= MessageViewStatusEnum.ViewedByReceiver;
         }
         else if (messageReceiverRoleId != null && messageReceiverRoleId != roleId)
         {
             if (isRadio)
-                newStatus |= MessageViewStatusEnum.ReadByRadio;
+                newStatus |= MessageViewStatusEnum.ViewedByRadio;
         }
         else
         {
-            newStatus |= MessageViewStatusEnum.ReadByRecipient;
+            newStatus |= MessageViewStatusEnum.ViewedByReceiver;
         }
 
         return newStatus;

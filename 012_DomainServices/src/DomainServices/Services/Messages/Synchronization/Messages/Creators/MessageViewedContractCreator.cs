@@ -33,7 +33,7 @@ namespace DomainServices.Services.Messages.Synchronization.Messages.Creators
         /// </summary>
         public async Task<MessageViewedContract> Create(Guid messageId)
         {
-            var message = await messageRepository.GetMany(x => x.Id == messageId && x.ViewStatus.HasFlag(MessageViewStatusEnum.Read)).FirstOrDefaultAsync();
+            var message = await messageRepository.GetMany(x => x.Id == messageId && x.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver)).FirstOrDefaultAsync();
             if (message == null) return null;
 
             var context = messageSynchronizationContextProvider.GetContext(true);
@@ -45,7 +45,7 @@ namespace DomainServices.Services.Messages.Synchronization.Messages.Creators
             var messageHistory = await messageHistoryRepository.GetMany(x => 
                     x.MessageId == messageId && 
                     x.RoleId.HasValue && 
-                    (MessageViewStatusEnum)x.ViewStatus == MessageViewStatusEnum.Read
+                    (MessageViewStatusEnum)x.ViewStatus == MessageViewStatusEnum.ViewedByReceiver
                 ).OrderBy(x => x.DateCreated).FirstOrDefaultAsync();
             context.AddMessageHistoryCreationInformation(messageHistory.Id, messageHistory.RoleId, messageHistory.DateCreated, messageHistory.SiteId, message.MissionId);
 

@@ -1,5 +1,6 @@
 using DomainServices.Dto.Maps.Events;
 using DomainServices.Dto.Maps.State;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.State.Storage.InMemory.Maps;
 

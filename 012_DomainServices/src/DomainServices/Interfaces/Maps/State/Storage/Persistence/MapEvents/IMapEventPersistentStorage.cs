@@ -1,5 +1,6 @@
 using DomainServices.Dto.Maps.Events;
 using DomainServices.Interfaces.Maps.State.Storage.Abstractions;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.State.Storage.Persistence.MapEvents;
 

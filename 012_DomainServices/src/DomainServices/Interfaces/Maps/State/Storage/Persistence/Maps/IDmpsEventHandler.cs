@@ -1,4 +1,5 @@
 using DomainServices.Dto.Maps.Events;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Maps.State.Storage.Persistence.Maps;
 /// <summary>

@@ -1,0 +1,5 @@
+namespace DomainServices.Interfaces.DocumentArchive;
+
+public interface IHardDriveFileService : IFileService
+{
+}

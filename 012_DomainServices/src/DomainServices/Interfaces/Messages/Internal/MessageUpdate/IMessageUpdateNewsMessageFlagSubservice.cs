@@ -1,0 +1,5 @@
+namespace DomainServices.Interfaces.Messages.Internal.MessageUpdate;
+
+public interface IMessageUpdateNewsMessageFlagSubservice : IMessageUpdateFlagSubservice
+{
+}

@@ -1,0 +1,10 @@
+using DomainModel.ChangeEvents;
+
+namespace DomainServices.Interfaces.Notifiers;
+
+public interface IMissionChangeClientNotifier
+{
+    Task Notify(MissionChangeEvent changeEvent);
+
+    Task Notify(MissionLockEvent lockEvent);
+}

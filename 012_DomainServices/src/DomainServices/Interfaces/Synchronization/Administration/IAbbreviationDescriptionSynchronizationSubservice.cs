@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.MessageAbbreviations;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IAbbreviationDescriptionSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<AbbreviationDescription, MessageAbbreviationFormInputContract, MessageAbbreviationFormInputContract, ListIdsContract>
+{
+}

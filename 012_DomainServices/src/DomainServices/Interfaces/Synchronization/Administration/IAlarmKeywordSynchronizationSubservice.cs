@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.AlarmKeywords;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IAlarmKeywordSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<AlarmKeyword, FormAlarmKeywordInputContract, FormAlarmKeywordInputContract, DeleteAlarmKeywordsContract>
+{
+}

@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.CommunicationDevices;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface ICommunicationDeviceSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<CommunicationDevice, CommunicationDeviceFormInputContract, CommunicationDeviceFormInputContract, ListIdsContract>
+{
+}

@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.DepartmentsStations;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IDepartmentStationSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<DepartmentStation, DepartmentStationFormInputContract, DepartmentStationFormInputContract, ListIdsContract>
+{
+}

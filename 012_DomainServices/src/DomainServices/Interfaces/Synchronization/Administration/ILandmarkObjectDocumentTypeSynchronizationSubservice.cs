@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.ObjectManagement.DocumentType;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface ILandmarkObjectDocumentTypeSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<LandmarkObjectDocumentType, LandmarkObjectDocumentTypeFormInputContract, LandmarkObjectDocumentTypeFormInputContract, ListIdsContract>
+{
+}

@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.ObjectManagement.PredefinedTask;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface ILandmarkObjectPredefinedTaskSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<LandmarkObjectManagerTaskNoteHint, FormPredefinedTaskInputContract, FormPredefinedTaskInputContract, ListIdsContract>
+{
+}

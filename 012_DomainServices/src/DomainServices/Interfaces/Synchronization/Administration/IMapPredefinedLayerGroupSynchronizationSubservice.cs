@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.MapLayers;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IMapPredefinedLayerGroupSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<MapPredefinedLayerGroup, MapPredefinedLayerGroupInputContract, MapPredefinedLayerGroupInputContract, ListIdsContract>
+{
+}

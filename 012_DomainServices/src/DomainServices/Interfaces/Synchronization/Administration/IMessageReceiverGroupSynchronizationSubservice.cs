@@ -1,0 +1,9 @@
+using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.MessageReceiverGroups;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IMessageReceiverGroupSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<MessageReceiverGroup, MessageReceiverGroupsFormInputContract, MessageReceiverGroupsFormInputContract, ListIdsContract>
+{
+}

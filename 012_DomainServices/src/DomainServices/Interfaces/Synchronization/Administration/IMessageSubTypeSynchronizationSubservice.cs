@@ -1,0 +1,9 @@
+using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.MessageSubTypes;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IMessageSubTypeSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<MessageSubType, MessageSubTypeFormInputContract, MessageSubTypeFormInputContract, ListIdsContract>
+{
+}

@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.MissionPriorities;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IMissionPrioritySynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<MissionPriority, MissionPriorityFormInputContract, MissionPriorityFormInputContract, ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.PredefinedOrganogram;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IOrganogramAbbreviationSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<OrganogramAbbreviation, PredefinedOrganogramAddContract, PredefinedOrganogramEditContract, PredefinedOrganogramDeleteContract>
+{
+}

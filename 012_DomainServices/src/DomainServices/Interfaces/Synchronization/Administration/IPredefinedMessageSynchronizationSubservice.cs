@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.PredefinedMessages;
+using DomainServices.Contracts.Common;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IPredefinedMessageSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<PredefinedMessage, FormPredefinedMessageInputContract, FormPredefinedMessageInputContract, ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.RadioChannels;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IRadioChannelSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<RadioChannel, RadioChannelFormInputContract, RadioChannelFormInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Resources.ResourceDevices;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IResourceGroupNameHintSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<ResourceGroupNameHint, ResourceGroupNameHintInputContract, ResourceGroupNameHintInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

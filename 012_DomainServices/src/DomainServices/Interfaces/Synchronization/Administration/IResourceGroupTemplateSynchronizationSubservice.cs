@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IResourceGroupTemplateSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<ResourceGroupTemplate, AddEditResourceGroupFormInputContract, AddEditResourceGroupFormInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

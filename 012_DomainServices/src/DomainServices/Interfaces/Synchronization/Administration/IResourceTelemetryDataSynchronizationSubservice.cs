@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Mission.Resources;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IResourceTelemetryDataSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<ResourceTelemetryData, ResourceTelemetryDataContract, ResourceTelemetryDataContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Resources.ResourceTypes;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IResourceTypeSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<ResourceType, FormResourceTypeInputContract, FormResourceTypeInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.SpecialEquipments;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface ISpecialEquipmentSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<SpecialEquipment, SpecialEquipmentFormInputContract, SpecialEquipmentFormInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.VictimHints;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IVictimObservationHintSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<VictimObservationHint, VictimObservationHintFormInputContract, VictimObservationHintFormInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

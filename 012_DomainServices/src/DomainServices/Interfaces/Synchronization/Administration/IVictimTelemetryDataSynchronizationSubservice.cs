@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Victims;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IVictimTelemetryDataSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<VictimTelemetryData, VictimTelemetryDataContract, VictimTelemetryDataContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

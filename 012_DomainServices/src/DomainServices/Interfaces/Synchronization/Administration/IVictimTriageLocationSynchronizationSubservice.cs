@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.VictimTriageLocations;
+
+namespace DomainServices.Interfaces.Synchronization.Administration;
+
+public interface IVictimTriageLocationSynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<VictimTriageLocation, VictimTriageLocationFormInputContract, VictimTriageLocationFormInputContract, DomainServices.Contracts.Common.ListIdsContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.MessageAbbreviations;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IAbbreviationDescriptionSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<AbbreviationDescription, MessageAbbreviationFormInputContract>
+{
+}

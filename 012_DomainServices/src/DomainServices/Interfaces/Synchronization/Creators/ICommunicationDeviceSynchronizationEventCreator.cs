@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.CommunicationDevices;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface ICommunicationDeviceSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<CommunicationDevice, CommunicationDeviceFormInputContract>
+{
+}

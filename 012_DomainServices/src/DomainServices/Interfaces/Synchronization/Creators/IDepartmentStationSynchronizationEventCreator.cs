@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.DepartmentsStations;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IDepartmentStationSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<DepartmentStation, DepartmentStationFormInputContract>
+{
+}

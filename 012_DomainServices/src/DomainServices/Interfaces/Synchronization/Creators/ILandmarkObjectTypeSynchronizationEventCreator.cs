@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.ObjectManagement;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface ILandmarkObjectTypeSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<LandmarkObjectType, LandmarkObjectTypeFormInputContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.MapLayers;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IMapPredefinedLayerGroupSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<MapPredefinedLayerGroup, MapPredefinedLayerGroupInputContract>
+{
+}

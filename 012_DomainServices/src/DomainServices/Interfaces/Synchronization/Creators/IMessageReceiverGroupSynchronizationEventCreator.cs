@@ -1,0 +1,8 @@
+using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.MessageReceiverGroups;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IMessageReceiverGroupSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<MessageReceiverGroup, MessageReceiverGroupsFormInputContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.MissionPriorities;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IMissionPrioritySynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<MissionPriority, MissionPriorityFormInputContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.PredefinedOrganogram;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IOrganogramAbbreviationSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<OrganogramAbbreviation, PredefinedOrganogramAddContract>
+{
+}

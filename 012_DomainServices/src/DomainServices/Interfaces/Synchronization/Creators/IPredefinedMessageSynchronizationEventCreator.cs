@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.PredefinedMessages;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IPredefinedMessageSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<PredefinedMessage, FormPredefinedMessageInputContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Resources.ResourceDevices;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IResourceGroupNameHintSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<ResourceGroupNameHint, ResourceGroupNameHintInputContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IResourceGroupTemplateSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<ResourceGroupTemplate, AddEditResourceGroupFormInputContract>
+{
+}

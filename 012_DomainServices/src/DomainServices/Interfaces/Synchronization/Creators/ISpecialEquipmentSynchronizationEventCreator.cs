@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.SpecialEquipments;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface ISpecialEquipmentSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<SpecialEquipment, SpecialEquipmentFormInputContract>
+{
+}

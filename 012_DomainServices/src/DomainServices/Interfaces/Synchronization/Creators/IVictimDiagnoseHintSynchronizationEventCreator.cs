@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.VictimHints;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IVictimDiagnoseHintSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<VictimDiagnoseHint, VictimDiagnoseHintFormInputContract>
+{
+}

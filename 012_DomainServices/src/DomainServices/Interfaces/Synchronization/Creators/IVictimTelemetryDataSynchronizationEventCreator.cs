@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Victims;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IVictimTelemetryDataSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<VictimTelemetryData, VictimTelemetryDataContract>
+{
+}

@@ -1,0 +1,8 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.VictimTriageLocations;
+
+namespace DomainServices.Interfaces.Synchronization.Creators;
+
+public interface IVictimTriageLocationSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<VictimTriageLocation, VictimTriageLocationFormInputContract>
+{
+}

@@ -1,0 +1,5 @@
+namespace DomainServices.Interfaces.Synchronization;
+
+public interface ISynchronizationMasterConnectionStateService : ISynchronizationConnectionStateService
+{
+}

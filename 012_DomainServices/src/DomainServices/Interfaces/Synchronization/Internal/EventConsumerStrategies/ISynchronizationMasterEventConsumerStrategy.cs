@@ -1,0 +1,5 @@
+namespace DomainServices.Interfaces.Synchronization.Internal.EventConsumerStrategies;
+
+public interface ISynchronizationMasterEventConsumerStrategy : IEventConsumerStrategy
+{
+}

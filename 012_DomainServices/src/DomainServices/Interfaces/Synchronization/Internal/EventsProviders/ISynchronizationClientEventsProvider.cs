@@ -1,0 +1,5 @@
+namespace DomainServices.Interfaces.Synchronization.Internal.EventsProviders;
+
+public interface ISynchronizationClientEventsProvider : ISynchronizationEventsProvider
+{
+}

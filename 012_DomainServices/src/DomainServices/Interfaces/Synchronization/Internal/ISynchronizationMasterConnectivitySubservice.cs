@@ -1,0 +1,6 @@
+namespace DomainServices.Interfaces.Synchronization.Internal
+{
+    public interface ISynchronizationMasterConnectivitySubservice : ISynchronizationConnectivitySubservice
+    {
+    }
+}

@@ -1,0 +1,7 @@
+using DomainModel.Entitites;
+
+namespace DomainServices.Interfaces.Telemetry;
+
+public interface IMissionResourceWithTelemetryQueryProvider : IEntityWithTelemetryQueryProvider<MissionResource>
+{
+}

@@ -1,0 +1,5 @@
+namespace DomainServices.Interfaces.Templates.Organogram;
+
+public interface IEnforcementContactsTemplateSubservice : IOrganogramComponentTemplateSubservice
+{
+}

@@ -1,0 +1,10 @@
+using Contracts.Administration.ExtendedProperties;
+using DomainServices.Contracts.Common;
+using DomainServices.Interfaces.Synchronization.Administration;
+using Entitites;
+
+namespace Interfaces.Synchronization.Administration;
+
+public interface IExtendedPropertySynchronizationSubservice : IAdministrativeEntitySynchronizationSubservice<ExtendedProperty, ExtendedPropertyFormInputContract, ExtendedPropertyFormInputContract, ListIdsContract>
+{
+}

@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.ObjectManagement.DocumentType;
+using DomainServices.Interfaces.Synchronization.Creators;
+
+namespace Interfaces.Synchronization.Creators;
+
+public interface ILandmarkObjectDocumentTypeSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<LandmarkObjectDocumentType, LandmarkObjectDocumentTypeFormInputContract>
+{
+}

@@ -1,0 +1,9 @@
+using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.ObjectManagement.PredefinedTask;
+using DomainServices.Interfaces.Synchronization.Creators;
+
+namespace Interfaces.Synchronization.Creators;
+
+public interface ILandmarkObjectPredefinedTaskSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<LandmarkObjectManagerTaskNoteHint, FormPredefinedTaskInputContract>
+{
+}

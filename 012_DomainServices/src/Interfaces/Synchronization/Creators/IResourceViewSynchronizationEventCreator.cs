@@ -1,0 +1,9 @@
+using Contracts.Administration.Resources.ResourceView;
+using DomainModel.Entitites;
+using DomainServices.Interfaces.Synchronization.Creators;
+
+namespace Interfaces.Synchronization.Creators;
+
+public interface IResourceViewSynchronizationEventCreator : ISynchronizationGlobalGenericEventCreator<ResourceView, AddEditResourceViewFormInputContract>
+{
+}

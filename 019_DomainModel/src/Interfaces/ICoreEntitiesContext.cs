@@ -1,0 +1,8 @@
+namespace DomainModel.Interfaces;
+
+/// <summary>
+/// Marks the application's entity contexts.
+/// </summary>
+public interface ICoreEntitiesContext
+{
+}
