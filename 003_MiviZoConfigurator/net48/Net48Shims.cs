@@ -2,6 +2,7 @@
 // .NET and the linked files call: the same members, written over what net48 has, as C# 14 extension
 // members, so the calling code stays as it is. Compiled into the net48 configurator only.
 using System.Diagnostics;
+using System.Security.Cryptography;
 using System.Text;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Routing;
@@ -30,6 +31,35 @@ internal static class Net48Shims
     extension(Enum)
     {
         public static TEnum[] GetValues<TEnum>() where TEnum : struct, Enum => (TEnum[])Enum.GetValues(typeof(TEnum));
+    }
+
+    extension(RandomNumberGenerator)
+    {
+        public static byte[] GetBytes(int count)
+        {
+            var bytes = new byte[count];
+            using var generator = RandomNumberGenerator.Create();
+            generator.GetBytes(bytes);
+            return bytes;
+        }
+    }
+
+    extension(SHA256)
+    {
+        public static byte[] HashData(byte[] source)
+        {
+            using var sha256 = SHA256.Create();
+            return sha256.ComputeHash(source);
+        }
+    }
+
+    extension(Rfc2898DeriveBytes)
+    {
+        public static byte[] Pbkdf2(byte[] password, byte[] salt, int iterations, HashAlgorithmName hashAlgorithm, int outputLength)
+        {
+            using var pbkdf2 = new Rfc2898DeriveBytes(password, salt, iterations, hashAlgorithm);
+            return pbkdf2.GetBytes(outputLength);
+        }
     }
 
     extension(Environment)

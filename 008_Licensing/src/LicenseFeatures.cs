@@ -956,7 +956,7 @@ namespace Licensing
       var mapLevel = license.GeomapsLevel ?? GeomapsLevelEnum.None;
       // Extended department support needs both the CommSvcAgent add-on and the Main sync role. A
       // null synchronizationRole never matches, so it counts as not Main.
-      var crmV2 = license.CommSvcAgent && synchronizationRole == SynchronizationRoleEnum.Main;
+      var crmV2 = license.CommSvcAgent && synchronizationRole == SynchronizationRoleEnum.Master;
 
       // This is the same rule as in v1. It is repeated so that v2 keeps its Crm assignment next to
       // the other v2 rules.
@@ -1002,7 +1002,7 @@ namespace Licensing
       var hasGeoMap = (license.GeomapCul ?? 0) > 0;
       // This has the same meaning as crmV2 in BuildFeaturesV2. It widens the Departments tier set
       // only for the Main sync role with CommSvcAgent.
-      var crm = license.CommSvcAgent && synchronizationRole == SynchronizationRoleEnum.Main;
+      var crm = license.CommSvcAgent && synchronizationRole == SynchronizationRoleEnum.Master;
 
       this.AdministrationActiveUsers = scenarioLevel.Check(ScenarioLevelSetEnum.Basic_Bundle_Startup_Advanced_Enterprise_Platinum);
       this.AdministrationAbbreviation = scenarioLevel.Check(ScenarioLevelSetEnum.Enterprise_Platinum);

@@ -1,8 +1,8 @@
 namespace DomainModel
 {
-    using Common;
+    using global::Common;
     using MiviZo.Infrastructure.UserSession.Interfaces;
-    using Common;
+    using global::Common;
     using global::Common.Exceptions;
     using Framework.DataAccess.DataContext;
     using DomainModel.Common;

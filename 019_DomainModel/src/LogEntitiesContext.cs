@@ -1,7 +1,8 @@
 namespace DomainModel
 {
-    using Common;
-    using Common.Entities.Interfaces;
+    using global::Common;
+    using global::Common.Entities.Interfaces;
+    using DomainModel.Common.Entities.Interfaces;
     using global::Common.Enums;
     using global::Common.Extensions;
     using DomainModel.Common;

@@ -1,6 +1,6 @@
 namespace DomainModel
 {
-    using Common.Entities.Interfaces;
+    using global::Common.Entities.Interfaces;
     using global::Common.Enums;
     using DomainModel.Common;
     using DomainModel.Entitites;

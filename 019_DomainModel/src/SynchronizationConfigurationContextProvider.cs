@@ -1,6 +1,7 @@
 namespace DomainModel
 {
-    using Common;
+    using global::Common;
+    using DomainModel.Common;
     using Framework.DataAccess.DataContext;
     using global::Common.Logging;
 

@@ -11,18 +11,27 @@ using System.Threading.Tasks;
 using Autofac;
 using Autofac.Core;
 using Autofac.Extensions.DependencyInjection;
-using CommandX.Contracts;
+using MiviZo.AgentsApi.Configuration;
+using MiviZo.DataLakeConfiguration;
+using MiviZo.Filters;
+using MiviZo.GeoPORTAL;
+using MiviZo.GrpcService.Configuration;
+using MiviZo.Health;
 using MiviZo.Middlewares;
-using MiviZo.SignalR.Abstractions;
+using MiviZo.Mobile.Services;
+using MiviZo.OfflineMapsServer.Configuration;
+using MiviZo.Proxy;
+using MiviZo.RestApi.Configurations;
+using MiviZo.ServiceConfiguration;
+using MiviZo.SignalR.Abstracts.TopicHandlers;
+using MiviZo.SymbolBuilder;
 using MiviZo.SignalR.Hubs;
 using Common;
-using Common.DataAccess.DbContext.Context;
-using Common.DataAccess.DbContext.Interceptors;
 using Common.Interfaces;
 using Common.Logging;
-using Common.MediatR.Behaviours;
 using Common.Middlewares;
-using Common.Utilities;
+using DataLake.ServiceConfiguration;
+using DocumentArchive;
 using DevExpress.AspNetCore;
 using DevExpress.Utils;
 using DevExpress.XtraReports.Web.ClientControls;
@@ -33,14 +42,12 @@ using DocumentArchive.Providers.HardDrive;
 using DocumentArchive.Providers.S3Storage;
 using DocumentArchive.Providers.SqlServer;
 using DomainModel;
-using DomainModel.Attributes;
+using DomainModel.PostgresMigrations;
 using DomainServices.Middlewares;
-using DomainServices.Models;
 using DomainServices.ServicesConfiguration;
 using HealthChecks.UI.Client;
-using IntelliTect.AspNetCore.SignalR.SqlServer;
+using Licensing.ServiceConfiguration;
 using MediatR;
-using MediatR.Extensions.Autofac.DependencyInjection;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Builder;
@@ -59,6 +66,7 @@ using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
+using Microsoft.Extensions.Diagnostics.HealthChecks;
 using Microsoft.Extensions.Hosting;
 using Microsoft.OpenApi;
 using Microsoft.OpenApi.Models;
@@ -97,6 +105,126 @@ namespace MiviZo
         }
 
         public IConfiguration Configuration { get; }
+
+        // This method gets called by the runtime. Use this method to add services to the container.
+        public IServiceProvider ConfigureServices(IServiceCollection services)
+        {
+            services.AddCommonConfiguration();
+
+            // The database provider picks the EF Core configuration and the change listener.
+            if (databaseProvider == DatabaseProvider.PostgreSQL)
+                services.UseDbPostgres(Configuration);
+            else
+                services.UseDbSqlServer(Configuration);
+
+            services.AddLocalization();
+            services.AddMemoryCache();
+            services.AddResponseCaching();
+
+            // Origins come from the "CorsOrigins" setting; credentials are allowed, so SignalR
+            // clients on those origins can connect.
+            var corsOrigins = Configuration.GetSection(ConfigKeyCorsOrigins).Get<string[]>() ?? Array.Empty<string>();
+            services.AddCors(options => options.AddPolicy("AllowAllOrigins", policy => policy
+                .WithOrigins(corsOrigins)
+                .AllowAnyHeader()
+                .AllowAnyMethod()
+                .AllowCredentials()));
+
+            // The reporting controls read and write the request body synchronously.
+            services.Configure<KestrelServerOptions>(options => options.AllowSynchronousIO = true);
+
+            services.AddJwtAuthentication(Configuration);
+            services.AddAuthorization();
+
+            // Every controller action passes these filters; controllers and actions marked
+            // IgnoreLicenseIsValidFilter skip only the licence check.
+            services.AddControllers(options =>
+                {
+                    options.Filters.Add<WindowsIdentityFilter>();
+                    options.Filters.Add<LicenseIsValidFilter>();
+                    options.Filters.Add<SingleUserSessionFilter>();
+                    options.Filters.Add<ApplicationModuleFilter>();
+                    options.Filters.Add<ValidationFilter>();
+                })
+                .AddNewtonsoftJson(options =>
+                    options.SerializerSettings.ContractResolver = new CamelCasePropertyNamesContractResolver());
+            // Invalid models reach ValidationFilter, which answers with the project's own errors.
+            services.Configure<ApiBehaviorOptions>(options => options.SuppressModelStateInvalidFilter = true);
+
+            services.AddRestApiController();
+            services.AddAgentsApiControllers();
+            services.AddOfflineMapsServerControllers();
+            services.AddGeoPortalControllers();
+
+            services.AddApiVersioning(options =>
+            {
+                options.DefaultApiVersion = new ApiVersion(1, 0);
+                options.AssumeDefaultVersionWhenUnspecified = true;
+                options.ReportApiVersions = true;
+            });
+            // Version groups are named "api1", "api2", matching the Swagger documents below.
+            services.AddVersionedApiExplorer(options =>
+            {
+                options.GroupNameFormat = "'api'V";
+                options.SubstituteApiVersionInUrl = true;
+            });
+            services.AddSwaggerGen(options =>
+            {
+                options.SwaggerDoc("api1", new OpenApiInfo { Title = "API", Version = "v1" });
+                options.SwaggerDoc("api2", new OpenApiInfo { Title = "API", Version = "v2" });
+                options.SwaggerDoc("frontend", new OpenApiInfo { Title = "Frontend", Version = "v1" });
+                options.SwaggerDoc("all", new OpenApiInfo { Title = "All", Version = "v1" });
+                options.DocInclusionPredicate((documentName, apiDescription) =>
+                    documentName == "all" || apiDescription.GroupName == documentName);
+            });
+
+            services.AddSignalR();
+            services.AddTransient<ITopicHandler, LogisticHubBaseTopicHandler>();
+
+            // Only the "live" check answers /health/live, so liveness needs nothing beyond the
+            // process; "ready" checks the database and the gateway. The system check, which also
+            // pings the internet, runs only on /_health.
+            services.AddHealthChecks()
+                .AddCheck("self", () => HealthCheckResult.Healthy(), tags: new[] { "live" })
+                .AddCheck<DatabaseHealthCheck>("database", tags: new[] { "ready" })
+                .AddCheck<BranemexHealthCheck>("branemex", tags: new[] { "ready" })
+                .AddCheck<SystemHealthCheck>("system");
+
+            services.AddSpaStaticFiles(configuration => configuration.RootPath = "ClientApp/build");
+            services.AddDevExpressControls();
+
+            services.AddMediatR(configuration => configuration.RegisterServicesFromAssembly(typeof(Startup).Assembly));
+
+            services.AddDomainServices(Configuration);
+            services.AddLicensingServices();
+            services.AddCommandX();
+            services.AddRestApiServices();
+            services.AddAgentsApiServices();
+            services.AddOfflineMapsServerServices();
+            services.AddGeoPortalServices();
+            services.AddSymbolBuilder();
+            services.AddGrpcServices();
+            services.AddCxMobileServices(Configuration);
+            services.AddGeoServerProxy(Configuration);
+
+            // Documents go to S3 when "DocumentArchive:S3Storage" is set, otherwise to the document
+            // archive database of the chosen provider.
+            services.AddDocumentArchive(options =>
+            {
+                if (Configuration.GetSection("DocumentArchive:S3Storage").Exists())
+                    options.AddStoragePolicy(new S3StoragePolicy(Configuration));
+                else if (databaseProvider == DatabaseProvider.PostgreSQL)
+                    options.AddStoragePolicy(new PostgresSqlServerStoragePolicy(ConnectionStringConfiguration.DocumentArchiveContext));
+                else
+                    options.AddStoragePolicy(new SqlServerStoragePolicy(ConnectionStringConfiguration.DocumentArchiveContext));
+            });
+
+            services.AddDataLake(Configuration);
+            // Called after AddDataLake, so the database-backed monitors replace the appsettings ones.
+            services.AddDatabaseBackedDataLakeConfiguration();
+
+            return CreateServiceProvider(services);
+        }
 
         /// <summary>
         /// Services already in the collection are copied into Autofac first, so the registrations

@@ -137,7 +137,7 @@ namespace MiviZo.ArcgisTokenService
 
             try
             {
-                if (arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.NTLM)
+                if (arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.IWA)
                 {
                     var uri = GetSharingRestUrl(url);
 
@@ -175,7 +175,7 @@ namespace MiviZo.ArcgisTokenService
                                ConnectionTargetType = arcgisSettings.AuthenticationTarget,
                                Expires = credential?.ExpirationDate?.ToUnixTimeMilliseconds(),
                                ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType
-                                                           == ArcGISAuthenticationTypeEnum.NTLM,
+                                                           == ArcGISAuthenticationTypeEnum.IWA,
                                Ssl = credential?.IsSsl,
                                Token = credential?.Token,
                                UserName = credential?.UserName
@@ -407,11 +407,11 @@ namespace MiviZo.ArcgisTokenService
 
             return arcgisSettings.AuthenticationTarget switch
                    {
-                       ArcGISConnectionTargetEnum.EnterpriseSSO => this.GenerateArcgisEnterpriseSSOToken(
+                       ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO => this.GenerateArcgisEnterpriseSSOToken(
                            arcgisSettings),
-                       ArcGISConnectionTargetEnum.EnterpriseUC => await this.GenerateArcgisEnterpriseUCToken(
+                       ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials => await this.GenerateArcgisEnterpriseUCToken(
                                                                       arcgisSettings),
-                       ArcGISConnectionTargetEnum.Online => await this.GenerateArcgisOnlineToken(
+                       ArcGISConnectionTargetEnum.ArcGISOnline => await this.GenerateArcgisOnlineToken(
                                                                 arcgisSettings,
                                                                 userName,
                                                                 password),
@@ -437,7 +437,7 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(false)
                            {
                                ServerUrl = url.ToString(),
-                               ConnectionTargetType = ArcGISConnectionTargetEnum.EnterpriseSSO
+                               ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO
                            };
             }
 
@@ -449,7 +449,7 @@ namespace MiviZo.ArcgisTokenService
                        {
                            ServerUrl = url.ToString(),
                            AppId = appId,
-                           ConnectionTargetType = ArcGISConnectionTargetEnum.EnterpriseSSO
+                           ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO
                        };
         }
 
@@ -480,7 +480,7 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(false)
                                {
                                    ServerUrl = url.ToString(),
-                                   ConnectionTargetType = ArcGISConnectionTargetEnum.EnterpriseUC
+                                   ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials
                                };
                 }
 
@@ -502,12 +502,12 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(true)
                                {
                                  ServerUrl = url.ToString(),
-                                 ConnectionTargetType = ArcGISConnectionTargetEnum.EnterpriseUC,
+                                 ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials,
                                  Token = credential.Token,
                                  Expires = credential.ExpirationDate?.ToUnixTimeMilliseconds(),
                                  UserName = credential.UserName,
                                  Ssl = credential.IsSsl,
-                                 ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.NTLM
+                                 ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.IWA
                                };
                 }
 
@@ -552,9 +552,9 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(result)
                            {
                                ServerUrl = url.ToString(),
-                               ConnectionTargetType = ArcGISConnectionTargetEnum.EnterpriseUC,
+                               ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials,
                                Expires = info?.ExpirationDate?.ToUnixTimeMilliseconds(),
-                               ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.NTLM,
+                               ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.IWA,
                                Ssl = info?.IsSsl,
                                Token = info?.Token,
                                UserName = info?.UserName
@@ -568,7 +568,7 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(false)
                            {
                                ServerUrl = url.ToString(),
-                               ConnectionTargetType = ArcGISConnectionTargetEnum.EnterpriseUC
+                               ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials
                            };
             }
         }
@@ -600,7 +600,7 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(false)
                                {
                                    ServerUrl = url.ToString(),
-                                   ConnectionTargetType = ArcGISConnectionTargetEnum.Online
+                                   ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline
                                };
                 }
 
@@ -622,12 +622,12 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(true)
                                {
                                    ServerUrl = url.ToString(),
-                                   ConnectionTargetType = ArcGISConnectionTargetEnum.Online,
+                                   ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline,
                                    Token = credential.Token,
                                    Expires = credential.ExpirationDate?.ToUnixTimeMilliseconds(),
                                    UserName = credential.UserName,
                                    Ssl = credential.IsSsl,
-                                   ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.NTLM
+                                   ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.IWA
                                };
                 }
 
@@ -655,9 +655,9 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(result)
                            {
                                ServerUrl = url.ToString(),
-                               ConnectionTargetType = ArcGISConnectionTargetEnum.Online,
+                               ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline,
                                Expires = info?.ExpirationDate?.ToUnixTimeMilliseconds(),
-                               ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.NTLM,
+                               ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.IWA,
                                Ssl = info?.IsSsl,
                                Token = info?.Token,
                                UserName = info?.UserName
@@ -671,7 +671,7 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(false)
                            {
                                ServerUrl = url.ToString(),
-                               ConnectionTargetType = ArcGISConnectionTargetEnum.Online
+                               ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline
                            };
             }
         }
@@ -790,7 +790,7 @@ namespace MiviZo.ArcgisTokenService
 
         private Uri GetServerUrl(ArcgisSetting arcgisAccount)
         {
-            var portal = arcgisAccount.AuthenticationTarget == ArcGISConnectionTargetEnum.Online
+            var portal = arcgisAccount.AuthenticationTarget == ArcGISConnectionTargetEnum.ArcGISOnline
                              ? configuration.GetValue<string>("TacticalMap:ArcgisOnlineRestUrl")
                              : arcgisAccount.PortalPath;
 

@@ -287,9 +287,9 @@ namespace MiviZo.ArcgisTokenService
 
             return arcgisSettings.AuthenticationTarget switch
             {
-                ArcGISConnectionTargetEnum.Online
+                ArcGISConnectionTargetEnum.ArcGISOnline
                     => await GenerateArcgisOnlineToken(arcgisSettings, userName, password),
-                ArcGISConnectionTargetEnum.ArcGISEnterpriseSingleSignOn
+                ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO
                     => GenerateArcgisEnterpriseSSOToken(arcgisSettings),
                 ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials
                     => await GenerateArcgisEnterpriseUCToken(arcgisSettings, userName, password),
@@ -317,7 +317,7 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(false)
                 {
                     ServerUrl = serverUrl.ToString(),
-                    ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseSingleSignOn
+                    ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO
                 };
             }
 
@@ -327,7 +327,7 @@ namespace MiviZo.ArcgisTokenService
             {
                 ServerUrl = serverUrl.ToString(),
                 AppId = appId,
-                ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseSingleSignOn
+                ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO
             };
         }
 
@@ -441,7 +441,7 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(false)
                     {
                         ServerUrl = serverUrl.ToString(),
-                        ConnectionTargetType = ArcGISConnectionTargetEnum.Online
+                        ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline
                     };
                 }
 
@@ -459,7 +459,7 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(true)
                     {
                         ServerUrl = serverUrl.ToString(),
-                        ConnectionTargetType = ArcGISConnectionTargetEnum.Online,
+                        ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline,
                         Token = cached.Token,
                         Expires = cached.Expires.ToUnixTimeMilliseconds(),
                         UserName = cached.UserName,
@@ -491,7 +491,7 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(success)
                 {
                     ServerUrl = serverUrl.ToString(),
-                    ConnectionTargetType = ArcGISConnectionTargetEnum.Online,
+                    ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline,
                     Expires = tokenResult?.Expires,
                     ShouldAddToTrustedServers = arcgisSettings.ArcGISAuthenticationType == ArcGISAuthenticationTypeEnum.Token,
                     Ssl = tokenResult?.Ssl,
@@ -506,7 +506,7 @@ namespace MiviZo.ArcgisTokenService
                 return new ArcgisTokenContract(false)
                 {
                     ServerUrl = serverUrl.ToString(),
-                    ConnectionTargetType = ArcGISConnectionTargetEnum.Online
+                    ConnectionTargetType = ArcGISConnectionTargetEnum.ArcGISOnline
                 };
             }
         }
@@ -700,7 +700,7 @@ namespace MiviZo.ArcgisTokenService
 
         private Uri GetServerUrl(ArcgisSetting arcgisAccount)
         {
-            var path = arcgisAccount.AuthenticationTarget == ArcGISConnectionTargetEnum.Online
+            var path = arcgisAccount.AuthenticationTarget == ArcGISConnectionTargetEnum.ArcGISOnline
                 ? configuration.GetValue<string>("TacticalMap:ArcgisOnlineRestUrl")
                 : arcgisAccount.PortalPath;
 

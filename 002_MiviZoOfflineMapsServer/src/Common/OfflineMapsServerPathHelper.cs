@@ -12,10 +12,10 @@ namespace MiviZo.OfflineMapsServer.Common
         /// <returns>The relative path, or <paramref name="fullPath"/> if the paths don't share the same root.</returns>
         public static string GetRelativePath(string fullPath, string basePath)
         {
-            // Require trailing backslash for path
-            if (!basePath.EndsWith("\\"))
+            // Require trailing separator for path
+            if (!basePath.EndsWith(Path.DirectorySeparatorChar))
             {
-                basePath += "\\";
+                basePath += Path.DirectorySeparatorChar;
             }
 
             Uri baseUri = new Uri(basePath);
@@ -23,8 +23,8 @@ namespace MiviZo.OfflineMapsServer.Common
 
             Uri relativeUri = baseUri.MakeRelativeUri(fullUri);
 
-            // Uri's use forward slashes so convert back to backward slashes
-            return relativeUri.ToString().Replace("/", "\\");
+            // Uri's use forward slashes so convert back to the platform's separator
+            return relativeUri.ToString().Replace('/', Path.DirectorySeparatorChar);
         }
     }
 }

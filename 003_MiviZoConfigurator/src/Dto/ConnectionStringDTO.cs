@@ -6,10 +6,11 @@ namespace MiviZo.Configurator.Dto
     public class ConnectionStringDto
     {
         /// <summary>
-        /// These values are written straight into PostgreSQL SSL Mode.
+        /// These values are written straight into PostgreSQL SSL Mode, spelt as Npgsql's SslMode
+        /// names: Npgsql 4.1, the last for .NET Framework, reads them case-sensitively.
         /// </summary>
-        public const string SSLModeDisabled = "disable";
-        public const string SSLModeEnabled = "require";
+        public const string SSLModeDisabled = "Disable";
+        public const string SSLModeEnabled = "Require";
         public string Server { get; set; }
         public string DatabaseName { get; set; }
         public bool UseIntegratedAuth { get; set; }

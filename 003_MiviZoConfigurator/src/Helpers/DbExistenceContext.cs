@@ -38,7 +38,12 @@ namespace MiviZo.Configurator.Helpers
             if (!optionsBuilder.IsConfigured)
             {
                 if (databaseType == DatabaseTypeEnum.PostgreSQL)
-                    optionsBuilder.UseNpgsql(connectionString);
+                {
+                    // Npgsql 4.1, the last for .NET Framework, rejects the newer "Include Error Detail" key.
+                    var builder = new DbConnectionStringBuilder { ConnectionString = connectionString };
+                    builder.Remove("Include Error Detail");
+                    optionsBuilder.UseNpgsql(builder.ConnectionString);
+                }
                 else
                     optionsBuilder.UseSqlServer(connectionString);
             }

@@ -216,17 +216,37 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
         }
 
         /// <summary>
-        /// Removes a layer together with its resource; a layer that does not exist is ignored.
+        /// Removes a layer together with its resource (feature type or coverage), so the name can be
+        /// published again; a layer that does not exist is ignored.
         /// </summary>
         public async Task DeleteLayer(string workspace, string layerName, GeoServerContext? context = null)
         {
             context ??= await _factory.CreateAsync();
 
-            var response = await context.Client.DeleteAsync($"{context.BaseUrl}/rest/workspaces/{workspace}/layers/{layerName}?recurse=true");
-            if (response.StatusCode == System.Net.HttpStatusCode.NotFound)
+            string layerUrl = $"{context.BaseUrl}/rest/workspaces/{workspace}/layers/{layerName}";
+            var layerResponse = await context.Client.GetAsync(layerUrl + ".json");
+            if (layerResponse.StatusCode == System.Net.HttpStatusCode.NotFound)
+                return;
+            layerResponse.EnsureSuccessStatusCode();
+
+            string? resourceUrl = null;
+            using (var layerDoc = JsonDocument.Parse(await layerResponse.Content.ReadAsStringAsync()))
+            {
+                if (layerDoc.RootElement.TryGetProperty("layer", out var layerNode) &&
+                    layerNode.TryGetProperty("resource", out var resourceNode) &&
+                    resourceNode.TryGetProperty("href", out var hrefProp))
+                    resourceUrl = Utils.RewriteHref(context.BaseUrl, hrefProp.GetString());
+            }
+
+            var response = await context.Client.DeleteAsync(layerUrl + "?recurse=true");
+            response.EnsureSuccessStatusCode();
+
+            if (resourceUrl == null)
                 return;
 
-            response.EnsureSuccessStatusCode();
+            var resourceResponse = await context.Client.DeleteAsync(resourceUrl + "?recurse=true");
+            if (resourceResponse.StatusCode != System.Net.HttpStatusCode.NotFound)
+                resourceResponse.EnsureSuccessStatusCode();
         }
 
         /// <summary>

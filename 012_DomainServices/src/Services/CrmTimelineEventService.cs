@@ -2,7 +2,6 @@ using Common.Enums.EntityEnums;
 using DomainModel.ChangeEvents;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Interfaces;
-using DomainServices.Contracts.Crm;
 using DomainServices.Contracts.Mission.Crm;
 using DomainServices.Dto.Mission.Crm;
 using DomainServices.Interfaces.Mission;
@@ -279,7 +278,7 @@ public class CrmTimelineEventService : ICrmTimelineEventService
             entity.SiteId, entity.DateModified);
 
         await _crmChangedNotifier.TimelineEventChaged(new CrmTimeLineEventChangedEvent
-            { ActionType = ActionTypeEnum.Edit, MissionId = missionId });
+            { ActionType = ActionTypeEnum.Update, MissionId = missionId });
 
         return new GetCrmTimeLineEventDto
         {
@@ -433,7 +432,7 @@ public class CrmTimelineEventService : ICrmTimelineEventService
         if (isChanged)
         {
             await _crmChangedNotifier.TimelineEventChaged(new CrmTimeLineEventChangedEvent
-                { ActionType = ActionTypeEnum.Edit, MissionId = contract.MissionId });
+                { ActionType = ActionTypeEnum.Update, MissionId = contract.MissionId });
         }
 
         return isChanged;

@@ -1,4 +1,3 @@
-using Common.Linq;
 using DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;

@@ -10,7 +10,7 @@ namespace DomainModel.EntitiesConfiguration
         public void Configure(EntityTypeBuilder<Email> builder)
         {
             // Database default applies when an insert omits the column.
-            builder.Property(p => p.InboxServerType).HasDefaultValue(EmailInServerTypeEnum.Pop3);
+            builder.Property(p => p.InboxServerType).HasDefaultValue(EmailInServerTypeEnum.POP3);
         }
     }
 }

@@ -15,9 +15,9 @@ namespace DomainModel.EntitiesConfiguration
             builder
             .HasDiscriminator(m => m.TargetCategory)
             .HasValue<MapBufferedEvent>(MapEventCategory.Map)
-            .HasValue<MapLayerBufferedEvent>(MapEventCategory.Layer)
-            .HasValue<MapElementBufferedEvent>(MapEventCategory.Element)
-            .HasValue<MapLinkedMapBufferedEvent>(MapEventCategory.LinkedMap);
+            .HasValue<MapLayerBufferedEvent>(MapEventCategory.MapLayer)
+            .HasValue<MapElementBufferedEvent>(MapEventCategory.MapElement)
+            .HasValue<MapLinkedMapBufferedEvent>(MapEventCategory.MapLinkedMap);
         }
     }
 }

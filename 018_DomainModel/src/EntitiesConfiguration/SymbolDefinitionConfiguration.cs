@@ -6,9 +6,10 @@ namespace DomainModel.EntitiesConfiguration;
 
 public partial class SymbolDefinitionConfiguration : IEntityTypeConfiguration<SymbolDefinition>
 {
-    /// <summary>
-    /// The mapping is supplied by the partial class's other declaration.
-    /// </summary>
+    public void Configure(EntityTypeBuilder<SymbolDefinition> builder)
+    {
+    }
+
     public SymbolDefinitionConfiguration()
     {
     }

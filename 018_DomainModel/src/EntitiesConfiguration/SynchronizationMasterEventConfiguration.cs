@@ -6,5 +6,8 @@ namespace DomainModel.EntitiesConfiguration
 {
     public partial class SynchronizationMasterEventConfiguration : IEntityTypeConfiguration<SynchronizationMasterEvent>
     {
+        public void Configure(EntityTypeBuilder<SynchronizationMasterEvent> builder)
+        {
+        }
     }
 }

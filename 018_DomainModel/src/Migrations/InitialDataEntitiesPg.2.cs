@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20250827143352_InitialDataEntitiesPg")]
     public partial class InitialDataEntitiesPg : Migration
     {
     }

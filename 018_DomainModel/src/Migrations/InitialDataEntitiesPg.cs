@@ -12,6 +12,10 @@ namespace DomainModel.Migrations
     [global::Microsoft.EntityFrameworkCore.Infrastructure.DbContextAttribute(typeof(global::DomainModel.DataEntitiesContext))]
     public partial class InitialDataEntitiesPg : global::Microsoft.EntityFrameworkCore.Migrations.Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
 
         /// <inheritdoc />
         protected override void Down(global::Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)

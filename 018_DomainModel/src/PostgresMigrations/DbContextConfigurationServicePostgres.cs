@@ -62,7 +62,7 @@ namespace DomainModel.PostgresMigrations
 
             OnModelCreating_GenericPropertiesDefaultValue(modelBuilder);
 
-            modelBuilder.Entity<DomainModel.Entitites.OrganogramArea>().HasQueryFilter(n => isExternalAccess == false && n.IsHiddenExternally == false || n.Type == (int)global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Sector || n.Type == (int)global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Vicestva);
+            modelBuilder.Entity<DomainModel.Entitites.OrganogramArea>().HasQueryFilter(n => isExternalAccess == false && n.IsHiddenExternally == false || n.Type == global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Sector || n.Type == global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Staging);
         }
 
         public void OnModelCreating_GenericPropertiesDefaultValue(ModelBuilder modelBuilder)

@@ -16,7 +16,7 @@ namespace DomainModel.ChangeEvents
             Skipped = skipped;
             InputCount = inputCount;
             UserId = userId;
-            ActionType = ActionTypeEnum.Import;
+            ActionType = ActionTypeEnum.Add;
         }
 
         /// <summary>

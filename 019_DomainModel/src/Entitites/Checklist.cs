@@ -1,6 +1,6 @@
 namespace DomainModel.Entitites;
 
-using Common;
+using global::Common;
 using DomainModel.Common.Entities.Abstractions;
 using Enums;
 using Microsoft.EntityFrameworkCore;

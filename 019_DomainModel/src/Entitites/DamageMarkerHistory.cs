@@ -1,6 +1,6 @@
 namespace DomainModel.Entitites;
 
-using Common.Entities.Interfaces;
+using global::Common.Entities.Interfaces;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;

@@ -18,7 +18,7 @@ namespace DomainModel.Entitites
   /// Landmark object with contacts, documents, shares, equipment and stock, logged in history.
   /// </summary>
   [Table("LandmarkObject")]
-  [LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObject)]
+  [LoggableHistoryEntity(LoggableHistoryEntityEnum.Basic)]
   public class LandmarkObject : SitedEntity, IDeletableEntity, IEntity, IExternalIdEntity, IAbbreviatedNamedItemEntity
   {
     /// <summary>

@@ -16,7 +16,7 @@ namespace DomainModel.Entitites
   /// Contact person of a landmark object, logged in history.
   /// </summary>
   [Table("LandmarkObjectContact")]
-  [LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectContact)]
+  [LoggableHistoryEntity(LoggableHistoryEntityEnum.Contact)]
   public class LandmarkObjectContact : SitedEntity, IDeletableEntity, IEntity
   {
     /// <summary>

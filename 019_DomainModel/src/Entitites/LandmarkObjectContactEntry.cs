@@ -13,7 +13,7 @@ namespace DomainModel.Entitites;
 /// ContactEntryType.
 /// </summary>
 [Table("LandmarkObjectContactEntry")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectContactEntry)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.ContactEntry)]
 public class LandmarkObjectContactEntry : SitedEntity
 {
 	[ForeignKey(nameof(LandmarkObjectContact))]

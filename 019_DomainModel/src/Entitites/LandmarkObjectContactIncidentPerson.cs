@@ -9,7 +9,7 @@ namespace DomainModel.Entitites;
 /// Links a contact to the preventive fire-protection record that lists them as an incident person.
 /// </summary>
 [Table("LandmarkObjectContactIncidentPerson")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectContactIncidentPerson)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.ContactIncidentPerson)]
 public class LandmarkObjectContactIncidentPerson : SitedEntity
 {
 	/// <summary>

@@ -11,7 +11,7 @@ namespace DomainModel.Entitites;
 /// A file stored in the document archive and attached to a site, optionally with a document type.
 /// </summary>
 [Table("LandmarkObjectDocument")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectDocument)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.Document)]
 public class LandmarkObjectDocument : SitedEntity, IEntity, IDeletableEntity
 {
 	/// <summary>

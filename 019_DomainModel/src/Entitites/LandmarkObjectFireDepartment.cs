@@ -13,7 +13,7 @@ namespace DomainModel.Entitites;
 /// extraction.
 /// </summary>
 [Table("LandmarkObjectFireDepartment")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectFireDepartment)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.FireDepartment)]
 public class LandmarkObjectFireDepartment : SitedEntity, IEntity, IDeletableEntity
 {
 	public string? AreaWatchArea { get; set; }

@@ -9,7 +9,7 @@ namespace DomainModel.Entitites;
 /// A free-form entry under the "other" part of a fire-department record.
 /// </summary>
 [Table("LandmarkObjectFireDepartmentOtherItem")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectFireDepartmentOtherItem)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.FireDepartmentOtherItem)]
 public class LandmarkObjectFireDepartmentOtherItem : SitedEntity
 {
 	public string? Header { get; set; }

@@ -12,7 +12,7 @@ namespace DomainModel.Entitites;
 /// notes.
 /// </summary>
 [Table("LandmarkObjectHazard")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectHazard)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.Hazard)]
 public class LandmarkObjectHazard : SitedEntity, IEntity, IDeletableEntity
 {
 	public bool SpecialHazardsNotPresent { get; set; }

@@ -9,7 +9,7 @@ namespace DomainModel.Entitites;
 /// A named extra hazard listed under a site's hazard record.
 /// </summary>
 [Table("LandmarkObjectHazardInnerItem")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectHazardInnerItem)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.HazardInnerItem)]
 public class LandmarkObjectHazardInnerItem : SitedEntity
 {
 	public string? Hazard { get; set; }

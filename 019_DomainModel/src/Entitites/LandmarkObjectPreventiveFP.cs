@@ -12,7 +12,7 @@ namespace DomainModel.Entitites;
 /// construction.
 /// </summary>
 [Table("LandmarkObjectPreventiveFP")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectPreventiveFP)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.PreventiveFP)]
 public class LandmarkObjectPreventiveFP : SitedEntity, IEntity, IDeletableEntity
 {
 	public DateTime? CreationDate { get; set; }

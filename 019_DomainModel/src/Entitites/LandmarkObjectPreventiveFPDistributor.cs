@@ -11,7 +11,7 @@ namespace DomainModel.Entitites;
 /// An entry in a preventive fire-protection distributor list.
 /// </summary>
 [Table("LandmarkObjectPreventiveFPDistributor")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectPreventiveFPDistributor)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.PreventiveFPDistributor)]
 public class LandmarkObjectPreventiveFPDistributor : SitedEntity, IEntity, IDeletableEntity
 {
 	public string? Who { get; set; }

@@ -9,7 +9,7 @@ using Framework.DataAccess.Entities;
 namespace DomainModel.Entitites;
 
 [Table("LandmarkObjectRescue")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectRescue)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.Rescue)]
 public class LandmarkObjectRescue : SitedEntity, IEntity, IDeletableEntity
 {
 	/// <summary>

@@ -11,7 +11,7 @@ namespace DomainModel.Entitites;
 /// One ward with its kind flags and capacity for each level.
 /// </summary>
 [Table("LandmarkObjectRescueWard")]
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.LandmarkObjectRescueWard)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.RescueWard)]
 public class LandmarkObjectRescueWard : SitedEntity, IEntity, IDeletableEntity
 {
 	public Guid LandmarkObjectRescueId { get; set; }

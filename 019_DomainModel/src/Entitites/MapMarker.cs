@@ -2,7 +2,7 @@ namespace DomainModel.Entitites;
 
 using global::Common.Attributes;
 using global::Common.Enums.EntityEnums;
-using Common.Entities.Interfaces;
+using global::Common.Entities.Interfaces;
 using DomainModel.Common;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Common.Entities.Interfaces;

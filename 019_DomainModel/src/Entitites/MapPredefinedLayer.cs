@@ -1,7 +1,7 @@
 namespace DomainModel.Entitites;
 
 using global::Common.Enums.EntityEnums;
-using Common.Entities.Abstractions;
+using DomainModel.Common.Entities.Abstractions;
 using global::Common.Enums;
 using DomainModel.Common;
 using Enums;

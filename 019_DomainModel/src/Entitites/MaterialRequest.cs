@@ -44,7 +44,7 @@ public class MaterialRequest(): SitedEntity
     /// <summary>
     /// New requests start in the New state.
     /// </summary>
-    public MaterialRequestState Status { get; set; } = MaterialRequestState.New;
+    public MaterialRequestState Status { get; set; } = MaterialRequestState.Open;
 
     public string RequestedBy { get; set; }
 

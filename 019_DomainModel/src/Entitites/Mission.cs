@@ -119,7 +119,7 @@ namespace DomainModel.Entitites
         }
 
         [TemplateIgnoreClone]
-        [DefaultValue(MissionStateEnum.Default)]
+        [DefaultValue(MissionStateEnum.Active)]
         public MissionStateEnum MissionState { get; set; }
 
         public string ReporterContactPerson { get; set; }
@@ -164,7 +164,7 @@ namespace DomainModel.Entitites
 
         public string ObjectType { get; set; }
 
-        [DefaultValue(MissionTypeEnum.Unknown)]
+        [DefaultValue(MissionTypeEnum.Standard)]
         public MissionTypeEnum MissionType { get; set; }
 
         [DefaultValue(MissionCategoryEnum.Mission)]
@@ -204,7 +204,7 @@ namespace DomainModel.Entitites
         /// template starts unshared.
         /// </summary>
         [Required]
-        [DefaultValue(MissionShareStatusEnum.None)]
+        [DefaultValue(MissionShareStatusEnum.NotShared)]
         [TemplateIgnoreClone]        
         public MissionShareStatusEnum MissionShareStatus { get; set; }
 

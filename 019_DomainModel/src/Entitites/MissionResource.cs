@@ -18,7 +18,7 @@ namespace DomainModel.Entitites;
 /// Marker-relevant changes on this entity are logged as MissionResourceMarkerHistory rows;
 /// EqualsEntity below decides whether a change counts.
 /// </summary>
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.MissionResourceMarkerHistory)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.MissionResource)]
 [Table("MissionResource")]
 public class MissionResource : SitedEntity, IDeletableEntity, IEntity, IMapVisibleEntity, IMapMarkerCustomizableEntity, IMissionPartEntity, IExternalTimestampEntity, IHistorySavable, IEquatableEntity<MissionResourceMarkerHistory>
 {

@@ -38,7 +38,7 @@ public class OrderedMaterial : SitedEntity
     /// <summary>
     /// Gets or sets the state of a <see cref="OrderedMaterial"/> with the current progress of the order.
     /// </summary>
-    public MaterialOrderState State { get; set; } = MaterialOrderState.Requested;
+    public MaterialOrderState State { get; set; } = MaterialOrderState.Reserved;
 
     /// <summary>
     /// Gets or sets the Landmark Object Id.
@@ -63,7 +63,7 @@ public class OrderedMaterial : SitedEntity
     /// <summary>
     /// Gets or sets the creation date and time of the OrderedMaterial.
     /// </summary>
-    [Attributes.OrderableProp(PagedSort.MaterialOrderOrderOptions.DateModifiedAscending)]
+    [Attributes.OrderableProp(PagedSort.MaterialOrderOrderOptions.DateModified)]
     public DateTime DateModified { get; set; }
 
     /// <summary>
@@ -93,17 +93,17 @@ public class OrderedMaterial : SitedEntity
     /// <returns> Previous valid state or the requested state. </returns>
     public static MaterialOrderState GetPreviousState(MaterialOrderState currentState)
     {
-        // The mapping runs Requested, StockOrder, SupplierOrder, Delivered, Canceled in reverse;
-        // any state outside that chain, Requested included, maps to Requested, so Requested is its
-        // own predecessor and stepping back from Canceled yields Delivered, not the state held
+        // The mapping runs Reserved, Transport, Completed, OnReturn, Returned in reverse;
+        // any state outside that chain, Reserved included, maps to Reserved, so Reserved is its
+        // own predecessor and stepping back from Returned yields OnReturn, not the state held
         // before cancellation.
         return currentState switch
         {
-            MaterialOrderState.StockOrder => MaterialOrderState.Requested,
-            MaterialOrderState.SupplierOrder => MaterialOrderState.StockOrder,
-            MaterialOrderState.Delivered => MaterialOrderState.SupplierOrder,
-            MaterialOrderState.Canceled => MaterialOrderState.Delivered,
-            _ => MaterialOrderState.Requested
+            MaterialOrderState.Transport => MaterialOrderState.Reserved,
+            MaterialOrderState.Completed => MaterialOrderState.Transport,
+            MaterialOrderState.OnReturn => MaterialOrderState.Completed,
+            MaterialOrderState.Returned => MaterialOrderState.OnReturn,
+            _ => MaterialOrderState.Reserved
         };
     }
 
@@ -114,17 +114,17 @@ public class OrderedMaterial : SitedEntity
     /// <returns> Next valid state or the requested state. </returns>
     public static MaterialOrderState GetNextState(MaterialOrderState currentState)
     {
-        // The mapping follows the chain Requested, StockOrder, SupplierOrder, Delivered, Canceled;
-        // Canceled and any state not listed wrap around to Requested, so calling this repeatedly
-        // cycles instead of stopping at a final state. Check for Canceled first when the end of
+        // The mapping follows the chain Reserved, Transport, Completed, OnReturn, Returned;
+        // Returned and any state not listed wrap around to Reserved, so calling this repeatedly
+        // cycles instead of stopping at a final state. Check for Returned first when the end of
         // the chain must hold.
         return currentState switch
         {
-            MaterialOrderState.Requested => MaterialOrderState.StockOrder,
-            MaterialOrderState.StockOrder => MaterialOrderState.SupplierOrder,
-            MaterialOrderState.SupplierOrder => MaterialOrderState.Delivered,
-            MaterialOrderState.Delivered => MaterialOrderState.Canceled,
-            _ => MaterialOrderState.Requested
+            MaterialOrderState.Reserved => MaterialOrderState.Transport,
+            MaterialOrderState.Transport => MaterialOrderState.Completed,
+            MaterialOrderState.Completed => MaterialOrderState.OnReturn,
+            MaterialOrderState.OnReturn => MaterialOrderState.Returned,
+            _ => MaterialOrderState.Reserved
         };
     }
 }

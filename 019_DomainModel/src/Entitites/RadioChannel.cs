@@ -16,7 +16,7 @@ namespace DomainModel.Entitites
     public string Description { get; set; }
     public string GroupName { get; set; }
     public string Explanation { get; set; }
-    [DefaultValue(RadioChannelTypeEnum.SimplexOnaMulticast)]
+    [DefaultValue(RadioChannelTypeEnum.DMO)]
     public RadioChannelTypeEnum Type { get; set; }
     public string ExternalId { get; set; }
     public int? SpeedDial { get; set; }

@@ -22,7 +22,7 @@ public class Stock : SitedEntity
     /// <summary>
     /// Gets or sets the creation datetime of this entity.
     /// </summary>
-    [OrderableProp(MaterialStockOrderOptions.DateCreatedDescending)]
+    [OrderableProp(MaterialStockOrderOptions.DateCreated)]
     public DateTime DateCreated { get; set; }
 
     /// <summary>

@@ -18,7 +18,7 @@ public class Supplier : SitedEntity, IDeletableEntity
     /// <summary>
     /// Gets or sets the supplier name.
     /// </summary>
-    [OrderableProp(PagedSort.SupplierOrderOptions.NameAscending)]
+    [OrderableProp(PagedSort.SupplierOrderOptions.Name)]
     public string? Name { get; set; }
 
     /// <summary>

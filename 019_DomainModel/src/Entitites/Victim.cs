@@ -18,14 +18,14 @@ namespace DomainModel.Entitites;
 /// Casualty record with triage, assessment, treatment, transport and hospital data; changes are
 /// logged through LoggableHistoryEntity.
 /// </summary>
-[LoggableHistoryEntity(LoggableHistoryEntityEnum.VictimEntity)]
+[LoggableHistoryEntity(LoggableHistoryEntityEnum.Victim)]
 [Table(nameof(Victim))]
 public class Victim : SitedEntity, IMapObjectEntity, IGeoLocalizableEntity, IMapVisibleEntity, IMapMarkerCustomizableEntity, IExternalTimestampEntity, IExternalIdEntity, IMissionPartEntity
 {
     /// <summary>
     /// Victim number shown together with NumberPrefix.
     /// </summary>
-    [OrderableProp(PagedSort.VictimOrderOptions.VictimNumber)]
+    [OrderableProp(PagedSort.VictimOrderOptions.Number)]
     public int Number { get; set; }
     public string NumberPrefix { get; set; }
 
@@ -47,11 +47,11 @@ public class Victim : SitedEntity, IMapObjectEntity, IGeoLocalizableEntity, IMap
     public FileCategoryEnum? DocumentArchiveFileCategory { get; set; }
     public Guid? DocumentArchiveImageFileId { get; set; }
 
-    [OrderableProp(PagedSort.VictimOrderOptions.Triage)]
+    [OrderableProp(PagedSort.VictimOrderOptions.TriageEnum)]
     public VictimTriageEnum TriageEnum { get; set; }
 
     // For detailed description see TriageConstants.cs
-    [OrderableProp(PagedSort.VictimOrderOptions.TriageDate)]
+    [OrderableProp(PagedSort.VictimOrderOptions.FoundAtDate)]
     public DateTime TriageDate { get; set; }
 
     /// <summary>

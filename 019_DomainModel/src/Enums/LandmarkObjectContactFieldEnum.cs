@@ -37,5 +37,8 @@ namespace DomainModel.Enums
 
         [TranslationKeyAttribute("LandmarkObjectFieldEnum_DocumentArchiveFileId")]
         DocumentArchiveFileId = 9,
+
+        [TranslationKeyAttribute("LandmarkObjectContactFieldEnum_ContactStatus")]
+        ContactStatus = 10,
     }
 }

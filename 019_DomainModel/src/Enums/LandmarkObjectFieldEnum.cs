@@ -76,6 +76,9 @@ namespace DomainModel.Enums
         MapLatitude = 20,
 
         [TranslationKeyAttribute("LandmarkObjectFieldEnum_MapLongitude")]
-        MapLongitude = 21
+        MapLongitude = 21,
+
+        [TranslationKeyAttribute("LandmarkObjectFieldEnum_LegalStatusOwner")]
+        LegalStatusOwner = 22
     }
 }

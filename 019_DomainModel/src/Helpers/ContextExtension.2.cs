@@ -19,7 +19,7 @@ namespace DomainModel.Helpers
 		/// later step throws, the earlier batches stay in the database, and a rerun then duplicates
 		/// them.
 		/// </summary>
-		public static async Task InitDefaultDataLevelAB(DataEntitiesContext context)
+		public static async Task InitDefaultDataLevelAB(this DataEntitiesContext context)
 		{
 			// Symbols go in first because the organogram entries and resource types below look
 			// their symbol up by SymbolName.
@@ -38,12 +38,12 @@ namespace DomainModel.Helpers
 			// VictimsRights. ELW gets VictimsRights 0, while FEZ and EL get 63. EmailServerPort
 			// takes DefaultEmailPort even though no server is set, so the port already has a value
 			// when a server is configured later.
-			context.Role.Add(new Role { Name = "ELW", ShortDescription = "Einsatzleitwagen", Functions = Common.Roles.RoleFunctionEnum.ELW, MissionRights = DefaultMessageTasksAllowedRecipientsRights, MessageTasksRights = 15, OrganogramRights  = 63, ResourceManagementFireRights = 63, ResourceManagementUsarRights = 63, ResourceManagementEmsRights = 63, ResourceManagementPoliceRights = 63, ResourceManagementArmyRights = 63, ResourceManagementOtherRights = 63, ResourceManagementAllRights = 63, VictimsRights = 0, CockpitRights = 1, MessageTasksAllowedRecipientsRights = DefaultMessageTasksAllowedRecipientsRights, TacticalMapRights = 63, Description = null, OutboxEmail = null, InboxEmail = null, EmailServer = null, EmailServerPort = DefaultEmailPort, EmailUser = null, EmailPassword = null, Deactivated = false });
-			context.Role.Add(new Role { Name = "FEZ", ShortDescription = "Feuerwehreinsatzzentrale", Functions = Common.Roles.RoleFunctionEnum.FEZ, MissionRights = DefaultMessageTasksAllowedRecipientsRights, MessageTasksRights = 15, OrganogramRights  = 63, ResourceManagementFireRights = 63, ResourceManagementUsarRights = 63, ResourceManagementEmsRights = 63, ResourceManagementPoliceRights = 63, ResourceManagementArmyRights = 63, ResourceManagementOtherRights = 63, ResourceManagementAllRights = 63, VictimsRights = 63, CockpitRights = 1, MessageTasksAllowedRecipientsRights = DefaultMessageTasksAllowedRecipientsRights, TacticalMapRights = 63, Description = null, OutboxEmail = null, InboxEmail = null, EmailServer = null, EmailServerPort = DefaultEmailPort, EmailUser = null, EmailPassword = null, Deactivated = false });
+			context.Role.Add(new Role { Name = "ELW", ShortDescription = "Einsatzleitwagen", Functions = global::Common.Roles.RoleFunctionEnum.ELW, MissionRights = DefaultMessageTasksAllowedRecipientsRights, MessageTasksRights = 15, OrganogramRights  = 63, ResourceManagementFireRights = 63, ResourceManagementUsarRights = 63, ResourceManagementEmsRights = 63, ResourceManagementPoliceRights = 63, ResourceManagementArmyRights = 63, ResourceManagementOtherRights = 63, ResourceManagementAllRights = 63, VictimsRights = 0, CockpitRights = 1, MessageTasksAllowedRecipientsRights = DefaultMessageTasksAllowedRecipientsRights, TacticalMapRights = 63, Description = null, OutboxEmail = null, InboxEmail = null, EmailServer = null, EmailServerPort = DefaultEmailPort, EmailUser = null, EmailPassword = null, Deactivated = false });
+			context.Role.Add(new Role { Name = "FEZ", ShortDescription = "Feuerwehreinsatzzentrale", Functions = global::Common.Roles.RoleFunctionEnum.FEZ, MissionRights = DefaultMessageTasksAllowedRecipientsRights, MessageTasksRights = 15, OrganogramRights  = 63, ResourceManagementFireRights = 63, ResourceManagementUsarRights = 63, ResourceManagementEmsRights = 63, ResourceManagementPoliceRights = 63, ResourceManagementArmyRights = 63, ResourceManagementOtherRights = 63, ResourceManagementAllRights = 63, VictimsRights = 63, CockpitRights = 1, MessageTasksAllowedRecipientsRights = DefaultMessageTasksAllowedRecipientsRights, TacticalMapRights = 63, Description = null, OutboxEmail = null, InboxEmail = null, EmailServer = null, EmailServerPort = DefaultEmailPort, EmailUser = null, EmailPassword = null, Deactivated = false });
 			// Functions combines two flags with a bitwise OR, so RoleFunctionEnum must be usable
 			// as a flags enum. A check for the ELW function therefore matches this role as well as
 			// the ELW role.
-			context.Role.Add(new Role { Name = "EL", ShortDescription = "Einsatzleitung", Functions = Common.Roles.RoleFunctionEnum.EL_Rettungsdienst | Common.Roles.RoleFunctionEnum.ELW, MissionRights = DefaultMessageTasksAllowedRecipientsRights, MessageTasksRights = 15, OrganogramRights  = 63, ResourceManagementFireRights = 63, ResourceManagementUsarRights = 63, ResourceManagementEmsRights = 63, ResourceManagementPoliceRights = 63, ResourceManagementArmyRights = 63, ResourceManagementOtherRights = 63, ResourceManagementAllRights = 63, VictimsRights = 63, CockpitRights = 1, MessageTasksAllowedRecipientsRights = DefaultMessageTasksAllowedRecipientsRights, TacticalMapRights = 63, Description = null, OutboxEmail = null, InboxEmail = null, EmailServer = null, EmailServerPort = DefaultEmailPort, EmailUser = null, EmailPassword = null, Deactivated = false });
+			context.Role.Add(new Role { Name = "EL", ShortDescription = "Einsatzleitung", Functions = global::Common.Roles.RoleFunctionEnum.EL_Rettungsdienst | global::Common.Roles.RoleFunctionEnum.ELW, MissionRights = DefaultMessageTasksAllowedRecipientsRights, MessageTasksRights = 15, OrganogramRights  = 63, ResourceManagementFireRights = 63, ResourceManagementUsarRights = 63, ResourceManagementEmsRights = 63, ResourceManagementPoliceRights = 63, ResourceManagementArmyRights = 63, ResourceManagementOtherRights = 63, ResourceManagementAllRights = 63, VictimsRights = 63, CockpitRights = 1, MessageTasksAllowedRecipientsRights = DefaultMessageTasksAllowedRecipientsRights, TacticalMapRights = 63, Description = null, OutboxEmail = null, InboxEmail = null, EmailServer = null, EmailServerPort = DefaultEmailPort, EmailUser = null, EmailPassword = null, Deactivated = false });
 
 			// Commits the roles as their own batch. Nothing further down in this method reads the
 			// roles back, so this save only sets where a partial run stops.
@@ -53,19 +53,19 @@ namespace DomainModel.Helpers
 			// Renaming one here without changing the matching lookup leaves that entry without a
 			// channel. The 10x numbers are general channels, 11x belong to sectors 1 to 5, and 12x
 			// to staging areas 1 and 2.
-			context.RadioChannel.Add(new RadioChannel { Description = "Leitstelle", Name = "F_101", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Feuerwehr, Standard", Name = "F_102", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Gefahrguteinsatz", Name = "F_103", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Feuerwehr, Reserve", Name = "F_104", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "KatS, Führung", Name = "F_105", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "KatS, Reserve", Name = "F_106", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 1", Name = "F_111", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 2", Name = "F_112", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 3", Name = "F_113", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 4", Name = "F_114", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 5", Name = "F_115", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Bereitstellung 1", Name = "F_121", Type = RadioChannelTypeEnum.Internal });
-			context.RadioChannel.Add(new RadioChannel { Description = "Bereitstellung 2", Name = "F_122", Type = RadioChannelTypeEnum.Internal });
+			context.RadioChannel.Add(new RadioChannel { Description = "Leitstelle", Name = "F_101", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Feuerwehr, Standard", Name = "F_102", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Gefahrguteinsatz", Name = "F_103", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Feuerwehr, Reserve", Name = "F_104", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "KatS, Führung", Name = "F_105", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "KatS, Reserve", Name = "F_106", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 1", Name = "F_111", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 2", Name = "F_112", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 3", Name = "F_113", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 4", Name = "F_114", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Abschnitt 5", Name = "F_115", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Bereitstellung 1", Name = "F_121", Type = RadioChannelTypeEnum.TMO });
+			context.RadioChannel.Add(new RadioChannel { Description = "Bereitstellung 2", Name = "F_122", Type = RadioChannelTypeEnum.TMO });
 
 			// Same reason as the symbol save: the channel lookups by Name on the next lines query
 			// the database. Without this save they find nothing and the entries get a null
@@ -270,19 +270,19 @@ namespace DomainModel.Helpers
 			// start in status Initial and go by Email. Priority rises from Normal through High
 			// (Nachforderung) to Urgent (Eilmeldung). The Color values let each type be told apart
 			// at a glance.
-			context.MessageTypes.Add(new MessageType { Name = "Auftrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Blue });
-			context.MessageTypes.Add(new MessageType { Name = "Anfrage", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.DarkYellow });
-			context.MessageTypes.Add(new MessageType { Name = "Nachforderung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Red });
-			context.MessageTypes.Add(new MessageType { Name = "Eilmeldung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Orange });
+			context.MessageTypes.Add(new MessageType { Name = "Auftrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Blue });
+			context.MessageTypes.Add(new MessageType { Name = "Anfrage", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Yellow });
+			context.MessageTypes.Add(new MessageType { Name = "Nachforderung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Red });
+			context.MessageTypes.Add(new MessageType { Name = "Eilmeldung", Priority = MessagePriorityEnum.High, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Orange });
 			// Radio notes and log entries (ETB Eintrag) record something that has already
 			// happened. They go both ways (InOut) and start in status Done, so they never wait in
 			// the open state the way the outgoing types do.
-			context.MessageTypes.Add(new MessageType { Name = "Gesprächsnotiz", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Radio, Status = MessageStatusEnum.Completed, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Green });
-			context.MessageTypes.Add(new MessageType { Name = "ETB Eintrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Verbal, Status = MessageStatusEnum.Completed, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Gray });
+			context.MessageTypes.Add(new MessageType { Name = "Gesprächsnotiz", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Radio, Status = MessageStatusEnum.Completed, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Green });
+			context.MessageTypes.Add(new MessageType { Name = "ETB Eintrag", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Verbal, Status = MessageStatusEnum.Completed, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Gray });
 			// Lagemeldung is the only InOut type that starts as Initial and goes by Email, so it
 			// follows the same open-to-done path as the outgoing types.
-			context.MessageTypes.Add(new MessageType { Name = "Lagemeldung", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.LightBlue });
-			context.MessageTypes.Add(new MessageType { Name = "Sonstiges", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Strict, Color = BasicColorEnum.Black });
+			context.MessageTypes.Add(new MessageType { Name = "Lagemeldung", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Incoming, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Blue });
+			context.MessageTypes.Add(new MessageType { Name = "Sonstiges", Priority = MessagePriorityEnum.Normal, Direction = MessageDirectionEnum.Outgoing, TransportWay = MessageTransportWayEnum.Email, Status = MessageStatusEnum.Open, Accuracy = MessageAccuracyEnum.Exact, Color = BasicColorEnum.Black });
 
 			// A single ready-made text. More of them can be added in the same way, since nothing
 			// refers to them here.

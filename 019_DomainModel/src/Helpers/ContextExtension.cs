@@ -13,7 +13,7 @@ public static partial class ContextExtension
     /// record. The work is split into four SaveChangesAsync batches, each committed on its own: if
     /// a later batch fails, the earlier ones stay in the database, and a rerun will duplicate them.
     /// </summary>
-    public static async Task InitDefaultDataLevelCD(DataEntitiesContext context)
+    public static async Task InitDefaultDataLevelCD(this DataEntitiesContext context)
     {
         // Create all symbols for new context.
         var symbols = InitSymbols();
@@ -586,91 +586,91 @@ public static partial class ContextExtension
         {
             Description = "Leitstelle",
             Name = "F_101",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Feuerwehr, Standard",
             Name = "F_102",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Gefahrguteinsatz",
             Name = "F_103",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Feuerwehr, Reserve",
             Name = "F_104",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "KatS, Führung",
             Name = "F_105",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "KatS, Reserve",
             Name = "F_106",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Abschnitt 1",
             Name = "F_111",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Abschnitt 2",
             Name = "F_112",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Abschnitt 3",
             Name = "F_113",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Abschnitt 4",
             Name = "F_114",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Abschnitt 5",
             Name = "F_115",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Bereitstellung 1",
             Name = "F_121",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         context.RadioChannel.Add(new RadioChannel
         {
             Description = "Bereitstellung 2",
             Name = "F_122",
-            Type = RadioChannelTypeEnum.Analog
+            Type = RadioChannelTypeEnum.DMO
         });
 
         // The radio channels must be saved here, because the sector and staging-area entries below
@@ -687,7 +687,7 @@ public static partial class ContextExtension
             Name = "Einsatzabschnitt 1",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_111"),
             OrganogramAbbreviationType = 2,
-            SymbolId = Common.Consts.SymbolsIds.SectorSymbolTemplateId,
+            SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "1"
         });
         context.OrganogramAbbreviation.Add(new OrganogramAbbreviation
@@ -696,7 +696,7 @@ public static partial class ContextExtension
             Name = "Einsatzabschnitt 2",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_112"),
             OrganogramAbbreviationType = 2,
-            SymbolId = Common.Consts.SymbolsIds.SectorSymbolTemplateId,
+            SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "2"
         });
         context.OrganogramAbbreviation.Add(new OrganogramAbbreviation
@@ -705,7 +705,7 @@ public static partial class ContextExtension
             Name = "Einsatzabschnitt 3",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_113"),
             OrganogramAbbreviationType = 2,
-            SymbolId = Common.Consts.SymbolsIds.SectorSymbolTemplateId,
+            SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "3"
         });
         context.OrganogramAbbreviation.Add(new OrganogramAbbreviation
@@ -714,7 +714,7 @@ public static partial class ContextExtension
             Name = "Einsatzabschnitt 4",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_114"),
             OrganogramAbbreviationType = 2,
-            SymbolId = Common.Consts.SymbolsIds.SectorSymbolTemplateId,
+            SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "4"
         });
         context.OrganogramAbbreviation.Add(new OrganogramAbbreviation
@@ -723,7 +723,7 @@ public static partial class ContextExtension
             Name = "Einsatzabschnitt 5",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_115"),
             OrganogramAbbreviationType = 2,
-            SymbolId = Common.Consts.SymbolsIds.SectorSymbolTemplateId,
+            SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "5"
         });
         // The staging areas (type 4) look up their symbol by SymbolName and set no SymbolLabel. If
@@ -1724,7 +1724,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Blue
         });
 
@@ -1735,7 +1735,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Purple
         });
 
@@ -1746,7 +1746,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Yellow
         });
 
@@ -1758,7 +1758,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Red
         });
 
@@ -1771,7 +1771,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Incoming,
             TransportWay = MessageTransportWayEnum.Phone,
             Status = MessageStatusEnum.Completed,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Green
         });
 
@@ -1782,7 +1782,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Incoming,
             TransportWay = MessageTransportWayEnum.System,
             Status = MessageStatusEnum.Completed,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Gray
         });
 
@@ -1793,7 +1793,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Incoming,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Orange
         });
 
@@ -1804,7 +1804,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Outgoing,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.White
         });
 
@@ -1815,7 +1815,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Incoming,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Yellow
         });
 
@@ -1826,7 +1826,7 @@ public static partial class ContextExtension
             Direction = MessageDirectionEnum.Incoming,
             TransportWay = MessageTransportWayEnum.Radio,
             Status = MessageStatusEnum.Open,
-            Accuracy = MessageAccuracyEnum.Confirmed,
+            Accuracy = MessageAccuracyEnum.Exact,
             Color = BasicColorEnum.Green
         });
 

@@ -13,7 +13,7 @@ namespace DomainModel.Helpers
         /// </summary>
         /// <param name="context">Target domain context.</param>
         /// <returns>Completion task.</returns>
-        public static async Task InitDefaultDataLevelSimpleData(DataEntitiesContext context)
+        public static async Task InitDefaultDataLevelSimpleData(this DataEntitiesContext context)
         {
             foreach (Symbol symbol in InitSymbols())
             {

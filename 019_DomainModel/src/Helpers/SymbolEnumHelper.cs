@@ -10,8 +10,8 @@ namespace DomainModel.Helpers
     public static class SymbolEnumHelper
     {
         /// <summary>
-        /// Both lists are filled once, by the static constructor, from types in the loaded assembly
-        /// named "DomainModel".
+        /// Both lists are filled once, by the static constructor, from types in the assembly that holds
+        /// the domain model (this helper's own assembly).
         /// </summary>
         public static List<Type> SymbolsEnumList = new List<Type>();
         public static List<Type> BaseEnumList = new List<Type>();
@@ -24,9 +24,7 @@ namespace DomainModel.Helpers
 
         private static void FillBase()
         {
-            // SingleOrDefault throws if two loaded assemblies share that name, and a null result
-            // makes GetTypes throw; either error stops the type from initializing.
-            var assembly = AppDomain.CurrentDomain.GetAssemblies().SingleOrDefault(assembly => assembly.GetName().Name == "DomainModel");
+            var assembly = typeof(SymbolEnumHelper).Assembly;
             
             Type[] assemblyTypes = assembly.GetTypes();
             foreach (Type enumtype in assemblyTypes)
@@ -41,7 +39,7 @@ namespace DomainModel.Helpers
 
         private static void FillSymbols()
         {
-            var assembly = AppDomain.CurrentDomain.GetAssemblies().SingleOrDefault(assembly => assembly.GetName().Name == "DomainModel");
+            var assembly = typeof(SymbolEnumHelper).Assembly;
 
             Type[] assemblyTypes = assembly.GetTypes();
             foreach (Type enumtype in assemblyTypes)
@@ -124,17 +122,17 @@ namespace DomainModel.Helpers
 
             switch (resource)
             {
-                case ResourceServicesEnum.FireBrigade:
-                    ret = CategoryEnum.FIRE_BRIGAD;
+                case ResourceServicesEnum.Fire:
+                    ret = CategoryEnum.Fire;
                     break;
                 case ResourceServicesEnum.Pogotovje:
                     ret = CategoryEnum.MEDICAL_VEHICLE;
                     break;
                 case ResourceServicesEnum.War:
-                    ret = CategoryEnum.MILITARY_POLICE;
+                    ret = CategoryEnum.Police;
                     break;
                 case ResourceServicesEnum.Police:
-                    ret = CategoryEnum.POLICE;
+                    ret = CategoryEnum.Police;
                     break;
                 case ResourceServicesEnum.CivilProtection:
                     ret = CategoryEnum.RECREATION_SERVICE;

@@ -103,7 +103,7 @@ namespace DomainModel.History
             {
                 VictimFieldEnum.OrganogramArea => item.Context.Set<OrganogramArea>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
                 VictimFieldEnum.VictimTriageLocation => item.Context.Set<VictimTriageLocation>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
-                VictimFieldEnum.LandmarkObject => item.Context.Set<LandmarkObject>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
+                VictimFieldEnum.LandmarkObjectId => item.Context.Set<Entitites.LandmarkObject>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
                 VictimFieldEnum.ResponsibleRescueUnit => item.Context.Set<MissionResource>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
                 VictimFieldEnum.VictimTransferMissionResource => item.Context.Set<MissionResource>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
                 _ => null

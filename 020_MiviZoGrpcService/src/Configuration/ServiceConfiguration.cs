@@ -38,8 +38,9 @@ public static class ServiceConfiguration
         services.AddSingleton<IGrpcStreamProvider<GrpcMissionRequest>, GrpcStreamProvider<GrpcMissionRequest>>();
         services.AddSingleton<IGrpcStreamProvider<GrpcMissionResourceNotification>, GrpcStreamProvider<GrpcMissionResourceNotification>>();
 
-        services.AddMediatR(cfg => cfg.RegisterServicesFromAssembly(typeof(AddMessageNotification).Assembly));
-        services.AddMediatR(cfg => cfg.RegisterServicesFromAssemblies(System.Reflection.Assembly.GetExecutingAssembly()));
+        // One registration for both assemblies: they are the same assembly when built into one library, and
+        // registering it twice would run every notification handler twice.
+        services.AddMediatR(cfg => cfg.RegisterServicesFromAssemblies(typeof(AddMessageNotification).Assembly, System.Reflection.Assembly.GetExecutingAssembly()));
 
         services.AddGrpcReflection();
     }

@@ -1,4 +1,3 @@
-using Common.Administration.AppSettings.Settings;
 using DataLake.Abstractions.Configuration;
 using DomainServices.Contracts.Administration.AppSettings;
 using DomainServices.Services.DataLakeConfiguration;

@@ -1,4 +1,3 @@
-using Common.Administration.AppSettings.Settings;
 using DomainServices.Contracts.Administration.AppSettings;
 using DomainServices.Services.DataLakeConfiguration;
 using DomainServices.Services.Resources.ResourceTracking;

@@ -1,4 +1,3 @@
-using Common.Administration.AppSettings.Settings;
 using DataLake.Providers.S3.Configuration;
 using DomainServices.Contracts.Administration.AppSettings;
 using DomainServices.Services.DataLakeConfiguration;

@@ -6,7 +6,6 @@ namespace MiviZo.Middlewares {
     using System.Web;
     using MiviZo.Attributes.Authorization;
     using MiviZo.Filters;
-    using MiviZo.Infrastructure.Attributes;
     using MiviZo.OfflineMapsServer.Contracts.Responses;
     using MiviZo.OfflineMapsServer.Exceptions;
     using Common;

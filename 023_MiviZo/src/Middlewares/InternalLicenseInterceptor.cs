@@ -1,5 +1,4 @@
 using System.Threading.Tasks;
-using MiviZo.Infrastructure.Constants;
 using DomainServices.Interfaces.Administration;
 using DomainServices.Interfaces.HostedService;
 using Microsoft.AspNetCore.Authorization;

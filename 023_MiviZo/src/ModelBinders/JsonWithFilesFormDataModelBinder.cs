@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using System.Threading.Tasks;
 
-using Common.Helpers;
 using Common.JsonConverters;
 
 using Microsoft.AspNetCore.Http;

@@ -21,6 +21,15 @@ namespace Common.Enums
 		/// Is not logged by logger and does not relate to any application module.
 		/// </summary>
 		NotLogged = 3,
+
+		// The modules below are named by the web host's controllers and filters; Unknown is the
+		// filter's fallback for actions without an ApplicationModule attribute.
+		Unknown = 0,
+		Home = 20,
+		Map = 30,
+		Security = 40,
+		SituationDisplay = 50,
+		Sync = 60,
 	}
 
 	/// <summary>
@@ -35,6 +44,21 @@ namespace Common.Enums
 		/// A more important modules are always on top, even if they already appeared somewhere in the current module
 		/// </summary>
 		High = 2,
+
+		/// <summary>
+		/// The priority an ApplicationModule attribute gets when none is given.
+		/// </summary>
+		Default = Normal,
+
+		/// <summary>
+		/// Set on a controller whose actions work on the data of one entity; wins over Default and High.
+		/// </summary>
+		DataOfEntity = 3,
+
+		/// <summary>
+		/// Set on an action open to anonymous callers; wins over every other priority on the same action.
+		/// </summary>
+		Anonymous = 4,
 	}
 #pragma warning restore SA1602 // Comment at enum item
 }

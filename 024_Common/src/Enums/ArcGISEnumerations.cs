@@ -20,6 +20,8 @@ namespace Common.Enums
 		/// </summary>
 		[TranslationKey("Administration_ArcGISAccount_ArcGISAuthenticationType_IWA")]
 		IWA = 2,
+		NotSelected = 0,
+		Token = 3
 	}
 
 	/// <summary>

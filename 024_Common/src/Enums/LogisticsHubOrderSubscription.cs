@@ -13,5 +13,10 @@ public enum LogisticsHubOrderSubscription
     Transport,
     Completed,
     OnReturn,
-    Returned
+    Returned,
+    Pending,
+    Approved,
+    Handed,
+    Canceled,
+    Delivered
 }

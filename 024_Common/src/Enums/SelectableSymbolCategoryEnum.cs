@@ -3,7 +3,8 @@ using Common.Attributes;
 namespace Common.Enums;
 
 /// <summary>
-/// The values start at 1; All = 1 and the members continue up to ForLandmarkObject = 13.
+/// The values start at 1; All = 1 and the members continue up to ForLandmarkObject = 13;
+/// the members after it (14 onward) are the categories used by the selectable symbol service.
 /// </summary>
 [GenerateClientEnum]
 public enum SelectableSymbolCategoryEnum
@@ -65,5 +66,18 @@ public enum SelectableSymbolCategoryEnum
     
     [Image("icon-ObjectManagement")]
     [TranslationKey("Enum_SymbolCategoryEnum_ObjectManagement")]
-    ForLandmarkObject
+    ForLandmarkObject,
+    Damage,
+    OrganogramArea,
+    EnforcementResourceVehicle,
+    EnforcementResourcePerson,
+    EnforcementResourceAnimal,
+    EnforcementFinding,
+    EnforcementCrimeScene,
+    EnforcementFeatures,
+    ExceptionalSituation,
+    MissionResourceGroup,
+    MissionResourceLandmarkObjectType,
+    RittmeisterArea,
+    NavigationRoute
 }

@@ -16,11 +16,11 @@ public static class VictimTreatmenStateEnumHelper
         {
             return VictimTreatmenStateEnum.DeadOrDeliveredToHospital;
         }
-        else if (fMSResourceStatusEnum != null && fMSResourceStatusEnum >= FMSResourceStatusEnum.ONWAY && fMSResourceStatusEnum <= FMSResourceStatusEnum.STARTED_WORK)
+        else if (fMSResourceStatusEnum != null && fMSResourceStatusEnum >= FMSResourceStatusEnum.Status3 && fMSResourceStatusEnum <= FMSResourceStatusEnum.Status4)
         {
             return VictimTreatmenStateEnum.ResourceHasNotStartedYet;
         }
-        else if (fMSResourceStatusEnum != null && fMSResourceStatusEnum >= FMSResourceStatusEnum.FINISHED_WORK)
+        else if (fMSResourceStatusEnum != null && fMSResourceStatusEnum >= FMSResourceStatusEnum.Status7)
         {
             return VictimTreatmenStateEnum.TreatmentStartedOrPatientIdIsSetOrCreatedInNida;
         }

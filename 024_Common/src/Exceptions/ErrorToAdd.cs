@@ -41,7 +41,7 @@ public class ErrorToAdd
         Message = ex.Message;
         Details = ExceptionHelper.BuildExceptionDetailsMessage(ex, additionalMessage, null);
         // Errors shown to the user get low priority; errors not shown get high priority.
-        Priority = displayForUser ? ErrorPriorityEnum.LowPriority : ErrorPriorityEnum.HighPriority;
+        Priority = displayForUser ? ErrorPriorityEnum.Low : ErrorPriorityEnum.High;
     }
 
     public ErrorToAdd(string message, ErrorPriorityEnum priority) 

@@ -77,7 +77,7 @@ public class UserSessionDataContext : IUserSessionDataContext, IAsyncDisposable
                     SiteId = userSessionData.SiteId.Value
                 },
                 SynchronizationClientName = userSessionData.SynchronizationClientName,
-                Type = ActionTypeEnum.ChangeRole,
+                Type = ActionTypeEnum.ChangeRoleSubstitution,
                 UserId = userId,
                 IsForStarting = false,
                 Destination = "",

@@ -271,7 +271,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                         currentUserSessionData);
                     await userSessionChangeClientNotifier.Notify(
                         new UserSessionChangeEvent(
-                            ActionTypeEnum.SessionUpdated,
+                            ActionTypeEnum.Update,
                             currentUserSessionData.UserId));
 
 
@@ -279,7 +279,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     // session fails at this point after clients were already notified.
                     var parm = new MissionAktionEventContract
                     {
-                        Type = ActionTypeEnum.SessionUpdated,
+                        Type = ActionTypeEnum.Update,
                         UserId = currentUserSessionData
                             .UserId,
                         MissionId = null,
@@ -361,7 +361,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             var parm =
                 new MissionAktionEventContract
                 {
-                    Type = ActionTypeEnum.Open,
+                    Type = ActionTypeEnum.OpenMission,
                     UserId = userSessionData.UserId,
                     MissionId = missionId,
                     IsForStarting = false,
@@ -401,7 +401,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     missionId));
 
             await userSessionChangeClientNotifier.Notify(
-                new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                new UserSessionChangeEvent(ActionTypeEnum.Update,
                     userSessionData.UserId));
 
             var missions =
@@ -472,7 +472,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     missionId));
 
             await userSessionChangeClientNotifier.Notify(
-                new UserSessionChangeEvent(ActionTypeEnum.SessionDeleted,
+                new UserSessionChangeEvent(ActionTypeEnum.Delete,
                     currentUserSessionData.UserId));
 
             var missions =
@@ -496,7 +496,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
 
             var parm = new MissionAktionEventContract
             {
-                Type = ActionTypeEnum.Close,
+                Type = ActionTypeEnum.CloseMission,
                 UserId = currentUserSessionData
                     .UserId,
                 MissionId = missionId,
@@ -532,7 +532,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     missionId));
 
             await userSessionChangeClientNotifier.Notify(
-                new UserSessionChangeEvent(ActionTypeEnum.SessionDeleted,
+                new UserSessionChangeEvent(ActionTypeEnum.Delete,
                     currentUserSessionData.UserId));
 
             var missions =
@@ -587,7 +587,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
 
             var parm = new MissionAktionEventContract
             {
-                Type = ActionTypeEnum.ChangeReadinessType,
+                Type = ActionTypeEnum.ChangeUserActiveRoleReadiness,
                 UserId = userId,
                 ChangeRoleReadinessContract =
                     new ChangeRoleReadinessContract
@@ -764,13 +764,13 @@ namespace MiviZo.Infrastructure.UserSession.Services
             if (i)
             {
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                    new UserSessionChangeEvent(ActionTypeEnum.Update,
                         userId));
 
                 var parm =
                     new MissionAktionEventContract
                     {
-                        Type = ActionTypeEnum.ChangeIsPresentState,
+                        Type = ActionTypeEnum.ChangeRoleIsPresent,
 
                         UserId = userSessionData.UserId,
                         IsForStarting = false,
@@ -808,7 +808,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             if (i)
             {
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                    new UserSessionChangeEvent(ActionTypeEnum.Update,
                         userId));
             }
         }
@@ -827,13 +827,13 @@ namespace MiviZo.Infrastructure.UserSession.Services
             if (i)
             {
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                    new UserSessionChangeEvent(ActionTypeEnum.Update,
                         userId));
 
                 var parm =
                     new MissionAktionEventContract
                     {
-                        Type = ActionTypeEnum.ChangeSubstitution,
+                        Type = ActionTypeEnum.ChangeRoleSubstitution,
                         UserId = userSessionData
                             .UserId,
                         IsForStarting = false,
@@ -869,7 +869,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             if (i)
             {
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                    new UserSessionChangeEvent(ActionTypeEnum.Update,
                         userId));
             }
         }
@@ -888,13 +888,13 @@ namespace MiviZo.Infrastructure.UserSession.Services
             if (i)
             {
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                    new UserSessionChangeEvent(ActionTypeEnum.Update,
                         userId));
 
                 var parm = new MissionAktionEventContract
                 {
                     Type = ActionTypeEnum
-                        .ChangeExpectedReturnDate,
+                        .ChangeRoleExpectedReturnDate,
 
                     UserId = userSessionData
                         .UserId,
@@ -932,7 +932,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             if (i)
             {
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                    new UserSessionChangeEvent(ActionTypeEnum.Update,
                         userId));
             }
         }
@@ -1355,7 +1355,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     removedSessionData);
 
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionDeleted,
+                    new UserSessionChangeEvent(ActionTypeEnum.Delete,
                         userId));
 
                 // When notifyAllClients is false, the forced logout is skipped but the
@@ -1506,7 +1506,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                         missionId));
 
                 await userSessionChangeClientNotifier.Notify(
-                    new UserSessionChangeEvent(ActionTypeEnum.SessionDeleted,
+                    new UserSessionChangeEvent(ActionTypeEnum.Delete,
                         userSession.UserId));
             }
         }
@@ -1552,7 +1552,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     isMobileSession, providedAccessToken);
 
             await userSessionChangeClientNotifier.Notify(
-                new UserSessionChangeEvent(ActionTypeEnum.SessionAdded,
+                new UserSessionChangeEvent(ActionTypeEnum.Add,
                     securityContext.UserId));
 
             return sessionEntry;
@@ -1840,7 +1840,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     missionContract.MissionId));
 
             await userSessionChangeClientNotifier.Notify(
-                new UserSessionChangeEvent(ActionTypeEnum.SessionUpdated,
+                new UserSessionChangeEvent(ActionTypeEnum.Update,
                     sessionData.UserId));
 
             var missions =
@@ -2184,7 +2184,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
 
                     await userSessionChangeClientNotifier.Notify(
                         new UserSessionChangeEvent(
-                            ActionTypeEnum.SessionDeleted,
+                            ActionTypeEnum.Delete,
                             contract.UserId));
 
                     await NotifyAboutMobileSessionChangedGrpcClient(contract.IsMobileSession, contract.UserId, contract.DepartmentStationId,[],[],false);

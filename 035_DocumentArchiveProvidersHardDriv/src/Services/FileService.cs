@@ -150,22 +150,21 @@ internal class FileService : IFileService, IDisposable
     }
 
     /// <summary>
-    /// async void: callers return before the save finishes, and the exception thrown here cannot be
-    /// caught by the caller.
+    /// Waits for the save, so the next scope reads the metadata written here.
     /// </summary>
-    public async void Dispose()
+    public void Dispose()
     {
         if (disposed) return;
 
         var policy = Policy.Handle<IOException>()
             .WaitAndRetryAsync(10, _ => TimeSpan.FromMilliseconds(200));
-        var policyResult = await policy.ExecuteAndCaptureAsync(async () =>
+        var policyResult = policy.ExecuteAndCaptureAsync(async () =>
         {
             if (!string.IsNullOrEmpty(metadataFilePath))
             {
                 await SaveMetadataFile();
             }
-        });
+        }).GetAwaiter().GetResult();
 
         if (policyResult.FinalException != null)
         {

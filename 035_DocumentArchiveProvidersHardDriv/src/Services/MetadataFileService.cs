@@ -39,12 +39,13 @@ internal class MetadataFileService<TNode> : IMetadataFileService<TNode>
                      (node.Id == Guid.Empty ? Guid.NewGuid() : node.Id);
         node.Id = nodeId;
 
-        // Only the content bytes are written here; the node is not put into the dictionary by this
-        // method.
+        // File content is written to its own file; the node itself goes into the metadata.
         if (node is FileNode fileNode)
         {
             await SaveFileOnDisk(node.Id.ToString(), fileNode.Content);
         }
+
+        fileService.AddItem(node.Id, node);
 
         return node.Id;
     }

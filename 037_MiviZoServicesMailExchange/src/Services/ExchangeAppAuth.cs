@@ -8,7 +8,13 @@ public enum ExchangeAppAuthScope
 {
     GraphApi,
     Outlook,
-    GraphApiDelegated
+    GraphApiDelegated,
+
+    /// <summary>
+    /// Delegated access as the mailbox user, the name the authorisation code callback uses; the
+    /// same scopes as GraphApiDelegated.
+    /// </summary>
+    ExchangeAccessAsUser = GraphApiDelegated
 }
 
 public interface IExchangeAppAuth {

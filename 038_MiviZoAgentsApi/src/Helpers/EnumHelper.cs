@@ -11,18 +11,18 @@ namespace MiviZo.AgentsApi.Helpers
     {
         public static MissionStateEnum GetMissionStateEnum(MissionStatusAgentEnum missionStatusAgentEnum)
         {
-            // Any value not listed, including undefined casts, falls back to Draft instead of
+            // Any value not listed, including undefined casts, falls back to Planned instead of
             // throwing.
             return missionStatusAgentEnum switch
             {
-                MissionStatusAgentEnum.Draft => MissionStateEnum.Draft,
-                MissionStatusAgentEnum.TransferredToCommand => MissionStateEnum.TransferredToCommand,
-                MissionStatusAgentEnum.Reserved => MissionStateEnum.Reserved,
-                MissionStatusAgentEnum.Competence => MissionStateEnum.Competence,
-                MissionStatusAgentEnum.Closed => MissionStateEnum.Closed,
-                MissionStatusAgentEnum.PreComplete => MissionStateEnum.PreComplete,
-                MissionStatusAgentEnum.TakenOver => MissionStateEnum.TakenOver,
-                _ => MissionStateEnum.Draft
+                MissionStatusAgentEnum.Draft => MissionStateEnum.Planned,
+                MissionStatusAgentEnum.TransferredToCommand => MissionStateEnum.Shared,
+                MissionStatusAgentEnum.Reserved => MissionStateEnum.Accepted,
+                MissionStatusAgentEnum.Competence => MissionStateEnum.InProgress,
+                MissionStatusAgentEnum.Closed => MissionStateEnum.Finished,
+                MissionStatusAgentEnum.PreComplete => MissionStateEnum.ReadyToClose,
+                MissionStatusAgentEnum.TakenOver => MissionStateEnum.Active,
+                _ => MissionStateEnum.Planned
             };
         }
 
@@ -33,12 +33,12 @@ namespace MiviZo.AgentsApi.Helpers
             return missionTypeAgentEnum switch
             {
                 MissionTypeAgentEnum.Fire => MissionTypeEnum.Fire,
-                MissionTypeAgentEnum.FireService => MissionTypeEnum.FireService,
-                MissionTypeAgentEnum.FireEmergencyMedical => MissionTypeEnum.FireEmergencyMedical,
-                MissionTypeAgentEnum.TechnicalRescue => MissionTypeEnum.TechnicalRescue,
-                MissionTypeAgentEnum.NLA => MissionTypeEnum.NLA,
-                MissionTypeAgentEnum.Transport => MissionTypeEnum.Transport,
-                MissionTypeAgentEnum.Disaster => MissionTypeEnum.Disaster,
+                MissionTypeAgentEnum.FireService => MissionTypeEnum.Standard,
+                MissionTypeAgentEnum.FireEmergencyMedical => MissionTypeEnum.EMS,
+                MissionTypeAgentEnum.TechnicalRescue => MissionTypeEnum.Technical,
+                MissionTypeAgentEnum.NLA => MissionTypeEnum.Other,
+                MissionTypeAgentEnum.Transport => MissionTypeEnum.Hazmat,
+                MissionTypeAgentEnum.Disaster => MissionTypeEnum.SpecialOperation,
                 _ => MissionTypeEnum.Fire
             };
         }

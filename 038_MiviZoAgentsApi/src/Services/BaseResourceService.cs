@@ -62,7 +62,7 @@ namespace MiviZo.AgentsApi.Services
                 {
                     FMSStatus = (FMSResourceStatusEnum)updateResourceFMSContract.FMS!,
                     ResourceId = resourceId,
-                    Source = ResourceDataSourceEnum.Mqtt,
+                    Source = ResourceDataSourceEnum.Telemetry,
                     DateModified = updateResourceFMSContract.DateModified,
                 };
 
@@ -89,7 +89,7 @@ namespace MiviZo.AgentsApi.Services
                     Latitude = updateResourceGPSContract.Latitude,
                     Longitude = updateResourceGPSContract.Longitude,
                     MonitoringId = updateResourceGPSContract.MonitoringId,
-                }, ResourceDataSourceEnum.Mqtt, false),
+                }, ResourceDataSourceEnum.Telemetry, false),
             };
 
             return result;

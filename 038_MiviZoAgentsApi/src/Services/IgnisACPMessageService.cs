@@ -87,7 +87,7 @@ namespace MiviZo.AgentsApi.Services
                     Direction = MessageDirectionEnum.Incoming,
                     TransportWay = MessageTransportWayEnum.System,
                     Priority = MessagePriorityEnum.Normal,
-                    Accuracy = MessageAccuracyEnum.Draft,
+                    Accuracy = MessageAccuracyEnum.Content,
                     DateCreated = existingMessage?.ExternalDateModified != contract.DateModified ? contract.DateCreated : existingMessage?.ExternalDateModified,
                 };
                 // Cleared so that adding creates a new record instead of reusing an id.

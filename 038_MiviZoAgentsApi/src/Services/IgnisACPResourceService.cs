@@ -130,7 +130,7 @@ namespace MiviZo.AgentsApi.Services
                         // FMS value or this throws.
                         Id = resource.Id,
                         FMSStatus = (FMSResourceStatusEnum)updateResourceContract.FMS!.Value,
-                        ResourceFMSDataSource = ResourceDataSourceEnum.BraneMexAgent,
+                        ResourceFMSDataSource = ResourceDataSourceEnum.External,
                         Name = resource.Name,
                         RadioCall = resource.RadioCall,
                         RadioChannel = resource.RadioChannel?.Id,
@@ -150,8 +150,8 @@ namespace MiviZo.AgentsApi.Services
                         IsGroupingResource = resource.IsGroupingResource,
                         DistrictId = resource.District?.Id,
                         Location = new DomainServices.Contracts.Common.LocationContract(updateResourceContract.Latitude, updateResourceContract.Longitude, string.Empty),
-                        MissionStatus = ResourceMissionStatusEnum.TakenOver,
-                        WorkingStatus = ResourceWorkingStatusEnum.Free
+                        MissionStatus = ResourceMissionStatusEnum.Mission,
+                        WorkingStatus = ResourceWorkingStatusEnum.Available
                     }
                 }
             });

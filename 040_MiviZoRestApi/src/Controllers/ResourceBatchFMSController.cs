@@ -40,7 +40,7 @@ namespace MiviZo.RestApi.Controllers
                     {
                         ResourceId = resourceId,
                         FMSStatus = request.FMSStatus,
-                        Source = Common.Enums.EntityEnums.ResourceDataSourceEnum.CommandX,
+                        Source = Common.Enums.EntityEnums.ResourceDataSourceEnum.External,
                         DateModified = request.FMSStatusTimestamp,
                         ResourceMissionStatusEnum = request.ResourceMissionStatusEnum,
                         ResourceWorkingStatusEnum = request.ResourceWorkingStatusEnum,

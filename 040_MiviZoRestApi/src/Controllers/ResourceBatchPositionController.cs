@@ -45,7 +45,7 @@ namespace MiviZo.RestApi.Controllers
 
                 var result = await resourceGPSPositionSubservice.ChangeGPSPosition(
                     changeContract,
-                    Common.Enums.EntityEnums.ResourceDataSourceEnum.CommandX,
+                    Common.Enums.EntityEnums.ResourceDataSourceEnum.External,
                     false
                 );
 

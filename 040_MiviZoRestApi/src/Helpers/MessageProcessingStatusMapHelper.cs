@@ -13,9 +13,9 @@ namespace MiviZo.RestApi.Helpers
         {
             return restApiMessageProcessingStatus switch
             {
-                RestApiMessageProcessingStatusEnum.Rejected => MessageProcessingStatusEnum.Rejected,
-                RestApiMessageProcessingStatusEnum.Approved => MessageProcessingStatusEnum.Approved,
-                _ => MessageProcessingStatusEnum.Approved,
+                RestApiMessageProcessingStatusEnum.Rejected => MessageProcessingStatusEnum.InProcess,
+                RestApiMessageProcessingStatusEnum.Approved => MessageProcessingStatusEnum.Completed,
+                _ => MessageProcessingStatusEnum.Completed,
             };
         }
     }

@@ -43,7 +43,7 @@ namespace MiviZo.RestApi.Services
                 DepartmentStationId = contract.Id,
                 MissionId = missionId,
                 ExternalId = contract.ExternalId, 
-                ShareStatus = contract.HasFullAccess ? MissionShareStatusEnum.Available : MissionShareStatusEnum.ReducedAccess
+                ShareStatus = contract.HasFullAccess ? MissionShareStatusEnum.FullyShared : MissionShareStatusEnum.NotFullyShared
             })).Success;
 
             // Only the success flag is passed on; the new id is always Guid.Empty and the message

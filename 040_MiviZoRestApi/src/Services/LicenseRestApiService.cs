@@ -44,7 +44,7 @@ namespace MiviZo.RestApi.Services
                 
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Unknown, Enabled = false },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.SmsApi, Enabled = false },
-                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.EmailMacro, Enabled = false },
+                new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Email, Enabled = false },
 
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.IgnisACP, Enabled = license.Ignis },
                 new BranemexAgentRestApiContract { AgentTypeEnum = AgentTypeEnum.Divera, Enabled = license.Divera },
@@ -103,7 +103,7 @@ namespace MiviZo.RestApi.Services
                 new BranemexLiveAgentRestApiContract { LiveAgentTypeEnum = LiveAgentTypeEnum.VideoProxy, Enabled = license.LiveAgentVideoProxy },
                 new BranemexLiveAgentRestApiContract { LiveAgentTypeEnum = LiveAgentTypeEnum.DRZ, Enabled = license.DRZ },
                 new BranemexLiveAgentRestApiContract { LiveAgentTypeEnum = LiveAgentTypeEnum.MACS, Enabled = license.LiveAgentMACS },
-                new BranemexLiveAgentRestApiContract { LiveAgentTypeEnum = LiveAgentTypeEnum.Dji, Enabled = license.Dji}
+                new BranemexLiveAgentRestApiContract { LiveAgentTypeEnum = LiveAgentTypeEnum.DjiCloud, Enabled = license.Dji}
             };
 
             // LicenceVersion is the version of the licence file, while ApplicationVersion is the

@@ -499,13 +499,13 @@ namespace MiviZo.RestApi.Services
         /// </summary>
         public async Task<OperationResultContract> AddArcGisPortalLayer(Guid mapId, Guid missionId, MapArcgisPortalLayerRestApiContract contract)
         {
-            var mapEvent = CreateMapLayerEventContract(contract, MapEventType.OfflineLayerAdded, mapId);
+            var mapEvent = CreateMapLayerEventContract(contract, MapEventType.Add, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
 
         public async Task<OperationResultContract> UpdateArcGisPortalLayer(Guid mapId, Guid missionId, MapArcgisPortalLayerRestApiContract contract)
         {
-            var mapEvent = CreateMapLayerEventContract(contract, MapEventType.OfflineLayerChanged, mapId);
+            var mapEvent = CreateMapLayerEventContract(contract, MapEventType.Update, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
 
@@ -583,7 +583,7 @@ namespace MiviZo.RestApi.Services
             {
                 MapId= mapId,
                 ClientId = clientId,
-                EventType = MapEventType.MapLayerDeleted,
+                EventType = MapEventType.Remove,
                 LayerType = MapLayerType.SmartAgentOffline
             };
 
@@ -596,13 +596,13 @@ namespace MiviZo.RestApi.Services
         /// </summary>
         public async Task<OperationResultContract> AddUrlLayer(Guid mapId, Guid missionId, MapUrlLayerRestApiContract contract)
         {
-            var mapEvent = CreateUrlEventContract(contract, MapEventType.OfflineLayerAdded, mapId);
+            var mapEvent = CreateUrlEventContract(contract, MapEventType.Add, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
 
         public async Task<OperationResultContract> UpdateUrlLayer(Guid mapId, Guid missionId, MapUrlLayerRestApiContract contract)
         {
-            var mapEvent = CreateUrlEventContract(contract, MapEventType.OfflineLayerChanged, mapId);
+            var mapEvent = CreateUrlEventContract(contract, MapEventType.Update, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
 

@@ -121,7 +121,7 @@ public class MessageRestApiService : IMessageRestApiService
             Direction = MessageDirectionEnum.Incoming,
             TransportWay = MessageTransportWayEnum.System,
             Priority = contract.Priority ?? MessagePriorityEnum.Normal,
-            Accuracy = MessageAccuracyEnum.Precise,
+            Accuracy = MessageAccuracyEnum.Exact,
             Sender = new MessageSenderDto
             {
                 Text = contract.SenderName,

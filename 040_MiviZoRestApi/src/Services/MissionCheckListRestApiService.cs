@@ -468,9 +468,9 @@ namespace MiviZo.RestApi.Services
         {
             var session = await userSessionManager.TryGetCurrentSession();
 
-            var canEdit = session?.HasActiveRight(PermissionRightsEnum.TasksChecklistEdit) == true;
-            var canWrite = canEdit || session?.HasActiveRight(PermissionRightsEnum.TasksChecklistWrite) == true;
-            var canRead = canWrite || session?.HasActiveRight(PermissionRightsEnum.TasksChecklistRead) == true;
+            var canEdit = session?.HasActiveRight(PermissionRightsEnum.Checklist_Write) == true;
+            var canWrite = canEdit || session?.HasActiveRight(PermissionRightsEnum.Checklist_Write) == true;
+            var canRead = canWrite || session?.HasActiveRight(PermissionRightsEnum.Checklist_Read) == true;
 
             return new ChecklistAccess
             {

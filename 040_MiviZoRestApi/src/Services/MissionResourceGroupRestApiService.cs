@@ -65,7 +65,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
                     IsGroupingResource = true,
                     FMSStatus = contract.FMSStatus,
                     ExternalId = contract.ExternalId,
-                    ResourceFMSDataSource = ResourceDataSourceEnum.API,
+                    ResourceFMSDataSource = ResourceDataSourceEnum.External,
                     Name = contract.Name,
                     RadioCall = contract.RadioCall,
                     RadioChannel = radioChannel?.Id,
@@ -121,7 +121,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
             Id = id,
             IsGroupingResource = true,
             FMSStatus = contract.FMSStatus,
-            ResourceFMSDataSource = ResourceDataSourceEnum.API,
+            ResourceFMSDataSource = ResourceDataSourceEnum.External,
             Name = contract.Name,
             RadioCall = contract.RadioCall,
             RadioChannel = radioChannel?.Id,
@@ -248,7 +248,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
         // ResourceDataSourceEnum.API marks this position as coming from the web interface.
         var result = await this.resourceGpsPositionSubservice.ChangeGPSPosition(
             changeContract,
-            Common.Enums.EntityEnums.ResourceDataSourceEnum.API,
+            Common.Enums.EntityEnums.ResourceDataSourceEnum.External,
             false);
 
         var success = result == ResourceUpdateResultEnum.OK;
@@ -289,7 +289,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
         {
             ResourceId = contract.ResourceId.Value,
             FMSStatus = contract.FMSStatus,
-            Source = Common.Enums.EntityEnums.ResourceDataSourceEnum.API,
+            Source = Common.Enums.EntityEnums.ResourceDataSourceEnum.External,
             MonitoringId = monitoringId,
             MissionAssignmentCode = missionResourceEntity.MissionAssignmentCode,
             DateModified = DateTime.UtcNow

@@ -320,7 +320,7 @@ namespace MiviZo.RestApi.Services
                         Id = contract.ResourceId,
                         FMSStatus = contract.FMSStatus,
                         ExternalId = contract.ExternalId,
-                        ResourceFMSDataSource = ResourceDataSourceEnum.Api,
+                        ResourceFMSDataSource = ResourceDataSourceEnum.External,
                         Name = contract.Name,
                         RadioCall = contract.RadioCall,
                         RadioChannel = radioChannel?.Id,
@@ -506,14 +506,14 @@ namespace MiviZo.RestApi.Services
             bool isReleasedResourceReactivated = missionResource.ResourceWorkingStatusEnum != contract.ResourceWorkingStatusEnum
                 && missionResource.ResourceMissionStatusEnum != contract.ResourceMissionStatusEnum
                 && missionResource != null
-                && missionResource.ResourceWorkingStatusEnum == ResourceWorkingStatusEnum.Released
+                && missionResource.ResourceWorkingStatusEnum == ResourceWorkingStatusEnum.Available
                 && missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Finished;
 
             EditResourceInputContract editContract = new EditResourceInputContract
             {
                 Id = id,
                 FMSStatus = contract.FMSStatus,
-                ResourceFMSDataSource = ResourceDataSourceEnum.Api,
+                ResourceFMSDataSource = ResourceDataSourceEnum.External,
                 Name = contract.Name,
                 RadioCall = contract.RadioCall,
                 RadioChannel = radioChannel?.Id,
@@ -648,7 +648,7 @@ namespace MiviZo.RestApi.Services
                 await missionShareService.ShareToDepartment(new MissionShareToDepartmentContract
                 {
                     MissionId = missionId,
-                    ShareStatus = MissionShareStatusEnum.Shared,
+                    ShareStatus = MissionShareStatusEnum.FullyShared,
                     DepartmentStationId = departmentStationId.Value
                 });
             }
@@ -701,8 +701,8 @@ namespace MiviZo.RestApi.Services
                     && (missionStartDateMin == null || o.Mission.StartDate >= missionStartDateMin)
                     && (string.IsNullOrEmpty(resourceExternalId) || o.Resource.ExternalId == resourceExternalId)
                     && (string.IsNullOrEmpty(resourceTelemetryId) || o.Resource.TelemetryId == resourceTelemetryId)
-                    && o.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.None
-                    && o.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Released)
+                    && o.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Available
+                    && o.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Available)
                 .Select(s => GetContractFromModel(s))
                 .ToListAsync();
         }

@@ -44,7 +44,7 @@ namespace MiviZo.RestApi.Services
 
             // Only these two types are limited to one area per mission; every other type may
             // repeat. The check looks at type and mission only, not at the delete date.
-            if ((contract.Type == OrganogramAreaTypeEnum.SectorLeading || contract.Type == OrganogramAreaTypeEnum.StagingAreaCommand) &&
+            if ((contract.Type == OrganogramAreaTypeEnum.Sector || contract.Type == OrganogramAreaTypeEnum.Staging) &&
                 organogramAreaRepository.Any(o => o.MissionId == missionId && o.Type == contract.Type))
             {
                 return new AddOperationResultContract(Guid.Empty, false, $"Organogram with Type: {contract.Type} exists in mission");

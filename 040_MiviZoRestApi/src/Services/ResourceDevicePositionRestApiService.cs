@@ -144,7 +144,7 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 	/// Every REST write funnels through here; the source defaults to Simulation and only the
 	/// telemetry entry points pass Telemetry.
 	/// </summary>
-	private async Task<ResourceUpdateResultEnum> UpdatePosition(ResourceDevicePositionRestApiContract contract, Guid? resourceId = null, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.Simulation)
+	private async Task<ResourceUpdateResultEnum> UpdatePosition(ResourceDevicePositionRestApiContract contract, Guid? resourceId = null, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.Manual)
 	{
 		// A position is written only when both coordinates are present; one missing coordinate
 		// counts as uncertainty.

@@ -135,7 +135,7 @@ public class ResourceFMSRestApiService : IResourceFMSRestApiService
         {
             FMSStatus = contract.FMSStatus,
             ResourceId = resourceId,
-            Source = ResourceDataSourceEnum.RestApi, // Since we are updating from outside of system
+            Source = ResourceDataSourceEnum.External, // Since we are updating from outside of system
             DateModified = contract.ExternalTimestamp,
             MonitoringId = contract.MonitoringId,
             ResourceMissionStatusEnum = contract.ResourceMissionStatusEnum,
@@ -173,7 +173,7 @@ public class ResourceFMSRestApiService : IResourceFMSRestApiService
         // The shared scope keeps the repository query on one data context until ToList runs.
         using (dataContextProvider.CreateSharedDataContextScope())
         {
-            FMSResourceStatusEnum fmsDefault = FMSResourceStatusEnum.ResourceAtBase;
+            FMSResourceStatusEnum fmsDefault = FMSResourceStatusEnum.Status2;
 
             // Each row uses the first device's monitoring id, or null if the resource has no
             // device. The timestamp falls back to DateCreated when no status has been set. A

@@ -157,7 +157,7 @@ namespace MiviZo.RestApi.Services
 
                         // A deprecated contract still counts as success below, so a position that
                         // is ignored does not fail the whole call.
-                        var res = await resourceGpsPositionSubservice.ChangeGPSPosition(gpsContract, ResourceDataSourceEnum.AWARE, true);
+                        var res = await resourceGpsPositionSubservice.ChangeGPSPosition(gpsContract, ResourceDataSourceEnum.External, true);
 
                         // Only downgrades success. A telemetry failure from above is never
                         // overwritten by a successful GPS change.

@@ -181,8 +181,8 @@ public class MobileSyncService : IMobileSyncService
                     // Mission-specific entities use BaseMissionSynchronizationEvent
                     await _synchronizationEventEmitterService.EmitEvent(
                         new BaseMissionSynchronizationEvent(
-                            SynchronizationEventType.SyncEventMobileDataReceived,
-                            SynchronizationEventCategory.SyncEventMobile,
+                            SynchronizationEventType.MobileSync_DataEvent,
+                            SynchronizationEventCategory.MobileSyncEvent,
                             missionId,
                             message,
                             missionEntityId,
@@ -196,8 +196,8 @@ public class MobileSyncService : IMobileSyncService
                     
                     await _synchronizationEventEmitterService.EmitEvent(
                         new BaseSynchronizationEvent(
-                            SynchronizationEventType.SyncEventMobileDataReceived,
-                            SynchronizationEventCategory.SyncEventMobile,
+                            SynchronizationEventType.MobileSync_DataEvent,
+                            SynchronizationEventCategory.MobileSyncEvent,
                             message,
                             missionEntityId,
                             missionSiteId));

@@ -25,7 +25,7 @@ namespace Contracts.LogisticModule
         /// <summary>
         /// New requests start as Requested unless the client sends another state.
         /// </summary>
-        public MaterialRequestState Status { get; set; } = MaterialRequestState.Requested;
+        public MaterialRequestState Status { get; set; } = MaterialRequestState.Open;
         public List<MaterialsAddFormRequestContract> RequestedMaterials { get; set; } = new();
     }
 }

@@ -51,7 +51,7 @@ namespace Contracts.LogisticModule
         public MissionPriorityColorEnumContract? PriorityColorEnum { get; set; }
         public string PriorityName { get; set; }
         public bool HasDocuments { get; set; } = false;
-        public MaterialRequestState Status { get; set; } = MaterialRequestState.New;
+        public MaterialRequestState Status { get; set; } = MaterialRequestState.Open;
         public string RequesterRoleName { get; set; }  = "";
         /// <summary>
         /// Expects the related entities to be loaded where names are wanted; a missing navigation

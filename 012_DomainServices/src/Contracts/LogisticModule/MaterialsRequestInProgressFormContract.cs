@@ -18,7 +18,7 @@ namespace Contracts.LogisticModule
 
         public MissionPriority Priority { get; set; }
 
-        public MaterialRequestState Status { get; set; } = MaterialRequestState.New;
+        public MaterialRequestState Status { get; set; } = MaterialRequestState.Open;
 
         public string Comment { get; set; }
 

@@ -9,7 +9,16 @@ namespace Contracts.LogisticModule
     where TSortEnum : struct, Enum
     {
         /// <summary>
-        /// Copies paging and sort settings from the query, then adds the total count and the items
+        /// Copies the sort settings from the query; the items and total count are set by the caller.
+        /// </summary>
+        public PagedContract(Contracts.Material.PagedSortContract<TSortEnum> contract)
+        {
+            OrderDirection = contract.OrderDirection;
+            OrderBy = contract.OrderBy;
+        }
+
+        /// <summary>
+        /// Copies the sort settings from the query, then adds the total count and the items
         /// of the current page.
         /// </summary>
         public PagedContract(Contracts.Material.PagedSortContract<TSortEnum> contract, int totalCount, List<T> items) : this(contract)

@@ -56,8 +56,8 @@ public class StationCockpitMissionContract : MissionBaseInfoContract
         // Null when MissionResources is not loaded. Deleted and grouped resources are dropped.
         // Resources are kept unless they are both off duty and returned from the mission.
         Resources = x.MissionResources?
-        .Where(mr => mr.DeleteDate == null && (mr.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.OffDuty
-                                                    || mr.ResourceMissionStatusEnum != ResourceMissionStatusEnum.ReturnedFromMission)
+        .Where(mr => mr.DeleteDate == null && (mr.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Sleeping
+                                                    || mr.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Finished)
                                                 && mr.GroupingMissionResourceId == null)
         .Select(mr => new StationCockpitResourceContract(mr))
         .OrderBy(mr => mr.ResourceMissionStatusEnum)

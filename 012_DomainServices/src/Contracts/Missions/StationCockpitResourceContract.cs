@@ -36,7 +36,7 @@ namespace Contracts.Missions
             ResourceMissionStatusEnum = dto.ResourceMissionStatusEnum;
             // Deactivated when the assignment is deleted, or when it is both Unavailable and
             // Missing; either condition alone keeps it active.
-            IsDeactivated = (dto.DeleteDate != null || (dto.ResourceWorkingStatusEnum == ResourceWorkingStatusEnum.Unavailable && dto.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Missing));
+            IsDeactivated = (dto.DeleteDate != null || (dto.ResourceWorkingStatusEnum == ResourceWorkingStatusEnum.Defect && dto.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Available));
             IsMissionResource = true;
         }
 
@@ -53,7 +53,7 @@ namespace Contracts.Missions
             InMissionFMSStatusEnum = dto.FMSStatusEnum;
             SymbolId = dto.SymbolId;
 
-            ResourceMissionStatusEnum = ResourceMissionStatusEnum.Standby;
+            ResourceMissionStatusEnum = ResourceMissionStatusEnum.Staging;
             // With no loaded assignments IsDeactivated keeps its default false.
             if (dto.MissionResources != null && dto.MissionResources.Any())
             {
@@ -62,7 +62,7 @@ namespace Contracts.Missions
                 // IsActive reads as false.
                 var active = dto.MissionResources.Any(mr =>
                     mr.DeleteDate == null &&
-                    mr.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Unavailable && mr.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Missing &&
+                    mr.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Defect && mr.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Available &&
                     mr.Mission.DeleteDate == null &&
                     ((mr.Mission.IsActive.GetValueOrDefault() || !mr.Mission.IsLocked)));
 

@@ -20,8 +20,8 @@ namespace DomainServices.Dto
 			// Throws if Data or any inner list is null; order of sections and details is kept as
 			// given.
 			var data = Data.Select(item =>
-				new CxdfExportSection(item.Item1,
-					item.Item2.Select(detail => new CxdfExportDetail(detail.Item1, detail.Item2)).ToList()))
+				new CxdfExportSection((AdminCategoryEnum)item.Item1,
+					item.Item2.Select(detail => new CxdfExportDetail((ExportItemEnum)detail.Item1, detail.Item2)).ToList()))
 						.ToList();
 
 			// UserId is not set by the conversion, so it stays null.

@@ -19,7 +19,7 @@ using Enums.PagedSort;
 
 namespace DomainServices.LogisticModule;
 
-public class InventoryService : Interfaces.LogisticModule.IInventoryService
+public class InventoryService : global::Interfaces.LogisticModule.IInventoryService
     , IImportableEntityService<StockCsvContract>
     , IUniqueEntityService
     , IAddableEntityService<StockCsvContract>
@@ -32,7 +32,7 @@ public class InventoryService : Interfaces.LogisticModule.IInventoryService
         predefinedMaterialRepository;
 
     private readonly IDataContextProvider<DomainModel.DataEntitiesContext> dataContextProvider;
-    private readonly Interfaces.LogisticModule.IMaterialNotificationService materialNotificationService;
+    private readonly global::Interfaces.LogisticModule.IMaterialNotificationService materialNotificationService;
     private readonly IDepartmentStationService departmentStationService;
     private readonly ISiteSettingsProvider siteSettingsProvider;
     private readonly IUserSessionManager userSessionManager;
@@ -43,7 +43,7 @@ public class InventoryService : Interfaces.LogisticModule.IInventoryService
     public InventoryService(Framework.DataAccess.DataContext.Repositories.IRepository<Stock> stockRepository,
         Framework.DataAccess.DataContext.Repositories.IRepository<PredefinedMaterial> predefinedMaterialRepository,
         IDataContextProvider<DomainModel.DataEntitiesContext> dataContextProvider,
-        Interfaces.LogisticModule.IMaterialNotificationService materialNotificationService,
+        global::Interfaces.LogisticModule.IMaterialNotificationService materialNotificationService,
         IDepartmentStationService departmentStationService, ISiteSettingsProvider siteSettingsProvider,
         ILandmarkObjectShareService landmarkObjectShareService,
         Framework.DataAccess.DataContext.Repositories.IRepository<LandmarkObject> landmarkObjectRepository,
@@ -561,7 +561,7 @@ public class InventoryService : Interfaces.LogisticModule.IInventoryService
     {
         // With no state given, only ordered materials in the Close state are counted; an explicit
         // State replaces that default entirely.
-        var stateFilter = sortContract?.State ?? MaterialOrderState.Close;
+        var stateFilter = sortContract?.State ?? MaterialOrderState.Completed;
 
         var query = orderedMaterialRepository.GetAll()
             .Include(x => x.PredefinedMaterial)

@@ -1,20 +1,14 @@
 using Common;
-using Common.Enums.ApplicationEnums;
 using Common.Extensions;
 using Common.Logging;
 using DomainServices.Settings.AppSettings;
 using Microsoft.AspNetCore.Http;
-using Common.Attributes.DomainServices;
 using Common.Attributes.UserSessions;
-using Common.Enums.SecurityEnums;
 using Microsoft.AspNetCore.Http.Features;
 using Microsoft.Extensions.Configuration;
 using System.Diagnostics;
-using Common.Logging.Extension;
-using Commands.Repository;
 using DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
-using Framework.DataAccess.Context.AdHoc;
 using Common.Exceptions;
 using System.Text.Json;
 

@@ -72,7 +72,7 @@ namespace DomainServices.Notifications
         /// <summary>
         /// The position source defaults to BackOffice unless the sender sets it.
         /// </summary>
-        public ResourceDataSourceEnum? MapPositionSource { get; set; } = ResourceDataSourceEnum.BackOffice;
+        public ResourceDataSourceEnum? MapPositionSource { get; set; } = ResourceDataSourceEnum.External;
         /// <summary>
         /// The update applies to every map type unless this is set to false.
         /// </summary>

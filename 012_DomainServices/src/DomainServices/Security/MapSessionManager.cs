@@ -23,7 +23,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Security
 {
@@ -218,7 +218,7 @@ namespace DomainServices.Security
                     MissionMapUsersInfo = missionMapUsersInfo,
                 };
 
-                var changeevent = new BaseSynchronizationEvent(SynchronizationEventType.MapSessionUpdate, SynchronizationEventCategory.SessionUpdate, contract, null, currentUserSession.SiteId);
+                var changeevent = new BaseSynchronizationEvent(SynchronizationEventType.Session_MapSession_Changed, SynchronizationEventCategory.Session, contract, null, currentUserSession.SiteId);
                 var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
                 var exchange = "";
                 var headers = new List<string>();
@@ -457,7 +457,7 @@ namespace DomainServices.Security
                     PreviousUserId = previousUserId
                 };
 
-                var changeevent = new BaseSynchronizationEvent(SynchronizationEventType.MapSessionUpdate, SynchronizationEventCategory.SessionUpdate, contract, null, siteId);
+                var changeevent = new BaseSynchronizationEvent(SynchronizationEventType.Session_MapSession_Changed, SynchronizationEventCategory.Session, contract, null, siteId);
                 var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
                 var exchange = "";
                 var headers = new List<string>();

@@ -171,6 +171,7 @@ using DomainServices.Services.Symbols;
 using DomainServices.Services.Synchronization;
 using DomainServices.Services.Synchronization.Internal;
 using DomainServices.Services.Telemetry;
+using DomainServices.Services.Telemetry.TelemetryDataExtension;
 using DomainServices.Services.TranslationOverwrite;
 using DomainServices.Services.Victims;
 using DomainServices.Settings.Core;
@@ -357,9 +358,6 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<ResourceManagementReportDataSourceSubservice>();
             services.AddScoped<DispatchNoteReportDataSourceSubservice>();
             services.AddScoped<ChecklistReportDataSourceSubservice>();
-            // The message report formatter is also registered near the agent jobs further down.
-            // Both registrations stay in the collection, a single resolve returns the later one,
-            // and an IEnumerable resolve returns both.
             services.AddScoped<DomainServices.Interfaces.Reports.Internal.Subservices.Formatting.IMessageReportFormatterService, DomainServices.Services.Reports.Internal.Subservices.Formatting.MessageReportFormatterService>();
             services.AddScoped<IAccessTokenProvider, AccessTokenProvider>();
             services.AddScoped<IGetCurrentUserSessionSettingsProvider, GetCurrentUserSessionSettingsProvider>();
@@ -465,9 +463,6 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<ILandmarkObjectEquipmentService, LandmarkObjectEquipmentService>();
             services.AddScoped<ILandmarkObjectEquipmentHistoryService, LandmarkObjectEquipmentHistoryService>();
             services.AddScoped<ILandmarkObjectPreventiveFPService, LandmarkObjectPreventiveFPService>();
-            // IResourceOrganogramSubservice is registered a second time further down with the same
-            // implementation. A single resolve returns that later entry, and an IEnumerable
-            // resolve returns two instances.
             services.AddScoped<IResourceOrganogramSubservice, ResourceOrganogramSubservice>();
             services.AddScoped<IResourceStaffSubservice, ResourceStaffSubservice>();
             services.AddScoped<IResourceFMSSubservice, ResourceFMSSubservice>();
@@ -483,6 +478,10 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<IResourceTelemetryDataService, ResourceTelemetryDataService>();
             services.AddScoped<IVictimTelemetryDataService, VictimTelemetryDataService>();
             services.AddScoped<IResourceTelemetryContractCreator, ResourceTelemetryContractCreator>();
+            services.AddScoped<ITelemetryDataAlarm, TelemetryDataAlarm>();
+            services.AddScoped<ITelemetryDataRoll, TelemetryDataRoll>();
+            services.AddScoped<ITelemetryDataPitch, TelemetryDataPitch>();
+            services.AddScoped<ITelemetryDataYaw, TelemetryDataYaw>();
             services.AddScoped<IMissionResourceWithTelemetryQueryProvider, MissionResourceWithTelemetryQueryProvider>();
             services.AddScoped<IVictimWithTelemetryQueryProvider, VictimWithTelemetryQueryProvider>();
             services.AddScoped<IUserService, UserService>();
@@ -533,9 +532,6 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<IMapMarkerSubservice, MapMarkerSubservice>();
             services.AddScoped<IDispatchNoteSubservice, DispatchNoteSubservice>();
             services.AddScoped<IMissionResourceMarkerSubservice, MissionResourceMarkerSubservice>();
-            // This is a duplicate of the IResourceOrganogramSubservice registration above, with
-            // the same implementation. It is the one that wins for a single resolve.
-            services.AddScoped<IResourceOrganogramSubservice, ResourceOrganogramSubservice>();
             services.AddScoped<IMissionResourceActivityCalculator, MissionResourceActivityCalculator>();
             services.AddScoped<IDamageMarkerSubservice, DamageMarkerSubservice>();
             services.AddScoped<IDocumentArchiveDirectoryService, DocumentArchiveDirectoryService>();
@@ -652,9 +648,6 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<IElsMissionService, ElsMissionService>();
             services.AddScoped<IElsMissionCleanerSubservice, ElsMissionCleanerSubservice>();
             services.AddScoped<IMissionArchiveJob, MissionArchiveJob>();
-            // This duplicates the formatter registration among the report subservices above. Since
-            // it comes later, it is the instance a single resolve receives.
-            services.AddScoped<DomainServices.Interfaces.Reports.Internal.Subservices.Formatting.IMessageReportFormatterService, DomainServices.Services.Reports.Internal.Subservices.Formatting.MessageReportFormatterService>();
             services.AddScoped<IExtendedPropertyServices, ExtendedPropertyServices>();
             services.AddScoped<IExtendedPropertySynchronizationSubservice, ExtendedPropertySynchronizationSubservice>();
             services.AddScoped<IMessageTypeTextFormatterService, MessageTypeTextFormatterService>();
@@ -756,7 +749,6 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<ILicenseManager, LicenseManager>();
             services.AddScoped<ILicenseCulVerificationService, LicenseCulVerificationService>();
             services.AddScoped<IMissionResourceStaticMapMarkerSubservice, MissionResourceStaticMapMarkerSubservice>();
-            services.AddScoped<ISimulationTimerService, SimulationTimerService>();
             services.AddScoped<IVideoStreamUrlService, VideoStreamUrlService>();
             services.AddScoped<IMissionCheckListService, MissionCheckListService>();
             services.AddScoped<IMissionCheckListInitializationService, MissionCheckListInitializationService>();

@@ -1,28 +1,18 @@
-using Common.Abstractions;
 using Common.Reports.Extensions.DependencyInjection;
 using DocumentArchive.Abstractions;
-using DomainModel.ApplicationModel;
 using DomainServices.Interfaces;
-using DomainServices.Interfaces.City;
 using DomainServices.Interfaces.Emailing;
-using DomainServices.Interfaces.External;
-using DomainServices.Interfaces.Maintenance;
-using DomainServices.Interfaces.Map;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Access;
 using DomainServices.Interfaces.Maps.Internal;
-using DomainServices.Interfaces.Maps.Internal.AgInterval;
 using DomainServices.Interfaces.Maps.Internal.EventAdding;
-using DomainServices.Interfaces.Maps.Internal.Initialization;
 using DomainServices.Interfaces.Maps.Internal.StreamingMode;
 using DomainServices.Interfaces.Maps.State;
 using DomainServices.Interfaces.Maps.State.Storage;
-using DomainServices.Interfaces.Maps.State.Storage.Base.MapSettings;
 using DomainServices.Interfaces.Maps.State.Storage.Factories;
 using DomainServices.Interfaces.Maps.State.Storage.InMemory.Maps;
 using DomainServices.Interfaces.Maps.State.Storage.Persistence.Maps;
 using DomainServices.Interfaces.Maps.State.Transitions;
-using DomainServices.Interfaces.Platform;
 using DomainServices.Services.Maps;
 using DomainServices.Services.Maps.Access;
 using DomainServices.Services.Maps.Internal;
@@ -175,10 +165,6 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<IMapObjectService, MapObjectService>();
             services.AddScoped<IMapAlarmService, MapAlarmService>();
             services.AddScoped<IMapNoteService, MapNoteService>();
-            // IMapStreamingRequestService is also registered under Access with the same
-            // implementation. A single-service resolution takes this later registration, and
-            // IEnumerable resolution yields two instances.
-            services.AddScoped<IMapStreamingRequestService, MapStreamingRequestService>();
             services.AddScoped<IMapStreamLayerService, MapStreamLayerService>();
             // This is the only singleton here. It lives for the whole application, so it must not
             // take scoped services through its constructor. With scope validation on, the provider

@@ -1,5 +1,5 @@
 using Common;
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using Common.Logging;
 using Common.Security;
@@ -155,7 +155,7 @@ public sealed class HostControl : IHostControl
 
     private Task EmitStartInitialSyncAsync(IEventEmitter eventEmitter, Guid siteId, string clientName, ResetClientDataBaseContract contract)
     {
-        var evnt = new BaseSynchronizationEvent(SynchronizationEventType.ResetClientDataBase, SynchronizationEventCategory.Full, contract, null, siteId)
+        var evnt = new BaseSynchronizationEvent(SynchronizationEventType.ResetClientDataBase, SynchronizationEventCategory.Synchronization, contract, null, siteId)
         {
             Headers = new List<string>
             {

@@ -2,12 +2,11 @@ using Common.Enums;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Maps;
 using DomainModel.Entitites.Messages;
-using DomainModel.Entitites.Mobile.Checklists;
-using DomainModel.Entitites.Mobile.MissionChecklists;
 using DomainServices.Interfaces.ChangeHandling;
 using DomainServices.Services.ChangeHandling.Handlers;
 using Microsoft.Extensions.Logging;
 using Services.ChangeHandling.Handlers;
+using Entitites;
 
 namespace Services.ChangeHandling;
 

@@ -46,7 +46,7 @@ public class DocxWordReplacerService : IDocxWordReplacerService
 	/// Replaces case-sensitive substrings in each text element in list order, so a later pair may
 	/// rewrite an earlier replacement.
 	/// </summary>
-	public byte[] ReplaceWords(byte[] docxData, IEnumerable<(string searchWord, string replaceWord)> replacementValues)
+	public byte[] ReplaceWords(byte[] docxData, IEnumerable<(string WordToFind, string Replacement)> replacementValues)
     {
         using (var stream = new System.IO.MemoryStream())
         {

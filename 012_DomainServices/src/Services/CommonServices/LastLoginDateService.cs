@@ -1,7 +1,6 @@
-using Common.Consts;
+using static Common.Consts;
 using Common.Interfaces;
 using Common.Security;
-using DomainModel.Enums.Users;
 using DomainModel.Security;
 using DomainServices.Repositories;
 using DomainServices.Settings.Core.Interfaces;

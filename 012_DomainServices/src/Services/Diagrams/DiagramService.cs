@@ -33,7 +33,7 @@ namespace Services.Diagrams
                 .AsNoTracking()
                 .ToListAsync();
 
-            List<OrganogramArea> missionAreas = all.Where(q => q.Type == OrganogramAreaTypeEnum.MissionArea).ToList();
+            List<OrganogramArea> missionAreas = all.Where(q => q.Type == OrganogramAreaTypeEnum.Mission).ToList();
 
             // für die Legende Name, Abkürzung und Kontaktdaten ersetzen
             if (missionAreas.Any())
@@ -89,7 +89,7 @@ namespace Services.Diagrams
 
             // Staging areas are collected before removal, so the loop does not modify the list it
             // iterates.
-            List<OrganogramArea> stagings = organs.Where(n => n.Type == OrganogramAreaTypeEnum.StagingArea).ToList();
+            List<OrganogramArea> stagings = organs.Where(n => n.Type == OrganogramAreaTypeEnum.Staging).ToList();
             foreach (OrganogramArea organ in stagings)
             {
                 organs.Remove(organ);
@@ -155,7 +155,7 @@ namespace Services.Diagrams
                 // Only mission areas total the summed counts; others total their own actual
                 // fields, which are zero on this path, so their total is always 0. With tf=1,
                 // gf=2, fu=6 a mission area shows "1 / 2 / 6 / 9 / g4".
-                var total = (area.Type == OrganogramAreaTypeEnum.MissionArea)
+                var total = (area.Type == OrganogramAreaTypeEnum.Mission)
                                 ? (fu + gf + tf)
                                 : (area.ActualStaff + area.ActualGroupLeader + area.ActualResourceLeader);
                 return $"{tf} / {gf} / {fu} / {total} / {g4}";

@@ -32,7 +32,7 @@ public class ClientsRefreshBaseSynchronizationHostedService(IHostedServiceSiteCl
         // the refresh; other nodes just wait.
         bool isPrimaryNode = await distributedSynchronizationManager.IsPrimaryNode();
 
-        if ((isPrimaryNode || !distributedSynchronizationManager.IsDistributed) && synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.PUBLISHER)
+        if ((isPrimaryNode || !distributedSynchronizationManager.IsDistributed) && synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
         {
             clientsRefreshBaseSynchronizationHostedServiceWorkingStatus = true;
             var eventPublisherService =

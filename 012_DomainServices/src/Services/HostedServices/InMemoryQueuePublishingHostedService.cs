@@ -6,7 +6,6 @@ using DomainServices.Interfaces.HostedService;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Interfaces.Synchronization.Internal.Events;
-using DomainServices.Interfaces.Synchronization.Rabbit;
 using DomainServices.Services.HostedService;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.DependencyInjection;

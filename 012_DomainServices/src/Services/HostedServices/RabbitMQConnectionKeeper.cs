@@ -4,7 +4,6 @@ using Common.Attributes;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Logging;
-using Common.Services.DataOrigin;
 using Common.Services.HostedServices;
 using Contracts.Security;
 using DomainModel;
@@ -73,7 +72,7 @@ namespace Services.HostedServices
             using IDisposable impersonation = securityContextProvider.Impersonate(claim);
 
             var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
-            bool isMaster = synchronizationRole == SynchronizationRoleEnum.MasterClient;
+            bool isMaster = synchronizationRole == SynchronizationRoleEnum.Master;
 
             var nodeName = isMaster
                 ? distributedSynchronizationManager.NodeName
@@ -289,8 +288,8 @@ namespace Services.HostedServices
             IEventEmitter eventEmitterService)
         {
             var changeEvent = new BaseSynchronizationEvent(
-                        SynchronizationEventType.SystemHeartbeat,
-                        SynchronizationEventCategory.SystemInfos,
+                        SynchronizationEventType.System_Heartbeat,
+                        SynchronizationEventCategory.System,
                         contract, null, siteId)
             {
                 Headers = [SynchronizationNamingHelper.GetPrimaryNodeName()]
@@ -319,7 +318,7 @@ namespace Services.HostedServices
             var heartbeatContract = new UserSessionUpdateContract() { VersionNumber = ApplicationHelper.VersionNumber.ToString() };
             var changeEvent = new BaseSynchronizationEvent(
                      SynchronizationEventType.HeartbeatSession,
-                     SynchronizationEventCategory.UserSessions,
+                     SynchronizationEventCategory.Session,
                      heartbeatContract, null, siteId)
             {
                 Headers = [nodeName]

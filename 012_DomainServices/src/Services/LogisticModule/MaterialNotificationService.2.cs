@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using DomainModel.Entitites;
-using DomainServices.Contracts.Adm.Departments;
 using DomainServices.Dto.Messages.Receivers;
 using Enums;
 using Enums.EntityEnums;
@@ -49,7 +48,7 @@ namespace Services.LogisticModule
             {
                 // A newly added order is always a draft, so only the draft subscription is told;
                 // the flag passed here is false, unlike every other push.
-                await SendOrderNotification(LogisticsHubOrderSubscription.Order_Draft, ActionTypeEnum.Add, req.MaterialRequest, changedOrderIds, false);
+                await SendOrderNotification(LogisticsHubOrderSubscription.Pending, ActionTypeEnum.Add, req.MaterialRequest, changedOrderIds, false);
 
                 await SendOrderStatsNotification(req.MaterialRequest);
             }
@@ -62,7 +61,7 @@ namespace Services.LogisticModule
                 {
                     await SendOrderNotification(state, ActionTypeEnum.Delete, req.MaterialRequest, changedOrderIds, true);
                 }
-                await SendOrderNotification(LogisticsHubOrderSubscription.AllOrders, ActionTypeEnum.Delete, req.MaterialRequest, changedOrderIds, true);
+                await SendOrderNotification(LogisticsHubOrderSubscription.All, ActionTypeEnum.Delete, req.MaterialRequest, changedOrderIds, true);
                 await SendOrderStatsNotification(req.MaterialRequest);
             }
             else if (prevState != null && prevState != req.State)
@@ -75,9 +74,9 @@ namespace Services.LogisticModule
                 var allStates = allOrders.Select(x => x.State).Distinct().ToList();
                 foreach (var state in allStates)
                 {
-                    await SendOrderNotification(state, ActionTypeEnum.Modify, req.MaterialRequest, changedOrderIds, true);
+                    await SendOrderNotification(state, ActionTypeEnum.Update, req.MaterialRequest, changedOrderIds, true);
                 }
-                await SendOrderNotification(LogisticsHubOrderSubscription.AllOrders, ActionTypeEnum.Modify, req.MaterialRequest, changedOrderIds, true);
+                await SendOrderNotification(LogisticsHubOrderSubscription.All, ActionTypeEnum.Update, req.MaterialRequest, changedOrderIds, true);
                 await SendOrderStatsNotification(req.MaterialRequest);
             }
             

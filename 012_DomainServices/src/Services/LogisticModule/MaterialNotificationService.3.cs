@@ -1,6 +1,7 @@
 using Common.Enums.EntityEnums;
 using Common.Resources;
-using Common.Roles.RoleRights;
+using Resource = Common.Resources.Resource;
+using static Common.Roles.RoleRights;
 using Contracts.LogisticModule;
 using Contracts.LogisticModule.signalR;
 using DomainModel.Entitites;
@@ -30,7 +31,7 @@ namespace Services.LogisticModule
             var culture = new System.Globalization.CultureInfo("de");
 
             // Nachricht hinsichtlich "Neuer Materialanforderungen" erstellen
-            if (entity.Status == MaterialRequestState.Requested && actionType == ActionTypeEnum.Create)
+            if (entity.Status == MaterialRequestState.Open && actionType == ActionTypeEnum.Add)
             {
                 // This value is always replaced by the result of GetAllRolesWithLogisticRights
                 // before it is used.
@@ -95,7 +96,7 @@ namespace Services.LogisticModule
                 }
             }
             // Nachricht hinsichtlich "Materialanforderungen ist genehmigt" erstellen
-            else if (entity.Status == MaterialRequestState.Approved && prevState != MaterialRequestState.Approved)
+            else if (entity.Status == MaterialRequestState.InProgress && prevState != MaterialRequestState.InProgress)
             {
                 // Empfänger bestimmen (als Group um alle Funktionsträger zu benachrichtigen)
                 var receiver = entity.DepartmentStationId == null ?
@@ -166,7 +167,7 @@ namespace Services.LogisticModule
                 Direction = MessageDirectionEnum.Outgoing,
                 TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
-                Accuracy = MessageAccuracyEnum.Storybook,
+                Accuracy = MessageAccuracyEnum.Content,
                 MissionId = missionId,
                 Receiver = receiver,
                 Sender = sender,
@@ -198,7 +199,7 @@ namespace Services.LogisticModule
                 Direction = MessageDirectionEnum.Outgoing,
                 TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
-                Accuracy = MessageAccuracyEnum.Storybook,
+                Accuracy = MessageAccuracyEnum.Content,
                 MissionId = missionId,
                 Receiver = receiver,
                 Sender = sender,
@@ -261,11 +262,11 @@ namespace Services.LogisticModule
                 // Insgesamt
                 TotalCount = await query.CountAsync(),
                 // Keiner der Vorgänge in Bearbeitung befindet sich auf Erstellung-Stufe
-                OpenCount = await query.CountAsync(x => x.Status == MaterialRequestState.Requested),
+                OpenCount = await query.CountAsync(x => x.Status == MaterialRequestState.Open),
                 // Alle Vorgänge in Bearbeitung befinden sich auf Bearbeitung-Stufe
-                InProgress = await query.CountAsync(x => x.Status == MaterialRequestState.Approved),
+                InProgress = await query.CountAsync(x => x.Status == MaterialRequestState.InProgress),
                 // Alle Vorgänge in Bearbeitung befinden sich auf Abgelehnt-Stufe
-                Declined = await query.CountAsync(x => x.Status == MaterialRequestState.Denied),
+                Declined = await query.CountAsync(x => x.Status == MaterialRequestState.Declined),
                 // Alle Vorgänge in Bearbeitung befinden sich auf Erledigt-Stufe
                 Completed = await query.CountAsync(x => x.Status == MaterialRequestState.Completed)
             };

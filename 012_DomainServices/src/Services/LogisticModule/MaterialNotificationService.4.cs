@@ -1,17 +1,12 @@
 using System.Linq.Expressions;
 using DomainModel.Entitites;
-using DomainModel.Repositories;
-using DomainModel.Repositories.MaterialsOrdering;
 using DomainServices.Dto.Messages.Process;
 using DomainServices.Dto.Messages.Receivers;
-using DomainServices.Dto.SignalR;
 using DomainServices.Interfaces.Administration.DepartmentsStations;
-using DomainServices.Interfaces.Communication;
 using DomainServices.Interfaces.Messages;
 using Enums;
 using Enums.EntityEnums;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.Repositories.Inclusions;
 using Interfaces.LogisticModule;
 using Interfaces.Notifiers;
 using Microsoft.EntityFrameworkCore;
@@ -100,11 +95,11 @@ public partial class MaterialNotificationService : IMaterialNotificationService
     {
         return state switch
         {
-            MaterialRequestState.Requested => Enums.LogisticsHubMaterialRequestSubscription.Requested,
-            MaterialRequestState.Acknowledged => Enums.LogisticsHubMaterialRequestSubscription.Acknowledged,
-            MaterialRequestState.Processing => Enums.LogisticsHubMaterialRequestSubscription.Processing,
-            MaterialRequestState.Ready => Enums.LogisticsHubMaterialRequestSubscription.Ready,
-            _ => Enums.LogisticsHubMaterialRequestSubscription.Other
+            MaterialRequestState.Open => Enums.LogisticsHubMaterialRequestSubscription.Open,
+            MaterialRequestState.InProgress => Enums.LogisticsHubMaterialRequestSubscription.InProgress,
+            MaterialRequestState.Declined => Enums.LogisticsHubMaterialRequestSubscription.Declined,
+            MaterialRequestState.Completed => Enums.LogisticsHubMaterialRequestSubscription.Completed,
+            _ => Enums.LogisticsHubMaterialRequestSubscription.All
         };
     }
 
@@ -115,12 +110,12 @@ public partial class MaterialNotificationService : IMaterialNotificationService
     private Enums.LogisticsHubOrderSubscription GetOrderStateSubscription(MaterialOrderState state)
         => state switch
         {
-            MaterialOrderState.New => Enums.LogisticsHubOrderSubscription.New,
-            MaterialOrderState.SentBack => Enums.LogisticsHubOrderSubscription.SentBack,
-            MaterialOrderState.Ordered => Enums.LogisticsHubOrderSubscription.Ordered,
+            MaterialOrderState.Reserved => Enums.LogisticsHubOrderSubscription.Reserved,
+            MaterialOrderState.OnReturn => Enums.LogisticsHubOrderSubscription.OnReturn,
+            MaterialOrderState.Transport => Enums.LogisticsHubOrderSubscription.Transport,
             MaterialOrderState.Completed => Enums.LogisticsHubOrderSubscription.Completed,
-            MaterialOrderState.Rejected => Enums.LogisticsHubOrderSubscription.Rejected,
-            _ => Enums.LogisticsHubOrderSubscription.New
+            MaterialOrderState.Returned => Enums.LogisticsHubOrderSubscription.Returned,
+            _ => Enums.LogisticsHubOrderSubscription.Reserved
         };
 
     /// <summary>
@@ -206,26 +201,26 @@ public partial class MaterialNotificationService : IMaterialNotificationService
                 await logisticsClientNotifier.NotifyMaterialOrderForLandmark(
                     landmarkId,
                     GetOrderStateSubscription(state),
-                    CreateNotification(ActionTypeEnum.Removed, contract));
+                    CreateNotification(ActionTypeEnum.Delete, contract));
 
             foreach (var state in addedStates)
                 await logisticsClientNotifier.NotifyMaterialOrderForLandmark(
                     landmarkId,
                     GetOrderStateSubscription(state),
-                    CreateNotification(ActionTypeEnum.Added, contract));
+                    CreateNotification(ActionTypeEnum.Add, contract));
 
             foreach (var state in unchangedStates)
                 await logisticsClientNotifier.NotifyMaterialOrderForLandmark(
                     landmarkId,
                     GetOrderStateSubscription(state),
-                    CreateNotification(ActionTypeEnum.Updated, contract));
+                    CreateNotification(ActionTypeEnum.Update, contract));
 
             // The All subscription always gets Updated here, even if every per-state message was
             // Added or Removed, because the request stays in the overall list.
             await logisticsClientNotifier.NotifyMaterialOrderForLandmark(
                 landmarkId,
                 LogisticsHubOrderSubscription.All,
-                CreateNotification(ActionTypeEnum.Updated, contract));
+                CreateNotification(ActionTypeEnum.Update, contract));
         }
 
         // ── Department-scoped ────────────────────────────────────────────────
@@ -266,24 +261,24 @@ public partial class MaterialNotificationService : IMaterialNotificationService
                 await logisticsClientNotifier.NotifyMaterialOrderForDepartment(
                     department,
                     GetOrderStateSubscription(state),
-                    CreateNotification(ActionTypeEnum.Removed, contract));
+                    CreateNotification(ActionTypeEnum.Delete, contract));
 
             foreach (var state in addedStates)
                 await logisticsClientNotifier.NotifyMaterialOrderForDepartment(
                     department,
                     GetOrderStateSubscription(state),
-                    CreateNotification(ActionTypeEnum.Added, contract));
+                    CreateNotification(ActionTypeEnum.Add, contract));
 
             foreach (var state in unchangedStates)
                 await logisticsClientNotifier.NotifyMaterialOrderForDepartment(
                     department,
                     GetOrderStateSubscription(state),
-                    CreateNotification(ActionTypeEnum.Updated, contract));
+                    CreateNotification(ActionTypeEnum.Update, contract));
 
             await logisticsClientNotifier.NotifyMaterialOrderForDepartment(
                 department,
                 LogisticsHubOrderSubscription.All,
-                CreateNotification(ActionTypeEnum.Updated, contract));
+                CreateNotification(ActionTypeEnum.Update, contract));
         }
 
         // Statistics go out once per call, after all landmark and department messages, even when

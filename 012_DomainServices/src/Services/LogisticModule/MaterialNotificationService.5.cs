@@ -1,16 +1,11 @@
 using Common.Roles;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using MiviZo.Infrastructure.UserSession.Models;
-using MiviZo.RestApi.Contracts.ClientState;
 using DomainModel;
 using DomainModel.Entitites;
 using Enums.EntityEnums;
 using Contracts.LogisticModule;
 using Enums;
-using Extensions;
 using Interfaces.LogisticModule;
-using LanguageResources;
-using DomainModel.Settings.Extensions;
 using System;
 using System.Collections.Concurrent;
 using System.Linq;
@@ -86,7 +81,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
     {
         // Only a request in the Requested state raises an in-app alert; every state still reaches
         // the SMH app channels below.
-        if (requestState == MaterialOrderState.Requested)
+        if (requestState == MaterialOrderState.Pending)
         {
             await _inAppNotificationHelper.SendRequestNotificationAsync(DomainModel.ContractMapper.Map<MaterialRequest>(orderedMaterial));
         }

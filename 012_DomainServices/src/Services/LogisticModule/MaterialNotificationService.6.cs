@@ -1,8 +1,6 @@
-using Common.EntityIdentification.EntityIdentificationBits;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using Contracts.LogisticModule;
 using Contracts.LogisticModule.signalR;
-using Contracts.SignalR.model;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -15,24 +13,13 @@ using System.Threading.Tasks;
 using Interfaces.LogisticModule;
 using System.Collections.Concurrent;
 using Timer = System.Timers.Timer;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using MiviZo.Infrastructure.UserSession.Models;
-using static Common.Notifications.EmailNotificationDetails;
-using static Common.Notifications.SmsNotificationDetails;
-using Events.Notifications;
 using Common.Attributes;
 using Common;
-using Common.StatusSign;
-using DomainModel.data.users;
-using AgentsApi.Contracts.Sms;
-using Utils;
-using Common.Notifications;
 using SmsMessage = AgentsApi.Contracts.Whatsapp.BroadcastMessage;
-using Infrastructure;
-using Common.SystemLogs.Activity;
-using static Common.SystemLogs.Activity.ActivityDetailBuilder;
 using System.Linq;
 using Common.Roles;
+using MiviZo.GeoPORTAL;
 
 namespace Services.LogisticModule;
 

@@ -4,9 +4,7 @@ using Enums;
 using Enums.EntityEnums;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.LogisticModule;
-using Interfaces.SignalRNotifier.LogisticModule;
 using Microsoft.EntityFrameworkCore;
-using Services.SignalRModule.signalR;
 
 using DomainModel.Entitites;
 
@@ -30,9 +28,9 @@ public partial class MaterialNotificationService : IMaterialNotificationService
         {
             TotalCount = await query.CountAsync(),
             Reserved = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Reserved)).CountAsync(),
-            Transport = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.OnTransportation)).CountAsync(),
+            Transport = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Transport)).CountAsync(),
             Completed = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Completed)).CountAsync(),
-            OnReturn = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.OnReturning)).CountAsync(),
+            OnReturn = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.OnReturn)).CountAsync(),
             Returned = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Returned)).CountAsync(),
         };
         // The notification always carries the full set of counts as an Update rather than a change

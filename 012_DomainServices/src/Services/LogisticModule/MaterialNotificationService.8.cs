@@ -1,6 +1,5 @@
 using Common;
 using Common.Enums.EntityEnums;
-using Common.Harmonization;
 using Contracts.LogisticModule;
 using Contracts.LogisticModule.signalR;
 using Enums;
@@ -14,7 +13,7 @@ namespace Services.LogisticModule;
 
 public partial class MaterialNotificationService : IMaterialNotificationService
 {
-	public async Task SendMaterialChangeNotificationToGroupAsync(
+	public async Task NotifyOrganogramOrder(
 	Guid organogramAreaId,
 	Guid predefinedMaterialId,
 	MaterialOrderState state)

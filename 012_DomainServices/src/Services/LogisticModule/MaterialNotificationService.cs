@@ -8,7 +8,6 @@ using DomainServices.Security.Sessions;
 using Enums;
 using Enums.EntityEnums;
 using Framework.DataAccess.DataContext.Repositories;
-using MessageContracts.ContentFields;
 using Microsoft.EntityFrameworkCore;
 using String = System.String;
 
@@ -235,7 +234,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
             await logisticsClientNotifier.NotifyMaterialRequest(
                 GetMaterialRequestSubscription(entity.Status),
                 entity.DepartmentStationId,
-                CreateRequestNotification(ActionTypeEnum.Edit, data));
+                CreateRequestNotification(ActionTypeEnum.Update, data));
         }
 
         // Statistics and messages run only after all hub notifications, so an exception in either

@@ -7,11 +7,11 @@ using Contracts.LogisticModule;
 using Contracts.LogisticModule.SortContracts;
 using DomainModel.Entitites;
 using Enums;
+using Enums.EntityEnums;
 using Enums.PagedSort;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.LogisticModule;
 using Microsoft.EntityFrameworkCore;
-using LogisticsOderState = Enums.LogisticsOrderState;
 using PredefinedMaterialException = Exceptions.PredefinedMaterialException;
 #endregion
 
@@ -56,20 +56,20 @@ namespace Services.LogisticModule
             // them.
             switch (contract.State)
             {
-                case LogisticsHubOrderSubscription.New:
-                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == LogisticsOderState.New));
+                case LogisticsHubOrderSubscription.Reserved:
+                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Reserved));
                     break;
-                case LogisticsHubOrderSubscription.InProgress:
-                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == LogisticsOderState.InProgress));
+                case LogisticsHubOrderSubscription.Transport:
+                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Transport));
                     break;
-                case LogisticsHubOrderSubscription.Ready:
-                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == LogisticsOderState.Ready));
+                case LogisticsHubOrderSubscription.Completed:
+                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Completed));
                     break;
-                case LogisticsHubOrderSubscription.Delivered:
-                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == LogisticsOderState.Delivered));
+                case LogisticsHubOrderSubscription.OnReturn:
+                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.OnReturn));
                     break;
-                case LogisticsHubOrderSubscription.Final:
-                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == LogisticsOderState.Final));
+                case LogisticsHubOrderSubscription.Returned:
+                    query = query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Returned));
                     break;
             }
             

@@ -1,9 +1,6 @@
-using Common.Abstractions.Extensions;
-using Contracts.CommonModule;
 using Contracts.LogisticModule;
 using DomainModel.Entitites;
 using Enums.EntityEnums;
-using Framework.ClientServicesCommon.Utils;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.LogisticModule;
 using Microsoft.EntityFrameworkCore;

@@ -10,13 +10,7 @@ using Framework.DataAccess.DataContext.Repositories;
 using DomainServices.Contracts.Common;
 using Microsoft.EntityFrameworkCore;
 using Common.Extensions;
-using DomainModel.Entitites.LandmarkObjectAttribute;
-using Common.Interfaces.Entites.Organogram;
-using MiviZo.Infrastructure.UserSession.Abstractions;
-using Common.Environment;
 using Contracts.LogisticModule;
-using MiviZo.AgentsApi.Contracts.Contracts.Organogram;
-using MiviZo.AgentsApi.Contracts.Contracts;
 using Enums.EntityEnums;
 using Interfaces.LogisticModule;
 using Common.Enums.EntityEnums;
@@ -50,7 +44,7 @@ public partial class MaterialOrderService : IMaterialOrderService
 			// Changes are saved before notifying so listeners see the persisted quantity.
 			await stockRepository.SaveChangesAsync();
 			// An existing entry is announced as Put, a new one as Post.
-			await materialNotificationService.NotifyStock(stock.Id, ActionTypeEnum.Put);
+			await materialNotificationService.NotifyStock(stock.Id, ActionTypeEnum.Add);
 		}
 		else
 		{
@@ -67,7 +61,7 @@ public partial class MaterialOrderService : IMaterialOrderService
 			};
 			stockRepository.Add(newStock);
 			await stockRepository.SaveChangesAsync();
-			await materialNotificationService.NotifyStock(newStock.Id, ActionTypeEnum.Post);
+			await materialNotificationService.NotifyStock(newStock.Id, ActionTypeEnum.Add);
 		}
 	}
 

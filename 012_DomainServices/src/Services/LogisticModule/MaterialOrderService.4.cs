@@ -7,7 +7,6 @@ namespace Services.LogisticModule
     using DomainModel.Common.Entities.Abstractions;
     using DomainModel.Entitites;
     using Enums.EntityEnums;
-    using Framework.DataAccess.DataContext.DataContextProviders;
     using Framework.DataAccess.DataContext.Repositories;
     using Interfaces.LogisticModule;
     using Microsoft.EntityFrameworkCore;
@@ -61,7 +60,7 @@ namespace Services.LogisticModule
 
                     // Notifies only after commit, so a failed save sends no notification; the
                     // pre-update state is passed so the change can be described.
-                    await materialNotificationService.NotifyOrder(existingOrder.Id, Common.Enums.EntityEnums.ActionTypeEnum.Updated, oldState);
+                    await materialNotificationService.NotifyOrder(existingOrder.Id, Common.Enums.EntityEnums.ActionTypeEnum.Update, oldState);
 
                     return new AddOperationResultContract(existingOrder.Id, true, "Updated existing order!");
                 }
@@ -82,7 +81,7 @@ namespace Services.LogisticModule
                 await orderedMaterialsRepository.SaveChangesAsync();
                 await transaction.CommitAsync();
 
-                await materialNotificationService.NotifyOrder(entity.Id, Common.Enums.EntityEnums.ActionTypeEnum.Created);
+                await materialNotificationService.NotifyOrder(entity.Id, Common.Enums.EntityEnums.ActionTypeEnum.Add);
 
                 return new AddOperationResultContract(entity.Id, true, "Added new order!");
             }

@@ -1,19 +1,14 @@
 using System.Linq.Expressions;
-using MiviZo.AgentsApi.Contracts.Client.ListenRequest;
-using MiviZo.SymbolBuilder.Abstractions.EngineConfig;
 using Common.Attributes;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainModel.Utils;
 using DomainServices.Contracts.Common;
 using Enums.EntityEnums;
-using Framework.DomainServices.Contracts.General;
 using Interfaces.LogisticModule;
 using Microsoft.EntityFrameworkCore;
 using static System.Formats.Asn1.AsnWriter;
 using DomainModel.Common.Entities.Abstractions;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using Common;
 using Microsoft.AspNetCore.Http;
 using Common.Extensions;
@@ -62,7 +57,7 @@ namespace Services.LogisticModule
 
                         // From Ordered onward an organogram area is required. The check runs per
                         // group, so groups processed before a failing group keep their new states.
-                        if (orderState >= MaterialOrderState.Ordered && !organogramAreaId.HasValue)
+                        if (orderState >= MaterialOrderState.Completed && !organogramAreaId.HasValue)
                             return new OperationResultContract(false, "Cannot advance state of orders after completed wo a organogramAreaId!");
 
                         foreach (var order in ordersInGroup)
@@ -100,7 +95,7 @@ namespace Services.LogisticModule
                                 }
                             }
 
-                            if (nextState == MaterialOrderState.OrganogramStock)
+                            if (nextState == MaterialOrderState.Returned)
                             {
                                 // Prefer user-provided ReturnedQuantity; fallback to DeliveredQuantity
                                 var returnedQty = contract.FirstOrDefault(x => x.Id == order.Id)?.ReturnedQuantity
@@ -118,7 +113,7 @@ namespace Services.LogisticModule
                         // Only the move into Ordered can complete the request, so the completion
                         // check is limited to that transition and runs after the save so it sees
                         // the new states.
-                        if (nextState == MaterialOrderState.Ordered)
+                        if (nextState == MaterialOrderState.Completed)
                             await CheckIfRequestCompleted(requestId);
 
                         // Notifications are sent after the commit, so listeners only hear about
@@ -128,7 +123,7 @@ namespace Services.LogisticModule
 
                         // Organogram listeners get one notification per distinct material in the
                         // group, not one per order.
-                        if (nextState >= MaterialOrderState.Ordered && request.OrganogramAreaId.HasValue)
+                        if (nextState >= MaterialOrderState.Completed && request.OrganogramAreaId.HasValue)
                         {
                             foreach (var predefinedMaterialId in ordersInGroup.Select(o => o.PredefinedMaterialId)
                                          .Distinct())

@@ -1,21 +1,15 @@
 using Common.Enums.EntityEnums;
 using Common.Interfaces;
-using Common.Models;
-using Common.Models.RoleModel;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
 using DomainServices.Attributes;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Facility;
-using DomainServices.Contracts.LogisticModule;
 using Enums;
 using Enums.EntityEnums;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using GARTATOR.SmartSense.SharedHttpHandler;
 using Microsoft.EntityFrameworkCore;
-using Services.Interfaces.LogisticModule;
 using Interfaces.LogisticModule;
 
 namespace Services.LogisticModule;
@@ -95,7 +89,7 @@ public partial class MaterialOrderService : IMaterialOrderService
             }
 
             // When a returned order is taken back, return the material to the warehouse
-            if (order.State == MaterialOrderState.Returned && state == MaterialOrderState.ReturnedToWarehouse && order.LandmarkObjectId is not null)
+            if (order.State == MaterialOrderState.Returned && state == MaterialOrderState.Returned && order.LandmarkObjectId is not null)
             {
                 await ReturnToWarehouse(order);
             }

@@ -1,4 +1,3 @@
-using Contracts.DashboardModule;
 
 using Contracts.LogisticModule;
 
@@ -6,7 +5,6 @@ using DomainModel.Entitites;
 
 using DomainModel.Enums;
 
-using DomainServices.Contracts.APIContracts.Logistics;
 using DomainServices.Contracts.Administration.MissionPriorities;
 
 using Framework.DataAccess.DataContext.Repositories;

@@ -4,7 +4,6 @@ using Contracts.LogisticModule.SortContracts;
 using DomainModel.Entitites;
 
 using Enums;
-using Enums.LogisticModule;
 using Enums.PagedSort;
 
 using Framework.DataAccess.DataContext.Repositories;
@@ -14,6 +13,7 @@ using Interfaces.LogisticModule;
 using Microsoft.EntityFrameworkCore;
 
 using System.Linq.Expressions;
+using DomainServices.Contracts.Mission.Organogram;
 
 namespace Services.LogisticModule
 {
@@ -38,7 +38,7 @@ namespace Services.LogisticModule
             {
                 TotalCount = await query.CountAsync(),
                 Reserved = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Reserved)).CountAsync(),
-                Transport = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.InTransport)).CountAsync(),
+                Transport = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Transport)).CountAsync(),
                 Completed = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Completed)).CountAsync(),
                 OnReturn = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.OnReturn)).CountAsync(),
                 Returned = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Returned)).CountAsync()

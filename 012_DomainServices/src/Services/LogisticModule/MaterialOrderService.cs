@@ -2,14 +2,10 @@ using Contracts.LogisticModule;
 using Contracts.LogisticModule.SortContracts;
 using Contracts.Material;
 using MiviZo.Attributes.OrderableProps;
-using MiviZo.Infrastructure.UserSession.Abstractions;
-using Common.Enums.PlanningEnums;
 using Common.Exceptions;
-using DomainModel.DataContext;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.DocumentArchive;
-using DomainServices.Interfaces.LogisticModule;
 using DomainServices.Services.ObjectManagement;
 using DomainServices.Security.Sessions;
 using Enums;
@@ -21,18 +17,15 @@ using Microsoft.EntityFrameworkCore;
 using System.Collections.Immutable;
 
 using IUserSessionManager = DomainServices.Security.Sessions.IUserSessionManager;
-using IReadonlyUserSessionManager = MiviZo.Infrastructure.UserSession.Abstractions.IUserSessionManager;
 using Enums.EntityEnums;
 using Common.Enums.EntityEnums;
-using DomainModel.Entitites.Document;
 using Microsoft.Extensions.DependencyInjection;
-using MiviZo.SymbolBuilder.Abstractions;
 using DomainModel;
 using DomainServices.Contracts.Administration.MissionPriorities;
 
 namespace Services.LogisticModule
 {
-    public class MaterialOrderService : IMaterialOrderService
+    public partial class MaterialOrderService : IMaterialOrderService
     {
         private readonly IRepository<OrderedMaterial> orderedMaterialsRepository;
         private readonly IDataContextProvider<DataEntitiesContext> dataContextProvider;
@@ -162,7 +155,7 @@ namespace Services.LogisticModule
 
         public async Task<OperationResultContract> ChangeOrderState(Guid id, MaterialOrderState state)
         {
-            using var uow = dataContextProvider.CreateWriteUnitOfWork(out var context);
+            using var uow = dataContextProvider.CreateSharedDataContextScope();
 
             try
             {
@@ -202,7 +195,7 @@ namespace Services.LogisticModule
 
                 await orderedMaterialsRepository.SaveChangesAsync();
 
-                await materialNotificationService.NotifyMaterialOrder(order.Id, ActionTypeEnum.Updated, prevState);
+                await materialNotificationService.NotifyOrder(order.Id, ActionTypeEnum.Update, prevState);
                 await CheckIfRequestCompleted(order.MaterialRequestId);
                 return new OperationResultContract(true);
             }
@@ -216,7 +209,7 @@ namespace Services.LogisticModule
 
         public async Task<OperationResultContract> AdvanceOrderStateByRequestId(Guid requestId, List<UpdateMaterialOrderState> contract)
         {
-            using var uow = dataContextProvider.CreateWriteUnitOfWork(out var context);
+            using var uow = dataContextProvider.CreateSharedDataContextScope();
 
             try
             {
@@ -260,7 +253,7 @@ namespace Services.LogisticModule
                     }
 
                     
-                    await materialNotificationService.NotifyMaterialOrder(order.Id, ActionTypeEnum.Updated, prevState);
+                    await materialNotificationService.NotifyOrder(order.Id, ActionTypeEnum.Update, prevState);
                 }
 
                 await orderedMaterialsRepository.SaveChangesAsync();
@@ -465,21 +458,21 @@ namespace Services.LogisticModule
 
             var allCompleted = allOrders.All(x => x.State >= MaterialOrderState.Handed);
 
-            if (allCompleted && materialRequest.Status != MaterialRequestState.Fetched)
+            if (allCompleted && materialRequest.Status != MaterialRequestState.Completed)
             {
                 var prevSate = materialRequest.Status;
-                materialRequest.Status = MaterialRequestState.Fetched;
+                materialRequest.Status = MaterialRequestState.Completed;
                 materialRequestRepository.Update(materialRequest);
                 await materialRequestRepository.SaveChangesAsync();
-                await materialNotificationService.NotifyMaterialRequest(materialRequestId.Value, ActionTypeEnum.Updated, prevSate);
+                await materialNotificationService.NotifyMaterialRequest(materialRequestId.Value, ActionTypeEnum.Update, prevSate);
             }
         }
 
         public async Task<AddOperationResultContract> AddUpdateMaterialOrdersAsync(UpdateMaterialOrderContract contract)
         {
-            var userSession = userSessionManager.GetReadonlyUserSession();
+            var userSession = await userSessionManager.GetCurrentUserSession();
 
-            using var uow = dataContextProvider.CreateWriteUnitOfWork(out var context);
+            using var uow = dataContextProvider.CreateSharedDataContextScope();
 
             try
             {
@@ -494,7 +487,7 @@ namespace Services.LogisticModule
                     missionPriorities = await GetMissionPriorities();
                 }
 
-                var prevState = MaterialRequestState.Pending;
+                var prevState = MaterialRequestState.Open;
                 if (contract.OrderMaterialContracts == null || contract.OrderMaterialContracts.Count == 0)
                 {
                     return new AddOperationResultContract(new ValidationException($"No order materials"));
@@ -502,7 +495,7 @@ namespace Services.LogisticModule
 
                 if (materialRequest != null)
                 {
-                    if (materialRequest.Status == MaterialRequestState.Pending)
+                    if (materialRequest.Status == MaterialRequestState.Open)
                     {
                         if (contract.OrderMaterialContracts.Any(x => x.PriorityId == null))
                         {
@@ -513,7 +506,7 @@ namespace Services.LogisticModule
                 else
                 {
                     // submitting a new request
-                    materialRequest = new MaterialRequest() { Id = contract.MaterialRequestId ?? Guid.CreateVersion7(), Status = MaterialRequestState.Pending };
+                    materialRequest = new MaterialRequest() { Id = contract.MaterialRequestId ?? Guid.CreateVersion7(), Status = MaterialRequestState.Open };
                     
                     // If OrganogramAreaId is not explicitly provided, fetch it from the landmark object
                     var organogramAreaId = contract.OrganogramAreaId;
@@ -529,7 +522,7 @@ namespace Services.LogisticModule
                     materialRequest = new MaterialRequest()
                     {
                         Id = materialRequest.Id,
-                        Status = MaterialRequestState.Pending,
+                        Status = MaterialRequestState.Open,
                         OrganizationalSubunitId = contract.OrganizationalSubunitId,
                         OrganizationalUnitId = contract.OrganizationalUnitId,
                         OrganogramAreaId = organogramAreaId,
@@ -602,13 +595,13 @@ namespace Services.LogisticModule
                         // Send notification using documentArchiveShareService (within transaction context)
                         await documentArchiveShareService.NotifyMaterialDocument(materialRequestDoc.Id);
 
-                        await materialNotificationService.NotifyMaterialRequest(materialRequest.Id, ActionTypeEnum.Updated, previousStatus, materialRequestDoc.Id);
+                        await materialNotificationService.NotifyMaterialRequest(materialRequest.Id, ActionTypeEnum.Update, previousStatus, materialRequestDoc.Id);
                     }
                 }
 
                 await orderedMaterialsRepository.SaveChangesAsync();
                 
-                await materialNotificationService.NotifyMaterialRequest(materialRequest.Id, materialRequestId == null ? ActionTypeEnum.Added : ActionTypeEnum.Updated, prevState);
+                await materialNotificationService.NotifyMaterialRequest(materialRequest.Id, materialRequestId == null ? ActionTypeEnum.Add : ActionTypeEnum.Update, prevState);
                 
                 return new AddOperationResultContract(true, materialRequest.Id);
             }
@@ -648,7 +641,7 @@ namespace Services.LogisticModule
 
         public async Task<AddOperationResultContract> AddUpdateMaterialOrderForOrganogramAsync(AddUpdateMaterialOrderForOrganogramContract contract)
         {
-            using var uow = dataContextProvider.CreateWriteUnitOfWork(out var context);
+            using var uow = dataContextProvider.CreateSharedDataContextScope();
 
             try
             {
@@ -681,7 +674,7 @@ namespace Services.LogisticModule
                     var existingRequest = await materialRequestRepository.GetAll()
                         .Where(x => x.DepartmentStationId == contract.LandmarkObjectId && 
                                    x.OrganogramAreaId == contract.AssignedFromAreaId.Value && 
-                                   x.Status == MaterialRequestState.Pending)
+                                   x.Status == MaterialRequestState.Open)
                         .OrderByDescending(x => x.RequestedAt)
                         .FirstOrDefaultAsync();
 
@@ -696,7 +689,7 @@ namespace Services.LogisticModule
                         var newRequest = new MaterialRequest
                         {
                             Id = Guid.CreateVersion7(),
-                            Status = MaterialRequestState.Pending,
+                            Status = MaterialRequestState.Open,
                             OrganogramAreaId = contract.AssignedFromAreaId.Value,
                             DepartmentStationId = contract.LandmarkObjectId,
                             MissionId = contract.MissionId,
@@ -741,7 +734,7 @@ namespace Services.LogisticModule
 
         public async Task<OperationResultContract> DeleteOrganogramOrderAsync(Guid orderId)
         {
-            using var uow = dataContextProvider.CreateWriteUnitOfWork(out var context);
+            using var uow = dataContextProvider.CreateSharedDataContextScope();
             try
             {
                 var orderedMaterial = await orderedMaterialsRepository.GetByIdAsync(orderId);
@@ -789,7 +782,7 @@ namespace Services.LogisticModule
                 .Where(x => x.Id == requestId)
                 .FirstOrDefaultAsync();
             if (materialRequest == null) throw new EntityNotFoundException(requestId, nameof(MaterialRequest));
-            if (materialRequest.Status != MaterialRequestState.Pending) throw new ActionNotAllowedException();
+            if (materialRequest.Status != MaterialRequestState.Open) throw new ActionNotAllowedException();
 
             return materialRequest;
 

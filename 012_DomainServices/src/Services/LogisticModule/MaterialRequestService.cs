@@ -133,7 +133,7 @@ public class MaterialRequestService : IMaterialRequestService
                 await materialRequestRepository.SaveChangesAsync();
                 await scope.CommitAsync();
 
-                await materialNotificationService.NotifyMaterialRequest(existingRequest.Id, ActionTypeEnum.Modified, prefState);
+                await materialNotificationService.NotifyMaterialRequest(existingRequest.Id, ActionTypeEnum.Update, prefState);
 
                 return new AddOperationResultContract(existingRequest.Id, true, "Material request updated successfully.");
             }
@@ -148,7 +148,7 @@ public class MaterialRequestService : IMaterialRequestService
             await materialRequestRepository.AddAsync(newRequest);
             await scope.CommitAsync();
 
-            await materialNotificationService.NotifyMaterialRequest(newRequest.Id, ActionTypeEnum.Added);
+            await materialNotificationService.NotifyMaterialRequest(newRequest.Id, ActionTypeEnum.Add);
             return new AddOperationResultContract(newRequest.Id, true, "Material request added successfully.");
         }
         finally
@@ -246,7 +246,7 @@ public class MaterialRequestService : IMaterialRequestService
         existingRequest.DateModified = DateTime.UtcNow;
         await materialRequestRepository.SaveChangesAsync();
 
-        await materialNotificationService.NotifyMaterialRequest(existingRequest.Id, ActionTypeEnum.Modified, prevState);
+        await materialNotificationService.NotifyMaterialRequest(existingRequest.Id, ActionTypeEnum.Update, prevState);
         return new OperationResultContract(true, "Material request state updated successfully.");
     }
 
@@ -267,7 +267,7 @@ public class MaterialRequestService : IMaterialRequestService
 
         await materialRequestRepository.SaveChangesAsync();
         await materialNotificationService.SendMaterialRequestDeclinedNotification(existingRequest, reason);
-        await materialNotificationService.NotifyMaterialRequest(existingRequest.Id, ActionTypeEnum.Modified, prevState);
+        await materialNotificationService.NotifyMaterialRequest(existingRequest.Id, ActionTypeEnum.Update, prevState);
         return new OperationResultContract(true, "Material request state updated successfully.");
     }
 
@@ -362,7 +362,7 @@ public class MaterialRequestService : IMaterialRequestService
     private async Task<List<MaterialRequestSectorContract>> GetMaterialRequestSectors(Guid missionId)
     {
         var organogramAreaQuery = organogramAreaRepository.GetAll()
-            .Where(x => x.MissionId == missionId && (x.Type == OrganogramAreaTypeEnum.SportsCentrum || x.Type == OrganogramAreaTypeEnum.BaseCamp))
+            .Where(x => x.MissionId == missionId && (x.Type == OrganogramAreaTypeEnum.Sector || x.Type == OrganogramAreaTypeEnum.Staging))
             .Select(x => new MaterialRequestSectorContract()
             {
                 Id = x.Id,
@@ -507,7 +507,7 @@ public class MaterialRequestService : IMaterialRequestService
                         RequestedMaterialsId = requestedMaterial.Id,
                         DateCreated = DateTime.UtcNow,
                         DateModified = DateTime.UtcNow,
-                        State = MaterialOrderState.New,
+                        State = MaterialOrderState.Pending,
                         OrderedQuantity = order.Quantity,
                         LandmarkObjectId = order.LandmarkObjectId,
                         LandmarkObject = await landmarkObjectRepository.GetSingleByIdAsync(order.LandmarkObjectId),
@@ -543,7 +543,7 @@ public class MaterialRequestService : IMaterialRequestService
 
             await materialRequestRepository.SaveChangesAsync();
             
-            await materialNotificationService.NotifyMaterialRequest(materialRequest.Id, ActionTypeEnum.Modified, prevState);
+            await materialNotificationService.NotifyMaterialRequest(materialRequest.Id, ActionTypeEnum.Update, prevState);
             await materialNotificationService.NotifyAddedOrders(materialRequest.Id);
 
             await scope.CommitAsync();

@@ -6,7 +6,6 @@ using DomainServices.Services.HostedService;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Interfaces;
-using DomainModel.Repositories;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.Missions;
 

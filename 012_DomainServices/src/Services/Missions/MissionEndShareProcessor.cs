@@ -1,5 +1,3 @@
-using DomainServices.Interfaces.Audit;
-using DomainServices.Interfaces.Audit.Providers;
 using DomainServices.Interfaces.HostedService;
 using DomainServices.Interfaces.HostedServices;
 using DomainServices.Services.HostedServices;

@@ -8,10 +8,8 @@ using Contracts.Mission.Resources;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
 using DomainServices.Contracts.Mission.Resources.Streams;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Notifications;
-using DomainModel.Common.Telemetry;
 using DomainModel.Enums;
 using Common.Enums;
 using Common.Enums.EntityEnums;
@@ -103,7 +101,7 @@ namespace Services.Resources
             };
 
             var missionResourceResult = await missionResourceRepository.GetMany(r =>
-                    r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Deactivated &&
+                    r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Defect &&
                     ((contract.ResourceId == r.ResourceId) ||
                     (!contract.TelemetryId.IsNullOrWhiteSpace() && contract.TelemetryId == r.TelemetryId) ||
                     (!contract.TelemetryId.IsNullOrWhiteSpace() && contract.TelemetryId == r.Resource.TelemetryId)) &&
@@ -189,7 +187,7 @@ namespace Services.Resources
                         TargetMapLongitude = null,
                         TargetMapLatitude = null,
                         OrganogramAreaId = null,
-                        ResourceMissionStatus = ResourceMissionStatusEnum.NoMission,
+                        ResourceMissionStatus = ResourceMissionStatusEnum.Available,
                         IsGroupingResource = resource.IsGroupingResource,
                         HasParentResource = resource.GroupingResourceId != null,
                         StreamBasicInformation = resource.StreamInformation == null ? null : new ResourceStreamBasicContract
@@ -233,7 +231,7 @@ namespace Services.Resources
             };
 
             var missionResourceResult = await missionResourceRepository.GetMany(r =>
-                    r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Deactivated &&
+                    r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Defect &&
                     r.TelemetryId == contract.TelemetryId &&
                     r.Mission.EndDate == null && r.Mission.MissionCategory != MissionCategoryEnum.Simulation && r.Mission.IsActive == true)
                     .Include(r => r.Resource)
@@ -300,7 +298,7 @@ namespace Services.Resources
                         TargetMapLongitude = null,
                         TargetMapLatitude = null,
                         OrganogramAreaId = null,
-                        ResourceMissionStatus = ResourceMissionStatusEnum.NoMission,
+                        ResourceMissionStatus = ResourceMissionStatusEnum.Available,
                         IsGroupingResource = resource.IsGroupingResource,
                         HasParentResource = resource.GroupingResourceId != null,
                         StreamBasicInformation = resource.StreamInformation == null ? null : new ResourceStreamBasicContract

@@ -9,8 +9,6 @@ using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
 
 namespace DomainModel.PostgresMigrations.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260723130334_AddEmailFooterAndDepartmentId")]
     public partial class AddEmailFooterAndDepartmentId : Migration
     {
     }

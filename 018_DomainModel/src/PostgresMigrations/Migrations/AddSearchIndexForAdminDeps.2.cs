@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.PostgresMigrations.Migrations {
 
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260630140542_AddSearchIndexForAdminDeps")]
     public partial class AddSearchIndexForAdminDeps: Migration {
 
         /// <summary>

@@ -9,6 +9,10 @@ namespace DomainModel.PostgresMigrations.Migrations
 {
     public partial class AddStationCockpitShareToken : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Reverses this migration's Up step, so rolling back past it removes the share token table
         /// and every token stored in it.

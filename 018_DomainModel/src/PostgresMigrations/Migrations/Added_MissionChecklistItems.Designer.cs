@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.PostgresMigrations.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260619132818_Added_MissionChecklistItems")]
     public partial class Added_MissionChecklistItems
     {
     }

@@ -9,8 +9,6 @@ using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
 
 namespace DomainModel.PostgresMigrations.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260218165511_Ef202602181630")]
     public partial class Ef202602181630 : Migration
     {
     }

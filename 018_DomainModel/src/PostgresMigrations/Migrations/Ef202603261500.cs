@@ -15,6 +15,10 @@ namespace DomainModel.PostgresMigrations.Migrations
     /// <inheridoc />
     public partial class Ef202603261500 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <inheridoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

@@ -8,5 +8,9 @@ namespace DomainModel.PostgresMigrations.Migrations
 {
     public partial class EfPg202605111700 : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
     }
 }

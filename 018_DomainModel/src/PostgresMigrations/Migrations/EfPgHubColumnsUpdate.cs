@@ -6,6 +6,10 @@ namespace DomainModel.PostgresMigrations.Migrations
 {
     public partial class EfPgHubColumnsUpdate : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Undoes this migration's schema change by removing the four hub-synchronization columns
         /// (HubChangedByNode, HubId, HubOwnerNode, HubShareId) from each of 218 tables in the

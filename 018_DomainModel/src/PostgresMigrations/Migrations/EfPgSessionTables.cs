@@ -7,6 +7,10 @@ namespace DomainModel.PostgresMigrations.Migrations
     /// <inheritdoc />
     public partial class EfPgSessionTables : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

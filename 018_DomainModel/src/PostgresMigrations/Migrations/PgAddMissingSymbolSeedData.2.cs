@@ -5,8 +5,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.PostgresMigrations.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260922152646_PgAddMissingSymbolSeedData")]
     public partial class PgAddMissingSymbolSeedData : Migration
     {
         /// <summary>

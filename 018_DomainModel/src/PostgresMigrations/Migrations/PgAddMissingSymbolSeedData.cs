@@ -9,6 +9,10 @@ namespace DomainModel.PostgresMigrations.Migrations
     [Migration("20260922152646_PgAddMissingSymbolSeedData")]
     public partial class PgAddMissingSymbolSeedData : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {

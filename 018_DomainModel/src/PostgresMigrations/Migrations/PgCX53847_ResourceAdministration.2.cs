@@ -7,8 +7,6 @@ using DomainModel;
 
 namespace DomainModel.PostgresMigrations.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
-    [Migration("20260616143812_PgCX53847_ResourceAdministration")]
     public partial class PgCX53847_ResourceAdministration : Migration
     {
     }

@@ -8,6 +8,10 @@ namespace DomainModel.PostgresMigrations.Migrations
     /// <inheritdoc />
     public partial class PgUpdateHubColumns : Migration
     {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+        }
+
         /// <summary>
         /// Reverts every data table to the earlier hub column layout: three columns are dropped on
         /// each table, then two are renamed back. EF Core wraps a migration in one transaction by

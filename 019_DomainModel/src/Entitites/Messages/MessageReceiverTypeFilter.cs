@@ -48,11 +48,11 @@ namespace DomainModel.Entitites.Messages
                                                                                                            new MessageReceiverTypeFilter()
                                                                                                            {
                                                                                                                Roles = rights.HasFlag(EMessageTasksAllowedRecipients.SelectRoles),
-                                                                                                               Departments = rights.HasFlag(EMessageTasksAllowedRecipients.SelectDepartments),
+                                                                                                               Departments = rights.HasFlag(EMessageTasksAllowedRecipients.Departments),
                                                                                                                ExternalRoles = rights.HasFlag(EMessageTasksAllowedRecipients.SelectExternalRoles),
-                                                                                                               Resources = rights.HasFlag(EMessageTasksAllowedRecipients.SelectResources),
+                                                                                                               Resources = rights.HasFlag(EMessageTasksAllowedRecipients.Resources),
                                                                                                                OrganogramAreas = rights.HasFlag(EMessageTasksAllowedRecipients.SelectOrganogramAreas),
-                                                                                                               ReceiverGroups = rights.HasFlag(EMessageTasksAllowedRecipients.SelectReceiverGroups),
+                                                                                                               ReceiverGroups = rights.HasFlag(EMessageTasksAllowedRecipients.ReceiverGroups),
                                                                                                                MissionReceivers = rights.HasFlag(EMessageTasksAllowedRecipients.SelectMissionPersonsAndResources),
                                                                                                                DorbevexRoles = true,
                                                                                                                MissionStatuses = true

@@ -220,32 +220,32 @@ namespace DomainModel.History.LandmarkObject
         {
             // Checks run in order and the first match wins, so entity and field rules take
             // precedence over the bool and enum fallbacks.
-            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.LandmarkObject &&
+            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Basic &&
                 Convert.ToInt32(enumValue) == (int)LandmarkObjectFieldEnum.LegalStatusOwner)
             {
                 return HistoryObjectRenderTypeEnum.SelectList;
             }
 
-            if ((LoggableHistoryEntity == LoggableHistoryEntityEnum.LandmarkObject && Convert.ToInt32(enumValue) == (int)LandmarkObjectFieldEnum.ObjectStatus) ||
-                (LoggableHistoryEntity == LoggableHistoryEntityEnum.LandmarkObjectContact && Convert.ToInt32(enumValue) == (int)LandmarkObjectContactFieldEnum.ContactStatus))
+            if ((LoggableHistoryEntity == LoggableHistoryEntityEnum.Basic && Convert.ToInt32(enumValue) == (int)LandmarkObjectFieldEnum.Status) ||
+                (LoggableHistoryEntity == LoggableHistoryEntityEnum.Contact && Convert.ToInt32(enumValue) == (int)LandmarkObjectContactFieldEnum.ContactStatus))
             {
                 return HistoryObjectRenderTypeEnum.ObjectStatus;
             }
 
             // Every field of this entity renders as a checkbox list, whatever its CLR type.
-            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.LandmarkObjectRescueWard)
+            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.RescueWard)
             {
-                return HistoryObjectRenderTypeEnum.CheckboxList;
+                return HistoryObjectRenderTypeEnum.Checkbox;
             }
 
             // The numbers are raw values of the rescue field enum; fields 1 to 4 render as a split
             // checkbox list and 5 to 8 as a radio list.
-            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.LandmarkObjectRescue && new[] { 1, 2, 3, 4 }.Contains(Convert.ToInt32(enumValue)))
+            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Rescue && new[] { 1, 2, 3, 4 }.Contains(Convert.ToInt32(enumValue)))
             {
                 return HistoryObjectRenderTypeEnum.CheckboxListSplit;
             }
 
-            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.LandmarkObjectRescue && new[] { 7, 5, 6, 8 }.Contains(Convert.ToInt32(enumValue)))
+            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Rescue && new[] { 7, 5, 6, 8 }.Contains(Convert.ToInt32(enumValue)))
             {
                 return HistoryObjectRenderTypeEnum.RadioButtonList;
             }

@@ -13,7 +13,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectBasicHistoryProvider : LandmarkObjectBaseProvider<Entitites.LandmarkObject, LandmarkObjectFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObject;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.Basic;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

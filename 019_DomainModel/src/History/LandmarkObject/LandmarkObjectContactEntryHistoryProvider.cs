@@ -13,7 +13,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectContactEntryHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectContactEntry, LandmarkObjectContactEntryFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectContactEntry;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.ContactEntry;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

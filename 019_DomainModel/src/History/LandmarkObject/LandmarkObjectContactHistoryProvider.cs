@@ -13,7 +13,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectContactHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectContact, LandmarkObjectContactFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectContact;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.Contact;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

@@ -1,5 +1,6 @@
 using Common;
 using Common.Enums;
+using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainModel.Enums;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
@@ -12,7 +13,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectContactIncidentPersonHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectContactIncidentPerson, LandmarkObjectContactIncidentPersonFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectContactIncidentPerson;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.ContactIncidentPerson;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)
@@ -30,7 +31,7 @@ namespace DomainModel.History.LandmarkObject
             {
                 LandmarkObjectContactIncidentPersonFieldEnum.LandmarkObjectContactId => item.Context.Set<LandmarkObjectContact>()
                     .Where(s => s.Id == GuidHelper.TryParseGuid(value))
-                    .Select(s => s.ContactType == ContactTypeEnum.Subject ? s.Name : s.FirstName + " " + s.LastName)
+                    .Select(s => s.ContactType == LandmarkObjectContactTypeEnum.Department ? s.Name : s.FirstName + " " + s.LastName)
                     .FirstOrDefault(),
                 _ => null,
             };

@@ -13,7 +13,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectDocumentHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectDocument, LandmarkObjectDocumentFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectDocument;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.Document;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

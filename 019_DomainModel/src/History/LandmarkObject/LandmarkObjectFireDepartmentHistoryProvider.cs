@@ -11,7 +11,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectFireDepartmentHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectFireDepartment, LandmarkObjectFireDepartmentFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectFireDepartment;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.FireDepartment;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

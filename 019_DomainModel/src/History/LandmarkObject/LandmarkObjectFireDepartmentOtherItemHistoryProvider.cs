@@ -11,7 +11,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectFireDepartmentOtherItemHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectFireDepartmentOtherItem, LandmarkObjectFireDepartmentOtherItemFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectFireDepartmentOtherItem;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.FireDepartmentOtherItem;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

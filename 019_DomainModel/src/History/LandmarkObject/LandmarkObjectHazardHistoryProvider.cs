@@ -12,7 +12,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectHazardHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectHazard, LandmarkObjectHazardFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectHazard;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.Hazard;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

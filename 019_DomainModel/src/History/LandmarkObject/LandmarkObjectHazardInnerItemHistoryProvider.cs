@@ -12,7 +12,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectHazardInnerItemHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectHazardInnerItem, LandmarkObjectHazardInnerItemFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectHazardInnerItem;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.HazardInnerItem;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

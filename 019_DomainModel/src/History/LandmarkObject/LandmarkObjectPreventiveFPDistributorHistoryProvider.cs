@@ -11,7 +11,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectPreventiveFPDistributorHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectPreventiveFPDistributor, LandmarkObjectPreventiveFPDistributorFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectPreventiveFPDistributor;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.PreventiveFPDistributor;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

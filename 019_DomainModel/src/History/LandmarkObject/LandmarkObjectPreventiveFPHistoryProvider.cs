@@ -11,7 +11,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectPreventiveFPHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectPreventiveFP, LandmarkObjectPreventiveFPFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectPreventiveFP;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.PreventiveFP;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

@@ -11,7 +11,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectRescueHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectRescue, LandmarkObjectRescueFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectRescue;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.Rescue;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

@@ -11,7 +11,7 @@ namespace DomainModel.History.LandmarkObject
     public class LandmarkObjectRescueWardHistoryProvider : LandmarkObjectBaseProvider<LandmarkObjectRescueWard, LandmarkObjectRescueWardFieldEnum>
     {
         /// <inheritdoc />
-        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.LandmarkObjectRescueWard;
+        public override LoggableHistoryEntityEnum LoggableHistoryEntity => LoggableHistoryEntityEnum.RescueWard;
 
         /// <inheritdoc />
         protected override Guid GetLandmarkObjectId(EntityEntry item)

@@ -2,6 +2,7 @@ using Common.Attributes;
 using DomainModel.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.ChangeTracking;
+using System.Reflection;
 
 namespace DomainModel.History.LandmarkObject
 {

@@ -14,13 +14,13 @@ namespace MiviZo.Attributes.Synchronization
     {
         protected override bool IsAllowed(UserSessionContract userSessionContract)
         {
-            bool isDA = userSessionContract.SynchronizationRole == SynchronizationRoleEnum.ClientSide &&
+            bool isDA = userSessionContract.SynchronizationRole == SynchronizationRoleEnum.Client &&
                         userSessionContract.UserType.HasValue &&
                         (userSessionContract.UserType.Value.IsDataAdministrator(userSessionContract.AdministratorUserSubtype) ||
                          userSessionContract.UserType.Value.IsMainAdministrator(userSessionContract.AdministratorUserSubtype));
 
             bool isAllowed = (userSessionContract.SynchronizationRole.HasValue &&
-                              userSessionContract.SynchronizationRole.Value != SynchronizationRoleEnum.ClientSide)
+                              userSessionContract.SynchronizationRole.Value != SynchronizationRoleEnum.Client)
                              || isDA;
 
             return isAllowed;

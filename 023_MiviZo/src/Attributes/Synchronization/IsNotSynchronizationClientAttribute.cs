@@ -15,7 +15,7 @@ namespace MiviZo.Attributes.Synchronization
         protected override bool IsAllowed(UserSessionContract userSessionContract)
         {
             return userSessionContract.SynchronizationRole.HasValue &&
-                   userSessionContract.SynchronizationRole.Value != SynchronizationRoleEnum.ClientSide;
+                   userSessionContract.SynchronizationRole.Value != SynchronizationRoleEnum.Client;
         }
     }
 }

@@ -5,7 +5,6 @@ using DomainServices.Contracts.Administration.AlarmKeywords;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.InternalCommunication;
 using DomainServices.Interfaces.Administration.AlarmKeywords;
-using DomainServices.Interfaces.Administration.ApplicationSettings;
 using DomainServices.Interfaces.Notifiers;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

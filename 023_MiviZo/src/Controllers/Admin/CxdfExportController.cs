@@ -12,7 +12,7 @@ namespace MiviZo.Controllers.Admin
 {
     [ApiController]
     [Authorize]
-    [HasLicenseFeature(nameof(EFeature.ImportExport))]
+    [HasLicenseFeature("ImportExport")]
     [Route("api/admin/cxdf-export")]
     public class CxdfExportController : ControllerBase
     {
@@ -37,7 +37,7 @@ namespace MiviZo.Controllers.Admin
             return File(result, "application/x-zip-compressed", "CommandXWeb.cxdf");
         }
 
-        [HasAnyRight(PermissionRightsEnum.MissionManagement)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Export)]
         [HttpPost("mission")]
         public async Task<IActionResult> ExportMission([FromBody] List<CxdfExportSelectedTreeItemContract> selectedImportSections)
         {

@@ -14,7 +14,7 @@ namespace MiviZo.Controllers.Admin
     [ApiController]
     [Authorize]
     [Route("api/admin/data-lake-configuration")]
-    [HasLicenseFeature(nameof(EFeature.AdministrationSystemOther))]
+    [HasLicenseFeature("AdministrationSystemOther")]
     public class DataLakeConfigurationController : ControllerBase
     {
         private readonly IDataLakeStatusProvider dataLakeStatusProvider;
@@ -28,7 +28,7 @@ namespace MiviZo.Controllers.Admin
         }
 
         [HttpPost("test-connection")]
-        [HasLicenseFeature(nameof(EFeature.DataLakeConnector))]
+        [HasLicenseFeature("DataLakeConnector")]
         public async Task<IActionResult> TestConnection([FromBody] DataLakeConfigurationContract settings, CancellationToken cancellationToken)
         {
             var status = await dataLakeStatusProvider.ProbeAsync(ToProbeSettings(settings, await ResolveSecretAccessKeyAsync(settings)), cancellationToken);

@@ -11,7 +11,7 @@ namespace MiviZo.Controllers.Admin
     [ApiController]
     [Authorize]
     [Route("api/admin/default-map-settings")]
-    [HasLicenseFeature(nameof(EFeature.AdministrationTacticalMapBasemap))]
+    [HasLicenseFeature("AdministrationTacticalMapBasemap")]
     public class DefaultMapSettingsController : ControllerBase
     {
         private readonly IDefaultMapSettingsService mapSettingsService;

@@ -14,7 +14,7 @@ namespace MiviZo.Controllers.Admin
     [ApiController]
     [Authorize]
     [Route("api/admin/department-station")]
-    [HasLicenseFeature(nameof(EFeature.Departments))]
+    [HasLicenseFeature("Departments")]
     public class DepartmentStationController : ControllerBase
     {
         private readonly IDepartmentStationService departmentStationService;

@@ -18,7 +18,7 @@ namespace MiviZo.Controllers.Admin;
 [ApiController]
 [Authorize]
 [Route("api/admin/email-configuration")]
-[HasLicenseFeature(nameof(EFeature.Email))]
+[HasLicenseFeature("Email")]
 public class EmailController : ControllerBase
 {
     private static readonly SemaphoreSlim _authCallbackLock = new(1, 1);

@@ -1,6 +1,6 @@
 using MiviZo.Attributes.Authorization;
 using MiviZo.ModelBinders;
-using Common.Consts;
+using Common;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.ChangeEvents;
@@ -74,7 +74,7 @@ public class ImportController : ControllerBase
             : ReactionIfErrorEnum.Skip));
     }
 
-    [HasAnyRight(PermissionRightsEnum.Edit)]
+    [HasAnyRight(PermissionRightsEnum.Site_Write)]
     [HttpPost("cxdfm")]
     [VirusScan]
     public async Task<IActionResult> CxdfmImport([ModelBinder(typeof(JsonWithFilesFormDataModelBinder), Name = "FormData")]

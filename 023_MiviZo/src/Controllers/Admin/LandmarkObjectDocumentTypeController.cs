@@ -1,6 +1,5 @@
 using MiviZo.Attributes.Authorization;
 using MiviZo.Attributes.Synchronization;
-using DomainServices.Attributes.FileUpload;
 using DomainServices.Contracts.Administration.ObjectManagement.DocumentType;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.ObjectManagement;

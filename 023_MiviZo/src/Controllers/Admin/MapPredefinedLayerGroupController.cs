@@ -1,15 +1,12 @@
 using MiviZo.Attributes.Authorization;
 using MiviZo.Attributes.Synchronization;
-using CommandX.Contracts.Administration.MapLayers;
-using DomainModel.Entities.Administration.MapLayers;
+using Contracts.Administration.MapLayers;
 using DomainServices.Contracts.Administration.MapLayers;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Enums;
-using DomainServices.Exceptions.Administration.MapLayers;
 using DomainServices.Interfaces.Administration.MapLayers;
-using DomainServices.Interfaces.Administration.MapLayers.Models;
 using DomainServices.Services.Administration.MapLayers;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 
 namespace MiviZo.Controllers.Admin;

@@ -1,8 +1,8 @@
 using MiviZo.Attributes.Authorization;
 using DomainServices.Contracts.Administration.MessageReceiverGroups;
 using DomainServices.Interfaces.Administration.MessageReceiverGroup;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using DomainServices.Exceptions.Administration.Common;
 using MiviZo.Attributes.Synchronization;
 
 namespace MiviZo.Controllers.Admin;

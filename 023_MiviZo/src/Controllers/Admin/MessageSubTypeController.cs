@@ -1,11 +1,9 @@
 using MiviZo.Attributes.Authorization;
 using DomainServices.Contracts.Administration.MessageSubTypes;
-using DomainServices.Enums;
 using DomainServices.Interfaces.Administration.MessageSubTypes;
-using DomainServices.Resources;
 using DomainServices.Services.Administration.MessageSubTypes;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using DomainServices.Exceptions.Administration.Common;
 using MiviZo.Attributes.Synchronization;
 
 namespace MiviZo.Controllers.Admin;

@@ -1,9 +1,8 @@
 using MiviZo.Attributes.Authorization;
 using DomainServices.Contracts.Administration.MessageTypes;
 using DomainServices.Interfaces.Administration.MessageTypes;
-using DomainServices.Resources;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using DomainServices.Exceptions.Administration.Common;
 using MiviZo.Attributes.Synchronization;
 
 namespace MiviZo.Controllers.Admin;

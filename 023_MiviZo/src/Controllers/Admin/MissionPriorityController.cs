@@ -1,8 +1,8 @@
 using MiviZo.Attributes.Authorization;
 using DomainServices.Contracts.Administration.MissionPriorities;
 using DomainServices.Interfaces.Administration.MissionPriorities;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using DomainServices.Exceptions.Administration.Common;
 using MiviZo.Attributes.Synchronization;
 
 namespace MiviZo.Controllers.Admin;

@@ -2,8 +2,8 @@ using MiviZo.Attributes.Authorization;
 using DomainServices.Contracts.Administration.MobileDevices;
 using DomainServices.Interfaces.Administration.MobileDevices;
 using DomainServices.Services.Administration.MobileDevices;
+using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using DomainServices.Exceptions.Administration.Common;
 using MiviZo.Attributes.Synchronization;
 
 namespace MiviZo.Controllers.Admin;

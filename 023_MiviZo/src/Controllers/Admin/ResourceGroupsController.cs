@@ -64,7 +64,7 @@ namespace MiviZo.Controllers.Admin
     }
 
     [HttpGet("name-and-servicetype-already-used")]
-    public async Task<IActionResult> IsNameAndServiceTypeAlreadyUsed(string resourceName, EntityEnums.ResourceServicesEnum serviceType, Guid? excludeResourceId)
+    public async Task<IActionResult> IsNameAndServiceTypeAlreadyUsed(string resourceName, Common.Enums.EntityEnums.ResourceServicesEnum serviceType, Guid? excludeResourceId)
     {
       return Ok(await resourcesGroupsService.IsNameAndServiceTypeAlreadyUsed(resourceName, serviceType, excludeResourceId));
     }

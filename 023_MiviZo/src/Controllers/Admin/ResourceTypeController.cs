@@ -1,7 +1,7 @@
 using MiviZo.Attributes.Authorization;
 using MiviZo.Attributes.Synchronization;
 using DomainServices.Contracts.Administration.Resources.ResourceTypes;
-using DomainServices.Contracts.Administration.Resources.ResourceView;
+using Contracts.Administration.Resources.ResourceView;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.ResourceType;
 using Microsoft.AspNetCore.Mvc;

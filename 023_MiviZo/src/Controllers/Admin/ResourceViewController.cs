@@ -1,9 +1,9 @@
 using MiviZo.Attributes.Authorization;
 using MiviZo.Attributes.Synchronization;
 using Common.Enums;
-using DomainServices.Contracts.Administration.Resources.ResourceView;
+using Contracts.Administration.Resources.ResourceView;
 using DomainServices.Contracts.Common;
-using DomainServices.Interfaces.Administration.Resources.ResourceView;
+using Interfaces.Administration.Resources.ResourceView;
 using Microsoft.AspNetCore.Mvc;
 
 namespace MiviZo.Controllers.Admin

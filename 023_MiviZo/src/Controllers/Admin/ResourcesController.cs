@@ -78,7 +78,7 @@ namespace MiviZo.Controllers.Admin
     }
 
     [HttpGet("name-and-servicetype-already-used")]
-    public async Task<IActionResult> CountResourcesWithNameAndServiceType(string resourceName, EntityEnums.ResourceServicesEnum serviceType, Guid? excludeResourceId)
+    public async Task<IActionResult> CountResourcesWithNameAndServiceType(string resourceName, Common.Enums.EntityEnums.ResourceServicesEnum serviceType, Guid? excludeResourceId)
     {
       return Ok(await resourceService.CountResourcesWithNameAndServiceType(resourceName, serviceType, excludeResourceId));
     }

@@ -26,7 +26,7 @@ public class SiteController(ISiteService siteService) : ControllerBase
     /// </summary>
     /// <returns></returns>
     [HttpGet]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.ViewSite)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Site_Read)]
     public ActionResult<IEnumerable<GetSiteContract>> GetAll()
         => Ok(siteService.GetAll());
 
@@ -34,7 +34,7 @@ public class SiteController(ISiteService siteService) : ControllerBase
     ///     Returns the form for adding a site.
     /// </summary>
     [HttpGet("form")]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.ModifySite)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Site_Write)]
     public ActionResult<SiteAddFormContract> GetAddForm()
         => Ok(siteService.GetAddForm());
 
@@ -44,7 +44,7 @@ public class SiteController(ISiteService siteService) : ControllerBase
     /// <param name="siteId">Site id.</param>
     /// <returns></returns>
     [HttpGet("form/{siteId}")]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.ModifySite)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Site_Write)]
     public ActionResult<SiteEditFormContract> GetEditForm(Guid siteId)
         => Ok(siteService.GetEditForm(siteId));
 
@@ -54,7 +54,7 @@ public class SiteController(ISiteService siteService) : ControllerBase
     /// <param name="addContract">Add site contract.</param>
     /// <returns></returns>
     [HttpPost]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.ModifySite)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Site_Write)]
     public async Task<ActionResult<OperationResultContract>> Add(AddSiteContract addContract)
     {
         var result = await siteService.Add(addContract);
@@ -67,7 +67,7 @@ public class SiteController(ISiteService siteService) : ControllerBase
     /// <param name="editContract">Edit site contract.</param>
     /// <returns></returns>
     [HttpPut("{id:Guid}")]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.ModifySite)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Site_Write)]
     public async Task<ActionResult<OperationResultContract>> Edit(EditSiteContract editContract)
     {
         var result = await siteService.Edit(editContract);

@@ -26,7 +26,7 @@ namespace MiviZo.Controllers.Checklist
         private readonly IMissionCheckListService missionCheckListService;
 
         public MissionCheckListController(IMissionCheckListRestApiService missionCheckListRestApiService,
-            IRepository<Mission> missionRepository, IRepository<ElsMissionTakeOverHistory> elsMissionTakeOverHistoryRepository,
+            IRepository<DomainModel.Entitites.Mission> missionRepository, IRepository<ElsMissionTakeOverHistory> elsMissionTakeOverHistoryRepository,
             IMissionService missionService,
             IMissionCheckListService missionCheckListService) : base(missionRepository, elsMissionTakeOverHistoryRepository, missionService)
         {

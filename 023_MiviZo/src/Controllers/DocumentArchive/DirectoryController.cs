@@ -23,7 +23,7 @@ public class DirectoryController : Controller
     }
 
     [HttpGet]
-    [HasAnyRight(PermissionRightsEnum.View_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Read)]
     public async Task<ActionResult<GetDirectoryResultContract>> List([FromQuery] DirectoryLocationContract contract)
     {
         var data = await documentArchiveDirectoryService.ListDirectory(contract);
@@ -31,7 +31,7 @@ public class DirectoryController : Controller
     }
 
     [HttpGet("mission")]
-    [HasAnyRight(PermissionRightsEnum.View_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Read)]
     public async Task<ActionResult<GetDirectoryResultContract>> ListMissionDirectory([FromQuery] MissionDirectoryContract contract)
     {
         var data = await documentArchiveDirectoryService.ListMissionDirectory(contract);
@@ -39,7 +39,7 @@ public class DirectoryController : Controller
     }
 
     [HttpPost]
-    [HasAnyRight(PermissionRightsEnum.Modify_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Write)]
     public async Task<ActionResult<DirectoryOperationResultContract>> CreateDirectory([FromBody] CreateDirectoryContract contract)
     {
         var data = await documentArchiveShareService.CreateDirectory(contract);
@@ -47,7 +47,7 @@ public class DirectoryController : Controller
     }
 
     [HttpPost("name")]
-    [HasAnyRight(PermissionRightsEnum.Modify_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Write)]
     public async Task<ActionResult<DirectoryOperationResultContract>> RenameDirectory([FromBody] RenameDirectoryContract contract)
     {
         var data = await documentArchiveShareService.RenameDirectory(contract);
@@ -55,7 +55,7 @@ public class DirectoryController : Controller
     }
 
     [HttpDelete]
-    [HasAnyRight(PermissionRightsEnum.Delete_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Delete)]
     public async Task<ActionResult<OperationResultContract>> DeleteDirectory(DirectoryLocationContract contract)
     {
         var data = await documentArchiveShareService.DeleteDirectory(contract);
@@ -63,7 +63,7 @@ public class DirectoryController : Controller
     }
 
     [HttpDelete("multiple")]
-    [HasAnyRight(PermissionRightsEnum.Delete_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Delete)]
     public async Task<ActionResult<OperationResultContract>> DeleteDirectories([FromBody] DeleteMultipleDirectoriesContract contract)
     {
         var data = await documentArchiveShareService.DeleteDirectories(contract);
@@ -71,7 +71,7 @@ public class DirectoryController : Controller
     }
 
     [HttpGet("content")]
-    [HasAnyRight(PermissionRightsEnum.View_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Read)]
     public async Task<ActionResult> DownloadDirectory(DirectoryLocationContract contract)
     {
         var data = await documentArchiveDirectoryService.DownloadDirectory(contract);

@@ -3,7 +3,7 @@ using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.DocumentArchive;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
-using CommandX.Contracts.DocumentArchive;
+using Contracts.DocumentArchive;
 
 namespace MiviZo.Controllers.DocumentArchive;
 

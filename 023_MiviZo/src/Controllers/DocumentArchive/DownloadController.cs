@@ -20,7 +20,7 @@ public class DownloadController : Controller
     }
 
     [HttpPost("selected")]
-    [HasAnyRight(PermissionRightsEnum.Modify_Documents)]
+    [HasAnyRight(PermissionRightsEnum.DocumentArchive_Write)]
     public async Task<ActionResult> DownloadDirectory([FromBody] DownloadSelectedContract contract)
     {
         var data = await documentArchiveDownloadService.DownloadSelected(contract);

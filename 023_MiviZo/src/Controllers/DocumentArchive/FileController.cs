@@ -32,7 +32,7 @@ public class FileController : Controller
 	/// called.
 	/// </summary>
 	[HttpPost]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Upload)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Write)]
 	[VirusScan]
 	public async Task<ActionResult<SuccessfulFileOperationResultContract>> UploadFile([FromForm] UploadFileContract contract)
 	{
@@ -45,7 +45,7 @@ public class FileController : Controller
 	/// UploadMultipleFilesResultContract through Ok.
 	/// </summary>
 	[HttpPost("multiple")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Upload)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Write)]
 	[VirusScan]
 	public async Task<ActionResult<SuccessfulFileOperationResultContract>> UploadFiles([FromForm] UploadMultipleFilesContract contract)
 	{
@@ -57,7 +57,7 @@ public class FileController : Controller
 	/// Renaming is guarded by the Upload right, not a separate rename right.
 	/// </summary>
 	[HttpPut("name")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Upload)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Write)]
 	public async Task<ActionResult<SuccessfulFileOperationResultContract>> RenameFile([FromBody] RenameFileContract contract)
 	{
 		SuccessfulFileOperationResultContract result = await this._documentArchiveShareService.RenameFile(contract);
@@ -69,7 +69,7 @@ public class FileController : Controller
 	/// complex type on a controller without ApiController that is form and query values.
 	/// </summary>
 	[HttpDelete]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Delete)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Delete)]
 	public async Task<ActionResult<OperationResultContract>> DeleteFile(FileLocationContract contract)
 	{
 		OperationResultContract result = await this._documentArchiveShareService.DeleteFile(contract);
@@ -77,7 +77,7 @@ public class FileController : Controller
 	}
 
 	[HttpGet("AccessLevel")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult> GetAccessLevel([FromQuery] Guid Id, [FromQuery] bool isDirectory)
 	{
 		var data = await this._documentArchiveShareService.GetAccessLevel(Id, isDirectory);
@@ -89,7 +89,7 @@ public class FileController : Controller
 	/// becomes the download file name.
 	/// </summary>
 	[HttpGet("content")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult> DownloadFile(FileLocationContract contract)
 	{
 		var data = await _documentArchiveFileService.DownloadFile(contract);
@@ -100,7 +100,7 @@ public class FileController : Controller
 	/// A missing thumbnail gives 404 instead of an empty file response.
 	/// </summary>
 	[HttpGet("thumbnail")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult> DownloadThumbnail(FileLocationContract contract)
 	{
 		var data = await _documentArchiveFileService.DownloadFileThumbnail(contract);
@@ -112,7 +112,7 @@ public class FileController : Controller
 	}
 
 	[HttpDelete("multiple")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Delete)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Delete)]
 	public async Task<ActionResult<OperationResultContract>> DeleteFiles([FromBody] DeleteMultipleFilesContract contract)
 	{
 		OperationResultContract result = await this._documentArchiveShareService.DeleteFiles(contract);
@@ -120,7 +120,7 @@ public class FileController : Controller
 	}
 
 	[HttpGet("search")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult<GetFilesResultContract>> SearchFiles(SearchFileContract contract)
 	{
 		GetFilesResultContract result = await this._documentArchiveFileService.Search(contract);
@@ -132,7 +132,7 @@ public class FileController : Controller
 	/// list rather than the file.
 	/// </summary>
 	[HttpPost("favourite")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult<OperationResultContract>> AddToFavourites(FileLocationContract contract)
 	{
 		OperationResultContract result = await this._documentArchiveFileService.AddFileToFavourites(contract);
@@ -140,7 +140,7 @@ public class FileController : Controller
 	}
 
 	[HttpDelete("favourite")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult<OperationResultContract>> RemoveFromFavourites(FileLocationContract contract)
 	{
 		OperationResultContract result = await this._documentArchiveFileService.RemoveFileFromFavourites(contract);
@@ -151,7 +151,7 @@ public class FileController : Controller
 	/// showForMap is passed straight to the service, which decides how it filters the favourites.
 	/// </summary>
 	[HttpGet("favourites")]
-	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Read)]
+	[HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.DocumentArchive_Read)]
 	public async Task<ActionResult<GetFilesResultContract>> GetFavourites([FromQuery] bool showForMap)
 	{
 		GetFilesResultContract result = await this._documentArchiveFileService.GetFavouriteFiles(showForMap);

@@ -1,5 +1,5 @@
-using CommandX.Interfaces.Administration.ExtendedProperties;
-using CommandX.Contracts.Administration.ExtendedProperties;
+using Interfaces.Administration.ExtendedProperties;
+using Contracts.Administration.ExtendedProperties;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using Microsoft.AspNetCore.Authorization;

@@ -16,28 +16,28 @@ public class FilterController : Controller
     }
 
     [HttpGet]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Filters)]
+    [HasAnyActiveRight(PermissionRightsEnum.OverviewFilter_Read)]
     public async Task<IActionResult> GetAllFiltersForType([FromQuery] Guid? departmentId, [FromQuery] FilterTypeEnum type)
     {
         return Ok(await filterService.GetAll(departmentId, type));
     }
 
     [HttpPost]
-    [HasAnyActiveRight(PermissionRightsEnum.Modify_Filters)]
+    [HasAnyActiveRight(PermissionRightsEnum.OverviewFilter_Write)]
     public async Task<IActionResult> Post([FromBody] Dto.Filter.AddFilterContract addFiltersContract)
     {
         return Ok(await filterService.Add(addFiltersContract));
     }
 
     [HttpPut]
-    [HasAnyActiveRight(PermissionRightsEnum.Modify_Filters)]
+    [HasAnyActiveRight(PermissionRightsEnum.OverviewFilter_Write)]
     public async Task<IActionResult> Put([FromBody] Dto.Filter.EditFilterContract editFiltersContract)
     {
         return Ok(await filterService.Edit(editFiltersContract));
     }
 
     [HttpDelete("{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.Delete_Filters)]
+    [HasAnyActiveRight(PermissionRightsEnum.OverviewFilter_Delete)]
     public async Task<IActionResult> Delete([FromRoute] Guid id)
     {
         return Ok(await filterService.Delete(id));

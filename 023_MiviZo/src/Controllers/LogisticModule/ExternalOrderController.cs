@@ -32,7 +32,7 @@ public class ExternalOrderController : ControllerBase
     [HttpPost("get/{landmarkObjectId}")]
     [SwaggerOperation(Summary = "Get external orders for a landmark object", Description = "Returns a paginated and filtered list of external orders for the specified landmark object.")]
     [ProducesResponseType(typeof(PagedContract<ExternalOrderContract, ExternalOrderOrderOptions>), 200)]
-    [HasAnyRight([PermissionRightsEnum.Logistic_Supply_ReceiveSupplies])]
+    [HasAnyRight([PermissionRightsEnum.Logistics_Dispatch])]
     public async Task<PagedContract<ExternalOrderContract, ExternalOrderOrderOptions>> GetExternalOrders([FromRoute] Guid landmarkObjectId, [FromBody]PagedExternalOrderSortContract sortContract) 
     { 
         return await this.externalOrderService.GetExternalOrders(landmarkObjectId, sortContract);
@@ -44,7 +44,7 @@ public class ExternalOrderController : ControllerBase
     [HttpPost("add")]
     [SwaggerOperation(Summary = "Create a new external order", Description = "Creates a new external order with the specified materials, delivery address and supplier.")]
     [ProducesResponseType(typeof(AddOperationResultContract), 200)]
-    [HasAnyRight([PermissionRightsEnum.Logistic_Supply_SupplyRequest])]
+    [HasAnyRight([PermissionRightsEnum.Logistics_Dispatch])]
     public async Task<AddOperationResultContract> AddExternalOrder([FromBody] ExternalOrderContract contract)
     {
         return await this.externalOrderService.AddExternalOrder(contract);
@@ -56,7 +56,7 @@ public class ExternalOrderController : ControllerBase
     [HttpPut("update")]
     [SwaggerOperation(Summary = "Update an existing external order", Description = "Updates an existing external order with the specified materials, delivery address and supplier.")]
     [ProducesResponseType(typeof(OperationResultContract), 200)]
-    [HasAnyRight([PermissionRightsEnum.Logistic_Supply_SupplyRequest])]
+    [HasAnyRight([PermissionRightsEnum.Logistics_Dispatch])]
     public async Task<OperationResultContract?> UpdateExternalOrder([FromBody] ExternalOrderContract contract)
     {
         return await this.externalOrderService.UpdateExternalOrder(contract);
@@ -68,7 +68,7 @@ public class ExternalOrderController : ControllerBase
     [HttpDelete("delete/{id}")]
     [SwaggerOperation(Summary = "Delete an external order", Description = "Deletes the external order with the specified ID.")]
     [ProducesResponseType(typeof(OperationResultContract), 200)]
-    [HasAnyRight([PermissionRightsEnum.Logistic_Supply_SupplyRequest])]
+    [HasAnyRight([PermissionRightsEnum.Logistics_Dispatch])]
     public async Task<OperationResultContract> DeleteExternalOrder([FromRoute] Guid id)
     {
         return await this.externalOrderService.DeleteExternalOrder(id);

@@ -137,7 +137,7 @@ namespace MiviZo.Controllers.LogisticModule
         public async Task<List<GetMaterialOrderContract>> GetMaterialOrdersForOrganogramAreaAsync(
             [FromRoute] Guid organogramAreaId,
             [FromRoute] Guid predefinedMaterialId,
-            [FromQuery] MaterialOrderState state = MaterialOrderState.InProgress)
+            [FromQuery] MaterialOrderState state = MaterialOrderState.Transport)
         {
             return await _materialOrderService.GetMaterialOrdersForOrganogramAreaAsync(organogramAreaId, predefinedMaterialId, state);
         }

@@ -1,10 +1,10 @@
 using MiviZo.Attributes.Authorization;
-using CommandX.Enums;
+using Enums;
 using DomainServices.Contracts.Common;
 using Microsoft.AspNetCore.Mvc;
-using Subject = CommandX.Contracts.LogisticModule.SupplierContract;
-using SortContract = CommandX.Contracts.LogisticModule.SortContracts.PagedSupplierSortContract;
-using PagedContract = CommandX.Contracts.LogisticModule.PagedContract<MiviZo.Contracts.LogisticModule.SupplierContract, MiviZo.Enums.PagedSort.SupplierOrderOptions>;
+using Subject = Contracts.LogisticModule.SupplierContract;
+using SortContract = Contracts.LogisticModule.SortContracts.PagedSupplierSortContract;
+using PagedContract = Contracts.LogisticModule.PagedContract<Contracts.LogisticModule.SupplierContract, Enums.PagedSort.SupplierOrderOptions>;
 using Swashbuckle.AspNetCore.Annotations;
 
 namespace MiviZo.Controllers.LogisticModule;
@@ -26,7 +26,7 @@ public class SupplierController : ControllerBase
     [HttpPost("get")]
     [SwaggerOperation(Summary = "Get suppliers", Description = "Returns a filtered, paged list of suppliers.")]
     [ProducesResponseType(typeof(PagedContract), 200)]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.View_Suppliers)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Logistics_Read)]
     public async Task<PagedContract> GetSuppliers([FromBody] SortContract sortContract)
     {
         PagedContract result = await supplierService.GetSuppliers(sortContract);
@@ -36,7 +36,7 @@ public class SupplierController : ControllerBase
     [HttpPost("add-update")]
     [SwaggerOperation(Summary = "Add or update a supplier", Description = "Adds a new or updates an existing supplier. Provide an Id to update, otherwise a new supplier will be created.")]
     [ProducesResponseType(typeof(AddOperationResultContract), 200)]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Modify_Suppliers)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Logistics_Write)]
     public async Task<AddOperationResultContract> AddUpdateSupplier([FromBody] Subject contract)
     {
         AddOperationResultContract result = await supplierService.AddUpdateSupplier(contract);
@@ -46,7 +46,7 @@ public class SupplierController : ControllerBase
     [HttpDelete("delete/{id}")]
     [SwaggerOperation(Summary = "Delete a supplier", Description = "Soft-deletes a supplier by its ID.")]
     [ProducesResponseType(typeof(OperationResultContract), 200)]
-    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Modify_Suppliers)]
+    [HasAnyRight(Common.Enums.EntityEnums.PermissionRightsEnum.Logistics_Write)]
     public async Task<OperationResultContract> DeleteSupplier([FromRoute] Guid id)
     {
         OperationResultContract result = await supplierService.DeleteSupplier(id);

@@ -24,7 +24,7 @@ namespace MiviZo.Controllers.MapObjects;
 [ApiController]
 [Authorize]
 [Route("api/cockpit")]
-[HasAnyRight(PermissionRightsEnum.CanAccessCockpit)]
+[HasAnyRight(PermissionRightsEnum.Cockpit_Read)]
 public class CockpitMapObjectController : Controller
 {
     private readonly IMapObjectService mapObjectService;

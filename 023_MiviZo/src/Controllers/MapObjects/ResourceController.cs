@@ -1,6 +1,4 @@
 using MiviZo.Attributes.Authorization;
-using Common.Enums.EntityEnums.Material;
-using DomainServices.Interfaces.Material;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Security;
 using Microsoft.AspNetCore.Authorization;

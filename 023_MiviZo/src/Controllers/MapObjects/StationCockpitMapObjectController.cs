@@ -1,10 +1,7 @@
 using MiviZo.Attributes.Authorization;
-using MiviZo.Attributes.Authorization.UserSession;
 using Common.Enums.EntityEnums;
-using Common.Enums.EntityEnums.Material;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Interfaces.Maps;
-using DomainServices.Interfaces.Material;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http;
@@ -18,7 +15,7 @@ namespace MiviZo.Controllers.MapObjects;
 [Authorize]
 [ApiController]
 [Route("api/stationCockpit")]
-[HasAnyRight(PermissionRightsEnum.StationCockpit)]
+[HasAnyRight(PermissionRightsEnum.StationCockpit_Read)]
 public class StationCockpitMapObjectController : Controller
 {
     private IMapObjectService mapObjectService;

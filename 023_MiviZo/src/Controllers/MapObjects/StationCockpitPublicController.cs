@@ -1,7 +1,6 @@
 using Enums.PagedSort;
 using Contracts.Material;
 using Common.Enums.EntityEnums;
-using Common.Enums.EntityEnums.Material;
 using Common.Security;
 using DomainModel;
 using DomainModel.Common;

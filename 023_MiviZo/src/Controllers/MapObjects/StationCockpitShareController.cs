@@ -1,5 +1,4 @@
 using MiviZo.Attributes.Authorization;
-using MiviZo.Controllers.MapObjects._RequestTypes;
 using MiviZo.Infrastructure.UserSession.Interfaces;
 using DomainModel;
 using DomainModel.Entitites;
@@ -24,11 +23,11 @@ namespace MiviZo.Controllers.MapObjects;
 
 /// <summary>
 /// Management of expirable station cockpit share links for users with the
-/// <see cref="PermissionRightsEnum.OpenStationMonitor"/> right.
+/// <see cref="PermissionRightsEnum.StationCockpit_Read"/> right.
 /// </summary>
 [Authorize]
 [Route("api/stationCockpit/share")]
-[HasAnyRight(PermissionRightsEnum.OpenStationMonitor)]
+[HasAnyRight(PermissionRightsEnum.StationCockpit_Read)]
 public class StationCockpitShareController : ControllerBase
 {
     private readonly IDataContextProvider<DataEntitiesContext> dataContextProvider;

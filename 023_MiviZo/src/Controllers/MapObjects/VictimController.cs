@@ -1,7 +1,5 @@
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.MapObjects.Excercises;
 using DomainServices.Contracts.MapObjects.Telemetry;
-using DomainServices.Contracts.MapObjects.Vessels;
 using DomainServices.Contracts.MapObjects.Victims;
 using DomainServices.Interfaces.Maps;
 using Microsoft.AspNetCore.Authorization;

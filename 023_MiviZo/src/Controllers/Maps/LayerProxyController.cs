@@ -1,7 +1,6 @@
 using Autofac.Core;
 using MiviZo.Attributes.Authorization;
 using MiviZo.Services.ProxyLayerService;
-using Common.Data;
 using Common.Enums;
 using DomainServices.Contracts.Missions;
 using DomainServices.Interfaces.Missions;

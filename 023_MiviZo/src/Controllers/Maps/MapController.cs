@@ -76,7 +76,7 @@ namespace MiviZo.Controllers.Maps
         /// separate queries, not filters on this result.
         /// </summary>
         [HttpGet("all/{missionId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<IEnumerable<MapStatusResultContract>>> GetAll(Guid missionId)
         {
             var maps = await this.mapFacade.GetAllInMissionAsync(missionId);
@@ -93,10 +93,10 @@ namespace MiviZo.Controllers.Maps
         /// The response may contain empty collection if no edited maps are found.
         /// </returns>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.ViewTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Read"/>.
         /// </remarks>
         [HttpGet("all-edited/{missionId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<IEnumerable<MapStatusResultContract>>> GetAllEdited(Guid missionId)
         {
             var maps = await this.mapFacade.GetAllEditedByCurrentUserAsync(missionId);
@@ -108,7 +108,7 @@ namespace MiviZo.Controllers.Maps
         /// both need DeleteTaticalMap, but listing needs only ViewTaticalMap.
         /// </summary>
         [HttpGet("all-deleted/{missionId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<IActionResult> GetAllDeleted(Guid missionId)
         {
             return Ok(await this.mapFacade.GetAllDeletedInMissionAsync(missionId));
@@ -119,7 +119,7 @@ namespace MiviZo.Controllers.Maps
         /// needs EditTaticalMap.
         /// </summary>
         [HttpGet("{mapId}/stream")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<GetMapForWatchingResultContract>> GetForWatching(Guid mapId)
         {
             var contract = await this.mapStreamWatchingFacade.GetMapForWatchingAsync(mapId);
@@ -131,7 +131,7 @@ namespace MiviZo.Controllers.Maps
         /// facade method.
         /// </summary>
         [HttpGet("{mapId}/tactical-movie")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<GetMapForWatchingResultContract>> GetForTacticalMovie(Guid mapId)
         {
             var contract = await mapStreamWatchingFacade.GetMapForTacticalMovieAsync(mapId);
@@ -143,7 +143,7 @@ namespace MiviZo.Controllers.Maps
         /// kind of data.
         /// </summary>
         [HttpGet("{mapId}/stream/linked-map-elements/{linkedMapId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<IEnumerable<GetMapElementStateContract>>> GetStreamLinkedMapElements(Guid mapId, Guid linkedMapId)
         {
             var mapElements = await this.mapStreamWatchingFacade.GetLinkedMapElementsAsync(mapId, linkedMapId);
@@ -155,7 +155,7 @@ namespace MiviZo.Controllers.Maps
         /// handles.
         /// </summary>
         [HttpPost("{mapId}/stream/exit")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<OperationResultContract>> ExitWatching(Guid mapId)
         {
             var result = await this.mapStreamWatchingFacade.ExitWatchingAsync(mapId);
@@ -163,7 +163,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpGet("{mapId}/sharing-options")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult> GetSharingOptions(Guid mapId)
         {
             var result = await mapEditingFacade.GetMapSharingOptionsAsync(mapId);
@@ -176,7 +176,7 @@ namespace MiviZo.Controllers.Maps
         /// <param name="contract">The updated map sharing config</param>
         /// <returns>an OK result if the sharing options were updated successfully</returns>
         [HttpPut("{mapId}/sharing-options")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult> UpdateSharingOptions(UpdateMapSharingOptionsContract contract)
         {
             var result = await mapEditingFacade.UpdateMapSharingOptionsAsync(contract);
@@ -210,7 +210,7 @@ namespace MiviZo.Controllers.Maps
         /// the map is decided by the facade.
         /// </summary>
         [HttpGet("{mapId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<RequestMapForEditingResultContract>> GetForEditing(Guid mapId)
         {
             var contract = await this.mapEditingFacade.RequestMapForEditingAsync(mapId);
@@ -218,7 +218,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpGet("{mapId}/linked-map-elements/{linkedMapId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<IEnumerable<GetMapElementStateContract>>> GetLinkedMapElements(Guid mapId, Guid linkedMapId)
         {
             var mapElements = await this.mapEditingFacade.GetLinkedMapElementsAsync(mapId, linkedMapId);
@@ -226,7 +226,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpGet("{mapId}/status")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<ActionResult<MapStatusResultContract>> GetMapStatus(Guid mapId)
         {
             // This passes forSubsequentRequest false because it is the first status query. The
@@ -236,7 +236,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPost("{mapId}/exit")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<OperationResultContract>> ExitEditing(Guid mapId)
         {
             // The literal true is passed through as given to the editing facade.
@@ -245,7 +245,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPost("create-new-map")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<CreateMapResultContract>> CreateNewMap(CreateMapContract contract)
         {
             // The literal true is passed through as given to CreateMapAsync.
@@ -254,7 +254,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPut("names")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<OperationResultContract>> UpdateMapNames(UpdateMapNamesContract contract)
         {
             var result = await mapFacade.UpdateMapNamesAsync(contract);
@@ -266,7 +266,7 @@ namespace MiviZo.Controllers.Maps
         /// also restore it.
         /// </summary>
         [HttpDelete("{mapId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.DeleteTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Delete)]
         public async Task<ActionResult<OperationResultContract>> DeleteMap(Guid mapId)
         {
             var result = await this.mapFacade.DeleteMapAsync(mapId);
@@ -274,14 +274,14 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPut("{mapId}/restore")]
-        [HasAnyActiveRight(PermissionRightsEnum.DeleteTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Delete)]
         public async Task<IActionResult> RestoreMap(Guid mapId)
         {
             return Ok(await this.mapFacade.RestoreMapAsync(mapId));
         }
 
         [HttpPost("{mapId}/commit")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<OperationResultContract>> Commit(Guid mapId)
         {
             // Commits the changes made in the current editing session.
@@ -290,12 +290,12 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPut("{mapId}/viewport-parameters")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<OperationResultContract>> UpdateViewportParameters(StoreMapOperationContract contract)
         {
             // The event type is fixed here by the route, so a client cannot use this endpoint to
             // record any other kind of map event.
-            var mapEvent = contract.ToEventContract(MapEventType.UpdateMapViewport);
+            var mapEvent = contract.ToEventContract(MapEventType.UpdateViewportParameters);
 
             try
             {
@@ -309,19 +309,19 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPut("{mapId}/weather-info")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<OperationResultContract>> UpdateWeatherInfo(StoreMapOperationContract contract)
         {
             // This uses the same event path as the viewport update but does not catch
             // ForbiddenOperationException. Here that exception reaches the normal error handling
             // instead of becoming a result object.
-            var mapEvent = contract.ToEventContract(MapEventType.MapWeatherInfo);
+            var mapEvent = contract.ToEventContract(MapEventType.UpdateWeatherInfo);
             var result = await this.mapEventFacade.AddEventAsync(mapEvent);
             return Ok(result);
         }
 
         [HttpGet("{mapId}/viewport-parameters/last")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<GetLastEventResultContract>> GetLastViewportParametersEvent(Guid mapId)
         {
             // The event type decides which kind of last event is fetched. The weather endpoint
@@ -329,7 +329,7 @@ namespace MiviZo.Controllers.Maps
             var result = await this.mapEventFacade.GetLastMapEventAsync(new GetLastMapEventContract
             {
                 MapId = mapId,
-                EventType = MapEventType.UpdateMapViewport,
+                EventType = MapEventType.UpdateViewportParameters,
             });
 
             // The facade result is returned as is, not wrapped in Ok, so the ActionResult
@@ -338,13 +338,13 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpGet("{mapId}/weather-info/last")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<GetLastEventResultContract>> GetLastWeatherInfoEvent(Guid mapId)
         {
             var result = await this.mapEventFacade.GetLastMapEventAsync(new GetLastMapEventContract
             {
                 MapId = mapId,
-                EventType = MapEventType.MapWeatherInfo,
+                EventType = MapEventType.UpdateWeatherInfo,
             });
 
             return result;
@@ -355,7 +355,7 @@ namespace MiviZo.Controllers.Maps
         /// use a separate request service.
         /// </summary>
         [HttpPost("{mapId}/overtaking-response")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<OperationResultContract>> RespondMapOvertakingRequest(RespondMapRequestContract contract)
         {
             var result = await mapEditingFacade.RespondMapOvertakingRequestAsync(contract);
@@ -479,7 +479,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpGet("first-available/{missionId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> GetFirstAvailableMap(Guid missionId)
         {
             // The editing facade chooses which map in the mission is returned.
@@ -488,7 +488,7 @@ namespace MiviZo.Controllers.Maps
         }
 
         [HttpPost("{mapId}/overtaking-cancel")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> CancelTakeover(Guid mapId)
         {
             // Cancels the caller's takeover request for this map through the editing facade.
@@ -505,10 +505,10 @@ namespace MiviZo.Controllers.Maps
         /// An HTTP 200 OK response containing the requested map setting.
         /// </returns>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.ViewTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Read"/>.
         /// </remarks>
         [HttpGet("{mapId}/settings/{settingType}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<IActionResult> GetMapSetting(Guid mapId, MapSettingEnum settingType)
         {
             // The setting type is bound from the route as a MapSettingEnum value, so only names or
@@ -528,10 +528,10 @@ namespace MiviZo.Controllers.Maps
         /// An HTTP 200 OK response containing the result of adding or updating the map setting.
         /// </returns>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.EditTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Write"/>.
         /// </remarks>
         [HttpPut("settings")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> AddOrUpdateMapSetting(MapSettingContract contract)
         {
             // One call both adds and updates a setting, so the client does not need to know
@@ -544,7 +544,7 @@ namespace MiviZo.Controllers.Maps
         /// Retrieves the departments available in the specified mission's map layers.
         /// </summary>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.ViewTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Read"/>.
         /// </remarks>
         /// <param name="mapId">Unique identifier for the map</param>
         /// <param name="missionId">Unique identifier for the mission</param>
@@ -552,7 +552,7 @@ namespace MiviZo.Controllers.Maps
         /// An 200 OK response containing the available departments.
         /// </returns>
         [HttpGet("{mapId}/mission-map-layers/{missionId}/departments")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<IActionResult> GetDepartmentsForMissionMapLayers(Guid mapId, Guid missionId)
         {
             // The departments come from the map layers of the given mission on the given map.
@@ -564,14 +564,14 @@ namespace MiviZo.Controllers.Maps
         /// Retrieves all map layers included in the specified mission on a given map, across all departments.
         /// </summary>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.ViewTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Read"/>.
         /// </remarks>
         /// <param name="mapId">Unique identifier for the map.</param>
         /// <param name="missionId">Unique identifier for the mission.</param>
         /// <param name="sortingFilter">Sorting options for the result.</param>
         /// <returns>An 200 OK response containing the map layers for all departments within the selected mission.</returns>
         [HttpGet("{mapId}/mission-map-layers/{missionId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<IActionResult> GetAllMissionMapLayers(Guid mapId, Guid missionId, [FromQuery] SortingFilterContract sortingFilter)
         {
             // Passing null as the department asks for layers across all departments. The route
@@ -584,7 +584,7 @@ namespace MiviZo.Controllers.Maps
         /// Retrieves all map layers included in the specified mission for a particular department.
         /// </summary>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.ViewTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Read"/>.
         /// </remarks>
         /// <param name="mapId">Unique identifier for the map.</param>
         /// <param name="missionId">Unique identifier for the mission.</param>
@@ -592,7 +592,7 @@ namespace MiviZo.Controllers.Maps
         /// <param name="sortingFilter">Sorting options for the result.</param>
         /// <returns>An 200 OK response containing the map layers for the selected department within the specified mission.</returns>
         [HttpGet("{mapId}/mission-map-layers/{missionId}/{departmentId}")]
-        [HasAnyActiveRight(PermissionRightsEnum.ViewTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Read)]
         public async Task<IActionResult> GetDepartmentMissionMapLayers(Guid mapId, Guid missionId, Guid departmentId, [FromQuery] SortingFilterContract sortingFilter)
         {
             // This is the same call as GetAllMissionMapLayers, but the department id from the
@@ -651,7 +651,7 @@ namespace MiviZo.Controllers.Maps
         /// An HTTP 200 OK response containing a <see cref="TranslatedOperationResultContract"/> object.
         /// </returns>
         [HttpGet("{mapId}/check-geomap-cul-for-takeover")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<ActionResult<GetLastEventResultContract>> CheckGeomapCulForTakeOver(Guid mapId)
         {
             // This checks the licence limits before a takeover is attempted. The result is sent as
@@ -665,7 +665,7 @@ namespace MiviZo.Controllers.Maps
         /// </summary>
         /// <returns>An HTTP 200 OK response containing the users.</returns>
         [HttpGet("geomap-cul-users")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> GetGeomapCulUsers()
         {
             return Ok(await licenseCulVerificationService.GetGeomapCulUsers());
@@ -677,10 +677,10 @@ namespace MiviZo.Controllers.Maps
         /// <param name="body">Contains the user Id that will be asked, and the map Id.</param>
         /// <returns>A boolean indicating if the request was successfully placed.</returns>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.EditTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Write"/>.
         /// </remarks>
         [HttpPost("cul-overtaking/request")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> RequestCulOvertaking([FromBody] CulOvertakingRequestBody body)
         {
             // The caller names the user who is asked to hand over the map. The result is wrapped
@@ -695,10 +695,10 @@ namespace MiviZo.Controllers.Maps
         /// <param name="body">Contains information about the answer.</param>
         /// <returns>A boolean indicating if the response was successfully placed.</returns>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.EditTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Write"/>.
         /// </remarks>
         [HttpPost("cul-overtaking/response")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> RespondToCulOvertaking([FromBody] CulOvertakingResponseBody body)
         {
             // Only the IsAccepted flag is read from the body. The request being answered is chosen
@@ -714,10 +714,10 @@ namespace MiviZo.Controllers.Maps
         /// <param name="body">Contains the user Id who will be notified.</param>
         /// <returns>A boolean indicating if the request was successfully cancelled.</returns>
         /// <remarks>
-        /// Requires <see cref="PermissionRightsEnum.EditTaticalMap"/>.
+        /// Requires <see cref="PermissionRightsEnum.TacticalMap_Write"/>.
         /// </remarks>
         [HttpPost("cul-overtaking/cancel")]
-        [HasAnyActiveRight(PermissionRightsEnum.EditTaticalMap)]
+        [HasAnyActiveRight(PermissionRightsEnum.TacticalMap_Write)]
         public async Task<IActionResult> CancelCulOvertaking([FromBody] CulOvertakingCancelBody body)
         {
             // A pending request is identified only by the user who was asked. The map is not part

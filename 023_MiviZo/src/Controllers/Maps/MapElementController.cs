@@ -46,7 +46,7 @@ namespace MiviZo.Controllers.Maps
         {
             // The event type given here is the only thing that tells the facade to treat this as
             // an add rather than an update or a move.
-            MapElementEventContract mapEvent = contract.ToEventContract(Common.Enums.EntityEnums.MapEventType.AddElement);
+            MapElementEventContract mapEvent = contract.ToEventContract(Common.Enums.EntityEnums.MapEventType.Add);
 
             OperationResultContract data = await mapEventFacade.AddEventAsync(mapEvent);
 
@@ -56,7 +56,7 @@ namespace MiviZo.Controllers.Maps
         [HttpPut("{clientId}")]
         public async Task<IActionResult> UpdateElement(StoreMapElementOperationContract contract)
         {
-            MapElementEventContract mapEvent = contract.ToEventContract(Common.Enums.EntityEnums.MapEventType.UpdateElement);
+            MapElementEventContract mapEvent = contract.ToEventContract(Common.Enums.EntityEnums.MapEventType.Update);
 
             return Ok(await mapEventFacade.AddEventAsync(mapEvent));
         }
@@ -73,7 +73,7 @@ namespace MiviZo.Controllers.Maps
         [HttpPut("{clientId}/position")]
         public async Task<IActionResult> MoveElement(StoreMapElementOperationContract contract)
         {
-            MapElementEventContract mapEvent = contract.ToEventContract(Common.Enums.EntityEnums.MapEventType.MoveElement);
+            MapElementEventContract mapEvent = contract.ToEventContract(Common.Enums.EntityEnums.MapEventType.Move);
 
             return Ok(await mapEventFacade.AddEventAsync(mapEvent));
         }

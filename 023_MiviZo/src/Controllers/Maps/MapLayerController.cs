@@ -1,18 +1,15 @@
+using Common.Enums.EntityEnums;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Enums;
 using MiviZo.Attributes.Authorization;
-using CommandX.Classes.Entities;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
 using DomainServices.Contracts.Maps.Events;
-using DomainServices.Contracts.Maps.Layers;
-using DomainServices.Contracts.Maps.Layers.LayerValues;
 using DomainServices.Contracts.Maps.Operations;
 using DomainServices.Interfaces.Administration.MapLayers;
 using DomainServices.Interfaces.Maps;
-using DomainServices.Utils;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -60,7 +57,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpPut("default-base-map")]
 		public async Task<ActionResult<OperationResultContract>> UpdateDefaultBaseMapLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.DefaultBaseMap);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.BaseMap);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -128,7 +125,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpPost("offline-shapefile-layer")]
 		public async Task<ActionResult<OperationResultContract>> AddOfflineShapefileLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.Shapefile);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.ShapefileLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -136,7 +133,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpPut("offline-shapefile-layer")]
 		public async Task<ActionResult<OperationResultContract>> UpdateOfflineShapefileLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.Shapefile);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.ShapefileLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -144,7 +141,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpDelete("offline-shapefile-layer")]
 		public async Task<ActionResult<OperationResultContract>> DeleteOfflineShapefileLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.Shapefile);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.ShapefileLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -156,7 +153,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpPost("offline-kml-layer")]
 		public async Task<ActionResult<OperationResultContract>> AddOfflineKmlLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.Kml);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.KmlFileLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -164,7 +161,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpPut("offline-kml-layer")]
 		public async Task<ActionResult<OperationResultContract>> UpdateOfflineKmlLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.Kml);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.KmlFileLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -172,7 +169,7 @@ namespace MiviZo.Controllers.Maps
 		[HttpDelete("offline-kml-layer")]
 		public async Task<ActionResult<OperationResultContract>> DeleteOfflineKmlLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.Kml);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.KmlFileLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -182,56 +179,56 @@ namespace MiviZo.Controllers.Maps
 		#region User layers
 
 		[HttpPost("user-layer-group")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> AddUserLayerGroup(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.UserMapLayerGroup);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.UserLayerGroup);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpPut("user-layer-group")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> UpdateUserLayerGroup(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.UserMapLayerGroup);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.UserLayerGroup);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpDelete("user-layer-group")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> DeleteUserLayerGroup(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.UserMapLayerGroup);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.UserLayerGroup);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 
 		[HttpPost("user-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> AddUserLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.UserMapLayer);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.UserLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpPut("user-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> UpdateUserLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.UserMapLayer);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.UserLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpDelete("user-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> DeleteUserLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.UserMapLayer);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.UserLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -241,7 +238,7 @@ namespace MiviZo.Controllers.Maps
 		#region Predefined Layers
 
 		[HttpGet("predefined-layers/{mapId}")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> GetMapPredefinedLayers(Guid mapId)
 		{
 			var layers = await this.mapFacade.GetPredefinedLayersContractAsync(mapId);
@@ -249,7 +246,7 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpGet("predefined-layers-groups")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> GetMapPredefinedGroups()
 		{
 			var groups = await this.mapPredefinedLayerGroupService.GetOnlyGroups();
@@ -257,7 +254,7 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpGet("predefined-layers-groups/{mapId}")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> GetMapPredefinedLayersAndGroups(Guid mapId)
 		{
 			var layers = await this.mapFacade.GetPredefinedLayersContractAsync(mapId);
@@ -271,7 +268,7 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpGet("predefined-cockpit-layers")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> GetMapPredefinedCockpitLayers()
 		{
 			var layers = await this.mapFacade.GetPredefinedCockpitLayersContractAsync();
@@ -279,7 +276,7 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpPost("predefined-layers")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<IActionResult> AddPredefinedLayersToMap(AddPredefinedLayersContract contract)
 		{
 			var result = await this.mapFacade.CreatePredefinedLayersForMapAsync(contract);
@@ -287,7 +284,7 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpGet("predefined-layers/hydrants")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> GetHydrantsLayer()
 		{
 			var layer = await this.mapFacade.GetHydrantsLayerContractAsync();
@@ -295,7 +292,7 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpGet("predefined-layers/gridLayer")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> GetGridLayer()
 		{
 			var layer = await this.mapFacade.GetGridLayerContractAsync();
@@ -303,18 +300,18 @@ namespace MiviZo.Controllers.Maps
 		}
 
 		[HttpGet("is-offline-shapefile-layer-in-use")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> CheckIfOfflineShapefileLayerIsInUse([FromQuery] string fileNameWithExtension)
 		{
-			var isInUse = await this.mapFacade.IsOfflineLayerInUse(EntityEnums.MapLayerType.Shapefile, fileNameWithExtension);
+			var isInUse = await this.mapFacade.IsOfflineLayerInUse(EntityEnums.MapLayerType.ShapefileLayer, fileNameWithExtension);
 			return this.Ok(isInUse);
 		}
 
 		[HttpGet("is-offline-kml-layer-in-use")]
-		[HasAnyRight(PermissionRightsEnum.MapDisplay)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Read)]
 		public async Task<IActionResult> CheckIfOfflineKmlLayerIsInUse([FromQuery] string fileNameWithExtension)
 		{
-			var isInUse = await this.mapFacade.IsOfflineLayerInUse(EntityEnums.MapLayerType.Kml, fileNameWithExtension);
+			var isInUse = await this.mapFacade.IsOfflineLayerInUse(EntityEnums.MapLayerType.KmlFileLayer, fileNameWithExtension);
 			return this.Ok(isInUse);
 		}
 
@@ -325,28 +322,28 @@ namespace MiviZo.Controllers.Maps
 		#region DJI
 
 		[HttpPost("dji-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> AddDjiLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.Dji);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.DjiLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpPut("dji-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> UpdateDjiLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.Dji);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.DjiLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpDelete("dji-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> DeleteDjiLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.Dji);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.DjiLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -355,28 +352,28 @@ namespace MiviZo.Controllers.Maps
 		#region DALTARIX
 
 		[HttpPost("daltarix-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> AddDaltarixLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.Daltarix);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.DaltarixLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpPut("daltarix-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> UpdateDaltarixLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.Daltarix);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.DaltarixLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpDelete("daltarix-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> DeleteDaltarixLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.Daltarix);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.DaltarixLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -385,28 +382,28 @@ namespace MiviZo.Controllers.Maps
 		#region MACS
 
 		[HttpPost("macs-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> AddMacsLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.Macs);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.MacsLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpPut("macs-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> UpdateMacsLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.Macs);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.MacsLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpDelete("macs-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> DeleteMacsLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.Macs);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.MacsLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
@@ -416,28 +413,28 @@ namespace MiviZo.Controllers.Maps
 		#region BOSCH
 
 		[HttpPost("bosch-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> AddBoschLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.Bosch);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Add, EntityEnums.MapLayerType.BoschLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpPut("bosch-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> UpdateBoschLayer(StoreMapLayerOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.Bosch);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapEventType.Update, EntityEnums.MapLayerType.BoschLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}
 
 		[HttpDelete("bosch-layer")]
-		[HasAnyRight(PermissionRightsEnum.MapManage)]
+		[HasAnyRight(PermissionRightsEnum.TacticalMap_Write)]
 		public async Task<ActionResult<OperationResultContract>> DeleteBoschLayer(StoreMapLayerRemoveOperationContract contract)
 		{
-			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.Bosch);
+			var mapEvent = contract.ToEventContract(EntityEnums.MapLayerType.BoschLayer);
 			var operationResult = await this.mapEventFacade.AddEventAsync(mapEvent);
 			return this.Ok(operationResult);
 		}

@@ -47,7 +47,7 @@ public class MapLinkedMapController : Controller
     {
         // Insert, update and delete all build the same event from the same contract and differ
         // only in the event type passed here.
-        var mapEvent = contract.ToEventContract(MapEventType.Insert);
+        var mapEvent = contract.ToEventContract(MapEventType.Add);
 
         var result = await mapEventFacade.AddEventAsync(mapEvent);
 
@@ -69,7 +69,7 @@ public class MapLinkedMapController : Controller
     {
         // The route's linkedMapId is not bound to a parameter; the event is built from the bound
         // contract alone.
-        var mapEvent = contract.ToEventContract(MapEventType.Delete);
+        var mapEvent = contract.ToEventContract(MapEventType.Remove);
 
         var result = await mapEventFacade.AddEventAsync(mapEvent);
 

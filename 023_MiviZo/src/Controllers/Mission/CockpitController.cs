@@ -1,6 +1,6 @@
 using MiviZo.Attributes.Authorization;
-using MiviZo.Interfaces.Administration.Reports;
-using MiviZo.Interfaces.CommonServices;
+using Interfaces.Administration.Reports;
+using Interfaces.CommonServices;
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Overview;

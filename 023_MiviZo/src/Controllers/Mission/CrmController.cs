@@ -23,14 +23,14 @@ public class CrmController: Controller
     }
     
     [HttpGet("active-roles")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesView)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Read)]
     public async Task<IActionResult> GetActiveRoles([FromQuery] CrmActiveRolesListGetContract getListContract)
     {
         return Ok(await crmService.GetMissionActiveRoles(getListContract.MissionId));
     }
 
     [HttpGet("user-roles")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesView)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Read)]
     public async Task<IActionResult> GetUserRoles([FromQuery] CrmGetUserRoleListContract data)
     {
         return Ok(await crmService.GetUserActiveRoles(data.MissionId, data.UserId));
@@ -44,7 +44,7 @@ public class CrmController: Controller
     }
 
     [HttpPut("change-role-is-present")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesPresenceChange)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Write)]
     public async Task<IActionResult> ChangeRoleIsPresent([FromBody] CrmChangeRoleIsPresentContract changeContract)
     {
         await crmService.ChangeRoleIsPresent(changeContract);
@@ -66,7 +66,7 @@ public class CrmController: Controller
     }
 
     [HttpGet("tasks/active")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesView)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Read)]
     public async Task<ActionResult<IEnumerable<GetCrmTaskResultWithTimelineContract>>> GetActiveMessages([FromQuery] GetCrmTasksContract contract)
     {
         var result = await crmTaskService.GetActiveTasks(contract);
@@ -74,7 +74,7 @@ public class CrmController: Controller
     }
 
     [HttpGet("tasks/completed")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesView)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Read)]
     public async Task<ActionResult<IEnumerable<GetCrmTaskResultWithTimelineContract>>> GetCompletedMessages([FromQuery] GetCrmTasksContract contract)
     {
         var result = await crmTaskService.GetCompletedTasks(contract);
@@ -82,7 +82,7 @@ public class CrmController: Controller
     }
 
     [HttpPut("tasks/order")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesPresenceChange)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Write)]
     public async Task<IActionResult> SetOrder(SetCrmTaskOrderContract contract)
     {
         await crmTaskService.SetTaskOrder(contract);
@@ -90,7 +90,7 @@ public class CrmController: Controller
     }
 
     [HttpGet("tasks/add-form/{missionId}")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesPresenceChange)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Write)]
     public async Task<ActionResult<CrmTaskFormContract>> GetAddForm(Guid missionId)
     {
         var form = await crmTaskService.GetAddForm(missionId);
@@ -98,7 +98,7 @@ public class CrmController: Controller
     }
 
     [HttpGet("tasks/edit-form/{crmTaskId}")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesPresenceChange)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Write)]
     public async Task<ActionResult<CrmTaskFormContract>> GetEditForm(Guid crmTaskId)
     {
         var form = await crmTaskService.GetEditForm(crmTaskId);
@@ -106,7 +106,7 @@ public class CrmController: Controller
     }
 
     [HttpPost("tasks")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesPresenceChange)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Write)]
     public async Task<ActionResult<AddCrmTaskContractResult>> AddTask(AddCrmTaskContract contract)
     {
         var result = await crmTaskService.AddTask(contract);
@@ -114,7 +114,7 @@ public class CrmController: Controller
     }
 
     [HttpPut("tasks")]
-    [HasAnyActiveRight(PermissionRightsEnum.CrmRolesPresenceChange)]
+    [HasAnyActiveRight(PermissionRightsEnum.CRM_Write)]
     public async Task<ActionResult<UpdateCrmTaskContractResult>> EditTask(EditCrmTaskContract contract)
     {
         var result = await crmTaskService.UpdateTask(contract);

@@ -18,7 +18,7 @@ public class DamagesController : Controller
     }
 
     [HttpPost]
-    [HasAnyActiveRight(PermissionRightsEnum.DamagesAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> Post(AddDamageContract addDamageContract)
     {
         await _damagesService.AddDamage(addDamageContract);
@@ -27,7 +27,7 @@ public class DamagesController : Controller
     }
 
     [HttpPut("{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.DamagesAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> Put(Guid id, AddDamageContract addDamageContract)
     {
         await _damagesService.UpdateDamage(id, addDamageContract);
@@ -36,7 +36,7 @@ public class DamagesController : Controller
     }
 
     [HttpDelete("{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.DamagesConfirmRemove)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Delete)]
     public async Task<IActionResult> Delete(Guid id)
     {
         await _damagesService.RemoveDamage(id);
@@ -45,7 +45,7 @@ public class DamagesController : Controller
     }
 
     [HttpGet("for-map")]
-    [HasAnyActiveRight(PermissionRightsEnum.DamagesCardsView)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetForMap([FromQuery] Guid missionId, [FromQuery] string? phrase)
     {
         var damages = await _damagesService.GetDamagesForMap(missionId, phrase);
@@ -53,7 +53,7 @@ public class DamagesController : Controller
     }
     
     [HttpGet("for-map-single")]
-    [HasAnyActiveRight(PermissionRightsEnum.DamagesCardsView)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetForMap([FromQuery] Guid missionId, [FromQuery] Guid damageId)
     {
         var damage = await _damagesService.GetDamageForMap(missionId, damageId);

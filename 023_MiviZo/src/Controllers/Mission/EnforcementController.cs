@@ -27,7 +27,7 @@ namespace MiviZo.Controllers.Mission
         /// List
         /// </summary>
         [HttpGet]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> Get(GetOrganogramSearchContract getOrganogramSearchContract)
         {
             return Ok(await enforcementQueryingService.Get(getOrganogramSearchContract));
@@ -37,7 +37,7 @@ namespace MiviZo.Controllers.Mission
         /// Tree
         /// </summary>
         [HttpGet("tree")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         [HasLicenseFeature("OrganogramTreeView")]
         public async Task<IActionResult> GetTree(GetOrganogramSearchContract getOrganogramSearchContract)
         {
@@ -48,7 +48,7 @@ namespace MiviZo.Controllers.Mission
         /// Delete
         /// </summary>
         [HttpDelete("{id:Guid}")]
-        [HasAnyActiveRight(PermissionRightsEnum.Delete)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Delete)]
         public async Task<IActionResult> Delete(Guid id)
         {
             return Ok(await enforcementService.Delete(id, false));
@@ -58,7 +58,7 @@ namespace MiviZo.Controllers.Mission
         /// Tree search
         /// </summary>
         [HttpGet("tree/search")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         [HasLicenseFeature("OrganogramTreeView")]
         public async Task<IActionResult> SearchTree(Guid? parentId, string query)
         {
@@ -70,7 +70,7 @@ namespace MiviZo.Controllers.Mission
         /// Form
         /// </summary>
         [HttpGet("form/{id:Guid?}")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetForm(Guid? id, [FromQuery] OrganogramAreaTypeEnum? organogramAreaType)
         {
             return Ok(await enforcementService.GetForm(id, organogramAreaType));
@@ -80,7 +80,7 @@ namespace MiviZo.Controllers.Mission
         /// Data
         /// </summary>
         [HttpGet("data/{id:Guid}")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetData(Guid id)
         {
             return Ok(await enforcementService.GetData(id));
@@ -90,7 +90,7 @@ namespace MiviZo.Controllers.Mission
         /// Update Area Data
         /// </summary>
         [HttpPatch("data/{id:Guid}")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> UpdateData(Guid id, [FromBody] EditOrganogramDataContract editOrganogramDataContract)
         {
             return Ok(await enforcementService.EditData(id, editOrganogramDataContract));
@@ -100,7 +100,7 @@ namespace MiviZo.Controllers.Mission
         /// Add
         /// </summary>
         [HttpPost]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> Post([FromBody] AddEditEnforcementAreaContract addEditOrganogramItemContract)
         {
             return Ok(await enforcementService.Add(addEditOrganogramItemContract));
@@ -110,7 +110,7 @@ namespace MiviZo.Controllers.Mission
         /// Edit
         /// </summary>
         [HttpPut]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> Put([FromBody] AddEditEnforcementAreaContract addEditOrganogramItemContract)
         {
             return Ok(await enforcementService.Edit(addEditOrganogramItemContract, null, true));
@@ -120,7 +120,7 @@ namespace MiviZo.Controllers.Mission
         /// GetForMap
         /// </summary>
         [HttpGet("contacts")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetAsync(Guid missionId, Guid? areaId)
         {
             return Ok(await enforcementService.GetEnforcementContacts(missionId, areaId));
@@ -130,7 +130,7 @@ namespace MiviZo.Controllers.Mission
         /// Many
         /// </summary>
         [HttpPost("contacts")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> AddMany([FromBody] AddEnforcementContactsContract addEnforcementContactContract)
         {
             await enforcementService.AddEnforcementContacts(addEnforcementContactContract);
@@ -142,7 +142,7 @@ namespace MiviZo.Controllers.Mission
         /// Sort
         /// </summary>
         [HttpPost("sort")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<ActionResult<SortSectorsResultContract>> Sort([FromBody] SortContract sortContract)
         {
             var results = await enforcementService.SortAsync(sortContract);
@@ -154,7 +154,7 @@ namespace MiviZo.Controllers.Mission
         /// Many
         /// </summary>
         [HttpPut("contacts")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> UpdateMany([FromBody] UpdateEnforcementContactsContract updateEnforcementContactsContract)
         {
             await enforcementService.UpdateEnforcementContacts(updateEnforcementContactsContract);
@@ -166,7 +166,7 @@ namespace MiviZo.Controllers.Mission
         /// Many
         /// </summary>
         [HttpDelete("contacts")]
-        [HasAnyActiveRight(PermissionRightsEnum.Delete)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Delete)]
         public async Task<IActionResult> DeleteMany([FromBody] DeleteEnforcementContactsContract deleteEnforcementContactsContract)
         {
             await enforcementService.RemoveEnforcementContacts(deleteEnforcementContactsContract);
@@ -178,14 +178,14 @@ namespace MiviZo.Controllers.Mission
         /// GetForm
         /// </summary>
         [HttpGet("contacts/form")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetForm()
         {
             return Ok(await enforcementService.GetFormEnforcementContact());
         }
 
         [HttpPost("{enforcementAreaId:Guid}/tasks")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> AddTask(Guid enforcementAreaId, [FromBody] AddEnforcementTaskContract addEnforcementTaskContract)
         {
             await enforcementService.AddEnforcementTask(enforcementAreaId, addEnforcementTaskContract);
@@ -194,7 +194,7 @@ namespace MiviZo.Controllers.Mission
         }
 
         [HttpPut("{enforcementAreaId:Guid}/tasks/{taskId:Guid}")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> UpdateTask(Guid enforcementAreaId, Guid taskId, [FromBody] AddEnforcementTaskContract addEnforcementTaskContract)
         {
             await enforcementService.UpdateEnforcementTask(enforcementAreaId, taskId, addEnforcementTaskContract);
@@ -203,7 +203,7 @@ namespace MiviZo.Controllers.Mission
         }
 
         [HttpDelete("{enforcementAreaId:Guid}/tasks/{taskId:Guid}")]
-        [HasAnyActiveRight(PermissionRightsEnum.Delete)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Delete)]
         public async Task<IActionResult> DeleteTask(Guid enforcementAreaId, Guid taskId)
         {
             await enforcementService.DeleteEnforcementTask(enforcementAreaId, taskId);
@@ -212,7 +212,7 @@ namespace MiviZo.Controllers.Mission
         }
 
         [HttpGet("{enforcementAreaId:Guid}/tasks")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetTaskForEnforcementAreaId(Guid enforcementAreaId, Guid taskId)
         {
             await enforcementService.DeleteEnforcementTask(enforcementAreaId, taskId);
@@ -224,7 +224,7 @@ namespace MiviZo.Controllers.Mission
         /// GetAvailableResourcesAsync
         /// </summary>
         [HttpGet("{id:Guid}/available-resources")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetAvailableResourcesAsync(Guid id, GetResourceListSearchContract resourcesSearchContract)
         {
             return Ok(await enforcementService.GetOrganogramAvailableResourcesForOrganogramArea(id, resourcesSearchContract));
@@ -234,7 +234,7 @@ namespace MiviZo.Controllers.Mission
         /// GetAssignedResources
         /// </summary>
         [HttpGet("{id:Guid}/resources")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetAssignedResources(Guid id)
         {
             return Ok(await enforcementService.GetResourcesAssignedToOrganogramItem(id));
@@ -244,7 +244,7 @@ namespace MiviZo.Controllers.Mission
         /// AssignResource
         /// </summary>
         [HttpPost("{id:Guid}/resources")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> AssignResourceToOrganogramArea(Guid id, [FromBody] AssignResourceToOrganogramContract assignResourceToOrganogramContract)
         {
             return Ok(await enforcementService.AssignResourceToOrganogramItem(id, assignResourceToOrganogramContract.ResourceId));
@@ -254,7 +254,7 @@ namespace MiviZo.Controllers.Mission
         /// UnassignResource
         /// </summary>
         [HttpDelete("{id:Guid}/resources")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> UnassignResourceFromOrganogramArea(Guid id, [FromBody] AssignResourceToOrganogramContract assignResourceToOrganogramContract)
         {
             return Ok(await enforcementService.UnassignResourceFromOrganogramItem(id, assignResourceToOrganogramContract.ResourceId));
@@ -264,7 +264,7 @@ namespace MiviZo.Controllers.Mission
         /// UpdateOrganogramAreaLeader
         /// </summary>
         [HttpPut("{id:Guid}/leader")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> UpdateOrganogramAreaLeader(Guid id, [FromBody] UpdateOrganogramLeaderContract updateOrganogramStatusContract)
         {
             return Ok(await enforcementService.UpdateOrganogramAreaLeader(id, updateOrganogramStatusContract.ResourceId, null, ""));
@@ -274,7 +274,7 @@ namespace MiviZo.Controllers.Mission
         /// Subsector
         /// </summary>
         [HttpPost("subsector")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         [HasLicenseFeature("OrganogramMultiLevel")]
         public async Task<ActionResult<AddSubsectorResultContract>> Subsector([FromBody] AddSubsectorContract addSubsectorContract)
         {
@@ -286,7 +286,7 @@ namespace MiviZo.Controllers.Mission
         /// AddLeaderSector
         /// </summary>
         [HttpPost("leaderSector")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         [HasLicenseFeature("OrganogramMultiLevel")]
         public async Task<ActionResult<AddOperationResultContract>> AddLeaderSector([FromBody] AddLeaderSectorOrganogramAreaContract getOrganogramSearchContract)
         {
@@ -298,7 +298,7 @@ namespace MiviZo.Controllers.Mission
         /// AddTreeLeaderSector
         /// </summary>
         [HttpPost("tree/leaderSector")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         [HasLicenseFeature("OrganogramMultiLevel")]
         public async Task<ActionResult<AddOperationResultContract>> AddTreeLeaderSector([FromBody] AddLeaderSectorOrganogramAreaContract getOrganogramSearchContract)
         {
@@ -310,7 +310,7 @@ namespace MiviZo.Controllers.Mission
         /// Substaging
         /// </summary>
         [HttpPost("substaging")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         [HasLicenseFeature("OrganogramMultiLevel")]
         public async Task<ActionResult<AddSubsectorResultContract>> Subsector([FromBody] AddSubstagingContract addSubstagingContract)
         {
@@ -322,7 +322,7 @@ namespace MiviZo.Controllers.Mission
         /// Search
         /// </summary>
         [HttpGet("search")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> Search(Guid? parentId, string query)
         {
             var searchOrganogramInputContract = new SearchOrganogramInputContract(parentId, query, false);
@@ -333,7 +333,7 @@ namespace MiviZo.Controllers.Mission
         /// Merge
         /// </summary>
         [HttpPost("merge")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<ActionResult<MergeSectorsResultContract>> Merge([FromBody] MergeContract mergeContract)
         {
             var results = await enforcementService.Merge(mergeContract);
@@ -344,7 +344,7 @@ namespace MiviZo.Controllers.Mission
         /// InformationAuthor
         /// </summary>
         [HttpPut("information-author")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> InformationAuthor([FromBody] UpdateInformationAuthorContract updateInformationAuthorContract)
         {
             return Ok(await enforcementService.UpdateInformationAuthor(updateInformationAuthorContract));
@@ -354,7 +354,7 @@ namespace MiviZo.Controllers.Mission
         /// PoliceReference
         /// </summary>
         [HttpPut("information-reference")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> PoliceReference([FromBody] UpdateInformationReferenceContract updateInformationReferenceContract)
         {
             return Ok(await enforcementService.UpdateInformationReference(updateInformationReferenceContract));
@@ -364,7 +364,7 @@ namespace MiviZo.Controllers.Mission
         /// SendStructureChangeMessage
         /// </summary>
         [HttpPost("structure-change-message")]
-        [HasAnyActiveRight(PermissionRightsEnum.Insert)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> SendStructureChangeMessage([FromBody] SendStructureChangeMessageContract contract)
         {
             await enforcementService.SendStructureChangeMessage(contract);
@@ -375,7 +375,7 @@ namespace MiviZo.Controllers.Mission
         /// GetForMap
         /// </summary>
         [HttpGet("for-map")]
-        [HasAnyActiveRight(PermissionRightsEnum.Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetForMap([FromQuery] Guid missionId, [FromQuery] string phrase)
         {
             return Ok(await enforcementService.GetEnforcementsForMap(missionId, phrase));

@@ -102,14 +102,14 @@ namespace MiviZo.Controllers.Mission
 		/// information, which is the only difference callers should rely on.
 		/// </summary>
 		[HttpPost("check-message-existence-with-status")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> CheckMessageExistenceWithStatus([FromBody] MessageExistenceForSpecificRolesFilterContract filter)
 		{
 			return Ok(await messageQueryingService.CheckMessageExistenceWithStatus(filter));
 		}
 
 		[HttpPost("check-message-existence")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> CheckMessageExistence([FromBody] MessageExistenceForSpecificRolesFilterContract filter)
 		{
 			return Ok(await messageQueryingService.CheckMessageExistence(filter));
@@ -138,7 +138,7 @@ namespace MiviZo.Controllers.Mission
 		/// feature. This matches the ReminderPreplan check that Post applies to new messages.
 		/// </summary>
 		[HttpPost("list/planned")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewPlannedMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Planned)]
 		[HasLicenseFeature("ReminderPreplan")]
 		public async Task<IActionResult> GetPlannedMessages([FromBody] MissionMessagesFilterContract filter)
 		{
@@ -150,7 +150,7 @@ namespace MiviZo.Controllers.Mission
 		/// The planned message to send is taken from the body contract alone.
 		/// </summary>
 		[HttpPost("planned/{id:Guid}/send")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		[HasLicenseFeature("ReminderPreplan")]
 		public async Task<IActionResult> SendPlanned([FromBody] SendPlannedMessageContract sendPlannedMessageContract)
 		{
@@ -162,7 +162,7 @@ namespace MiviZo.Controllers.Mission
 		/// a DELETE request must carry a JSON body.
 		/// </summary>
 		[HttpDelete("planned/{id:Guid}")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		[HasLicenseFeature("ReminderPreplan")]
 		public async Task<IActionResult> DeletePlanned([FromBody] DeletePlannedMessageContract deletePlannedMessageContract)
 		{
@@ -170,7 +170,7 @@ namespace MiviZo.Controllers.Mission
 		}
 
 		[HttpGet("planned/{id:Guid}")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		[HasLicenseFeature("ReminderPreplan")]
 		public async Task<IActionResult> GetPlanned(Guid id)
 		{
@@ -178,14 +178,14 @@ namespace MiviZo.Controllers.Mission
 		}
 
 		[HttpPost("related-messages")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> GetRelatedMessages([FromBody] GetRelatedMessagesContract getRelatedMessagesContract)
 		{
 			return Ok(await relatedMessageService.GetRelatedMessages(getRelatedMessagesContract));
 		}
 
 		[HttpPatch("{id:Guid}/status")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> UpdateStatus(Guid id, [FromBody] MessageStatusProcessingContract messageStatusProcessingContract)
 		{
 			// The route id overwrites any MessageId sent in the body, so the message changed is
@@ -196,14 +196,14 @@ namespace MiviZo.Controllers.Mission
 		}
 
 		[HttpGet("{id:Guid}")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> Get(Guid id)
 		{
 			return Ok(await messageQueryingService.GetMessage(id));
 		}
 
 		[HttpGet("form/{missionId:Guid}")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> GetForm(Guid missionId, [FromQuery] Guid roleId)
 		{
 			return Ok(await messagesService.GetForm(missionId, roleId));
@@ -215,7 +215,7 @@ namespace MiviZo.Controllers.Mission
 		/// has none of the three features.
 		/// </summary>
 		[HttpPost]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		[VirusScan]
 		public async Task<IActionResult> Post([ModelBinder(typeof(JsonWithFilesFormDataModelBinder), Name = "FormData")] AddMessageContract addMessageContract)
 		{
@@ -248,7 +248,7 @@ namespace MiviZo.Controllers.Mission
 		/// entirely from the body contract.
 		/// </summary>
 		[HttpPost("{messageId:Guid}/forward")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> ForwardMessage([FromBody] ForwardMessageContract forwardMessageContract)
 		{
 			await messageForwardingSubservice.ForwardMessage(forwardMessageContract);
@@ -256,21 +256,21 @@ namespace MiviZo.Controllers.Mission
 		}
 
 		[HttpPatch("viewed")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> MessageViewed([FromBody] MessageViewedContract updateContract)
 		{
 			return Ok(await messageViewStatusChangingService.MessageViewed(updateContract));
 		}
 
 		[HttpPatch("mark-as-noted")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> MarkAsNoted([FromBody] MessageMarkAsNotedContract updateContract)
 		{
 			return Ok(await messageMarkAsNotedService.MarkAsNoted(updateContract));
 		}
 
 		[HttpGet("{messageId:Guid}/forward/form")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<ActionResult<GetForwardMessageFormContract>> GetForwardMessageForm(Guid messageId, Guid missionId, Guid roleId)
 		{
 			GetForwardMessageFormContract response = await messageForwardingSubservice.GetForm(messageId, missionId, roleId);
@@ -279,49 +279,49 @@ namespace MiviZo.Controllers.Mission
 		}
 
 		[HttpPatch("favourite-message")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<ActionResult> UpdateFavouriteMessageFlag([FromBody] MessageFlagUpdateContract updateContract)
 		{
 			return Ok(await messagePropertyService.UpdateFavouriteMessageFlag(updateContract));
 		}
 
 		[HttpPatch("situation-report")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> UpdateSituationReportFlag([FromBody] MessageFlagUpdateContract updateContract)
 		{
 			return Ok(await messagePropertyService.UpdateSituationReportFlag(updateContract));
 		}
 
 		[HttpPatch("press-release")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> UpdatePressReleaseFlag([FromBody] MessageFlagUpdateContract updateContract)
 		{
 			return Ok(await messagePropertyService.UpdatePressReleaseFlag(updateContract));
 		}
 
 		[HttpPatch("news-message")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> UpdateNewsMessageFlag([FromBody] MessageFlagUpdateContract updateContract)
 		{
 			return Ok(await messagePropertyService.UpdateNewsMessageFlag(updateContract));
 		}
 
 		[HttpPatch("location")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> UpdateMessageLocation([FromBody] MessageLocationUpdateContract updateContract)
 		{
 			return Ok(await messagePropertyService.UpdateMessageLocation(updateContract));
 		}
 
 		[HttpPatch("hide")]
-		[HasAnyActiveRight(PermissionRightsEnum.UpdateIncomingMessageProcessingStatus)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> HideMessage([FromBody] MessageDeleteContract deleteContract)
 		{
 			return Ok(await messagePropertyService.HideMessage(deleteContract));
 		}
 
 		[HttpGet("message-history/{messageId:Guid}")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> MessageHistory(Guid messageId)
 		{
 			// Video documentation history is always left out here. The history endpoint only
@@ -330,7 +330,7 @@ namespace MiviZo.Controllers.Mission
 		}
 
 		[HttpPost("message-cc-receivers")]
-		[HasAnyActiveRight(PermissionRightsEnum.ViewIncomingMessage)]
+		[HasAnyActiveRight(PermissionRightsEnum.Messages_Incoming)]
 		public async Task<IActionResult> GetCcReceivers([FromBody] GetMessageCcReceiversContract contract)
 		{
 			return Ok(await messageQueryingService.GetCcReceivers(contract));

@@ -22,14 +22,14 @@ public class OrganogramController : Controller
     }
 
     [HttpGet]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> Get(GetOrganogramSearchContract getOrganogramSearchContract)
     {
         return Ok(await organogramQueryingService.Get(getOrganogramSearchContract));
     }
 
     [HttpGet("tree")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     [HasLicenseFeature("OrganogramTreeView")]
     public async Task<IActionResult> GetTree(GetOrganogramSearchContract getOrganogramSearchContract)
     {
@@ -38,7 +38,7 @@ public class OrganogramController : Controller
 
 
     [HttpDelete("{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.Delete_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Delete)]
     public async Task<IActionResult> Delete(Guid id, [FromQuery] bool deleteChildMissionForMissionArea = false)
     {
         return Ok(await organogramStandardService.Delete(id, deleteChildMissionForMissionArea));
@@ -51,14 +51,14 @@ public class OrganogramController : Controller
     }
 
     [HttpGet("data/{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetData(Guid id)
     {
         return Ok(await organogramStandardService.GetData(id));
     }
 
     [HttpGet("map/data/{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetDataFroMap(Guid id)
     {
         var data = await organogramStandardService.GetData(id);
@@ -66,42 +66,42 @@ public class OrganogramController : Controller
     }
 
     [HttpPatch("data/{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> UpdateData(Guid id, [FromBody] EditOrganogramDataContract editOrganogramDataContract)
     {
         return Ok(await organogramStandardService.EditData(id, editOrganogramDataContract));
     }
 
     [HttpGet("{id:Guid}/available-resources")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetAvailableResourcesAsync(Guid id, DomainServices.Contracts.Mission.Resources.GetResourceListSearchContract resourcesSearchContract)
     {
         return Ok(await organogramStandardService.GetOrganogramAvailableResourcesForOrganogramArea(id, resourcesSearchContract));
     }
 
     [HttpGet("{id:Guid}/resources")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetAssignedResources(Guid id)
     {
         return Ok(await organogramStandardService.GetResourcesAssignedToOrganogramItem(id));
     }
 
     [HttpPost("{id:Guid}/resources")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram_Resources)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> UpdateResourceAssignmentToOrganogramItem(Guid id, [FromBody] UpdateResourceAssignToOrganogramContract assignResourceToOrganogramContract)
     {
         return Ok(await organogramStandardService.UpdateResourceAssignmentToOrganogramItem(id, assignResourceToOrganogramContract));
     }
 
     [HttpPost]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> Post([FromBody] AddEditOrganogramStandardItemContract addEditOrganogramItemContract)
     {
         return Ok(await organogramStandardService.Add(addEditOrganogramItemContract));
     }
 
     [HttpPost("subsector")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     [HasLicenseFeature("OrganogramMultiLevel")]
     public async Task<ActionResult<AddSubsectorResultContract>> Subsector([FromBody] AddSubsectorContract addSubsectorContract)
     {
@@ -111,7 +111,7 @@ public class OrganogramController : Controller
 
 
     [HttpPost("leaderSector")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     [HasLicenseFeature("OrganogramMultiLevel")]
     public async Task<ActionResult<DomainServices.Contracts.Common.AddOperationResultContract>> AddLeaderSector([FromBody] AddLeaderSectorOrganogramAreaContract getOrganogramSearchContract)
     {
@@ -120,7 +120,7 @@ public class OrganogramController : Controller
     }
 
     [HttpPost("substaging")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     [HasLicenseFeature("OrganogramMultiLevel")]
     public async Task<ActionResult<AddSubsectorResultContract>> Substaging([FromBody] AddSubstagingContract addSubstagingContract)
     {
@@ -130,7 +130,7 @@ public class OrganogramController : Controller
 
 
     [HttpPost("merge")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<ActionResult<MergeSectorsResultContract>> Merge([FromBody] MergeContract mergeContract)
     {
         var result = await organogramStandardService.Merge(mergeContract);
@@ -138,7 +138,7 @@ public class OrganogramController : Controller
     }
 
     [HttpPost("sort")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<ActionResult<SortSectorsResultContract>> Sort([FromBody] SortContract sortContract)
     {
         var result = await organogramStandardService.SortAsync(sortContract);
@@ -146,21 +146,21 @@ public class OrganogramController : Controller
     }
 
     [HttpGet("search")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> Search(Guid? parentId, string query)
     {
         return Ok(await organogramStandardService.SearchOrganogramAreas(new SearchOrganogramInputContract(parentId, query)));
     }
 
     [HttpGet("check-department-usage")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> CheckDepartmentUsage(GetOrganogramDepartmentUsageContract contract)
     {
         return Ok(await organogramStandardService.CheckDepartmentUsage(contract));
     }
 
     [HttpGet("tree/search")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     [HasLicenseFeature("OrganogramTreeView")]
     public async Task<IActionResult> SearchTree(Guid? parentId, string query)
     {
@@ -168,14 +168,14 @@ public class OrganogramController : Controller
     }
 
     [HttpPut]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> Put([FromBody] AddEditOrganogramStandardItemContract addEditOrganogramItemContract)
     {
         return Ok(await organogramStandardService.Edit(addEditOrganogramItemContract));
     }
 
     [HttpPost("structure-change-message")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> SendStructureChangeMessage([FromBody] SendStructureChangeMessageContract contract)
     {
         await organogramStandardService.SendStructureChangeMessage(contract);
@@ -183,14 +183,14 @@ public class OrganogramController : Controller
     }
 
     [HttpPut("share-mission")]
-    [HasAnyActiveRight(PermissionRightsEnum.Edit_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Write)]
     public async Task<IActionResult> ShareMission([FromBody] OrganogramShareMissionContract shareMissionContract)
     {
         return Ok(await organogramStandardService.ShareMission(shareMissionContract));
     }
 
     [HttpGet("for-map")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Organogram)]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetForMap([FromQuery] Guid missionId, [FromQuery] string phrase)
     {
         return Ok(await organogramStandardService.GetOrganogramsForMap(missionId, phrase));

@@ -20,21 +20,21 @@ public class OverviewController : Controller
     }
 
     [HttpGet("form")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Overview_Page, PermissionRightsEnum.View_Citizen_Overview_Page)]
+    [HasAnyActiveRight(PermissionRightsEnum.Messages_Overview, PermissionRightsEnum.Messages_Overview)]
     public async Task<IActionResult> GetForm()
     {
         return Ok(await overviewService.GetForm());
     }
 
     [HttpGet("{missionId:guid}/sender-receiver")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Overview_Page, PermissionRightsEnum.View_Citizen_Overview_Page)]
+    [HasAnyActiveRight(PermissionRightsEnum.Messages_Overview, PermissionRightsEnum.Messages_Overview)]
     public async Task<IActionResult> GetSenderAndReceiver([FromRoute] Guid missionId, [FromQuery] bool isMultiMission = false)
     {
         return Ok(await overviewService.GetSenderAndReceiver(missionId, isMultiMission));
     }
 
     [HttpPost("messages")]
-    [HasAnyActiveRight(PermissionRightsEnum.View_Overview_Page, PermissionRightsEnum.View_Citizen_Overview_Page)]
+    [HasAnyActiveRight(PermissionRightsEnum.Messages_Overview, PermissionRightsEnum.Messages_Overview)]
     public async Task<IActionResult> GetMessages([FromBody] OverviewFilterContract filter)
     {
         var result = await cacheService.FromCache<GetOverviewMessagesContract, OverviewFilterContract>(

@@ -10,7 +10,7 @@ namespace MiviZo.Controllers.Mission;
 
 [Authorize]
 [Route("api/missions/storybook")]
-[HasAnyRight(PermissionRightsEnum.IntelRead)]
+[HasAnyRight(PermissionRightsEnum.CRM_Timeline_Read)]
 [HasLicenseFeature("TrainingSimulationEnabled")]
 public class StorybookController : Controller
 {
@@ -32,7 +32,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-color")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateColor([FromBody] UpdateStorybookItemColorContract contract)
     {
         var result = await _storybookService.UpdateColor(contract);
@@ -40,7 +40,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-grade")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateGrade([FromBody] UpdateStorybookItemGradeContract contract)
     {
         var result = await _storybookService.UpdateGrade(contract);
@@ -48,7 +48,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-status")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateStatus([FromBody] UpdateStorybookMessageStatusContract contract)
     {
         var result = await _storybookService.UpdateStatus(contract);
@@ -70,7 +70,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-change-request")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateChangeRequest([FromBody] UpdateStorybookItemChangeRequestContract contract)
     {
         var result = await _storybookService.UpdateChangeRequest(contract);
@@ -78,7 +78,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("unlock-joker-event")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UnlockJokerEvent([FromBody] SetSimulationEventDateContract contract)
     {
         var result = await _storybookService.UnlockJokerEvent(contract);
@@ -86,7 +86,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("unlock-joker-message")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UnlockJokerMessage([FromBody] SetSimulationMessageDateContract contract)
     {
         var result = await _storybookService.UnlockJokerMessage(contract);
@@ -94,7 +94,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-event-date")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateEventDate([FromBody] SetSimulationEventDateContract contract)
     {
         var result = await _storybookService.UpdateEventDate(contract);
@@ -102,7 +102,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-message-date")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateMessageDate([FromBody] SetSimulationMessageDateContract contract)
     {
         var result = await _storybookService.UpdateMessageDate(contract);
@@ -110,7 +110,7 @@ public class StorybookController : Controller
     }
 
     [HttpPost("update-information-date")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite, PermissionRightsEnum.IntelCreate)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write, PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> UpdateInformationDate([FromBody] SetSimulationInformationDateContract contract)
     {
         var result = await _storybookService.UpdateInformationDate(contract);

@@ -1,4 +1,4 @@
-using MiviZo.Interfaces.Mission;
+using Interfaces.Mission;
 using Contracts.Mission.MissionEquipment;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;

@@ -30,7 +30,7 @@ public class MissionInformationController : Controller
     /// </summary>
     /// <param name="id">ID of mission to be edited</param>
     [HttpGet("form/{id}")]
-    [HasAnyRight(PermissionRightsEnum.IntelRead)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Read)]
     public async Task<IActionResult> GetEditForm(Guid id, [FromQuery] bool isMultiMission = false)
     {
         var contract = await missionInformationService.GetEditForm(id, isMultiMission);
@@ -43,7 +43,7 @@ public class MissionInformationController : Controller
     /// <param name="id">ID of mission to be edited</param>
     /// <param name="editContract">Input contract containing information to be updated</param>
     [HttpPut("{id}")]
-    [HasAnyRight(PermissionRightsEnum.IntelWrite)]
+    [HasAnyRight(PermissionRightsEnum.CRM_Timeline_Write)]
     public async Task<IActionResult> Edit(Guid id, [FromBody] MissionInformationFormInputContract editContract)
     {
         editContract.Id = id;

@@ -12,7 +12,7 @@ namespace MiviZo.Controllers.Missions
     [Authorize]
     [Route("api/missions/share")]
     [Produces("application/json")]
-    [HasAnyRight(PermissionRightsEnum.Share)]
+    [HasAnyRight(PermissionRightsEnum.Mission_Share)]
     public class MissionShareController : Controller
     {
         private readonly IMissionShareService missionShareService;

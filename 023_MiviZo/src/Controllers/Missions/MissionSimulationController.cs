@@ -2,12 +2,9 @@ using System;
 using Autofac;
 using MiviZo.Attributes.Authorization;
 using Common.Enums.EntityEnums;
-using Common.Enums.LayoutEnums;
 using DocumentArchive.Abstractions;
-using DomainServices.Contracts.DocumentArchive.Attachments;
 using DomainServices.Contracts.DocumentArchive.Files;
 using DomainServices.Contracts.Missions;
-using DomainServices.Contracts.Missions.SelectLists;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Simulation;
 using DomainServices.Contracts.Simulation.SimulationTemplate;
@@ -25,10 +22,7 @@ using System.Text.Json;
 using DomainServices.Attributes;
 using System.Net.Http;
 using System.Threading.Tasks;
-using AntiVirusScanner.Common.Abstractions;
 using MiviZo.ModelBinders;
-using DomainServices.Contracts.Simulation.Questionnaire.History;
-using DomainServices.Interfaces.Simulation.Questionnaire;
 using DomainServices.Interfaces.Simulation.SimulationTemplate;
 using Framework.DataAccess;
 using Microsoft.AspNetCore.Authorization;
@@ -70,7 +64,7 @@ namespace MiviZo.Controllers.Missions
 
 
         [HttpPost("list")]
-        [HasAnyRight(PermissionRightsEnum.MissionsReadSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Read)]
         public async Task<IActionResult> SimulationList([FromBody] GetMissionSearchContract missionSearchContract)
         {
             return Ok(await missionService.GetList(missionSearchContract));
@@ -78,7 +72,7 @@ namespace MiviZo.Controllers.Missions
 
 
         [HttpGet("simulation-details")]
-        [HasAnyRight(PermissionRightsEnum.MissionsReadSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Read)]
         public async Task<IActionResult> SimulationList(
             [FromQuery] GetSimulationDetailsSearchContract simulationDetailsSearchContract)
         {
@@ -87,8 +81,8 @@ namespace MiviZo.Controllers.Missions
 
         [HttpPost("simulation-details/{id:Guid?}")]
         [HasAnyRight(
-            PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+            PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> SaveSimulationDetails(Guid? id, [FromBody] SimulationDetailsContract simulationDetailsContract)
         {
             return Ok(await missionSimulationService.SaveSimulationDetails(id, simulationDetailsContract));
@@ -96,8 +90,8 @@ namespace MiviZo.Controllers.Missions
 
         [HttpPost("duplicate/{id:Guid?}")]
         [HasAnyRight(
-            PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+            PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> Duplicate(Guid id, [FromBody] SimulationDetailsContract simulationDetailsContract)
         {
             return Ok(await missionSimulationService.Duplicate(id, simulationDetailsContract));
@@ -110,7 +104,7 @@ namespace MiviZo.Controllers.Missions
         }
 
         [HttpPost("run/{id:Guid}")]
-        [HasAnyRight(PermissionRightsEnum.MissionsRunAll)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Run)]
         public async Task<IActionResult> Run(Guid id, [FromBody] RunSimulationContract runSimulationContract)
         {
             return Ok(await missionSimulationRunService.Run(id, runSimulationContract));
@@ -118,7 +112,7 @@ namespace MiviZo.Controllers.Missions
 
 
         [HttpGet("simulation-template")]
-        [HasAnyRight(PermissionRightsEnum.MissionsReadSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Read)]
         public async Task<IActionResult> GetSimulationTemplate(
             [FromQuery] GetSimulationTemplateSearchContract searchContract)
         {
@@ -127,14 +121,14 @@ namespace MiviZo.Controllers.Missions
 
 
         [HttpGet("{messageId:Guid}/attachments")]
-        [HasAnyRight(PermissionRightsEnum.MissionsReadSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Read)]
         public async Task<IActionResult> GetAttachmentsMetadata(Guid messageId)
         {
             return Ok(await simulationMessageAttachmentService.Get(messageId));
         }
         
         [HttpGet("attachment/content")]
-        [HasAnyRight(PermissionRightsEnum.MissionsReadSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Read)]
         public async Task<ActionResult> DownloadFile(FileLocationContract contract)
         {
             var data = await simulationMessageAttachmentService.Download(contract);
@@ -144,8 +138,8 @@ namespace MiviZo.Controllers.Missions
         
 
         [HttpPost("update-information")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> UpdateHeadline([FromBody] EditSimulationItemInformationContract contract)
         {
             await ValidateInMissionWritePermission(contract.SimulationTemplateId);
@@ -153,8 +147,8 @@ namespace MiviZo.Controllers.Missions
         }
 
         [HttpPost("update-message")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         [VirusScan]
         public async Task<IActionResult> UpdateMessage(
             [ModelBinder(typeof(JsonWithFilesFormDataModelBinder), Name = "FormData")]
@@ -165,8 +159,8 @@ namespace MiviZo.Controllers.Missions
         }
 
         [HttpPost("update-message-attachments")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         [VirusScan]
         public async Task<IActionResult> UpdateMessage(
             [ModelBinder(typeof(JsonWithFilesFormDataModelBinder), Name = "FormData")]
@@ -177,8 +171,8 @@ namespace MiviZo.Controllers.Missions
         }
         
         [HttpPost("update-event")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> UpdateSender([FromBody] EditSimulationItemEventContract contract)
         {
             await ValidateInMissionWritePermission(contract.SimulationTemplateId);
@@ -187,8 +181,8 @@ namespace MiviZo.Controllers.Missions
 
 
         [HttpPost("add-information")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> AddSimulationTemplateItem([FromBody] AddSimulationInformationContract contract)
         {
             await ValidateInMissionWritePermission(contract.SimulationTemplateId);
@@ -196,8 +190,8 @@ namespace MiviZo.Controllers.Missions
         }
 
         [HttpPost("add-message")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         [VirusScan]
         public async Task<IActionResult> AddSimulationTemplateItem(
             [ModelBinder(typeof(JsonWithFilesFormDataModelBinder), Name = "FormData")]
@@ -209,8 +203,8 @@ namespace MiviZo.Controllers.Missions
 
 
         [HttpPost("add-event")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-            PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+            PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> AddSimulationTemplateItem([FromBody] AddSimulationEventContract contract)
         {
             await ValidateInMissionWritePermission(contract.SimulationTemplateId);
@@ -220,8 +214,8 @@ namespace MiviZo.Controllers.Missions
      
 
         [HttpDelete("delete-item")]
-        [HasAnyRight(PermissionRightsEnum.MissionsEditTestMissions,
-         PermissionRightsEnum.MissionsEditSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Write,
+         PermissionRightsEnum.Simulator_Write)]
         public async Task<IActionResult> DeleteItem([FromBody] DeleteSimulationTemplateItemContract contract)
         {
             await ValidateInMissionWritePermission(contract.SimulationTemplateId);
@@ -230,7 +224,7 @@ namespace MiviZo.Controllers.Missions
         
         
         [HttpDelete("{id:Guid}")]
-        [HasAnyRight(PermissionRightsEnum.MissionsDeleteSimulationMissions)]
+        [HasAnyRight(PermissionRightsEnum.Simulator_Delete)]
         public async Task<IActionResult> Delete(Guid id)
         {
             return Ok(await missionService.DeleteSingle(id));

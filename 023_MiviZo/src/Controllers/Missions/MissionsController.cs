@@ -35,7 +35,7 @@ namespace MiviZo.Controllers.Missions
         }
 
         [HttpPost("list")]
-        [HasAnyRight(PermissionRightsEnum.Read)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> List([FromBody] GetMissionSearchContract missionSearchContract)
             => Ok(await missionService.GetList(missionSearchContract, false));
 
@@ -44,38 +44,38 @@ namespace MiviZo.Controllers.Missions
         => Ok(await crmService.GetMissionActiveRoles(getListContract.MissionId));
 
         [HttpPost("list/heat-map")]
-        [HasAnyRight(PermissionRightsEnum.Read)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Read)]
         public async Task<ActionResult> ListHeatMap([FromBody] GetMissionSearchContract missionSearchContract) =>
             Ok(await missionService.GetListForHeatMap(missionSearchContract, false));
 
         [HttpPost("els-list")]
-        [HasAnyRight(PermissionRightsEnum.ElsRead)]
+        [HasAnyRight(PermissionRightsEnum.Els_Read)]
         [HasLicenseFeature("Els")]
         public async Task<IActionResult> ElsList([FromBody] GetMissionSearchContract missionSearchContract)
             => Ok(await missionService.GetList(missionSearchContract, true));
 
         [HttpPost("station-cockpit-list")]
-        [HasAnyRight(PermissionRightsEnum.WriteStation)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         public async Task<PagedContract<StationCockpitMissionContract, MissionOrderOptions>> GetListForCockpit([FromBody] PagedSortContract<MissionOrderOptions> pagedSortContract)
         => await missionService.GetStationCockpitList(pagedSortContract);
 
         [HttpPost("station-cockpit-list/details")]
-        [HasAnyRight(PermissionRightsEnum.WriteStation)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         public async Task<List<StationCockpitMissionContract>> GetListForCockpit([FromBody] List<Guid> missionIds)
             => await missionService.GetStationCockpitListDetails(missionIds);
 
         [HttpPost("list-for-switch")]
-        [HasAnyRight(PermissionRightsEnum.Read)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> ListForSwitch([FromBody] ListIdsContract idsContract)
             => Ok(await missionService.GetListForSwitch(idsContract));
 
         [HttpGet("filters")]
-        [HasAnyRight(PermissionRightsEnum.Read)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> Filters() 
             => Ok(await missionService.GetFilters());
 
         [HttpGet("els-filters")]
-        [HasAnyRight(PermissionRightsEnum.ElsRead)]
+        [HasAnyRight(PermissionRightsEnum.Els_Read)]
         [HasLicenseFeature("Els")]
         public async Task<IActionResult> ElsFilters()
             => Ok(await missionService.GetElsFilters());
@@ -106,39 +106,39 @@ namespace MiviZo.Controllers.Missions
         public async Task<IActionResult> GetRelatedResources([FromBody] DomainServices.Contracts.Mission.Resources.GetResourceSearchContract resourceSearchContract, [FromQuery] bool isMultiMission = true) =>
             Ok(await missionService.GetRelatedResources(resourceSearchContract, isMultiMission));
 
-        [HasAnyRight(PermissionRightsEnum.Read)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Read)]
         [HttpGet("{id:Guid}")]
         public async Task<IActionResult> GetById(Guid id) => Ok(await missionService.Get(id));
 
-        [HasAnyRight(PermissionRightsEnum.ActiveMissionSaveLock)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Lock)]
         [HttpPost("lock")]
         public async Task<IActionResult> Lock(ListIdsContract ids) => Ok(await missionService.LockMany(ids));
 
-        [HasAnyRight(PermissionRightsEnum.Unlock)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Unlock)]
         [HttpPost("{id:Guid}/unlock")]
         public async Task<IActionResult> Unlock(Guid id) => Ok(await missionService.UnlockSingle(id));
 
-        [HasAnyRight(PermissionRightsEnum.Unlock)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Unlock)]
         [HttpPost("unlock")]
         public async Task<IActionResult> Unlock(ListIdsContract ids) => Ok(await missionService.UnlockMany(ids));
 
-        [HasAnyRight(PermissionRightsEnum.Write)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] AddEditMissionContract addEditMissionContract)
             => Ok(await missionService.Add(addEditMissionContract));
 
-        [HasAnyRight(PermissionRightsEnum.Write)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         [HttpPost("multi-mission")]
         public async Task<IActionResult> AddProvisionalEmptyMissionForMultiMission()
             => Ok(await missionService.AddEmptyMissionForMultiMission());
 
-        [HasAnyRight(PermissionRightsEnum.Write)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         [HttpPost("multiple")]
         public async Task<IActionResult> AddMultipleMission([FromBody] AddEditMultipleMissionContract addEditMissionContract)
             => Ok(await missionService.AddMultiple(addEditMissionContract));
 
         [HttpPost("open")]
-        [HasAnyRight(PermissionRightsEnum.Read)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> Post([FromBody] MiviZo.Infrastructure.UserSession.Contracts.OpenMissionContract openMissionContract)
         {
             var license = await licenseManager.GetLicense();
@@ -158,7 +158,7 @@ namespace MiviZo.Controllers.Missions
         public async Task<IActionResult> Exit(Guid id)
         => Ok(await missionService.Exit(id));
 
-        [HasAnyRight(PermissionRightsEnum.Write)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         [HttpPut("{id:Guid}")]
         public async Task<IActionResult> Update(Guid id, [FromBody] AddEditMissionContract addEditMissionContract)
         {
@@ -167,12 +167,12 @@ namespace MiviZo.Controllers.Missions
             return Ok(await missionService.Add(addEditMissionContract));
         }
 
-        [HasAnyRight(PermissionRightsEnum.Delete)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Delete)]
         [HttpDelete("{id:Guid}")]
         public async Task<IActionResult> Delete(Guid id)
             => Ok(await missionService.DeleteSingle(id));
 
-        [HasAnyRight(PermissionRightsEnum.Delete)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Delete)]
         [HttpDelete]
         public async Task<IActionResult> Delete([FromBody] ListIdsContract ids)
         {
@@ -184,7 +184,7 @@ namespace MiviZo.Controllers.Missions
             return Ok(await missionService.DeleteMany(ids));
         }
 
-        [HasAnyRight(PermissionRightsEnum.Write)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Write)]
         [HttpDelete("multi-mission")]
         public async Task<IActionResult> DeleteProvisionalEmptyMission([FromBody] ListIdsContract ids)
         => Ok(await missionService.PermaDeleteMultipleMissionsForMultiMission(ids));
@@ -205,7 +205,7 @@ namespace MiviZo.Controllers.Missions
         public async Task<IActionResult> Undelete([FromBody] ListIdsContract undeleteMissionContract)
             => Ok(await missionService.UndeleteMany(undeleteMissionContract));
 
-        [HasAnyRight(PermissionRightsEnum.ActiveMissionSaveLock)]
+        [HasAnyRight(PermissionRightsEnum.Mission_Lock)]
         [HttpPost("{id:Guid}/lock")]
         public async Task<IActionResult> Lock(Guid id)
             => Ok(await missionService.LockSingle(id));
@@ -235,7 +235,7 @@ namespace MiviZo.Controllers.Missions
         }
 
         [HttpPost("els-takeover/{elsMissionId:Guid}")]
-        [HasAnyRight(PermissionRightsEnum.Els)]
+        [HasAnyRight(PermissionRightsEnum.Els_Read)]
         public async Task<IActionResult> ElsTakeover(Guid elsMissionId, [FromBody(EmptyBodyBehavior = Microsoft.AspNetCore.Mvc.ModelBinding.EmptyBodyBehavior.Allow)] ElsTakeoverSingleInputContract? contract) =>
             Ok(await elsMissionService.Takeover(elsMissionId, contract?.ElsMissionType, null));
 
@@ -243,12 +243,12 @@ namespace MiviZo.Controllers.Missions
         public async Task<IActionResult> GetMissionStateHistory(Guid id, int count) => Ok(await missionService.GetMissionStateHistory(id, count));
 
         [HttpPost("els-takeover")]
-        [HasAnyRight(PermissionRightsEnum.Els)]
+        [HasAnyRight(PermissionRightsEnum.Els_Read)]
         public async Task<IActionResult> ElsTakeover([FromBody] ElsTakeoverInputContract contract) =>
             Ok(await elsMissionService.TakeoverMany(contract, null));
 
         [HttpPost("els-decline")]
-        [HasAnyRight(PermissionRightsEnum.Els)]
+        [HasAnyRight(PermissionRightsEnum.Els_Read)]
         public async Task<IActionResult> ElsDecline([FromBody] ElsMissionRejectContract rejectContract) =>
             Ok(await elsMissionService.DeclineEls(rejectContract));
     }

@@ -61,28 +61,28 @@ public class LandmarkObjectController : ControllerBase
     }
 
     [HttpPost("list")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Read)]
     public async Task<IActionResult> GetList([FromBody] GetLandmarkObjectSearchContract searchContract)
     {
         return Ok(await landmarkObjectService.GetList(searchContract));
     }
 
     [HttpGet("filters")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Read)]
     public async Task<IActionResult> GetFilters()
     {
         return Ok(await landmarkObjectService.GetFilters());
     }
 
     [HttpPost]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementAdd)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Write)]
     public async Task<IActionResult> Add([FromBody] LandmarkObjectInputContract addContract)
     {
         return Ok(await landmarkObjectDataService.Add(addContract));
     }
 
     [HttpPut("{id}")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementEdit)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Write)]
     public async Task<IActionResult> Edit(Guid id, [FromBody] LandmarkObjectInputContract editContract)
     {
         editContract.Id = id;
@@ -90,7 +90,7 @@ public class LandmarkObjectController : ControllerBase
     }
 
     [HttpDelete("{id}")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementDelete)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Delete)]
     public async Task<IActionResult> Delete(Guid id)
     {
         return Ok(await landmarkObjectDataService.Delete(id));
@@ -124,14 +124,14 @@ public class LandmarkObjectController : ControllerBase
     }
 
     [HttpGet("form")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Read)]
     public async Task<IActionResult> GetForm()
     {
         return Ok(await landmarkObjectDataService.GetForm());
     }
 
     [HttpGet("form/{id}")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectManagementView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Read)]
     public async Task<IActionResult> GetEditForm(Guid id)
     {
         return Ok(await landmarkObjectDataService.GetEditForm(id));
@@ -139,7 +139,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpGet("{landmarkObjectId}/contacts")]
     [HasLicenseFeature("ObjectManagementContacts")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContactsView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContacts_Read)]
     public async Task<IActionResult> GetLandmarkObjectContactsForm(Guid landmarkObjectId)
     {
         return Ok(await landmarkObjectContactService.GetLandmarkObjectContactsForm(landmarkObjectId));
@@ -147,7 +147,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpPost("{landmarkObjectId}/contacts")]
     [HasLicenseFeature("ObjectManagementContacts")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContactsManagement)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContacts_Write)]
     public async Task<IActionResult> AddLandmarkObjectContact(Guid landmarkObjectId,
         [FromBody] LandmarkObjectContactFormContract landmarkObjectContactContract)
     {
@@ -157,7 +157,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpPut("{landmarkObjectId}/contacts/{id}")]
     [HasLicenseFeature("ObjectManagementContacts")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContactsManagement)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContacts_Write)]
     public async Task<IActionResult> UpdateLandmarkObjectContact(Guid landmarkObjectId, Guid id,
         [FromBody] LandmarkObjectContactFormContract landmarkObjectContactContract)
     {
@@ -168,7 +168,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpDelete("{landmarkObjectId}/contacts/{id}")]
     [HasLicenseFeature("ObjectManagementContacts")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContactsDelete)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectContacts_Delete)]
     public async Task<IActionResult> DeleteLandmarkObjectContact(Guid id)
     {
         return Ok(await landmarkObjectContactService.DeleteLandmarkObjectContact(id));
@@ -231,7 +231,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpGet("rescue/{id}")]
     [HasLicenseFeature("ObjectManagementRescue")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectRescueView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectRescue_Read)]
     public async Task<ActionResult<LandmarkObjectRescueAddEditContract>> GetRescue(Guid id)
     {
         var data = await landmarkObjectRescueService.Get(id);
@@ -239,7 +239,7 @@ public class LandmarkObjectController : ControllerBase
     }
     [HttpPost("rescue")]
     [HasLicenseFeature("ObjectManagementRescue")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectRescueManagement)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectRescue_Write)]
     public async Task<ActionResult<AddOperationResultContract>> AddRescue([FromBody] LandmarkObjectRescueAddEditContract contract)
     {
         var data = await landmarkObjectRescueService.Add(contract);
@@ -248,7 +248,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpPut("rescue")]
     [HasLicenseFeature("ObjectManagementRescue")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectRescueManagement)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectRescue_Write)]
     public async Task<ActionResult<AddOperationResultContract>> EditRescue([FromBody] LandmarkObjectRescueAddEditContract contract)
     {
         var data = await landmarkObjectRescueService.Update(contract);
@@ -257,7 +257,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpGet("documents/{landmarkObjectId}")]
     [HasLicenseFeature("ObjectManagementDocuments")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocumentsView)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocuments_Read)]
     public async Task<ActionResult<GetLandmarkObjectDocumentContract>> GetDocuments(Guid landmarkObjectId)
     {
         var data = await landmarkObjectDocumentService.Get(landmarkObjectId);
@@ -266,7 +266,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpPost("documents")]
     [HasLicenseFeature("ObjectManagementDocuments")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocumentsManagement)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocuments_Write)]
     [VirusScan()]
     public async Task<ActionResult<AddOperationResultContract>> AddDocument([FromForm] LandmarkObjectDocumentAddContract contract)
     {
@@ -276,7 +276,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpPut("documents")]
     [HasLicenseFeature("ObjectManagementDocuments")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocumentsManagement)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocuments_Write)]
     public async Task<ActionResult<AddOperationResultContract>> EditDocument([FromBody] LandmarkObjectDocumentEditContract contract)
     {
         var data = await landmarkObjectDocumentService.Edit(contract);
@@ -296,7 +296,7 @@ public class LandmarkObjectController : ControllerBase
 
     [HttpDelete("{landmarkObjectId}/document/{id}")]
     [HasLicenseFeature("ObjectManagementDocuments")]
-    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocumentsDelete)]
+    [HasAnyRight(PermissionRightsEnum.LandmarkObjectDocuments_Delete)]
     public async Task<IActionResult> DeleteDocument(Guid id)
     {
         return Ok(await landmarkObjectDocumentService.Delete(id));

@@ -17,7 +17,7 @@ namespace MiviZo.Controllers.ObjectManagement;
 [Route("api/landmark-objects/fire-department")]
 [Authorize]
 [HasLicenseFeature("ObjectManagementFireDepartment")]
-[ApplicationModule(ApplicationModuleEnum.SituationDisplay, isApplicationWide: true, isClientSpecific: true)]
+[ApplicationModule(ApplicationModuleEnum.SituationDisplay)]
 public class LandmarkObjectFireDepartmentController : ControllerBase
 {
     private readonly ILandmarkObjectFireDepartmentService landmarkObjectFireDepartmentService;

@@ -16,7 +16,7 @@ namespace MiviZo.Controllers.ObjectManagement;
 [Route("api/landmark-objects/hazard")]
 [Authorize]
 [HasLicenseFeature("ObjectManagementHazard")]
-[ApplicationModule(ApplicationModuleEnum.SituationDisplay, isApplicationWide: true, isClientSpecific: true)]
+[ApplicationModule(ApplicationModuleEnum.SituationDisplay)]
 public class LandmarkObjectHazardController : ControllerBase
 {
     private readonly ILandmarkObjectHazardService landmarkObjectHazardService;

@@ -20,7 +20,7 @@ namespace MiviZo.Controllers.ObjectManagement;
 [Route("api/landmark-objects/task")]
 [Authorize]
 [HasLicenseFeature("ObjectManagementTasks")]
-[ApplicationModule(ApplicationModuleEnum.SituationDisplay, isApplicationWide: true, isClientSpecific: true)]
+[ApplicationModule(ApplicationModuleEnum.SituationDisplay)]
 public class LandmarkObjectManagerTaskController : ControllerBase
 {
     private readonly ILandmarkObjectManagerTaskService landmarkObjectManagerTaskService;

@@ -16,7 +16,7 @@ namespace MiviZo.Controllers.ObjectManagement;
 [Route("api/landmark-objects-preventive-fp")]
 [Authorize]
 [HasLicenseFeature("ObjectManagementPreventiveFp")]
-[ApplicationModule(ApplicationModuleEnum.SituationDisplay, isApplicationWide: true, isClientSpecific: true)]
+[ApplicationModule(ApplicationModuleEnum.SituationDisplay)]
 public class LandmarkObjectPreventiveFPController : ControllerBase
 {
     private readonly ILandmarkObjectPreventiveFPService landmarkObjectPreventiveFPService;

@@ -17,7 +17,7 @@ namespace MiviZo.Controllers.ObjectManagement;
 /// </summary>
 [Authorize]
 [Route("api/landmark-object/share")]
-[HasAnyRight(PermissionRightsEnum.AssignObjectToAlarmGroup)]
+[HasAnyRight(PermissionRightsEnum.LandmarkObjectBasicData_Write)]
 [Produces("application/json")]
 public class LandmarkObjectShareController
 {

@@ -1,13 +1,9 @@
-using Common.Attributes.Reports;
-using DomainServices.Attributes.Reports;
-using DomainServices.Interfaces.Administration.Mailing;
 using DomainServices.Interfaces.Administration.Reports;
 using Microsoft.AspNetCore.Cors;
 using Microsoft.AspNetCore.DataProtection;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Interfaces.Administration.Reports;
-using Contracts.Reports;
 
 namespace MiviZo.Controllers.Reports
 {

@@ -1,6 +1,5 @@
 using Common;
 using DomainServices.Interfaces.Security;
-using DomainServices.Interfaces.Sites;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Mvc;
 

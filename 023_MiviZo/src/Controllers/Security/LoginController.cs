@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
-using Common.Attributes.Reports;
 using Common.Attributes.UserSessions;
 using MiviZo.Attributes.Authorization;
 using MiviZo.Infrastructure.UserSession.Models;

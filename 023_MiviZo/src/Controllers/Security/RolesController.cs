@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using DomainServices.Contracts.Roles;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Security;
 using Microsoft.AspNetCore.Mvc;
 

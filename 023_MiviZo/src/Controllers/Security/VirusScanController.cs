@@ -1,7 +1,6 @@
 using MiviZo.Attributes.Authorization;
 using DomainServices.Attributes;
 using DomainServices.Interfaces.Administration;
-using DomainServices.Interfaces.Administration.Security;
 using Microsoft.AspNetCore.Authorization;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;

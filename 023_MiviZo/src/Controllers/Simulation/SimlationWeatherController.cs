@@ -13,7 +13,7 @@ namespace MiviZo.Controllers.Simulation;
 
 [Authorize]
 [Route("api/simulation/weather")]
-[HasAnyRight(PermissionRightsEnum.MissionSimulationManagement)]
+[HasAnyRight(PermissionRightsEnum.Simulator_Run)]
 [ApiController]
 [HasLicenseFeature(nameof(Licensing.LicenseFeatures.TrainingSimulationEnabled))]
 public class SimlationWeatherController(
@@ -31,8 +31,8 @@ public class SimlationWeatherController(
     
     [HttpPost]
     [HasAnyRight(
-        PermissionRightsEnum.MissionIsActiveSimulationWeatherManagement,
-        PermissionRightsEnum.MissionSimulationWeatherManagement)]
+        PermissionRightsEnum.Simulator_Run,
+        PermissionRightsEnum.Simulator_Write)]
     public async Task<IActionResult> UpdateSimulationWeather(SimulationWeatherContract contract)
     {
         // The check throws before saving when the caller may not write to that mission; the

@@ -33,21 +33,21 @@ public class SimulationTimerController(
     }
     
     [HttpPost("start")]
-    [HasAnyRight(PermissionRightsEnum.MissionIsActiveSimulationManagement)]
+    [HasAnyRight(PermissionRightsEnum.Simulator_Run)]
     public async Task<IActionResult> Start()
     {
         return Ok(await simulationTimerService.Start());
     }
     
     [HttpPost("pause")]
-    [HasAnyRight(PermissionRightsEnum.MissionIsActiveSimulationManagement)]
+    [HasAnyRight(PermissionRightsEnum.Simulator_Run)]
     public async Task<IActionResult> Pause()
     {
         return Ok(await simulationTimerService.Pause());
     }
     
     [HttpPost("jump-to")]
-    [HasAnyRight(PermissionRightsEnum.MissionIsActiveSimulationManagement)]
+    [HasAnyRight(PermissionRightsEnum.Simulator_Run)]
     public async Task<IActionResult> JumpTo([FromBody] SimulationTimerJumpToContract contract)
     {
         // Only NewSimulationDateTime is used from the contract; a null body fails here before the

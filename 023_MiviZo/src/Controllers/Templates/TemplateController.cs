@@ -46,9 +46,9 @@ public class TemplateController : Controller
 
     [HttpGet("organogram")]
     [HasAnyActiveRight(
-        PermissionRightsEnum.OrganogramTemplateUse,
-        PermissionRightsEnum.OrganogramTemplateCreate,
-        PermissionRightsEnum.OrganogramTemplateDelete)]
+        PermissionRightsEnum.OrganogramTemplate_Use,
+        PermissionRightsEnum.OrganogramTemplate_Write,
+        PermissionRightsEnum.OrganogramTemplate_Delete)]
     [HasLicenseFeature("OrganogramTemplate")]
     public async Task<IActionResult> GetOrganogramTemplates([FromQuery] Guid missionId, [FromQuery] Guid? parentId = null)
     {
@@ -57,7 +57,7 @@ public class TemplateController : Controller
 
     [HttpPost("organogram/new")]
     [HasAnyActiveRight(
-        PermissionRightsEnum.OrganogramTemplateCreate)]
+        PermissionRightsEnum.OrganogramTemplate_Write)]
     [HasLicenseFeature("OrganogramTemplate")]
     public async Task<IActionResult> AddOrganogramTemplate(AddTemplateSimpleContract addContract)
     {
@@ -66,7 +66,7 @@ public class TemplateController : Controller
 
     [HttpPost("organogram/use")]
     [HasAnyActiveRight(
-        PermissionRightsEnum.OrganogramTemplateUse)]
+        PermissionRightsEnum.OrganogramTemplate_Use)]
     [HasLicenseFeature("OrganogramTemplate")]
     public async Task<IActionResult> UseOrganogramTemplate(UseTemplateContract useTemplateContract)
     {
@@ -80,14 +80,14 @@ public class TemplateController : Controller
     }
 
     [HttpPost("mission/use")]
-    [HasAnyRight(PermissionRightsEnum.SimulationMissionTemplateUse)]
+    [HasAnyRight(PermissionRightsEnum.MissionTemplates_Use)]
     public async Task<IActionResult> UseMissionTemplate(UseMissionTemplateContract useMissionTemplateContract)
     {
         return this.Ok(await templateService.UseMissionTemplate(useMissionTemplateContract));
     }
 
     [HttpDelete("mission/delete")]
-    [HasAnyRight(PermissionRightsEnum.MissionSimulationTemplateUserDelete)]
+    [HasAnyRight(PermissionRightsEnum.Simulator_Delete)]
     public async Task<IActionResult> DeleteMissionTemplate(Guid templateId)
     {
         return this.Ok(await templateService.DeleteOrganogramTemplate(templateId));
@@ -101,7 +101,7 @@ public class TemplateController : Controller
 
     [HttpDelete("organogram")]
     [HasAnyActiveRight(
-        PermissionRightsEnum.OrganogramTemplateDelete)]
+        PermissionRightsEnum.OrganogramTemplate_Delete)]
     [HasLicenseFeature("OrganogramTemplate")]
     public async Task<IActionResult> DeleteOrganogramTemplate(Guid templateId)
     {

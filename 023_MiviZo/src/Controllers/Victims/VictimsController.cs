@@ -45,7 +45,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPost("list")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess, PermissionRightsEnum.CurrentVictimListReady)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read, PermissionRightsEnum.Victims_Read)]
     public async Task<IActionResult> Get(VictimFilterContract victimFilterContract)
     {
         return Ok(await victimService.GetAll(victimFilterContract));
@@ -64,7 +64,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPost]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<ActionResult<AddMultipleVictimsResultContract>> AddMultiple(
         DomainServices.Contracts.Common.AddMultipleVictimsContract addContract)
     {
@@ -74,14 +74,14 @@ public class VictimsController : ControllerBase
     }
 
     [HttpGet("add-form/{missionId:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<IActionResult> GetAddForm(Guid missionId)
     {
         return Ok(await victimService.GetAddForm(missionId));
     }
 
     [HttpGet("triage-counts/{missionId}")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<IActionResult> GetTriageCounts(Guid missionId)
     {
         var test = await victimService.GetTriageCounts(missionId);
@@ -89,21 +89,21 @@ public class VictimsController : ControllerBase
     }
 
     [HttpGet("triage-form/{missionId:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public IActionResult GetTriageForm(Guid missionId)
     {
         return Ok(victimService.GetTriageForm(missionId));
     }
 
     [HttpGet("edit-form/{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<IActionResult> GetEditForm(Guid id)
     {
         return Ok(await victimService.GetEditForm(id));
     }
 
     [HttpPost("single")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<ActionResult<AddSingleVictimResultContract>> AddSingle(AddSingleVictimContract addContract)
     {
         var victim = await victimService.AddSingleAsync(addContract);
@@ -112,7 +112,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPut("single")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<ActionResult<OperationResultContract>> EditSingle(EditSingleVictimContract editContract)
     {
         var victimId = await victimService.EditSingleAsync(editContract);
@@ -121,7 +121,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPut("update")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<ActionResult<OperationResultContract>> EditSingleAndGetData(EditSingleVictimContract editContract)
     {
         var victimId = await victimService.EditSingleAndGetDataAsync(editContract);
@@ -130,7 +130,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpGet("triage-history/{victimId:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public IActionResult GetTriageHistory(Guid victimId)
     {
         var victimTriageHistory = victimTriageHistoryService.GetVictimTriageHistory(victimId);
@@ -139,7 +139,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPost("report")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<IActionResult> SendVictimsReport(SendVictimsReportContract contract)
     {
         await victimService.SendVictimsReport(contract);
@@ -148,7 +148,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPost("transportReport")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<IActionResult> SendVictimsTransportReport(SendVictimsReportContract contract)
     {
         await victimService.SendVictimsTransportReport(contract);
@@ -173,7 +173,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpDelete]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimDelete)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Delete)]
     public async Task<ActionResult<OperationResultContract>> DeleteMany([FromBody] ListIdsContract ids)
     {
         var result = await victimService.Delete(ids);
@@ -211,7 +211,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpGet("history/{id:Guid}")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<ActionResult<List<VictimHistoryContract>>> GetHistoryForVictim(Guid id)
     {
         var result = await victimService.GetHistoryForVictim(id);
@@ -219,7 +219,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPost("history-summary")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<ActionResult<List<VictimHistorySummaryContract>>> GetHistorySummary([FromBody] VictimHistorySummaryRequestContract contract)
     {
         var result = await victimService.GetHistorySummaryForVictims(contract);
@@ -227,7 +227,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpPut("set-is-favourite")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAdd)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Write)]
     public async Task<ActionResult> UpdateIsFavourite([FromBody] VictimIsFavouriteContract updateContract)
     {
         var operation = await victimService.UpdateIsFavourite(updateContract);
@@ -236,7 +236,7 @@ public class VictimsController : ControllerBase
     }
 
     [HttpGet("manvs")]
-    [HasAnyActiveRight(PermissionRightsEnum.VictimAccess)]
+    [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<List<RestApi.Contracts.Victim.AddEditMANVContract>> GetManvs(bool? connected)
     {
         return await manvService.GetAll(connected);

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
-using MiviZo.Services.Enums;
 using Common.Enums;
+using Enums;
 
 namespace MiviZo.Services.TacticalMovieServices;
 

@@ -1,12 +1,8 @@
 using System;
 using System.Text.Json;
-using DomainModel.TacticalMovieEntities;
-using DomainModel.TacticalMovieEntities.EventTypes;
-using DomainServices.Authorization;
 using Framework.DataAccess;
 using Microsoft.AspNetCore.SignalR;
 using Microsoft.Extensions.DependencyInjection;
-using CommandX.Models.SignalR;
 
 namespace MiviZo.Services.TacticalMovieServices;
 

@@ -1,4 +1,3 @@
-using MiviZo.Services.Intrefaces;
 using MiviZo.SignalR.Hubs;
 using MiviZo.SignalR.SiteFiltering;
 using DomainModel.Entitites.Maps;
@@ -7,10 +6,9 @@ using DomainServices.Contracts.Maps.Events;
 using DomainServices.Dto.Maps.Events;
 using Microsoft.AspNetCore.SignalR;
 using System.ComponentModel;
-using Common.Utilities;
 using System.Text.Json.Nodes;
 using Common.Enums;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 
 using Framework.DataAccess.DataContext;
@@ -18,12 +16,9 @@ using DomainModel.Common.Entities.Abstractions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Data.SqlClient;
-using MiviZo.Services.Events;
-using MiviZo.OfflineMapsServer.Middleware;
 using Microsoft.Extensions.Primitives;
 using Microsoft.AspNetCore.SignalR.Protocol;
-using DomainModel.Entitites.Resources;
-using static MiviZo.Services.TacticalMovieServices.Enums;
+using Enums;
 
 namespace MiviZo.Services.TacticalMovieServices;
 
@@ -134,8 +129,8 @@ order by TargetCategory, TargetId;";
 
         // check if start time has changed
         bool shouldSeekBeforePlaying =
-            _playState.State is Enums.ETacticalMoviePlayState.Ended
-            or Enums.ETacticalMoviePlayState.PlaybackErrorPause
+            _playState.State is Enums.ETacticalMoviePlayState.Stopped
+            or Enums.ETacticalMoviePlayState.Error
             || startFrom is not null;
 
         if (shouldSeekBeforePlaying)
@@ -318,7 +313,7 @@ order by TargetCategory, TargetId;";
             {
                 // A synthetic TimeUpdated event that is never stored. It exists only to move the
                 // client's clock during stretches with no recorded events.
-                events.Add(new MapEvent() { TargetCategory = MapEventCategory.Map, EventType = MapEventType.TimeUpdated, MapId = this._mapId ?? Guid.Empty, DateCreated = time });
+                events.Add(new MapEvent() { TargetCategory = MapEventCategory.Map, EventType = MapEventType.StreamTick, MapId = this._mapId ?? Guid.Empty, DateCreated = time });
             }
 
             if (events.Count > 0)
@@ -336,7 +331,7 @@ order by TargetCategory, TargetId;";
         {
             // Any failure during a tick stops playback with PlaybackErrorPause. PlayMovie treats
             // that state like Ended and seeks again before playing.
-            await PauseMovie(ETacticalMoviePlayState.PlaybackErrorPause);
+            await PauseMovie(ETacticalMoviePlayState.Error);
         }
     }
 
@@ -349,12 +344,12 @@ order by TargetCategory, TargetId;";
             // For auto replay the state is first set to AfterReplayEnd, a state that is not
             // Playing, so PlayMovie does not return early. Passing StartTime forces a seek back to
             // the beginning.
-            await PauseMovie(Enums.ETacticalMoviePlayState.AfterReplayEnd);
+            await PauseMovie(Enums.ETacticalMoviePlayState.Stopped);
             await PlayMovie(_playState.StartTime);
         }
         else
         {
-            await PauseMovie(Enums.ETacticalMoviePlayState.Ended);
+            await PauseMovie(Enums.ETacticalMoviePlayState.Stopped);
         }
     }
 
@@ -381,7 +376,7 @@ order by TargetCategory, TargetId;";
         var del = new MapEventStreaming()
         {
             MapId = mapId,
-            EventType = MapEventType.Cleared,
+            EventType = MapEventType.ResetStream,
             DateCreated = startFrom.Value.UtcDateTime
         };
         var delDto = new MapEventDto(del);
@@ -422,7 +417,7 @@ order by TargetCategory, TargetId;";
             var updTime = new MapEventStreaming()
             {
                 MapId = mapId,
-                EventType = MapEventType.Updated,
+                EventType = MapEventType.Update,
                 DateCreated = startFrom.Value.UtcDateTime
             };
             // The closing Updated event carries the start time, so the client's clock lands on the
@@ -467,24 +462,24 @@ order by TargetCategory, TargetId;";
             {
 
                 // vehicles
-                case MapEventCategory.Resource:
+                case MapEventCategory.MapResource:
                     evContract = new MapResourceEventDto(n).ToMapEventContract();
                     break;
-                case MapEventCategory.Victim:
+                case MapEventCategory.MapVictim:
                     evContract = new MapVictimEventDto(n).ToMapEventContract();
                     break;
-                case MapEventCategory.OrganogramArea:
+                case MapEventCategory.MapOrganogramArea:
                     evContract = new MapOrganogramAreaEventDto(n).ToMapEventContract();
                     break;
 
                 // elements and layers
-                case MapEventCategory.Element:
+                case MapEventCategory.MapElement:
                     evContract = new MapElementEventDto(n).ToMapEventContract();
                     break;
-                case MapEventCategory.LinkedMap:
+                case MapEventCategory.MapLinkedMap:
                     evContract = new MapLinkedMapEventDto(n).ToMapEventContract();
                     break;
-                case MapEventCategory.Layer:
+                case MapEventCategory.MapLayer:
                     evContract = new MapLayerEventDto(n).ToMapEventContract();
                     break;
 
@@ -603,10 +598,10 @@ order by TargetCategory, TargetId;";
                 // be called only after setup.
                 mapEvent.MapId = this._mapId.Value;
                 mapEvent.TargetId = historyRow.MissionResourceId;
-                mapEvent.TargetCategory = MapEventCategory.Resource;
+                mapEvent.TargetCategory = MapEventCategory.MapResource;
                 // A hidden marker is replayed as a deletion, so the client removes it rather than
                 // drawing it at a stale position.
-                mapEvent.EventType = historyRow.IsVisibleOnMap ? MapEventType.Updated : MapEventType.Deleted;
+                mapEvent.EventType = historyRow.IsVisibleOnMap ? MapEventType.Update : MapEventType.Remove;
                 mapEvent.JsonData = GetResurceMapEventJsonData(historyRow);
 
 
@@ -674,8 +669,8 @@ order by TargetCategory, TargetId;";
                 var mapEvent = new MapEvent();
                 mapEvent.MapId = this._mapId.Value;
                 mapEvent.TargetId = historyRow.VictimId;
-                mapEvent.TargetCategory = MapEventCategory.Victim;
-                mapEvent.EventType = historyRow.IsVisibleOnMap ? MapEventType.Updated : MapEventType.Deleted;
+                mapEvent.TargetCategory = MapEventCategory.MapVictim;
+                mapEvent.EventType = historyRow.IsVisibleOnMap ? MapEventType.Update : MapEventType.Remove;
                 mapEvent.JsonData = GetVictimMapEventJsonData(historyRow);
 
 
@@ -731,8 +726,8 @@ order by TargetCategory, TargetId;";
                 var mapEvent = new MapEvent();
                 mapEvent.MapId = this._mapId.Value;
                 mapEvent.TargetId = historyRow.OrganogramAreaId;
-                mapEvent.TargetCategory = MapEventCategory.OrganogramArea;
-                mapEvent.EventType = historyRow.IsVisibleOnMap ? MapEventType.Updated : MapEventType.Deleted;
+                mapEvent.TargetCategory = MapEventCategory.MapOrganogramArea;
+                mapEvent.EventType = historyRow.IsVisibleOnMap ? MapEventType.Update : MapEventType.Remove;
                 mapEvent.JsonData = GetOrganogramMapEventJsonData(historyRow);
 
                 mapEvent.Id = historyRow.Id;
@@ -964,7 +959,7 @@ order by TargetCategory, TargetId;";
 
 
         // restart movie playback according to last playback state and initial start time
-        await PauseMovie(Enums.ETacticalMoviePlayState.AfterReplayEnd);
+        await PauseMovie(Enums.ETacticalMoviePlayState.Stopped);
 
 
 
@@ -993,8 +988,8 @@ order by TargetCategory, TargetId;";
 
         // After the end or an error, a step starts again from the movie start before moving
         // forward one event.
-        if (_playState.State is Enums.ETacticalMoviePlayState.Ended
-            or Enums.ETacticalMoviePlayState.PlaybackErrorPause)
+        if (_playState.State is Enums.ETacticalMoviePlayState.Stopped
+            or Enums.ETacticalMoviePlayState.Error)
         {
             var startTime = _playState.StartTime;
             await SetupInitialMovieState(startTime, this._mapId ?? Guid.Empty);
@@ -1017,8 +1012,8 @@ order by TargetCategory, TargetId;";
             return;
         }
 
-        if (_playState.State is Enums.ETacticalMoviePlayState.Ended
-            or Enums.ETacticalMoviePlayState.PlaybackErrorPause)
+        if (_playState.State is Enums.ETacticalMoviePlayState.Stopped
+            or Enums.ETacticalMoviePlayState.Error)
         {
             // Stepping back after the end rebuilds the map as of EndTime, so the step moves back
             // from the last event.

@@ -1,6 +1,4 @@
 using MiviZo.SignalR.SiteFiltering;
-using Common.Enums.ExceptionEnums;
-using DomainModel.Entities.Rbac;
 using DomainModel.Security;
 using DomainServices.Interfaces.HostedService;
 using DomainServices.Interfaces.Notifiers.Base;
@@ -17,7 +15,7 @@ public abstract class IntervalSitedClientNotifier<THub> : IIntervalSitedClientNo
 {
     private readonly IHostedServiceSiteClaimsProvider hostedServiceSiteClaimsProvider;
     private readonly ISecurityContextProvider securityContextProvider;
-    private Timer notificationTimer;
+    private System.Timers.Timer notificationTimer;
 
 
     public abstract int NotificationTime { get; }

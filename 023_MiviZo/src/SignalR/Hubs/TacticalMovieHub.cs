@@ -158,7 +158,7 @@ public class TacticalMovieHub : TopicHub
         if (Context.Items.TryGetValue("TacticalMovieViewer", out var viewerObject) && viewerObject is TacticalMovieViewer tacticalMovieViewer)
         {
             // Pause passes an explicit play state to the viewer.
-            await tacticalMovieViewer.PauseMovie(Enums.ETacticalMoviePlayState.Pause);
+            await tacticalMovieViewer.PauseMovie(Enums.ETacticalMoviePlayState.Paused);
         }
     }
 }

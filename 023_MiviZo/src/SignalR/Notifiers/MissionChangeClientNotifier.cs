@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.SignalR;
 
-using MiviZo.SignalR.Contracts;
 using MiviZo.SignalR.SiteFiltering;
 
 using DomainModel.ChangeEvents;

@@ -1,6 +1,4 @@
 using Microsoft.AspNetCore.SignalR;
-using ChangeEvents = DomainModel.ChangeEvents;
-using MiviZo.SignalR.Contracts;
 using MiviZo.SignalR.SiteFiltering;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext.Repositories;

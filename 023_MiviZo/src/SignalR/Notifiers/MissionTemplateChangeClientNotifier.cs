@@ -5,7 +5,6 @@ using MiviZo.SignalR.SiteFiltering;
 using DomainModel.ChangeEvents;
 
 using DomainServices.Interfaces.Notifiers;
-using MiviZo.SignalR.Contracts;
 
 namespace MiviZo.SignalR.Notifiers;
 

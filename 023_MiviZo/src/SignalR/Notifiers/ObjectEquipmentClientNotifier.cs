@@ -1,8 +1,6 @@
 using Microsoft.AspNetCore.SignalR;
 
-using ChangeEvents = DomainModel.ChangeEvents;
 
-using MiviZo.SignalR.Contracts;
 using MiviZo.SignalR.SiteFiltering;
 
 using Interfaces.Notifiers;

@@ -340,8 +340,8 @@ namespace Common.Enums.EntityEnums
     {
         /// <summary>
         /// The checks run in priority order: a joker always wins, then an explicit status, then the
-        /// state of the sent message, and only a message never sent falls back to New or
-        /// NewWithPriority, so hasPriority matters only in that last case.
+        /// state of the sent message, and only a message never sent falls back to NotUsed or
+        /// NotSent, so hasPriority matters only in that last case.
         /// </summary>
         public static SimulationMessageStatusEnum Get(bool isJoker, bool hasPriority, SimulationMessageStatusEnum? status, MessageStatusEnum? statusOfSentMessage, MessageViewStatusEnum? viewStatusOfSentMessage)
         {
@@ -364,12 +364,12 @@ namespace Common.Enums.EntityEnums
                     MessageStatusEnum.NotUsed => SimulationMessageStatusEnum.SentAndOpen,
                     _ =>
                         viewStatusOfSentMessage == MessageViewStatusEnum.ViewedByReceiver
-                        ? SimulationMessageStatusEnum.SentAndRead
-                        : SimulationMessageStatusEnum.SentAndOpen
+                        ? SimulationMessageStatusEnum.SentAndOpen
+                        : SimulationMessageStatusEnum.SentAndNotViewed
                 };
             }
 
-            return hasPriority ? SimulationMessageStatusEnum.NewWithPriority : SimulationMessageStatusEnum.New;
+            return hasPriority ? SimulationMessageStatusEnum.NotSent : SimulationMessageStatusEnum.NotUsed;
         }
     }
 }

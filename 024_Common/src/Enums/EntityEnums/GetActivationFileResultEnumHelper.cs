@@ -13,10 +13,10 @@ public static class GetActivationFileResultEnumHelper
 
     /// <summary>
     /// Maps a numeric result code from activation. A null or unlisted code, for example 9, becomes
-    /// NonReturnableErrors.
+    /// UnableToConnect.
     /// </summary>
     public static GetActivationFileResultEnum GetEnumValueFromCode(int? code)
     {
-        return code != null && Mapping.ContainsKey((int)code) ? Mapping[(int)code] : GetActivationFileResultEnum.NonReturnableErrors;
+        return code != null && Mapping.ContainsKey((int)code) ? Mapping[(int)code] : GetActivationFileResultEnum.UnableToConnect;
     }
 }

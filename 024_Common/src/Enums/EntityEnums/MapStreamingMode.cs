@@ -10,5 +10,6 @@ public enum MapStreamingMode
 {
     Disabled = 1,
     LiveStreaming = 2,
-    ManualRefresh = 3
+    ManualRefresh = 3,
+    Child = 4
 }

@@ -14,4 +14,9 @@ public enum MaterialOrderState
     Completed = 2,
     OnReturn = 3,
     Returned = 4,
+    Pending = 5,
+    Approved = 6,
+    Handed = 7,
+    Denied = 8,
+    Delivered = 9
 }

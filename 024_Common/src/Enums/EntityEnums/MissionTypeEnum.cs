@@ -3,12 +3,17 @@ using Common.Attributes;
 namespace Common.Enums.EntityEnums;
 
 /// <summary>
-/// The type of a mission. Numbers match the gRPC wire values (020 MissionTypeEnum).
+/// The type of a mission. Numbers match the gRPC wire values (020 MissionTypeEnum), where 0 is
+/// the undefined type.
 /// </summary>
 [TranslationKey("Enum_MissionType")]
 [GenerateClientEnum]
 public enum MissionTypeEnum
 {
+    /// <summary>
+    /// No type chosen (for example an alarm keyword without a mission type).
+    /// </summary>
+    NotSet = 0,
     [TranslationKey("Enum_MissionType_Standard")]
     Standard = 1,
     [TranslationKey("Enum_MissionType_SpecialOperation")]

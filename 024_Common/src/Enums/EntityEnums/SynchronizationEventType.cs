@@ -65,6 +65,7 @@ namespace Common.Enums.EntityEnums
 		Mission_Intial_ShareSettings = 310,
 		Mission_DisableSynchronizationForClient = 311,
 		Mission_UnDelete = 312,
+		Mission_PermanentlyDelete = 313,
 
 		/// <summary>
 		/// Only User_Create and User_Edit have explicit values. The next three take 43, 44 and 45

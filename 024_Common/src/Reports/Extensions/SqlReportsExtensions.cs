@@ -17,7 +17,7 @@ namespace Common.Reports.Extensions
         /// </summary>
         public static SqlConnection GetSpecificSqlConnection(this IConfiguration configuration, string connectionName)
         {
-            var cn = configuration.GetConnectionString(connectionName).DecryptConnectionString(null);
+            var cn = EncryptionConnectionStringHelper.DecryptConnectionString(configuration.GetConnectionString(connectionName), null);
             return new SqlConnection(cn);
         }
 

@@ -11,7 +11,7 @@ namespace DomainModel.EntitiesConfiguration
         {
             // A row saved with the enum's zero value gets Pop3, because EF Core omits CLR defaults
             // on insert.
-            builder.Property(p => p.InboxServerType).HasDefaultValue(EmailInServerTypeEnum.Pop3);
+            builder.Property(p => p.InboxServerType).HasDefaultValue(EmailInServerTypeEnum.POP3);
         }
     }
 }

@@ -13,8 +13,8 @@ namespace DomainModel.EntitiesConfiguration
             // changing these values breaks stored rows.
             builder.HasDiscriminator(m => m.TargetCategory)
                 .HasValue<MapBufferedEvent>(MapEventCategory.Event)
-                .HasValue<MapLayerBufferedEvent>(MapEventCategory.Layer)
-                .HasValue<MapElementBufferedEvent>(MapEventCategory.Element)
+                .HasValue<MapLayerBufferedEvent>(MapEventCategory.MapLayer)
+                .HasValue<MapElementBufferedEvent>(MapEventCategory.MapElement)
                 .HasValue<MapLinkedMapBufferedEvent>(MapEventCategory.LinkMap);
         }
     }

@@ -38,11 +38,11 @@ public class MessageConfiguration : IEntityTypeConfiguration<Message>
       .HasFilter("ExternalId != ''");
 
     // Included columns let mission message lists be read from the index alone.
-    builder.HasIndex(msg => new { msg.MissionId })
-      .IncludeProperties(n => new { n.DateCreated, n.Category, n.GlobalNumber });
+    SqlServerIndexBuilderExtensions.IncludeProperties(builder.HasIndex(msg => new { msg.MissionId }),
+      n => new { n.DateCreated, n.Category, n.GlobalNumber });
 
-    builder.HasIndex(msg => new { msg.Status, msg.DateReminder })
-      .IncludeProperties(n => new { n.ReceiverId, n.CrmTaskId });
+    SqlServerIndexBuilderExtensions.IncludeProperties(builder.HasIndex(msg => new { msg.Status, msg.DateReminder }),
+      n => new { n.ReceiverId, n.CrmTaskId });
 
     builder.ToTable(table =>
     {

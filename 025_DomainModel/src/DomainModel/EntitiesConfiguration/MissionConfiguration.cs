@@ -28,7 +28,7 @@ namespace DomainModel.EntitiesConfiguration
                 .HasForeignKey(x => x.MissionId)
                 .OnDelete(DeleteBehavior.Cascade);
 
-            builder.HasIndex(n => n.IsElsTakenover).IncludeProperties(n => new {n.EndDate,n.DeleteDate,n.LockDate});
+            SqlServerIndexBuilderExtensions.IncludeProperties(builder.HasIndex(n => n.IsElsTakenover), n => new {n.EndDate,n.DeleteDate,n.LockDate});
             builder.HasIndex(n => new { n.DeleteDate, n.IsElsTakenover });
             builder.HasIndex(n => new { n.DeleteDate, n.IsElsBeingDeleted });
             builder.HasIndex(n => new { n.DeleteDate, n.IsActive });

@@ -34,7 +34,7 @@ namespace DomainModel.EntitiesConfiguration
 
 			// Covers per-area listings of counts and leading flags without a lookup into the
 			// table.
-			builder.HasIndex(n => n.OrganogramAreaId).IncludeProperties(n => new
+			SqlServerIndexBuilderExtensions.IncludeProperties(builder.HasIndex(n => n.OrganogramAreaId), n => new
 			{
 				n.Name,
 				n.ActualGroupLeaderCount,

@@ -279,17 +279,17 @@ namespace DomainModel.Migrations
 
             var initGuids = new[]
             {
-                Common.Consts.SymbolsIds.DiamondSymbolTemplateId,
-                Common.Consts.SymbolsIds.HazardSymbolTemplateId,
-                Common.Consts.SymbolsIds.PersonSymbolTemplateId,
-                Common.Consts.SymbolsIds.PersonWithFreeTextSymbolTemplateId,
-                Common.Consts.SymbolsIds.PersonWithoutFreeTextSymbolTemplateId,
-                Common.Consts.SymbolsIds.PoliceSymbolTemplateId,
-                Common.Consts.SymbolsIds.RadioactiveSymbolTemplateId,
-                Common.Consts.SymbolsIds.RadioactiveCategory1SymbolTemplateId,
-                Common.Consts.SymbolsIds.RadioactiveCategory2SymbolTemplateId,
-                Common.Consts.SymbolsIds.RadioactiveCategory3SymbolTemplateId,
-                Common.Consts.SymbolsIds.SectorSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.DiamondSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.HazardSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.PersonSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.PersonWithFreeTextSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.PersonWithoutFreeTextSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.PoliceSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.RadioactiveSymbolTemplateId,
+                global::Common.Consts.SymbolsIds.RadioactiveCategory1SymbolTemplateId,
+                global::Common.Consts.SymbolsIds.RadioactiveCategory2SymbolTemplateId,
+                global::Common.Consts.SymbolsIds.RadioactiveCategory3SymbolTemplateId,
+                global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             };
 
             // Interpolating a Guid gives its canonical hyphenated text, which SQL Server converts
@@ -302,9 +302,9 @@ namespace DomainModel.Migrations
 
             var initSystemUserGuids = new[]
             {
-                Common.Consts.UsersIds.HostedServiceExecutorId,
-                Common.Consts.UsersIds.SynchronizationUserId,
-                Common.Consts.UsersIds.LastLoginDateServiceExecutorId,
+                global::Common.Consts.UsersIds.HostedServiceExecutorId,
+                global::Common.Consts.UsersIds.SynchronizationUserId,
+                global::Common.Consts.UsersIds.LastLoginDateServiceExecutorId,
             };
 
             var initSystemUserGuidsString = string.Join(',', initSystemUserGuids.Select(x => $"'{x}'"));

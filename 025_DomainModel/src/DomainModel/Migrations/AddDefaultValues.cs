@@ -20,8 +20,8 @@ namespace DomainModel.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             var alarmKeywordId = "9887b915-4cb4-42bc-bc26-795e80e60150";
-            var defaultSiteId = Common.Consts.SitesIds.CommandxSiteId;
-            var defaultName = Common.Consts.DefaultName;
+            var defaultSiteId = global::Common.Consts.SitesIds.CommandxSiteId;
+            var defaultName = global::Common.Consts.DefaultName;
             var dateString = DateTime.UtcNow.ToString("yyyy-MM-dd HH:mm:ss");
 
             var alarmKeywordSql = $@"
@@ -82,7 +82,7 @@ namespace DomainModel.Migrations
 
             // Insert Symbol
             alarmKeywordId = "4fca0f15-1b35-49e6-83c5-eb2873fa9b77";
-            defaultName = Common.Consts.DefaultName;
+            defaultName = global::Common.Consts.DefaultName;
             int symbolCategoryEnum = 12;
             alarmKeywordSql = $@"
 			        IF NOT EXISTS (SELECT 1 FROM Symbol WHERE Id = '{alarmKeywordId}')
@@ -122,7 +122,7 @@ namespace DomainModel.Migrations
 
             // Insert ResourceType
             alarmKeywordId = "90a8e406-bf51-47de-a638-2a03d1779696";
-            defaultName = Common.Consts.DefaultName;
+            defaultName = global::Common.Consts.DefaultName;
             string symbolId = "4fca0f15-1b35-49e6-83c5-eb2873fa9b77";
             alarmKeywordSql = $@"
 			        IF NOT EXISTS (SELECT 1 FROM ResourceType WHERE Id = '{alarmKeywordId}')

@@ -1,4 +1,5 @@
 using MiviZo.SymbolBuilder;
+using DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;

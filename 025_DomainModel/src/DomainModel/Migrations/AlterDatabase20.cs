@@ -1,5 +1,6 @@
 using System;
 using Common;
+using Common.Enums.EntityEnums;
 using static Common.Consts;
 using DomainModel;
 using Microsoft.EntityFrameworkCore.Infrastructure;
@@ -38,7 +39,7 @@ namespace DomainModel.Migrations
                 columns: new[] { "Id", "DateCreated", "DateModified", "SiteId", "Phone", "Name", "Initials", "TransponderId", "BarcodeId", "Password", "Salt", "AccountDeactivated", "CannotChangePassword", "LoginBypassActiveDirectory", "ChangePasswordByQuestion", "Question", "Answer", "Culture", "Image", "Rank", "BusinessId", "MustChangePassword", "ActiveDirectoryLogin", "ActiveDirectorySid", "ActiveDirectoryGuid", "LicenseOrganization", "TypeOfUser", "NewElsView", "LicenseGeomapsLevel", "LicenseScenarioLevel", "DateInsertedInDatabase", "DateUpdatedInDatabase", "SkipInitialSynchronization", "IsAccountDeactivatedAutomatically", "AdministratorUserSubtype" },
                 values: new object[,]
                 {
-                    { UsersIds.SynchronizationAdministratorId, new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), SitesIds.CommandxSiteId, null, "SynchronizationAdministrator", "SAD", null, null, "<password-hash>", "<password-salt>", false, false, false, false, null, null, null, null, null, null, true, null, null, null, 0, 1, false, 0, 0, new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), false, false, (int)AdministratorUserSubtype.SynchronizationAdministrator }
+                    { UsersIds.SynchronizationAdministratorId, new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), SitesIds.CommandxSiteId, null, "SynchronizationAdministrator", "SAD", null, null, "<password-hash>", "<password-salt>", false, false, false, false, null, null, null, null, null, null, true, null, null, null, 0, 1, false, 0, 0, new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), new DateTime(2022, 9, 6, 8, 32, 30, 234, DateTimeKind.Local), false, false, (int)AdministratorUserSubtypeEnum.SynchronizationAdministrator }
                 });
         }
     }

@@ -7,7 +7,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace DomainModel.Migrations
 {
-    [DbContext(typeof(DataEntitiesContext))]
     public partial class EfCX5_3145_SetCreatorDepartmentId : Migration
     {
     }

@@ -11,7 +11,7 @@ namespace Contracts.LogisticModule.SortContracts
     /// </summary>
     public class PagedOrderSortContract : PagedSortContract<MaterialRequestOrderOptions>
     {
-        public LogisticsHubOrderSubscription State { get; set; } = LogisticsHubOrderSubscription.New;
+        public LogisticsHubOrderSubscription State { get; set; } = LogisticsHubOrderSubscription.Pending;
         public List<Guid> MaterialIds { get; set; } = new();
         public List<Guid> PriorityIds { get; set; } = new();
     }

@@ -31,22 +31,22 @@ public class AddMultipleVictimsTriageDataContract
     {
         switch (triageEnum)
         {
-            case VictimTriageEnum.TC1:
+            case VictimTriageEnum.First:
                 TC1 = count;
                 break;
-            case VictimTriageEnum.TC2:
+            case VictimTriageEnum.Second:
                 TC2 = count;
                 break;
-            case VictimTriageEnum.TC3:
+            case VictimTriageEnum.Third:
                 TC3 = count;
                 break;
-            case VictimTriageEnum.TC4:
+            case VictimTriageEnum.Fourth:
                 TC4 = count;
                 break;
-            case VictimTriageEnum.BlackDead:
+            case VictimTriageEnum.Dead:
                 Dead = count;
                 break;
-            case VictimTriageEnum.Unknown:
+            case VictimTriageEnum.None:
                 Unknown = count;
                 break;
             case VictimTriageEnum.Involved:

@@ -101,7 +101,7 @@ namespace DomainServices.Contracts.Messages
 				MissionId = MissionId!.Value,
 				PlannedAt = DatePlannedAt == null ? null : DatePlannedAt.Value.Add(TimePlannedAt ?? TimeSpan.Zero),
 				Priority = Priority!.Value,
-				Status = Status!.Value,
+				Status = (MessageStatusEnum)Status!.Value,
 				Text = Text,
 				TransportWay = TransportWay!.Value,
 				Sender = Sender?.ToDto(),
@@ -142,7 +142,7 @@ namespace DomainServices.Contracts.Messages
 		public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
 		{
 			// Drafts and notes may have no receivers. When IsNote is null, this rule is skipped.
-			if (this.Status != MessageProcessingStatusEnum.Draft && !(this.Receivers?.Any() ?? false) && IsNote == false)
+			if (this.Status != MessageProcessingStatusEnum.Open && !(this.Receivers?.Any() ?? false) && IsNote == false)
 			{
 				yield return new ValidationResult(new ValidationErrorTranslation { TranslationKey = nameof(TranslationSource.MessageForm_AtLeastOneReceiverRequired) }.ToString());
 			}

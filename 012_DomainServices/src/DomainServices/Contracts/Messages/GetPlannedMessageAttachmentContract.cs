@@ -28,7 +28,7 @@ public class GetPlannedMessageAttachmentContract
             throw new ArgumentNullException(nameof(attachment));
 
         Id = id;
-        Source = AttachmentSourceEnum.DocumentArchive;
+        Source = AttachmentSourceEnum.DocumentsArchive;
         FileCategory = fileCategory;
         // Id is the attachment's own id; the document archive file id is kept separately here.
         Document = new GetPlannedMessageAttachmentDocumentContract(attachment.Id);

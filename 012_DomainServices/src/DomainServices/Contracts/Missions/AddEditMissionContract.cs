@@ -1,5 +1,6 @@
 using DomainServices.Dto.Missions;
 using Common.Enums.EntityEnums;
+using System.ComponentModel.DataAnnotations;
 
 namespace DomainServices.Contracts.Missions;
 
@@ -31,7 +32,7 @@ public class AddEditMissionContract
     /// <summary>
     /// A new mission starts as alarmed but not dispatched unless the caller says otherwise.
     /// </summary>
-    public MissionStateEnum MissionState { get; set; } = MissionStateEnum.AlarmedNotDispatched;
+    public MissionStateEnum MissionState { get; set; } = MissionStateEnum.Alarmed;
     public Guid? ParentMissionId { get; set; }
     public string? Street { get; set; }
     public string? StreetNumber { get; set; }

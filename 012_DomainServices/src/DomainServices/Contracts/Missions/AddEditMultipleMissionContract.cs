@@ -1,3 +1,5 @@
+using Common.Enums.EntityEnums;
+
 namespace DomainServices.Contracts.Missions;
 using Mission = DomainModel.Entitites.Mission;
 
@@ -39,7 +41,7 @@ public class AddEditMultipleMissionContract
         return new()
         {
             StartDate = DateTime.UtcNow,
-            MissionType = MissionTypeEnum.Multi,
+            MissionType = MissionTypeEnum.Standard,
 
             City = City,
             PostCode = ZipCode,
@@ -59,7 +61,7 @@ public class AddEditMultipleMissionContract
             RecordPayer = RecordPayer,
             MaterialNeeded = MaterialNeeded,
             ExpectedOperationDuration = ExpectedOperationDuration,
-            MissionState = MissionStateEnum.AlarmedNotDispatched,
+            MissionState = MissionStateEnum.Alarmed,
 
             MaxTimeArmyInMinutes = defaultMaxMissionResourceTimeInMinutes,
             MaxTimeEMSInMinutes = defaultMaxMissionResourceTimeInMinutes,

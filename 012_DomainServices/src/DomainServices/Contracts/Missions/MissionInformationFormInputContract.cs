@@ -162,7 +162,7 @@ namespace DomainServices.Contracts.Missions
 
             // Runs after MissionState is copied, so it tests the edited state. A Protected mission
             // or one put in Holding keeps its current category.
-            if (mission.MissionCategory != MissionCategoryEnum.Els && mission.MissionState != MissionStateEnum.Holding)
+            if (mission.MissionCategory != MissionCategoryEnum.Els && mission.MissionState != MissionStateEnum.Declined)
             {
                 mission.MissionCategory = map.MissionCategory;
             }

@@ -61,7 +61,7 @@ namespace DomainServices.Contracts.ObjectManagement
 
                 landmarkObjectContactEntries = landmarkObjectContactEntries?
                     .Where(x => x.ContactEntryType != LandmarkObjectContactEntryTypeEnum.Email
-                     && x.ContactEntryType != LandmarkObjectContactEntryTypeEnum.BusinessPhone);
+                     && x.ContactEntryType != LandmarkObjectContactEntryTypeEnum.PhoneBusiness);
 
 
             }

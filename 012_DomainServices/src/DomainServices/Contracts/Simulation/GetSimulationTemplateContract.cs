@@ -43,11 +43,10 @@ public class GetSimulationTemplateContract
         Colors = Enum.GetValues<SimulationItemColorEnum>().Select(s => new SimulationItemColorEnumContract(s)).ToList();
         Statuses = MessageStatusEnumHelper.GetOpenCompletedMessageStatuses().Select(p => new EnumImageContract<MessageStatusEnum>(p)).ToList();
         // An empty entry is inserted so the transport way can be left unselected.
-        TransportWays = MessageTransportWayEnumHelper
+        TransportWays = ListHelper.InsertEmptyItem(MessageTransportWayEnumHelper
             .GetMessageTranportWays()
             .Select(p => new SimulationMessageTransportWayContract(p))
-            .ToList()
-            .InsertEmptyItem()
+            .ToList())
             .ToList();
     }
 }

@@ -14,7 +14,7 @@ public abstract class StorybookItemContract : IStorybookItemContract
     /// Not virtual, so the derived classes hide it with new and only the static type decides which
     /// value is read.
     /// </summary>
-    public SimulationItemTypeEnum Type => SimulationItemTypeEnum.StoryBookItem;
+    public SimulationItemTypeEnum Type => SimulationItemTypeEnum.Unknown;
     public SimulationItemColorEnumContract? Color { get; set; }
     public string? Title { get; set; }
     public string? ChangeRequest { get; set; }

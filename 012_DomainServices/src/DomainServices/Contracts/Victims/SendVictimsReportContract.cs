@@ -1,5 +1,6 @@
 using System.ComponentModel.DataAnnotations;
 using Common.Attributes.Validation;
+using Common;
 
 namespace DomainServices.Contracts.Victims;
 

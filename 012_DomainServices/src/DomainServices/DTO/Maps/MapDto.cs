@@ -65,7 +65,7 @@ public class MapDto
             {
                 MissionId = MissionId,
                 Name = Name,
-                StreamingMode = IsStreamingEnabled ? MapStreamingMode.Enabled : MapStreamingMode.Disabled,
+                StreamingMode = IsStreamingEnabled ? MapStreamingMode.LiveStreaming : MapStreamingMode.Disabled,
                 MapType = MapType,
             };
 

@@ -41,7 +41,7 @@ namespace DomainServices.DTO.Missions
             "Army" => SymbolCategoryEnum.Army,
             "Police" => SymbolCategoryEnum.Police,
             "USR" => SymbolCategoryEnum.Usr,
-            "EMS" => SymbolCategoryEnum.Ems,
+            "EMS" => SymbolCategoryEnum.EMS,
             "Command" => SymbolCategoryEnum.Command,
             "Fire" => SymbolCategoryEnum.Fire,
             "CBuilding" => SymbolCategoryEnum.CBuilding,

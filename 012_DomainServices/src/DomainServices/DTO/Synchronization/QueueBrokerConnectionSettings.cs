@@ -44,7 +44,7 @@ namespace DomainServices.Dto.Synchronization
             this.Port = configuration.Port;
             // With encryption Disabled, SslPort and the certificate fields are left null even when
             // configured.
-            if (configuration.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.Disabled)
+            if (configuration.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.NoEncryption)
             {
                 this.SslPort = configuration.SslPort;
                 this.SslCertificatePath = configuration.SslCertificatePath;

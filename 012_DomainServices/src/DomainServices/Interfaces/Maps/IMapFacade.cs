@@ -7,7 +7,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
 using DomainServices.Contracts.Maps.MissionMapLayers;
 using DomainServices.Contracts.Maps.State;
-using Resources.Resources.Maps;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;

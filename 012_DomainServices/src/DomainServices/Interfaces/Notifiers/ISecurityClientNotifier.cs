@@ -10,9 +10,10 @@ namespace DomainServices.Interfaces.Notifiers
     public interface ISecurityClientNotifier
     {
         /// <summary>
-        /// validAccessTokenHash is passed along with the logout request and message.
+        /// validAccessTokenHash is passed along with the logout request and message; without it no
+        /// session of the user is kept.
         /// </summary>
-        Task ForceUserLogout(Guid userId, ClientMessage clientMessage, string validAccessTokenHash);
+        Task ForceUserLogout(Guid userId, ClientMessage clientMessage, string validAccessTokenHash = null);
 
         /// <summary>
         /// Force user to exit specific mission that he is currently in

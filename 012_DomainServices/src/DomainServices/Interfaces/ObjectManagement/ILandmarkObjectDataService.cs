@@ -1,4 +1,5 @@
 using Common.Enums;
+using EntityEnums = Common.Enums.EntityEnums;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.ObjectManagement;
 using DomainServices.Contracts.Synchronization.Common;

@@ -1,4 +1,5 @@
 using Common.Enums;
+using EntityEnums = Common.Enums.EntityEnums;
 using DomainServices.Dto.Mission.Resources;
 using DomainModel.Entitites;
 

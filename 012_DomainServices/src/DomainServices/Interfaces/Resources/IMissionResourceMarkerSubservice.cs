@@ -21,8 +21,8 @@ public interface IMissionResourceMarkerSubservice
     /// <summary>
     /// mapPositionSource defaults to None when the position source is not given.
     /// </summary>
-    Task UpdateMarkerAsync(UpdateResourceMarkerDto dto, Guid missionId, DateTime? dateModified = null, EntityEnums.ResourceDataSourceEnum mapPositionSource = EntityEnums.ResourceDataSourceEnum.None);
-    Task UpdateMarkerAsync(UpdateResourceMarkerDto dto, Guid missionId, bool isMapSupportingGeolocation, DateTime? dateModified = null, EntityEnums.ResourceDataSourceEnum mapPositionSource = EntityEnums.ResourceDataSourceEnum.None);
+    Task UpdateMarkerAsync(UpdateResourceMarkerDto dto, Guid missionId, DateTime? dateModified = null, EntityEnums.ResourceDataSourceEnum mapPositionSource = EntityEnums.ResourceDataSourceEnum.Manual);
+    Task UpdateMarkerAsync(UpdateResourceMarkerDto dto, Guid missionId, bool isMapSupportingGeolocation, DateTime? dateModified = null, EntityEnums.ResourceDataSourceEnum mapPositionSource = EntityEnums.ResourceDataSourceEnum.Manual);
     /// <summary>
     /// Several overloads exist: by mission resource id, by resource with mission and map, or by the
     /// entity itself.

@@ -1,4 +1,5 @@
 using Common.Enums;
+using static Common.Roles.RoleRights;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
 using Common.Enums.EntityEnums;

@@ -10,18 +10,12 @@ using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Victims;
 using DomainServices.Dto.Mission.Organogram;
 using DomainServices.Dto.Mission.Resources;
-using DomainServices.Interfaces.Common;
-using DomainServices.Interfaces.Common.DateTimes;
 using DomainServices.Interfaces.Mission;
-using DomainServices.Interfaces.Mission.LocationTracker;
 using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Interfaces.Missions;
-using DomainServices.Interfaces.Trackings;
 using DomainServices.Interfaces.Victims;
 using Enums.PagedSort;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.UoW;
-using Framework.Ui.Contracts;
 using Interfaces.CommonServices;
 using Microsoft.EntityFrameworkCore;
 using RestSharp.Extensions;
@@ -32,7 +26,6 @@ using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
-using Xpo.Moudule.Treatment.Contracts;
 using static DomainServices.Interfaces.Mission.IResourceQueryingService;
 
 namespace Services.CommonServices
@@ -388,7 +381,7 @@ namespace Services.CommonServices
                 List<GetOrganogramStandardItemDto> missionOrganograAreaAll = organogramStandardService.GetAllForMission(mission.Id).Result;
                 // Takes the first Executive area. The leader is returned only when it has text;
                 // otherwise the marker stays.
-                GetOrganogramStandardItemDto missionOrganograAreaDispatch = missionOrganograAreaAll.Where(o => o.Type == OrganogramAreaTypeEnum.Executive).FirstOrDefault();
+                GetOrganogramStandardItemDto missionOrganograAreaDispatch = missionOrganograAreaAll.Where(o => o.Type == OrganogramAreaTypeEnum.Dispatch).FirstOrDefault();
                 if (missionOrganograAreaDispatch != null && missionOrganograAreaDispatch.Leader.HasValue())
                 {
                     return missionOrganograAreaDispatch.Leader;

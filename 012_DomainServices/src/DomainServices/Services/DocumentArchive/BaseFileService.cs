@@ -1,10 +1,8 @@
 using Common;
 using Common.Constants;
-using Common.Contracts;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Logging;
-using Common.Utils;
 using DocumentArchive.Abstractions;
 using DocumentArchive.Abstractions.Dtos;
 using DomainModel;
@@ -81,7 +79,7 @@ internal abstract class BaseFileService : IFileService
 
         // The notification sends only the action type and no file id, so clients get no detail
         // about which file changed.
-        await _documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Put });
+        await _documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Add });
 
         return new OperationResultContract(true, string.Empty);
     }
@@ -233,7 +231,7 @@ internal abstract class BaseFileService : IFileService
 
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Put
+            ActionType = ActionTypeEnum.Add
         });
     }
 
@@ -248,7 +246,7 @@ internal abstract class BaseFileService : IFileService
 
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Put
+            ActionType = ActionTypeEnum.Add
         });
     }
 
@@ -260,7 +258,7 @@ internal abstract class BaseFileService : IFileService
 
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Put
+            ActionType = ActionTypeEnum.Add
         });
     }
 
@@ -296,7 +294,7 @@ internal abstract class BaseFileService : IFileService
 
         await documentArchive.RemoveFromFavourites(fileLocation);
 
-        await _documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Put });
+        await _documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Add });
 
         return new OperationResultContract(true, string.Empty);
     }
@@ -312,7 +310,7 @@ internal abstract class BaseFileService : IFileService
         // back to the caller.
         var result = await documentArchive.RenameFile(contract.NewName, fileLocation);
 
-        await _documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Put });
+        await _documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Add });
 
         return new SuccessfulFileOperationResultContract
         {
@@ -361,7 +359,7 @@ internal abstract class BaseFileService : IFileService
 
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Post
+            ActionType = ActionTypeEnum.Add
         });
         return new SuccessfulFileOperationResultContract
         {
@@ -418,7 +416,7 @@ internal abstract class BaseFileService : IFileService
         // empty.
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Post
+            ActionType = ActionTypeEnum.Add
         });
 
         return result;
@@ -494,7 +492,7 @@ internal abstract class BaseFileService : IFileService
 
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Put
+            ActionType = ActionTypeEnum.Add
         });
     }
 
@@ -508,7 +506,7 @@ internal abstract class BaseFileService : IFileService
 
         await this._documentArchiveClientNotifier.DocumentArchiveChanged(new()
         {
-            ActionType = ActionTypeEnum.Put
+            ActionType = ActionTypeEnum.Add
         });
     }
 }

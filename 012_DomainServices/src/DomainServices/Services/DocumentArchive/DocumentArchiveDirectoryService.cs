@@ -70,7 +70,7 @@ namespace DomainServices.Services.DocumentArchive
 
             // Clients are notified only after the archive call returns. If that call throws, no
             // event is sent.
-            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Added });
+            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Add });
 
             return new DirectoryOperationResultContract()
             {
@@ -100,7 +100,7 @@ namespace DomainServices.Services.DocumentArchive
 
             // The event is sent before shares and queue entries are removed. Clients may refresh
             // while those rows still exist.
-            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Deleted });
+            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Delete });
 
             // Shares are matched by DocumentArchiveId against the returned ids. DeleteRangeAsync
             // is called only when at least one matches.
@@ -132,7 +132,7 @@ namespace DomainServices.Services.DocumentArchive
 
             var result = await documentArchive.DeleteDirectories(directories);
 
-            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Deleted });
+            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Delete });
 
             var shares = await this.shareRepo.GetMany(s => result.Contains(s.DocumentArchiveId)).ToListAsync();
             if (shares.Any())
@@ -174,7 +174,7 @@ namespace DomainServices.Services.DocumentArchive
 
             await documentArchive.ChangeDirectoryMainDepartmentId(contract.MainDepartmentId, contract.DirectoryPath);
 
-            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Edited });
+            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Update });
         }
 
         public async Task<Guid?> GetDirectoryMainDepartmentId(DirectoryLocationContract contract)
@@ -232,8 +232,8 @@ namespace DomainServices.Services.DocumentArchive
                         m.DeleteDate == null &&
                         m.IsElsBeingDeleted == false &&
                         MissionStateEnumHelper.ActiveMissionStates.Contains(m.MissionState) &&
-                        m.MissionType != MissionTypeEnum.BasicMissionRescueFromHeight &&
-                        m.MissionType != MissionTypeEnum.BasicLossOfPerson)
+                        m.MissionType != MissionTypeEnum.Training &&
+                        m.MissionType != MissionTypeEnum.Import)
                     .ToListAsync();
 
                 missions.ForEach(mission =>
@@ -280,7 +280,7 @@ namespace DomainServices.Services.DocumentArchive
 
             var result = await documentArchive.RenameDirectory(contract.NewName, contract.DirectoryPath, contract.UseOnMap);
 
-            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Edited });
+            await documentArchiveClientNotifier.DocumentArchiveChanged(new DocumentArchiveChangedEvent { ActionType = ActionTypeEnum.Update });
 
             return new DirectoryOperationResultContract()
             {

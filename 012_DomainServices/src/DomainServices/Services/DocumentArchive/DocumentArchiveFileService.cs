@@ -1,5 +1,4 @@
 #nullable enable
-using Caching;
 using Common.Enums.EntityEnums;
 using Common.Logging;
 using DocumentArchive.Abstractions;

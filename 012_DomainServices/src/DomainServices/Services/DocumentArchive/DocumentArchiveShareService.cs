@@ -1015,7 +1015,7 @@ namespace DomainServices.Services.DocumentArchive
                 SenderReceiverType = DocumentArchiveSenderReceiverType.Sender
             };
 
-            await PublishDocumentArchiveEvent(contract, locationFileId, SynchronizationEventType.DocumentArchiveDeleted, _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master, null, header);
+            await PublishDocumentArchiveEvent(contract, locationFileId, SynchronizationEventType.DocumentArchive_Delete, _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master, null, header);
         }
 
         /// <summary>

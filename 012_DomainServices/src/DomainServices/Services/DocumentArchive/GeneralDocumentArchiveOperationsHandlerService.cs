@@ -1,8 +1,9 @@
 using Common.Enums.EntityEnums;
+using DocumentArchive.Abstractions.Dtos;
 namespace DomainServices.Services.DocumentArchive;
 
-using Common.Enums;
-using Contracts.DocumentArchive;
+using global::Common.Enums;
+using global::Contracts.DocumentArchive;
 using DomainServices.Contracts.DocumentArchive;
 using DomainServices.Contracts.DocumentArchive.Directories;
 using DomainServices.Contracts.DocumentArchive.Files;
@@ -13,7 +14,6 @@ using DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Framework.DataAccess.DataContext.Repositories;
-using DocumentArchive.Abstractions.Dtos;
 using Newtonsoft.Json.Linq;
 
 /// <summary>
@@ -397,7 +397,7 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
         };
 
         return new BaseDocumentArchiveSynchronizationEvent(eventType,
-                                                           SynchronizationEventCategory.DocumentArchi,
+                                                           SynchronizationEventCategory.DocumentArchive,
                                                            key,
                                                            contract, key, null, siteId is null ? null : siteId.Value);
     }

@@ -31,7 +31,7 @@ public class ImageFileSynchronizationSubservice(
         // the event to the same archive file.
         await synchronizationEventEmitterService.EmitEvent(
             PrepareEvent(
-                SynchronizationEventCategory.ArchivedImage,
+                SynchronizationEventCategory.Image,
                 SynchronizationEventType.ImageReceivedChunk,
                 contract,
                 id,

@@ -39,5 +39,5 @@ internal class LandmarkObjectDocumentFileService(
     /// Decides which archive the factory creates for this service, so changing it moves every
     /// operation to another store.
     /// </summary>
-    public override FileCategoryEnum SupportedFileCategory => FileCategoryEnum.LandmarkObject;
+    public override FileCategoryEnum SupportedFileCategory => FileCategoryEnum.LandmarkObjectDocument;
 }

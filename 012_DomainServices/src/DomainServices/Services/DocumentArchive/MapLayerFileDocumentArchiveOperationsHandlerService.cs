@@ -1,15 +1,12 @@
 using Common.Extensions;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainModel.Specifications.Extensions;
-using DomainModel.Specifications.MapLayers;
 using DomainServices.Contracts.DocumentArchive.Files;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.DocumentArchive;
 using Framework.DataAccess.DataContext.Repositories;
 using DocumentArchive.Abstractions.Dtos;
-using DomainServices.Contracts.Synchronization.Contracts.MapLayer;
 
 namespace DomainServices.Services.DocumentArchive;
 

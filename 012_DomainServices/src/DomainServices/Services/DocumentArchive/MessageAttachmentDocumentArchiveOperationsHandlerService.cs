@@ -1,10 +1,7 @@
 using Common.Extensions;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainModel.Specifications.Extensions;
-using DomainModel.Specifications.Messages;
 using DomainServices.Contracts.DocumentArchive.Files;
-using DomainServices.Contracts.Messaging.Contracts.Attachments;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.DocumentArchive;

@@ -8,6 +8,7 @@ using DomainServices.Interfaces.DocumentArchive;
 using Microsoft.Extensions.Caching.Distributed;
 using Microsoft.Extensions.Configuration;
 using System.Text.Json;
+using DocumentArchive.Abstractions.Dtos;
 
 namespace DomainServices.Services.DocumentArchive;
 

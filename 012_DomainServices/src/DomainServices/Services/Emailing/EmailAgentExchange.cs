@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Common;
 using Common.Logging;
-using DomainModel.DbQueries.Configurations;
 using DomainServices.Contracts.Messages;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Messages.Internal;

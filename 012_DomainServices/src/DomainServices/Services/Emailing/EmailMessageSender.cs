@@ -52,7 +52,7 @@ public class EmailMessageSender : IEmailMessageSender
                     await SendViaMailServer(message, settings);
                     break;
 
-                case EEmailConfigurationType.Exchange:
+                case EEmailConfigurationType.ExchangeOAuth:
                     await SendViaExchange(message, settings);
                     break;
 

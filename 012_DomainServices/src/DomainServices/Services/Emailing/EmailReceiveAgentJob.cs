@@ -88,7 +88,7 @@ public class EmailReceiveAgentJob : IEmailReceiveAgentJob
                 await mailReceiver.Receive(provider.GetMailServerInboxSettings(), departmentId);
                 break;
 
-            case Enums.EEmailConfigurationType.Exchange:
+            case Enums.EEmailConfigurationType.ExchangeOAuth:
                 await exchangeReceiver.Receive(provider.GetExchangeSettings(), provider.EmailAddress, departmentId);
                 break;
 

@@ -7,6 +7,7 @@ using DomainServices.Interfaces.Messages.Internal;
 using Emailing.Dto;
 using Framework.DataAccess.DataContext.Repositories;
 using MimeKit;
+using IMimeMessage = DomainServices.Interfaces.Emailing.IMimeMessage;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Emailing
@@ -137,7 +138,7 @@ namespace DomainServices.Services.Emailing
                     MissionId = selectedData.MissionId.Value,
                     EmailSender = addExternalMessageContract.Sender,
                     IsExecutedAsResultOfReceivingEmail = true,
-                    MessageProcessingStatus = Common.Enums.EntityEnums.MessageProcessingStatusEnum.Succeeded,
+                    MessageProcessingStatus = Common.Enums.EntityEnums.MessageProcessingStatusEnum.Completed,
                     MessageProcessingText = addExternalMessageContract.Text
                 };
 

@@ -1,11 +1,8 @@
 using Common.Enums.EntityEnums;
-using Common.Extensions.Security;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Configuration;
 using DomainServices.Contracts.Messages;
 using DomainServices.Interfaces.Administration.EmailDetails;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Emailing;
 using DomainServices.Interfaces.Messages;
 using Emailing.Dto;

@@ -13,6 +13,7 @@ using DomainServices.Interfaces.Messages.Internal;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Graph.Models;
+using Message = DomainModel.Entitites.Messages.Message;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -230,7 +231,7 @@ namespace DomainServices.Services.Emailing
                 MissionId = messageInfo.MissionId.Value,
                 EmailSender = addExternalMessageContract.Sender,
                 IsExecutedAsResultOfReceivingEmail = true,
-                MessageProcessingStatus = MessageProcessingStatusEnum.Reviewed,
+                MessageProcessingStatus = MessageProcessingStatusEnum.Completed,
                 MessageProcessingText = addExternalMessageContract.Text,
             };
 

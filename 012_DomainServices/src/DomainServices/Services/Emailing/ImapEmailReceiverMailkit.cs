@@ -18,7 +18,7 @@ public class ImapEmailReceiverMailkit : EmailReceiver<MimeMessageWithUniqueId>, 
     /// <summary>
     /// Lets callers pick this receiver when the configured inbound server type is IMAP.
     /// </summary>
-    public EmailInServerTypeEnum ServerType => EmailInServerTypeEnum.Imap;
+    public EmailInServerTypeEnum ServerType => EmailInServerTypeEnum.IMAP;
 
     public ImapEmailReceiverMailkit(IExternalMessageSubservice externalMessageSubservice, IImapEmailInboxClient emailInboxClient, IMimeMessageConverter mimeMessageConverter, IRepository<Message> messageRepository,
         IMessageProcessingService messageProcessingService, IMessageIdService messageIdService, ILogger logger)

@@ -17,7 +17,7 @@ public class Pop3EmailReceiverMailkit : EmailReceiver<MimeMessageWithIndex>, IEm
     /// <summary>
     /// Lets callers pick this receiver when the configured inbound server type is POP3.
     /// </summary>
-    public EmailInServerTypeEnum ServerType => EmailInServerTypeEnum.Pop3;
+    public EmailInServerTypeEnum ServerType => EmailInServerTypeEnum.POP3;
 
     public Pop3EmailReceiverMailkit(
         IExternalMessageSubservice externalMessageSubservice, 

@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using Common.Consts;
+using static Common.Consts;
 using Common.Exceptions;
 using Common.Logging;
 using Common.Security;
@@ -168,7 +168,7 @@ namespace DomainServices.Services.HostedService
         {
             // A missing configuration or an Undefined role never counts as valid, whatever the
             // validator would say.
-            if (synchronizationConfiguration is null || synchronizationConfiguration.ConfigurationType is Common.Enums.EntityEnums.SynchronizationRoleEnum.Undefined)
+            if (synchronizationConfiguration is null || synchronizationConfiguration.ConfigurationType is Common.Enums.EntityEnums.SynchronizationRoleEnum.NoSynchronization)
             {
                 return false;
             }

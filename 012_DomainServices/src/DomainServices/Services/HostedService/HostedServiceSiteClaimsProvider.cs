@@ -4,7 +4,6 @@ using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Common.Security;
-using Common.Security.Models;
 using DomainModel.Entitites;
 using DomainModel.Security;
 using DomainServices.Interfaces.HostedService;

@@ -1,4 +1,3 @@
-using MiviZo.Services.Contracts.Maps;
 using Common.Enums.EntityEnums;
 using Contracts.Maps;
 using DomainServices.Contracts.Common;

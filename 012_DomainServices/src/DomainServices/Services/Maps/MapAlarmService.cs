@@ -88,7 +88,7 @@ public class MapAlarmService : IMapAlarmService
     {
         return new BaseMissionSynchronizationEvent(
             type,
-            SynchronizationEventCategory.MISSION_INFORMATION,
+            SynchronizationEventCategory.Mission,
             missionId,
             contract,
             null,
@@ -129,7 +129,7 @@ public class MapAlarmService : IMapAlarmService
         // missionId from a session without one still stores, notifies and emits, but posts no
         // note.
         if(currentUser.CurrentMissionId is not null) await _mapNoteService.SendCrisisAlarmNote(missionId.Value, setCrisisAlarmContract.AlarmType, ToCest(setCrisisAlarmContract.AlarmDate));
-        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.SET_CRISIS_ALARM,
+        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.Mission_SetCrisisAlarm,
                 setCrisisAlarmContract,
                 missionId.Value,
                 mission.SiteId)
@@ -162,7 +162,7 @@ public class MapAlarmService : IMapAlarmService
         // The revoke note gets DateTime.Now as is, without the ToCest conversion used when
         // setting.
         if(currentUser.CurrentMissionId is not null) await _mapNoteService.SendCrisisAlarmNote(missionId.Value, CrisisAlarmEnum.NONE, DateTime.Now);
-        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.REVOKE_CRISIS_ALARM,
+        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.Mission_RevokeCrisisAlarm,
                 string.Empty,
                 missionId.Value,
                 mission.SiteId)
@@ -205,7 +205,7 @@ public class MapAlarmService : IMapAlarmService
         // The note and the synchronization event go out before the row is added or updated. If the
         // save below throws, both have already been sent.
         if(currentUser.CurrentMissionId is not null) await _mapNoteService.SendBriefingNote(missionId.Value, ToCest(setBriefingAlarmContract.AlarmDate));
-        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.SET_BRIEFING_ALARM,
+        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.Mission_SetBriefingAlarm,
                 setBriefingAlarmContract,
                 missionId.Value,
                 currentUser.SiteId!.Value)
@@ -260,7 +260,7 @@ public class MapAlarmService : IMapAlarmService
 
         // The revoke event is emitted before the lookup result is checked, so it goes out even
         // when there is nothing to delete.
-        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.REVOKE_BRIEFING_ALARM,
+        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.Mission_RevokeBriefingAlarm,
             string.Empty,
             missionId.Value,
             currentUser.SiteId!.Value));
@@ -328,7 +328,7 @@ public class MapAlarmService : IMapAlarmService
                 AlarmDate = mission.PressConferenceAlarmDate.Value,
                 locationString = mission.PressConferenceAlarmLocation,
             }));
-        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.SET_PRESS_CONFERENCE,
+        await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.Mission_SetPressConferenceAlarm,
                 setPressConferenceAlarmContract,
                 missionId.Value,
                 currentUser.SiteId!.Value)
@@ -366,7 +366,7 @@ public class MapAlarmService : IMapAlarmService
         if(currentUser.CurrentMissionId is not null) await _mapNoteService.SendPressConferenceNote(missionId.Value, string.Empty, null);
 
         await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(
-                SynchronizationEventType.REVOKE_PRESS_CONFERENCE,
+                SynchronizationEventType.Mission_RevokePressConferenceAlarm,
                 string.Empty,
                 missionId.Value,
                 currentUser.SiteId!.Value)

@@ -91,7 +91,7 @@ internal class MapEditingFacade : IMapEditingFacade
 
         var writeAccessStatus = await mapWriteAccessManager.GetAndRequestWriteAccessStatusAsync(mapId);
         var result = new RequestMapForEditingResultContract { Result = writeAccessStatus };
-        if (writeAccessStatus == MapWriteAccessStatus.Yes)
+        if (writeAccessStatus == MapWriteAccessStatus.Allowed)
         {
             await FillMapData(mapId, result);
         }
@@ -110,7 +110,7 @@ internal class MapEditingFacade : IMapEditingFacade
 
         var writeAccessStatus = await mapWriteAccessManager.GetAndRequestWriteAccessStatusAsync(mapId);
         var result = new RequestMapForEditingResultContract { Result = writeAccessStatus };
-        if (writeAccessStatus == MapWriteAccessStatus.Yes)
+        if (writeAccessStatus == MapWriteAccessStatus.Allowed)
         {
             await FillMapData(mapId, result);
         }
@@ -120,9 +120,9 @@ internal class MapEditingFacade : IMapEditingFacade
 
     public async Task<RequestMapForEditingResultContract> RequestMapForRefreshSubsequentAsync(Guid mapId)
     {
-        var writeAccessStatus = MapWriteAccessStatus.Yes;
+        var writeAccessStatus = MapWriteAccessStatus.Allowed;
         var result = new RequestMapForEditingResultContract { Result = writeAccessStatus };
-        if (writeAccessStatus == MapWriteAccessStatus.Yes)
+        if (writeAccessStatus == MapWriteAccessStatus.Allowed)
         {
             await FillMapData(mapId, result);
         }
@@ -146,7 +146,7 @@ internal class MapEditingFacade : IMapEditingFacade
             try
             {
                 var writeAccessStatus = await mapWriteAccessManager.GetAndRequestWriteAccessStatusAsync(map.MapId);
-                if (writeAccessStatus == MapWriteAccessStatus.Yes)
+                if (writeAccessStatus == MapWriteAccessStatus.Allowed)
                 {
                     return new FirstAvailableMapContract(map.MapId);
                 }
@@ -185,7 +185,7 @@ internal class MapEditingFacade : IMapEditingFacade
     public async Task<OperationResultContract> ExitEditingAsync(Guid mapId, bool sendNotication = true)
     {
         var mapWriteAccessStatus = await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, true);
-        if (mapWriteAccessStatus != MapWriteAccessStatus.Yes)
+        if (mapWriteAccessStatus != MapWriteAccessStatus.Allowed)
         {
             return new OperationResultContract(success: true, errorMessage: "");
         }
@@ -213,7 +213,7 @@ internal class MapEditingFacade : IMapEditingFacade
         var success = await mapWriteAccessManager.TryClearMapWriteAccessDataAsync(mapId);
         if (success)
         {
-            await SwitchMapStreamingMode(mapId, MapStreamingMode.None);
+            await SwitchMapStreamingMode(mapId, MapStreamingMode.Disabled);
 
             var mapProperties = await mapSubservice.GetMapPropertiesAsync(mapId);
             mapStateFacade.UnloadState(mapId);
@@ -254,7 +254,7 @@ internal class MapEditingFacade : IMapEditingFacade
             throw new ForbiddenOperationException();
         }
 
-        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId) != MapWriteAccessStatus.Yes)
+        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId) != MapWriteAccessStatus.Allowed)
         {
             throw new ForbiddenOperationException();
         }
@@ -282,7 +282,7 @@ internal class MapEditingFacade : IMapEditingFacade
             throw new ForbiddenOperationException();
         }
 
-        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId) != MapWriteAccessStatus.Yes)
+        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId) != MapWriteAccessStatus.Allowed)
         {
             throw new ForbiddenOperationException();
         }
@@ -378,7 +378,7 @@ internal class MapEditingFacade : IMapEditingFacade
             throw new ForbiddenOperationException();
         }
 
-        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId!.Value) != MapWriteAccessStatus.Yes)
+        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId!.Value) != MapWriteAccessStatus.Allowed)
         {
             throw new ForbiddenOperationException();
         }
@@ -450,7 +450,7 @@ internal class MapEditingFacade : IMapEditingFacade
             throw new ForbiddenOperationException();
         }
 
-        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId) != MapWriteAccessStatus.Yes)
+        if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId) != MapWriteAccessStatus.Allowed)
         {
             throw new ForbiddenOperationException();
         }

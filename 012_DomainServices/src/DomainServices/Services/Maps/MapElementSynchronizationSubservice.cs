@@ -3,7 +3,6 @@ using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Maps.Events;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Contracts.Synchronization.Maps;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext.Repositories;
@@ -31,7 +30,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
         var createContract = new BaseSynchronizationCreateContract<MapElementEventContract>(mapEventContract,
             dateCreated);
 
-        var missionEvent = await PrepareMapEvent(mapId, elementId, createContract, SynchronizationEventType.AddMapElementEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, createContract, SynchronizationEventType.Mission_Map_Add_Element);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -42,7 +41,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapElementEventContract>(mapEventContract,
             dateModified);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.MoveMapElementEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_Move_Element);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -53,7 +52,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapElementEventContract>(mapEventContract,
             DateTime.UtcNow);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.RemoveMapElementEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_Remove_Element);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -64,7 +63,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapElementEventContract>(mapEventContract,
             dateModified);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.UpdateMapElementEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_Update_Element);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -74,11 +73,11 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
                                               Guid elementId, DateTime dateCreated)
     {
         if ((mapLayerEventContract.LayerType != MapLayerType.RectangleMarker) ||
-            (mapLayerEventContract.EventType != MapEventType.Create))
+            (mapLayerEventContract.EventType != MapEventType.Add))
         {
             var moveContract = new BaseSynchronizationCreateContract<MapLayerEventContract>(mapLayerEventContract,
                 dateCreated);
-            var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.AddMapLayerEvent);
+            var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_Add_Layer);
             await synchronizationEventEmitterService.EmitEvent(missionEvent);
         }
     }
@@ -90,7 +89,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationCreateContract<MapLayerEventContract>(mapLayerEventContract,
             dateRemoved);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.RemoveMapLayerEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_Remove_Layer);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -101,7 +100,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapLayerEventContract>(mapLayerEventContract,
             dateModified);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.UpdateMapLayerEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_Update_Layer);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -112,7 +111,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationCreateContract<MapLinkedMapEventContract>(mapLinkedMapEventContract,
             dateCreated);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.AddMapLinkedMapEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_LinkedMap_Add);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -123,7 +122,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapLinkedMapEventContract>(mapLinkedMapEventContract,
             dateRemoved);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.RemoveMapLinkedMapEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_LinkedMap_Remove);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -135,7 +134,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapLinkedMapEventContract>(mapLinkedMapEventContract,
             dateModified);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.UpdateMapLinkedMapEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_LinkedMap_Update);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -147,7 +146,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapEventContract>(mapEventContract,
             dateModified);
-        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.MapWeatherInfoEvent);
+        var missionEvent = await PrepareMapEvent(mapId, elementId, moveContract, SynchronizationEventType.Mission_Map_WeatherInfo);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -168,7 +167,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
         var map = await mapsRepository.GetSingleByIdAsync(mapId);
         var missionEvent =
             new BaseMissionSynchronizationEvent(eventType,
-                                                SynchronizationEventCategory.MapElement,
+                                                SynchronizationEventCategory.Mission_Maps,
                                                 map.MissionId,
                                                 contract,
                                                 elementId,

@@ -2,12 +2,12 @@ using MiviZo.Infrastructure.UserSession.Models;
 
 namespace DomainServices.Services.Maps;
 
-using Common.Enums;
-using Common.Enums.EntityEnums;
+using global::Common.Enums;
+using global::Common.Enums.EntityEnums;
 
 using DomainModel;
 
-using Common.Exceptions;
+using global::Common.Exceptions;
 
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
@@ -202,7 +202,7 @@ internal class MapEventFacade : IMapEventFacade
         }
 
         var eventDto = await mapStateFacade.GetLastMapLayerEventAsync(contract.MapId, contract.MapId);
-        contract.EventType = eventDto == null ? MapEventType.Create : MapEventType.Update;
+        contract.EventType = eventDto == null ? MapEventType.Add : MapEventType.Update;
 
         return await this.AddEventInternal(contract);
     }
@@ -239,7 +239,7 @@ internal class MapEventFacade : IMapEventFacade
         }
 
         if (await mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId.Value, false) !=
-            MapWriteAccessStatus.Claimed)
+            MapWriteAccessStatus.AlreadyProcessingOtherRequest)
         {
             throw new ForbiddenOperationException();
         }
@@ -268,7 +268,7 @@ internal class MapEventFacade : IMapEventFacade
         }
 
         if (await mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId.Value, false) !=
-            MapWriteAccessStatus.Claimed)
+            MapWriteAccessStatus.AlreadyProcessingOtherRequest)
         {
             throw new ForbiddenOperationException();
         }
@@ -297,7 +297,7 @@ internal class MapEventFacade : IMapEventFacade
         }
 
         if (await mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId.Value, false) !=
-            MapWriteAccessStatus.Claimed)
+            MapWriteAccessStatus.AlreadyProcessingOtherRequest)
         {
             throw new ForbiddenOperationException();
         }
@@ -352,7 +352,7 @@ internal class MapEventFacade : IMapEventFacade
         }
 
         if (await this.mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId.Value, false) !=
-            MapWriteAccessStatus.Claimed)
+            MapWriteAccessStatus.AlreadyProcessingOtherRequest)
         {
             throw new ForbiddenOperationException();
         }
@@ -438,7 +438,7 @@ internal class MapEventFacade : IMapEventFacade
         }
 
         if (await this.mapWriteAccessManager.GetWriteAccessStatusAsync(contract.MapId, false) !=
-            MapWriteAccessStatus.Claimed)
+            MapWriteAccessStatus.AlreadyProcessingOtherRequest)
         {
             throw new ForbiddenOperationException();
         }

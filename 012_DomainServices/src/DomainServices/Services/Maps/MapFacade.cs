@@ -268,7 +268,7 @@ namespace DomainServices.Services.Maps
                     var linkedMapIds = await mapSubservice.GetLinkingMapIdsAsync(mapId);
                     foreach (var linkedMapId in linkedMapIds)
                     {
-                        var contract = new MapLinkedMapEventContract { MapId = mapId, LinkedMapId = linkedMapId, EventType = MapEventType.UnlinkMap };
+                        var contract = new MapLinkedMapEventContract { MapId = mapId, LinkedMapId = linkedMapId, EventType = MapEventType.Remove };
                         await mapEventFacade.AddEventAsync(contract);
                     }
                     
@@ -333,7 +333,7 @@ namespace DomainServices.Services.Maps
                 MapId = map.Id,
                 MissionId = map.MissionId,
                 Name = map.Name,
-                StreamingMode = MapStreamingMode.Unavailable,
+                StreamingMode = MapStreamingMode.Disabled,
             };
         }
 
@@ -797,7 +797,7 @@ namespace DomainServices.Services.Maps
                 var mapId = addPredefinedlayersContract.MapId;
 
                 var accessStatus = await mapWriteAccessManager.GetAndRequestWriteAccessStatusAsync(mapId);
-                if (accessStatus != MapWriteAccessStatus.Approved)
+                if (accessStatus != MapWriteAccessStatus.Allowed)
                 {
                     throw new ForbiddenOperationException();
                 }
@@ -863,7 +863,7 @@ namespace DomainServices.Services.Maps
         public async Task<bool> IsOfflineLayerInUse(MapLayerType layerType, string fileNameWithExtension)
         {
             return (await mapSubservice.GetMapLayersDataByType(layerType))
-                .Any(d => d["fileName"] == fileNameWithExtension);
+                .Any(d => ((dynamic)d)["fileName"] == fileNameWithExtension);
         }
 
         public async Task<GetGeocodeLocatorSettingContract> GetGeocodeLocatorSettingAsync()
@@ -920,7 +920,7 @@ namespace DomainServices.Services.Maps
             var contract = new MapLayerEventContract
             {
                 ClientId = layerId,
-                EventType = MapEventType.MapLayerAdded,
+                EventType = MapEventType.Add,
                 JsonData = "{}",
                 LayerType = MapLayerType.BaseMap,
                 MapId = mapId,
@@ -937,7 +937,7 @@ namespace DomainServices.Services.Maps
             var contract = new MapLayerEventContract
             {
                 ClientId = layerId,
-                EventType = MapEventType.MapLayerAdded,
+                EventType = MapEventType.Add,
                 JsonData = baseMapJsonData,
                 LayerType = MapLayerType.BaseMap,
                 MapId = mapId,
@@ -957,7 +957,7 @@ namespace DomainServices.Services.Maps
             var contract = new MapLayerEventContract
             {
                 ClientId = Guid.NewGuid(),
-                EventType = MapEventType.MapLayerAdded,
+                EventType = MapEventType.Add,
                 JsonData = "",
                 LayerType = MapLayerType.ObjectLayer,
                 MapId = mapId
@@ -990,7 +990,7 @@ namespace DomainServices.Services.Maps
             // Overwrites any MapId already set on the layer contract, so a layer cannot be aimed
             // at a different map.
             layerContract.MapId = mapId;
-            var mapEvent = layerContract.ToEventContract(MapEventType.MapLayerAdded);
+            var mapEvent = layerContract.ToEventContract(MapEventType.Add);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
         private async Task<string?> GetBaseMapLayerClientId(Guid mapId)

@@ -51,7 +51,7 @@ namespace DomainServices.Services.Maps
 			{
 				return false;
 			}
-			else if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, false) == MapWriteAccessStatus.OwnAccess)
+			else if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, false) == MapWriteAccessStatus.Allowed)
 			{
 				return true;
 			}
@@ -97,7 +97,7 @@ namespace DomainServices.Services.Maps
 			// A user holding write access may connect even when streaming is disabled or stream
 			// permission is missing; everyone else must pass the same three checks as the stream
 			// hub.
-			if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, false) == MapWriteAccessStatus.OwnAccess)
+			if (await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, false) == MapWriteAccessStatus.Allowed)
 			{
 				return true;
 			}

@@ -1,6 +1,6 @@
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using DataLake.Abstractions.Query;
 using DomainModel;
 using DomainServices.Contracts.Common;
@@ -332,7 +332,7 @@ namespace DomainServices.Services.Maps
                 MapPropertiesDto map = await this.mapSubservice.GetMapPropertiesAsync(contract.MapId.Value, false);
                 // Updates made through this service are recorded with SmartSenseRescue as their
                 // data source.
-                await this.missionResourceMarkerSubservice.UpdateMarkerAsync(contract.ToDto(), map.MissionId, map.IsMapSupportingGeolocation, new DateTime?(modified), ResourceDataSourceEnum.SmartSenseRescue);
+                await this.missionResourceMarkerSubservice.UpdateMarkerAsync(contract.ToDto(), map.MissionId, map.IsMapSupportingGeolocation, new DateTime?(modified), ResourceDataSourceEnum.External);
                 await this.mapObjectSynchronizationSubservice.PublishUpdateResourceMarker(contract.MapId.Value, contract, modified);
                 return new OperationResultContract(true, "");
             }
@@ -518,7 +518,7 @@ namespace DomainServices.Services.Maps
             {
                 return false;
             }
-            return await this.mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, false) == MapWriteAccessStatus.ACCESS_GRANTED;
+            return await this.mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, false) == MapWriteAccessStatus.Allowed;
         }
 
         /// <summary>

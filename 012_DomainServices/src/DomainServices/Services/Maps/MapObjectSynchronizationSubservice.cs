@@ -37,7 +37,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
 
         var mapEvent = new BaseMissionSynchronizationEvent(
             eventType,
-            SynchronizationEventCategory.Map,
+            SynchronizationEventCategory.Mission_Maps,
             missionId,
             contract,
             elementId,
@@ -58,7 +58,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
         // path uses the update contract, with the deletion time standing in as the modification
         // time.
         var createContract = new BaseSynchronizationCreateContract<CreateMapMarkerContract>(createMapMarkerContract, dateAdded);
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.CreateMapMarker, createContract, mapId, markerId);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Create_Map_Marker, createContract, mapId, markerId);
         await this.synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -72,7 +72,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
         // reverse of this method's parameter order.
         var deleteContract = new DeleteMapObjectContract(mapMarkerId, mapId);
         var updateContract = new BaseSynchronizationUpdateContract<DeleteMapObjectContract>(deleteContract, dateDeleted);
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.DeleteMapMarker, updateContract, mapId, mapMarkerId);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Delete_Map_Marker, updateContract, mapId, mapMarkerId);
         await this.synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -84,7 +84,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
     {
         var deleteContract = new DeleteMapObjectContract(organogramAreaId, mapId);
         var updateContract = new BaseSynchronizationUpdateContract<DeleteMapObjectContract>(deleteContract, dateDeleted);
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.DeleteOrganogramAreaMarker, updateContract, mapId, organogramAreaId);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Delete_Organogram_Area_Marker, updateContract, mapId, organogramAreaId);
         await this.synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -92,7 +92,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
     {
         var deleteContract = new DeleteMapObjectContract(resourceId, mapId);
         var updateContract = new BaseSynchronizationUpdateContract<DeleteMapObjectContract>(deleteContract, dateDeleted);
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.DeleteResourceMarker, updateContract, mapId, resourceId);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Delete_Resource_Marker, updateContract, mapId, resourceId);
         await this.synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -105,7 +105,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
         // The element id comes from the contract, not from a parameter. The null-forgiving .Value
         // throws InvalidOperationException when MapMarkerId is null, so callers must fill it in
         // before publishing.
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.UpdateMapMarker, updateContract, mapId, updateMapMarkerContract.MapMarkerId!.Value);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Update_Map_Marker, updateContract, mapId, updateMapMarkerContract.MapMarkerId!.Value);
         await synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -117,7 +117,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
         var deleteContract = new BaseSynchronizationUpdateContract<DomainServices.Contracts.MapObjects.OrganogramAreas.UpdateOrganogramAreaMarkerContract>(updateOrganogramAreaMarkerContract, dateModified);
         // OrganogramAreaId must be set on the contract. A null value throws before any event is
         // emitted.
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.UpdateOrganogramAreaMarker, deleteContract, mapId, updateOrganogramAreaMarkerContract.OrganogramAreaId!.Value);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Update_Organogram_Area_Marker, deleteContract, mapId, updateOrganogramAreaMarkerContract.OrganogramAreaId!.Value);
         await synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -128,7 +128,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
     {
         var deleteContract = new BaseSynchronizationUpdateContract<DomainServices.Contracts.MapObjects.Resources.UpdateResourceMarkerContract>(updateResourceMarkerContract, dateModified);
         // ResourceId must be set on the contract, or .Value throws before anything is emitted.
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.UpdateResourceMarker, deleteContract, mapId, updateResourceMarkerContract.ResourceId!.Value);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Update_Resource_Marker, deleteContract, mapId, updateResourceMarkerContract.ResourceId!.Value);
         await synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -139,7 +139,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
     {
         var deleteContract = new BaseSynchronizationUpdateContract<DomainServices.Contracts.MapObjects.Damages.UpdateDamageMarkerContract>(contract, dateModified);
         // DamageId must be set on the contract, or .Value throws before anything is emitted.
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.UpdateDamageMarker, deleteContract, mapId, contract.DamageId!.Value);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Update_Damage_Marker, deleteContract, mapId, contract.DamageId!.Value);
         await synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 
@@ -150,7 +150,7 @@ public class MapObjectSynchronizationSubservice : IMapObjectSynchronizationSubse
     {
         var deleteContract = new DeleteMapObjectContract(damageId, mapId);
         var updateContract = new BaseSynchronizationUpdateContract<DeleteMapObjectContract>(deleteContract, dateDeleted);
-        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.DeleteDamageMarker, updateContract, mapId, damageId);
+        var mapEvent = await this.GenerateMapEvent(SynchronizationEventType.Mission_Map_Delete_Damage_Marker, updateContract, mapId, damageId);
         await this.synchronizationEventEmitterService.EmitEvent(mapEvent);
     }
 }

@@ -1,9 +1,9 @@
 namespace DomainServices.Services.Maps;
 
 using System.Linq.Expressions;
-using Common;
-using Common.Enums;
-using Common.Enums.EntityEnums;
+using global::Common;
+using global::Common.Enums;
+using global::Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Maps;
 using DomainServices.Contracts.Common;
@@ -48,8 +48,8 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
     /// </summary>
     public async Task<OperationResultContract> SaveMapObjectItems(MapLayerEventContract contract)
     {
-        contract.EventType = EntityEnums.MapEventType.UpdateMapLayer;
-        contract.LayerType = EntityEnums.MapLayerType.MapObject;
+        contract.EventType = EntityEnums.MapEventType.Update;
+        contract.LayerType = EntityEnums.MapLayerType.ObjectLayer;
 
         await this.mapEventFacade.AddEventAsync(contract);
 
@@ -104,7 +104,7 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
     public async Task<MapObjectItemsContract> GetMapObjectItems(Guid mapId, Guid? missionId = null)
     {
         var mapLayer = await this.mapLayerRepository.GetFirstOrDefaultAsync(
-            s => s.MapId == mapId && s.LayerType == EntityEnums.MapLayerType.MapObject);
+            s => s.MapId == mapId && s.LayerType == EntityEnums.MapLayerType.ObjectLayer);
 
         // With no object layer yet, a new ClientId is issued. The caller is expected to send it
         // back when saving, so later events can be found under it.
@@ -268,8 +268,8 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
         defaultObjectsVisibilityOption.Add(new()
         {
             Id = Guid.NewGuid(),
-            TranslationKey = $"MapObjectItemContract_{nameof(ObjectVisibilityOptionEnum.Objects)}",
-            ObjectVisibilityOption = ObjectVisibilityOptionEnum.Objects,
+            TranslationKey = $"MapObjectItemContract_{nameof(ObjectVisibilityOptionEnum.LandmarkObjects)}",
+            ObjectVisibilityOption = ObjectVisibilityOptionEnum.LandmarkObjects,
             Selected = false,
             Children = await this.GetCurrentLandmarkObjectTypesContract(),
         });
@@ -333,55 +333,55 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Standard",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.StandardMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionStandard,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_SpecialOperation",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.SpecialOperationMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionSpecialOperation,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Training",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.TrainingMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionTraining,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Fire",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.FireMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionFire,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Technical",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.TechnicalMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionTechnical,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Hazmat",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.HazmatMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionHazmat,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_EMS",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.EMSMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionEMS,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Other",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.OtherMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionOther,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Simulation",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.SimulationMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.MissionSimulation,
                 },
             },
         });
@@ -398,31 +398,31 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Standard",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSStandardMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionStandard,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_SpecialOperation",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSSpecialOperationMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionSpecialOperation,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Fire",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSFireMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionFire,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Technical",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSTechnicalMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionTechnical,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Hazmat",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSHazmatMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionHazmat,
                 },
                 new()
                 {
@@ -434,7 +434,7 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Other",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSOtherMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionOther,
                 },
             },
         });

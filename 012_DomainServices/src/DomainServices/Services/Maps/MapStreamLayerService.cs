@@ -41,7 +41,7 @@ public class MapStreamLayerService : IMapStreamLayerService
 
     public async Task<(List<DjiLayerResourceContract> Resources, Guid MissionId)> GetDjiLayerSettingsAsync(Guid mapId)
     {
-        var streamLayerByMapId = await GetStreamLayerByMapIdAsync(mapId, MapLayerType.Dji);
+        var streamLayerByMapId = await GetStreamLayerByMapIdAsync(mapId, MapLayerType.DjiLayer);
         MapLayer layer = streamLayerByMapId.Layer;
         Guid missionId = streamLayerByMapId.MissionId;
         // The layer's JsonData holds a serialized MapLayer whose own JsonData holds the settings
@@ -87,7 +87,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         }
 
         var activeMaps = mapRepository.GetMany(x => activeMapIds.Contains(x.Id)).ToList();
-        var boschLayersMapIds = mapLayerRepository.GetMany(x => x.LayerType == MapLayerType.Bosch && activeMapIds.Contains(x.MapId)).Select(x => x.MapId).ToHashSet();
+        var boschLayersMapIds = mapLayerRepository.GetMany(x => x.LayerType == MapLayerType.BoschLayer && activeMapIds.Contains(x.MapId)).Select(x => x.MapId).ToHashSet();
 
         List<Guid> activeMissionIds = activeMaps
             .Where(map => boschLayersMapIds.Contains(map.Id))
@@ -109,7 +109,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         var activeMaps = mapRepository.GetMany(x => activeMapIds.Contains(x.Id)).ToList();
 
         var daltarixLayersMapIds = mapLayerRepository
-            .GetMany(x => x.LayerType == MapLayerType.Daltarix && activeMapIds.Contains(x.MapId))
+            .GetMany(x => x.LayerType == MapLayerType.DaltarixLayer && activeMapIds.Contains(x.MapId))
             .Select(x => x.MapId)
             .ToHashSet();
 
@@ -195,7 +195,7 @@ public class MapStreamLayerService : IMapStreamLayerService
     {
         if (mapId != null)
         {
-            var layerWithMissionId = await GetStreamLayerByMapIdAsync(mapId.Value, MapLayerType.Daltarix);
+            var layerWithMissionId = await GetStreamLayerByMapIdAsync(mapId.Value, MapLayerType.DaltarixLayer);
             MapLayer layer = layerWithMissionId.Layer;
             Guid missionId = layerWithMissionId.MissionId;
             MapLayer layerJson = string.IsNullOrWhiteSpace(layer?.JsonData)
@@ -283,7 +283,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         IQueryable<MapStreamLayerFeature> features = liveElementsRepository
             .GetMany(x => x.MissionId.Equals(missionId) && x.DateDeleted == null);
 
-        if (layerType.Equals(MapLayerType.Dji))
+        if (layerType.Equals(MapLayerType.DjiLayer))
         {
             var resourcesForSettings = await GetDjiLayerSettingsAsync(mapId);
             List<DjiLayerResourceContract> resources = resourcesForSettings.Resources;
@@ -294,14 +294,14 @@ public class MapStreamLayerService : IMapStreamLayerService
                        where FilterDjiElements(x, resources)
                        select x;
         }
-        else if (layerType.Equals(MapLayerType.Daltarix))
+        else if (layerType.Equals(MapLayerType.DaltarixLayer))
         {
             // Collects the missions of every map that has a Daltarix layer, not only of the
             // requested map.
             List<Guid> daltarixMissionIds = mapLayerRepository
-                .GetMany(x => x.LayerType == MapLayerType.Daltarix)
+                .GetMany(x => x.LayerType == MapLayerType.DaltarixLayer)
                 .Join(mapRepository.GetAll(), layer => layer.MapId, map => map.Id, (layer, map) => new { layer.LayerType, map.MissionId })
-                .Where(x => x.LayerType == MapLayerType.Daltarix)
+                .Where(x => x.LayerType == MapLayerType.DaltarixLayer)
                 .Select(x => x.MissionId)
                 .ToList();
 
@@ -310,7 +310,7 @@ public class MapStreamLayerService : IMapStreamLayerService
             features = features.Where(x => x.RenderType == MapStreamLayerFeatureType.DaltarixGeoFence && (daltarixMissionIds.Contains(x.MissionId.Value) || (x.ResourceId.HasValue && x.MissionId != missionId))
             );
         }
-        else if (layerType.Equals(MapLayerType.Bosch))
+        else if (layerType.Equals(MapLayerType.BoschLayer))
         {
             features = features.Where(x => x.RenderType == MapStreamLayerFeatureType.BoschMission);
         }
@@ -325,9 +325,9 @@ public class MapStreamLayerService : IMapStreamLayerService
         DjiLayerResourceContract resourceSetting = settings?.FirstOrDefault(x => element.ResourceId != null && x.ResourceId == element.ResourceId);
         return element.RenderType switch
         {
-            MapStreamLayerFeatureType.Line => resourceSetting?.Lines == true,
+            MapStreamLayerFeatureType.DjiLine => resourceSetting?.Lines == true,
             MapStreamLayerFeatureType.Point => resourceSetting?.Points == true,
-            MapStreamLayerFeatureType.Polygon => resourceSetting?.Polygons == true,
+            MapStreamLayerFeatureType.DjiPolygon => resourceSetting?.Polygons == true,
             _ => false,
         };
     }
@@ -341,7 +341,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         // Bosch markers are not bound to one mission: the same event is published once per active
         // mission whose open map has a Bosch layer, with MissionId swapped each time. With three
         // such missions, three events go out.
-        if (layerEvent.LayerType == MapLayerType.Bosch)
+        if (layerEvent.LayerType == MapLayerType.BoschLayer)
         {
             var ActiveMissionIDs = await GetActiveBoschMissionsAsync();
             foreach (var missionId in ActiveMissionIDs)
@@ -372,12 +372,12 @@ public class MapStreamLayerService : IMapStreamLayerService
         // falls back to the Daltarix layer.
         MapLayerType layerType = element.RenderType switch
         {
-            MapStreamLayerFeatureType.Line => MapLayerType.Dji,
-            MapStreamLayerFeatureType.Point => MapLayerType.Dji,
-            MapStreamLayerFeatureType.Polygon => MapLayerType.Dji,
-            MapStreamLayerFeatureType.DaltarixGeoFence => MapLayerType.Daltarix,
-            MapStreamLayerFeatureType.BoschMission => MapLayerType.Bosch,
-            _ => MapLayerType.Daltarix,
+            MapStreamLayerFeatureType.DjiLine => MapLayerType.DjiLayer,
+            MapStreamLayerFeatureType.Point => MapLayerType.DjiLayer,
+            MapStreamLayerFeatureType.DjiPolygon => MapLayerType.DjiLayer,
+            MapStreamLayerFeatureType.DaltarixGeoFence => MapLayerType.DaltarixLayer,
+            MapStreamLayerFeatureType.BoschMission => MapLayerType.BoschLayer,
+            _ => MapLayerType.DaltarixLayer,
         };
 
         return new MapStreamLayerEventContract
@@ -418,7 +418,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         Resource predefinedResource = predefinedResourceRepository.GetFirstOrDefault((Resource x) => x.TelemetryId.Equals(feature.TelemetryId));
         if (predefinedResource != null)
         {
-            MissionResource missionResource = missionResourceRepository.GetFirstOrDefault((MissionResource x) => x.ResourceId.Equals(predefinedResource.Id) && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.CanceledSite);
+            MissionResource missionResource = missionResourceRepository.GetFirstOrDefault((MissionResource x) => x.ResourceId.Equals(predefinedResource.Id) && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Finished);
             // If the resource has no active mission assignment, both ResourceId and MissionId
             // become Guid.Empty, which replaces any MissionId the caller sent.
             element.ResourceId = missionResource?.ResourceId ?? Guid.Empty;

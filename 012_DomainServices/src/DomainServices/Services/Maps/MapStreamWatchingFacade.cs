@@ -9,7 +9,6 @@ using DomainServices.Interfaces.Maps.State;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Security;
 using DomainServices.Security.Sessions;
-using Framework.DataAccess.TransactionsManager;
 
 namespace DomainServices.Services.Maps
 {

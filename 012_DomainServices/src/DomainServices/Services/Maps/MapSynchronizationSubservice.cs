@@ -33,7 +33,7 @@ namespace DomainServices.Services.Maps
             var contract = new BaseSynchronizationCreateContract<CreateMapContract>(createMapContract, dateCreated);
             // Throws if the contract has no MissionId; the mission comes from the request because
             // the map row may not be readable yet.
-            var currentEvent = GenerateMapEvent(SynchronizationEventType.CreateMap, contract, createMapContract.MissionId!.Value, mapId, siteId);
+            var currentEvent = GenerateMapEvent(SynchronizationEventType.Mission_Map_Create, contract, createMapContract.MissionId!.Value, mapId, siteId);
             await synchronizationEventEmitterService.EmitEvent(currentEvent);
         }
 
@@ -52,7 +52,7 @@ namespace DomainServices.Services.Maps
         {
             // The mission comes from the caller and the map id from the contract, which must be
             // set or this throws.
-            var currentEvent = GenerateMapEvent(SynchronizationEventType.UpdateMapProperties, contract, missionId, contract.MapId!.Value, siteId);
+            var currentEvent = GenerateMapEvent(SynchronizationEventType.Mission_Map_PropertiesEdit, contract, missionId, contract.MapId!.Value, siteId);
 
             await this.synchronizationEventEmitterService.EmitEvent(currentEvent);
         }
@@ -63,7 +63,7 @@ namespace DomainServices.Services.Maps
             var contract = new BaseSynchronizationUpdateContract<UpdateMapNamesContract>(updateMapNamesContract, dateModified);
 
             var mapEntity = await this.mapsRepository.GetSingleByIdAsync(mapId);
-            var currentEvent = GenerateMapEvent(SynchronizationEventType.UpdateNameMap, contract, mapEntity.MissionId, mapId, siteId);
+            var currentEvent = GenerateMapEvent(SynchronizationEventType.Mission_Map_ChangeName, contract, mapEntity.MissionId, mapId, siteId);
 
             await this.synchronizationEventEmitterService.EmitEvent(currentEvent);
         }
@@ -73,7 +73,7 @@ namespace DomainServices.Services.Maps
             var mapEntity = await this.mapsRepository.GetSingleByIdAsync(mapId);
 
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var currentEvent = GenerateMapEvent(SynchronizationEventType.DeleteMap, contract, mapEntity.MissionId, mapId, siteId);
+            var currentEvent = GenerateMapEvent(SynchronizationEventType.Mission_Map_Delete, contract, mapEntity.MissionId, mapId, siteId);
             await this.synchronizationEventEmitterService.EmitEvent(currentEvent);
         }
 
@@ -85,7 +85,7 @@ namespace DomainServices.Services.Maps
         {
             return new BaseMissionSynchronizationEvent(
                 synchronizationEventType,
-                 SynchronizationEventCategory.Map,
+                 SynchronizationEventCategory.Mission_Maps,
                 missionId,
                 contract,
                 mapId,
@@ -96,7 +96,7 @@ namespace DomainServices.Services.Maps
         {
             var mapEntity = await mapsRepository.GetSingleByIdAsync(mapId);
             var contract = new SingleMapOperationSynchronizationContract(mapId);
-            var currentEvent = GenerateMapEvent(SynchronizationEventType.ExitMap, contract, mapEntity.MissionId, mapId, siteId);
+            var currentEvent = GenerateMapEvent(SynchronizationEventType.Mission_Map_Exit, contract, mapEntity.MissionId, mapId, siteId);
             await synchronizationEventEmitterService.EmitEvent(currentEvent);
         }
     }

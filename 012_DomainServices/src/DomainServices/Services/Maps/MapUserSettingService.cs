@@ -8,7 +8,6 @@ using DomainServices.Contracts.Security;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.TransactionsManager;
 using Newtonsoft.Json.Linq;
 
 namespace DomainServices.Services.Maps;

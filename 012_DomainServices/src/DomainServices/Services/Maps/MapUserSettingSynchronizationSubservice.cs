@@ -3,7 +3,6 @@ using System.Threading.Tasks;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Maps;
-using DomainModel.QueryCollections.Maps;
 using DomainServices.Contracts.Maps.MapUserSettings;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
@@ -35,7 +34,7 @@ namespace DomainServices.Services.Maps
             // Id is read with .Value, so a create contract without an id throws
             // InvalidOperationException before any event is emitted.
             var mapEvent =
-                await GenerateMapEvent(SynchronizationEventType.MapLayerSettingCreated, contract, addMapUserSettingContract.MapId,
+                await GenerateMapEvent(SynchronizationEventType.Mission_Map_Add_Layer, contract, addMapUserSettingContract.MapId,
                     addMapUserSettingContract.Id.Value);
 
             await synchronizationEventEmitterService.EmitEvent(mapEvent);
@@ -46,7 +45,7 @@ namespace DomainServices.Services.Maps
             // The delete contract carries only the default value; the deleted setting is
             // identified by the element id passed to GenerateMapEvent.
             var contract = new BaseSynchronizationDeleteContract(default);
-            var mapEvent = await GenerateMapEvent(SynchronizationEventType.MapLayerSettingDeleted, contract, mapId, mapUserSettingId);
+            var mapEvent = await GenerateMapEvent(SynchronizationEventType.Mission_Map_Remove_Layer, contract, mapId, mapUserSettingId);
 
             await synchronizationEventEmitterService.EmitEvent(mapEvent);
         }
@@ -54,7 +53,7 @@ namespace DomainServices.Services.Maps
         public async Task PublishEditMapUserSettingEvent(UpdateMapUserSettingContract updateMapUserSettingContract, Guid mapId, DateTime dateModified)
         {
             var contract = new BaseSynchronizationUpdateContract<UpdateMapUserSettingContract>(updateMapUserSettingContract, dateModified);
-            var mapEvent = await GenerateMapEvent(SynchronizationEventType.MapLayerSettingModified, contract, mapId,
+            var mapEvent = await GenerateMapEvent(SynchronizationEventType.Mission_Map_Update_Layer, contract, mapId,
                 updateMapUserSettingContract.Id);
 
             await synchronizationEventEmitterService.EmitEvent(mapEvent);
@@ -68,7 +67,7 @@ namespace DomainServices.Services.Maps
         private async Task<BaseMissionSynchronizationEvent> GenerateMapEvent(SynchronizationEventType eventType, object contract, Guid mapId, Guid elementId)
         {
             var map = await mapRepository.GetSingleByIdAsync(mapId);
-            return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Map, map.MissionId, contract,
+            return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission_MapUserSetting, map.MissionId, contract,
                 elementId, map.SiteId);
         }
     }

@@ -5,7 +5,6 @@ using Framework.DataAccess.DataContext.Repositories;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Common;
-using Framework.Authorization.Services;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Security.Sessions;
 using Common.Enums.EntityEnums;
@@ -121,7 +120,7 @@ namespace DomainServices.Services.Messages
             {
                 MessageId = message.Id,
                 MessageCategory = message.Category,
-                NewStatus = MessageProcessingStatusEnum.Viewed
+                NewStatus = MessageProcessingStatusEnum.Completed
             });
             await messageSynchronizationSubservice.PublishMarkAsNotedEvent(contract);
          

@@ -8,11 +8,8 @@ using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Messages;
 using DomainServices.Dto.Messages;
-using DomainServices.Dto.Messages.DepartmentStations;
-using DomainServices.Dto.Messages.OrganogramAreas;
 using DomainServices.Dto.Messages.Process;
 using DomainServices.Dto.Messages.Receivers;
-using DomainServices.Dto.Messages.Roles;
 using DomainServices.Interfaces.Attachments;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Messages;
@@ -165,7 +162,7 @@ public class MessageProcessingService(
 
         message.Status = messageStatusProcessingContract.MessageProcessingStatus;
 
-        if (messageStatusProcessingContract.MessageProcessingStatus == MessageProcessingStatusEnum.Closed)
+        if (messageStatusProcessingContract.MessageProcessingStatus == MessageProcessingStatusEnum.Completed)
         {
             // The completion time comes from the provider for the message's incident, not from the
             // local clock. It is set only when the new status is Closed.

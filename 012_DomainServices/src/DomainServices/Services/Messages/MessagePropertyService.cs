@@ -92,7 +92,7 @@ internal class MessagePropertyService : IMessagePropertyService
             // The ticker is refreshed only for news flags and hidden messages, by mission; the
             // other flag updates publish a synchronization event alone.
             await newsMessageClientNotifier.SendTickerMessagesChanged(updateContract.MissionId);
-            await messageSynchronizationSubservice.PublishBasicUpdateFlagEvent(updateContract, SynchronizationEventType.UpdateNewsMessageFlag);
+            await messageSynchronizationSubservice.PublishBasicUpdateFlagEvent(updateContract, SynchronizationEventType.Mission_Message_UpdateNewsMessageFlag);
         }
 
         return result;
@@ -126,7 +126,7 @@ internal class MessagePropertyService : IMessagePropertyService
             : await messageUpdatePressReleaseFlagService.UpdateFlagValue(updateContract.MessageId, updateContract.RoleId, updateContract.FlagValue);
         if (result.Success)
         {
-            await messageSynchronizationSubservice.PublishBasicUpdateFlagEvent(updateContract, SynchronizationEventType.UpdatePressReleaseFlag);
+            await messageSynchronizationSubservice.PublishBasicUpdateFlagEvent(updateContract, SynchronizationEventType.Mission_Message_UpdatePressReleaseFlag);
         }
 
         return result;
@@ -142,7 +142,7 @@ internal class MessagePropertyService : IMessagePropertyService
             : await messageUpdateSituationReportFlagService.UpdateFlagValue(updateContract.MessageId, updateContract.RoleId, updateContract.FlagValue);
         if (result.Success)
         {
-            await messageSynchronizationSubservice.PublishBasicUpdateFlagEvent(updateContract, SynchronizationEventType.UpdateSituationReportFlag);
+            await messageSynchronizationSubservice.PublishBasicUpdateFlagEvent(updateContract, SynchronizationEventType.Mission_Message_UpdateSituationReportFlag);
         }
 
         return result;
@@ -221,7 +221,7 @@ internal class MessagePropertyService : IMessagePropertyService
             // reports a change that a rolled-back transaction would undo; it reads DateModified
             // from the saved message.
             messageSynchronizationContextProvider.GetContext(true).AddModificationInformation(message.Id, message.DateModified, typeof(Message), message.SiteId, message.MissionId);
-            await messageOperationContext.Add(messageId, ActionTypeEnum.MessageStatusChanged, MessageChangeTypeEnum.Status);
+            await messageOperationContext.Add(messageId, ActionTypeEnum.Update, MessageChangeTypeEnum.Status);
             // The sent event is published for both Sent and NotDelivered, since both status
             // methods share this path.
             await messageSynchronizationSubservice.PublishEmailMessageSentEvent(messageId);

@@ -3,11 +3,10 @@ using System.Linq.Expressions;
 using Autofac;
 
 using Common;
-using Common.Dictionaries.Messages;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Roles;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 
 using Contracts.Messages;
 
@@ -15,33 +14,25 @@ using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Crm;
 using DomainModel.Entitites.Messages;
-using DomainModel.Entitites.Organogram;
 using DomainModel.Helpers;
 
 using DomainServices.Contracts.Administration.EmailDetails;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.LicenseProperties;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Contracts.Messages.Senders;
 using DomainServices.Contracts.Security;
-using DomainServices.Contracts.Security.Api;
-using DomainServices.Contracts.Security.Api.PermissionsUsers;
 using DomainServices.Contracts.Simulation.Scheduler;
-using DomainServices.Dto.LicenseProperties;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Receivers;
-using DomainServices.Dto.Messages.Senders;
 using DomainServices.Interfaces.Administration.EmailDetails;
 using DomainServices.Interfaces.Attachments;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Security.Licenses;
-using DomainServices.Interfaces.Sending;
 using DomainServices.Interfaces.Simulation.Scheduler;
 using DomainServices.Interfaces.Synchronization.Messages;
-using DomainServices.Interfaces.UnitOfWork;
 using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings.Core.Interfaces;
@@ -50,7 +41,6 @@ using DomainServices.Settings.Sites.Types;
 
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.UOW.Transactions;
 
 using JsonConverters;
 
@@ -319,7 +309,7 @@ namespace DomainServices.Services.Messages
             // Incoming and outgoing read rights are separate flags. A role with neither still gets
             // message types without a direction and no direction choices.
             var hasAccessToIncomingMessages = roleMessageRights.HasFlag(EMessageTasksRights.ReadIncoming);
-            var hasAccessToOutgoingMessages = roleMessageRights.HasFlag(EMessageTasksRights.ReadOutgoing);
+            var hasAccessToOutgoingMessages = roleMessageRights.HasFlag(EMessageTasksRights.Read);
             var messageTypes = await GetMessageTypesContract(
                 missionId,
                 hasAccessToIncomingMessages,
@@ -355,7 +345,7 @@ namespace DomainServices.Services.Messages
             var messageAccuracies = MessageAccuracyEnumHelper.GetMessageAccuracies()
                                                              .Where(
                                                                  x => x == MessageAccuracyEnum.Exact
-                                                                      || x == MessageAccuracyEnum.Inaccurate)
+                                                                      || x == MessageAccuracyEnum.Content)
                                                              .Select(
                                                                  m => new MessageEnumContract
                                                                  {
@@ -895,12 +885,12 @@ namespace DomainServices.Services.Messages
 
         private static bool GetCanChangeDiaryMode(UserSessionContract userSessionContract)
         {
-            return userSessionContract.HasActiveRight(PermissionRightsEnum.ChangeDiaryMode);
+            return userSessionContract.HasActiveRight(PermissionRightsEnum.Messages_CanChangeDiaryMode);
         }
 
         private static bool GetCanPauseOverview(UserSessionContract userSessionContract)
         {
-            return userSessionContract.HasActiveRight(PermissionRightsEnum.PauseOverview);
+            return userSessionContract.HasActiveRight(PermissionRightsEnum.Messages_CanPauseOverview);
         }
 
         /// <summary>

@@ -89,7 +89,7 @@ internal class MessageViewStatusChangingService : IMessageViewStatusChangingServ
 
             this.messageSynchronizationContextProvider.GetContext(true).AddModificationInformation(message.Id, message.DateModified, typeof(Message), message.SiteId, message.MissionId);
 
-            await this.messageOperationContext.Add(contract.MessageId, ActionTypeEnum.MessageAcceptedAsMarkedAsViewed, MessageChangeTypeEnum.MarkedAsViewed);
+            await this.messageOperationContext.Add(contract.MessageId, ActionTypeEnum.Update, MessageChangeTypeEnum.MarkedAsViewed);
             await this.messageSynchronizationSubservice.PublishMessageViewedEvent(contract);
 
             return new OperationResultContract(successfully: true, "");

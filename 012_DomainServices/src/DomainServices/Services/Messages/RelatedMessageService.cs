@@ -3,9 +3,9 @@ using Microsoft.EntityFrameworkCore;
 namespace DomainServices.Services.Messages;
 
 using Microsoft.Extensions.DependencyInjection;
-using Common.Enums.EntityEnums;
-using Common.Enums;
-using Common;
+using global::Common.Enums.EntityEnums;
+using global::Common.Enums;
+using global::Common;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Messages;
 using Dto = Dto.Messages.Querying;

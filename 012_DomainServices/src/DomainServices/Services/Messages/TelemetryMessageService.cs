@@ -1,7 +1,6 @@
 using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Messages;
-using DomainServices.Contracts.Synchronization.Messages.Enums;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Process;
 using DomainServices.Dto.Messages.Receivers;

@@ -29,7 +29,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
     {
         BaseSynchronizationCreateContract<CrmShiftDefinitionDto> syncContract = new(contract, dateCreated);
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftDefinitionCreate, syncContract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_AddShift, syncContract, id, siteId));
     }
 
     public async Task PublishEditShiftEvent(
@@ -42,7 +42,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
         // slot, so receivers cannot tell add from edit by contract type alone, only by event type.
         BaseSynchronizationCreateContract<CrmShiftDefinitionDto> syncContract = new(contract, dateUpdated);
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftDefinitionEdit, syncContract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_EditShift, syncContract, id, siteId));
     }
 
     public async Task PublishDeleteShiftEvent(
@@ -54,7 +54,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
         // siteId.
         BaseSynchronizationDeleteContract contract = new(dateDeleted);
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftDefinitionDelete, contract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_DeleteShift, contract, id, siteId));
     }
 
     public async Task PublishAddShiftScheduleEntryEvent(
@@ -65,7 +65,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
     {
         BaseSynchronizationCreateContract<CrmShiftScheduleEntryDto> syncContract = new(contract, dateCreated);
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftScheduleEntryCreate, syncContract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_AddShiftScheduleEntry, syncContract, id, siteId));
     }
 
     public async Task PublishEditShiftScheduleEntryEvent(
@@ -76,7 +76,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
     {
         BaseSynchronizationCreateContract<CrmShiftScheduleEntryDto> syncContract = new(contract, dateUpdated);
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftScheduleEntryEdit, syncContract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_EditShiftScheduleEntry, syncContract, id, siteId));
     }
 
     public async Task PublishDeleteShiftScheduleEntry(
@@ -86,7 +86,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
     {
         BaseSynchronizationDeleteContract contract = new(dateDeleted);
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftScheduleEntryDelete, contract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_DeleteShiftScheduleEntry, contract, id, siteId));
     }
 
     /// <summary>
@@ -100,7 +100,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
         DateTime dateUpdated)
     {
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftScheduleRoleUpdate, contract, id, siteId));
+            PrepareEvent(SynchronizationEventType.Crm_EditShiftScheduleEntry, contract, id, siteId));
     }
 
     /// <summary>
@@ -113,7 +113,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
         DateTime scheduleDateCreated)
     {
         await this.synchronizationEventEmitterService.EmitEvent(
-            PrepareEvent(SynchronizationEventType.CrmShiftScheduleCreate, schedule, scheduleId, scheduleSiteId));
+            PrepareEvent(SynchronizationEventType.Crm_AddShiftScheduleEntry, schedule, scheduleId, scheduleSiteId));
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ public class CrmShiftScheduleSynchronizationService : ICrmShiftScheduleSynchroni
     {
         return new BaseSynchronizationEvent(
             eventType,
-            SynchronizationEventCategory.CrmShiftGenerator,
+            SynchronizationEventCategory.CrmShiftSchedule,
             contract,
             id,
             siteId);

@@ -1,8 +1,8 @@
 namespace DomainServices.Services.MissionServices;
 
-using Common;
-using Common.Enums.EntityEnums;
-using Common.Exceptions;
+using global::Common;
+using global::Common.Enums.EntityEnums;
+using global::Common.Exceptions;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Contracts.Mission.Crm;

@@ -9,7 +9,6 @@ using DomainModel.ChangeEvents;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites.Crm;
 using DomainModel.Entitites.Messages;
-using DomainServices.Contracts.Filters;
 using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Contracts.Mission.Crm;
 using DomainServices.Contracts.Security;
@@ -38,7 +37,7 @@ internal class CrmTaskService : ICrmTaskService
 {
     private static readonly ImmutableHashSet<MessageProcessingStatusEnum> allowedSourceStatuses =
     [
-        MessageProcessingStatusEnum.New, MessageProcessingStatusEnum.Read, MessageProcessingStatusEnum.QuestionAnswered, MessageProcessingStatusEnum.TaskNotTriggered
+        MessageProcessingStatusEnum.Open, MessageProcessingStatusEnum.InProcess, MessageProcessingStatusEnum.Completed, MessageProcessingStatusEnum.Canceled
     ];
 
     private readonly IUserSessionManager userSessionManager;
@@ -202,7 +201,7 @@ internal class CrmTaskService : ICrmTaskService
 
         await messageAutomaticCopySubservice.CreateAutomaticMessageCopies(createdMessagesIds);
 
-        if (contract.Status.Value != MessageProcessingStatusEnum.New && contract.Status.Value != MessageProcessingStatusEnum.TaskNotTriggered)
+        if (contract.Status.Value != MessageProcessingStatusEnum.Open && contract.Status.Value != MessageProcessingStatusEnum.Canceled)
         {
             bool isHighPriority = contract.Priority.GetValueOrDefault() != CrmMessagePriorityEnum.Normal;
             await crmTaskOrderSubservice.UpdateTaskOrder(crmTaskId, isHighPriority, null);
@@ -211,7 +210,7 @@ internal class CrmTaskService : ICrmTaskService
         await transactionScope.CommitAsync();
         await crmChangedNotifier.TaskChanged(new CrmTaskChangedEvent
         {
-            Status = contract.Status, CrmTaskId = crmTaskId, ActionType = ActionTypeEnum.Create, MissionId = contract.MissionId!.Value
+            Status = contract.Status, CrmTaskId = crmTaskId, ActionType = ActionTypeEnum.Add, MissionId = contract.MissionId!.Value
         });
         await messageSynchronizationSubservice.PublishAddCrmTaskEvent(contract);
         
@@ -358,7 +357,7 @@ internal class CrmTaskService : ICrmTaskService
     private IEnumerable<EnumImageContract<MessageProcessingStatusEnum>> GetFormStatuses(bool isEditForm)
     {
         return allowedSourceStatuses.Select(status => new EnumImageContract<MessageProcessingStatusEnum>(status))
-                               .Where(status => isEditForm || status.Value != MessageProcessingStatusEnum.New).ToList();
+                               .Where(status => isEditForm || status.Value != MessageProcessingStatusEnum.Open).ToList();
     }
     
     /// <inheritdoc />
@@ -481,7 +480,7 @@ internal class CrmTaskService : ICrmTaskService
         CrmTask crmTask = await crmTaskOrderSubservice.UpdateTaskOrder(contract.CrmTaskId!.Value, contract.IsHighPriority!.Value, contract.Order);
 
         await transactionScope.CommitAsync();
-        await crmChangedNotifier.TaskChanged(new CrmTaskChangedEvent { CrmTaskId = crmTask.Id, ActionType = ActionTypeEnum.Edit, MissionId = crmTask.MissionId });
+        await crmChangedNotifier.TaskChanged(new CrmTaskChangedEvent { CrmTaskId = crmTask.Id, ActionType = ActionTypeEnum.Update, MissionId = crmTask.MissionId });
     }
 
     /// <inheritdoc />
@@ -547,7 +546,7 @@ internal class CrmTaskService : ICrmTaskService
         messageSynchronizationContextProvider.GetContext(true).AddModificationInformation(crmTask.Id, crmTask.DateModified, typeof(CrmTask), crmTask.SiteId, crmTask.MissionId);
 
         await transactionScope.CommitAsync();
-        await crmChangedNotifier.TaskChanged(new CrmTaskChangedEvent { Status = contract.Status, CrmTaskId = crmTask.Id, ActionType = ActionTypeEnum.Edit, MissionId = crmTask.MissionId });
+        await crmChangedNotifier.TaskChanged(new CrmTaskChangedEvent { Status = contract.Status, CrmTaskId = crmTask.Id, ActionType = ActionTypeEnum.Update, MissionId = crmTask.MissionId });
         await messageSynchronizationSubservice.PublishUpdateCrmTaskEvent(contract);
 
         var result = new UpdateCrmTaskContractResult

@@ -31,7 +31,7 @@ public class CrmTimelineEventSynchronizationSubservice : ICrmTimelineEventSynchr
         var syncContract = new BaseSynchronizationCreateContract<AddUpdateCrmTimelineEventDto>(contract, dateCreated);
         await synchronizationEventEmitterService
             .EmitEvent(
-                PrepareEvent(SynchronizationEventType.AddCrmTimelineEvent, missionId, syncContract, id, siteId), false);
+                PrepareEvent(SynchronizationEventType.CrmTimelineEvent_Create, missionId, syncContract, id, siteId), false);
     }
 
     public async Task PublishUpdateTimelineEvent(
@@ -46,7 +46,7 @@ public class CrmTimelineEventSynchronizationSubservice : ICrmTimelineEventSynchr
         var syncContract = new BaseSynchronizationCreateContract<AddUpdateCrmTimelineEventDto>(contract, dateModified);
         await synchronizationEventEmitterService
             .EmitEvent(
-                PrepareEvent(SynchronizationEventType.UpdateCrmTimelineEvent, missionId, syncContract, id, siteId), false);
+                PrepareEvent(SynchronizationEventType.CrmTimelineEvent_Edit, missionId, syncContract, id, siteId), false);
     }
 
     public async Task PublishDeleteTimelineEvent(
@@ -58,7 +58,7 @@ public class CrmTimelineEventSynchronizationSubservice : ICrmTimelineEventSynchr
         var contract = new BaseSynchronizationDeleteContract(dateDeleted);
         await synchronizationEventEmitterService
             .EmitEvent(
-                PrepareEvent(SynchronizationEventType.DeleteCrmTimelineEvent, missionId, contract, id, siteId), false);
+                PrepareEvent(SynchronizationEventType.CrmTimelineEvent_Delete, missionId, contract, id, siteId), false);
     }
 
     /// <summary>

@@ -29,7 +29,7 @@ namespace DomainServices.Services.MissionServices
             // The creation date travels inside the contract, so receivers get the timestamp set by
             // the originating service.
             var contract = new BaseSynchronizationCreateContract<AddDamageContract>(addDamageContract, dateCreated);
-            var @event = PrepareDamageMissionEvent(SynchronizationEventType.DamageCreate, missionId, contract, id, siteId);
+            var @event = PrepareDamageMissionEvent(SynchronizationEventType.Mission_Damage_Create, missionId, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(@event);
         }
 
@@ -37,7 +37,7 @@ namespace DomainServices.Services.MissionServices
         public async Task PublishDeleteDamageEvent(Guid id, Guid missionId, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var @event = PrepareDamageMissionEvent(SynchronizationEventType.DamageDelete, missionId, contract, id, siteId);
+            var @event = PrepareDamageMissionEvent(SynchronizationEventType.Mission_Damage_Delete, missionId, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(@event);
         }
 
@@ -47,7 +47,7 @@ namespace DomainServices.Services.MissionServices
             // Edits reuse the create contract shape with the full damage data, so an edit event
             // carries the whole state, not a diff.
             var contract = new BaseSynchronizationCreateContract<AddDamageContract>(addDamageContract, dateModified);
-            var @event = PrepareDamageMissionEvent(SynchronizationEventType.DamageEdit, missionId, contract, id, siteId);
+            var @event = PrepareDamageMissionEvent(SynchronizationEventType.Mission_Damage_Edit, missionId, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(@event);
         }
 
@@ -60,7 +60,7 @@ namespace DomainServices.Services.MissionServices
         {
             return new BaseMissionSynchronizationEvent(
                 eventType,
-                SynchronizationEventCategory.MissionEvents,
+                SynchronizationEventCategory.Mission_Damage,
                 missionId,
                 contract,
                 key,

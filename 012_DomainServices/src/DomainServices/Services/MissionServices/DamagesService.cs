@@ -22,7 +22,7 @@ using Common;
 using DomainServices.Interfaces.Symbols;
 using System.Linq.Expressions;
 using Common.Enums.EntityEnums;
-using Common.Consts;
+using static Common.Consts;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.MissionServices
@@ -118,7 +118,7 @@ namespace DomainServices.Services.MissionServices
             // DeleteDate.Value is safe, since it was set just above.
             await damageSynchronizationSubservice.PublishDeleteDamageEvent(damageEntity.Id, damageEntity.Area.MissionId!.Value, damageEntity.DeleteDate.Value, damageEntity.SiteId);
             await damageMarkerSubservice.DeleteMarkerAsync(damageEntity);
-            await damageClientNotifier.DamageChanged(new MissionDamageChangedEvent { ActionType = ActionTypeEnum.Remove, DamageId = damageEntity.Id, MissionId = damageEntity.Area.MissionId ?? Guid.Empty });
+            await damageClientNotifier.DamageChanged(new MissionDamageChangedEvent { ActionType = ActionTypeEnum.Delete, DamageId = damageEntity.Id, MissionId = damageEntity.Area.MissionId ?? Guid.Empty });
         }
 
         /// <inheritdoc/>
@@ -148,7 +148,7 @@ namespace DomainServices.Services.MissionServices
                 MapLongitude = damageEntity.MapLongitude,
                 MarkerRotationAngle = damageEntity.MarkerRotationAngle,
             }, null, true);
-            await damageClientNotifier.DamageChanged(new MissionDamageChangedEvent { ActionType = ActionTypeEnum.Edit, DamageId = damageEntity.Id, MissionId = damageEntity.Area.MissionId ?? Guid.Empty });
+            await damageClientNotifier.DamageChanged(new MissionDamageChangedEvent { ActionType = ActionTypeEnum.Update, DamageId = damageEntity.Id, MissionId = damageEntity.Area.MissionId ?? Guid.Empty });
 
             return new OperationResultContract(true, "");
         }

@@ -1,5 +1,6 @@
 using Common.Enums.EntityEnums;
 using Common.Resources;
+using Resource = Common.Resources.Resource;
 using MiviZo.RestApi.Contracts.MissionCheckList;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
@@ -87,7 +88,7 @@ namespace DomainServices.Services.MissionServices
                     missionCheckListEntity.DateCreated,
                     missionCheckListEntity.SiteId);
 
-                await missionCheckListClientNotifier.CheckListChanged(BuildChangedEvent(contract, ActionTypeEnum.Added));
+                await missionCheckListClientNotifier.CheckListChanged(BuildChangedEvent(contract, ActionTypeEnum.Add));
 
                 await SendCheckListAddedNote(contract);
 
@@ -124,7 +125,7 @@ namespace DomainServices.Services.MissionServices
                     missionCheckListEntity.DateCreated,
                     missionCheckListEntity.SiteId);
 
-                await missionCheckListClientNotifier.CheckListChanged(BuildChangedEvent(contract, ActionTypeEnum.Added));
+                await missionCheckListClientNotifier.CheckListChanged(BuildChangedEvent(contract, ActionTypeEnum.Add));
 
                 await SendCheckListAddedNote(contract);
 
@@ -188,7 +189,7 @@ namespace DomainServices.Services.MissionServices
                             existingEntity.DateModified,
                             existingEntity.SiteId);
 
-                        await missionCheckListClientNotifier.CheckListChanged(BuildChangedEvent(contract, ActionTypeEnum.Changed));
+                        await missionCheckListClientNotifier.CheckListChanged(BuildChangedEvent(contract, ActionTypeEnum.Update));
 
                         await SendCheckListChangedNote(contract, oldItems, oldName, oldDescription, oldRoles);
                 }
@@ -228,7 +229,7 @@ namespace DomainServices.Services.MissionServices
                     var deleteEvent = new MissionCheckListStateChangedEvent
                     {
                         MissionId = entity.MissionId,
-                        ActionType = ActionTypeEnum.Deleted,
+                        ActionType = ActionTypeEnum.Delete,
                         CheckList = new MissionCheckListRestApiContract
                         {
                             Id = entity.Id,
@@ -291,7 +292,7 @@ namespace DomainServices.Services.MissionServices
         {
             using (dataContextProvider.CreateSharedDataContextScope())
             {
-                if (actionType == ActionTypeEnum.Deleted)
+                if (actionType == ActionTypeEnum.Delete)
                 {
                     // При delete entity к моменту отправки уже нет в БД, поэтому не получится получить данные
                     MissionCheckListStateChangedEvent msg = new MissionCheckListStateChangedEvent
@@ -528,7 +529,7 @@ namespace DomainServices.Services.MissionServices
                 Direction = MessageDirectionEnum.Outgoing,
                 TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
-                Accuracy = MessageAccuracyEnum.Accurate,
+                Accuracy = MessageAccuracyEnum.Exact,
                 Status = MessageStatusEnum.Sent,
                 IsStorybookMessagePrint = false,
                 Sender = sender,
@@ -578,7 +579,7 @@ namespace DomainServices.Services.MissionServices
                 Direction = MessageDirectionEnum.Outgoing,
                 TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
-                Accuracy = MessageAccuracyEnum.Accurate,
+                Accuracy = MessageAccuracyEnum.Exact,
                 Status = MessageStatusEnum.Sent,
                 IsStorybookMessagePrint = false,
                 Sender = sender,
@@ -623,7 +624,7 @@ namespace DomainServices.Services.MissionServices
                 Direction = MessageDirectionEnum.Outgoing,
                 TransportWay = MessageTransportWayEnum.System,
                 Priority = MessagePriorityEnum.Normal,
-                Accuracy = MessageAccuracyEnum.Accurate,
+                Accuracy = MessageAccuracyEnum.Exact,
                 Status = MessageStatusEnum.Sent,
                 IsStorybookMessagePrint = false,
                 Sender = sender,

@@ -31,7 +31,7 @@ namespace DomainServices.Services.MissionServices
             var contract = new BaseSynchronizationCreateContract<MissionCheckListAddEditContract>(addContract, dateCreated);
 
             await synchronizationEventEmitterService.EmitEvent(
-                PrepareMissionEvent(SynchronizationEventType.MissionCheckListCreated, missionId, contract, id, siteId)
+                PrepareMissionEvent(SynchronizationEventType.Mission_CheckList_Create, missionId, contract, id, siteId)
             );
         }
 
@@ -43,7 +43,7 @@ namespace DomainServices.Services.MissionServices
             var contract = new BaseSynchronizationCreateContract<MissionCheckListAddEditContract>(addContract, dateModified);
 
             await synchronizationEventEmitterService.EmitEvent(
-                PrepareMissionEvent(SynchronizationEventType.MissionCheckListUpdated, missionId, contract, id, siteId)
+                PrepareMissionEvent(SynchronizationEventType.Mission_CheckList_Edit, missionId, contract, id, siteId)
             );
         }
 

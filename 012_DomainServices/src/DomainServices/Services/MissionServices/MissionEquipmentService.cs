@@ -5,25 +5,20 @@ using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
 using Contracts.Common;
 using Contracts.Mission.MissionEquipment;
-using DocumentArchive.Enums;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission;
-using DomainServices.Contracts.Mission.Resource;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Dto.Mission.Resources;
-using DomainServices.Dto.OperationResult;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Synchronization.Internal.Events;
 using Dto.Equipment;
 using Entitites;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.Repository;
-using Framework.DataAccess.Repository.Cached;
 using Interfaces.Mission;
 using Interfaces.Notifiers;
 using Microsoft.EntityFrameworkCore;
@@ -163,7 +158,7 @@ namespace DomainServices.Services.MissionServices
 				// DateTime.Now. Other methods here stamp sync contracts with UtcNow.
 				var contract = new BaseSynchronizationCreateContract<AddInitialMissionEquipmentContract>(addContract, createdMissionEquipment.DateCreated);
 				
-				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.MissionEquipmentCreated, SynchronizationEventCategory.Mission, missionId, contract, createdMissionEquipment.Id, createdMissionEquipment.SiteId);
+				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SpecialEquipment_Add, SynchronizationEventCategory.Mission, missionId, contract, createdMissionEquipment.Id, createdMissionEquipment.SiteId);
 				
 				await _synchronizationEventsSubservice.EmitEvent(eqEvent);
 
@@ -278,14 +273,14 @@ namespace DomainServices.Services.MissionServices
 				// row has no change time of its own left to send.
 				var contract = new BaseSynchronizationDeleteContract(DateTime.UtcNow);
 				
-				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.MissionEquipmentDeleted, SynchronizationEventCategory.Mission, missionEquipment.MissionId, contract, missionEquipmentId, missionEquipment.SiteId);
+				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SpecialEquipment_Delete, SynchronizationEventCategory.Mission, missionEquipment.MissionId, contract, missionEquipmentId, missionEquipment.SiteId);
 				
 				await _synchronizationEventsSubservice.EmitEvent(eqEvent);
 
 				await _missionEquipmentClientNotifier.MissionEquipmentChanged(new ChangeEvents.EquipmentChangedEvent
 				{
 					MissionId = missionEquipment.MissionId,
-					ActionType = ActionTypeEnum.Remove,
+					ActionType = ActionTypeEnum.Delete,
 					ObjectId = missionEquipment.Id
 				});
 
@@ -296,7 +291,7 @@ namespace DomainServices.Services.MissionServices
 					await _missionEquipmentClientNotifier.MissionEquipmentChanged(new ChangeEvents.EquipmentChangedEvent
 					{
 						MissionId = missionEquipment.Mission.ParentMission.Id,
-						ActionType = ActionTypeEnum.Remove,
+						ActionType = ActionTypeEnum.Delete,
 						ObjectId = missionEquipment.Id
 					});
 				}
@@ -363,7 +358,7 @@ namespace DomainServices.Services.MissionServices
 				
 				// The edit contract itself is sent as the sync payload, so other sites get the
 				// same requested amount and selection list.
-				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.MissionEquipmentUpdated, SynchronizationEventCategory.Mission, missionEquipment.MissionId, editMissionEquipmentContract, missionEquipment.Id, missionEquipment.SiteId);
+				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SpecialEquipment_Edit, SynchronizationEventCategory.Mission, missionEquipment.MissionId, editMissionEquipmentContract, missionEquipment.Id, missionEquipment.SiteId);
 				
 				await _synchronizationEventsSubservice.EmitEvent(eqEvent);
 				

@@ -1,7 +1,7 @@
 using Common;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using MiviZo.Controllers.Mission;
 using DomainModel;
 using DomainModel.Common;
@@ -27,6 +27,7 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
 
 namespace DomainServices.Services.MissionServices;
 
@@ -469,7 +470,7 @@ public class ResourceGroupService : IResourceGroupService
     {
         await resourceMissionNotificationSubservice.SendMissionResourceChangedNotification(new MissionResourceChangedNotificationContract
         {
-            ActionType = ActionTypeEnum.Edited,
+            ActionType = ActionTypeEnum.Update,
             DepartmentStationId = missionResource.Mission?.MainDepartmentStationId,
             MissionId = missionResource.MissionId
         });
@@ -494,7 +495,7 @@ public class ResourceGroupService : IResourceGroupService
                 {
                     FMSStatus = groupingResource.FMSStatusEnum,
                     ResourceId = resourceMember.Id,
-                    Source = ResourceDataSourceEnum.Communication
+                    Source = ResourceDataSourceEnum.Device
                 }, writeHistory: false);
             }
         }

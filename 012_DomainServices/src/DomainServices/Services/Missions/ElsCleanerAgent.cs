@@ -20,7 +20,7 @@ namespace DomainServices.Services.Missions
             IHostedServiceSiteClaimsProvider claimsProvider, 
             IServiceProvider serviceProvider, 
             IConfiguration configuration, 
-            Common.Logging.ILogger logger) : base(claimsProvider, serviceProvider, configuration, logger)
+            global::Common.Logging.ILogger logger) : base(claimsProvider, serviceProvider, configuration, logger)
         {
             // Resolved once from the root provider and kept for the agent's lifetime, unlike the
             // job, which comes from the per-run provider.
@@ -38,7 +38,7 @@ namespace DomainServices.Services.Missions
 
             // The cleanup runs only at headquarters sites, meaning a role of HeadQuarter or Both;
             // other roles return without doing work.
-            if (synchronizationRole != SynchronizationRoleEnum.HeadQuarter && synchronizationRole != SynchronizationRoleEnum.Both)
+            if (synchronizationRole != SynchronizationRoleEnum.Master && synchronizationRole != SynchronizationRoleEnum.NoSynchronization)
             {
                 return;
             }

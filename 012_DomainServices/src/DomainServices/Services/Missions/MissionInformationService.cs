@@ -1,8 +1,6 @@
 using System.Linq;
-using Common.Aggregates;
 using Common.Enums;
 using Common.Extensions;
-using Common.Utilities;
 using Common.Attributes;
 using MediatR;
 using DomainModel.ChangeEvents;
@@ -14,7 +12,6 @@ using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Messages;
-using DomainServices.Interfaces.ChangeEvents;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Missions;
@@ -24,7 +21,6 @@ using DomainServices.Notifications.Grpc;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
-using static Common.Enums.EntityEnums.MessageEnums;
 using MessagePriorityEnum = Common.Enums.EntityEnums.MessagePriorityEnum;
 using Framework.DataAccess.DataContext;
 
@@ -114,7 +110,7 @@ internal class MissionInformationService : IMissionInformationService
             Name = a.Name,
             Keyword = a.Keyword,
             MissionType = a.MissionType,
-            MissionCategoryAndType = a.MissionType == MissionTypeEnum.NoCategory ? null : missionService.getCategoryAndTypeFlattened(a.MissionType),
+            MissionCategoryAndType = a.MissionType == MissionTypeEnum.NotSet ? null : missionService.getCategoryAndTypeFlattened(a.MissionType),
         }).ToListAsync();
 
         var missionPriorities = await missionPriorityRepository.GetAll().Select(p =>
@@ -195,7 +191,7 @@ internal class MissionInformationService : IMissionInformationService
             // Historical missions get an end date taken from the contract's DateModified when one
             // is set, otherwise from the current UTC time. Any EndDate sent by the client is
             // overwritten.
-            if (editContract.MissionState == MissionStateEnum.Historical)
+            if (editContract.MissionState == MissionStateEnum.Finished)
             {
                 editContract.EndDate = editContract!.DateModified != null ? (DateTime)editContract.DateModified : DateTime.UtcNow;
             }
@@ -216,11 +212,11 @@ internal class MissionInformationService : IMissionInformationService
         // synchronisation, so both sides see one time.
         var modified = dateModified ?? editContract.DateModified ?? DateTime.UtcNow;
 
-        // True when the edit moves the mission into or out of the ELS category and type. Computed
+        // True when the edit moves the mission into or out of the special operation type. Computed
         // before FillMission, while mission.MissionType still holds the old type. It later
         // triggers a fresh synchronisation run.
-        var shouldSyncSettingsChange = (mission.MissionType == MissionTypeEnum.ELS && editContract.MissionCategoryAndType != MissionCategoryAndTypeFlattened.ELS)
-            || (mission.MissionType != MissionTypeEnum.ELS && editContract.MissionCategoryAndType == MissionCategoryAndTypeFlattened.ELS);
+        var shouldSyncSettingsChange = (mission.MissionType == MissionTypeEnum.SpecialOperation && editContract.MissionCategoryAndType != MissionCategoryAndTypeFlattened.Mission_SpecialOperation)
+            || (mission.MissionType != MissionTypeEnum.SpecialOperation && editContract.MissionCategoryAndType == MissionCategoryAndTypeFlattened.Mission_SpecialOperation);
 
         MissionInformationFormInputContract.FillMission(mission, editContract);
         
@@ -260,7 +256,7 @@ internal class MissionInformationService : IMissionInformationService
         await missionRepository.UpdateAsync(mission);
 
         // This check runs after the update is saved, so it sees the new state.
-        if (mission.MissionState == MissionStateEnum.Closed)
+        if (mission.MissionState == MissionStateEnum.Finished)
         {
             // If the mission becomes closed - finish its sharing if any
             await missionShareService.SetSharingEndDate(mission.Id);
@@ -281,7 +277,7 @@ internal class MissionInformationService : IMissionInformationService
 
             await missionChangeClientNotifier.Notify(new MissionLockEvent
             {
-                ActionType = ActionTypeEnum.Updated,
+                ActionType = ActionTypeEnum.Update,
                 MissionIds = new List<Guid> { mission.Id }
             });
         }
@@ -294,7 +290,7 @@ internal class MissionInformationService : IMissionInformationService
         }
         await missionChangeClientNotifier.Notify(new MissionChangeEvent
         {
-            ActionType = ActionTypeEnum.Updated,
+            ActionType = ActionTypeEnum.Update,
             MissionIds = notifyIds
         });
 

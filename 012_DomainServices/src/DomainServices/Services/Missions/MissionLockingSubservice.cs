@@ -29,15 +29,15 @@ namespace DomainServices.Services.Missions
             var userSession = securityContextProvider.Get();
             mission.LockedByUserId = userSession.UserId;
             // States already counted as inactive are kept as they are; any other state is forced
-            // to InterventionClosed.
+            // to Finished.
             mission.MissionState = Common.Enums.EntityEnums.MissionStateEnumHelper.InactiveMissionStates.Contains(mission.MissionState)
                 ? mission.MissionState
-                : Common.Enums.EntityEnums.MissionStateEnum.InterventionClosed;
+                : Common.Enums.EntityEnums.MissionStateEnum.Finished;
         }
         /// <summary>
         /// Clears all lock data and EndDate. A mission whose state is not one of the active states
-        /// is reset to Reported, so an unlocked mission always ends in an active-list state or
-        /// Reported.
+        /// is reset to Active, so an unlocked mission always ends in an active-list state or
+        /// Active.
         /// </summary>
         public void SetMissionEntityUnlocked(DomainModel.Entitites.Mission mission, DateTime? dateModified = null)
         {
@@ -52,7 +52,7 @@ namespace DomainServices.Services.Missions
                 mission.LockedByUserId = null;
             }
             mission.MissionState = !Common.Enums.EntityEnums.MissionStateEnumHelper.ActiveMissionStates.Contains(mission.MissionState) 
-                ? Common.Enums.EntityEnums.MissionStateEnum.Reported
+                ? Common.Enums.EntityEnums.MissionStateEnum.Active
                 : mission.MissionState;
         }
     }

@@ -1,7 +1,5 @@
-using DomainModel.Entities.Abstractions;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Missions;
-using DomainServices.Contracts.Missions.Querying;
 using DomainServices.Dto.Missions;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Missions.Querying;

@@ -18,7 +18,7 @@ namespace DomainServices.Services.Missions
         IAddableEntityService<MissionFormImportInputContract>,
         IEditableEntityService<MissionFormImportInputContract>
     {
-        public async Task<CanOpenMissionResultContract> CanMissionBeOpenedByUser(Guid missionId)
+        public async Task<CanOpenMissionResultContract> CanOpenMission(Guid missionId)
         {
             // The state filter limits the search to Active and Inactive missions, so a
             // mission in any other state is reported as not found rather than refused.
@@ -30,12 +30,12 @@ namespace DomainServices.Services.Missions
                     MissionState = [MissionStateLabelEnum.Active, MissionStateLabelEnum.Inactive],
                 },
             };
-            DomainServices.Contracts.Security.UserSessionContract session = await sessionManager.GetCurrentUserSession();
-            GetMissionQueryContract queryParam = await getMissionQueryContractBuilder.Create(
+            DomainServices.Contracts.Security.UserSessionContract session = await _userSessionManager.GetCurrentUserSession();
+            GetMissionQueryContract queryParam = await _getMissionQueryContractCreator.Create(
                 search,
                 session,
                 false);
-            var missionsQuery = await getMissionQueryExecutor.GetFilteredQuery(queryParam, true);
+            var missionsQuery = await _missionQueryingService.GetFilteredQuery(queryParam, true);
             // Only the first row is read; since the search names a single mission ID, more than
             // one row is not expected.
             var mission = await missionsQuery.Select(m => new

@@ -3,9 +3,6 @@ using Common;
 using Common.Enums.EntityEnums;
 using Contracts;
 using Contracts.Import;
-using Contracts.LocationTree;
-using Contracts.Map.EventMessage;
-using DomainModel.Common.Extensions;
 using DomainModel.Entitites;
 using DomainModel.Helpers;
 using DomainServices.Contracts.Missions;
@@ -13,9 +10,7 @@ using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Missions;
 using Enums;
 using Framework.DataAccess.DataContext.Repositories;
-using Helper;
 using Licensing.Helpers;
-using LicenseEnum = Licensing.LicenseEnum;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Missions;
@@ -38,7 +33,7 @@ internal partial class MissionService : IMissionService,
         {
             // The id and DiaverSimulation filters apply only when ids are given, so an empty or
             // null list can still include simulation missions.
-            predicate = predicate.And(s => entityIds.Contains(s.Id) && s.MissionType != MissionTypeEnum.DiaverSimulation);
+            predicate = predicate.And(s => entityIds.Contains(s.Id) && s.MissionType != MissionTypeEnum.Training);
         }
 
         var query = _missionRepository
@@ -97,7 +92,7 @@ internal partial class MissionService : IMissionService,
 
     #endregion
 
-    public async Task<GetMissionListFiltersContract> GetMissionListFilters()
+    public async Task<GetMissionListFiltersContract> GetFilters()
     {
         // Els missions are kept out of the keyword and definition choices.
         var alarmKeywords = await GetDistinctValues<string>(x => x.AlarmKeyword,

@@ -1,69 +1,31 @@
 using Common;
-using Common.Abstractions.Context;
 using Common.Attributes;
 using Common.Constants;
-using Common.Entitites.Charts;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
-using Common.Helpers;
 
-using MiviZo.Infrastructure.Context;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using MiviZo.Infrastructure.UserSession.Interfaces;
 using MiviZo.Infrastructure.UserSession.Models;
 
 using Contracts;
 using Contracts.Import;
-using Contracts.Import.Resources;
 using Contracts.Missions;
-using Contracts.Pagination;
 
 using DomainModel;
 using DomainModel.Entitites;
-using DomainModel.Exceptions;
-using DomainModel.Query.Missions.Instances;
 
-using DomainServices.Contracts.CatalogItems;
-using DomainServices.Contracts.Devices;
 using DomainServices.Contracts.Import;
-using DomainServices.Contracts.InspectionOrders;
 using DomainServices.Contracts.Map;
 using DomainServices.Contracts.Missions;
-using DomainServices.Contracts.Organizations;
-using DomainServices.Contracts.SelfAssignments;
 using DomainServices.Contracts.Security;
-using DomainServices.Contracts.Tasks;
-using DomainServices.Contracts.Users;
-using DomainServices.Dto.Cad;
-using DomainServices.Dto.Core;
-using DomainServices.Dto.Internal;
-using DomainServices.Dto.InspectionOrders;
-using DomainServices.Dto.Mission.Calendar;
-using DomainServices.Dto.Mission.Contracts;
-using DomainServices.Dto.Mission.Form;
 using DomainServices.Dto.Mission.Resources;
-using DomainServices.Dto.StatusReports;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Administration.Common;
-using DomainServices.Interfaces.Cad;
-using DomainServices.Interfaces.CallService;
-using DomainServices.Interfaces.Cameras;
-using DomainServices.Interfaces.InspectionOrders;
-using DomainServices.Interfaces.Map;
 using DomainServices.Interfaces.Missions;
-using DomainServices.Interfaces.Organization;
-using DomainServices.Interfaces.Outside.Carchi;
-using DomainServices.Interfaces.Outside.Commons;
-using DomainServices.Interfaces.SelfAssignment;
-using DomainServices.Interfaces.Slid;
-using DomainServices.Interfaces.Tasks;
-using DomainServices.Interfaces.Users;
-using DomainServices.Settings.Common.Interfaces;
 using DomainServices.Settings.Sites;
 
 using Licensing;
-using Licensing.Abstractions;
 using Licensing.Enums;
 
 using Microsoft.EntityFrameworkCore;

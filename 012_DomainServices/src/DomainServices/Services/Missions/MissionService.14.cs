@@ -10,7 +10,6 @@ using Contracts.LogisticModule;
 using Contracts.Missions;
 using DomainServices.Interfaces.Administration.Common;
 using Common.Enums.EntityEnums;
-using Contracts.Enums;
 using Enums.PagedSort;
 using Contracts.Material;
 
@@ -90,8 +89,8 @@ namespace DomainServices.Services.Missions
             // transportation with report.
             var missionResourceIds = await query
                 .SelectMany(x => x.MissionResources.Where(x => x.DeleteDate == null
-                && (x.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.OnWorkingPlace
-                || x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.InTransportationWithReport)
+                && (x.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.InMission
+                || x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Mission)
                 && x.GroupingMissionResourceId == null)
                 .Select(m => m.ResourceId))
                 .Distinct()

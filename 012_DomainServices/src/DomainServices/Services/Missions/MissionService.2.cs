@@ -319,7 +319,7 @@ namespace DomainServices.Services.Missions
             
             await _missionChangeClientNotifier.Notify(new MissionLockEvent()
             {
-                ActionType = ActionTypeEnum.Lock,
+                ActionType = ActionTypeEnum.Update,
                 MissionIds = new List<Guid> { id }
             });
             
@@ -371,7 +371,7 @@ namespace DomainServices.Services.Missions
             {
                 await _missionChangeClientNotifier.Notify(new MissionLockEvent()
                 {
-                    ActionType = ActionTypeEnum.Lock,
+                    ActionType = ActionTypeEnum.Update,
                     MissionIds = new List<Guid> { item.Id }
                 });
                 await _markerSubservice.SendMarkerDeletedNotificationAsync(item);
@@ -414,7 +414,7 @@ namespace DomainServices.Services.Missions
 
             await _missionChangeClientNotifier.Notify(new MissionLockEvent()
             {
-                ActionType = ActionTypeEnum.Unlock,
+                ActionType = ActionTypeEnum.Update,
                 MissionIds = new List<Guid> { id }
             });
             await _markerSubservice.SendMarkerUpdatedNotificationAsync(mission);
@@ -448,7 +448,7 @@ namespace DomainServices.Services.Missions
             {
                 await _missionChangeClientNotifier.Notify(new MissionLockEvent()
                 {
-                    ActionType = ActionTypeEnum.Unlock,
+                    ActionType = ActionTypeEnum.Update,
                     MissionIds = new List<Guid> { item.Id }
                 });
                 await _markerSubservice.SendMarkerUpdatedNotificationAsync(item);

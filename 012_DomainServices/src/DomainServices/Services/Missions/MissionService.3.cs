@@ -1,115 +1,63 @@
 using System.Linq.Expressions;
-using Audit;
 using Common;
 using Common.Attributes;
 using MiviZo.Infrastructure.UserSession.Interfaces;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
-using Common.Exceptions.ResourcesPool;
 using MiviZo.Infrastructure.UserSession.Contracts;
 using Common.Interfaces;
 using Common.Logging;
 using Common.Roles;
 using Contracts.Common;
 using Contracts.Import;
-using Contracts.Missions.TimelineLog;
 using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.Common.Entities.ExportedEntities;
 using DomainModel.Entitites;
 using DomainModel.Security;
 using DomainServices.Contracts.Administration.AlarmKeywords;
-using DomainServices.Contracts.Administration.MissionMapLayerForAlarmKeywords;
-using DomainServices.Contracts.Administration.MissionPatternForAlarmKeywords;
-using DomainServices.Contracts.Administration.MissionPatterns;
 using DomainServices.Contracts.Administration.MissionPriorities;
-using DomainServices.Contracts.Administration.MissionTimeNotificationSettings;
-using DomainServices.Contracts.Administration.Operations;
-using DomainServices.Contracts.Administration.ResourceStates;
-using DomainServices.Contracts.Administration.StandardReports;
 using DomainServices.Contracts.Administration.Users;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Mission.Logs;
-using DomainServices.Contracts.Mission.MissionMarks;
-using DomainServices.Contracts.Mission.Missions;
-using DomainServices.Contracts.Notifications;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Synchronization.Mission;
 using DomainServices.Dto;
-using DomainServices.Dto.Administration.AlarmKeywords;
-using DomainServices.Dto.Administration.MissionMapLayerForAlarmKeywords;
-using DomainServices.Dto.Administration.MissionPatternForAlarmKeywords;
-using DomainServices.Dto.Administration.MissionPatterns;
-using DomainServices.Dto.Administration.Operations;
-using DomainServices.Dto.Administration.StandardReports;
-using DomainServices.Dto.Mission.Logs;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Missions;
 using DomainServices.Dto.Reports;
-using DomainServices.Dto.Search;
 using DomainServices.Dto.Synchronization;
 using DomainServices.Dto.Synchronization.Mission;
-using DomainServices.Dto.User;
-using DomainServices.Dto.User.Resources;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Administration.AlarmKeywords;
 using DomainServices.Interfaces.Administration.Common;
-using DomainServices.Interfaces.Administration.MissionMapLayerForAlarmKeywords;
-using DomainServices.Interfaces.Administration.MissionPatterns;
 using DomainServices.Interfaces.Administration.MissionPriorities;
-using DomainServices.Interfaces.Administration.MissionTimeNotificationSettings;
-using DomainServices.Interfaces.Administration.Operations;
 using DomainServices.Interfaces.Administration.Resources;
-using DomainServices.Interfaces.Administration.ResourceStates;
-using DomainServices.Interfaces.Administration.StandardReports;
 using DomainServices.Interfaces.Administration.Users;
-using DomainServices.Interfaces.AustrianCivilProtection;
-using DomainServices.Interfaces.Integration.DocumentArchive;
-using DomainServices.Interfaces.Maps.Geometry;
 using DomainServices.Interfaces.Missions;
-using DomainServices.Interfaces.Notifications;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Reports;
-using DomainServices.Interfaces.Search;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Security.Licenses;
-using DomainServices.Interfaces.Setup.OperationsMasterData;
 using DomainServices.Interfaces.Synchronization;
-using DomainServices.Interfaces.Synchronization.ResourceAvailabilities;
-using DomainServices.Interfaces.Users;
 using DomainServices.Services.Missions;
 using DomainServices.Settings.Core;
 using DomainServices.Settings.Sites;
 using Dto;
 using Dto.Missions;
-using Framework.DataAccess.Repositories.Extensions;
-using Framework.Authentication;
 using Framework.DataAccess.DataContext;
-using Framework.DataAccess.DataContext.CriteriaBuilders;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.Logging;
-using Framework.DataAccess.QueuedDataProcessing.Core;
-using Framework.DataAccess.Repositories.Extensions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Microsoft.Extensions.Options;
 using Newtonsoft.Json;
 using NLog.Common;
-using MiviZo.Infrastructure.StaticDataProvider.Core;
 using NLog.Conditions;
-using Quartz;
-using Security;
-using Services.HelperServices;
 using Services.HostedServices;
-using Services.Notifications.Emails;
 using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Unit = Framework.Authentication.PropertyDefinitions.Unit;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using DomainServices.Contracts.Missions;
 
 namespace DomainServices.Services.Missions;
@@ -346,8 +294,8 @@ internal partial class MissionService : IMissionService,
         // defaults.
         var result = await Add(new AddEditMissionContract
         {
-            MissionState = MissionStateEnum.NotAssigned,
-            MissionCategoryAndType = MissionCategoryAndTypeFlattened.MultiMission
+            MissionState = MissionStateEnum.ReadyToClose,
+            MissionCategoryAndType = MissionCategoryAndTypeFlattened.Mission_Standard
         });
 
         // Add reports success unconditionally, so this throw only fires if the created mission
@@ -490,7 +438,7 @@ internal partial class MissionService : IMissionService,
 
         // The right to create exercise missions also decides whether special-operation keywords
         // and categories appear in the form.
-        var enableSpecialOperations = await _missionSubservice.CheckDepartmentPermissions(MissionTypeEnum.Exercise, userSession.DepartmentStationId);
+        var enableSpecialOperations = await _missionSubservice.CheckDepartmentPermissions(MissionTypeEnum.SpecialOperation, userSession.DepartmentStationId);
         var alarmKeywords = InitMissionCategoryAndTypeFlattened(await GetAlarmKeywords(enableSpecialOperations));
         var alarmDetails = await GetAlarmDetails();
         // The site setting is stored in minutes and converted for the form, e.g. 90 minutes
@@ -512,7 +460,7 @@ internal partial class MissionService : IMissionService,
         {
             // Keywords without a mission type (none or null) keep their existing
             // MissionCategoryAndType. Typed keywords are always mapped under the Einsatz category.
-            if (alarmKeyword.MissionType is > MissionTypeEnum.none)
+            if (alarmKeyword.MissionType is > MissionTypeEnum.NotSet)
             {
                 alarmKeyword.MissionCategoryAndType =
                     MissionCategoryAndTypeHelper.GetValue(MissionCategoryEnum.Mission, (MissionTypeEnum)alarmKeyword.MissionType);

@@ -6,10 +6,7 @@ using Common.Extensions;
 using Common.Logging;
 using Contracts.Import;
 using MediatR;
-using MiviZo.Infrastructure.UserSession.Attributes;
 using MiviZo.Infrastructure.UserSession.Contracts;
-using MiviZo.Infrastructure.UserSession.Exceptions;
-using DocumentArchive.Abstractions.FileManagement;
 using DomainModel.Common;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.MissionPriorities;
@@ -20,7 +17,6 @@ using DomainServices.Dto.Missions;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Missions;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.Domain.Extensions;
 using Framework.Exceptions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
@@ -33,7 +29,6 @@ using System.Linq.Expressions;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
-using DomainModel.Administration.Setting;
 
 namespace DomainServices.Services.Missions
 {
@@ -61,27 +56,27 @@ namespace DomainServices.Services.Missions
         {
             switch (typeEnum)
             {
-                case MissionTypeEnum.ComplexOperation:
-                    return MissionCategoryAndTypeFlattened.OperationComplex;
+                case MissionTypeEnum.Standard:
+                    return MissionCategoryAndTypeFlattened.Mission_Standard;
                 case MissionTypeEnum.SpecialOperation:
-                    return MissionCategoryAndTypeFlattened.OperationSpecial;
-                case MissionTypeEnum.FireFightingOperation:
-                    return MissionCategoryAndTypeFlattened.OperationFireFighting;
-                case MissionTypeEnum.HazmatOperation:
-                    return MissionCategoryAndTypeFlattened.OperationHazmat;
-                case MissionTypeEnum.MedicalOperation:
-                    return MissionCategoryAndTypeFlattened.OperationMedical;
-                case MissionTypeEnum.SearchingOperation:
-                    return MissionCategoryAndTypeFlattened.OperationSearching;
-                case MissionTypeEnum.TechnicalOperation:
-                    return MissionCategoryAndTypeFlattened.OperationTechnical;
-                case MissionTypeEnum.MissingPersonOperation:
-                    return MissionCategoryAndTypeFlattened.OperationMissingPerson;
-                case MissionTypeEnum.InformationalOperation:
-                    return MissionCategoryAndTypeFlattened.InformationalOperation;
-                // Types not listed, including NotSet, map to OperationComplex.
+                    return MissionCategoryAndTypeFlattened.Mission_SpecialOperation;
+                case MissionTypeEnum.Fire:
+                    return MissionCategoryAndTypeFlattened.Mission_Fire;
+                case MissionTypeEnum.Hazmat:
+                    return MissionCategoryAndTypeFlattened.Mission_Hazmat;
+                case MissionTypeEnum.EMS:
+                    return MissionCategoryAndTypeFlattened.Mission_EMS;
+                case MissionTypeEnum.Other:
+                    return MissionCategoryAndTypeFlattened.Mission_Other;
+                case MissionTypeEnum.Technical:
+                    return MissionCategoryAndTypeFlattened.Mission_Technical;
+                case MissionTypeEnum.Import:
+                    return MissionCategoryAndTypeFlattened.Mission_Import;
+                case MissionTypeEnum.Training:
+                    return MissionCategoryAndTypeFlattened.Mission_Training;
+                // Types not listed map to Mission_Standard.
                 default:
-                    return MissionCategoryAndTypeFlattened.OperationComplex;
+                    return MissionCategoryAndTypeFlattened.Mission_Standard;
             }
         }
 

@@ -1,15 +1,7 @@
 using Common;
-using Common.Abstractions;
-using Common.Contracts.ResourceStatuses;
-using Common.Contracts.Unit;
-using Common.Contracts.User;
-using Common.DtoModels;
-using Common.DtoModels.IncidentDtoModels;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
-using Common.Extensions.DoubleExtensions;
-using Common.Extensions.TypeExtensions;
 using Contracts;
 using Contracts.Import;
 using CsvHelper;
@@ -17,59 +9,26 @@ using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
 using DomainModel.Helpers;
-using DomainServices.Contracts.Authorization;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Filters;
-using DomainServices.Contracts.Incidents;
 using DomainServices.Contracts.Mission;
 using DomainServices.Contracts.Mission.Resources;
-using DomainServices.Contracts.MissionRelation;
-using DomainServices.Contracts.Notification;
 using DomainServices.Contracts.Resources;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Synchronization.Mission;
 using DomainServices.Contracts.Templates;
 using DomainServices.Dto;
-using DomainServices.Dto.Incidents;
 using DomainServices.Dto.Mission;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Missions;
 using DomainServices.Dto.Resources;
-using DomainServices.Dto.User;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Administration.Common;
-using DomainServices.Interfaces.Addresses;
-using DomainServices.Interfaces.Contracts;
-using DomainServices.Interfaces.MessageSender;
-using DomainServices.Interfaces.MessageSender.Contracts;
-using DomainServices.Interfaces.MessageSender.DisplaySettings;
-using DomainServices.Interfaces.MessageSender.DisplaySettings.Contracts;
-using DomainServices.Interfaces.MessageSender.MessageList;
-using DomainServices.Interfaces.MessageSender.MessageList.Contracts;
 using DomainServices.Interfaces.Missions;
-using DomainServices.Interfaces.Missions.Resources;
-using DomainServices.Interfaces.Missions.Resources.Navigations;
-using DomainServices.Interfaces.Missions.Resources.Navigations.Contracts;
-using DomainServices.Interfaces.Missions.Underlyings;
-using DomainServices.Interfaces.Missions.Underlyings.Contracts;
 using DomainServices.Interfaces.Notifiers;
-using DomainServices.Interfaces.Paging;
 using DomainServices.Interfaces.Resources;
-using DomainServices.Interfaces.Syntheses;
-using DomainServices.Interfaces.Synthesis;
-using DomainServices.Interfaces.Synthesis.Contracts;
-using DomainServices.Interfaces.Synthesis.Northsec;
-using DomainServices.Interfaces.Synthesis.Northsec.Contracts;
-using DomainServices.Interfaces.Synthesis.Westsec;
-using DomainServices.Interfaces.Synthesis.Westsec.Contracts;
 using DomainServices.Interfaces.Templates.Organogram;
-using DomainServices.Interfaces.Units;
-using DomainServices.Interfaces.Units.Contracts;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext;
-using Framework.DataAccess.Helpers;
-using Framework.DataAccess.Helpers.DatabaseSpecificHelpers;
-using Framework.ExceptionHandling;
 using Microsoft.Extensions.Caching.Memory;
 using Microsoft.Extensions.Configuration;
 using Microsoft.EntityFrameworkCore;
@@ -295,7 +254,7 @@ namespace DomainServices.Services.Missions
         {
             var deleteEvent = new MissionChangeEvent()
             {
-                ActionType = ActionTypeEnum.Deleted,
+                ActionType = ActionTypeEnum.Delete,
                 MissionIds = new List<Guid>() { mission.Id }
             };
             await NotifyClient(mission, deleteEvent);

@@ -1,35 +1,15 @@
 using Common.Enums;
-using Common.Enums.Addresses;
 using Common.Enums.EntityEnums;
-using Common.Enums.Exports;
-using Common.Enums.Missions;
-using Common.Filters;
-using Common.Helpers;
-using Common.Helpers.DateTimeHelper;
-using Common.Helpers.GeocodingHelper;
-using Common.Helpers.Json;
-using Common.Helpers.MissionConfigurations;
 using BraneMex.Enums;
-using MiviZo.Infrastructure.Abstractions;
-using MiviZo.Infrastructure.MediatR;
-using MiviZo.Infrastructure.UserSession.Abstractions;
-using Contracts.Agents;
-using Contracts.CommunicationNetwork;
-using Contracts.Els.List.Request;
 using Contracts.Import;
 using Contracts.Missions;
-using Contracts.Streets;
-using DomainModel.Constants;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.MissionPriorities;
 using DomainServices.Contracts.Missions;
 using DomainServices.Dto.Missions;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Missions;
-using Framework.DataAccess.Extensions;
 using Microsoft.EntityFrameworkCore;
-using MissionForm = MiviZo.Infrastructure.Constants.Enums.MissionForm;
-using DomainConstant = DomainModel.Constants.Constants;
 
 namespace DomainServices.Services.Missions;
 

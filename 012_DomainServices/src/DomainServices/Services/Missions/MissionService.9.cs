@@ -1,5 +1,4 @@
 using DomainModel.Common.Entities.Abstractions;
-using ClosedXML.Excel;
 using Common.Attributes;
 using Common.Enums.EntityEnums;
 using Contracts.Import;
@@ -8,18 +7,13 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.MissionPriorities;
 using DomainServices.Contracts.Missions;
 using DomainServices.Dto.Missions;
-using DomainServices.Dto.Reporting.CustomReports.Situations;
 using DomainServices.Exceptions;
 using DomainServices.Interfaces.Administration.Common;
-using DomainServices.Interfaces.ImportExport;
-using DomainServices.Interfaces.MessageService;
 using DomainServices.Interfaces.Missions;
-using Framework.DataAccess.O;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 using System.Text.Json;
 using Common.Enums;
-using DomainServices.Interfaces.FeatureModule;
 
 namespace DomainServices.Services.Missions;
 

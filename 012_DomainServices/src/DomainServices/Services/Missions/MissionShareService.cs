@@ -8,7 +8,6 @@ using DomainModel.Entitites;
 using DomainModel.Security;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
-using DomainServices.Contracts.Missions.MapManagement;
 using DomainServices.Contracts.Missions.MissionShare;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Missions;
@@ -20,12 +19,9 @@ using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.CommonServices;
 using MiviZo.Infrastructure.UserSession.Interfaces;
 using MiviZo.Infrastructure.UserSession.Models;
-using Contracts.Site;
 using DomainServices.Contracts.Administration.Roles;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using Common.Validator;
-using Communication.RealTime.Contracts.Notifications.Missions.Share;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Storage;
 
@@ -183,7 +179,7 @@ public class MissionShareService(
             {
                 DepartmentStationId = item.DepartmentStationId!.Value,
                 MissionId = item.MissionId,
-                ShareStatus = MissionShareStatusEnum.Remove
+                ShareStatus = MissionShareStatusEnum.NotShared
             }, item);
 
             await missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(item.MissionId);
@@ -211,7 +207,7 @@ public class MissionShareService(
             foreach (var departmentShare in departmentShares)
             {
                 var change = GetMissionDepartmentShareChange(departmentShare);
-                change.Status = new EnumImageContract<MissionShareStatusEnum>(MissionShareStatusEnum.Remove);
+                change.Status = new EnumImageContract<MissionShareStatusEnum>(MissionShareStatusEnum.NotShared);
                 changes.Add(change);
             }
 
@@ -264,7 +260,7 @@ public class MissionShareService(
             {
                 DepartmentStationId = mission.MainDepartmentStationId.Value,
                 MissionId = mission.Id,
-                ShareStatus = MissionShareStatusEnum.ShareToAll
+                ShareStatus = MissionShareStatusEnum.FullyShared
             });
         }
 
@@ -368,7 +364,7 @@ public class MissionShareService(
             else
             {
                 var change = GetMissionDepartmentShareChange(configuration);
-                change.Status = new EnumImageContract<MissionShareStatusEnum>(MissionShareStatusEnum.Remove);
+                change.Status = new EnumImageContract<MissionShareStatusEnum>(MissionShareStatusEnum.NotShared);
                 changes.Add(change);
                 configurationsToDelete.Add(configuration);
             }
@@ -512,7 +508,7 @@ public class MissionShareService(
         var status = shareContract.ShareStatus;
         switch (status)
         {
-            case MissionShareStatusEnum.ShareToAll:
+            case MissionShareStatusEnum.FullyShared:
             {
                 if (dep.OrganogramAreaId != null || !dep.HasFullAccess)
                 {
@@ -522,7 +518,7 @@ public class MissionShareService(
                 dep.OrganogramAreaId = null;
                 break;
             }
-            case MissionShareStatusEnum.Remove:
+            case MissionShareStatusEnum.NotShared:
             {
                     if (!isExistingConfig)
                     {
@@ -592,7 +588,7 @@ public class MissionShareService(
 
                     return new OperationResultContract(true);
             }
-            case MissionShareStatusEnum.ShareToArea:
+            case MissionShareStatusEnum.PartlyShared:
             {
                if (dep.OrganogramAreaId != shareContract.OrganogramAreaId || dep.HasFullAccess)
                 {
@@ -602,7 +598,7 @@ public class MissionShareService(
                 dep.OrganogramAreaId = shareContract.OrganogramAreaId;
                 break;
             }
-            case MissionShareStatusEnum.ShareToDepartment:
+            case MissionShareStatusEnum.NotFullyShared:
             {
                 if ( dep.OrganogramAreaId != null || dep.HasFullAccess)
                 {
@@ -631,7 +627,7 @@ public class MissionShareService(
             return new OperationResultContract(true, "No changes detected.");
         }
 
-        if (shareContract.ShareStatus != MissionShareStatusEnum.Remove)
+        if (shareContract.ShareStatus != MissionShareStatusEnum.NotShared)
         {
             if (isExistingConfig)
             {
@@ -704,7 +700,7 @@ public class MissionShareService(
             ]
         });
 
-        if (shareContract.ShareStatus == MissionShareStatusEnum.Remove)
+        if (shareContract.ShareStatus == MissionShareStatusEnum.NotShared)
         {
             await ForceExitUsersFromSharedMission(shareContract.DepartmentStationId,
                 shareRow.MissionId);
@@ -728,18 +724,18 @@ public class MissionShareService(
             Changes = changedDepartmentsShare
         });
 
-        foreach (var change in changedDepartmentsShare.Where(d => d.DepartmentStationId.HasValue && d.Status.Value == MissionShareStatusEnum.Remove))
+        foreach (var change in changedDepartmentsShare.Where(d => d.DepartmentStationId.HasValue && d.Status.Value == MissionShareStatusEnum.NotShared))
         {
             await ForceExitUsersFromSharedMission(change.DepartmentStationId!.Value, shareContract.MissionId);
         }
 
         // A single removal is enough to change the whole mission event from Update to RemoveRange.
-        bool stoppedSharing = changedDepartmentsShare.Any(d => d.Status.Value == MissionShareStatusEnum.Remove);
+        bool stoppedSharing = changedDepartmentsShare.Any(d => d.Status.Value == MissionShareStatusEnum.NotShared);
 
         await missionChangeClientNotifier.Notify(new MissionChangeEvent
         {
             MissionIds = [shareContract.MissionId],
-            ActionType = stoppedSharing ? ActionTypeEnum.RemoveRange : ActionTypeEnum.Update
+            ActionType = stoppedSharing ? ActionTypeEnum.Delete : ActionTypeEnum.Update
         });
 
         await UpdateMissionModified(shareContract.MissionId);

@@ -102,12 +102,12 @@ namespace DomainServices.Services.Missions
         }
 
         /// <summary>
-        /// Only real missions need a right: the department id must be given, must resolve, and its
+        /// Only special operations need a right: the department id must be given, must resolve, and its
         /// rights must include AddRealMissions. Any other mission type is always allowed.
         /// </summary>
         public async Task<bool> CheckDepartmentPermissions(MissionTypeEnum missionType, Guid? departmentstationId)
         {
-            if (missionType == MissionTypeEnum.Real)
+            if (missionType == MissionTypeEnum.SpecialOperation)
             {
                 if (departmentstationId == null)
                 {
@@ -528,12 +528,12 @@ namespace DomainServices.Services.Missions
         }
 
         /// <summary>
-        /// Missions in the MapServiceOnline state raise no client events. Templates go to the
+        /// Missions in the ReadyToClose state raise no client events. Templates go to the
         /// template notifier; every other mission raises a mission event plus a marker update.
         /// </summary>
         private async Task NotifyClientMissionAdded(Mission mission, Guid id)
         {
-            if (mission.MissionState == MissionStateEnum.MapServiceOnline)
+            if (mission.MissionState == MissionStateEnum.ReadyToClose)
             {
                 return;
             }
@@ -541,12 +541,12 @@ namespace DomainServices.Services.Missions
             if (mission.MissionCategory == MissionCategoryEnum.MissionTemplate)
             {
                 await _missionTemplateChangeNotifier.Notify(new MissionTemplateChangeEvent
-                    { ActionType = ActionTypeEnum.Create, TemplateIds = new List<Guid> { id } });
+                    { ActionType = ActionTypeEnum.Add, TemplateIds = new List<Guid> { id } });
             }
             else
             {
                 var missionAddEvent = new MissionChangeEvent
-                    { ActionType = ActionTypeEnum.Create, MissionIds = new List<Guid> { id } };
+                    { ActionType = ActionTypeEnum.Add, MissionIds = new List<Guid> { id } };
                 await NotifyClient(mission, missionAddEvent);
                 await _missionMarkerSubservice.SendMarkerUpdatedNotificationAsync(mission);
             }
@@ -744,7 +744,7 @@ namespace DomainServices.Services.Missions
             await _missionRepository.UpdateAsync(currentMission);
 
             // Archiving by a supervisor also ends all sharing of the mission.
-            if (currentMission.MissionState == MissionStateEnum.ArchivedBySupervisor)
+            if (currentMission.MissionState == MissionStateEnum.Finished)
                 await _missionShareService.SetSharingEndDate(currentMission.Id);
 
             var missionChangeEvent = new MissionChangeEvent

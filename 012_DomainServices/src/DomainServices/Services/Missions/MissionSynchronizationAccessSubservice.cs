@@ -35,7 +35,7 @@ public class MissionSynchronizationAccessSubservice(
     private async Task<bool> ShouldSynchronizeElsMissions()
     {
         var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
-        if (synchronizationRole == SynchronizationRoleEnum.Standalone)
+        if (synchronizationRole == SynchronizationRoleEnum.NoSynchronization)
         {
             return true;
         }

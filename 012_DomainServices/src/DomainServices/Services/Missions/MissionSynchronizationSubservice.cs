@@ -30,20 +30,20 @@ public class MissionSynchronizationSubservice(
 {
     public async Task PublishCreateMissionEvent(AddSingleMissionSynchronizationContract addMissionSynchronizationContract, Guid id, Guid siteId)
     {
-        var globalEvent = PrepareGlobalEvent(SynchronizationEventType.CreateMission, addMissionSynchronizationContract, id, siteId);
+        var globalEvent = PrepareGlobalEvent(SynchronizationEventType.Mission_Create, addMissionSynchronizationContract, id, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 
     public async Task PublishDeleteMissionEvent(Guid key, Guid siteId, DateTime deleteDate)
     {
         var contract = new BaseSynchronizationDeleteContract(deleteDate);
-        var globalEvent = PrepareEvent(SynchronizationEventType.DeleteMission, contract, key, siteId);
+        var globalEvent = PrepareEvent(SynchronizationEventType.Mission_Delete, contract, key, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 
     public async Task PublishEditMissionEvent(AddEditMissionContract contract, Guid missionId, Guid siteId)
     {
-        var globalEvent = PrepareMissionEvent(SynchronizationEventType.EditMission, contract, missionId, siteId);
+        var globalEvent = PrepareMissionEvent(SynchronizationEventType.Mission_Edit, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 
@@ -53,7 +53,7 @@ public class MissionSynchronizationSubservice(
     /// </summary>
     private BaseSynchronizationEvent PrepareEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)
     {
-        var globalEvent = new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.GlobalEntitiesData, contract, key, siteId);
+        var globalEvent = new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.Mission, contract, key, siteId);
         return globalEvent;
     }
 
@@ -63,7 +63,7 @@ public class MissionSynchronizationSubservice(
     /// </summary>
     private BaseSynchronizationEvent PrepareMissionEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)
     {
-        var globalEvent = new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.GlobalEntitiesData, key, contract, key, siteId);
+        var globalEvent = new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission, key, contract, key, siteId);
         return globalEvent;
     }
 
@@ -73,7 +73,7 @@ public class MissionSynchronizationSubservice(
     /// </summary>
     private BaseSynchronizationEvent PrepareGlobalEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)
     {
-        var globalEvent = new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.GlobalEntitiesData, key, contract, key, siteId);
+        var globalEvent = new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission, key, contract, key, siteId);
         return globalEvent;
     }
 
@@ -93,20 +93,20 @@ public class MissionSynchronizationSubservice(
 
     public async Task PublishUpdateMissionGlobalNumberEvent(UpdateMissionGlobalNumberSynchronizationContract updateMissionGlobalNumberSynchronizationContract, Guid key, Guid siteId)
     {
-        var globalEvent = PrepareGlobalEvent(SynchronizationEventType.UpdateMissionGlobalNumber, updateMissionGlobalNumberSynchronizationContract, key, siteId);
+        var globalEvent = PrepareGlobalEvent(SynchronizationEventType.Mission_UpdateGlobalNumber, updateMissionGlobalNumberSynchronizationContract, key, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 
     public async Task PublishEditMissionEvent(MissionInformationFormInputContract missionInformationFormInputContract, Guid missionId, DateTime dateModified, Guid siteId)
     {
         var contract = new BaseSynchronizationUpdateContract<MissionInformationFormInputContract>(missionInformationFormInputContract, dateModified);
-        var missionEvent = PrepareMissionEvent(SynchronizationEventType.EditMission, contract, missionId, siteId);
+        var missionEvent = PrepareMissionEvent(SynchronizationEventType.Mission_Edit, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
     public async Task PublishApiEditMissionEvent(MissionRestApiContract editContract, Guid missionId, DateTime dateModified, Guid siteId)
     {
-        var globalEvent = PrepareMissionEvent(SynchronizationEventType.EditApiMission, editContract, missionId, siteId);
+        var globalEvent = PrepareMissionEvent(SynchronizationEventType.Mission_API_Edit, editContract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 
@@ -114,7 +114,7 @@ public class MissionSynchronizationSubservice(
     {
         var missionContract = new SingleMissionOperationSynchronizationContract(missionId);
         var contract = new BaseSynchronizationUpdateContract<SingleMissionOperationSynchronizationContract>(missionContract, dateModified);
-        var missionEvent = PrepareEvent(SynchronizationEventType.LockMission, contract, missionId, siteId);
+        var missionEvent = PrepareEvent(SynchronizationEventType.Mission_Lock, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -122,7 +122,7 @@ public class MissionSynchronizationSubservice(
     {
         var missionContract = new SingleMissionOperationSynchronizationContract(missionId);
         var contract = new BaseSynchronizationUpdateContract<SingleMissionOperationSynchronizationContract>(missionContract, dateModified);
-        var missionEvent = PrepareEvent(SynchronizationEventType.UnlockMission, contract, missionId, siteId);
+        var missionEvent = PrepareEvent(SynchronizationEventType.Mission_Unlock, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -136,7 +136,7 @@ public class MissionSynchronizationSubservice(
 
     public async Task PublishElsTakeoverMissionEvent(MissionTakeoverContract contract, Guid siteId)
     {
-        var missionEvent = PrepareMissionEvent(SynchronizationEventType.ElsTakeoverMission, contract, contract.MissionId, siteId);
+        var missionEvent = PrepareMissionEvent(SynchronizationEventType.Mission_Els_Takeover, contract, contract.MissionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -162,7 +162,7 @@ public class MissionSynchronizationSubservice(
     public async Task PublishDisableMissionSynchronizationForClient(string clientName, Guid missionId, Guid siteId)
     {
         var contract = new BaseSynchronizationDeleteContract(DateTime.UtcNow);
-        var e = PrepareEvent(SynchronizationEventType.DisableMissionSynchronizationForClient, contract, missionId, siteId);
+        var e = PrepareEvent(SynchronizationEventType.Mission_DisableSynchronizationForClient, contract, missionId, siteId);
         e.CustomClientName = clientName;
         await synchronizationEventEmitterService.EmitEvent(e);
     }
@@ -172,14 +172,14 @@ public class MissionSynchronizationSubservice(
         // deleteDate must have a value; a null date throws InvalidOperationException before any
         // event is built.
         var contract = new BaseSynchronizationDeleteContract(deleteDate.Value);
-        var globalEvent = PrepareEvent(SynchronizationEventType.UnDeleteMission, contract, missionId, siteId);
+        var globalEvent = PrepareEvent(SynchronizationEventType.Mission_UnDelete, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 
     public async Task PublishUpdateMainDepartment(ChangeDepartmentContract changeDepartmentContract, Guid missionId, DateTime dateModified, Guid siteId)
     {
         var contract = new BaseSynchronizationUpdateContract<ChangeDepartmentContract>(changeDepartmentContract, dateModified);
-        var missionEvent = PrepareMissionEvent(SynchronizationEventType.UpdateMainDepartment, contract, missionId, siteId);
+        var missionEvent = PrepareMissionEvent(SynchronizationEventType.Mission_Update_Main_Department, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -187,7 +187,7 @@ public class MissionSynchronizationSubservice(
     public async Task PublishUseOrgangramTemplate(AddOrganogramTemplateMissionContract addOrganogramTemplateMissionContract, Guid missionId, DateTime dateCreated, Guid siteId)
     {
         var contract = new BaseSynchronizationCreateContract<AddOrganogramTemplateMissionContract>(addOrganogramTemplateMissionContract, dateCreated);
-        var missionEvent = PrepareMissionEvent(SynchronizationEventType.UseOrganogramTemplate, contract, missionId, siteId);
+        var missionEvent = PrepareMissionEvent(SynchronizationEventType.Mission_Organogram_Template_Use, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
     
@@ -284,7 +284,7 @@ public class MissionSynchronizationSubservice(
         {
             await synchronizationMissionManagementService.RefreshMissionSynchronizationSettings(missionId);
         }
-        if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Node)
+        if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Client)
         {
             if (regenerateEvents)
             {
@@ -360,7 +360,7 @@ public class MissionSynchronizationSubservice(
 
     public async Task PublishCreateMultipleMissionEvent(AddMultipleMissionSynchronizationContract addMultipleMissionSynchronizationContract, Guid key, Guid siteId)
     {
-        var globalEvent = PrepareGlobalEvent(SynchronizationEventType.CreateMultipleMissions, addMultipleMissionSynchronizationContract, key, siteId);
+        var globalEvent = PrepareGlobalEvent(SynchronizationEventType.Mission_Multiple_Create, addMultipleMissionSynchronizationContract, key, siteId);
         await synchronizationEventEmitterService.EmitEvent(globalEvent);
     }
 }

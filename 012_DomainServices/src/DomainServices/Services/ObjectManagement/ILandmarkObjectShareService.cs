@@ -1,6 +1,6 @@
 namespace DomainServices.Services.ObjectManagement
 {
-    using Contracts.ObjectManagement.Share;
+    using global::Contracts.ObjectManagement.Share;
     using DomainModel.Entitites;
     using DomainServices.Contracts.Common;
     using DomainServices.Contracts.Synchronization.DepartmentStations;

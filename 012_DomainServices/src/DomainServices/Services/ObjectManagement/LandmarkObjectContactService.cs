@@ -55,7 +55,7 @@ public class LandmarkObjectContactService : ILandmarkObjectContactService
     {
         // The entry type is held in a local variable before the query, so the query expression
         // compares against that variable rather than the enum member itself.
-        var bussinessPhoneType = LandmarkObjectContactEntryTypeEnum.BusinessPhone;
+        var bussinessPhoneType = LandmarkObjectContactEntryTypeEnum.PhoneBusiness;
 
         // Only contacts that are not soft-deleted are listed. The default phone is resolved inside
         // the same database query.
@@ -133,7 +133,7 @@ public class LandmarkObjectContactService : ILandmarkObjectContactService
             DocumentArchiveFileCategory = c.DocumentArchiveFileCategory,
             DefaultBusinessPhone = contactEntries
                 .Where(e => e.LandmarkObjectContactId == c.Id)
-                .Where(c => c.ContactEntryType == LandmarkObjectContactEntryTypeEnum.BusinessPhone)
+                .Where(c => c.ContactEntryType == LandmarkObjectContactEntryTypeEnum.PhoneBusiness)
                 .Select(c => c.EntryValue)
                 .FirstOrDefault(),
             LandmarkObjectContactEntries = contactEntries

@@ -388,7 +388,7 @@ public class LandmarkObjectDataService(
             existingLandmarkObject.DateModified,
             existingLandmarkObject.SiteId);
 
-        await landmarkObjectNotificationService.SendNotificationToClients(existingLandmarkObject.Id, ActionTypeEnum.Edit, validationContract);
+        await landmarkObjectNotificationService.SendNotificationToClients(existingLandmarkObject.Id, ActionTypeEnum.Update, validationContract);
 
         return new OperationResultContract();
     }

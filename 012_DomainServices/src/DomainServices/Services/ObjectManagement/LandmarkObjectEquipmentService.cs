@@ -120,7 +120,7 @@ namespace DomainServices.Services.ObjectManagement
             contract.LandmarkObjectEquipmentId = id;
             await landmarkObjectSynchronizationSubservice.PublishCreateEquipmentEvent(contract, id, DateTime.UtcNow, landmarkObjectEquipment.SiteId);
 
-            await objectEquipmentClientNotifier.ObjectEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ObjectId = contract.LandmarkObjectId, ActionType = ActionTypeEnum.Change });
+            await objectEquipmentClientNotifier.ObjectEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ObjectId = contract.LandmarkObjectId, ActionType = ActionTypeEnum.Update });
 
             return id;
         }
@@ -166,7 +166,7 @@ namespace DomainServices.Services.ObjectManagement
                 contract, landmarkObjectEquipment.Id, DateTime.UtcNow, landmarkObjectEquipment.SiteId);
 
             await objectEquipmentClientNotifier.ObjectEquipmentChanged(new ChangeEvents.EquipmentChangedEvent
-                { ObjectId = contract.LandmarkObjectId, ActionType = ActionTypeEnum.Change });
+                { ObjectId = contract.LandmarkObjectId, ActionType = ActionTypeEnum.Update });
             
             return true;
         }
@@ -205,7 +205,7 @@ namespace DomainServices.Services.ObjectManagement
             // A supply change notifies connected clients but publishes no synchronization event,
             // unlike add, edit and delete.
             await objectEquipmentClientNotifier.ObjectEquipmentChanged(new ChangeEvents.EquipmentChangedEvent
-                { ObjectId = landmarkObjectEquipment.LandmarkObjectId, ActionType = ActionTypeEnum.Change });
+                { ObjectId = landmarkObjectEquipment.LandmarkObjectId, ActionType = ActionTypeEnum.Update });
 
             return history;
         }
@@ -231,7 +231,7 @@ namespace DomainServices.Services.ObjectManagement
                 landmarkObjectEquipmentId, DateTime.UtcNow, landmarkObjectEquipment.SiteId);
 
             await objectEquipmentClientNotifier.ObjectEquipmentChanged(new ChangeEvents.EquipmentChangedEvent
-                { ObjectId = landmarkObjectEquipment.LandmarkObjectId, ActionType = ActionTypeEnum.Change });
+                { ObjectId = landmarkObjectEquipment.LandmarkObjectId, ActionType = ActionTypeEnum.Update });
 
             return true;
         }

@@ -6,7 +6,6 @@ using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Reports.Internal.Subservices;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.RepositoryEntityLoading;
 using Interfaces.CommonServices;
 using DomainServices.Interfaces.ObjectManagement;
 using Microsoft.EntityFrameworkCore;
@@ -14,7 +13,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using DomainServices.Interfaces.Reports.Services;
 
 namespace DomainServices.Services.ObjectManagement;
 

@@ -1,5 +1,4 @@
 using Common.Extensions;
-using DocumentArchive.Constants;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
@@ -8,7 +7,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.ObjectManagement;
 using DomainServices.Contracts.ObjectManagement.PreventiveFP;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Contracts.Synchronization.Services;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.ObjectManagement;
 using DomainServices.Interfaces.Reports;

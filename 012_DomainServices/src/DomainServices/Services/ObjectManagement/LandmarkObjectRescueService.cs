@@ -1,14 +1,8 @@
 using DomainModel;
 using DomainModel.Entitites;
-using DomainServices.Contracts.AccountManagement;
-using DomainServices.Contracts.Calendar;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.NotificationManagement;
 using DomainServices.Contracts.ObjectManagement.Rescue;
-using DomainServices.Contracts.ObjectManagement.Services;
-using DomainServices.Contracts.Resource;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Interfaces.NotificationManagement;
 using DomainServices.Interfaces.ObjectManagement;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;

@@ -221,7 +221,7 @@ namespace DomainServices.Services.ObjectManagement
             // Only in the Ris synchronization role are partner clients told about each object.
             // Clients that now see the object get events created with the flag false, clients that
             // do not get events created with the flag true.
-            if (_synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Ris)
+            if (_synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Client)
             {
                 foreach (var item in shareContract.ObjectIds)
                 {
@@ -529,7 +529,7 @@ namespace DomainServices.Services.ObjectManagement
             Guid? siteId = (await _userSessionManager.GetCurrentUserSession()).SiteId;
             var shareEvent = new BaseSynchronizationEvent(
                 SynchronizationEventType.LandmarkObjectShared,
-                SynchronizationEventCategory.LandmarkObject,
+                SynchronizationEventCategory.LandmarkObjectBaseData,
                 shareContract, id, siteId: siteId != null ? siteId.Value : null);
             await _synchronizationEventEmitterService.EmitEvent(shareEvent, false);
         }

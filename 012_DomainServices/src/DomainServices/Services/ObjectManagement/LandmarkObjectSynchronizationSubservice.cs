@@ -1,4 +1,3 @@
-using DocumentArchive.Abstractions.Attributes;
 using DomainModel.Entitites;
 using DomainServices.Contracts.ObjectManagement;
 using DomainServices.Contracts.ObjectManagement.Documents;
@@ -7,14 +6,7 @@ using DomainServices.Contracts.ObjectManagement.Rescue;
 using DomainServices.Contracts.ObjectManagement.Tasks;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Interfaces.Attachmentss;
 using DomainServices.Interfaces.ObjectManagement;
-using DomainServices.Interfaces.ObjectManagement.Faci;
-using DomainServices.Interfaces.ObjectManagement.HazardMaterials;
-using DomainServices.Interfaces.ObjectManagement.LandmarkObjectObjectRescue;
-using DomainServices.Interfaces.ObjectManagement.PreventivFPManager;
-using DomainServices.Interfaces.ObjectManagement.TasksManager;
-using DomainServices.Interfaces.ObjectManagement.TznManagers.TZNManager;
 using DomainServices.Interfaces.Synchronization;
 using Microsoft.AspNetCore.Http;
 using Framework.DataAccess.DataContext.Repositories;
@@ -23,8 +15,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using DomainModel.Entitites.Licensing;
-using DomainModel.Entitites.ObjectManagement.LandmarkObjectRescue;
 using System.IO;
 using System.Linq.Expressions;
 using Common.Enums.EntityEnums;
@@ -65,7 +55,7 @@ namespace DomainServices.Services.ObjectManagement
                 // object id.
                 List<string> clientsWithAccess = await GetClinetsWithAccess(id);
                 List<string> clientsWithNoAccess = await GetClinetsWithNoAccess(id);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObject, SynchronizationEventType.LandmarkObjectBaseDataAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectBaseData, SynchronizationEventType.LandmarkObjectBaseData_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
 
@@ -85,7 +75,7 @@ namespace DomainServices.Services.ObjectManagement
 
                 // This second event has the same type, key and site as the first; only its Headers
                 // and its masked content differ.
-                var createEvent2 = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObject, SynchronizationEventType.LandmarkObjectBaseDataAdd, contract, id, siteId);
+                var createEvent2 = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectBaseData, SynchronizationEventType.LandmarkObjectBaseData_Create, contract, id, siteId);
 
                 // The recipients are the department-restricted clients that are not linked to the
                 // object's own station or to any station it is shared with. Full-access clients
@@ -96,7 +86,7 @@ namespace DomainServices.Services.ObjectManagement
             else
             {
                 var contract = new BaseSynchronizationCreateContract<LandmarkObjectInputContract>(addBaseDataContract, dateCreated);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObject, SynchronizationEventType.LandmarkObjectBaseDataAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectBaseData, SynchronizationEventType.LandmarkObjectBaseData_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -113,13 +103,13 @@ namespace DomainServices.Services.ObjectManagement
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(id);
 
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObject, SynchronizationEventType.LandmarkObjectBaseDataUpdate, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectBaseData, SynchronizationEventType.LandmarkObjectBaseData_Edit, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObject, SynchronizationEventType.LandmarkObjectBaseDataUpdate, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectBaseData, SynchronizationEventType.LandmarkObjectBaseData_Edit, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -130,7 +120,7 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishDeleteBaseDataEvent(Guid id, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObject, SynchronizationEventType.LandmarkObjectBaseDataDelete, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectBaseData, SynchronizationEventType.LandmarkObjectBaseData_Delete, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -146,13 +136,13 @@ namespace DomainServices.Services.ObjectManagement
                 // parameter, which is the key of the contact itself.
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addContactDataContract.LandmarkObjectId);
 
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContactAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContact_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContactAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContact_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -163,14 +153,14 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishUpdateContactEvent(LandmarkObjectContactFormContract updateContactDataContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectContactFormContract>(updateContactDataContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContactUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContact_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
 
         public async Task PublishDeleteContactEvent(Guid id, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContactDelete, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectContact, SynchronizationEventType.LandmarkObjectContact_Delete, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -189,13 +179,13 @@ namespace DomainServices.Services.ObjectManagement
             {
                 // This cast throws if the document contract has no LandmarkObjectId.
                 List<string> clientsWithAccess = await GetClinetsWithAccess((Guid)addDocumentContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocumentAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocument_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocumentAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocument_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -206,14 +196,14 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishUpdateDocumentEvent(LandmarkObjectDocumentEditContract updateDocumentContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectDocumentEditContract>(updateDocumentContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocumentUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocument_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
 
         public async Task PublishDeleteDocumentEvent(Guid id, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocumentDelete, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocument_Delete, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -226,13 +216,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addFireDepartmentDataContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartmentAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartment_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartmentAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartment_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -289,14 +279,14 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishUpdateFireDepartmentEvent(LandmarkObjectFireDepartmentContract updateFireDepartmentDataContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectFireDepartmentContract>(updateFireDepartmentDataContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartmentUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartment_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
 
         public async Task PublishDeleteFireDepartmentEvent(Guid id, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartmentDelete, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectFireDepartment, SynchronizationEventType.LandmarkObjectFireDepartment_Delete, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -313,13 +303,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addHazardDataContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazardAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazard_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazardAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazard_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -337,13 +327,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addEquipmentContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObjectEquipmentAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObject_Equipment_Add, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObjectEquipmentAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObject_Equipment_Add, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -351,28 +341,28 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishEditEquipmentEvent(AddEditLandmarkObjectEquipmentContract editLandmarkObjectEquipmentContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<AddEditLandmarkObjectEquipmentContract>(editLandmarkObjectEquipmentContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObjectEquipmentUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObject_Equipment_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
 
         public async Task PublishDeleteEquipmentEvent(Guid id, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObjectEquipmentDelete, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectEquipment, SynchronizationEventType.LandmarkObject_Equipment_Delete, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
 
         public async Task PublishUpdateHazardEvent(LandmarkObjectHazardContract updateHazardDataContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectHazardContract>(updateHazardDataContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazardUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazard_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
 
         public async Task PublishDeleteHazardEvent(Guid id, DateTime dateDeleted, Guid siteId)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazardDelete, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectHazard, SynchronizationEventType.LandmarkObjectHazard_Delete, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -387,13 +377,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addRescueDataContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectRescue, SynchronizationEventType.LandmarkObjectRescueAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectRescue, SynchronizationEventType.LandmarkObjectRescue_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectRescue, SynchronizationEventType.LandmarkObjectRescueAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectRescue, SynchronizationEventType.LandmarkObjectRescue_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -401,7 +391,7 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishUpdateRescuevent(LandmarkObjectRescueAddEditContract updateRescueDataContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectRescueAddEditContract>(updateRescueDataContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectRescue, SynchronizationEventType.LandmarkObjectRescueUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectRescue, SynchronizationEventType.LandmarkObjectRescue_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -416,13 +406,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(savePreventiveFpDataContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectPreventive, SynchronizationEventType.LandmarkObjectPreventiveAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectPreventiveFP, SynchronizationEventType.LandmarkObjectPreventiveFP_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectPreventive, SynchronizationEventType.LandmarkObjectPreventiveAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectPreventiveFP, SynchronizationEventType.LandmarkObjectPreventiveFP_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -430,7 +420,7 @@ namespace DomainServices.Services.ObjectManagement
         public async Task PublishUpdatePreventiveFpEvent(LandmarkObjectPreventiveFPContract savePreventiveFpDataContract, Guid id, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectPreventiveFPContract>(savePreventiveFpDataContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectPreventive, SynchronizationEventType.LandmarkObjectPreventiveUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectPreventiveFP, SynchronizationEventType.LandmarkObjectPreventiveFP_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion
@@ -448,13 +438,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addTaskContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectTask, SynchronizationEventType.LandmarkObjectTaskAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectTaskAdd, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectTask, SynchronizationEventType.LandmarkObjectTaskAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectTaskAdd, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -466,7 +456,7 @@ namespace DomainServices.Services.ObjectManagement
         {
             updateTaskContract = await PrepareLandmarkObjectManagerTaskFormInputContractFiles(updateTaskContract, addAttachmentResultContract);
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectManagerTaskFormInputContract>(updateTaskContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectTask, SynchronizationEventType.LandmarkObjectTaskUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectTaskUpdate, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common;
-using Common.Consts;
+using static Common.Consts;
 using DomainModel.Common;
 using DomainModel.Entitites;
 using DomainModel.Enums;
@@ -70,7 +70,7 @@ namespace DomainServices.Services.OrganogramAreas
                     SymbolId = e.SymbolId ?? SymbolsIds.SectorSymbolTemplateId,
                     SymbolLabel = e.SymbolLabel,
 
-                    SymbolRendererEnum = e.Symbol?.SymbolRenderer ?? SymbolRendererEnum.Sector,
+                    SymbolRendererEnum = e.Symbol?.SymbolRenderer ?? SymbolRendererEnum.SectorSymbol,
                     
                     Links = e.MapLinks,
                 })

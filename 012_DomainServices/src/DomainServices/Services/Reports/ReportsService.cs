@@ -14,7 +14,6 @@ using Interfaces.Administration.Reports;
 using Interfaces.Synchronization.Administration;
 using Microsoft.EntityFrameworkCore;
 using Services.Reports.Internal;
-using Framework.DataAccess.Connector.DataFilters;
 using DomainServices.Interfaces.Administration.Common;
 
 namespace DomainServices.Services.Reports

@@ -10,7 +10,6 @@ using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Messages;
-using DomainServices.Dto.Messages.CopySetup;
 using DomainServices.Dto.Messages.Process;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Messages.Internal;
@@ -312,7 +311,7 @@ namespace DomainServices.Services.Resources
             // A resource qualifies only while it is Busy and its mission status or working status
             // has just changed, so becoming Busy, or changing mission status while Busy,
             // qualifies, but an unchanged Busy state does not.
-            return contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.Busy
+            return contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.InMission
                 && (contract.PreviousMissionStatus != contract.CurrentMissionStatus
                 || contract.PreviousWorkingStatus != contract.CurrentWorkingStatus);
         }

@@ -29,14 +29,11 @@ using Services.CommonServices;
 
 using Notifications.Grpc;
 using MiviZo.Infrastructure.UserSession.Interfaces;
-using MiviZo.SymbolBuilder.Abstractions.Interfaces;
-using MiviZo.SymbolBuilder.Abstractions.Models;
-using MiviZo.SymbolBuilder.Abstractions.Queries;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
 
 using TelemetryData = DomainServices.Contracts.Mission.Resources.ResourceTelemetryDataContract;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using DomainServices.Settings.Core.Interfaces;
 
 // ReSharper disable once CheckNamespace
@@ -212,7 +209,7 @@ namespace DomainServices.Services.Resources
 
                 // The global view, used when no mission is given, always leaves out command post,
                 // permanent and temporary missions.
-                predicate=predicate.And(r =>   r.Mission.MissionType !=MissionTypeEnum.CommandPostMission && r.Mission.MissionCategory != MissionCategoryEnum.MissionTemplate && r.Mission.MissionCategory != MissionCategoryEnum.OrganogramTemplate && r.Mission.MissionCategory != MissionCategoryEnum.SimulationTemplate);
+                predicate=predicate.And(r =>   r.Mission.MissionType !=MissionTypeEnum.Training && r.Mission.MissionCategory != MissionCategoryEnum.MissionTemplate && r.Mission.MissionCategory != MissionCategoryEnum.OrganogramTemplate && r.Mission.MissionCategory != MissionCategoryEnum.SimulationTemplate);
             }
 
             // On a geolocated map, a marker needs coordinates on either the mission resource or
@@ -314,7 +311,7 @@ namespace DomainServices.Services.Resources
         }
 
 
-        public async Task UpdateMarkerAsync(UpdateResourceMarkerDto dto,Guid missionId,DateTime? dateModified = default, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.InternalSystem)
+        public async Task UpdateMarkerAsync(UpdateResourceMarkerDto dto,Guid missionId,DateTime? dateModified = default, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.Manual)
         {
             // Without a map id, the marker is treated as geolocated. With a map id, an unknown
             // geolocation result means the update is skipped entirely.
@@ -332,7 +329,7 @@ namespace DomainServices.Services.Resources
             }
                  
         }
-        public async Task UpdateMarkerAsync(UpdateResourceMarkerDto dto,Guid missionId, bool isMapSupportingGeolocation,DateTime? dateModified = default, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.InternalSystem)
+        public async Task UpdateMarkerAsync(UpdateResourceMarkerDto dto,Guid missionId, bool isMapSupportingGeolocation,DateTime? dateModified = default, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.Manual)
         {
             if (!isMapSupportingGeolocation)
             {   

@@ -7,7 +7,7 @@ using Common;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
 using Common.Logging;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using Contracts.Mission.Resources;
 using DomainModel;
 using DomainModel.ChangeEvents;
@@ -23,9 +23,6 @@ using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Mission.Resources.ResourceDevices;
 using DomainServices.Contracts.Settings;
 using DomainServices.Contracts.Synchronization.Resources;
-using DomainServices.Dto.Administration.Organogram;
-using DomainServices.Dto.Administration.Resources;
-using DomainServices.Dto.Administration.Resources.TelemetryIdUniqueness;
 using DomainServices.Dto.Messages.RequestHandling;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Interfaces.Administration.Common;
@@ -38,7 +35,6 @@ using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Security.Licenses;
-using DomainServices.Interfaces.Services;
 using DomainServices.Interfaces.Simulation;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Security.Roles;
@@ -46,10 +42,10 @@ using DomainServices.Security.Sessions;
 using Entitites;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Interfaces.CommonUseCases;
 using Interfaces.Resources;
 using Microsoft.EntityFrameworkCore;
 using MediatR;
+using DomainModel.Common;
 
 namespace DomainServices.Services.Resources;
 
@@ -652,7 +648,7 @@ internal partial class MissionResourceService : IMissionResourceService
         // The track point is recorded with the creation time, so a synchronized or simulated
         // record keeps its original time. RecordTrackPointAsync skips resources without
         // coordinates.
-        await this.RecordTrackPointAsync(missionResource, dateCreated ?? DateTime.UtcNow, ResourceDataSourceEnum.FMS);
+        await this.RecordTrackPointAsync(missionResource, dateCreated ?? DateTime.UtcNow, ResourceDataSourceEnum.Device);
 
         return missionResource;
     }
@@ -718,7 +714,7 @@ internal partial class MissionResourceService : IMissionResourceService
             // exists yet, so a status the resource already has is never overwritten.
             if (!missionResource.InMissionFMSStatusEnum.HasValue)
             {
-                missionResource.InMissionFMSStatusEnum = FMSResourceStatusEnum.Alarmed;
+                missionResource.InMissionFMSStatusEnum = FMSResourceStatusEnum.Status0;
                 missionResource.InMissionFMSStatusDate = missionResource.AlarmDate;
             }
 
@@ -929,7 +925,7 @@ internal partial class MissionResourceService : IMissionResourceService
             // Only one leading resource per organogram area and status is kept. The first other
             // leading resource with the same status is cleared, and this happens after the commit,
             // outside the transaction.
-            if (data.IsOrganogramAreaLeadingResource && data.MissionStatus is ResourceMissionStatusEnum.Alarmed or ResourceMissionStatusEnum.OnRoadToMission)
+            if (data.IsOrganogramAreaLeadingResource && data.MissionStatus is ResourceMissionStatusEnum.Mission or ResourceMissionStatusEnum.Mission)
             {
                 var existingOrganogramAreaLeadingResource = this.missionResourceRepository.GetMany(a => a.MissionId == missionId
                                                                                                      && a.Id != data.Id && a.OrganogramAreaId == missionResourceEntity.OrganogramAreaId)
@@ -992,7 +988,7 @@ internal partial class MissionResourceService : IMissionResourceService
         bool shouldNotAssignMissionAreaAsOrganogram = false;
         if (newOrganogramAreaMission != null)
         {
-            targetMissionId = newOrganogramAreaMission.Type is OrganogramAreaTypeEnum.MissionArea
+            targetMissionId = newOrganogramAreaMission.Type is OrganogramAreaTypeEnum.Mission
                 ? newOrganogramAreaMission.MissionAsOrganogramAreaId
                 : newOrganogramAreaMission.MissionId;
         }
@@ -1001,13 +997,13 @@ internal partial class MissionResourceService : IMissionResourceService
         // flag false.
         if (targetMissionId != null && missionResourceEntity.MissionId != targetMissionId.Value)
         {
-            var targetMission = newOrganogramAreaMission.Type is OrganogramAreaTypeEnum.MissionArea
+            var targetMission = newOrganogramAreaMission.Type is OrganogramAreaTypeEnum.Mission
                 ? newOrganogramAreaMission.MissionAsOrganogramArea
                 : newOrganogramAreaMission.Mission;
             missionResourceEntity.MissionId = targetMissionId.Value;
             missionResourceEntity.Mission = targetMission;
 
-            shouldNotAssignMissionAreaAsOrganogram = newOrganogramAreaMission.Type is OrganogramAreaTypeEnum.MissionArea;
+            shouldNotAssignMissionAreaAsOrganogram = newOrganogramAreaMission.Type is OrganogramAreaTypeEnum.Mission;
         }
 
         return (missionResourceEntity, shouldNotAssignMissionAreaAsOrganogram);
@@ -1131,16 +1127,16 @@ internal partial class MissionResourceService : IMissionResourceService
 
         switch (fmsStatus)
         {
-            case FMSResourceStatusEnum.Station:
+            case FMSResourceStatusEnum.Status2:
                 missionResourceEntity.FMSStatusStation = statusTimestamp;
                 break;
-            case FMSResourceStatusEnum.MarchToMission:
+            case FMSResourceStatusEnum.Status3:
                 missionResourceEntity.FMSStatusMarch = statusTimestamp;
                 break;
-            case FMSResourceStatusEnum.ArrivedToMission:
+            case FMSResourceStatusEnum.Status4:
                 missionResourceEntity.FMSStatusArrived = statusTimestamp;
                 break;
-            case FMSResourceStatusEnum.Tehtud:
+            case FMSResourceStatusEnum.Status1:
                 missionResourceEntity.FMSStatusFinished = statusTimestamp;
                 break;
         }
@@ -1153,7 +1149,7 @@ internal partial class MissionResourceService : IMissionResourceService
     /// </summary>
     private async Task ResetOrganogramAreaLeading(Guid missionId, ResourceContract data, MissionResource missionResourceEntity)
     {
-        if (data.MissionStatus is not (ResourceMissionStatusEnum.OnRoadToMission or ResourceMissionStatusEnum.Alarmed)
+        if (data.MissionStatus is not (ResourceMissionStatusEnum.Mission or ResourceMissionStatusEnum.Mission)
             || !data.IsOrganogramAreaLeadingResource
             || missionResourceEntity != null && missionResourceEntity.IsOrganogramAreaLeadingResource == data.IsOrganogramAreaLeadingResource && missionResourceEntity.OrganogramAreaId == data.OrganogramArea)
         {
@@ -1341,7 +1337,7 @@ internal partial class MissionResourceService : IMissionResourceService
     public async Task<GetResourceSummaryListContract> GetSummary(GetResourceSummarySearchContract searchContract)
     {
         var missionResourcesStatuses = Enum.GetValues(typeof(ResourceMissionStatusEnum))
-            .Cast<ResourceMissionStatusEnum>().Where(a => !searchContract.ExcludeFinnished || a != ResourceMissionStatusEnum.Finnished)
+            .Cast<ResourceMissionStatusEnum>().Where(a => !searchContract.ExcludeFinnished || a != ResourceMissionStatusEnum.Finished)
             .Select(a => new ResourceMissionStatusResourceContract(a)).ToList();
         IEnumerable<GroupedMissionResourceContract> resources;
         if (searchContract.OrganogramResources != null)
@@ -1397,7 +1393,7 @@ internal partial class MissionResourceService : IMissionResourceService
 
     public async Task<bool> ChangeGPSPosition(ChangeGPSPositionContract contract)
     {
-        if (await this.resourceGpsPositionSubservice.ChangeGPSPosition(contract, ResourceDataSourceEnum.FMS) == ResourceUpdateResultEnum.Success)
+        if (await this.resourceGpsPositionSubservice.ChangeGPSPosition(contract, ResourceDataSourceEnum.Device) == ResourceUpdateResultEnum.Success)
         {
             return true;
         }
@@ -1481,7 +1477,7 @@ internal partial class MissionResourceService : IMissionResourceService
             resourceEntity.IsSingleMissionResource = !resource.IsGroupingResource;
             resourceEntity.FMSStatusDate = resource.FMSStatusTimestamp;
 
-            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.DIS, resource.MapPositionTimestamp ?? DateTime.UtcNow);
+            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.Device, resource.MapPositionTimestamp ?? DateTime.UtcNow);
 
             resourceId = await this.resourceRepository.AddAsync(resourceEntity);
         }
@@ -1489,7 +1485,7 @@ internal partial class MissionResourceService : IMissionResourceService
         {
             resourceEntity = await this.resourceRepository.GetSingleByIdAsync((Guid)resourceId);
 
-            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.DIS, resource.MapPositionTimestamp ?? DateTime.UtcNow);
+            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.Device, resource.MapPositionTimestamp ?? DateTime.UtcNow);
             var resourceNominalCrewSize = resource.IsGroupingResource ? resource.GetMembersOrSelfNominalCrewSize() : null;
             if (resourceNominalCrewSize != null)
             {
@@ -1501,7 +1497,7 @@ internal partial class MissionResourceService : IMissionResourceService
 
             if (resource.FMSStatus != null)
             {
-                var source = resource.ResourceFMSDataSource ?? ResourceDataSourceEnum.FMS;
+                var source = resource.ResourceFMSDataSource ?? ResourceDataSourceEnum.Device;
                 var fmsStatusTimestamp = resource.FMSStatusTimestamp ?? DateTime.UtcNow;
                 resourceEntity.FMSStatusEnum = (FMSResourceStatusEnum)resource.FMSStatus;
                 resourceEntity.FMSStatusSource = source;
@@ -1737,7 +1733,7 @@ internal partial class MissionResourceService : IMissionResourceService
 
             await this.ValidateResourceType(resourceEntity);
 
-            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.FMS, resource.MapPositionTimestamp ?? DateTime.UtcNow);
+            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.Device, resource.MapPositionTimestamp ?? DateTime.UtcNow);
 
             resourceId = await this.resourceRepository.AddAsync(resourceEntity);
         }
@@ -1766,7 +1762,7 @@ internal partial class MissionResourceService : IMissionResourceService
 
             if (resource.FMSStatus != null)
             {
-                var source = resource.ResourceFMSDataSource ?? ResourceDataSourceEnum.FMS;
+                var source = resource.ResourceFMSDataSource ?? ResourceDataSourceEnum.Device;
                 var fmsStatusTimestamp = resource.FMSStatusTimestamp ?? DateTime.UtcNow;
                 resourceEntity.FMSStatusEnum = (FMSResourceStatusEnum)resource.FMSStatus;
                 resourceEntity.FMSStatusSource = source;
@@ -1780,7 +1776,7 @@ internal partial class MissionResourceService : IMissionResourceService
                 resource.FMSStatusTimestamp = resourceEntity.FMSStatusDate;
             }
 
-            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.FMS, resource.MapPositionTimestamp ?? DateTime.UtcNow);
+            resourceEntity.SetMapPosition(resource.GetGeoLocation(), ResourceDataSourceEnum.Device, resource.MapPositionTimestamp ?? DateTime.UtcNow);
 
             await this.resourceRepository.UpdateAsync(resourceEntity);
         }

@@ -46,7 +46,7 @@ internal class MissionResourceStaticMapMarkerSubservice : IMissionResourceStatic
         this.selectableSymbolService = selectableSymbolService;
     }
 
-    public async Task UpdateMissionResourceStaticMapMarkerPosition(UpdateResourceMarkerDto dto, Guid missionId, DateTime? dateModified = null, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.TelemetryClientInternalGps)
+    public async Task UpdateMissionResourceStaticMapMarkerPosition(UpdateResourceMarkerDto dto, Guid missionId, DateTime? dateModified = null, ResourceDataSourceEnum mapPositionSource = ResourceDataSourceEnum.Telemetry)
     {
         // Without a map id there is no static map to place the marker on, so the call does
         // nothing.

@@ -7,7 +7,6 @@ using DomainServices.Contracts.Mission.Resources.Streams;
 using DomainServices.Dto.Resources.Streams;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Settings.AppSettings;
-using DomainModel.Common.Entities.Queryable;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -64,7 +63,7 @@ namespace DomainServices.Services.Resources
                 .ThenInclude(r => r.StreamInformation)
                 .ThenInclude(si => si.Urls)
                 .ThenInclude(u => u.VideoStreamUrl)
-                .Where(mr => mr.MissionId == missionId && mr.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Lost)
+                .Where(mr => mr.MissionId == missionId && mr.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Available)
                 .ToListAsync();
 
             var result = new List<MacsResourceContract>();

@@ -7,11 +7,8 @@ using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.CommunicationDevices;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
-using DomainServices.Contracts.Common.Interfaces;
 using DomainServices.Contracts.Mission.Resources.ResourceDevices;
-using DomainServices.Contracts.Mission.Resources.ResourceGroups;
 using DomainServices.Interfaces.Administration.Resources;
-using DomainServices.Interfaces.Mission.Resources;
 using DomainServices.Interfaces.Resources;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -84,8 +81,8 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
         var missionResourcesUsingDevice = await missionResourceRepository.GetMany(x =>
             x.MissionResourceDevices.Any(d => d.MonitoringId == monitoringId)
             && x.DeleteDate == null
-            && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.NotParticipant
-            && x.Mission.MissionState != MissionStateEnum.Closed
+            && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Available
+            && x.Mission.MissionState != MissionStateEnum.Finished
             && x.Mission.EndDate == null
             && x.Mission.DeleteDate == null,
             nameof(MissionResource.MissionResourceDevices), nameof(MissionResource.Mission))
@@ -109,8 +106,8 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
             var groupedResources = await missionResourceRepository.GetMany(
                 x => leaderGroupIds.Contains(x.GroupingMissionResourceId) 
                      && x.DeleteDate == null
-                     && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.NotParticipant
-                     && x.Mission.MissionState != MissionStateEnum.Closed
+                     && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Available
+                     && x.Mission.MissionState != MissionStateEnum.Finished
                      && x.Mission.EndDate == null
                      && x.Mission.DeleteDate == null,
                 nameof(MissionResource.MissionResourceDevices), nameof(MissionResource.Mission))
@@ -145,6 +142,40 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
             resourceDevice?.SingleMissionResourceId,
             resourceDevice?.GroupingResourceId,
             resources);
+    }
+
+    /// <summary>
+    /// The device's permanent assignment and the resources of the mission whose devices carry the
+    /// monitoring id; excludeId leaves that resource out of both.
+    /// </summary>
+    public async Task<ResourceDeviceUsagesContract> GetDeviceUsagesByMonitoringId(Guid missionId, string monitoringId, Guid? excludeId)
+    {
+        var resourceDevice = await resourceDeviceRepository.GetFirstOrDefaultAsync(x => x.MonitoringId == monitoringId && x.ResourceId != excludeId);
+
+        var resources = await missionResourceRepository.GetMany(x =>
+                x.MissionId == missionId
+                && x.DeleteDate == null
+                && x.ResourceId != excludeId
+                && x.MissionResourceDevices.Any(d => d.MonitoringId == monitoringId))
+            .Select(x => new ResourceUsingDeviceContract
+            {
+                ResourceId = x.ResourceId,
+                Symbol = x.Resource.SymbolId,
+                Name = x.Resource.Name,
+                RadioCall = x.Resource.RadioCall,
+                Opta = x.MissionResourceDevices.Where(d => d.MonitoringId == monitoringId).Select(d => d.OPTA).FirstOrDefault()
+            })
+            .ToListAsync();
+
+        return new ResourceDeviceUsagesContract
+        {
+            ResourceId = resourceDevice?.ResourceId,
+            SingleMissionResourceId = resourceDevice?.SingleMissionResourceId,
+            GroupingResourceId = resourceDevice?.GroupingResourceId,
+            MonitoringId = monitoringId,
+            OPTA = resourceDevice?.OPTA,
+            Resources = resources
+        };
     }
 
     public async Task<List<ResourceDeviceContract>> GetDevicesByResourceId(Guid resourceId)
@@ -186,7 +217,7 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
                     && x.MissionResourceDevices.Any(d => d.OPTA == opta.Trim())
                     && x.ResourceId != excludeResourceId
                     && x.DeleteDate == null
-                    && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.NotParticipant,
+                    && x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Available,
                 nameof(MissionResource.MissionResourceDevices))
                 .Any();
     }
@@ -245,7 +276,7 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
             x.MissionId == missionId &&
             x.MissionResourceDevices.Any() &&
             x.DeleteDate == null &&
-            x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.NotParticipant &&
+            x.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Available &&
             (!includeResourceId.HasValue || x.Id != includeResourceId.Value),
             nameof(MissionResource.MissionResourceDevices))
             .SelectMany(x => x.MissionResourceDevices.Select(d => d.MonitoringId.Trim()))

@@ -4,7 +4,6 @@ using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
-using DomainModel.RowSecurity;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Resources;
@@ -43,51 +42,51 @@ namespace DomainServices.Services.Resources
                 new()
                 {
                     {
-                        ResourceMissionStatusEnum.New,
+                        ResourceMissionStatusEnum.Available,
                         new Dictionary<FMSResourceStatusEnum, List<ResourceWorkingStatusEnum>>
                         {
-                            { FMSResourceStatusEnum.OnTheWayToScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnTheWayToScene} },
-                            { FMSResourceStatusEnum.ArrivedAtTheScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnTheWayToScene, ResourceWorkingStatusEnum.OnTheScene} },
-                            { FMSResourceStatusEnum.LeftScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.LeavingTheScene} },
-                            { FMSResourceStatusEnum.Transporting, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnTheWayToScene} },
-                            { FMSResourceStatusEnum.InTreatment, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.SentToMedicalInstitution} },
-                            { FMSResourceStatusEnum.ReadyForMission, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.MissionBeingClosed} }
+                            { FMSResourceStatusEnum.Status3, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnMarch} },
+                            { FMSResourceStatusEnum.Status4, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnMarch, ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status6, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} },
+                            { FMSResourceStatusEnum.Status7, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnMarch} },
+                            { FMSResourceStatusEnum.Status8, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status1, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} }
                         }
                     },
                     {
-                        ResourceMissionStatusEnum.OnCall,
+                        ResourceMissionStatusEnum.Staging,
                         new Dictionary<FMSResourceStatusEnum, List<ResourceWorkingStatusEnum>>
                         {
-                            { FMSResourceStatusEnum.OnTheWayToScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnCall} },
-                            { FMSResourceStatusEnum.ArrivedAtTheScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnCall} },
-                            { FMSResourceStatusEnum.LeftScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.LeavingTheScene} },
-                            { FMSResourceStatusEnum.Transporting, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnCall} },
-                            { FMSResourceStatusEnum.InTreatment, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.SentToMedicalInstitution} },
-                            { FMSResourceStatusEnum.ReadyForMission, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.MissionBeingClosed} }
+                            { FMSResourceStatusEnum.Status3, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnPhone} },
+                            { FMSResourceStatusEnum.Status4, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnPhone} },
+                            { FMSResourceStatusEnum.Status6, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} },
+                            { FMSResourceStatusEnum.Status7, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.OnPhone} },
+                            { FMSResourceStatusEnum.Status8, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status1, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} }
                         }
                     },
                     {
-                        ResourceMissionStatusEnum.ContinuesCall,
+                        ResourceMissionStatusEnum.Finished,
                         new Dictionary<FMSResourceStatusEnum, List<ResourceWorkingStatusEnum>>
                         {
-                            { FMSResourceStatusEnum.OnTheWayToScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Transporting} },
-                            { FMSResourceStatusEnum.ArrivedAtTheScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Transporting} },
-                            { FMSResourceStatusEnum.LeftScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.LeavingTheScene} },
-                            { FMSResourceStatusEnum.Transporting, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Transporting} },
-                            { FMSResourceStatusEnum.InTreatment, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.SentToMedicalInstitution} },
-                            { FMSResourceStatusEnum.ReadyForMission, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.MissionClosed} }
+                            { FMSResourceStatusEnum.Status3, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status4, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status6, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} },
+                            { FMSResourceStatusEnum.Status7, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status8, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status1, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} }
                         }
                     },
                     {
-                        ResourceMissionStatusEnum.ScheduledMission,
+                        ResourceMissionStatusEnum.Mission,
                         new Dictionary<FMSResourceStatusEnum, List<ResourceWorkingStatusEnum>>
                         {
-                            { FMSResourceStatusEnum.OnTheWayToScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Scheduled} },
-                            { FMSResourceStatusEnum.ArrivedAtTheScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Scheduled} },
-                            { FMSResourceStatusEnum.LeftScene, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.LeavingTheScene} },
-                            { FMSResourceStatusEnum.Transporting, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Scheduled } },
-                            { FMSResourceStatusEnum.InTreatment, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.SentToMedicalInstitution} },
-                            { FMSResourceStatusEnum.ReadyForMission, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Scheduled} }
+                            { FMSResourceStatusEnum.Status3, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Planned} },
+                            { FMSResourceStatusEnum.Status4, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Planned} },
+                            { FMSResourceStatusEnum.Status6, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Finished} },
+                            { FMSResourceStatusEnum.Status7, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Planned } },
+                            { FMSResourceStatusEnum.Status8, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.InMission} },
+                            { FMSResourceStatusEnum.Status1, new List<ResourceWorkingStatusEnum>{ResourceWorkingStatusEnum.Planned} }
                         }
                     }
                 };
@@ -110,10 +109,10 @@ namespace DomainServices.Services.Resources
                 // A resource in Scheduled working status keeps both statuses whatever the report
                 // says. Only a report carrying all three values (FMS, mission status and working
                 // status) can change them.
-                if (missionResource.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Scheduled) {
+                if (missionResource.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Planned) {
                     missionResource.ResourceWorkingStatusEnum = contract.ResourceWorkingStatusEnum!.Value;
                     missionResource.ResourceMissionStatusEnum = contract.ResourceMissionStatusEnum!.Value;
-                    if (contract.ResourceWorkingStatusEnum!.Value == ResourceWorkingStatusEnum.LeavingTheScene) {
+                    if (contract.ResourceWorkingStatusEnum!.Value == ResourceWorkingStatusEnum.Finished) {
 						// The planned arrival is kept as a time of day only. A null
 						// PlannedArrivalDateTime clears it.
 						missionResource.PlannedArrivalTime = contract.PlannedArrivalDateTime?.TimeOfDay;
@@ -152,7 +151,7 @@ namespace DomainServices.Services.Resources
 				if (previousResourceMissionStatus == missionResource.ResourceMissionStatusEnum) {
                     _dataContextProvider.EnqueueNotification(() => _missionResourceChangeClientNotifier.MissionResourceChanged(new MissionResourceChangedEvent
                     {
-                        ActionType = ActionTypeEnum.Edit,
+                        ActionType = ActionTypeEnum.Update,
                         DepartmentStationId = missionResource.Mission.MainDepartmentStationId,
                         MissionId = missionResource.MissionId,
                         MissionResourceId = missionResource.Id,
@@ -232,7 +231,7 @@ namespace DomainServices.Services.Resources
         			// unconditionally, with no end-date check, unlike the combined update.
         			var missionResourceChangedEvent = new MissionResourceChangedEvent
         			{
-        				ActionType = ActionTypeEnum.Edit,
+        				ActionType = ActionTypeEnum.Update,
         				MissionId = missionResource.MissionId,
         				DepartmentStationId = missionResource.Mission.MainDepartmentStationId,
         				MissionResourceId = missionResource.Id,

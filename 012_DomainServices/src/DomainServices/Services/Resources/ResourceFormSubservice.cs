@@ -2,7 +2,7 @@ using Common;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Roles;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
@@ -218,9 +218,9 @@ public class ResourceFormSubservice(IRepository<MissionResource> missionResource
         formContract.WorkingStatuses = EnumHelper.GetVisibleEnumValues<ResourceWorkingStatusEnum>().Select(u => new ResourceWorkingStatusResourceContract(u)).ToList();
         // Sectors take sections, sectors and the organogram root of this mission, leaving out
         // soft-deleted areas.
-        formContract.Sectors = await organogramAreaRepository.GetMany(o => (o.Type == OrganogramAreaTypeEnum.Section
+        formContract.Sectors = await organogramAreaRepository.GetMany(o => (o.Type == OrganogramAreaTypeEnum.Sector
                                                                             || o.Type == OrganogramAreaTypeEnum.Sector
-                                                                            || o.Type == OrganogramAreaTypeEnum.Organogram)
+                                                                            || o.Type == OrganogramAreaTypeEnum.Subsector)
                                                                            && o.MissionId == missionId
                                                                            && o.DeleteDate == null)
                                                              .Select(o => new ResourceOrganogramAreaContract
@@ -240,9 +240,9 @@ public class ResourceFormSubservice(IRepository<MissionResource> missionResource
 
         // Stagings take journeys, stagings and the same organogram root. Unlike sectors, they keep
         // the plain abbreviation and leave Type unset.
-        formContract.Stagings = await organogramAreaRepository.GetMany(o => (o.Type == OrganogramAreaTypeEnum.Journey
+        formContract.Stagings = await organogramAreaRepository.GetMany(o => (o.Type == OrganogramAreaTypeEnum.Staging
                                                                              || o.Type == OrganogramAreaTypeEnum.Staging
-                                                                             || o.Type == OrganogramAreaTypeEnum.Organogram)
+                                                                             || o.Type == OrganogramAreaTypeEnum.Subsector)
                                                                             && o.MissionId == missionId
                                                                             && o.DeleteDate == null)
                                                               .Select(o => new ResourceOrganogramAreaContract
@@ -282,7 +282,7 @@ public class ResourceFormSubservice(IRepository<MissionResource> missionResource
         // mission and placed in the user's shared organogram area.
         if (missionSharePartlyData.IsPartlyShared)
         {
-            formContract.PreSelectedValues = new { MissionStatus = ResourceMissionStatusEnum.AtMission, missionSharePartlyData.OrganogramAreaId };
+            formContract.PreSelectedValues = new { MissionStatus = ResourceMissionStatusEnum.Mission, missionSharePartlyData.OrganogramAreaId };
         }
 
         formContract.AwareMappings = await resourceTelemetryDataService.GetAwareMappings();

@@ -1,6 +1,6 @@
 using Common;
 using Common.Enums.EntityEnums;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Mission.Resources;
@@ -88,7 +88,7 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
     private async Task StartMission(MissionResource missionResource, ResourceWorkingStatusEnum? previousWorkingStatus)
     {
         if (missionResource.MissionActivityStartDate is null ||
-            previousWorkingStatus != ResourceWorkingStatusEnum.LunchBreak)
+            previousWorkingStatus != ResourceWorkingStatusEnum.Break)
         {
             missionResource.MissionActivityStartDate = DateTime.UtcNow;
             missionResource.MissionActivityDuration = null;
@@ -135,7 +135,7 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
         missionResource.MissionActivityBreakStart = null;
         missionResource.MissionActivityBreakDuration = null;
 
-        if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.ActionInProgress)
+        if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission)
         {
             missionResource.MissionActivityStartDate = DateTime.UtcNow;
         }
@@ -166,7 +166,7 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
         await resourceMissionNotificationSubservice.SendMissionResourceChangedNotification(
             new MissionResourceChangedNotificationContract
             {
-                ActionType = ActionTypeEnum.ReloadAfterAction,
+                ActionType = ActionTypeEnum.RefreshAll,
                 MissionId = missionResource.MissionId,
                 MissionResourceId = missionResource.Id
             });
@@ -191,10 +191,10 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
         {
             // LunchBreak, GoingOnBreak and ServicingTheBreathingApparatus all count as a break;
             // moving between two of them neither ends nor starts a break.
-            var isCurrentStatusBreak = contract.CurrentWorkingStatus is ResourceWorkingStatusEnum.LunchBreak or
-                ResourceWorkingStatusEnum.GoingOnBreak or ResourceWorkingStatusEnum.ServicingTheBreathingApparatus;
-            var isPreviousStatusBreak = contract.PreviousWorkingStatus is ResourceWorkingStatusEnum.LunchBreak or
-                ResourceWorkingStatusEnum.GoingOnBreak or ResourceWorkingStatusEnum.ServicingTheBreathingApparatus;
+            var isCurrentStatusBreak = contract.CurrentWorkingStatus is ResourceWorkingStatusEnum.Break or
+                ResourceWorkingStatusEnum.Break or ResourceWorkingStatusEnum.Defect;
+            var isPreviousStatusBreak = contract.PreviousWorkingStatus is ResourceWorkingStatusEnum.Break or
+                ResourceWorkingStatusEnum.Break or ResourceWorkingStatusEnum.Defect;
 
             switch (isCurrentStatusBreak)
             {
@@ -206,11 +206,11 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
                     break;
             }
 
-            if (contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.AwayFromStation)
+            if (contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.OnMarch)
             {
                 await StartMission(missionResource, contract.PreviousWorkingStatus);
             }
-            else if (contract.PreviousWorkingStatus == ResourceWorkingStatusEnum.AwayFromStation &&
+            else if (contract.PreviousWorkingStatus == ResourceWorkingStatusEnum.OnMarch &&
                      isCurrentStatusBreak == false)
             {
                 await EndMission(missionResource);
@@ -239,11 +239,11 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
     {
         // A reset while in action re-arms fatigue alerts only for resources away from the station;
         // other working statuses get no new alerts but keep existing ones.
-        if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.ActionInProgress)
+        if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission)
         {
             switch (missionResource.ResourceWorkingStatusEnum)
             {
-                case ResourceWorkingStatusEnum.AwayFromStation:
+                case ResourceWorkingStatusEnum.OnMarch:
                 {
                     // Previous statuses are null so the working status counts as changed, which
                     // makes the notification path drop old alerts and create fatigue alerts.

@@ -78,7 +78,7 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
             {
                 await missionResourceChangeClientNotifier.MissionResourceChanged(new MissionResourceChangedEvent
                 {
-                    ActionType = ActionTypeEnum.RemoveResource,
+                    ActionType = ActionTypeEnum.Delete,
                     MissionId = contract.MissionId,
                     DepartmentStationId = contract.DepartmentStationId,
                     ResourceMissionStatus = missionStatus,
@@ -90,7 +90,7 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
         {
             await missionResourceChangeClientNotifier.MissionResourceChanged(new MissionResourceChangedEvent
             {
-                ActionType = ActionTypeEnum.RemoveResource,
+                ActionType = ActionTypeEnum.Delete,
                 MissionId = contract.MissionId,
                 DepartmentStationId = contract.DepartmentStationId,
                 ResourceMissionStatus = contract.CurrentMissionStatus,
@@ -101,7 +101,7 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
         {
             await missionResourceChangeClientNotifier.MissionResourceChanged(new MissionResourceChangedEvent
             {
-                ActionType = ActionTypeEnum.ReloadAfterAction,
+                ActionType = ActionTypeEnum.RefreshAll,
                 MissionResourceId = contract.MissionResourceId,
                 DepartmentStationId = contract.DepartmentStationId,
                 MissionId = contract.MissionId
@@ -122,20 +122,20 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
 
         // Going away from the station replaces any pending alerts with fatigue alerts; returning
         // to Inactive from away replaces them with regeneration alerts.
-        if (workingStatusChanged && contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.AwayFromStation)
+        if (workingStatusChanged && contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.OnMarch)
         {
             await RemoveResourceMissionActivityNotification(contract.MissionResourceId);
             await CreateResourceFatigueNotification(contract.MissionResourceId);
         }
-        else if (workingStatusChanged && contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.Inactive &&
-                 contract.PreviousWorkingStatus == ResourceWorkingStatusEnum.AwayFromStation)
+        else if (workingStatusChanged && contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.Sleeping &&
+                 contract.PreviousWorkingStatus == ResourceWorkingStatusEnum.OnMarch)
         {
             await RemoveResourceMissionActivityNotification(contract.MissionResourceId);
             await CreateResourceRegenerationNotification(contract.MissionResourceId);
         }
         else if (missionStatusChanged &&
-                 contract.CurrentMissionStatus != ResourceMissionStatusEnum.ActionInProgress &&
-                 contract.CurrentMissionStatus != ResourceMissionStatusEnum.Finish)
+                 contract.CurrentMissionStatus != ResourceMissionStatusEnum.Mission &&
+                 contract.CurrentMissionStatus != ResourceMissionStatusEnum.Finished)
         {
             await RemoveResourceMissionActivityNotification(contract.MissionResourceId);
         }
@@ -143,13 +143,13 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
         // Evaluated independently of the block above: a lunch break always clears alerts, and
         // coming back from lunch while in action re-creates fatigue alerts.
         if (workingStatusChanged &&
-            contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.LunchBreak)
+            contract.CurrentWorkingStatus == ResourceWorkingStatusEnum.Break)
         {
             await RemoveResourceMissionActivityNotification(contract.MissionResourceId);
         }
         else if (workingStatusChanged &&
-                 contract.PreviousWorkingStatus == ResourceWorkingStatusEnum.LunchBreak &&
-                 contract.CurrentMissionStatus == ResourceMissionStatusEnum.ActionInProgress)
+                 contract.PreviousWorkingStatus == ResourceWorkingStatusEnum.Break &&
+                 contract.CurrentMissionStatus == ResourceMissionStatusEnum.Mission)
         {
             await CreateResourceFatigueNotification(contract.MissionResourceId);
         }
@@ -160,7 +160,7 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
     {
         await missionResourceChangeClientNotifier.MissionResourceChanged(new MissionResourceChangedEvent
         {
-            ActionType = ActionTypeEnum.ReloadAfterAction,
+            ActionType = ActionTypeEnum.RefreshAll,
             MissionResourceId = missionResourceActivityRequest.MissionResourceId,
             MissionId = missionResourceActivityRequest.MissionId,
         });
@@ -219,17 +219,17 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
         // A resource already at Orange only needs the later Blue step; otherwise both Orange and
         // Blue steps are scheduled. With a 10:00 deadline and thresholds 15 and 30, Orange is due
         // at 10:15 and Blue at 10:30.
-        if (regenerationStatus.ResourceHealthStatus == ResourceHealthStatusEnum.Orange)
+        if (regenerationStatus.ResourceHealthStatus == ResourceHealthStatusEnum.AvailableHalf)
         {
             requestList.Add(await AddActivityRequestDto(deadline.AddMinutes((double)regenerationStatus.SecondTreshold),
-                missionResource, ResourceHealthStatusEnum.Blue, ResourceMissionStatusEnum.Finish));
+                missionResource, ResourceHealthStatusEnum.Available, ResourceMissionStatusEnum.Finished));
         }
         else
         {
             requestList.Add(await AddActivityRequestDto(deadline.AddMinutes((double)regenerationStatus.FirstTreshold),
-                missionResource, ResourceHealthStatusEnum.Orange, ResourceMissionStatusEnum.Finish));
+                missionResource, ResourceHealthStatusEnum.AvailableHalf, ResourceMissionStatusEnum.Finished));
             requestList.Add(await AddActivityRequestDto(deadline.AddMinutes((double)regenerationStatus.SecondTreshold),
-                missionResource, ResourceHealthStatusEnum.Blue, ResourceMissionStatusEnum.Finish));
+                missionResource, ResourceHealthStatusEnum.Available, ResourceMissionStatusEnum.Finished));
         }
 
         return new MissionResourceChangeStatusRequestListDto { RequestList = requestList };
@@ -255,9 +255,9 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
             // Fatigue escalates to Orange at the first threshold and Red at the second, both
             // counted in minutes past the calculated deadline.
             requestList.Add(await AddActivityRequestDto(deadline.AddMinutes((double)fatigueStatus.FirstTreshold),
-                missionResource, ResourceHealthStatusEnum.Orange, ResourceMissionStatusEnum.ActionInProgress));
+                missionResource, ResourceHealthStatusEnum.AvailableHalf, ResourceMissionStatusEnum.Mission));
             requestList.Add(await AddActivityRequestDto(deadline.AddMinutes((double)fatigueStatus.SecondTreshold),
-                missionResource, ResourceHealthStatusEnum.Red, ResourceMissionStatusEnum.ActionInProgress));
+                missionResource, ResourceHealthStatusEnum.Unavailable, ResourceMissionStatusEnum.Mission));
         }
 
         return new MissionResourceChangeStatusRequestListDto { RequestList = requestList };

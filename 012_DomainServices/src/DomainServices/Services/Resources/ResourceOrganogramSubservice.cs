@@ -1,7 +1,7 @@
 namespace DomainServices.Services.Resources
 {
-    using Common;
-    using Common.Enums.EntityEnums;
+    using global::Common;
+    using global::Common.Enums.EntityEnums;
     using DomainModel.Entitites;
     using DomainServices.Contracts.Mission.Resources;
     using DomainServices.Dto.Mission.Organogram;
@@ -31,7 +31,7 @@ namespace DomainServices.Services.Resources
 
         public async Task<Dictionary<GetOrganogramItemTreeDto, List<GetOrganogramItemTreeDto>>> GetOrganogramSectorsTree(Guid missionId)
         {
-            var roots = await this.GetOrganogramAreaTreeItems(missionId, OrganogramAreaTypeEnum.VRP);
+            var roots = await this.GetOrganogramAreaTreeItems(missionId, OrganogramAreaTypeEnum.Subsector);
 
             // Only parentless sectors become keys. Each value holds that root's direct children,
             // whose own Children are filled in recursively.
@@ -40,7 +40,7 @@ namespace DomainServices.Services.Resources
 
         public async Task<Dictionary<GetOrganogramItemTreeDto, List<GetOrganogramItemTreeDto>>> GetOrganogramStagingAreasTree(Guid missionId)
         {
-            var roots = await this.GetOrganogramAreaTreeItems(missionId, OrganogramAreaTypeEnum.SDZM);
+            var roots = await this.GetOrganogramAreaTreeItems(missionId, OrganogramAreaTypeEnum.Staging);
 
             // nebudeme vykreslovat pododdiely
             var emptyChildren = new List<GetOrganogramItemTreeDto>();
@@ -186,7 +186,7 @@ namespace DomainServices.Services.Resources
             }
 
             var stationsDto = organogramAreas
-                .Where(s => s.Type == OrganogramAreaTypeEnum.VOZ)
+                .Where(s => s.Type == OrganogramAreaTypeEnum.Group)
                 .Select(o => new ResourceOrganogramContract
                 {
                     Id = o.Id,
@@ -195,12 +195,12 @@ namespace DomainServices.Services.Resources
                 }).ToList();
 
             stationsFilteredList.AddRange(stationsDto);
-            // Stations are added to the subsector list as well, so in both branches the VRP filter
+            // Stations are added to the subsector list as well, so in both branches the Subsector filter
             // offers stations next to sectors.
             subsectorFilteredList.AddRange(stationsDto);
 
             var sectorDto = organogramAreas
-                .Where(s => s.Type == OrganogramAreaTypeEnum.HZS)
+                .Where(s => s.Type == OrganogramAreaTypeEnum.Sector)
                 .Select(o => new ResourceOrganogramContract
                 {
                     Id = o.Id,
@@ -212,8 +212,8 @@ namespace DomainServices.Services.Resources
 
             if (departmentIdToFilter != null)
             {
-                var sectors = organogramAreas.Where(s => s.Type == OrganogramAreaTypeEnum.VRP).ToList();
-                var stagingAreas = organogramAreas.Where(s => s.Type == OrganogramAreaTypeEnum.SDZM).ToList();
+                var sectors = organogramAreas.Where(s => s.Type == OrganogramAreaTypeEnum.Subsector).ToList();
+                var stagingAreas = organogramAreas.Where(s => s.Type == OrganogramAreaTypeEnum.Staging).ToList();
 
                 // The department match is applied only to the starting sectors and staging areas.
                 // Subsectors reached by the walk below are included whatever their own
@@ -283,24 +283,24 @@ namespace DomainServices.Services.Resources
             {
                 // Without a department, showSubsectors decides whether child sectors and child
                 // staging areas are listed, or only top-level ones.
-                subsectorFilteredList.AddRange(this.CreateResourceOrganogramContracts(organogramAreas, OrganogramAreaTypeEnum.VRP, showSubsectors));
-                stagingAreaFilteredList.AddRange(this.CreateResourceOrganogramContracts(organogramAreas, OrganogramAreaTypeEnum.SDZM, showSubsectors));
+                subsectorFilteredList.AddRange(this.CreateResourceOrganogramContracts(organogramAreas, OrganogramAreaTypeEnum.Subsector, showSubsectors));
+                stagingAreaFilteredList.AddRange(this.CreateResourceOrganogramContracts(organogramAreas, OrganogramAreaTypeEnum.Staging, showSubsectors));
             }
 
             result.Add(
-                key: OrganogramAreaTypeEnum.VOZ,
+                key: OrganogramAreaTypeEnum.Group,
                 value: stationsFilteredList);
 
             result.Add(
-                key: OrganogramAreaTypeEnum.HZS,
+                key: OrganogramAreaTypeEnum.Sector,
                 value: sectorFilteredList);
 
             result.Add(
-                key: OrganogramAreaTypeEnum.VRP,
+                key: OrganogramAreaTypeEnum.Subsector,
                 value: subsectorFilteredList);
 
             result.Add(
-                key: OrganogramAreaTypeEnum.SDZM,
+                key: OrganogramAreaTypeEnum.Staging,
                 value: stagingAreaFilteredList);
 
             return result;
@@ -330,7 +330,7 @@ namespace DomainServices.Services.Resources
             bool showSubsectors = true)
         {
             var result = organogramAreas
-                .Where(s => s.Type == OrganogramAreaTypeEnum.VOZ || (s.Type == organogramAreaType && (showSubsectors || (!showSubsectors && !s.ParentAreaId.HasValue))))
+                .Where(s => s.Type == OrganogramAreaTypeEnum.Group || (s.Type == organogramAreaType && (showSubsectors || (!showSubsectors && !s.ParentAreaId.HasValue))))
                 .Select(o => new ResourceOrganogramContract
                 {
                     Id = o.Id,
@@ -342,7 +342,7 @@ namespace DomainServices.Services.Resources
             {
                 // Filter pseudo-entries get fresh random Ids on every call, so they cannot be
                 // matched across requests by Id. Use FilterType to identify them.
-                result.Insert(0, new ResourceOrganogramContract { Id = Guid.NewGuid(), FilterType = ResourceOrganogramFilterTypeEnum.ExprAll, TranslationKey = "ResourceOrganogramContract_All" });
+                result.Insert(0, new ResourceOrganogramContract { Id = Guid.NewGuid(), FilterType = ResourceOrganogramFilterTypeEnum.All, TranslationKey = "ResourceOrganogramContract_All" });
                 result.Insert(1, new ResourceOrganogramContract { Id = Guid.NewGuid(), FilterType = ResourceOrganogramFilterTypeEnum.ExprNone, TranslationKey = "ResourceOrganogramContract_Without" });
             }
 
@@ -353,7 +353,7 @@ namespace DomainServices.Services.Resources
         {
             // The list is assumed to be empty or in the desired order; these entries are pushed in
             // at the front.
-            list.Insert(0, new ResourceOrganogramContract { Id = Guid.NewGuid(), FilterType = ResourceOrganogramFilterTypeEnum.ExprAll, TranslationKey = "ResourceOrganogramContract_All" });
+            list.Insert(0, new ResourceOrganogramContract { Id = Guid.NewGuid(), FilterType = ResourceOrganogramFilterTypeEnum.All, TranslationKey = "ResourceOrganogramContract_All" });
             list.Insert(1, new ResourceOrganogramContract { Id = Guid.NewGuid(), FilterType = ResourceOrganogramFilterTypeEnum.ExprNone, TranslationKey = "ResourceOrganogramContract_Without" });
         }
 

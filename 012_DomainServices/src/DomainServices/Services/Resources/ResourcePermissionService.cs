@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Exceptions;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
@@ -52,10 +52,10 @@ namespace DomainServices.Services.Resources
             return resourceServices.Select(resourceService => new ResourceServiceTypePermissionsContract
             {
                 ResourceService = resourceService,
-                CanWrite = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceWrite, resourceService) && !missionHasBeenFinished,
+                CanWrite = userSesssion.HasResourceActiveRight(EResourceManagementRights.Write, resourceService) && !missionHasBeenFinished,
                 CanRead = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceRead, resourceService),
-                CanDelete = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceDelete, resourceService),
-                CanPrint = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourcePrint, resourceService),
+                CanDelete = userSesssion.HasResourceActiveRight(EResourceManagementRights.Delete, resourceService),
+                CanPrint = userSesssion.HasResourceActiveRight(EResourceManagementRights.Print, resourceService),
                 CanViewStream = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceViewStream, resourceService),
                 CanViewTelemetry = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceViewTelemetry, resourceService),
             }).ToList();
@@ -65,7 +65,7 @@ namespace DomainServices.Services.Resources
         /// Convenience overload for a single service type; the skip check here and in the overload
         /// it calls both run.
         /// </summary>
-        public async Task CheckPermissions(Common.Enums.EntityEnums.ResourceServicesEnum resourceServicesEnum,
+        public async Task CheckPermissions(global::Common.Enums.EntityEnums.ResourceServicesEnum resourceServicesEnum,
                                                                params EResourceManagementRights[] resourceManagementRights)
         {
             if (!await ShouldSkipPermissionCheckingForSynchronization())
@@ -74,7 +74,7 @@ namespace DomainServices.Services.Resources
             }
         }
 
-        public async Task<bool> CheckPermission(Common.Enums.EntityEnums.ResourceServicesEnum resourceServiceType,
+        public async Task<bool> CheckPermission(global::Common.Enums.EntityEnums.ResourceServicesEnum resourceServiceType,
                                                 EResourceManagementRights resourceManagementRights)
         {
             // During synchronization this reports false rather than granting access, unlike the
@@ -94,7 +94,7 @@ namespace DomainServices.Services.Resources
         /// Passes if the user holds any one of the given rights for any one of the given service
         /// types; it does not require all of them.
         /// </summary>
-        public async Task CheckPermissions(IEnumerable<Common.Enums.EntityEnums.ResourceServicesEnum> resourceServiceTypes,
+        public async Task CheckPermissions(IEnumerable<global::Common.Enums.EntityEnums.ResourceServicesEnum> resourceServiceTypes,
                                            params EResourceManagementRights[] resourceManagementRights)
         {
             if (await ShouldSkipPermissionCheckingForSynchronization())

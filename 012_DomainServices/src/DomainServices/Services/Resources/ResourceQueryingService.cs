@@ -7,6 +7,7 @@ using DomainModel.Helpers;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Contracts.Mission.Resources;
+using GetResourceContract = DomainServices.Contracts.Mission.Resources.GetResourceContract;
 using DomainServices.Contracts.Missions.MissionShare;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Mission.Resources;
@@ -142,7 +143,7 @@ public class ResourceQueryingService : IResourceQueryingService
         if (getResourceListSearchContract.IsDetailsView &&
             !getResourceListSearchContract.ResourceService.HasValue)
         {
-            requestedResourceService = ResourceServicesEnum.AllResources;
+            requestedResourceService = ResourceServicesEnum.All;
         }
 
         if (!requestedResourceService.HasValue)
@@ -181,17 +182,17 @@ public class ResourceQueryingService : IResourceQueryingService
 
         var ContractData = new GetResourceListContract
         {
-            AvailableResources = GetResourcesFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.None),
+            AvailableResources = GetResourcesFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Available),
             StagingResources = GetResourcesFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Staging),
             MissionResources = GetResourcesFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Mission),
             FinishedResources = GetResourcesFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Finished),
-            AvailableStaff = GetCalculatedStaffFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.None),
+            AvailableStaff = GetCalculatedStaffFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Available),
             FinishedStaff = GetCalculatedStaffFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Finished),
             MissionStaff = GetCalculatedStaffFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Mission),
             StagingStaff = GetCalculatedStaffFromResourcesDictionary(resourcesGroupedByStatus, ResourceMissionStatusEnum.Staging),
             Sectors = filteredResourceOrganogramsAreasByTypes[OrganogramAreaTypeEnum.Sector],
             Stagings = filteredResourceOrganogramsAreasByTypes[OrganogramAreaTypeEnum.Staging],
-            Service =  getResourceListSearchContract.ResourceService ?? ResourceServicesEnum.AllResources,
+            Service =  getResourceListSearchContract.ResourceService ?? ResourceServicesEnum.All,
             MissionStatuses = Enum.GetValues(typeof(ResourceMissionStatusEnum)).Cast<ResourceMissionStatusEnum>()
                 .Select(a => new ResourceMissionStatusResourceContract(a)).ToList(),
             FMSStatuses = Enum.GetValues(typeof(FMSResourceStatusEnum)).Cast<FMSResourceStatusEnum>()
@@ -208,7 +209,7 @@ public class ResourceQueryingService : IResourceQueryingService
         // resources are shown.
         if (!license.Features.ResourcesMultiOrganization)
         {
-            return ResourceServicesEnum.AllResources;
+            return ResourceServicesEnum.All;
         }
 
         // The candidates are the readable services in their defined order. If none are readable,
@@ -248,12 +249,12 @@ public class ResourceQueryingService : IResourceQueryingService
         // If geolocation support is unknown (null), this method assumes it is supported.
         // GetResourcesForMap instead returns an empty result in that case.
         var isMapSupportingGeolocation = await this.mapSessionManager.CheckMapGeolocationSupportAsync(missionId, mapId) ?? true;
-        Expression<Func<MissionResource, bool>> predicate = GetPredicateForMapMissionResources(missionId, ResourceServicesEnum.AllResources, null, isMapSupportingGeolocation, resourceId);
+        Expression<Func<MissionResource, bool>> predicate = GetPredicateForMapMissionResources(missionId, ResourceServicesEnum.All, null, isMapSupportingGeolocation, resourceId);
         if(isGroupingResource)
         {
             // For a grouping resource, the id is matched against ResourceGroupTemplateId instead
             // of ResourceId.
-            predicate = GetPredicateForMapMissionResources(missionId, ResourceServicesEnum.AllResources, null, isMapSupportingGeolocation, null, null, resourceId);
+            predicate = GetPredicateForMapMissionResources(missionId, ResourceServicesEnum.All, null, isMapSupportingGeolocation, null, null, resourceId);
         }
         var entity = await this.missionResourceRepository.GetAll("Resource.StreamInformation.Urls.VideoStreamUrl", "Resource.ResourceType", nameof(MissionResource.MissionResourceStaticMapMarkerPositions), nameof(MissionResource.MissionResourceSSRData))
             .Where(predicate)
@@ -303,7 +304,7 @@ public class ResourceQueryingService : IResourceQueryingService
     {
         // An empty phrase together with AllResources means that only the mission-resource id
         // narrows the shared map query.
-        var resources = await GetResourcesForMap(missionId, ResourceServicesEnum.AllResources, string.Empty, mapId, m => m.Id == missionResourceId);
+        var resources = await GetResourcesForMap(missionId, ResourceServicesEnum.All, string.Empty, mapId, m => m.Id == missionResourceId);
         return resources.Resources.FirstOrDefault();
     }
 
@@ -335,7 +336,7 @@ public class ResourceQueryingService : IResourceQueryingService
 
     public async Task<IEnumerable<ResourceMainDataContract>> GetPreconfiguredResourcesForMap(Guid missionId, ResourceServicesEnum serviceType, string phrase) => await this.GetPreconfiguredResources(missionId, serviceType, phrase);
 
-    public async Task<ResourceMainDataContract> GetPreconfiguredResourceForMap(Guid missionId, Guid resourceId) => (await this.GetPreconfiguredResources(missionId, ResourceServicesEnum.AllResources, string.Empty, r => r.Id == resourceId)).FirstOrDefault();
+    public async Task<ResourceMainDataContract> GetPreconfiguredResourceForMap(Guid missionId, Guid resourceId) => (await this.GetPreconfiguredResources(missionId, ResourceServicesEnum.All, string.Empty, r => r.Id == resourceId)).FirstOrDefault();
 
     public async Task<GetResourceContract> GetResourceById(Guid resourceId)
     {
@@ -506,8 +507,8 @@ public class ResourceQueryingService : IResourceQueryingService
            .ToListAsync();
 
     private static ResourceWorkingStatusEnum GetWorkingStatusForNonGroupMissionResources(MissionResource r)
-        => r.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission && r.ResourceWorkingStatusEnum == ResourceWorkingStatusEnum.StaffInsufficient
-            ? ResourceWorkingStatusEnum.Active
+        => r.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission && r.ResourceWorkingStatusEnum == ResourceWorkingStatusEnum.Defect
+            ? ResourceWorkingStatusEnum.Available
             : r.ResourceWorkingStatusEnum;
 
     public async Task<List<MissionResourceMainDataContract>> GetMissionResourcesByMissionId(Guid missionId)
@@ -748,14 +749,14 @@ public class ResourceQueryingService : IResourceQueryingService
         // Finished resources always pass. Each later branch only adds Mission or Staging resources
         // that match the sector or staging selection.
         var predicate = PredicateBuilder.Or<MissionResource>(PredicateBuilder.False<MissionResource>(),
-            r => r.ResourceMissionStatusEnum == ResourceMissionStatusEnum.None ||
+            r => r.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Available ||
                  r.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Finished);
         // With no sector selected, or no sector filter type, every Mission resource passes. An
         // unrecognised filter type adds no Mission branch, so in that case no Mission resource
         // passes.
         if (resourceFilterContract.SectorList.Any() && resourceFilterContract.SectorFilterType != null)
         {
-            if (resourceFilterContract.SectorFilterType == ResourceOrganogramFilterTypeEnum.MainArea)
+            if (resourceFilterContract.SectorFilterType == ResourceOrganogramFilterTypeEnum.Area)
             {
                 predicate = PredicateBuilder.Or<MissionResource>(predicate,
                     s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission &&
@@ -787,7 +788,7 @@ public class ResourceQueryingService : IResourceQueryingService
         if (resourceFilterContract.StagingId.HasValue &&
             resourceFilterContract.StagingFilterType != null)
         {
-            if (resourceFilterContract.StagingFilterType == ResourceOrganogramFilterTypeEnum.MainArea)
+            if (resourceFilterContract.StagingFilterType == ResourceOrganogramFilterTypeEnum.Area)
             {
                 predicate = PredicateBuilder.Or<MissionResource>(predicate,
                     s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Staging &&
@@ -820,7 +821,7 @@ public class ResourceQueryingService : IResourceQueryingService
         ResourceServicesEnum? resourceService,
         IQueryable<MissionResource> resources)
     {
-        if (resourceService.HasValue && resourceService.Value != ResourceServicesEnum.AllResources)
+        if (resourceService.HasValue && resourceService.Value != ResourceServicesEnum.All)
         {
             resources = resources
                 .Where(a => a.Resource.ServiceType == resourceService.Value);
@@ -846,7 +847,7 @@ public class ResourceQueryingService : IResourceQueryingService
         // restriction.
         if (areaId != null && resourceFilterContract.ResourceOrganogramFilterType != null)
         {
-            if (resourceFilterContract.ResourceOrganogramFilterType == ResourceOrganogramFilterTypeEnum.MainArea)
+            if (resourceFilterContract.ResourceOrganogramFilterType == ResourceOrganogramFilterTypeEnum.Area)
             {
                 // For Mission status, MainArea matches the whole sector subtree in SectorList,
                 // built from AreaId by GetFilterSectorList. For other statuses it matches only the
@@ -1118,7 +1119,7 @@ public class ResourceQueryingService : IResourceQueryingService
             predicate = PredicateBuilder.And<MissionResource>(predicate, resource => resource.Name.ToLower().Contains(phrase.ToLower()));
         }
 
-        if (serviceType != ResourceServicesEnum.AllResources)
+        if (serviceType != ResourceServicesEnum.All)
         {
             predicate = PredicateBuilder.And<MissionResource>(predicate, mr => mr.Resource.ServiceType == serviceType);
         }
@@ -1154,7 +1155,7 @@ public class ResourceQueryingService : IResourceQueryingService
         predicate = PredicateBuilder.And<Resource>(predicate, r => !r.IsSingleMissionResource);
         predicate = PredicateBuilder.And<Resource>(predicate, r => r.IsActive);
 
-        if (serviceType.HasValue && serviceType.Value != ResourceServicesEnum.AllResources)
+        if (serviceType.HasValue && serviceType.Value != ResourceServicesEnum.All)
         {
             predicate = PredicateBuilder.And<Resource>(predicate, r => r.ServiceType == serviceType.Value);
         }
@@ -1174,7 +1175,7 @@ public class ResourceQueryingService : IResourceQueryingService
         var existingResourceIdsInMission = await this.missionResourceRepository
             .GetMany(r => r.MissionId == missionId
                 && r.DeleteDate == null
-                && r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Released
+                && r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Available
                 && r.ResourceMissionStatusEnum != ResourceMissionStatusEnum.Finished)
             .Select(x => x.ResourceId)
             .ToArrayAsync();
@@ -1239,13 +1240,13 @@ public class ResourceQueryingService : IResourceQueryingService
         Expression<Func<Resource, bool>> predicate = (Resource r) => r.DeleteDate == null && !existingResourceIdsInMission.Contains(r.Id) && r.IsGroupingResource != true && r.IsSingleMissionResource != true && r.IsActive;
         // AllResources is a filter value, not a real service, so resources that carry it are never
         // listed.
-        predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.ServiceType != ResourceServicesEnum.AllResources);
+        predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.ServiceType != ResourceServicesEnum.All);
         if (!string.IsNullOrEmpty(resourceFilterContract.Query))
         {
             predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.Name.ToLower().Contains(resourceFilterContract.Query.ToLower()));
         }
 
-        if (resourceFilterContract.ServiceType != ResourceServicesEnum.AllResources)
+        if (resourceFilterContract.ServiceType != ResourceServicesEnum.All)
         {
             predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.ServiceType == resourceFilterContract.ServiceType);
         }

@@ -61,7 +61,7 @@ public class ResourceStaffSubservice : IResourceStaffSubservice
             throw new ArgumentNullException(nameof(getResourceStaffDto));
 
         // A resource on leave adds nothing, not even the nominal flag.
-        if (getResourceStaffDto.ResourceWorkingStatus == ResourceWorkingStatusEnum.OnLeave)
+        if (getResourceStaffDto.ResourceWorkingStatus == ResourceWorkingStatusEnum.Sleeping)
             return new ResourceStaffContract { };
 
         // The leader is left out of the totals, but the nominal flag is kept so the list result

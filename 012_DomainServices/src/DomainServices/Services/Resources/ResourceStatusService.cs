@@ -9,27 +9,17 @@ using DomainModel.Helpers;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Mission.Resources;
-using DomainServices.Contracts.Server;
 using DomainServices.Dto.Messages;
-using DomainServices.Dto.Messages.Paging;
 using DomainServices.Dto.Messages.Process;
 using DomainServices.Dto.Messages.Receivers;
-using DomainServices.Dto.PagingDto;
-using DomainServices.Dto.ResourcesMissions.DocumentationTraces;
-using DomainServices.Dto.ResourcesMissions.MissionActivity;
-using DomainServices.Interfaces.ExportEntities;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Interfaces.Notifiers;
-using DomainServices.Interfaces.Organogram;
-using DomainServices.Interfaces.Restraint;
 using DomainServices.Interfaces.Resources;
-using DomainServices.Interfaces.Server;
 using DomainServices.Interfaces.Simulation;
 using DomainServices.Interfaces.Synchronization.Messages;
-using DomainServices.Interfaces.Users;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings.Core.Interfaces;
 using DomainServices.Settings.Sites;
@@ -39,12 +29,10 @@ using Microsoft.EntityFrameworkCore;
 using MediatR;
 using Newtonsoft.Json;
 using DomainServices.Dto.Mission.Resources;
-using DomainServices.Interfaces.Errors;
 using Services.CommonServices;
 using DomainModel;
 using DomainServices.Contracts.Security;
 using DomainModel.Entitites;
-using DomainServices.Dto.Resource;
 
 #endregion
 
@@ -172,7 +160,7 @@ internal partial class ResourceStatusService(
 				.Select(o => new DispatchNoteOrganogramAreaContract
 				{
 					Id = o.Id,
-					Name = o.Type == OrganogramAreaTypeEnum.OC && o.MissionAsOrganogramArea != null ? MissionIdentifierHelper.GetMissionIdentifier(o.MissionAsOrganogramArea.DispatchNumber, o.MissionAsOrganogramArea.StartDate, o.MissionAsOrganogramArea.YearId, o.MissionAsOrganogramArea.AlarmKeyword) : o.Name,
+					Name = o.Type == OrganogramAreaTypeEnum.Mission && o.MissionAsOrganogramArea != null ? MissionIdentifierHelper.GetMissionIdentifier(o.MissionAsOrganogramArea.DispatchNumber, o.MissionAsOrganogramArea.StartDate, o.MissionAsOrganogramArea.YearId, o.MissionAsOrganogramArea.AlarmKeyword) : o.Name,
 					Abbreviation = o.Abbreviation,
 					MapAddress = o.MapAddress,
 					MapLatitude = o.MapLatitude,
@@ -245,7 +233,7 @@ internal partial class ResourceStatusService(
 			Direction = MessageDirectionEnum.Incoming,
 			TransportWay = MessageTransportWayEnum.TetraSds,
 			Priority = MessagePriorityEnum.Normal,
-			Accuracy = MessageAccuracyEnum.Normal,
+			Accuracy = MessageAccuracyEnum.Content,
 			MissionId = contract.MissionId,
 			Attachments =
 			[
@@ -343,7 +331,7 @@ internal partial class ResourceStatusService(
 
 		// A single Training or Simulation incident among the selected rows marks the whole batch
 		// as simulated. The time below is then taken from the first row's incident only.
-		var isSimulationOrTraining = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.Simulation || q.Mission.MissionType == MissionTypeEnum.Simulation);
+		var isSimulationOrTraining = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.Simulation || q.Mission.MissionType == MissionTypeEnum.Training);
 		var isSimulationTemplate = missionResources.Any(q => q.Mission!.MissionCategory == MissionCategoryEnum.SimulationTemplate);
 
 		var modified = dateModified ?? DateTime.UtcNow;
@@ -421,7 +409,7 @@ internal partial class ResourceStatusService(
 		};
 		// The dispatch note text is sent only when the unit is being alerted. For other statuses
 		// only the free message can go out.
-		if (contract.WorkingStatus == ResourceWorkingStatusEnum.Alerted) dispatchNoteContract.DispatchNote = contract.DispatchNote;
+		if (contract.WorkingStatus == ResourceWorkingStatusEnum.Alarmed) dispatchNoteContract.DispatchNote = contract.DispatchNote;
 
 		// When both texts are blank, no note is sent at all.
 		if (!string.IsNullOrWhiteSpace(dispatchNoteContract.Message) || !string.IsNullOrWhiteSpace(dispatchNoteContract.DispatchNote))
@@ -442,38 +430,38 @@ internal partial class ResourceStatusService(
 		// Accepting or rejecting the note moves the working status according to the current
 		// mission status. Processing statuses other than Accepted and Rejected, and mission
 		// statuses not listed here, leave the row unchanged, but it is still saved.
-		if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.OnMission)
+		if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission)
 		{
-			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Accepted)
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.AssistanceProvision;
-			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Rejected)
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Returning;
+			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Completed)
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.InMission;
+			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Canceled)
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Finished;
 		}
-		else if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.MovingToScene)
+		else if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission)
 		{
-			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Accepted)
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Arrival;
-			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Rejected)
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Refusal;
+			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Completed)
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.InMission;
+			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Canceled)
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Defect;
 		}
-		else if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.FinishingMission)
+		else if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Finished)
 		{
-			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Accepted)
+			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Completed)
 			{
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Arrival;
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.InMission;
 			}
-			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Rejected)
+			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Canceled)
 			{
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.ResistingAtElsie;
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.InStaging;
 				// Only this branch restarts the activity clock.
 				missionResource.MissionActivityStartDate = DateTime.UtcNow;
 			}
 		}
 		else if (missionResource.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Finished)
 		{
-			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Accepted)
-				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Arrival;
-			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Rejected)
+			if (contract.ProcessingStatus == MessageProcessingStatusEnum.Completed)
+				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.InMission;
+			else if (contract.ProcessingStatus == MessageProcessingStatusEnum.Canceled)
 				missionResource.ResourceWorkingStatusEnum = ResourceWorkingStatusEnum.Finished;
 		}
 
@@ -487,7 +475,7 @@ internal partial class ResourceStatusService(
 	/// </summary>
 	public async Task MoveMissionResourceToFinishedInOtherMissions(Guid missionId, bool isSingleMissionResource, ResourceWorkingStatusEnum currentResourceWorkingStatus, ResourceWorkingStatusEnum? previousResourceWorkingStatus, Guid resourceId, Guid? resourcetemplateId, bool fromBAO = false)
 	{
-		if (currentResourceWorkingStatus != ResourceWorkingStatusEnum.Finished && currentResourceWorkingStatus != ResourceWorkingStatusEnum.ReportedReturning &&
+		if (currentResourceWorkingStatus != ResourceWorkingStatusEnum.Finished && currentResourceWorkingStatus != ResourceWorkingStatusEnum.Finished &&
 		    !isSingleMissionResource)
 		{
 			Expression<Func<MissionResource, bool>> predicate = mr => mr.ResourceId == resourceId;
@@ -513,7 +501,7 @@ internal partial class ResourceStatusService(
 			// ELS type except those in the ignore list is closed, so the two modes select
 			// different sets.
 			otherMissionsPredicate = fromBAO
-				? otherMissionsPredicate.And(mr => mr.Mission!.ElsMissionType == ElsMissionTypeEnum.BAO)
+				? otherMissionsPredicate.And(mr => mr.Mission!.ElsMissionType == ElsMissionTypeEnum.POL_BAO)
 				: otherMissionsPredicate.And(mr => !MissionCategoryAndTypeHelper.IgnoresResourceUsageELSMissionTypes.Contains(mr.Mission!.ElsMissionType));
 			// The incident filter and the resource/template filter are combined with AND. Neither
 			// alone limits the query to the same unit in other incidents.

@@ -1,5 +1,4 @@
 using Common.Enums.EntityEnums;
-using DataAccess.Enums;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Resources;
@@ -29,7 +28,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishAddResourceStreamUrlEvent(ResourceStreamUrlAddEditRestApiContract addContract, Guid resourceStreamUrlId, DateTime dateCreated, Guid siteId)
         {
             var contract = new BaseSynchronizationCreateContract<ResourceStreamUrlAddEditRestApiContract>(addContract, dateCreated);
-            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.AddResourceStreamUrl, contract, resourceStreamUrlId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.Resource_ResourceStreamUrl_Add, contract, resourceStreamUrlId, siteId));
         }
 
         /// <summary>
@@ -39,7 +38,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishEditResourceStreamUrlEvent(ResourceStreamUrlAddEditRestApiContract editContract, Guid resourceStreamUrlId, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationCreateContract<ResourceStreamUrlAddEditRestApiContract>(editContract, dateModified);
-            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.EditResourceStreamUrl, contract, resourceStreamUrlId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.Resource_ResourceStreamUrl_Edit, contract, resourceStreamUrlId, siteId));
         }
 
         /// <summary>
@@ -50,7 +49,7 @@ namespace DomainServices.Services.Resources
         {
             var contract = new BaseSynchronizationDeleteGenericContract<ResourceStreamSynchronizationDeleteContract>(
                 new ResourceStreamSynchronizationDeleteContract { ResourceStreamUrlId = resourceStreamUrlId, ResourceId = resourceId }, dateDeleted);
-            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.DeleteResourceStreamUrl, contract, resourceStreamUrlId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.Resource_ResourceStreamUrl_Delete, contract, resourceStreamUrlId, siteId));
         }
 
         /// <summary>

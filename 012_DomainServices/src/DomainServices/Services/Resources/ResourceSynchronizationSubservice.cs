@@ -1,7 +1,5 @@
 using Common.Enums.EntityEnums;
 using Contracts.Mission.Resources;
-using DataAccess.Enums;
-using DomainServices.Contracts.Administration.MobileApp;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
@@ -37,7 +35,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishChangeFMSResourceEvent(ChangeResourcesFMSContract fmsContract, Guid resourceId, Guid siteId, DateTime dateModified)
         {
             var contract = new BaseSynchronizationUpdateContract<ChangeResourcesFMSContract>(fmsContract, dateModified);
-            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.ChangeFMSResource, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareResourceEvent(SynchronizationEventType.Resource_ChangeFMSStatus, contract, resourceId, siteId));
         }
 
         /// <summary>
@@ -62,8 +60,8 @@ namespace DomainServices.Services.Resources
 
             switch (source)
             {
-                case ResourceDataSourceEnum.Location:
-                case ResourceDataSourceEnum.FromDevice:
+                case ResourceDataSourceEnum.Telemetry:
+                case ResourceDataSourceEnum.Device:
                     {
                         await synchronizationEventEmitterService.EmitEvent(resourceEvent, skipSynchronizationHandlerScope);
                         break;
@@ -97,7 +95,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishChangeMissionStatusWithoutSendingDisaptchNoteEvent(ChangeResourcesMissionStatusContract changeMissionStatusContract, Guid resourceId, Guid missionId, Guid siteId, DateTime dateModified)
         {
             var contract = new BaseSynchronizationUpdateContract<ChangeResourcesMissionStatusContract>(changeMissionStatusContract, dateModified);
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.ChangeMissionStatusWithoutSendingDisaptchNote, missionId, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_ChangeMissionStatusWithoutSendingDisaptchNote, missionId, contract, resourceId, siteId));
         }
 
         /// <summary>
@@ -119,7 +117,7 @@ namespace DomainServices.Services.Resources
 
             // Keyed by the mission-resource id, not the resource id, so later events for this
             // assignment share the same key.
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.AddMissionResource, missionId, contract, missionResource.Id, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_Add, missionId, contract, missionResource.Id, siteId));
 
             // we need to add GPS position event for the resource
             var gpscontract = new BaseSynchronizationUpdateContract<GetGPSPositionContract>(
@@ -138,13 +136,13 @@ namespace DomainServices.Services.Resources
         public async Task PublishDeleteMissionResourceEvent(Guid resourceId, Guid missionId, Guid siteId, DateTime dateDeleted)
         {
             var contract = new BaseSynchronizationDeleteContract(dateDeleted);
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.DeleteMissionResource, missionId, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_Delete, missionId, contract, resourceId, siteId));
         }
 
         public async Task PublishEditMissionResourceEvent(EditResourceInputContract addEditResourceInputContract, Guid resourceId, Guid missionId, Guid siteId, DateTime dateModified)
         {
             var contract = new BaseSynchronizationUpdateContract<EditResourceInputContract>(addEditResourceInputContract, dateModified);
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.EditMissionResource, missionId, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_Edit, missionId, contract, resourceId, siteId));
         }
 
         /// <summary>
@@ -160,7 +158,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishGroupResourceEvent(GroupResourceContract groupResourceContract, Guid resourceId, Guid missionResourceId, Guid missionId, Guid siteId, DateTime dateCreated)
         {
             var contract = new GroupResourceSynchronizationContract(groupResourceContract, resourceId, missionResourceId, dateCreated);
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.GroupResource, missionId, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_Group, missionId, contract, resourceId, siteId));
         }
 
         /// <summary>
@@ -170,7 +168,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishResetMissionTimeEvent(Guid resourceId, Guid missionId, Guid siteId, DateTime dateModified)
         {
             var contract = new BaseSynchronizationUpdateContract<object>(resourceId, dateModified);
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.ResetResourceMissionTime, missionId, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_ResetMissionTime, missionId, contract, resourceId, siteId));
         }
 
         /// <summary>
@@ -180,7 +178,7 @@ namespace DomainServices.Services.Resources
         public async Task PublishUnGroupResourceEvent(Guid missionResourceId, Guid missionId, Guid siteId, DateTime dateModified)
         {
             var contract = new BaseSynchronizationDeleteContract(dateModified);
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.UnGroupResource, missionId, contract, missionResourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_UnGroup, missionId, contract, missionResourceId, siteId));
         }
 
         private BaseSynchronizationEvent PrepareResourceEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)

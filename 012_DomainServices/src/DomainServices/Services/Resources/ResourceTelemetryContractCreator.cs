@@ -1,5 +1,4 @@
 using Common;
-using DataAccess.Enums;
 using DomainServices.Services.Telemetry.TelemetryDataExtension;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Interfaces.Resources;

@@ -1,20 +1,14 @@
-using Framework.DataAccess.Context;
-using Common.Constants.Authorization;
-using MiviZo.Infrastructure.UserSession.Abstractions;
-using Common.Constants.Mappers;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Resources;
 using Microsoft.EntityFrameworkCore;
-using Common.Constants.Exception.Extensions;
 using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Microsoft.Extensions.Caching.Memory;
-using Common.Constants.Exception.Helpers;
 
 namespace DomainServices.Services.Resources
 {

@@ -9,9 +9,6 @@ using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Framework.DataAccess;
 using Framework.DataAccess.DataContext;
-using Framework.DataAccess.DataContext.Factory;
-using LegacyData.DataModule.Interfaces.Sync.Common;
-using LegacyDomainServices.Dto.Resources;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Resources

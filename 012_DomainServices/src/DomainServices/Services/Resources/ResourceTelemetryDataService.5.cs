@@ -5,14 +5,11 @@ using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Synchronization.Administration;
 using DomainServices.Services.Synchronization.Administration;
-using Framework.Authentication.Authentication;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.Localization;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 
-using Framework.ExceptionHandling;
 
 namespace DomainServices.Services.Resources;
 

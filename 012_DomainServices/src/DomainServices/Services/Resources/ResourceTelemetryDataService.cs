@@ -1,5 +1,4 @@
 using DomainModel.Entitites;
-using DomainServices.Dto.Displays.Mission.Resources;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Dto.Resources;
 using DomainServices.Dto.Resources.Streams;
@@ -17,17 +16,14 @@ using Common;
 using System.Linq;
 using DomainModel;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Administration.Common;
-using DomainServices.Contracts.Displays.Mission.Resources;
 using DomainServices.Contracts.Mission.Resources;
-using DomainServices.Contracts.Synchronization.Administration;
 using DomainModel.Common.Entities.Abstractions;
 using DomainServices.Contracts.Synchronization.Common;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Resources
 {
-    public class ResourceTelemetryDataService : IResourceTelemetryDataService
+    public partial class ResourceTelemetryDataService : IResourceTelemetryDataService
     {
         private readonly IRepository<ResourceTelemetryData> resourceTelemetryDataRepository;
         private readonly IRepository<MissionResourceStaticMapPosition> missionResourceStaticMapPositionRepository;

@@ -3,7 +3,6 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Interfaces.Mission;
 
-using Framework.DataAccess.EF.Expressions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;

@@ -1,11 +1,8 @@
 using DomainModel.Entitites;
-using DomainModel.Services;
-using DomainModel.Services.SystemParameter;
 using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Notifications.Markers;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.EF.Expressions;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;

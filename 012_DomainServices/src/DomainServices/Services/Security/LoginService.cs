@@ -5,13 +5,9 @@ using DomainModel.Helpers;
 using DomainModel.Security;
 using DomainServices.Contracts.Administration.Sites;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Configuration;
 using DomainServices.Contracts.Security;
-using DomainServices.Interfaces.Administration.Configuration;
 using DomainServices.Interfaces.Administration.Sites;
-using DomainServices.Interfaces.Configuration.ReadinessTypes;
 using DomainServices.Interfaces.Security;
-using DomainServices.Interfaces.Storages;
 using DomainServices.Interfaces.TranslationOverwrite;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings.Sites;
@@ -23,9 +19,8 @@ using System.Threading.Tasks;
 using MiviZo.Infrastructure.UserSession.Contracts;
 using Common;
 using Common.Security;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 using Common.Enums;
-using MiviZo.Infrastructure.UserSession.Scenario.Common;
 using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Security;
@@ -109,7 +104,7 @@ internal class LoginService : ILoginService
             {
                 MissionAktionEventContract missionAktionEventContract = new()
                 {
-                    Type = ActionTypeEnum.ADASLogin,
+                    Type = ActionTypeEnum.Add,
                     UserId = authorizeResult.UserId,
                     SiteId = authorizeResult.SiteId
                 };
@@ -315,7 +310,7 @@ internal class LoginService : ILoginService
             case TypeOfUserEnum.Superuser:
             case TypeOfUserEnum.Administrator:
             case TypeOfUserEnum.CentralUser:
-            case TypeOfUserEnum.ConfigurationUser:
+            case TypeOfUserEnum.BranemexConfigurationUser:
             case TypeOfUserEnum.OperationCenterUser:
             case TypeOfUserEnum.Department:
             case TypeOfUserEnum.InformationManagementSystemUser:

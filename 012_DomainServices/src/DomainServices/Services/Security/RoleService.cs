@@ -1,6 +1,5 @@
 using MiviZo.Infrastructure.UserSession.Contracts;
 using MiviZo.Infrastructure.UserSession.Interfaces;
-using MiviZo.Infrastructure.UserSession.Scenario.Common;
 using Common;
 using Common.Enums;
 using Common.Roles;
@@ -18,7 +17,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Security;

@@ -75,7 +75,7 @@ public partial class SecurityService : ISecurityService
     private IUserSettingsService _userSettingsService;
     private IUserService _userService;
     private ISynchronizationSiteClaimsProvider _synchronizationSiteClaimsProvider;
-    private Common.Interfaces.IConnectionStringConfiguration _configuration;
+    private global::Common.Interfaces.IConnectionStringConfiguration _configuration;
     private ISecurityEntitiesRepository<User> _userRepository;
     private ISecurityEntitiesRepository<Resource> _resourceRepository;
     private IAppSettingsProvider _appSettingsProvider;
@@ -109,7 +109,7 @@ public partial class SecurityService : ISecurityService
         IUserSettingsService userSettingsService,
         IUserService userService,
         ISynchronizationSiteClaimsProvider synchronizationSiteClaimsProvider,
-        Common.Interfaces.IConnectionStringConfiguration configuration,
+        global::Common.Interfaces.IConnectionStringConfiguration configuration,
         ISecurityEntitiesRepository<User> userRepository,
         ISecurityEntitiesRepository<Resource> resourceRepository,
         IAppSettingsProvider appSettingsProvider)
@@ -599,6 +599,59 @@ public partial class SecurityService : ISecurityService
         {
             LoginAuthenticationUserResultContract = loginAuthenticationUserResultContract;
         }
+    }
+
+    /// <summary>
+    /// The superuser when the login names it, otherwise the site's user with these initials;
+    /// credentials are checked afterwards by CanAuthorizeUser.
+    /// </summary>
+    private async Task<DomainModel.Entitites.User> GetUserToAuthorize(LoginWrapperContract loginData)
+    {
+        var superUser = await CheckSuperUser(loginData.Login, loginData.Password, loginData.Site);
+        if (superUser != null)
+        {
+            return superUser;
+        }
+
+        var predicate = (Expression<Func<User, bool>>)(user => user.Initials.ToUpper() == loginData.Login.ToUpper());
+        if (string.IsNullOrEmpty(loginData.Site))
+        {
+            predicate = predicate.And(user => user.Site == null);
+        }
+        else
+        {
+            predicate = predicate.And(user => user.Site.Code.ToUpper() == loginData.Site.ToUpper());
+        }
+
+        return await _dbContext.User
+            .Include(a => a.UserRoles)
+            .Include(a => a.Site)
+            .Where(predicate)
+            .FirstOrDefaultAsync();
+    }
+
+    /// <summary>
+    /// Checks the login and password of an active user of the site; the user type is only given
+    /// back for correct credentials.
+    /// </summary>
+    public async Task<CanBeExternallyAuthenticatedResultContract> CanBeExternallyAuthenticated(CanBeExternallyAuthenticatedContract loginContract)
+    {
+        var user = await _dbContext.User
+            .FirstOrDefaultAsync(u => u.Initials.ToUpper() == loginContract.Login.ToUpper() && u.SiteId == loginContract.SiteId && !u.AccountDeactivated);
+
+        if (user == null)
+        {
+            return new CanBeExternallyAuthenticatedResultContract { CanBeAuthenticated = false };
+        }
+
+        var correctCredentials = SecurityHelper.ValidateCredential(new PasswordData(user.Salt, user.Password), loginContract.Password);
+
+        return new CanBeExternallyAuthenticatedResultContract
+        {
+            CanBeAuthenticated = correctCredentials,
+            Type = correctCredentials ? user.TypeOfUser : null,
+            AdministratorUserSubtype = correctCredentials ? user.AdministratorUserSubtype : null
+        };
     }
 
     private async Task<DomainModel.Entitites.User> CheckSuperUser(string login, string password, string site)

@@ -2,7 +2,7 @@
 using System.Linq;
 
 using Common.Enums.EntityEnums;
-using Common.Roles.RoleRights;
+using static Common.Roles.RoleRights;
 
 using Contracts.Security.Permissions;
 
@@ -60,9 +60,9 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new LogisticModulePermissionContract
 		{
 			Module = ModulesEnum.Logistic,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.LogisticAssignmentOrderRead) || userSession.HasActiveRight(PermissionRightsEnum.LogisticAssignmentOrderWrite) || userSession.HasActiveRight(PermissionRightsEnum.LogisticAssignmentOrderDispatch),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.LogisticAssignmentOrderWrite) || userSession.HasActiveRight(PermissionRightsEnum.LogisticAssignmentOrderDispatch),
-			CanDispatch = userSession.HasActiveRight(PermissionRightsEnum.LogisticAssignmentOrderDispatch),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.Logistics_Read) || userSession.HasActiveRight(PermissionRightsEnum.Logistics_Write) || userSession.HasActiveRight(PermissionRightsEnum.Logistics_Dispatch),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.Logistics_Write) || userSession.HasActiveRight(PermissionRightsEnum.Logistics_Dispatch),
+			CanDispatch = userSession.HasActiveRight(PermissionRightsEnum.Logistics_Dispatch),
 			CanPrint = false
 		};
 	}
@@ -101,7 +101,7 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModuleStationCockpitContract
 		{
 			Module = ModulesEnum.StationCockpit,
-			CanRead = userSession.HasRight(PermissionRightsEnum.StationCockpitRead),
+			CanRead = userSession.HasRight(PermissionRightsEnum.StationCockpit_Read),
 			CanPrint = false
 		};
 	}
@@ -149,10 +149,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocumentsRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocumentsWrite),
-			CanDelete = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocumentsDelete),
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocumentsPrint),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocuments_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocuments_Write),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocuments_Delete),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectDocuments_Print),
 		};
 	}
 
@@ -165,10 +165,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectHazardsRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectHazardsWrite),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectHazards_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectHazards_Write),
 			CanDelete = false,
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectHazardsPrint),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectHazards_Print),
 		};
 	}
 
@@ -177,10 +177,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectRescueRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectRescueWrite),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectRescue_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectRescue_Write),
 			CanDelete = false,
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectRescuePrint),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectRescue_Print),
 		};
 	}
 
@@ -189,10 +189,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectPreventiveFpRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectPreventiveFpWrite),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectPreventiveFp_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectPreventiveFp_Write),
 			CanDelete = false,
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectPreventiveFpPrint),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectPreventiveFp_Print),
 		};
 	}
 
@@ -201,10 +201,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectFireDepartmentRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectFireDepartmentWrite),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectFireDepartment_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectFireDepartment_Write),
 			CanDelete = false,
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectFireDepartmentPrint),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectFireDepartment_Print),
 		};
 	}
 
@@ -213,10 +213,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContactsRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContactsWrite),
-			CanDelete = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContactsDelete),
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContactsPrint),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContacts_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContacts_Write),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContacts_Delete),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectContacts_Print),
 		};
 	}
 
@@ -225,10 +225,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicDataRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicDataWrite),
-			CanDelete = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicDataDelete),
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicDataPrint),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicData_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicData_Write),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicData_Delete),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectBasicData_Print),
 		};
 	}
 
@@ -241,10 +241,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.LandmarkObject,
-			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectOverviewRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectOverviewWrite),
+			CanRead = userSession.HasRight(PermissionRightsEnum.LandmarkObjectOverview_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.LandmarkObjectOverview_Write),
 			CanDelete = false,
-			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectOverviewPrint),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.LandmarkObjectOverview_Print),
 			IsObjectManagementManager = userSession.IsObjectManagementManager()
 		};
 	}
@@ -254,15 +254,15 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new MissionModulePermissionsContract
 		{
 			Module = ModulesEnum.Missions,
-			CanRead = userSession.HasRight(PermissionRightsEnum.MissionsRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.MissionsWrite),
-			CanDelete = userSession.HasRight(PermissionRightsEnum.MissionsDelete),
-			CanPrint = userSession.HasRight(PermissionRightsEnum.MissionsPrint),
-			CanLock = userSession.HasRight(PermissionRightsEnum.MissionsLock),
-			CanUnlock = userSession.HasRight(PermissionRightsEnum.MissionsUnlock),
-			CanShare = userSession.HasRight(PermissionRightsEnum.MissionsShare),
-			CanExport = userSession.HasRight(PermissionRightsEnum.MissionsExport),
-			CanImport = userSession.HasRight(PermissionRightsEnum.MissionsImport)
+			CanRead = userSession.HasRight(PermissionRightsEnum.Mission_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.Mission_Write),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.Mission_Delete),
+			CanPrint = userSession.HasRight(PermissionRightsEnum.Mission_Print),
+			CanLock = userSession.HasRight(PermissionRightsEnum.Mission_Lock),
+			CanUnlock = userSession.HasRight(PermissionRightsEnum.Mission_Unlock),
+			CanShare = userSession.HasRight(PermissionRightsEnum.Mission_Share),
+			CanExport = userSession.HasRight(PermissionRightsEnum.Mission_Export),
+			CanImport = userSession.HasRight(PermissionRightsEnum.Mission_Import)
 		};
 	}
 
@@ -275,12 +275,12 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ElsModulePermissionsContract
 		{
 			Module = ModulesEnum.Els,
-			CanRead = userSession.HasRight(PermissionRightsEnum.MainMenuELSOverviewRead),
+			CanRead = userSession.HasRight(PermissionRightsEnum.Els_Read),
 			CanWrite = false,
-			CanDelete = userSession.HasRight(PermissionRightsEnum.ElsDelete),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.Els_Delete),
 			CanPrint = false,
-			CanTakeOver = userSession.HasRight(PermissionRightsEnum.ElsTakeOver),
-			IsHeatmapEnabled = userSession.HasRight(PermissionRightsEnum.ElsHeatmapOn)
+			CanTakeOver = userSession.HasRight(PermissionRightsEnum.Els_Takeover),
+			IsHeatmapEnabled = userSession.HasRight(PermissionRightsEnum.Els_Heatmap)
 		};
 	}
 
@@ -292,13 +292,13 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new MissionTemplatesPermissionsContract
 		{
 			Module = ModulesEnum.MissionTemplates,
-			CanRead = userSession.HasRight(PermissionRightsEnum.MissionTemplatesRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.MissionTemplatesWrite),
-			CanDelete = userSession.HasRight(PermissionRightsEnum.MissionTemplatesDelete),
+			CanRead = userSession.HasRight(PermissionRightsEnum.MissionTemplates_Use),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.MissionTemplates_Write),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.MissionTemplates_Delete),
 			CanPrint = false,
-			CanImport = userSession.HasRight(PermissionRightsEnum.MissionTemplatesImport),
-			CanExport = userSession.HasRight(PermissionRightsEnum.MissionTemplatesExport),
-			CanShare = userSession.HasRight(PermissionRightsEnum.MissionTemplatesShare)
+			CanImport = userSession.HasRight(PermissionRightsEnum.MissionTemplates_Import),
+			CanExport = userSession.HasRight(PermissionRightsEnum.MissionTemplates_Export),
+			CanShare = userSession.HasRight(PermissionRightsEnum.MissionTemplates_Share)
 		};
 	}
 
@@ -310,9 +310,9 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.DocumentArchive,
-			CanRead = userSession.HasRight(PermissionRightsEnum.DocumentArchiveOverviewRead),
-			CanWrite = userSession.HasRight(PermissionRightsEnum.DocumentArchiveOverviewWrite),
-			CanDelete = userSession.HasRight(PermissionRightsEnum.DocumentArchiveOverviewDelete),
+			CanRead = userSession.HasRight(PermissionRightsEnum.DocumentArchive_Read),
+			CanWrite = userSession.HasRight(PermissionRightsEnum.DocumentArchive_Write),
+			CanDelete = userSession.HasRight(PermissionRightsEnum.DocumentArchive_Delete),
 			CanPrint = false
 		};
 	}
@@ -322,6 +322,29 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 	/// base contract. Only Module differs between entries. Callers index this dictionary by enum
 	/// value, so each value they read must be produced by GetEnumValues.
 	/// </summary>
+	/// <summary>
+	/// Inside a mission the simulator rights are read from the session's active rights, outside
+	/// it from the rights the session holds.
+	/// </summary>
+	public SimulationModulePermissionsBaseContract GetSimulationModulePermissionsBaseContract(UserSessionContract userSession, bool isInMissionModule)
+	{
+		Func<PermissionRightsEnum, bool> hasRight = isInMissionModule
+			? right => userSession.HasActiveRight(right)
+			: right => userSession.HasRight(right);
+
+		return new SimulationModulePermissionsBaseContract
+		{
+			CanRead = hasRight(PermissionRightsEnum.Simulator_Read),
+			CanRun = hasRight(PermissionRightsEnum.Simulator_Run),
+			CanWrite = hasRight(PermissionRightsEnum.Simulator_Write),
+			CanWriteOnlyOwnData = hasRight(PermissionRightsEnum.Simulator_WriteOnlyOwnData),
+			CanDelete = hasRight(PermissionRightsEnum.Simulator_Delete),
+			CanImport = hasRight(PermissionRightsEnum.Simulator_Import),
+			CanExport = hasRight(PermissionRightsEnum.Simulator_Export),
+			CanShare = hasRight(PermissionRightsEnum.Simulator_Share)
+		};
+	}
+
 	private Dictionary<SimulationModulesEnum, SimulationModulePermissionsContract> GetSimulationPermissions(UserSessionContract userSession, bool isInMissionModule)
 	{
 		var basePermissions = GetSimulationModulePermissionsBaseContract(userSession, isInMissionModule);
@@ -352,14 +375,14 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new MessageModulePermissionsContract
 		{
 			Module = ModulesEnum.Messages,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.MessagesRead),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.MessagesWrite),
-			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.MessagesPrint),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.Messages_Read),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.Messages_Write),
+			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.Messages_Print),
 			CanDelete = false,
-			IsIncomingEnabled = userSession.HasActiveRight(PermissionRightsEnum.MessagesIncomingOn),
-			IsNoteEnabled = userSession.HasActiveRight(PermissionRightsEnum.MessagesNoteOn),
-			IsOutgoingEnabled = userSession.HasActiveRight(PermissionRightsEnum.MessagesOutgoingOn),
-			IsPlannedEnabled = userSession.HasActiveRight(PermissionRightsEnum.MessagesPlannedOn),
+			IsIncomingEnabled = userSession.HasActiveRight(PermissionRightsEnum.Messages_Incoming),
+			IsNoteEnabled = userSession.HasActiveRight(PermissionRightsEnum.Messages_Note),
+			IsOutgoingEnabled = userSession.HasActiveRight(PermissionRightsEnum.Messages_Outgoing),
+			IsPlannedEnabled = userSession.HasActiveRight(PermissionRightsEnum.Messages_Planned),
 			AllowedRecipients = GetMessageModuleAllowedRecipients(userSession)
 		};
 	}
@@ -373,7 +396,7 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 			// Public read-only mission users get every recipient regardless of their roles. This
 			// check must stay before the role lookup, which would otherwise apply to them too.
 			if (userSession.UserType == TypeOfUserEnum.PublicReadOnlyMissionUser)
-				return EMessageTasksAllowedRecipients.All;
+				return EMessageTasksAllowedRecipients._All;
 			// Only roles that are both allowed for the user and currently active count. An active
 			// role whose id has no matching allowed role adds nothing, and duplicate active
 			// entries for one role still select that role once.
@@ -403,14 +426,14 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModuleWithFilterPermissionsContract
 		{
 			Module = ModulesEnum.Overview,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.OverviewRead),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilter_Read),
 			CanWrite = false,
 			CanDelete = false,
 			CanPrint = false,
-			CanFilterRead = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilterRead),
-			CanFilterWrite = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilterWrite),
-			CanFilterDelete = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilterDelete),
-			CanPauseOverview = userSession.HasActiveRight(PermissionRightsEnum.OverviewPauseOn)
+			CanFilterRead = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilter_Read),
+			CanFilterWrite = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilter_Write),
+			CanFilterDelete = userSession.HasActiveRight(PermissionRightsEnum.OverviewFilter_Delete),
+			CanPauseOverview = userSession.HasActiveRight(PermissionRightsEnum.Messages_CanPauseOverview)
 		};
 	}
 
@@ -423,15 +446,15 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModuleCrmPermissionsContract
 		{
 			Module = ModulesEnum.Crm,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueRead),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueWrite),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.CRM_Read),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.CRM_Write),
 			CanDelete = false,
 			CanPrint = false,
-			CanShiftRead = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueShiftRead),
-			CanShiftWrite = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueShiftWrite),
-			CanTimelinePrint = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueTimelinePrint),
-			CanTimelineRead = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueTimelineRead),
-			CanTimelineWrite = userSession.HasActiveRight(PermissionRightsEnum.ComputerAidedRescueTimelineWrite)
+			CanShiftRead = userSession.HasActiveRight(PermissionRightsEnum.CRM_Shift_Read),
+			CanShiftWrite = userSession.HasActiveRight(PermissionRightsEnum.CRM_Shift_Write),
+			CanTimelinePrint = userSession.HasActiveRight(PermissionRightsEnum.CRM_Timeline_Print),
+			CanTimelineRead = userSession.HasActiveRight(PermissionRightsEnum.CRM_Timeline_Read),
+			CanTimelineWrite = userSession.HasActiveRight(PermissionRightsEnum.CRM_Timeline_Write)
 		};
 	}
 
@@ -440,12 +463,12 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new OrganogramModulePermissionsContract
 		{
 			Module = ModulesEnum.Organogram,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.OrganogramRead),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.OrganogramWrite),
-			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.OrganogramDelete),
-			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.OrganogramPrint),
-			AreSubLevelsEnabled = userSession.HasActiveRight(PermissionRightsEnum.OrganogramSubLevelRead),
-			IsAreaOverviewEnabled = userSession.HasActiveRight(PermissionRightsEnum.OrganogramAreaOverviewRead)
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.Organogram_Read),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.Organogram_Write),
+			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.Organogram_Delete),
+			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.Organogram_Print),
+			AreSubLevelsEnabled = userSession.HasActiveRight(PermissionRightsEnum.Organogram_SubLevels),
+			IsAreaOverviewEnabled = userSession.HasActiveRight(PermissionRightsEnum.Organogram_AreaOverview)
 		};
 	}
 
@@ -457,9 +480,9 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new OrganogramTemplateModulePermissionsContract
 		{
 			Module = ModulesEnum.OrganogramTemplate,
-			CanUse = userSession.HasActiveRight(PermissionRightsEnum.OrganogramTemplateRead),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.OrganogramTemplateWrite),
-			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.OrganogramTemplateDelete)
+			CanUse = userSession.HasActiveRight(PermissionRightsEnum.OrganogramTemplate_Use),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.OrganogramTemplate_Write),
+			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.OrganogramTemplate_Delete)
 		};
 	}
 
@@ -473,9 +496,9 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		{
 			Module = ModulesEnum.ResourceManagement,
 			CanRead = userSession.HasAnyResourceActiveRight(EResourceManagementRights.ResourceRead),
-			CanWrite = userSession.HasAnyResourceActiveRight(EResourceManagementRights.ResourceWrite),
-			CanDelete = userSession.HasAnyResourceActiveRight(EResourceManagementRights.ResourceDelete),
-			CanPrint = userSession.HasAnyResourceActiveRight(EResourceManagementRights.ResourcePrint)
+			CanWrite = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Write),
+			CanDelete = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Delete),
+			CanPrint = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Print)
 		};
 	}
 
@@ -484,10 +507,10 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.Victims,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.VictimRead),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.VictimWrite),
-			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.VictimDelete),
-			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.VictimPrint),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.Victims_Read),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.Victims_Write),
+			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.Victims_Delete),
+			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.Victims_Print),
 		};
 	}
 
@@ -499,12 +522,12 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new MapModulePermissionsContract
 		{
 			Module = ModulesEnum.Map,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.MapRead),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.MapWrite),
-			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.MapDelete),
-			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.MapPrint),
-			CanViewMap = userSession.HasActiveRight(PermissionRightsEnum.MapViewOn),
-			CanTakeOverMap = userSession.HasActiveRight(PermissionRightsEnum.MapTakeOverOn),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.TacticalMap_Read),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.TacticalMap_Write),
+			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.TacticalMap_Delete),
+			CanPrint = userSession.HasActiveRight(PermissionRightsEnum.TacticalMap_Print),
+			CanViewMap = userSession.HasActiveRight(PermissionRightsEnum.TacticalMap_MapViewer),
+			CanTakeOverMap = userSession.HasActiveRight(PermissionRightsEnum.TacticalMap_CanTakeOverMap),
 
 		};
 	}
@@ -517,7 +540,7 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.Cockpit,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.CockpitRead),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.Cockpit_Read),
 			CanPrint = false,
 		};
 	}
@@ -531,13 +554,13 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ChecklistModulePermissionContract
 		{
 			Module = ModulesEnum.Checklist,
-			CanRead = userSession.HasActiveRight(PermissionRightsEnum.ChecklistRead) ||
-			          userSession.HasActiveRight(PermissionRightsEnum.ChecklistWrite) ||
-			          userSession.HasActiveRight(PermissionRightsEnum.ChecklistApprove),
-			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.ChecklistWrite) || userSession.HasActiveRight(PermissionRightsEnum.ChecklistApprove),
+			CanRead = userSession.HasActiveRight(PermissionRightsEnum.Checklist_Read) ||
+			          userSession.HasActiveRight(PermissionRightsEnum.Checklist_Write) ||
+			          userSession.HasActiveRight(PermissionRightsEnum.Checklist_Delete),
+			CanWrite = userSession.HasActiveRight(PermissionRightsEnum.Checklist_Write) || userSession.HasActiveRight(PermissionRightsEnum.Checklist_Delete),
 			CanAdd = false,
 			CanPrint = false,
-			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.ChecklistApprove),
+			CanDelete = userSession.HasActiveRight(PermissionRightsEnum.Checklist_Delete),
 		};
 	}
 

@@ -132,7 +132,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
             // В случае, если будет добавлен файл с неподходящим расширением
             // eсли размер будет превышен, то произойдёт выброс соответствующей ошибки,
             //  которая обозначет в ответе на функцию
-            await _attachmentValidationService.Validate(files, global::Common.Enums.AttachmentOwnerEnum.SimulationMessage);
+            await _attachmentValidationService.Validate(files, global::Common.Enums.AttachmentOwnerEnum.Message);
 
             var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.SimulationMessage);
             
@@ -161,8 +161,8 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
                 
                 var attachmentsEvent =
                     new BaseSynchronizationEvent(
-                        SynchronizationEventType.SimulationCreate,
-                        SynchronizationEventCategory.CustomOperation,
+                        SynchronizationEventType.Mission_SimulationEntity_Add,
+                        SynchronizationEventCategory.Mission_SimulationEntity,
                         data: attachmentsContract,
                         missionId: simulationMessageId,
                         siteId: siteId);
@@ -239,6 +239,38 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
         };
 
         await _simulationMessageAttachmentRepository.AddAsync(attachment);
+    }
+
+    /// <summary>
+    /// Removes the attachment rows of the given files, deletes the files uploaded for simulation
+    /// messages from their archive, and publishes the deletion for the other sites.
+    /// </summary>
+    public async Task Delete(List<SimulationMessageAttachmentContract> contracts, Guid siteId)
+    {
+        var fileIds = contracts.Select(x => x.FileId).ToList();
+        var attachments = await _simulationMessageAttachmentRepository
+            .GetMany(x => fileIds.Contains(x.DocumentArchiveFileId))
+            .ToListAsync();
+        await _simulationMessageAttachmentRepository.DeleteRangeAsync(attachments);
+
+        var uploadedFiles = contracts
+            .Where(x => x.FileCategory == FileCategoryEnum.SimulationMessage)
+            .Select(x => new FileLocationDto(x.FileId))
+            .ToArray();
+        if (uploadedFiles.Any())
+        {
+            var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.SimulationMessage);
+            await documentArchive.DeleteFiles(uploadedFiles);
+        }
+
+        await _synchronizationEventEmitterService.EmitEvent(
+            new BaseSynchronizationEvent(
+                SynchronizationEventType.Mission_SimulationMessageAttachments_Delete,
+                SynchronizationEventCategory.Mission_SimulationEntity,
+                new BaseSynchronizationDeleteGenericContract<List<SimulationMessageAttachmentContract>>(contracts, DateTime.UtcNow),
+                null,
+                siteId),
+            false);
     }
 
     private async Task ValidateIdentifiers(Guid simulationMessageId, Guid simulationMissionId)

@@ -267,8 +267,8 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: Common.Enums.EntityEnums.SynchronizationEventType.SimulationTimerStarted,
-            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.MissionData,
+            eventType: Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerStart,
+            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
             missionId: missionId.Value,
             eventContract: eventContract,
             injectsFolderId: null,
@@ -338,8 +338,8 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: Common.Enums.EntityEnums.SynchronizationEventType.SimulationTimerPaused,
-            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.MissionData,
+            eventType: Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerPause,
+            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
             missionId: missionId.Value,
             eventContract: eventContract,
             injectsFolderId: null,
@@ -413,7 +413,7 @@ class SimulationTimerService : ISimulationTimerService
         
         var syncEvent = new BaseMissionSynchronizationEvent(
             eventType: Common.Enums.EntityEnums.SynchronizationEventType.SimulationTimerJumpedTo,
-            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.MissionData,
+            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
             missionId: missionId.Value,
             eventContract: eventContract,
             injectsFolderId: null,

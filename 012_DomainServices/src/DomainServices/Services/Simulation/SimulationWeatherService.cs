@@ -91,11 +91,11 @@ internal class SimulationWeatherService(IRepository<SimulationWeather> simulatio
         // Create and update both emit a SimulationEntitySyncCreate event, so consumers have to
         // treat it as an upsert.
         var eventContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationWeather>>(
-            SyncSimulationEntityContract<SimulationWeather>.FromEntity(entity, SyncSimulationItemTypeEnum.SimulationWeather),
+            SyncSimulationEntityContract<SimulationWeather>.FromEntity(entity, SyncSimulationItemTypeEnum.Weather),
             entity.DateCreated);
 
-        var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationEntitySyncCreate,
-                                                            SynchronizationEventCategory.CreateUpdateDelete,
+        var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Add,
+                                                            SynchronizationEventCategory.Mission_SimulationEntity,
                                                             entity.MissionId,
                                                             eventContract,
                                                             entity.Id,
@@ -127,14 +127,14 @@ internal class SimulationWeatherService(IRepository<SimulationWeather> simulatio
         var syncContract = new SyncSimulationEntityContract<ListIdsContract>
         {
             Contract = new ListIdsContract { Ids = [entity.Id] },
-            SimulationEntityType = SyncSimulationItemTypeEnum.SimulationWeather
+            SimulationEntityType = SyncSimulationItemTypeEnum.Weather
         };
         
         // Unlike AddOrUpdate, delete emits only the sync event and does not push a client
         // notification.
         var syncEvent = new BaseMissionSynchronizationEvent(
-            SynchronizationEventType.SimulationEntitySyncDelete,
-            SynchronizationEventCategory.CreateUpdateDelete, missionId, syncContract, 
+            SynchronizationEventType.Mission_SimulationEntity_Delete,
+            SynchronizationEventCategory.Mission_SimulationEntity, missionId, syncContract, 
             entity.Id,entity.SiteId);
 
         await synchronizationEventEmitterService.EmitEvent(syncEvent);
@@ -188,7 +188,7 @@ internal class SimulationWeatherService(IRepository<SimulationWeather> simulatio
     {
         var notification = new SimulationWeatherChangeEvent
         {
-            ActionType = ActionTypeEnum.Modify,
+            ActionType = ActionTypeEnum.Update,
             MissionId = missionId,
             ChangeRequest = changeRequest,
             WeatherSettingsJson = weatherSettingsJson

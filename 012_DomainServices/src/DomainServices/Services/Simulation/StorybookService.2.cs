@@ -1,14 +1,8 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Messages;
-using DomainModel.Queries.Simulation;
 using DomainServices.Contracts.Simulation;
 using DomainServices.Contracts.Simulation.Scheduler;
-using DomainServices.Interfaces.Contests;
-using DomainServices.Interfaces.Organizations;
-using DomainServices.Interfaces.Scheduling;
 using DomainServices.Interfaces.Simulation;
-using DomainServices.Interfaces.Simulation.Network;
-using DomainServices.Interfaces.Simulation.Scheduling;
 using Framework.DataAccess;
 using Microsoft.EntityFrameworkCore;
 using System;

@@ -7,7 +7,6 @@ using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Intelligence.Entities;
 using DomainServices.Contracts.Simulation;
 using DomainServices.Contracts.Simulation.Scheduler;
 using DomainServices.Dto.Messages;

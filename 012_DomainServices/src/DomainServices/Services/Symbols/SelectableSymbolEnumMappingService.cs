@@ -22,10 +22,10 @@ public class SelectableSymbolEnumMappingService : ISelectableSymbolEnumMappingSe
 		},
 		{
 			SymbolCategoryEnum.Fire_Rescue_Symbol,
-			SelectableSymbolCategoryEnum.Fire_Rescue
+			SelectableSymbolCategoryEnum.Fire
 		},
 		{
-			SymbolCategoryEnum.Police_Symbol,
+			SymbolCategoryEnum.Police,
 			SelectableSymbolCategoryEnum.Police
 		},
 		{
@@ -87,10 +87,10 @@ public class SelectableSymbolEnumMappingService : ISelectableSymbolEnumMappingSe
 		},
 		{
 			SymbolCategoryEnum.Fire_Rescue_Symbol,
-			ResourceServicesEnum.FireRescue
+			ResourceServicesEnum.Fire
 		},
 		{
-			SymbolCategoryEnum.Police_Symbol,
+			SymbolCategoryEnum.Police,
 			ResourceServicesEnum.Police
 		},
 		{

@@ -1,4 +1,3 @@
-using MiviZo.SymbolBuilder.Abstractions.Superellipses;
 using MiviZo.SymbolBuilder.Entities;
 using Common;
 using Common.Enums;
@@ -158,11 +157,11 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                 symbols = await this.GetSymbolsFromPreconfiguredResources(selectableCategories, missionId.Value);
                 break;
 
-            case SelectableSymbolSearchScopeEnum.Mission when hasMission && hasMap:
+            case SelectableSymbolSearchScopeEnum.InMission when hasMission && hasMap:
                 symbols = await GetSymbolsInMission(selectableCategories, missionId!.Value, mapId!.Value);
                 break;
 
-            case SelectableSymbolSearchScopeEnum.Library:
+            case SelectableSymbolSearchScopeEnum.SymbolLibrary:
                 symbols = await this.GetSymbolsFromLibrary(selectableCategories, purpose);
                 break;
 
@@ -620,7 +619,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
         // empty array.
         var collectableCategories = purpose switch
         {
-            SelectableSymbolPurposeEnum.Incident when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.Incident when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[]{ SelectableSymbolCategoryEnum.EnforcementFinding,
                         SelectableSymbolCategoryEnum.EnforcementCrimeScene,
                         SelectableSymbolCategoryEnum.ExceptionalSituation,
@@ -631,10 +630,10 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                         SelectableSymbolCategoryEnum.OrganogramArea,
                         SelectableSymbolCategoryEnum.EnforcementFeatures },
 
-            SelectableSymbolPurposeEnum.ResourceType when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.ResourceType when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => this.selectableSymbolEnumMappingService.ResourceServices_To_SelectableSymbolCategory.GetValueOrDefault(resourceServicesEnum!.Value),
 
-            SelectableSymbolPurposeEnum.ResourceFinder when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.ResourceFinder when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[]
                     {
                         SelectableSymbolCategoryEnum.EnforcementFinding,
@@ -649,20 +648,20 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                         SelectableSymbolCategoryEnum.RittmeisterArea,
                     },
 
-            SelectableSymbolPurposeEnum.ChecklistItemDamage when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.ChecklistItemDamage when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[]
                     {
                         SelectableSymbolCategoryEnum.Damage,
                         SelectableSymbolCategoryEnum.EnforcementFeatures,
                     },
 
-            SelectableSymbolPurposeEnum.MissionNavigation when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.MissionNavigation when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[] { SelectableSymbolCategoryEnum.NavigationRoute },
 
-            SelectableSymbolPurposeEnum.LandmarkObjectType when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.LandmarkObjectType when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[] { SelectableSymbolCategoryEnum.MissionResourceLandmarkObjectType },
 
-            SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.Library
+            SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[] {  SelectableSymbolCategoryEnum.EnforcementFinding,
                         SelectableSymbolCategoryEnum.EnforcementCrimeScene,
                         SelectableSymbolCategoryEnum.ExceptionalSituation,
@@ -674,7 +673,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                         SelectableSymbolCategoryEnum.EnforcementFeatures,
                         SelectableSymbolCategoryEnum.RittmeisterArea },
 
-            SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.Mission
+            SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.InMission
                 => new[] {  SelectableSymbolCategoryEnum.EnforcementFinding,
                         SelectableSymbolCategoryEnum.EnforcementCrimeScene,
                         SelectableSymbolCategoryEnum.ExceptionalSituation,

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using DomainModel;
-using DomainModel.DataProxy.Interfaces.Administration.Symbols;
 using DomainModel.Entitites;
 using DomainModel.Enums;
 using DomainModel.Helpers;
@@ -22,17 +21,17 @@ using DomainServices.Interfaces.Synchronization.Administration;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
-using SixLabors.Fonts;
 using SixLabors.ImageSharp;
-using SixLabors.ImageSharp.Drawing.Processing;
 using SixLabors.ImageSharp.Formats.Png;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
 using DomainModel.Common.Entities.Abstractions;
 using Common.Enums.EntityEnums;
-using DomainServices.Interfaces.Synchronization.Common;
 using DomainServices.Contracts.Synchronization.Common;
 using MiviZo.SymbolBuilder.Contracts;
+using SymbolContract = DomainServices.Contracts.Map.Symbol.SymbolContract;
+using SixLabors.Fonts;
+using SixLabors.ImageSharp.Drawing.Processing;
 
 namespace DomainServices.Services.Symbols;
 

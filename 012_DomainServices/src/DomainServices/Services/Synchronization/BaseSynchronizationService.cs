@@ -2,7 +2,7 @@ namespace DomainServices.Services.Synchronization;
 
 using System;
 using System.Threading.Tasks;
-using Common.Enums.EntityEnums;
+using global::Common.Enums.EntityEnums;
 using Exceptions.SynchronizationExceptions;
 using Interfaces.Synchronization;
 
@@ -22,7 +22,7 @@ public abstract class BaseSynchronizationService
    protected void CheckIfIsInSpecifiedRole(SynchronizationRoleEnum role)
    {
       SynchronizationRoleEnum synchronizationModeEnum = synchronizationSettingsService.GetSynchronizationRole();
-      if ( synchronizationModeEnum != role || synchronizationModeEnum is SynchronizationRoleEnum.Unknown)
+      if ( synchronizationModeEnum != role || synchronizationModeEnum is SynchronizationRoleEnum.NoSynchronization)
       {
          throw new SynchronizationException("Invalid synchronization role for this action");
       }

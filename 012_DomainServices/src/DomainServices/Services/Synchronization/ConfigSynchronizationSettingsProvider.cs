@@ -1,8 +1,8 @@
 namespace DomainServices.Services.Synchronization;
 
 using Microsoft.Extensions.Configuration;
-using Common.Encryption;
-using Common.Enums.EntityEnums;
+using global::Common.Encryption;
+using global::Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using Dto.Synchronization;
 using Interfaces.Synchronization;
@@ -24,7 +24,7 @@ public class ConfigSynchronizationSettingsProvider : ISynchronizationSettingsPro
       {
          LoadSynchronizationConfiguration();
          // With no stored configuration, each getter falls back to Unknown, an empty string or 0.
-         return synchronizationConfiguration?.ConfigurationType ?? SynchronizationRoleEnum.Unknown;
+         return synchronizationConfiguration?.ConfigurationType ?? SynchronizationRoleEnum.NoSynchronization;
       }
    }
 

@@ -1,7 +1,7 @@
 namespace DomainServices.Services.Synchronization;
 
 using System;
-using Common.Enums;
+using global::Common.Enums;
 using Interfaces.Notifiers;
 using Interfaces.Synchronization;
 using Interfaces.Synchronization.Internal;

@@ -1,4 +1,3 @@
-using DomainServices.Contracts.Synchronization.Data;
 using DomainServices.Contracts.Synchronization.DepartmentStations;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;

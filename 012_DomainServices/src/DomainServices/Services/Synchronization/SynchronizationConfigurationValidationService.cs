@@ -45,7 +45,7 @@ namespace DomainServices.Services.Synchronization
                     return ValidateClient(configuration);
                 case SynchronizationRoleEnum.Master:
                     return ValidateMaster(configuration);
-                case SynchronizationRoleEnum.None:
+                case SynchronizationRoleEnum.NoSynchronization:
                     return true;
                 default:
                     return false;
@@ -60,12 +60,12 @@ namespace DomainServices.Services.Synchronization
         {
             switch (exisitingType)
             {
-                case SynchronizationRoleEnum.None:
-                    return incomingType == SynchronizationRoleEnum.None;
+                case SynchronizationRoleEnum.NoSynchronization:
+                    return incomingType == SynchronizationRoleEnum.NoSynchronization;
                 case SynchronizationRoleEnum.Client:
-                    return incomingType == SynchronizationRoleEnum.None || incomingType == SynchronizationRoleEnum.Client;
+                    return incomingType == SynchronizationRoleEnum.NoSynchronization || incomingType == SynchronizationRoleEnum.Client;
                 case SynchronizationRoleEnum.Master:
-                    return incomingType == SynchronizationRoleEnum.None || incomingType == SynchronizationRoleEnum.Master;
+                    return incomingType == SynchronizationRoleEnum.NoSynchronization || incomingType == SynchronizationRoleEnum.Master;
                 case null:
                     return true;
                 default:

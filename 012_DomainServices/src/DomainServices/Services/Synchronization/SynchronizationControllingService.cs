@@ -11,7 +11,7 @@ using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Synchronization
 {
-    using Common.Enums;
+    using global::Common.Enums;
 
     /// <summary>
     /// Starts, stops and restarts every registered hosted service derived from

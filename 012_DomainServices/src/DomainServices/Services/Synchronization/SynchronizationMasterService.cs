@@ -4,13 +4,12 @@ namespace DomainServices.Services.Synchronization
     using System.Collections.Generic;
     using System.Reflection;
     using System.Threading.Tasks;
-    using MiviZo.RestApi.Contracts.Events;
-    using Common;
-    using Common.Enums;
-    using Common.Enums.EntityEnums;
-    using Common.Exceptions;
-    using Common.Extensions;
-    using Common.Logging;
+    using global::Common;
+    using global::Common.Enums;
+    using global::Common.Enums.EntityEnums;
+    using global::Common.Exceptions;
+    using global::Common.Extensions;
+    using global::Common.Logging;
     using DomainServices.Contracts.Common;
     using DomainServices.Contracts.Synchronization;
     using DomainServices.Contracts.Synchronization.DepartmentStations;
@@ -141,7 +140,7 @@ namespace DomainServices.Services.Synchronization
                 // succeeds.
                 this.synchronizationRabbitProvider.SetIsRabbitConnectionReadyToUse(false);
 
-                this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+                this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
 
                 // The master consumer strategy must be set before the connection is initialized so
                 // consumers created during initialization use it.
@@ -370,7 +369,7 @@ namespace DomainServices.Services.Synchronization
                 throw new ArgumentNullException(nameof(synchronizationClientDataContract));
             }
 
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
             var client = await this.synchronizationClientManagementSubservice.GetClient(synchronizationClientDataContract.Name);
 
             // Client names must be unique; a duplicate returns a failure result rather than
@@ -431,7 +430,7 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc/>
         public async Task<OperationResultContract> EditClient(Guid clientId, SynchronizationClientDataContract client)
         {
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
 
             var state = await this.synchronizationMasterStateManager.GetMasterSynchronizationState();
 
@@ -466,7 +465,7 @@ namespace DomainServices.Services.Synchronization
                 throw new ArgumentNullException(nameof(sessionSynchronizationContract));
             }
 
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
 
             var response = await this.synchronizationSessionSubservice.UpdateSessionMaster(sessionSynchronizationContract);
 
@@ -481,7 +480,7 @@ namespace DomainServices.Services.Synchronization
                 throw new ArgumentNullException(nameof(synchronizationClientStateContract));
             }
 
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
             var client = await this.synchronizationClientManagementSubservice.GetClient(synchronizationClientStateContract.Name);
 
             // State updates from unknown or inactive clients are rejected with
@@ -502,7 +501,7 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc/>
         public async Task<OperationResultContract> RemoveClients(ListIdsContract ids)
         {
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
 
             var state = (await this.synchronizationMasterStateManager.GetMasterSynchronizationState());
 
@@ -540,7 +539,7 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc/>
         public async Task EnableSynchronization(bool shouldRunCreators)
         {
-            await this.RunForSpecifiedRole(SynchronizationRoleEnum.MASTER, async () =>
+            await this.RunForSpecifiedRole(SynchronizationRoleEnum.Master, async () =>
             {
                 await this.eventInternalQueueStorage.CreateInternalQueue(SynchronizationNamingHelper.GetGlobalExchangeName());
 
@@ -580,7 +579,7 @@ namespace DomainServices.Services.Synchronization
                     synchronizationClientDataContract.OnlyActiveMissionSynchronization,
                     synchronizationClientDataContract.FullSynchronization);
 
-            var synchronizationEvent = new BaseSynchronizationEvent(SynchronizationEventType.SYNCHRONIZE_CLIENT_MISSIONS_ALLOWED_DEPARTMENTS, SynchronizationEventCategory.EVENT, contract, Guid.NewGuid(), siteId);
+            var synchronizationEvent = new BaseSynchronizationEvent(SynchronizationEventType.SYNCHRONIZE_CLIENT_MISSIONS_ALLOWED_DEPARTMENTS, SynchronizationEventCategory.Synchronization, contract, Guid.NewGuid(), siteId);
 
             // The client name header routes this event on the header exchange to that client only.
             synchronizationEvent.Headers = new List<string>() { synchronizationClientDataContract.Name };
@@ -624,12 +623,12 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc/>
         public async Task CheckForConnectivity()
         {
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
             var synchronizationState = await this.synchronizationMasterStateManager.GetMasterSynchronizationState();
 
             // Connectivity checks are skipped while a reset is running so they do not act on the
             // broker during the rebuild.
-            if (synchronizationState != SynchronizationMasterStateEnum.RESET_SYNCHRONIZATION)
+            if (synchronizationState != SynchronizationMasterStateEnum.ResetSynchronization)
             {
                 await this.synchronizationMasterConnectivitySubservice.CheckForConnectivity();
             }
@@ -638,7 +637,7 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc />
         public async Task<bool> CheckIfClientIsRegistered(string clientName)
         {
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
 
             if (string.IsNullOrEmpty(clientName))
             {
@@ -651,7 +650,7 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc />
         public async Task DeleteRabbitConnection()
         {
-            await this.RunForSpecifiedRole(SynchronizationRoleEnum.MASTER, async () =>
+            await this.RunForSpecifiedRole(SynchronizationRoleEnum.Master, async () =>
             {
                 await this.synchronizationMasterConnectivitySubservice.DeleteRabbitConnection();
             });
@@ -667,7 +666,7 @@ namespace DomainServices.Services.Synchronization
         {
             // Read-then-start is not atomic, so two concurrent calls can both see no reset and
             // both run it.
-            var isResetInProgress = await this.synchronizationMasterStateManager.GetMasterSynchronizationState() == SynchronizationMasterStateEnum.RESET_SYNCHRONIZATION;
+            var isResetInProgress = await this.synchronizationMasterStateManager.GetMasterSynchronizationState() == SynchronizationMasterStateEnum.ResetSynchronization;
 
             if (!isResetInProgress)
             {
@@ -712,7 +711,7 @@ namespace DomainServices.Services.Synchronization
 
         private async Task HandleRestartMasterSynchronization()
         {
-            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.MASTER);
+            this.CheckIfIsInSpecifiedRole(SynchronizationRoleEnum.Master);
 
             var st = new StopwatchPerformanceLoggerExtension("HandleRestartMasterSynchronization");
 
@@ -730,7 +729,7 @@ namespace DomainServices.Services.Synchronization
             await this.eventInternalQueueStorage.CreateInternalQueue(SynchronizationNamingHelper.GetGlobalExchangeName());
             // RESET_SYNCHRONIZATION is stored before hosted services stop, so connectivity checks
             // and new reset requests see the reset as running.
-            await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.RESET_SYNCHRONIZATION);
+            await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.ResetSynchronization);
 
             st.AddEntry("after UpdateMasterSynchronizationState to ResetSynchronization");
 

@@ -145,7 +145,7 @@ namespace DomainServices.Services.Templates
             // the synchronisation has been published.
             await missionTemplateChangeNotifier.Notify(new MissionTemplateChangeEvent()
             {
-                ActionType = ActionTypeEnum.Insert,
+                ActionType = ActionTypeEnum.Add,
                 TemplateIds = new List<Guid>() { clonedEntityDto.ClonedMission.CloneId }
             });
             return new AddOperationResultContract(clonedEntityDto.ClonedMission.CloneId, true, "");
@@ -399,7 +399,7 @@ namespace DomainServices.Services.Templates
             {
                 await missionTemplateChangeNotifier.Notify(new MissionTemplateChangeEvent()
                 {
-                    ActionType = ActionTypeEnum.Insert,
+                    ActionType = ActionTypeEnum.Add,
                     TemplateIds = new List<Guid>() { result.Id.Value },
                 });
             }
@@ -417,7 +417,7 @@ namespace DomainServices.Services.Templates
             {
                 await missionTemplateChangeNotifier.Notify(new MissionTemplateChangeEvent()
                 {
-                    ActionType = id is not null ? ActionTypeEnum.Update : ActionTypeEnum.Insert,
+                    ActionType = id is not null ? ActionTypeEnum.Update : ActionTypeEnum.Add,
                     TemplateIds = new List<Guid>() { result.Id.Value },
                 });
             }

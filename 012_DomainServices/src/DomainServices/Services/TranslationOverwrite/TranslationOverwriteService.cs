@@ -1,7 +1,8 @@
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using Common.Resources;
+using Resource = Common.Resources.Resource;
 using Common.Security;
 using DomainModel;
 using DomainModel.Entitites;
@@ -246,7 +247,7 @@ internal class TranslationOverwriteService
 	{
 		return new BaseSynchronizationEvent(
 			type: type,
-			category: SynchronizationEventCategory.Configurations,
+			category: SynchronizationEventCategory.Translation,
 			data: contract,
 			sourceEntityId: id,
 			sourceSiteId: SitesIds.AdminSiteId);

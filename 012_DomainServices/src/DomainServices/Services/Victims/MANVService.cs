@@ -12,7 +12,6 @@ using Microsoft.EntityFrameworkCore;
 using Bogus.DataSets;
 using Bogus;
 using Common.Extensions;
-using MiviZo.RestApi.Contracts.Vehicle;
 using System.Runtime.CompilerServices;
 using MiviZo.RestApi.Contracts.Victim;
 using DomainServices.Interfaces.Missions;

@@ -5,7 +5,6 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Common;
 using Common.Enums.EntityEnums;
-using Common.Enums.SystemEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Victims;
@@ -63,7 +62,7 @@ internal class VictimFormSubservice(
 
         // Sectors are loaded only when the mission has at least one squad area; otherwise the
         // form's sector list stays as it was passed in.
-        if (await organogramAreaRepository.AnyAsync(a => a.Type == OrganogramAreaTypeEnum.Squad && a.MissionId == missionId))
+        if (await organogramAreaRepository.AnyAsync(a => a.Type == OrganogramAreaTypeEnum.Sector && a.MissionId == missionId))
         {
             formContract.Sectors = await GetSectors(missionId);
         }
@@ -112,7 +111,7 @@ internal class VictimFormSubservice(
             return [];
         }
         // Only areas of the blue sector type are returned as sectors.
-        return await organogramAreaRepository.GetMany(sector => sector.MissionId == missionId && sector.Type == OrganogramAreaTypeEnum.SectorBlue)
+        return await organogramAreaRepository.GetMany(sector => sector.MissionId == missionId && sector.Type == OrganogramAreaTypeEnum.Sector)
             .Select(p => new GetSectorsContract
             {
                 Id = p.Id,
@@ -144,7 +143,7 @@ internal class VictimFormSubservice(
         // descending. The order must put a symbol entry before the addresses recorded with it, or
         // those addresses land in the previous group.
         var victimHistories = await victimHistoryRepository.GetMany(s => s.VictimId == victimId)
-            .Where(x => x.VictimField == VictimFieldEnum.FieldCurrentAddress || x.VictimField == VictimFieldEnum.FieldFoundAddress || x.VictimField == VictimFieldEnum.LocationSymbol)
+            .Where(x => x.VictimField == VictimFieldEnum.FieldCurrentAddress || x.VictimField == VictimFieldEnum.FieldFoundAddress || x.VictimField == VictimFieldEnum.TimelineLocationSymbolEnum)
             .OrderBy(d => d.DateCreated).ThenByDescending(d => d.VictimField)
             .ToListAsync();
 
@@ -154,7 +153,7 @@ internal class VictimFormSubservice(
         {
             // A symbol value that does not parse leaves the current group as it was, so the
             // addresses after it join the last valid symbol.
-            if (history.VictimField == VictimFieldEnum.LocationSymbol)
+            if (history.VictimField == VictimFieldEnum.TimelineLocationSymbolEnum)
             {
                 if (Enum.TryParse(history.Value, out TimelineLocationSymbolEnum timelineLocationSymbol))
                 {

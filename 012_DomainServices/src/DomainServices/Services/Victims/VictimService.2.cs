@@ -12,24 +12,14 @@ using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission;
-using DomainServices.Contracts.Mission.Organogram.Update;
-using DomainServices.Contracts.Parameters;
-using DomainServices.Contracts.Synchronization.Hospitals;
 using DomainServices.Contracts.Synchronization.Mission;
 using DomainServices.Contracts.Victims;
 using DomainServices.Interfaces;
-using DomainServices.Interfaces.AgentSupervising;
-using DomainServices.Interfaces.Locations;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Mission.Organogram;
 using DomainServices.Interfaces.Notifiers;
-using DomainServices.Interfaces.Organogram;
-using DomainServices.Interfaces.Parameters;
-using DomainServices.Interfaces.Parameters.Landmark;
 using DomainServices.Interfaces.Victims;
 using DomainServices.Notifications.Grpc;
-using DomainModel.Common.Enums;
-using Entitites.Synchronization.Common;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.Administration.ExtendedProperties;
@@ -252,10 +242,10 @@ namespace DomainServices.Services.Victims
 				}
 
 				await SendVictimToGrpcService(addedVictim);
-				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = contract.MissionId, ActionType = ActionTypeEnum.Create, VictimIds = new List<Guid>() { addedVictim.Id } });
+				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = contract.MissionId, ActionType = ActionTypeEnum.Add, VictimIds = new List<Guid>() { addedVictim.Id } });
 				if (mission.MissionAsOrganogramArea != null)
 				{
-					await knv.VictimsChanged(new VictimChangedEvent() { MissionId = mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Create, VictimIds = new List<Guid>() { addedVictim.Id } });
+					await knv.VictimsChanged(new VictimChangedEvent() { MissionId = mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Add, VictimIds = new List<Guid>() { addedVictim.Id } });
 				}
 			}
 
@@ -344,7 +334,7 @@ namespace DomainServices.Services.Victims
 
 			// Clients are notified only after the commit, so they never see an edit that was
 			// rolled back.
-			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Edit, VictimIds = new List<Guid>() { victim.Id } });
+			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
 
 			var victimsReportData = await knf.GetVictimsReportData(victim.Id);
 			return new AddSingleVictimResultContract()
@@ -454,10 +444,10 @@ namespace DomainServices.Services.Victims
 			await scope.CommitAsync();
 
 			// Notify clients
-			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Edit, VictimIds = new List<Guid>() { victim.Id } });
+			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
 			if (victim.Mission?.MissionAsOrganogramArea != null)
 			{
-				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.Mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Edit, VictimIds = new List<Guid>() { victim.Id } });
+				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.Mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
 			}
 
 			return new OperationResultContract()

@@ -1,34 +1,22 @@
 using MiviZo.Attributes.OrderableProps;
 using Common.Enums.EntityEnums;
 
-using DomainModel.Common.Constants;
 using DomainModel.Entitites;
 
-using DomainServices.Contracts.Categories;
-using DomainServices.Contracts.Helicopters;
-using DomainServices.Contracts.MessageContracts;
-using DomainServices.Contracts.MissingPerson;
 using DomainServices.Contracts.Missions;
-using DomainServices.Contracts.Organogram;
 using DomainServices.Contracts.Resources;
 using DomainServices.Contracts.Security;
-using DomainServices.Contracts.ThreatAreas;
 using DomainServices.Contracts.Victims;
 using DomainServices.Interfaces;
 using DomainServices.Interfaces.Victims;
-using DomainServices.Repositories.Interfaces;
 
-using Enums.Hub;
 using Enums.PagedSort;
 
 using Framework.DataAccess.DataContext.Repositories;
 
-using HubContracts.Victim;
 
 using Microsoft.EntityFrameworkCore;
 
-using ScenarioManager;
-using Strings.Victim;
 
 namespace DomainServices.Services.Victims
 {

@@ -1,7 +1,6 @@
 using System.Diagnostics;
 using Common.Enums.EntityEnums;
 using Contracts.LogisticModule;
-using DataAccess;
 using DomainModel.Entitites;
 using DomainModel.Common.Entities.Abstractions;
 using DomainServices.Contracts.Common;
@@ -9,7 +8,6 @@ using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Contracts.Victims;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Victims;
-using DomainServices.Interfaces.Alerts;
 using DomainServices.Interfaces.Security;
 using Enums.PagedSort;
 using Framework.DataAccess.DataContext.Repositories;
@@ -17,7 +15,6 @@ using DocumentFormat.OpenXml;
 using DomainModel.ChangeEvents;
 using Common;
 using DomainModel;
-using DomainServices.Contracts.Cache;
 using System.Security.Cryptography;
 using DomainServices.Contracts.Security;
 using Microsoft.EntityFrameworkCore;
@@ -598,7 +595,7 @@ namespace DomainServices.Services.Victims
                 await _victimsChangedPublisherAdapter.VictimsChanged(new VictimChangedEvent
                 {
                     MissionId = victim.MissionId.GetValueOrDefault(),
-                    ActionType = ActionTypeEnum.Deleted,
+                    ActionType = ActionTypeEnum.Delete,
                     VictimIds = removedVictims
                 });
                 if (mission?.MissionAsOrganogramArea != null)
@@ -606,7 +603,7 @@ namespace DomainServices.Services.Victims
                     await _victimsChangedPublisherAdapter.VictimsChanged(new VictimChangedEvent
                     {
                         MissionId = mission.MissionAsOrganogramArea.MissionId!.Value,
-                        ActionType = ActionTypeEnum.Deleted,
+                        ActionType = ActionTypeEnum.Delete,
                         VictimIds = removedVictims
                     });
                 }

@@ -3,7 +3,6 @@ using Common.Constants;
 using Common.Enums.EntityEnums;
 using DocumentArchive.Abstractions;
 using DomainModel.ChangeEvents;
-using DomainModel.Common.Utils;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Missions.MissionShare;
@@ -115,7 +114,7 @@ internal partial class VictimService : IVictimService
         VictimFieldEnum.FinalGenderAge => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimGenderAgeEnum), s.Value)),
         VictimFieldEnum.FinalGender => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimGenderEnum), s.Value)),
         VictimFieldEnum.MarkRetag => string.Empty,
-        VictimFieldEnum.VictimTimelineLocationSymbolEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(TimelineLocationSymbolEnum), s.Value)),
+        VictimFieldEnum.TimelineLocationSymbolEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(TimelineLocationSymbolEnum), s.Value)),
         _ => string.Empty,
     })!;
     #endregion

@@ -1,18 +1,12 @@
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using Common.Helpers;
 using DocumentFormat.OpenXml.Bibliography;
 using DocumentFormat.OpenXml.Office2013.Excel;
 using DomainModel.Entitites;
-using DomainModel.SpRepositories.Abstractions;
-using DomainModel.SpRepositories.Contracts;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Victims;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Victims;
-using Framework.DataAccess.Common.UnitOfWork;
-using Framework.DataAccess.Repository.EntityFramework.Abstractions;
-using Framework.DataAccess.Repository.EntityFramework.Extensions;
 using Microsoft.EntityFrameworkCore;
 using SixLabors.ImageSharp;
 using System;
@@ -82,7 +76,7 @@ namespace DomainServices.Services.Victims
                     ? query.Where(v => false)
                     : query.Where(v =>
                         (filterContract.TransportType != null && filterContract.TransportType == v.TransportTypeEnum) ||
-                        (filterContract.IsTransportPriority && v.TransportTypeEnum == VictimTransportTypeEnum.Priority) ||
+                        (filterContract.IsTransportPriority && v.TransportTypeEnum == VictimTransportTypeEnum.TopPriority) ||
                         (filterContract.IsTransportReady && v.IsTransportReady)),
                 [FilterCategory.Hospital] = (query, filterContract) => query,
                 [FilterCategory.Destination] = (query, filterContract) => query,

@@ -1,20 +1,9 @@
 using Contracts.LogisticModule;
-using DataTransferObjects.Contracts.Notifications;
-using DataTransferObjects.Contracts.WebsocketProcedureMessages;
 using DomainModel.Entitites;
-using DomainModel.KendoGridRequest.Extensions;
-using DomainServices.Contracts.Mail;
-using DomainServices.Contracts.Orgs;
 using DomainServices.Contracts.Resources;
 using DomainServices.Contracts.Security;
-using DomainServices.Contracts.Share.WebSocketTrigger;
-using DomainServices.Contracts.Shifts;
-using DomainServices.Contracts.Static;
 using DomainServices.Contracts.Victims;
-using DomainServices.Interfaces.Shift;
-using DomainServices.Interfaces.Static;
 using DomainServices.Interfaces.Victims;
-using Framework.Authorization.Proxies;
 using Enums.PagedSort;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
@@ -25,12 +14,9 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Common.Extensions;
 using Common;
-using DomainModel.Common.ProjectedEntities.Resources;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using DomainModel.Common.ProjectedEntities.Victims;
 using Microsoft.Extensions.Logging;
-using DomainServices.Contracts.Equipment;
 
 namespace DomainServices.Services.Victims
 {

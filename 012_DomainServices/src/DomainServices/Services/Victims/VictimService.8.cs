@@ -1,24 +1,8 @@
-using Common.Contracts.Enums;
-using Common.Contracts.Events.SmartTriage;
-using Common.Contracts.Victims;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using Common.Understands;
 using DomainModel;
-using DomainModel.DomainConfigurations;
 using DomainServices.Interfaces.Victims;
 using DomainServices.Contracts.Victims;
-using DomainServices.Interfaces.Users;
-using Framework.DataAccess.OperationContractProvider;
-using Framework.DataAccess.Transactions;
-using MiviZo.Infrastructure.Alerting;
-using Common.Attributes.ReactiveProgramming;
-using MiviZo.Infrastructure.Interfaces;
-using MiviZo.Infrastructure.Services;
-using MiviZo.Infrastructure.UserSession.Abstractions;
-using MiviZo.Infrastructure.UserSession.Abstractions.Dtos;
-using CommandX.OtdmProgramParticipationApi.Contracts.Enums;
-using Framework.DataAccess.Extensions;
 using MediatR;
 using Microsoft.Extensions.Configuration;
 using Microsoft.IdentityModel.Tokens;
@@ -34,8 +18,6 @@ using System.Text.Json;
 using System.Text.Json.Nodes;
 using System.Threading.Tasks;
 using MiviZo.RestApi.Contracts;
-using MiviZo.Infrastructure.Dtos;
-using CommandX.SmartSenseRescue.Entities.Enums;
 
 
 namespace DomainServices.Services.Victims;

@@ -4,18 +4,10 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
-using Common.Logger;
-using DomainModel.Common.Enums.EntityEnums;
-using DomainModel.Constants;
 using DomainModel.Entitites;
-using DomainModel.Enums.EntityEnums;
-using DomainModel.Exceptions;
 using DomainServices.Contracts.Victims;
 using DomainServices.Interfaces.Victims;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.Descriptors;
-using Framework.DataAccess.Descriptors.ListDescriptors;
-using Framework.DataAccess.TransactionManager.Transactions.Wrapper;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Caching.Memory;
 

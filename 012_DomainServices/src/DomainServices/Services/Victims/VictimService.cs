@@ -6,15 +6,11 @@ using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
-using DomainModel.Exceptions;
-using DomainModel.Extensions;
 using DomainServices.Common;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.PrintAndReports;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Synchronization.Mission;
 using DomainServices.Contracts.Victims;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Notifiers;
@@ -23,12 +19,9 @@ using DomainServices.Interfaces.Victims;
 using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
-using DomainServices.Interfaces.History;
-using DomainServices.Contracts.History;
 using DomainServices.Interfaces.Mission.Organogram;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.Extensions;
 using Interfaces.Administration.ExtendedProperties;
 using MediatR;
 
@@ -219,7 +212,7 @@ namespace DomainServices.Services.Victims
             await victimClientNotifier.VictimsChanged(new VictimChangedEvent()
 			{
                 MissionId = missionId,
-				ActionType = ActionTypeEnum.Insert,
+				ActionType = ActionTypeEnum.Add,
 				VictimIds = victims,
 			});
 
@@ -228,7 +221,7 @@ namespace DomainServices.Services.Victims
                 await victimClientNotifier.VictimsChanged(new VictimChangedEvent()
                 {
                     MissionId = mission.MissionAsOrganogramArea.MissionId.Value,
-                    ActionType = ActionTypeEnum.Insert,
+                    ActionType = ActionTypeEnum.Add,
                     VictimIds = victims,
                 });
             }

@@ -146,6 +146,6 @@ public class DatabaseAppSetting<T> : IModifiableSetting<T>
 	protected virtual T DeserializeValue(string serializedValue)
 	{
 		// Unreadable JSON falls back to DefaultValue instead of throwing.
-		return serializedValue.ToObjectOrDefault(defaultValue: DefaultValue, logger: logger);
+		return serializedValue.ToObjectOrDefault(withInvariantCultureSetting: false, defaultValue: DefaultValue, logger: logger);
 	}
 }

@@ -142,7 +142,7 @@ namespace DomainServices.Settings.Shared
             set;
         }
 
-        public ArcGISConnectionTargetEnum AuthenticationTarget { get; set; } = ArcGISConnectionTargetEnum.NotSelected; 
+        public ArcGISConnectionTargetEnum AuthenticationTarget { get; set; } = ArcGISConnectionTargetEnum.None; 
 
         public String StatusUrl
         {

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Linq.Expressions;
-using CommandX.Enums;
 using Contracts.Material;
 using Enums;
 

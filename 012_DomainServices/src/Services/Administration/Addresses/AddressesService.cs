@@ -7,7 +7,6 @@ using Interfaces.Synchronization.Administration;
 using DomainModel;
 using AddressesInputContract = Contracts.Administration.Addresses.AddressFormInputContract;
 
-using Entitites = DomainModel.Entitites;
 using Microsoft.EntityFrameworkCore;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;

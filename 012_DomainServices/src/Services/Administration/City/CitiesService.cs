@@ -1,20 +1,18 @@
 using Contracts.Administration.City;
 using DomainModel;
-using DomainModel.Administration;
 using DomainModel.Common.Entities.Abstractions;
-using DomainServices.Contracts.Administration.Counties;
+using Contracts.Administration.Counties;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.District;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Entitites;
-using Framework.Common.DataContext.Operations;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
-using TrafficControl.Common.Resources;
+using Interfaces.Synchronization.Administration;
 
 namespace Services.Administration.City;
 

@@ -6,12 +6,10 @@ using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Administration.District;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Entitites;
-using Framework.Common.DataContext.Operations;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
-using TrafficControl.Common.Resources;
 
 namespace Services.Administration.Counties;
 

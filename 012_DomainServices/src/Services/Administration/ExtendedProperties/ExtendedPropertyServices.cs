@@ -14,6 +14,7 @@ using DomainServices.Interfaces.Synchronization.Administration;
 using Contracts.Administration.ExtendedProperties;
 using DomainServices.Contracts.Synchronization.Common;
 using Interfaces.Administration.ExtendedProperties;
+using Interfaces.Synchronization.Administration;
 
 namespace Services.Administration.ExtendedProperties;
 /// <summary>
@@ -22,11 +23,11 @@ namespace Services.Administration.ExtendedProperties;
 /// </summary>
 public class ExtendedPropertyServices : IExtendedPropertyServices
 {
-    readonly IRepository<DomainModel.Entitites.ExtendedProperty> extendedPropertyRepository;
+    readonly IRepository<Entitites.ExtendedProperty> extendedPropertyRepository;
     readonly IDataContextProvider<DataEntitiesContext> dataContextProvider;
     readonly IExtendedPropertySynchronizationSubservice synchronizationSubservice;
 
-    public ExtendedPropertyServices(IRepository<DomainModel.Entitites.ExtendedProperty> repository, IDataContextProvider<DataEntitiesContext> dataContextProvider, IExtendedPropertySynchronizationSubservice synchronizationSubservice)
+    public ExtendedPropertyServices(IRepository<Entitites.ExtendedProperty> repository, IDataContextProvider<DataEntitiesContext> dataContextProvider, IExtendedPropertySynchronizationSubservice synchronizationSubservice)
     {
         extendedPropertyRepository = repository;
         this.dataContextProvider = dataContextProvider;

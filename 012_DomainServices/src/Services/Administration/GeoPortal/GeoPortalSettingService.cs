@@ -5,7 +5,6 @@ using DomainServices.Contracts.Administration.CxdfImport;
 using DomainServices.Contracts.Administration.GeoPortal;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.Common;
-using DomainServices.Interfaces.Administration.GeoPortal;
 using DomainServices.Settings.Shared;
 using DomainServices.Settings.Sites;
 using Common.Encryption;

@@ -1,5 +1,4 @@
 using Common.Enums.EntityEnums;
-using DomainModel.Entitites.Mobile.MissionChecklists;
 using DomainServices.Interfaces.ChangeHandling;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Services.ChangeHandling;
@@ -24,7 +23,7 @@ namespace Services.ChangeHandling.Handlers
                 return;
             }
 
-            await service.SendUpdateToClients(id.Value, Guid.Empty, ActionTypeEnum.MissionChecklistItemUpdated);
+            await service.SendUpdateToClients(id.Value, Guid.Empty, ActionTypeEnum.Update);
         }
     }
 }

@@ -1,4 +1,3 @@
-using DomainModel.Entitites.Mobile.MissionChecklists;
 using DomainServices.Interfaces.ChangeHandling;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Services.ChangeHandling;

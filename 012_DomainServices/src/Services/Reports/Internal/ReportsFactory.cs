@@ -1,6 +1,7 @@
 using DomainServices.Services.Reports.Predefined;
 
 using Services.Reports.Predefined;
+using DomainModel.Entitites.Messages;
 
 namespace Services.Reports.Internal
 {

@@ -3,7 +3,6 @@ using DocumentArchive.Abstractions;
 using DevExpress.XtraReports.Web.WebDocumentViewer;
 using DevExpress.XtraReports.Web.Extensions;
 using DevExpress.XtraReports.UI;
-using DomainModel.Entitites.Abstractions;
 using DomainModel.Entitites;
 using DevExpress.XtraReports.Services;
 using DomainServices.Interfaces.Security;

@@ -29,7 +29,7 @@ public class AddressSynchronizationSubservice : AdministrativeEntityBaseSynchron
                EventCategory: SynchronizationEventCategory.Address,
                CreateGeneratedEventType: SynchronizationEventType.AddressCreate,
                UpdateGeneratedEventType: SynchronizationEventType.AddressUpdate,
-               DeleteGeneratedEventType: SynchronizationEventType.AddressDelete)
+               DeleteGeneratedEventType: SynchronizationEventType.Address_DeleteMany)
     {
     }
 }

@@ -27,9 +27,9 @@ public class CitiesSynchronizationSubservice : AdministrativeEntityBaseSynchroni
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
                EventCategory: SynchronizationEventCategory.City,
-               CreateGeneratedEventType: SynchronizationEventType.CityCreate,
-               UpdateGeneratedEventType: SynchronizationEventType.CityUpdate,
-               DeleteGeneratedEventType: SynchronizationEventType.CityDelete)
+               CreateGeneratedEventType: SynchronizationEventType.City_Create,
+               UpdateGeneratedEventType: SynchronizationEventType.City_Edit,
+               DeleteGeneratedEventType: SynchronizationEventType.City_DeleteMany)
     {
     }
 }

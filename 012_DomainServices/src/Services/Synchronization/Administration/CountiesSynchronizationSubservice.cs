@@ -27,9 +27,9 @@ public class CountiesSynchronizationSubservice : AdministrativeEntityBaseSynchro
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
                EventCategory: SynchronizationEventCategory.County,
-               CreateGeneratedEventType: SynchronizationEventType.CountyCreate,
-               UpdateGeneratedEventType: SynchronizationEventType.CountyUpdate,
-               DeleteGeneratedEventType: SynchronizationEventType.CountyDelete)
+               CreateGeneratedEventType: SynchronizationEventType.County_Create,
+               UpdateGeneratedEventType: SynchronizationEventType.County_Edit,
+               DeleteGeneratedEventType: SynchronizationEventType.County_DeleteMany)
     {
     }
 }

@@ -28,9 +28,9 @@ public class ExtendedPropertySynchronizationSubservice : AdministrativeEntityBas
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
                EventCategory: SynchronizationEventCategory.ExtendedProperty,
-               CreateGeneratedEventType: SynchronizationEventType.ExtendedPropertyCreate,
-               UpdateGeneratedEventType: SynchronizationEventType.ExtendedPropertyUpdate,
-               DeleteGeneratedEventType: SynchronizationEventType.ExtendedPropertyDelete)
+               CreateGeneratedEventType: SynchronizationEventType.ExtendedProperty_Create,
+               UpdateGeneratedEventType: SynchronizationEventType.ExtendedProperty_Edit,
+               DeleteGeneratedEventType: SynchronizationEventType.ExtendedProperty_DeleteMany)
     {
     }
 }

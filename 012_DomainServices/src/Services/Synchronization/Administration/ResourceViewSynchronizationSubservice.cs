@@ -1,12 +1,9 @@
-using Common.Const;
-using Common.Enums.AuditEnums;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using Contracts.Administration.Resources.ResourceView;
 using DomainModel.Common;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
-using DomainServices.Interfaces.Administration.Auditing;
 using DomainServices.Interfaces.Synchronization;
 using Interfaces.Synchronization.Administration;
 using DomainServices.Security.Sessions;
@@ -34,8 +31,8 @@ namespace Services.Synchronization.Administration
                                                                      IRepository<ResourceView> repository, 
                                                                      IEntityPropertiesSetterService entityPropertiesSetterService)
                                                                          : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-                                                                             SynchronizationEventCategory.ResourceView, SynchronizationEventType.ResourceViewAppCreated,
-                                                                                    SynchronizationEventType.ResourceViewAppUpdated, SynchronizationEventType.ResourceViewAppDeleted)
+                                                                             SynchronizationEventCategory.ResourceView, SynchronizationEventType.ResourceView_Create,
+                                                                                    SynchronizationEventType.ResourceView_Edit, SynchronizationEventType.ResourceView_DeleteMany)
         {
            
         }

@@ -142,7 +142,7 @@ namespace Services.Synchronization.Creators
                     },
                     SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.SpecificClientContract
                 };
-                events.Add(GetDocumentArchiveEvent(contract, id.Id, SynchronizationEventType.DocumentArchiveDelete, siteId.Value));
+                events.Add(GetDocumentArchiveEvent(contract, id.Id, SynchronizationEventType.DocumentArchive_Delete, siteId.Value));
             }
 
             return events;
@@ -160,7 +160,7 @@ namespace Services.Synchronization.Creators
                 Contract = contract,
                 SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.SpecificClientContract
             };
-            var localEvent = new BaseDocumentArchiveSynchronizationEvent(documentArchiveDelete, SynchronizationEventCategory.DocumentArchiveOperation, id,
+            var localEvent = new BaseDocumentArchiveSynchronizationEvent(documentArchiveDelete, SynchronizationEventCategory.DocumentArchive, id,
                 contrfact, id, null, siteId);
             return localEvent;
         }

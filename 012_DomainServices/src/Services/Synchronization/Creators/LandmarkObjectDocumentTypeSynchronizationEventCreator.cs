@@ -15,7 +15,7 @@ namespace Services.Synchronization.Creators
     /// </summary>
     public class LandmarkObjectDocumentTypeSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<LandmarkObjectDocumentType, LandmarkObjectDocumentTypeFormInputContract>, ILandmarkObjectDocumentTypeSynchronizationEventCreator
     {
-        public LandmarkObjectDocumentTypeSynchronizationEventCreator(IRepository<LandmarkObjectDocumentType> repository) : base(repository, SynchronizationCreatorOrderEnum.Autonome, SynchronizationEventCategory.LandmarkObjectDocumentType, SynchronizationEventType.LandmarkObjectDocumentType)
+        public LandmarkObjectDocumentTypeSynchronizationEventCreator(IRepository<LandmarkObjectDocumentType> repository) : base(repository, SynchronizationCreatorOrderEnum.Autonome, SynchronizationEventCategory.LandmarkObjectDocumentType, SynchronizationEventType.LandmarkObjectDocumentType_Edit)
         {
         }
     }

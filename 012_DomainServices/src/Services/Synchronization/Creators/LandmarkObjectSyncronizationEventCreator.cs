@@ -142,7 +142,7 @@ namespace Services.Synchronization.Creators
 
             var @event = new BaseSynchronizationEvent(
                 eventType: Common.Enums.EntityEnums.SynchronizationEventType.SaveLandmarkObjectSiteSettings,
-                eventCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.SiteSettings,
+                eventCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectSiteSetting,
                 contract: synchronizationContract,
                 key: Guid.Empty,
                 siteId: siteId);
@@ -321,7 +321,7 @@ namespace Services.Synchronization.Creators
                 }
             };
             return new BaseSynchronizationEvent(
-                eventType: Common.Enums.EntityEnums.SynchronizationEventType.ShareLandmarkObjects,
+                eventType: Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObject_Share,
                 eventCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectBaseData,
                 contract: shareData,
                 key: item4.Id,
@@ -379,7 +379,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationUpdateContract<DomainServices.Contracts.ObjectManagement.PreventiveFP.LandmarkObjectPreventiveFPContract> contract;
 
             contract = new BaseSynchronizationUpdateContract<DomainServices.Contracts.ObjectManagement.PreventiveFP.LandmarkObjectPreventiveFPContract>(savePreventiveFpDataContract, dateModified);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.PreventionSheet, Common.Enums.EntityEnums.SynchronizationEventType.SavePreventiveFp, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectPreventiveFP, Common.Enums.EntityEnums.SynchronizationEventType.SavePreventiveFp, contract, id, siteId);
         }
 
         /// <summary>
@@ -435,7 +435,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.Tasks.LandmarkObjectManagerTaskFormInputContract> contract;
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.Tasks.LandmarkObjectManagerTaskFormInputContract>(taskcontract, task.DateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectManagerTask, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectManagerTask, contract, task.Id, task.SiteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectManagerTask, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectManagerTask_Create, contract, task.Id, task.SiteId);
         }
 
         public BaseSynchronizationEvent GetCreateRescueEvent(
@@ -444,7 +444,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.Rescue.LandmarkObjectRescueAddEditContract> contract;
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.Rescue.LandmarkObjectRescueAddEditContract>(addRescueDataContract, dateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectRescue, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectRescue, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectRescue, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectRescue_Create, contract, id, siteId);
         }
 
         public BaseSynchronizationEvent GetCreateHazardEvent(DomainServices.Contracts.ObjectManagement.LandmarkObjectHazardContract addHazardDataContract, Guid id, DateTime dateCreated, Guid siteId)
@@ -452,7 +452,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectHazardContract> contract;
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectHazardContract>(addHazardDataContract, dateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectHazard, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectHazard, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectHazard, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectHazard_Create, contract, id, siteId);
         }
 
         public BaseSynchronizationEvent GetAddEquipmentEvent(AddEditLandmarkObjectEquipmentContract addContract, Guid id, DateTime dateCreated, Guid siteId)
@@ -460,7 +460,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<AddEditLandmarkObjectEquipmentContract> contract;
 
             contract = new BaseSynchronizationCreateContract<AddEditLandmarkObjectEquipmentContract>(addContract, dateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectEquipment, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectEquipment, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectEquipment, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObject_Equipment_Add, contract, id, siteId);
         }
 
 
@@ -595,7 +595,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectFireDepartmentContract> contract;
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectFireDepartmentContract>(addFireDepartmentDataContract, dateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectFireDepartment, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectFireDepartment, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectFireDepartment, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectFireDepartment_Create, contract, id, siteId);
         }
 
         public async Task<BaseSynchronizationEvent> getCreateDocumentEvent(LandmarkObjectDocument document)
@@ -632,7 +632,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.Documents.LandmarkObjectDocumentAddContract> contract;
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.Documents.LandmarkObjectDocumentAddContract>(addDocumentContract, document.DateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectDocument, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectDocument, contract, document.Id, document.SiteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectDocument, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectDocument_Create, contract, document.Id, document.SiteId);
         }
 
         public BaseSynchronizationEvent GetCreateContactEvent(DomainServices.Contracts.ObjectManagement.LandmarkObjectContactFormContract addContactDataContract, Guid id, DateTime dateCreated, Guid siteId)
@@ -640,7 +640,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectContactFormContract> contract;
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectContactFormContract>(addContactDataContract, dateCreated);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectContact, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectContact, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectContact, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectContact_Create, contract, id, siteId);
         }
 
         public BaseSynchronizationEvent GetCreateBaseDataEvent(DomainServices.Contracts.ObjectManagement.LandmarkObjectInputContract addBaseDataContract, Guid id, DateTime dateCreated, Guid siteId)
@@ -649,7 +649,7 @@ namespace Services.Synchronization.Creators
 
             contract = new BaseSynchronizationCreateContract<DomainServices.Contracts.ObjectManagement.LandmarkObjectInputContract>(addBaseDataContract, dateCreated);
 
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectBaseData, Common.Enums.EntityEnums.SynchronizationEventType.AddLandmarkObjectBaseData, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectBaseData, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Create, contract, id, siteId);
         }
 
         /// <summary>

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Common.Dto.Abstractions;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Crm;
@@ -60,8 +59,8 @@ public class MissionCrmShiftScheduleSynchronizationEventCreator : ISynchronizati
             var scheduleRoles = await crmShiftScheduleRoleRepository.GetMany(x => x.CrmShiftScheduleId == item.Id)
                 .ToListAsync();
 
-            var crmEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.CreateCrmShiftSchedule,
-                SynchronizationEventCategory.Crm, missionId, new CrmShiftScheduleDto
+            var crmEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Crm_AddShiftScheduleEntry,
+                SynchronizationEventCategory.CrmShiftSchedule, missionId, new CrmShiftScheduleDto
                 {
                     Id = item.Id,
                     MissionId = item.MissionId,
@@ -81,7 +80,7 @@ public class MissionCrmShiftScheduleSynchronizationEventCreator : ISynchronizati
             }
 
             var rolesEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditManyCrmShiftScheduleRoles,
-                SynchronizationEventCategory.Crm, missionId, roles, item.Id, item.SiteId);
+                SynchronizationEventCategory.CrmShiftSchedule, missionId, roles, item.Id, item.SiteId);
 
             events.Add(rolesEvent);
 
@@ -100,8 +99,8 @@ public class MissionCrmShiftScheduleSynchronizationEventCreator : ISynchronizati
                 var syncContract = new BaseSynchronizationCreateContract<CrmShiftDefinitionDto>(dto,
                     crmShift.DateCreated);
 
-                events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.CreateCrmShiftDefinition,
-                    SynchronizationEventCategory.Crm, missionId, syncContract, item.Id, item.SiteId));
+                events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Crm_AddShift,
+                    SynchronizationEventCategory.CrmShiftSchedule, missionId, syncContract, item.Id, item.SiteId));
 
                 foreach (var scheduleEntry in crmShift.CrmShiftScheduleEntries)
                 {
@@ -115,8 +114,8 @@ public class MissionCrmShiftScheduleSynchronizationEventCreator : ISynchronizati
 
                     var synccontract = new BaseSynchronizationCreateContract<CrmShiftScheduleEntryDto>(entrydto,
                         scheduleEntry.DateCreated);
-                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.CreateCrmShiftScheduleEntry,
-                        SynchronizationEventCategory.Crm, missionId, synccontract, item.Id, item.SiteId));
+                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Crm_AddShiftScheduleEntry,
+                        SynchronizationEventCategory.CrmShiftSchedule, missionId, synccontract, item.Id, item.SiteId));
                 }
             }
         }

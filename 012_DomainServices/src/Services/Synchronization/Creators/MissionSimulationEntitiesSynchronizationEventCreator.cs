@@ -95,14 +95,14 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
         foreach (var simulationTimer in timers)
         {
             var timerItem = SyncSimulationEntityContract<SimulationTimer>.FromEntity(simulationTimer,
-                                                                                     SyncSimulationItemTypeEnum.SimulationTimer);
+                                                                                     SyncSimulationItemTypeEnum.Timer);
 
             var creationTimerContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationTimer>>(timerItem, simulationTimer.DateCreated);
 
             // Every simulation kind is sent as SimulationMessageUpdate; the receiving side tells
             // them apart by the item type enum in the contract.
             result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
-                                                           SynchronizationEventCategory.SimulationData,
+                                                           SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationTimerContract,
                                                            simulationTimer.Id,
@@ -112,12 +112,12 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
         foreach (var simulationEvent in events)
         {
             var eventItem = SyncSimulationEntityContract<SimulationEvent>.FromEntity(simulationEvent,
-                                                                                     SyncSimulationItemTypeEnum.SimulationEvent);
+                                                                                     SyncSimulationItemTypeEnum.Event);
 
             var creationEventContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationEvent>>(eventItem, simulationEvent.DateCreated);
 
             result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
-                                                           SynchronizationEventCategory.SimulationData,
+                                                           SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationEventContract,
                                                            simulationEvent.Id,
@@ -127,12 +127,12 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
         foreach (var info in infos)
         {
             var infoItem = SyncSimulationEntityContract<SimulationInformation>.FromEntity(info,
-                                                                                          SyncSimulationItemTypeEnum.SimulationInformation);
+                                                                                          SyncSimulationItemTypeEnum.Information);
 
             var creationInformationContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationInformation>>(infoItem, info.DateCreated);
 
             result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
-                                                           SynchronizationEventCategory.SimulationData,
+                                                           SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationInformationContract,
                                                            info.Id,
@@ -151,7 +151,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
             var creationMessageContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationMessage>>(messageItem, message.DateCreated);
 
             result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
-                                                           SynchronizationEventCategory.SimulationData,
+                                                           SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationMessageContract,
                                                            message.Id,
@@ -165,7 +165,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
             var weatherContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationWeather>>(weatherItem, simulationWeather.DateCreated);
 
             result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
-                                                           SynchronizationEventCategory.SimulationData,
+                                                           SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            weatherContract,
                                                            simulationWeather.Id,

@@ -69,6 +69,6 @@ public class MissionSpecialEquipmentSynchronizationEventCreator : ISynchronizati
 
         // The contract timestamp is DateModified, matching the filter above.
         var contract = new BaseSynchronizationCreateContract<AddInitialMissionEquipmentContract>(syncItem, item.DateModified);
-        return new BaseMissionSynchronizationEvent(SynchronizationEventType.MissionEquipmentCreate, SynchronizationEventCategory.SimulationData, missionId, contract, item.Id, item.SiteId);
+        return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SpecialEquipment_Add, SynchronizationEventCategory.SpecialEquipment, missionId, contract, item.Id, item.SiteId);
     }
 }

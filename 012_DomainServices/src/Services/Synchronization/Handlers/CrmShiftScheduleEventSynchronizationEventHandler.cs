@@ -28,7 +28,7 @@ public class CrmShiftScheduleEventSynchronizationEventHandler : BaseSynchronizat
         _crmShiftScheduleService = crmShiftScheduleService;
     }
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ShiftScheduleSynchronizationEvent;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.CrmShiftSchedule;
 
     /// <summary>
     /// Always reports the event as resolved; any exception from the handlers propagates instead.
@@ -56,35 +56,35 @@ public class CrmShiftScheduleEventSynchronizationEventHandler : BaseSynchronizat
             // Event types not listed here are skipped without error.
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.AddSchedule:
+                case SynchronizationEventType.Crm_AddSchedule:
                     await HandleAddSchedule(currentEvent);
                     break;
 
-                case SynchronizationEventType.AddShift:
+                case SynchronizationEventType.Crm_AddShift:
                     await HandleAddShift(currentEvent);
                     break;
 
-                case SynchronizationEventType.EditShift:
+                case SynchronizationEventType.Crm_EditShift:
                     await HandleEditShift(currentEvent);
                     break;
 
-                case SynchronizationEventType.DeleteShift:
+                case SynchronizationEventType.Crm_DeleteShift:
                     await HandleDeleteShift(currentEvent);
                     break;
 
-                case SynchronizationEventType.AddShiftSchedule:
+                case SynchronizationEventType.Crm_AddShiftScheduleEntry:
                     await HandleAddShiftSchedule(currentEvent);
                     break;
 
-                case SynchronizationEventType.EditShiftSchedule:
+                case SynchronizationEventType.Crm_EditShiftScheduleEntry:
                     await HandleEditShiftSchedule(currentEvent);
                     break;
 
-                case SynchronizationEventType.DeleteShiftSchedule:
+                case SynchronizationEventType.Crm_DeleteShiftScheduleEntry:
                     await HandleDeleteShiftSchedule(currentEvent);
                     break;
 
-                case SynchronizationEventType.UpdateRoles:
+                case SynchronizationEventType.Crm_UpdateRoles:
                     await HandleUpdateRoles(currentEvent);
                     break;
 

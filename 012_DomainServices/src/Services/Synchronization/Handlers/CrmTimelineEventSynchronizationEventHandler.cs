@@ -8,8 +8,6 @@ using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Dto.Mission.Crm;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Services.Synchronization.Handlers;
-using Framework.DataAccess.DataContext.ContextManager;
-using Framework.DataAccess.DataContext.Repositories.BulkRepositories;
 
 namespace Services.Synchronization.Handlers;
 
@@ -32,7 +30,7 @@ public class CrmTimelineEventSynchronizationEventHandler : BaseSynchronizationEv
         this.crmTimelineEventService = crmTimelineEventService;
     }
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MissionCrmTimelineEvent;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.CrmTimelineEvent;
 
     /// <summary>
     /// Conflict resolution does not compare timestamps here: the incoming event is always applied
@@ -58,13 +56,13 @@ public class CrmTimelineEventSynchronizationEventHandler : BaseSynchronizationEv
             await base.HandleEvent(currentEvent);
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.MissionCrmTimelineEventCreate:
+                case SynchronizationEventType.CrmTimelineEvent_Create:
                     await HandleCrmTimelineEventCreate(currentEvent);
                     break;
-                case SynchronizationEventType.MissionCrmTimelineEventEdit:
+                case SynchronizationEventType.CrmTimelineEvent_Edit:
                     await HandleCrmTimelineEventEdit(currentEvent);
                     break;
-                case SynchronizationEventType.MissionCrmTimelineEventDelete:
+                case SynchronizationEventType.CrmTimelineEvent_Delete:
                     await HandleCrmTimelineEventDelete(currentEvent);
                     break;
             }

@@ -2,7 +2,6 @@ using Common.Enums.EntityEnums;
 using Contracts.DocumentArchive;
 using DomainModel.Entitites;
 using DomainServices.Interfaces.DocumentArchive;
-using Framework.DataAccess.DataContext.ContextManager;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Services.Synchronization.Handlers;
@@ -48,19 +47,19 @@ public class DocumentArchiveSynchronizationEventHandler
                         await this.HandleCreate(currentEvent, contract);
                     });
                     break;
-                case SynchronizationEventType.DocumentArchiveOperationRename:
+                case SynchronizationEventType.DocumentArchive_Rename:
                     await this.HandleSingleOperation<DocumentArchiveOperationContract>(currentEvent, async (contract) =>
                     {
                         await this.HandleRename(contract);
                     });
                     break;
-                case SynchronizationEventType.DocumentArchiveOperationDelete:
+                case SynchronizationEventType.DocumentArchive_Delete:
                     await this.HandleSingleOperation<DocumentArchiveOperationContract>(currentEvent, async (contract) =>
                     {
                         await this.HandleDelete(currentEvent, contract);
                     });
                     break;
-                case SynchronizationEventType.DocumentArchiveOperationChangeShareSetting:
+                case SynchronizationEventType.DocumentArchive_UpdateShareSettings:
                     await this.HandleSingleOperation<DocumentArchiveOperationContract>(currentEvent, async (contract) =>
                     {
                         await this.UpdateShareSettings(currentEvent, contract);
@@ -139,17 +138,17 @@ public class DocumentArchiveSynchronizationEventHandler
                     {
                         await this.HandleCreate(currentEvent, contract);
                     }),
-                SynchronizationEventType.DocumentArchiveOperationRename => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, (a) => DateTime.UtcNow,
+                SynchronizationEventType.DocumentArchive_Rename => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, (a) => DateTime.UtcNow,
                     async (contract) =>
                     {
                         await this.HandleRename(contract);
                     }),
-                SynchronizationEventType.DocumentArchiveOperationDelete => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, null,
+                SynchronizationEventType.DocumentArchive_Delete => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, null,
                     async (contract) =>
                     {
                         await this.HandleDelete(currentEvent, contract);
                     }),
-                SynchronizationEventType.DocumentArchiveOperationChangeShareSetting => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, null,
+                SynchronizationEventType.DocumentArchive_UpdateShareSettings => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, null,
                     async (contract) =>
                     {
                         await this.UpdateShareSettings(currentEvent, contract);
@@ -167,5 +166,5 @@ public class DocumentArchiveSynchronizationEventHandler
     /// <summary>
     /// Events are routed to this handler by this category.
     /// </summary>
-    public override SynchronizationEventCategory EventCategory { get; } = SynchronizationEventCategory.DocumentArchiveOperations;
+    public override SynchronizationEventCategory EventCategory { get; } = SynchronizationEventCategory.DocumentArchive;
 }

@@ -6,7 +6,6 @@ using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.ObjectManagement;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Services.Synchronization.Handlers;
-using Framework.DataAccess.DataContext.ContextManager;
 using Framework.DataAccess.DataContext.Repositories;
 
 namespace Services.Synchronization.Handlers;
@@ -24,8 +23,8 @@ public class LandmarkObjectCategorySynchronizationEventHandler :
         ILogger logger,
         ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
         : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.LandmarkObjectCategory,
-            SynchronizationEventType.LandmarkObjectCategoryCreate, SynchronizationEventType.LandmarkObjectCategoryEdit,
-            SynchronizationEventType.LandmarkObjectCategoryDelete, synchronizationHandlerScopeProvider)
+            SynchronizationEventType.LandmarkObjectCategory_Create, SynchronizationEventType.LandmarkObjectCategory_Edit,
+            SynchronizationEventType.LandmarkObjectCategory_DeleteMany, synchronizationHandlerScopeProvider)
     {
     }
 }

@@ -38,15 +38,15 @@ public class LandmarkObjectEquipmentSynchronizationEventHandler : BaseEntitySync
             await base.HandleEvent(currentEvent);
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.LandmarkObjectEquipmentCreate:
+                case SynchronizationEventType.LandmarkObject_Equipment_Add:
                     // Create passes no flag, unlike edit and delete, because HandleCreate performs
                     // its own existence check.
                     await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditLandmarkObjectEquipmentContract>>(currentEvent, async (contract) => { await this.HandleCreate(currentEvent, contract); });
                     break;
-                case SynchronizationEventType.LandmarkObjectEquipmentEdit:
+                case SynchronizationEventType.LandmarkObject_Equipment_Edit:
                     await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddEditLandmarkObjectEquipmentContract>>(currentEvent, async (contract) => { await this.HandleEdit(contract); }, true);
                     break;
-                case SynchronizationEventType.LandmarkObjectEquipmentDelete:
+                case SynchronizationEventType.LandmarkObject_Equipment_Delete:
                     await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async (contract) => { await this.HandleDelete(currentEvent, contract); }, true);
                     break;
             }
@@ -60,15 +60,15 @@ public class LandmarkObjectEquipmentSynchronizationEventHandler : BaseEntitySync
             await base.ResolveEvent(currentEvent);
             return currentEvent.EventType switch
             {
-                SynchronizationEventType.LandmarkObjectEquipmentCreate => await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEditLandmarkObjectEquipmentContract>>(currentEvent, (a) => a.DateCreated, async (contract) =>
+                SynchronizationEventType.LandmarkObject_Equipment_Add => await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEditLandmarkObjectEquipmentContract>>(currentEvent, (a) => a.DateCreated, async (contract) =>
                {
                    await this.HandleCreate(currentEvent, contract);
                }),
-                SynchronizationEventType.LandmarkObjectEquipmentEdit => await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddEditLandmarkObjectEquipmentContract>>(currentEvent, (a) => a.DateModified, async (contract) =>
+                SynchronizationEventType.LandmarkObject_Equipment_Edit => await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddEditLandmarkObjectEquipmentContract>>(currentEvent, (a) => a.DateModified, async (contract) =>
                {
                    await this.HandleEdit(contract);
                }, true),
-                SynchronizationEventType.LandmarkObjectEquipmentDelete => await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async (contract) =>
+                SynchronizationEventType.LandmarkObject_Equipment_Delete => await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async (contract) =>
                {
                    await this.HandleDelete(currentEvent, contract);
                }, true),

@@ -70,7 +70,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
 
         // The category is fixed at construction, so one instance only ever handles
         // SimulationEntity events.
-        this.EventCategory = SynchronizationEventCategory.SimulationEntity;
+        this.EventCategory = SynchronizationEventCategory.Mission_SimulationEntity;
     }
 
     #endregion
@@ -92,27 +92,27 @@ public class MissionSimulationEntitySynchronizationEventHandler :
             // Event types not listed here pass through without effect beyond the base handler.
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.SimulationEntityAdd:
+                case SynchronizationEventType.Mission_SimulationEntity_Add:
                     await HandleSimulationEntityAdd(currentEvent.Contract, currentEvent.Key);
                     break;
 
-                case SynchronizationEventType.SimulationEntityEdit:
+                case SynchronizationEventType.Mission_SimulationEntity_Edit:
                     await HandleSimulationEntityEdit(currentEvent.Contract, currentEvent.Key);
                     break;
 
-                case SynchronizationEventType.SimulationEntityDelete:
+                case SynchronizationEventType.Mission_SimulationEntity_Delete:
                     await HandleSimulationEntityDelete(currentEvent.Contract, currentEvent.Key);
                     break;
 
-                case SynchronizationEventType.SimulationTimerStart:
+                case SynchronizationEventType.Mission_Simulation_TimerStart:
                     await this.HandleTimerStart(currentEvent.Contract);
                     break;
 
-                case SynchronizationEventType.SimulationTimerPause:
+                case SynchronizationEventType.Mission_Simulation_TimerPause:
                     await this.HandleTimerPause(currentEvent.Contract);
                     break;
 
-                case SynchronizationEventType.SimulationTimerJump:
+                case SynchronizationEventType.Mission_Simulation_TimerJump:
                     await this.HandleTimerJump(currentEvent.Contract);
                     break;
             }
@@ -141,19 +141,19 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                     .ExecuteDeleteAsync();
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationMessage:
+            case SyncSimulationItemTypeEnum.Message:
                 await dbContext.SimulationMessages
                     .Where(n => contract.Contract.Ids.Contains(n.Id))
                     .ExecuteDeleteAsync();
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationEvent:
+            case SyncSimulationItemTypeEnum.Event:
                 await dbContext.SimulationEvents
                     .Where(n => contract.Contract.Ids.Contains(n.Id))
                     .ExecuteDeleteAsync();
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationInformation:
+            case SyncSimulationItemTypeEnum.Information:
                 await dbContext.SimulationInformation
                     .Where(n => contract.Contract.Ids.Contains(n.Id))
                     .ExecuteDeleteAsync();
@@ -199,7 +199,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                 }
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationMessage:
+            case SyncSimulationItemTypeEnum.Message:
                 if (this.messageRepository.Any(m => m.Id == key))
                 {
                     var message = contract
@@ -210,7 +210,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                 }
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationEvent:
+            case SyncSimulationItemTypeEnum.Event:
                 if (this.eventsRepository.Any(m => m.Id == key))
                 {
                     var simulationEvent = contract
@@ -221,7 +221,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                 }
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationInformation:
+            case SyncSimulationItemTypeEnum.Information:
                 if (this.infosRepository.Any(m => m.Id == key))
                 {
                     var information = contract
@@ -271,7 +271,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                 }
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationMessage:
+            case SyncSimulationItemTypeEnum.Message:
                 if (!this.messageRepository.Any(m => m.Id == key))
                 {
                     var message = contract
@@ -282,7 +282,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                 }
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationEvent:
+            case SyncSimulationItemTypeEnum.Event:
                 if (!this.eventsRepository.Any(m => m.Id == key))
                 {
                     var simulationEvent = contract
@@ -293,7 +293,7 @@ public class MissionSimulationEntitySynchronizationEventHandler :
                 }
                 break;
 
-            case SyncSimulationItemTypeEnum.SimulationInformation:
+            case SyncSimulationItemTypeEnum.Information:
                 if (!this.infosRepository.Any(m => m.Id == key))
                 {
                     var information = contract
@@ -318,27 +318,27 @@ public class MissionSimulationEntitySynchronizationEventHandler :
 
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.SimulationEntityAdd:
+                case SynchronizationEventType.Mission_SimulationEntity_Add:
                     await HandleSimulationEntityAdd(currentEvent.Contract, currentEvent.Key);
                     break;
 
-                case SynchronizationEventType.SimulationEntityEdit:
+                case SynchronizationEventType.Mission_SimulationEntity_Edit:
                     await HandleSimulationEntityEdit(currentEvent.Contract, currentEvent.Key);
                     break;
 
-                case SynchronizationEventType.SimulationEntityDelete:
+                case SynchronizationEventType.Mission_SimulationEntity_Delete:
                     await HandleSimulationEntityDelete(currentEvent.Contract, currentEvent.Key);
                     break;
 
-                case SynchronizationEventType.SimulationTimerStart:
+                case SynchronizationEventType.Mission_Simulation_TimerStart:
                     await this.HandleTimerStart(currentEvent.Contract);
                     break;
 
-                case SynchronizationEventType.SimulationTimerPause:
+                case SynchronizationEventType.Mission_Simulation_TimerPause:
                     await this.HandleTimerPause(currentEvent.Contract);
                     break;
 
-                case SynchronizationEventType.SimulationTimerJump:
+                case SynchronizationEventType.Mission_Simulation_TimerJump:
                     await this.HandleTimerJump(currentEvent.Contract);
                     break;
             }

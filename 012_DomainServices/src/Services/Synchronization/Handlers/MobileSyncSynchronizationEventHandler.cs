@@ -33,7 +33,7 @@ public class MobileSyncSynchronizationEventHandler : ISynchronizationEventHandle
     /// <summary>
     /// Reports the None category, so this handler is not tied to any entity category.
     /// </summary>
-    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.None;
+    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MobileSyncEvent;
 
     public async Task HandleEvent(BaseSynchronizationEvent currentEvent)
     {

@@ -38,9 +38,9 @@ public class ResourceViewSynchronizationEventHandler : AdministrativeEntityBaseS
             synchronizationEntityService,
             repository,
             SynchronizationEventCategory.ResourceView,
-            SynchronizationEventType.ResourceViewAdd,
-            SynchronizationEventType.ResourceViewEdit,
-            SynchronizationEventType.ResourceViewDelete,
+            SynchronizationEventType.ResourceView_Create,
+            SynchronizationEventType.ResourceView_Edit,
+            SynchronizationEventType.ResourceView_DeleteMany,
             synchronizationHandlerScopeProvider)
     {
     }

@@ -1,3 +1,4 @@
+using Services.Synchronization.Handlers;
 namespace Services.Synchronization.Handlers;
 
 using MiviZo.SymbolBuilder.Contracts;
@@ -71,9 +72,9 @@ public class SymbolDefinitionSynchronizationEventHandler : AdministrativeEntityB
             synchronizationEntityService,
             repository,
             SynchronizationEventCategory.SymbolDefinition,
-            SynchronizationEventType.SymbolDefinitionAdd,
-            SynchronizationEventType.SymbolDefinitionEdit,
-            SynchronizationEventType.SymbolDefinitionDelete,
+            SynchronizationEventType.SymbolDefinition_Create,
+            SynchronizationEventType.SymbolDefinition_Edit,
+            SynchronizationEventType.SymbolDefinition_DeleteMany,
             synchronizationHandlerScopeProvider)
     {
     }

@@ -41,9 +41,9 @@ public class SymbolDefinitionSynchronizationSubService : AdministrativeEntityBas
             synchronizationEventEmitterService,
             entityPropertiesSetterService,
             SynchronizationEventCategory.SymbolDefinition,
-            SynchronizationEventType.SymbolDefinitionAdd,
-            SynchronizationEventType.SymbolDefinitionEdit,
-            SynchronizationEventType.SymbolDefinitionDelete)
+            SynchronizationEventType.SymbolDefinition_Create,
+            SynchronizationEventType.SymbolDefinition_Edit,
+            SynchronizationEventType.SymbolDefinition_DeleteMany)
     {
     }
 }

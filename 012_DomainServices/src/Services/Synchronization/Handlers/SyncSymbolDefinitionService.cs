@@ -1,4 +1,3 @@
-using MiviZo.SymbolBuilder.Contracts.Converters;
 using MiviZo.SymbolBuilder.Entities;
 using Common.Extensions;
 using DomainServices.Contracts.Common;
@@ -8,6 +7,7 @@ using DomainServices.Interfaces.Synchronization.Administration;
 using DomainServices.Services.Synchronization.Helpers;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
+using Services.Synchronization.Handlers;
 
 namespace Services.Synchronization.Handlers;
 

@@ -6,6 +6,7 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using Common;
 using DomainServices.Services.PostgreSQL.Interfaces;
+using Npgsql.Replication;
 
 namespace DomainServices.Services.PostgreSQL;
 
@@ -37,7 +38,7 @@ public class PostgresChangeListenerService : BackgroundService
         _serviceProvider = serviceProvider;
 
         var connectionString = configuration.GetConnectionString("CoreEntitiesContext");
-        connectionString = Common.EncryptionConnectionStringHelper.DecryptConnectionString(connectionString);
+        connectionString = global::Common.EncryptionConnectionStringHelper.DecryptConnectionString(connectionString);
 
         var instance = configuration.GetValue<string>("DistributedSystemName");
         _configuration = PostgresReplicationConfiguration.Create(connectionString, instance);
@@ -98,7 +99,7 @@ public class PostgresChangeListenerService : BackgroundService
 
                 // Start replication
                 var options = new Npgsql.Replication.PgOutput.PgOutputReplicationOptions(
-                    _configuration.PublicationName);
+                    _configuration.PublicationName, Npgsql.Replication.PgOutput.PgOutputProtocolVersion.V1);
 
                 var replicationStream = replicationConnection.StartReplication(
                     slot,

@@ -20,7 +20,7 @@ public class PostgresConnectionManager : IPostgresConnectionManager
         ILogger<PostgresConnectionManager> logger)
     {
         var connectionString = configuration.GetConnectionString("CoreEntitiesContext");
-        connectionString = Common.EncryptionConnectionStringHelper.DecryptConnectionString(connectionString);
+        connectionString = global::Common.EncryptionConnectionStringHelper.DecryptConnectionString(connectionString);
 
         var instance = configuration.GetValue<string>("DistributedSystemName");
         _configuration = PostgresReplicationConfiguration.Create(connectionString, instance);

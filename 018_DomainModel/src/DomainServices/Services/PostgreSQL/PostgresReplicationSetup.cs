@@ -23,7 +23,7 @@ public class PostgresReplicationSetup : IPostgresReplicationSetup
         ILogger<PostgresReplicationSetup> logger)
     {
         var connectionString = configuration.GetConnectionString("CoreEntitiesContext");
-        connectionString = Common.EncryptionConnectionStringHelper.DecryptConnectionString(connectionString);
+        connectionString = global::Common.EncryptionConnectionStringHelper.DecryptConnectionString(connectionString);
         var instance = configuration.GetValue<string>("DistributedSystemName");
         _configuration = PostgresReplicationConfiguration.Create(connectionString, instance);
         _handlerRegistry = handlerRegistry;

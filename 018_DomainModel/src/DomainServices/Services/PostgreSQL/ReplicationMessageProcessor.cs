@@ -87,15 +87,15 @@ public class ReplicationMessageProcessor(
                 break;
 
             case InsertMessage insert:
-                await HandleTableChange(insert, Common.Enums.EntityEnums.ActionTypeEnum.Create, serviceProvider);
+                await HandleTableChange(insert, global::Common.Enums.EntityEnums.ActionTypeEnum.Add, serviceProvider);
                 break;
 
             case UpdateMessage update:
-                await HandleTableChange(update, Common.Enums.EntityEnums.ActionTypeEnum.Update, serviceProvider);
+                await HandleTableChange(update, global::Common.Enums.EntityEnums.ActionTypeEnum.Update, serviceProvider);
                 break;
 
             case DeleteMessage delete:
-                await HandleTableChange(delete, Common.Enums.EntityEnums.ActionTypeEnum.Delete, serviceProvider);
+                await HandleTableChange(delete, global::Common.Enums.EntityEnums.ActionTypeEnum.Delete, serviceProvider);
                 break;
         }
     }

@@ -22,6 +22,13 @@ namespace DomainServices.Contracts.Common
             Values = values.Select(x => x?.ToLower().Trim()).ToList();
         }
 
+        /// <summary>
+        /// A contract for an entity that has no values to compare.
+        /// </summary>
+        public UniqueValueContract(Guid id) : this(id, new List<string>())
+        {
+        }
+
         public UniqueValueContract(Guid id, string externalId, List<string> values) : this(id, values)
         {
             ExternalId = externalId;

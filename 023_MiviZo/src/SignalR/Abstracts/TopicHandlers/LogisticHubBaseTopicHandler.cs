@@ -77,7 +77,7 @@ public class LogisticHubBaseTopicHandler : CentralHubBaseTopicHandler
             return false;
         }
 
-        if (!IsAuthorizedAsync([PermissionRightsEnum.LogisticsViewMaterialRequest]).Result)
+        if (!IsAuthorizedAsync([PermissionRightsEnum.Logistics_Read]).Result)
         {
             return false;
         }
@@ -177,7 +177,7 @@ public class LogisticHubBaseTopicHandler : CentralHubBaseTopicHandler
             return false;
         }
 
-        if (!IsAuthorizedAsync([PermissionRightsEnum.LogisticsViewMaterialRequest]).Result)
+        if (!IsAuthorizedAsync([PermissionRightsEnum.Logistics_Read]).Result)
         {
             return false;
         }

@@ -70,9 +70,9 @@ namespace DomainModel.Migrations.SqlServer
             OnModelCreating_GenericPropertiesDefaultValue(modelBuilder);
             AddMapObjectMarkerConstraints(modelBuilder);
 
-            // && binds tighter than ||. Sector and Vicestva areas always pass. Other areas pass
+            // && binds tighter than ||. Sector and Staging areas always pass. Other areas pass
             // only for internal access with IsHiddenExternally false.
-            modelBuilder.Entity<DomainModel.Entitites.OrganogramArea>().HasQueryFilter(n => isExternalAccess == false && n.IsHiddenExternally == false || n.Type == (int)global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Sector || n.Type == (int)global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Vicestva);
+            modelBuilder.Entity<DomainModel.Entitites.OrganogramArea>().HasQueryFilter(n => isExternalAccess == false && n.IsHiddenExternally == false || n.Type == global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Sector || n.Type == global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Staging);
         }
 
         public void OnModelCreating_GenericPropertiesDefaultValue(ModelBuilder modelBuilder)

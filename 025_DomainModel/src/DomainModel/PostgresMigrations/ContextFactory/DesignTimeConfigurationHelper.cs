@@ -39,7 +39,7 @@ internal static class DesignTimeConfigurationHelper
     private static IConnectionStringConfiguration GetConnectionStringConfiguration()
     {
         var commandXConfiguration = GetCommandXConfiguration();
-        return new ConnectionStringConfiguration(commandXConfiguration);
+        return new ConnectionStringConfiguration(commandXConfiguration, null);
     }
 
     /// <summary>

@@ -226,11 +226,11 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                     var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
                     // Unconfirmed missions are sent without session data and never touch the
                     // database.
-                    if (missionAktionEventContract.Type == ActionTypeEnum.MissionUnconfirmed)
+                    if (missionAktionEventContract.Type == ActionTypeEnum.CloseMission)
                     {
                         // we need to make sure no events are rerouted to stop cycle making sure to check if the message comes from the handlers
                         var contract = new UserSessionChangedContract(null, missionAktionEventContract);
-                        var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionChanged, SynchronizationEventCategory.Status, contract, null, missionAktionEventContract.SiteId);
+                        var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionChanged, SynchronizationEventCategory.Session, contract, null, missionAktionEventContract.SiteId);
 
                         if (synchronizationRole == SynchronizationRoleEnum.Master)
                         {
@@ -262,7 +262,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                     if (sessionData != null)
                     {
                         var contractWithSession = new UserSessionChangedContract(sessionData, missionAktionEventContract);
-                        var changeEventWithSession = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionChanged, SynchronizationEventCategory.Status, contractWithSession, null, missionAktionEventContract.SiteId);
+                        var changeEventWithSession = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionChanged, SynchronizationEventCategory.Session, contractWithSession, null, missionAktionEventContract.SiteId);
                         if (synchronizationRole == SynchronizationRoleEnum.Master)
                         {
                             exchange =
@@ -305,7 +305,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                 };
            
                 var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionUpdate,
-                    SynchronizationEventCategory.Status, syncSessionData, null, siteId);
+                    SynchronizationEventCategory.Session, syncSessionData, null, siteId);
 
                 var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
                 List<string> headers = new List<string>();
@@ -345,7 +345,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                 {
                     contract.SiteId = contract.SiteId != Guid.Empty ? contract.SiteId : contract.SessionData.SiteId.Value;
                 }
-                var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionRolePermissionsChanged, SynchronizationEventCategory.Status, contract, null, contract.SiteId);
+                var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.Session_UserRolePermission_Changed, SynchronizationEventCategory.Session, contract, null, contract.SiteId);
                 var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
                 var exchange = string.Empty;
                 var headers = new List<string>();
@@ -378,7 +378,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
             {
                 // Readiness changes are sent as given, with no session lookup; the site id comes
                 // from the caller.
-                var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionRoleReadinessChanged, SynchronizationEventCategory.Status, roleEvent, null, siteId);
+                var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.Session_UserRoleReadiness_Changed, SynchronizationEventCategory.Session, roleEvent, null, siteId);
                 var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
                 var headers = new List<string>();
                 var exchange = string.Empty;

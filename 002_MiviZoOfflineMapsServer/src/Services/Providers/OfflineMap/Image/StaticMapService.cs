@@ -32,10 +32,10 @@ public class StaticMapService : IStaticMapService
 	};
 
 	private readonly ILogger logger;
-	/// <summary> Process resulting static map file path format template for column tile index. Format expects: "[...]\[Map_Level]\[Tile_Column_Index]". </summary>
-	private readonly string tilesColumnPathTemplate = @"{0}\p12\tiles\{1}\{2}";
-	/// <summary> Process resulting static map file path format template for row tile index. Format expects: "[...]\[Map_Level]\[Tile_Column_Index]\[Tile_Row_Index].png". </summary>
-	private readonly string tilesRowPathTemplate = @"{0}\p12\tiles\{1}\{2}\{3}.png";
+	/// <summary> Process resulting static map file path format template for column tile index. Format expects: "[...]/[Map_Level]/[Tile_Column_Index]". </summary>
+	private readonly string tilesColumnPathTemplate = "{0}/p12/tiles/{1}/{2}";
+	/// <summary> Process resulting static map file path format template for row tile index. Format expects: "[...]/[Map_Level]/[Tile_Column_Index]/[Tile_Row_Index].png". </summary>
+	private readonly string tilesRowPathTemplate = "{0}/p12/tiles/{1}/{2}/{3}.png";
 	/// <summary> Static offline map tile size. </summary>
 	/// <remarks> Not customizable for now. </remarks>
 	private readonly int tileSize = 256;

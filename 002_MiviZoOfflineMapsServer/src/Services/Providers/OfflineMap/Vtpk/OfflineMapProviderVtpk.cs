@@ -19,7 +19,7 @@ namespace MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Vtpk
         private readonly IVtpkJsonReader vtpkJsonReader;
 
         private const string VtpkRootJsonPath = "root.json";
-        private const string VtpkTileMapRootJsonPath = "tilemap\\root.json";
+        private const string VtpkTileMapRootJsonPath = "tilemap/root.json";
         private const string VtpkTileMapPath = "tilemap";
 
         private const string FrontEndMainRelativeUrl = "p12/resources/styles/root.json";

@@ -28,13 +28,13 @@ public class FieldInfoContract
     public FieldInfoContract(
         string fieldName,
         string fieldDisplayName,
-        CsvFieldTypeEnum fieldType,
-        bool isRequired = false,
+        CsvFieldTypeEnum fieldType = default,
+        bool isMandatory = false,
         List<AvailableValueInfoContract> availableValues = null)
     {
         FieldName = fieldName;
         FieldDisplayName = fieldDisplayName;
-        IsRequired = isRequired;
+        IsRequired = isMandatory;
         AvailableValues = availableValues;
         FieldType = fieldType;
         // Derived only here, so setting AvailableValues later through the property does not switch

@@ -1,5 +1,6 @@
 using DomainServices.Settings.Sites.Types;
 using Enums;
+using EntityEnums = Enums.EntityEnums;
 
 namespace DomainServices.Contracts.Administration.DefaultMapSettings;
 
@@ -38,7 +39,7 @@ public class DefaultMapSettingsContract
         DefaultGeoPortalBasemap = null;
         ViewportSettings = new ViewportSetting();
         UsePortalSettings = true;
-        DefaultBasemapType = EntityEnums.DefaultBasemapType.Arcgis;
+        DefaultBasemapType = EntityEnums.DefaultBasemapType.ArcGIS;
         UseAnonymousPortalSettingsIfPossible = false;
     }
 }

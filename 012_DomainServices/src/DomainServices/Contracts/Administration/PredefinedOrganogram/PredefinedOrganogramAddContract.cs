@@ -4,7 +4,7 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.RadioChannels;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.Common;
-using Organogram = DomainModel.Entitites.Organogram;
+using Common.Enums.EntityEnums;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 
@@ -70,17 +70,17 @@ namespace DomainServices.Contracts.Administration.PredefinedOrganogram
 
             if (CanBeSector)
             {
-                result |= (int)Organogram.Version2.Function.Sector;
+                result |= (int)OrganogramAbbreviationTypeEnum.Sector;
             }
 
             if (CanBeStaging)
             {
-                result |= (int)Organogram.Version2.Function.Staging;
+                result |= (int)OrganogramAbbreviationTypeEnum.Staging;
             }
 
             if (CanBeLeader)
             {
-                result |= (int)Organogram.Version2.Function.Leader;
+                result |= (int)OrganogramAbbreviationTypeEnum.Leader;
             }
 
             return result;
@@ -127,9 +127,9 @@ namespace DomainServices.Contracts.Administration.PredefinedOrganogram
             SymbolId = entity.SymbolId;
             SymbolLabel = entity.SymbolLabel;
             // Each flag is read back by testing its own bit in the stored mask.
-            CanBeSector = (entity.OrganogramAbbreviationType & (int)Organogram.Version2.Function.Sector) != 0;
-            CanBeStaging = (entity.OrganogramAbbreviationType & (int)Organogram.Version2.Function.Staging) != 0;
-            CanBeLeader = (entity.OrganogramAbbreviationType & (int)Organogram.Version2.Function.Leader) != 0;
+            CanBeSector = (entity.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Sector) != 0;
+            CanBeStaging = (entity.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Staging) != 0;
+            CanBeLeader = (entity.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Leader) != 0;
             DepartamentStationId = entity.DepartmentStationId;
         }
 

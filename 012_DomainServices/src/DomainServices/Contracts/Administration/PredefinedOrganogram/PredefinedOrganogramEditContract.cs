@@ -1,5 +1,4 @@
 using DomainModel.Entitites;
-using Organogram = DomainModel.Entitites.Organogram;
 namespace DomainServices.Contracts.Administration.PredefinedOrganogram
 {
     /// <summary>

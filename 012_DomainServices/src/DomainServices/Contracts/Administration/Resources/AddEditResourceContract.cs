@@ -357,7 +357,7 @@ public class AddEditResourceContract : IConvertableToEntity<Resource>, IFillable
                 Login = entity.StreamInformation.Login,
                 Password = string.IsNullOrEmpty(entity.StreamInformation.EncryptedPassword)
                     ? null
-                    : Common.Encryption.RijndaelManagedEncryption.DecryptRijndael(
+                    : global::Common.Encryption.RijndaelManagedEncryption.DecryptRijndael(
                         entity.StreamInformation.EncryptedPassword, entity.StreamInformation.PasswordSalt),
                 Urls = entity.StreamInformation.Urls?.Select(x => new ResourceStreamUrlAddEditContract
                     {

@@ -344,9 +344,9 @@ public partial class RoleRightsContract
         DocumentArchive_Delete = roleRights.DocumentArchiveRights.HasFlag(RoleRights.EDocumentArchiveRights.Delete);
         // These three lines read one shared field. The Resources and Stations switches differ only
         // in which member they test.
-        SevereWeatherResources_Read = roleRights.SevereWeatherRights.HasFlag(RoleRights.ESevereWeatherRights.SevereWeatherResources_Read);
-        SevereWeatherResources_Write = roleRights.SevereWeatherRights.HasFlag(RoleRights.ESevereWeatherRights.SevereWeatherResources_Write);
-        SevereWeatherStations_Read = roleRights.SevereWeatherRights.HasFlag(RoleRights.ESevereWeatherRights.SevereWeatherStations_Read);
+        SevereWeatherResources_Read = roleRights.SevereWeatherRights.HasFlag(RoleRights.ESevereWeatherRights.Resources_Read);
+        SevereWeatherResources_Write = roleRights.SevereWeatherRights.HasFlag(RoleRights.ESevereWeatherRights.Resources_Write);
+        SevereWeatherStations_Read = roleRights.SevereWeatherRights.HasFlag(RoleRights.ESevereWeatherRights.Stations_Read);
         Site_Read = roleRights.SiteRights.HasFlag(RoleRights.ESiteRights.Read);
         Site_Write = roleRights.SiteRights.HasFlag(RoleRights.ESiteRights.Write);
         LandmarkObjectOverview_Read = roleRights.LandmarkObjectOverviewRights.HasFlag(RoleRights.ELandmarkObjectOverviewRights.Read);
@@ -659,12 +659,12 @@ public partial class RoleRightsContract
         else roleRights.DocumentArchiveRights &= ~RoleRights.EDocumentArchiveRights.Delete;
         // All three severe-weather switches write into SevereWeatherRights. Each one clears only
         // its own member's bits, so the others keep the value set a few lines earlier.
-        if (SevereWeatherResources_Read) roleRights.SevereWeatherRights |= RoleRights.ESevereWeatherRights.SevereWeatherResources_Read;
-        else roleRights.SevereWeatherRights &= ~RoleRights.ESevereWeatherRights.SevereWeatherResources_Read;
-        if (SevereWeatherResources_Write) roleRights.SevereWeatherRights |= RoleRights.ESevereWeatherRights.SevereWeatherResources_Write;
-        else roleRights.SevereWeatherRights &= ~RoleRights.ESevereWeatherRights.SevereWeatherResources_Write;
-        if (SevereWeatherStations_Read) roleRights.SevereWeatherRights |= RoleRights.ESevereWeatherRights.SevereWeatherStations_Read;
-        else roleRights.SevereWeatherRights &= ~RoleRights.ESevereWeatherRights.SevereWeatherStations_Read;
+        if (SevereWeatherResources_Read) roleRights.SevereWeatherRights |= RoleRights.ESevereWeatherRights.Resources_Read;
+        else roleRights.SevereWeatherRights &= ~RoleRights.ESevereWeatherRights.Resources_Read;
+        if (SevereWeatherResources_Write) roleRights.SevereWeatherRights |= RoleRights.ESevereWeatherRights.Resources_Write;
+        else roleRights.SevereWeatherRights &= ~RoleRights.ESevereWeatherRights.Resources_Write;
+        if (SevereWeatherStations_Read) roleRights.SevereWeatherRights |= RoleRights.ESevereWeatherRights.Stations_Read;
+        else roleRights.SevereWeatherRights &= ~RoleRights.ESevereWeatherRights.Stations_Read;
         if (Site_Read) roleRights.SiteRights |= RoleRights.ESiteRights.Read;
         else roleRights.SiteRights &= ~RoleRights.ESiteRights.Read;
         if (Site_Write) roleRights.SiteRights |= RoleRights.ESiteRights.Write;

@@ -1,4 +1,5 @@
 using Common.Attributes.Validation;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using Common.Security;
 using DomainModel.Entitites;
@@ -73,7 +74,7 @@ public class SiteAdminInputFormContract
             Question = null,
             Rank = null,
             TransponderId = null,
-            TypeOfUser = TypeOfUserEnum.SystemAdmin,
+            TypeOfUser = TypeOfUserEnum.SiteAdministrator,
             BusinessId = null,
             SiteId = SitesIds.AdminSiteId
         };

@@ -26,7 +26,7 @@ public class StoreMapElementRemoveOperationContract
             MapId = MapId!.Value,
             JsonData = null,
             ClientId = ClientId!.Value,
-            EventType = MapEventType.Removed
+            EventType = MapEventType.Remove
         };
     }
 }

@@ -31,7 +31,7 @@ public class StoreMapLayerOperationContract
     /// </summary>
     public MapLayerEventContract ToEventContract( MapEventType eventType, MapLayerType layerType)
     {
-        if (eventType == MapEventType.Added)
+        if (eventType == MapEventType.Add)
         {
             // Throws if JsonData is not valid JSON, including null or empty.
             JObject j = JObject.Parse(JsonData);

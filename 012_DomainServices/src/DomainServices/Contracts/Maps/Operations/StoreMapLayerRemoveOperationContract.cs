@@ -25,7 +25,7 @@ public class StoreMapLayerRemoveOperationContract
             MapId = MapId.Value,
             JsonData = null,
             ClientId = ClientId.Value,
-            EventType = MapEventType.Removed,
+            EventType = MapEventType.Remove,
             LayerType = layerType
         };
     }

@@ -24,7 +24,7 @@ public class StoreMapResourceLayerOperationContract
         {
             MapId = MapId.Value,
             JsonData = JsonData,
-            EventType = MapEventType.Updated
+            EventType = MapEventType.Update
         };
     }
 }

@@ -48,7 +48,7 @@ public class AddCrmTaskContract: IValidatableObject
         {
             var translation = new ValidationErrorTranslation
             {
-                TranslationKey = nameof(CommonTranslation.MessageForm_AtLeastOneReceiverRequired)
+                TranslationKey = nameof(TranslationSource.MessageForm_AtLeastOneReceiverRequired)
             };
 
             yield return new ValidationResult(translation.ToString());

@@ -28,7 +28,7 @@ public class AddCrmTaskReceiverContract: IValidatableObject
         {
             var translation = new ValidationErrorTranslation
             {
-                TranslationKey = nameof(CommonTranslation.MessageForm_InvalidReceiver)
+                TranslationKey = nameof(TranslationSource.MessageForm_InvalidReceiver)
             };
 
             yield return new ValidationResult(translation.ToString());

@@ -42,7 +42,7 @@ public class EditCrmTaskContract
         {
             var translation = new ValidationErrorTranslation
             {
-                TranslationKey = nameof(CommonTranslation.MessageForm_AtLeastOneReceiverRequired)
+                TranslationKey = nameof(TranslationSource.MessageForm_AtLeastOneReceiverRequired)
             };
 
             yield return new ValidationResult(translation.ToString());

@@ -58,7 +58,7 @@ namespace DomainServices.Contracts.Mission.Organogram
         public GetOrganogramFormContract(OrganogramArea organogramArea)
         {
             Id = organogramArea.Id;
-            Type = organogramArea.Type ?? OrganogramAreaTypeEnum.MobileField;
+            Type = organogramArea.Type ?? OrganogramAreaTypeEnum.Sector;
             ParentId = organogramArea.ParentAreaId;
             var symbol = organogramArea.Symbol;
             Symbol = symbol is not null ? new SymbolContract(symbol) : null;
@@ -120,7 +120,7 @@ namespace DomainServices.Contracts.Mission.Organogram
             bool condition =
                 organogramArea.Type == OrganogramAreaTypeEnum.Mission &&
                 organogramArea.MissionAsOrganogramArea is {};
-            var updateFrom = organogramArea.MissionAsOrganogramArea?.OrganogramAreas?.FirstOrDefault(q => q.Type == OrganogramAreaTypeEnum.MobileField);
+            var updateFrom = organogramArea.MissionAsOrganogramArea?.OrganogramAreas?.FirstOrDefault(q => q.Type == OrganogramAreaTypeEnum.Command);
             if (condition && updateFrom is { })
                 return updateFrom;
             return null;

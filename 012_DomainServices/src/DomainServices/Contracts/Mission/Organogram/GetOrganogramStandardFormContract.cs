@@ -21,7 +21,7 @@ namespace DomainServices.Contracts.Mission.Organogram
             // type CH.
             OrganogramAreaIsChildDispatchAreaInCriticalIncident =
                 organogramArea.Mission?.MissionAsOrganogramArea?.Id is not null
-                && organogramArea.Type == OrganogramAreaTypeEnum.CH;
+                && organogramArea.Type == OrganogramAreaTypeEnum.Command;
 
             // When a related area is returned, its radio and contact data replace this area's own
             // values.

@@ -67,13 +67,13 @@ public class ResourceContract : ResourceMainDataContract, IRemovePropertyValueCo
             IsGroupingResource = IsGroupingResource,
             PlannedArrivalTime = PlannedArrivalTime?.TimeOfDay,
             GroupingMissionResourceId = groupingMissionResourceId,
-            OrganogramAreaId = MissionStatus == ResourceMissionStatusEnum.Arrived
+            OrganogramAreaId = MissionStatus == ResourceMissionStatusEnum.Mission
                                || MissionStatus == ResourceMissionStatusEnum.Finished
                                || IsMissionOrganogramAreaReasource
 
                 ? OrganogramArea
                 : null,
-            MissionActivityStartDate = (MissionStatus == ResourceMissionStatusEnum.Arrived
+            MissionActivityStartDate = (MissionStatus == ResourceMissionStatusEnum.Mission
                                         || MissionStatus == ResourceMissionStatusEnum.Finished)
                                         ? DateTime.UtcNow
                                         : null,

@@ -24,6 +24,6 @@ public class ResourceOrganogramContract {
         Id = o.Id;
         // Joins abbreviation and name with ": ", e.g. "A1" and "North" give "A1: North".
         Name = FormatCompoundText.Format(": ", false, o.Abbreviation, o.Name);
-        FilterType = ResourceOrganogramFilterTypeEnum.OrganogramArea;
+        FilterType = ResourceOrganogramFilterTypeEnum.Area;
     }
 }

@@ -94,7 +94,7 @@ public abstract class SaveResourceInputContract : ResourceContract, IResolveNone
             Email = Email,
             TelemetryId = TelemetryId,
             PlannedArrivalTime = PlannedArrivalTime?.TimeOfDay,
-            OrganogramAreaId = MissionStatus is ResourceMissionStatusEnum.Deployed
+            OrganogramAreaId = MissionStatus is ResourceMissionStatusEnum.Mission
                 or ResourceMissionStatusEnum.Available ? OrganogramArea : null,
             IsTransportResource = IsTransportResource,
             IsDoctorResource = IsDoctorResource
@@ -118,10 +118,10 @@ public abstract class SaveResourceInputContract : ResourceContract, IResolveNone
     /// </summary>
     internal MissionResource ToUpdatedMissionResourceEntity(MissionResource entity, bool organogramIsMissionArea = false) {
         entity.ResourceMissionStatusEnum = MissionStatus == 0 
-            ? ResourceMissionStatusEnum.MissionAssigned 
+            ? ResourceMissionStatusEnum.Mission 
             : MissionStatus;
         entity.ResourceWorkingStatusEnum = (int)WorkingStatus == 0 
-            ? ResourceWorkingStatusEnum.Working 
+            ? ResourceWorkingStatusEnum.InMission 
             : WorkingStatus;
         entity.RadioChannelId = RadioChannel;
         entity.RadioCall = RadioCall;
@@ -135,7 +135,7 @@ public abstract class SaveResourceInputContract : ResourceContract, IResolveNone
         // or Available.
         entity.OrganogramAreaId = organogramIsMissionArea
             ? null
-            : MissionStatus is ResourceMissionStatusEnum.Deployed or ResourceMissionStatusEnum.Available
+            : MissionStatus is ResourceMissionStatusEnum.Mission or ResourceMissionStatusEnum.Available
                 ? OrganogramArea
                 : null;
         entity.DistrictId = DistrictId;

@@ -24,7 +24,7 @@ internal class ResourceGridContractHelper
         // These are deferred queries, so each ToList and Sum below walks the resources list again.
         var available = resources.Where(s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Available);
         var staging = resources.Where(s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Staging);
-        var onMission = resources.Where(s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.OnMission);
+        var onMission = resources.Where(s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Mission);
         var finished = resources.Where(s => s.ResourceMissionStatusEnum == ResourceMissionStatusEnum.Finished);
         contract.ResourcesAvailable = available.Select(s => new ResourceGridContract(s)).ToList();
         contract.ResourcesStaging = staging.Select(s => new ResourceGridContract(s)).ToList();

@@ -1,4 +1,5 @@
 using Common.Roles;
+using static Common.Roles.RoleRights;
 
 namespace DomainServices.Contracts.Security.Permissions;
 

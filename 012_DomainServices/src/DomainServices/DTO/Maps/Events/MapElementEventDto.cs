@@ -11,7 +11,7 @@ public class MapElementEventDto : BaseMapEventDto
 {
     #region PUBLIC PROPERTIES
     /// <inheritdoc />
-    public override MapEventCategory EventCategory => MapEventCategory.MapElements;
+    public override MapEventCategory EventCategory => MapEventCategory.MapElement;
 
     /// <summary>
     /// Gets or sets client element identifier.

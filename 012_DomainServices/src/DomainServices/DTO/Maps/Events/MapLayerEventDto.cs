@@ -11,7 +11,7 @@ public class MapLayerEventDto : BaseMapEventDto
 {
     #region PUBLIC PROPERTIES
     /// <inheritdoc />
-    public override MapEventCategory EventCategory => MapEventCategory.MapLayers;
+    public override MapEventCategory EventCategory => MapEventCategory.MapLayer;
 
     /// <summary>
     /// Gets client layer identifier.
@@ -80,7 +80,7 @@ public class MapLayerEventDto : BaseMapEventDto
         }
 
         ClientId = contract.MapId;
-        LayerType = MapLayerType.MapResource;
+        LayerType = MapLayerType.ResourceManagementObjectLayer;
     }
 
     /// <summary>

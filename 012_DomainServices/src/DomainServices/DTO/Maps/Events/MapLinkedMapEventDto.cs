@@ -11,7 +11,7 @@ public class MapLinkedMapEventDto : BaseMapEventDto
 {
     #region PUBLIC PROPERTIES
     /// <inheritdoc />
-    public override MapEventCategory EventCategory => MapEventCategory.LinkedMaps;
+    public override MapEventCategory EventCategory => MapEventCategory.MapLinkedMap;
 
     /// <summary>
     /// Gets or sets the linked map identifier.

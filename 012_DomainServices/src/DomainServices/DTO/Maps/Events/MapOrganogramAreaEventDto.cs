@@ -17,7 +17,7 @@ namespace DomainServices.Dto.Maps.Events
         /// <summary>
         /// Gets the category of the map event.
         /// </summary>
-        public override MapEventCategory EventCategory => MapEventCategory.OrganogramArea;
+        public override MapEventCategory EventCategory => MapEventCategory.MapOrganogramArea;
 
         /// <summary>
         /// Gets or sets the organogram area ID.

@@ -16,7 +16,7 @@ namespace DomainServices.Dto.Maps.Events
         /// <summary>
         /// Gets the category of the map event.
         /// </summary>
-        public override MapEventCategory EventCategory => MapEventCategory.Resource;
+        public override MapEventCategory EventCategory => MapEventCategory.MapResource;
 
         /// <summary>
         /// Gets or sets the resource ID.

@@ -16,7 +16,7 @@ namespace DomainServices.Dto.Maps.Events
         /// <summary>
         /// Gets the category of the map event.
         /// </summary>
-        public override MapEventCategory EventCategory => MapEventCategory.Victim;
+        public override MapEventCategory EventCategory => MapEventCategory.MapVictim;
 
         /// <summary>
         /// Gets or sets the victim ID.

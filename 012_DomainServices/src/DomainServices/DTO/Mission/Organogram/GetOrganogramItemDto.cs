@@ -134,12 +134,12 @@ namespace DomainServices.Dto.Mission.Organogram
             // Police areas take their resources from the linked mission rather than their own, and
             // grouped or soft-deleted resources are left out. When neither branch applies,
             // Resources stays null rather than empty.
-            if (organogramArea.MissionResources != null && organogramArea.Type != OrganogramAreaTypeEnum.Police)
+            if (organogramArea.MissionResources != null && organogramArea.Type != OrganogramAreaTypeEnum.Mission)
                 Resources = organogramArea.MissionResources
                     .Where(d => !d.GroupingMissionResourceId.HasValue && !d.DeleteDate.HasValue)
                     .Select(a => new GetOrganogramItemResourceDto(a))
                     .ToList();
-            else if (organogramArea.Type == OrganogramAreaTypeEnum.Police
+            else if (organogramArea.Type == OrganogramAreaTypeEnum.Mission
                      && organogramArea.MissionAsOrganogramArea != null
                      && organogramArea.MissionAsOrganogramArea.MissionResources != null)
                 Resources = organogramArea.MissionAsOrganogramArea.MissionResources

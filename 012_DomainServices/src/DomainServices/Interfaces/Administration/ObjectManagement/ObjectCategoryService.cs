@@ -60,7 +60,7 @@ public class ObjectCategoryService : IObjectCategoryService
     {
         // Only non-deleted types are included under each category, and categories are sorted by
         // stored name before the tree builder sees them.
-        var categories = await this.objectCategoryRepository.GetAll().Include(x => x.LandmarkObjectTypes.Where(q => q.DeleteDate is null)).Where(x => x.DeleteDate is null)
+        var categories = await this.objectCategoryRepository.GetAll().Include(x => x.LandmarkObjectTypes.Where(q => q.DeleteDate == null)).Where(x => x.DeleteDate == null)
             .OrderBy(x => x.Name).ToListAsync();
         // Type names are replaced with their localized form on the loaded entities before the tree
         // is built, so the tree shows localized names rather than the stored ones.
@@ -238,8 +238,8 @@ public class ObjectCategoryService : IObjectCategoryService
             // The tree is rebuilt after reordering so the returned order reflects the saved
             // change.
             var changedCategories = await this.GetCategoryTree();
-            // Reordering and re-parenting both publish the ChangeSystemNodeOrder event type.
-            await this.synchronizationSubservice.PublishCustomUpdateEvent(contract, global::Common.Enums.EntityEnums.SynchronizationEventType.ChangeSystemNodeOrder, dateModified ?? DateTime.UtcNow);
+            // Reordering and re-parenting both publish the ObjectCategory_ChangeParent event type.
+            await this.synchronizationSubservice.PublishCustomUpdateEvent(contract, global::Common.Enums.EntityEnums.SynchronizationEventType.ObjectCategory_ChangeParent, dateModified ?? DateTime.UtcNow);
 
             return new ObjectCategoryPlacementChangeResult
             {
@@ -274,7 +274,7 @@ public class ObjectCategoryService : IObjectCategoryService
             }
 
             var changedCategories = await this.GetCategoryTree();
-            await this.synchronizationSubservice.PublishCustomUpdateEvent(contract, global::Common.Enums.EntityEnums.SynchronizationEventType.ChangeSystemNodeOrder, dateModified ?? DateTime.UtcNow);
+            await this.synchronizationSubservice.PublishCustomUpdateEvent(contract, global::Common.Enums.EntityEnums.SynchronizationEventType.ObjectCategory_ChangeParent, dateModified ?? DateTime.UtcNow);
 
             return new ObjectCategoryPlacementChangeResult
             {

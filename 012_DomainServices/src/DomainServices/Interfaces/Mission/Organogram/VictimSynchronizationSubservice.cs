@@ -25,13 +25,13 @@ public class VictimSynchronizationSubservice : IVictimSynchronizationSubservice
     public async Task PublishCreateSingleVictimEvent(AddSingleVictimContract addSingleVictimContract, Guid id, Guid missionId, DateTime dateCreated, Guid siteId)
     {
         var contract = new BaseSynchronizationCreateContract<AddSingleVictimContract>(addSingleVictimContract, dateCreated);
-        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.CreateVictim, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_Create, missionId, contract, id, siteId));
     }
 
     public async Task PublishEditSingleVictimEvent(EditSingleVictimContract editSingleVictimContract, Guid id, Guid missionId, DateTime dateCreated, Guid siteId)
     {
         var contract = new BaseSynchronizationUpdateContract<EditSingleVictimContract>(editSingleVictimContract, dateCreated);
-        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.EditVictim, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_Edit, missionId, contract, id, siteId));
     }
 
     /// <summary>
@@ -49,7 +49,7 @@ public class VictimSynchronizationSubservice : IVictimSynchronizationSubservice
     {
         var contract = new BaseSynchronizationCreateContract<AddMultipleVictimsSynchronizationContract>(addMultipleVictimsSynchronizationContract, dateCreated);
         // The mission id doubles as the event key here, since one event covers many victims.
-        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.AddMultipleVictims, missionId, contract, missionId, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_AddMultiple, missionId, contract, missionId, siteId));
     }
 
     public async Task PublishDeleteVictimEvent(ListIdsContract deleteContract, Guid missionId, DateTime dateDeleted, Guid siteId)
@@ -57,7 +57,7 @@ public class VictimSynchronizationSubservice : IVictimSynchronizationSubservice
         var contract = new BaseSynchronizationDeleteGenericContract<ListIdsContract>(deleteContract, dateDeleted);
         // Deletes are keyed by mission id as well; the individual victim ids travel inside the
         // list contract.
-        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.DeleteVictim, missionId, contract, missionId, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_Delete, missionId, contract, missionId, siteId));
     }
 
     public async Task PublishIsFavouriteVictimEvent(VictimIsFavouriteContract victimIsFavouriteContract, Guid missionId, DateTime date, Guid siteId)
@@ -65,7 +65,7 @@ public class VictimSynchronizationSubservice : IVictimSynchronizationSubservice
         var contract = new BaseSynchronizationCreateContract<VictimIsFavouriteContract>(victimIsFavouriteContract, date);
         // A fresh key is generated per call, so two favourite toggles for the same victim never
         // share a key.
-        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.VictimIsFavourite, missionId, contract, Guid.NewGuid(), siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_IsFavouriteSet, missionId, contract, Guid.NewGuid(), siteId));
     }
 
     /// <summary>
@@ -73,6 +73,6 @@ public class VictimSynchronizationSubservice : IVictimSynchronizationSubservice
     /// </summary>
     private BaseSynchronizationEvent PrepareVictimMissionEvent(SynchronizationEventType eventType, Guid missionId, object contract, Guid key, Guid siteId)
     {
-        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.VictimsMissionService, missionId, contract, key, siteId);
+        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission_Victim, missionId, contract, key, siteId);
     }
 }

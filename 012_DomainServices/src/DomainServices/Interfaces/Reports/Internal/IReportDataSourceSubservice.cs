@@ -1,4 +1,5 @@
 using Common.Enums;
+using EntityEnums = Common.Enums.EntityEnums;
 
 namespace DomainServices.Interfaces.Reports.Internal
 {

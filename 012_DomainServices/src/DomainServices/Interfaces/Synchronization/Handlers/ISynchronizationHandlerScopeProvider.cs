@@ -12,7 +12,7 @@ namespace DomainServices.Interfaces.Synchronization.Handlers
         /// Dispose the returned scope to end the handler context.
         /// </summary>
         SynchronizationHandlerScopeProvider.SynchronizationHandlerScope Begin(
-            UserSessionContract userSessionContract
+            UserSessionContract userSessionContract = null
         );
 
         /// <summary>

@@ -41,9 +41,17 @@ namespace DomainServices.Repositories.Filters.Mission
             if (missionStateEnums.Contains(MissionStateLabelEnum.ElsTakenOver))
                 predicates.Add(CreatePredicateForElsTakenOver(searchContract.Filters?.MissionCategory?.Contains(MissionCategoryEnum.Els)));
             if (missionStateEnums.Contains(MissionStateLabelEnum.Active))
-                predicates.Add(CreatePredicateForActive());
+                predicates.Add(CreatePredicateForActive(searchContract));
             Expression<Func<DomainModel.Entitites.Mission, bool>> x = PredicateBuilder.Or(predicates);
             return entitySet.Where(x);
+        }
+
+        /// <summary>
+        /// Inactive as in the state label: locked, or in one of the inactive mission states.
+        /// </summary>
+        private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForInactive()
+        {
+            return mission => mission.IsLocked || MissionStateEnumHelper.InactiveMissionStates.Contains(mission.MissionState);
         }
 
         private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForDeleted()
@@ -70,7 +78,7 @@ namespace DomainServices.Repositories.Filters.Mission
         /// Active means not inactive, not deleted and not taken over. The taken-over test uses the
         /// same ELS widening as the ElsTakenover state, so the two sets stay complementary.
         /// </summary>
-        private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForActive()
+        private Expression<Func<DomainModel.Entitites.Mission, bool>> CreatePredicateForActive(GetMissionSearchContract searchContract)
         {
             var predicate = PredicateBuilder.True<DomainModel.Entitites.Mission>()
                 .And(PredicateBuilder.Not(CreatePredicateForInactive()))

@@ -159,7 +159,7 @@ namespace DomainServices.Services.Administration.ActiveDirectory
         {
             // FromGroup tells the directory lookup to resolve users through group membership
             // instead of the user paths alone.
-            var userFromGroup = settings.UserPathFilter == ActiveDirectoryUserPathFilterEnum.FromGroup;
+            var userFromGroup = settings.UserPathFilter == ActiveDirectoryUserPathFilterEnum.UsersFromGroupInPath;
 
             var users = this.activeDirectoryContextSubservice.GetUsers(
                     settings.DomainName,

@@ -3,7 +3,7 @@ namespace DomainServices.Services.Administration.ActiveDirectory;
 using System;
 using System.Linq;
 using System.Threading.Tasks;
-using Common.Database;
+using global::Common.Database;
 using DomainModel;
 using DomainModel.Interfaces;
 using Contracts.Administration.ActiveDirectorySettings;

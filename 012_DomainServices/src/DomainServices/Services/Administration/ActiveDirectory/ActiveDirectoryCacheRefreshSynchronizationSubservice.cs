@@ -2,7 +2,7 @@ namespace DomainServices.Services.Administration.ActiveDirectory;
 
 using System;
 using System.Threading.Tasks;
-using Common.Enums.EntityEnums;
+using global::Common.Enums.EntityEnums;
 using Contracts.Administration.ActiveDirectorySettings;
 using Contracts.Synchronization;
 using Contracts.Synchronization.Events;
@@ -37,7 +37,7 @@ public class ActiveDirectoryCacheRefreshSynchronizationSubservice : IActiveDirec
    {
       var contract = new BaseSynchronizationDeleteContract(dateDeleted);
       await synchronizationEventEmitterService.EmitEvent(
-         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCacheRefreshGroupsDeleted, contract, siteId, siteId), false);
+         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCache_Groups_DeleteAll, contract, siteId, siteId), false);
    }
    
    /// <summary>
@@ -48,14 +48,14 @@ public class ActiveDirectoryCacheRefreshSynchronizationSubservice : IActiveDirec
    {
       var contract = new BaseSynchronizationCreateContract<ActiveDirectoryCacheItemsInsertContract<ActiveDirectoryGroupAddContract>>(addContract, dateInserted);
       await synchronizationEventEmitterService.EmitEvent(
-         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCacheRefreshGroupAddedMany, contract, siteId, siteId), false);
+         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCache_Groups_AddMany, contract, siteId, siteId), false);
    }
 
    public async Task PublishAddManyUsersCacheEvent(ActiveDirectoryCacheItemsInsertContract<ActiveDirectoryUserAddContract> addContract, DateTime dateInserted, Guid siteId)
    {
       var contract = new BaseSynchronizationCreateContract<ActiveDirectoryCacheItemsInsertContract<ActiveDirectoryUserAddContract>>(addContract, dateInserted);
       await synchronizationEventEmitterService.EmitEvent(
-         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCacheRefreshUserAddedMany, contract, siteId, siteId), false);
+         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCache_Users_AddMany, contract, siteId, siteId), false);
    }
 
    /// <summary>
@@ -72,6 +72,6 @@ public class ActiveDirectoryCacheRefreshSynchronizationSubservice : IActiveDirec
    private static BaseSynchronizationEvent PrepareActiveDirectoryCacheEvent(SynchronizationEventType eventType, object contract,
       Guid key, Guid siteId)
    {
-      return new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.ActiveDirectoryCacheRefresh, contract, key, siteId);
+      return new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.ActiveDirectoryCache, contract, key, siteId);
    }
 }

@@ -1,6 +1,5 @@
 using System.Linq.Expressions;
 using Common;
-using Common.Abstractions.ListProperties;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;

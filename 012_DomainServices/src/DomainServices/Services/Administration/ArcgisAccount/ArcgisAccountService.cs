@@ -86,7 +86,7 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 	{
 		// Rejected early so the caller gets a specific message rather than the generic build
 		// failure below.
-		if (addOrEditContract.AuthenticationTarget == ArcGISConnectionTargetEnum.Undefined) //cannot determine whether it is GIS Online or Enterprise
+		if (addOrEditContract.AuthenticationTarget == ArcGISConnectionTargetEnum.None) //cannot determine whether it is GIS Online or Enterprise
 		{
 			return new OperationResultContract(false, "ArcGIS authentication target not specified. It has to be set either to ArcGIS Online or one of ArcGIS Enterprise options");
 		}
@@ -94,9 +94,9 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 		var arcgisSetting = addOrEditContract.AuthenticationTarget switch
 		{
 			ArcGISConnectionTargetEnum.ArcGISOnline => await BuildArcgisOnlineSettings(addOrEditContract),
-			ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO or ArcGISConnectionTargetEnum.ArcGISEnterpriseUC =>
+			ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO or ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials =>
 				await BuildArcgisEnterpriseSettings(addOrEditContract),
-			ArcGISConnectionTargetEnum.Undefined => null,
+			ArcGISConnectionTargetEnum.None => null,
 			_ => null
 		};
 
@@ -174,9 +174,9 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 		ArcgisSetting arcgisSetting = addOrEditContract.AuthenticationTarget switch
 		{
 			ArcGISConnectionTargetEnum.ArcGISEnterpriseSSO => await BuildArcgisEnterpriseSSOSettings(addOrEditContract),
-			ArcGISConnectionTargetEnum.ArcGISEnterpriseUC => await BuildArcgisEnterpriseUCSettings(addOrEditContract),
+			ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials => await BuildArcgisEnterpriseUCSettings(addOrEditContract),
 			ArcGISConnectionTargetEnum.ArcGISOnline => null,
-			ArcGISConnectionTargetEnum.Undefined => null,
+			ArcGISConnectionTargetEnum.None => null,
 			_ => null
 		};
 

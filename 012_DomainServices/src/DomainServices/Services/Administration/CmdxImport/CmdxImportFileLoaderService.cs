@@ -4,7 +4,6 @@ using Common.Encryption;
 using Common.Exceptions;
 using DomainServices.Contracts.Administration.CmdxImport;
 using DomainServices.Contracts.DocumentArchive.Files;
-using DomainServices.Contracts.Security.Extensions;
 using DomainServices.Dto.Administration.Cmdx;
 using DomainServices.Interfaces.Administration.CmdxImport;
 using DomainServices.Interfaces.DocumentArchive;
@@ -150,7 +149,7 @@ public class CmdxImportFileLoaderService : ICmdxImportFileLoaderService
     /// </summary>
     private sealed class LegacyCmdxWrapper
     {
-        public List<Tuple<Common.Enums.Import1Enum, List<Tuple<Common.Enums.Import2Enum, List<object>>>>>? Item1 { get; set; }
+        public List<Tuple<global::Common.Enums.Import1Enum, List<Tuple<global::Common.Enums.Import2Enum, List<object>>>>>? Item1 { get; set; }
         public string? Item2 { get; set; }
     }
 }

@@ -79,8 +79,8 @@ namespace DomainServices.Services.Administration
 
             // && binds tighter than ||, so any synchronization client is filtered, while an
             // administrator client is filtered only when its subtype is MunicipalityAdministrator.
-            return userSession.SynchronizationRole == SynchronizationRoleEnum.SynchronizationClient ||
-                   userSession.SynchronizationRole == SynchronizationRoleEnum.AdministratorSynchronizationClient &&
+            return userSession.SynchronizationRole == SynchronizationRoleEnum.Client ||
+                   userSession.SynchronizationRole == SynchronizationRoleEnum.Client &&
                    userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.MunicipalityAdministrator;
         }
 
@@ -102,7 +102,7 @@ namespace DomainServices.Services.Administration
             // Administrator clients skip the client settings and choose between all live stations
             // and the user's own links. Other roles, including sessions with no role, read the
             // client settings.
-            if (userSession.SynchronizationRole != SynchronizationRoleEnum.AdministratorSynchronizationClient)
+            if (userSession.SynchronizationRole != SynchronizationRoleEnum.Client)
             {
                 var clientSettings = await synchronizationClientStateManager.GetSynchronizationClientSettings();
                 if (clientSettings.FullSynchronization)
@@ -280,7 +280,7 @@ namespace DomainServices.Services.Administration
                 SynchronizationRole = syncRole.Value,
                 CreatorAdminType = session.AdministratorUserSubtype,
                 ClientName =
-                    syncRole == SynchronizationRoleEnum.SynchronizationClient
+                    syncRole == SynchronizationRoleEnum.Client
                         ? synchronizationSettingsProvider.Name
                         : null,
                 CreatorDepartmentStationId = contract.DepartmentStationId
@@ -298,8 +298,8 @@ namespace DomainServices.Services.Administration
                               !userSession.AdministratorUserSubtype.HasValue;
 
             // 1️⃣ No sync or not in synced scope? Always editable
-            if (syncRole != SynchronizationRoleEnum.MainAdministratorSynchronizationClient &&
-               !(isMainAdmin && syncRole == SynchronizationRoleEnum.AdministratorSynchronizationClient) ||
+            if (syncRole != SynchronizationRoleEnum.Client &&
+               !(isMainAdmin && syncRole == SynchronizationRoleEnum.Client) ||
                 CheckIsEntityCreator(entity, syncRole, userSession))
             {
                 return EditPermissionEnum.Editable;
@@ -307,8 +307,8 @@ namespace DomainServices.Services.Administration
 
             // Partial editing requires the entity's IsEditable flag and a given station id within
             // the user's allowed stations. Anything else falls through to read-only.
-            if ((syncRole == SynchronizationRoleEnum.SynchronizationClient ||
-                 syncRole == SynchronizationRoleEnum.AdministratorSynchronizationClient) &&
+            if ((syncRole == SynchronizationRoleEnum.Client ||
+                 syncRole == SynchronizationRoleEnum.Client) &&
                 entity.IsEditable)
             {
                 var allowedDepartmentIds = await GetAllowedDepartmentIdsAsync();
@@ -337,18 +337,18 @@ namespace DomainServices.Services.Administration
 
             // Case 1: a main-administrator-origin record edited from the main administrator
             // client.
-            return (creator.SynchronizationRole == SynchronizationRoleEnum.MainAdministratorSynchronizationClient &&
-                    syncRole == SynchronizationRoleEnum.MainAdministratorSynchronizationClient) ||
+            return (creator.SynchronizationRole == SynchronizationRoleEnum.Client &&
+                    syncRole == SynchronizationRoleEnum.Client) ||
 
                    // Case 2: client-origin record edited by the same client
                    (creator.SynchronizationRole ==
-                    SynchronizationRoleEnum.SynchronizationClient &&
-                    syncRole == SynchronizationRoleEnum.SynchronizationClient &&
+                    SynchronizationRoleEnum.Client &&
+                    syncRole == SynchronizationRoleEnum.Client &&
                     creator.ClientName == synchronizationSettingsProvider.Name) ||
 
                    // Case 3: admin-client-origin record edited by the same admin-client role
-                   (creator.SynchronizationRole == SynchronizationRoleEnum.AdministratorSynchronizationClient &&
-                    syncRole == SynchronizationRoleEnum.AdministratorSynchronizationClient &&
+                   (creator.SynchronizationRole == SynchronizationRoleEnum.Client &&
+                    syncRole == SynchronizationRoleEnum.Client &&
                     creator.CreatorAdminType == userSession.AdministratorUserSubtype);
         }
 

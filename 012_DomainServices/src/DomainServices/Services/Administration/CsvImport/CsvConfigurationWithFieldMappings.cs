@@ -10,7 +10,7 @@ namespace DomainServices.Services.Administration.CsvImport;
 /// Carries the field mappings and entity field info along with the settings so the row rewriter can
 /// use them.
 /// </summary>
-public record CsvConfigurationWithFieldMappings : CsvConfiguration
+public class CsvConfigurationWithFieldMappings : CsvConfiguration
 {
     public List<FieldMappingContract> FieldMappings { get; set; }
 

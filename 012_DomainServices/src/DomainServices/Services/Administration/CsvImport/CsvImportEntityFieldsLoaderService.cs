@@ -226,7 +226,7 @@ namespace DomainServices.Services.Administration.CsvImport
                         new FieldInfoContract(nameof(LandmarkObjectContact.Notes), ResourceKeyConstants.Entities.LandmarkObject_Contact_Notes, isMandatory: false),
                     };
 
-                case CsvImportObjectTypeEnum.LandmarkObjectContactDepartment:
+                case CsvImportObjectTypeEnum.LandmarkObject_Contact_Department:
                     return new List<FieldInfoContract>
                     {
                         new FieldInfoContract(nameof(LandmarkObjectContactDepartment.Name), ResourceKeyConstants.Entities.LandmarkObject_Contact_DepartmentName, isMandatory: true),

@@ -6,11 +6,9 @@ using Common.Exceptions;
 using CsvHelper;
 using CsvHelper.Configuration;
 using CsvHelper.TypeConversion;
-using DomainEntities.Services;
 using DomainModel;
 using DomainServices.Contracts.Administration.CsvImport;
 using DomainServices.Interfaces.Administration.CsvImport;
-using Framework.DataAccess.Transaction;
 using Interfaces.CommonServices;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
@@ -239,8 +237,8 @@ internal class CsvImportFileLoaderService : ICsvImportFileLoaderService
     {
         CsvImportFileEncodingEnum.UTF8 => Encoding.UTF8,
         CsvImportFileEncodingEnum.ASCII => Encoding.ASCII,
-        CsvImportFileEncodingEnum.WINDOWS_1250 => Encoding.GetEncoding(1250),
-        CsvImportFileEncodingEnum.WINDOWS_1252 => Encoding.GetEncoding(1252),
+        CsvImportFileEncodingEnum.Windows1250 => Encoding.GetEncoding(1250),
+        CsvImportFileEncodingEnum.Windows1252 => Encoding.GetEncoding(1252),
         _ => Encoding.UTF8,
     };
 }

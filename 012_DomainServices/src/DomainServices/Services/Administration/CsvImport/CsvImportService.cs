@@ -51,6 +51,7 @@ using Interfaces.Administration.Reports;
 using Contracts.LogisticModule;
 using Contracts.LogisticModule.SortContracts;
 using DomainServices.Interfaces.Victims;
+using IVictimService = DomainServices.Interfaces.Administration.Victims.IVictimService;
 using global::Interfaces.LogisticModule;
 
 namespace DomainServices.Services.Administration.CsvImport;
@@ -201,11 +202,11 @@ internal class CsvImportService : ICsvImportService
                 var loadedRadioChannelRows = await LoadFileForImport<RadioChannelFormInputContract>(importCsvFileContract);
                 return await ImportLoadedRows(loadedRadioChannelRows, radioChannelService, importCsvFileContract);
 
-            case CsvImportObjectTypeEnum.Device:
+            case CsvImportObjectTypeEnum.CommunicationDevice:
                 var loadedCommunicationDeviceRows = await LoadFileForImport<CommunicationDeviceFormInputContract>(importCsvFileContract);
                 return await ImportLoadedRows(loadedCommunicationDeviceRows, communicationDeviceService, importCsvFileContract);
 
-            case CsvImportObjectTypeEnum.Keyword:
+            case CsvImportObjectTypeEnum.AlarmKeyword:
                 var loadedAlarmKeywordRows = await LoadFileForImport<FormAlarmKeywordInputContract>(importCsvFileContract);
                 return await ImportLoadedRows(loadedAlarmKeywordRows, alarmKeywordService, importCsvFileContract);
 
@@ -229,12 +230,12 @@ internal class CsvImportService : ICsvImportService
                 var landmarkObjects = await LoadFileForImport<CsvImportLandmarkObjectInputContract>(importCsvFileContract);
                 var castedObjectInputContracts = await CastToLandmarkObjectInputContract(landmarkObjects);
                 return await ImportLoadedRows(castedObjectInputContracts, landmarkObjectDataService, importCsvFileContract);
-            case CsvImportObjectTypeEnum.LandmarkContactPerson:
+            case CsvImportObjectTypeEnum.LandmarkObject_Contact_Person:
                 var contactsPerson = await LoadFileForImport<CsvImportLandmarkObjectContactPersonFormContract>(importCsvFileContract);
                 // Contact rows are bound to the landmark object given as ParentId on the request.
                 var castedContactsPerson = CastToLandmarkObjectContactFormContract(contactsPerson, importCsvFileContract.ParentId);
                 return await ImportLoadedRows(castedContactsPerson, landmarkObjectContactService, importCsvFileContract);
-            case CsvImportObjectTypeEnum.LandmarkContactDepartment:
+            case CsvImportObjectTypeEnum.LandmarkObject_Contact_Department:
                 var contactsDepartment = await LoadFileForImport<CsvImportLandmarkObjectContactDepartmentFormContract>(importCsvFileContract);
                 var castedContactsDepartment = CastToLandmarkObjectContactFormContract(contactsDepartment, importCsvFileContract.ParentId);
                 return await ImportLoadedRows(castedContactsDepartment, landmarkObjectContactService, importCsvFileContract);
@@ -746,7 +747,7 @@ internal class CsvImportService : ICsvImportService
         var userSession = await userSessionManager.GetCurrentUserSession();
         // The main node never takes the sharing path, and neither do services that cannot share
         // administrative entities. Both return false so the normal edit or skip logic runs.
-        if (userSession.SynchronizationRole is SynchronizationRoleEnum.MainNode
+        if (userSession.SynchronizationRole is SynchronizationRoleEnum.Master
             || entityService is not IImportableAdministrativeEntityService importable)
         {
             return false;

@@ -71,6 +71,7 @@ using DomainServices.Interfaces.Administration.DepartmentsStations;
 using DomainServices.Interfaces.Administration.Reports;
 using Interfaces.Administration.Reports;
 using Newtonsoft.Json;
+using DomainServices.Contracts.Administration.MessageTypes;
 
 namespace DomainServices.Services.Administration.CxdfExport
 {
@@ -274,22 +275,22 @@ namespace DomainServices.Services.Administration.CxdfExport
             // service returns, so picking single items under them has no effect.
             return exportItemEnum switch
             {
-                ExportItemEnum.MessageTypes => GetSerializedObject(
+                ExportItemEnum.MessageType => GetSerializedObject(
                     await ((IExportableEntityService<MessageTypeInputFormContract>)messageTypeService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.MessageSubTypes => GetSerializedObject(
+                ExportItemEnum.JobType => GetSerializedObject(
                     await ((IExportableEntityService<MessageSubTypeImportContract>)messageSubTypeService)
                     .GetEntitesToExport()),
-                ExportItemEnum.PredefinedMessages => GetSerializedObject(
+                ExportItemEnum.PredefineMessage => GetSerializedObject(
                     await ((IExportableEntityService<FormPredefinedMessageInputContract>)predefinedMessageService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.AlarmKeywords => GetSerializedObject(
                     await ((IExportableEntityService<FormAlarmKeywordInputContract>)alarmKeywordService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.AlarmDetails => GetSerializedObject(
+                ExportItemEnum.AlarmDetail => GetSerializedObject(
                     await ((IExportableEntityService<AlarmDetailFormInputContract>)alarmDetailService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.RadioChannels => GetSerializedObject(
+                ExportItemEnum.RadioChannel => GetSerializedObject(
                     await ((IExportableEntityService<RadioChannelFormInputContract>)radioChannelService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.PredefinedOrganogram => GetSerializedObject(
@@ -298,15 +299,15 @@ namespace DomainServices.Services.Administration.CxdfExport
                 ExportItemEnum.Symbols => GetSerializedObject(
                     await ((IExportableEntityService<SymbolFormInputContract>)symbolService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.ResourceTypes => GetSerializedObject(
+                ExportItemEnum.ResourcesTypes => GetSerializedObject(
                     await ((IExportableEntityService<ResourceTypeImportContract>)resourceTypeService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.Resources => GetSerializedObject(
+                ExportItemEnum.PredefinedResources => GetSerializedObject(
                     await ((IExportableEntityService<ResourceImportContract>)resourceService)
                     .GetEntitesToExport()),
-                ExportItemEnum.ResourcesGroups => GetSerializedObject(
+                ExportItemEnum.PredefinedGroups => GetSerializedObject(
                     await resourceGroupTemplateService.GetEntitesGroupToExport()),
-                ExportItemEnum.MapPredefinedLayers => GetSerializedObject(
+                ExportItemEnum.Layers => GetSerializedObject(
                     await ((IExportableEntityService<MapPredefinedLayerInputContract>)mapPredefinedLayerService)
                     .GetEntitesToExport()),
                 ExportItemEnum.LandmarkResources => GetSerializedObject(
@@ -317,39 +318,39 @@ namespace DomainServices.Services.Administration.CxdfExport
                 ExportItemEnum.Roles => GetSerializedObject(
                     await ((IExportableEntityService<RoleImportContract>)roleService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.User => GetSerializedObject(
+                ExportItemEnum.Users => GetSerializedObject(
                     await ((IExportableEntityService<UserImportContract>)userService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.UserAndRole => GetSerializedObject(
                         await ((IExportableEntityService<UserImportContract>)userService)
                         .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.MessageAbbreviations => GetSerializedObject(
+                ExportItemEnum.Abbreviations => GetSerializedObject(
                     await ((IExportableEntityService<MessageAbbreviationFormInputContract>)messageAbbreviationService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.PredefinedLayerGroups => GetSerializedObject(
+                ExportItemEnum.LayerGroups => GetSerializedObject(
                     await ((IMapPredefinedLayerGroupService)mapPredefinedLayerGroupService)
                     .GetEntitesGroupToExport()),
                 ExportItemEnum.ArcGisSettings => GetSerializedObject(
                     await arcgisAccountService
                     .GetEntitesToExport()),
-                ExportItemEnum.VictimObservationHints => GetSerializedObject(
+                ExportItemEnum.Observations => GetSerializedObject(
                     await ((IExportableEntityService<VictimObservationHintFormInputContract>)victimObservationHintService)
                     .GetEntitesToExport()),
-                ExportItemEnum.VictimDiagnoseHints => GetSerializedObject(
+                ExportItemEnum.Diagnosis => GetSerializedObject(
                     await ((IExportableEntityService<VictimDiagnoseHintFormInputContract>)victimDiagnoseHintService)
                     .GetEntitesToExport()),
-                ExportItemEnum.MessageReceiverGroups => GetSerializedObject(
+                ExportItemEnum.ReceiverGroups => GetSerializedObject(
                     await ((IExportableEntityService<MessageReceiverGroupsFormInputContract>)messageReceiverGroupService)
                     .GetEntitesToExport()),
                 ExportItemEnum.CommunicationDevices => GetSerializedObject(
                     await ((IExportableEntityService<CommunicationDeviceFormInputContract>)communicationDeviceService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.DepartmentStations => GetSerializedObject(
+                ExportItemEnum.DepartmentStation => GetSerializedObject(
                     await ((IExportableEntityService<DepartmentStationImportContract>)departmentStationService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.StorageLocations => GetSerializedObject(
                     await landmarkObjectDataService.GetEntitesToExport(global::Common.Enums.EntityEnums.SystemLandmarkObjectTypeEnum.AidWarehouse, exportEntityIds)),
-                ExportItemEnum.MissionPriorites => GetSerializedObject(
+                ExportItemEnum.MissionPriority => GetSerializedObject(
                     await ((IExportableEntityService<MissionPriorityFormInputContract>)missionPriorityService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.Districts => GetSerializedObject(
@@ -367,24 +368,24 @@ namespace DomainServices.Services.Administration.CxdfExport
                 ExportItemEnum.ActiveDirectorySettings => GetSerializedObject(
                     await ((IExportableEntityService<ActiveDirectorySettingsContract>)activeDirectorySettingsService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.ActiveDirectoryUserTypes => GetSerializedObject(
+                ExportItemEnum.UsersTypesActiveDirectoryGroup => GetSerializedObject(
                     await ((IExportableEntityService<ActiveDirectoryUserTypesMappingsFormContract>)activeDirectoryUserTypesService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.LandmarkObjectTypesAndCategories => GetSerializedObject(
                     await GetCombinedContractForTypesAndCategories(exportEntityIds)),
                 ExportItemEnum.SymbolBuilder => GetSerializedObject(
                     await symbolBuilderService.GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.EmailSettings => GetSerializedObject(
+                ExportItemEnum.Email => GetSerializedObject(
                     new List<EmailExportContract>
                     {
                         await emailService.GetEmailSettingsToExport()
                     }),
-                ExportItemEnum.SynchronizationConfiguration => GetSerializedObject(
+                ExportItemEnum.SyncSettings => GetSerializedObject(
                     new List<SynchronizationConfigurationFormInputContractBase>
                     {
                         await synchronizationConfigurationRetrievingService.GetSynchronizationConfigurationToExport()
                     }),
-                ExportItemEnum.License => GetSerializedObject(
+                ExportItemEnum.Licence => GetSerializedObject(
                     new List<LicenseFormInputContractBase>
                     {
                         await activationLoadingService.GetLicenseXmlToExport()

@@ -1,4 +1,4 @@
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Administration.AlarmDetails;
@@ -156,7 +156,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _alarmKeywordService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.MissionAbbreviations }).ToList();
+            ImportSection = ExportItemEnum.MissionAbbreviation }).ToList();
     }
     /// <summary>
     /// Message abbreviations are labelled by their Abbreviation text, not by a name.
@@ -178,14 +178,14 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _predefinedOrganogramService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Abbreviation,
-            ImportSection = ExportItemEnum.SectionAbbreviations }).ToList();
+            ImportSection = ExportItemEnum.SectionAbbreviation }).ToList();
     }
     public async Task<List<CxdfExportTreeItemContract>> GetRadioChannels()
     {
         return (from s in await _radioChannelService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.RadioChannels }).ToList();
+            ImportSection = ExportItemEnum.RadioChannel }).ToList();
     }
 
     /// <summary>
@@ -197,7 +197,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _arcgisAccountService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.ArcgisInputContract?.UserName,
-            ImportSection = ExportItemEnum.ArcgisAccounts }).ToList();
+            ImportSection = ExportItemEnum.ArcGisAccount }).ToList();
     }
 
     public async Task<List<CxdfExportTreeItemContract>> GetDepartmentStationsExportTreeNode()
@@ -205,7 +205,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _departmentStationService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.DepartmentStations }).ToList();
+            ImportSection = ExportItemEnum.DepartmentStation }).ToList();
     }
 
     /// <summary>
@@ -217,7 +217,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _roleService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.Rolles }).ToList();
+            ImportSection = ExportItemEnum.Roles }).ToList();
     }
 
     /// <summary>
@@ -248,7 +248,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _objectCategoryService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.Categories }).ToList();
+            ImportSection = ExportItemEnum.CategoriesAndTypes }).ToList();
     }
 
     /// <summary>
@@ -260,7 +260,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _objectTypesService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.Categories }).ToList();
+            ImportSection = ExportItemEnum.CategoriesAndTypes }).ToList();
     }
 
     public async Task<List<CxdfExportTreeItemContract>> GetVictimTriageLocationsExportNode()
@@ -298,7 +298,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
     public async Task<List<CxdfExportTreeItemContract>> GetTypesOfResourcesExportNode()
     {
         return (from s in await _resourceTypeService.GetAllAsync() select new CxdfExportTreeItemContract() { 
-                EntityId = s.Id.ToString(), Description = s.Type, ImportSection = ExportItemEnum.TypesOfResources }).ToList();
+                EntityId = s.Id.ToString(), Description = s.Type, ImportSection = ExportItemEnum.ResourcesTypes }).ToList();
     }
 
     public async Task<List<CxdfExportTreeItemContract>> GetAlarmDetails()
@@ -306,7 +306,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _alarmDetailService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.AlarmDetails }).ToList();
+            ImportSection = ExportItemEnum.AlarmDetail }).ToList();
     }
 
     /// <summary>
@@ -318,7 +318,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _predefinedMessageService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Text,
-            ImportSection = ExportItemEnum.PredefinedMessages }).ToList();
+            ImportSection = ExportItemEnum.PredefineMessage }).ToList();
         
     }
 
@@ -327,7 +327,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _messageSubTypeService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.MessageSubTypes }).ToList();
+            ImportSection = ExportItemEnum.JobType }).ToList();
     }
 
     public async Task<List<CxdfExportTreeItemContract>> GetMessageTypes()
@@ -335,7 +335,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _messageTypeService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.MessageTypes }).ToList();
+            ImportSection = ExportItemEnum.MessageType }).ToList();
     }
 
     public async Task<List<CxdfExportTreeItemContract>> GetMissionPriority()
@@ -343,7 +343,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _missionPriorityService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.Name,
-            ImportSection = ExportItemEnum.MissionPriorities }).ToList();
+            ImportSection = ExportItemEnum.MissionPriority }).ToList();
     }
     
     /// <summary>
@@ -372,7 +372,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         return (from s in await _missionService.GetEntitesToExport() select new CxdfExportTreeItemContract() {
             EntityId = s.Id.ToString(),
             Description = s.GlobaYearId,
-            ImportSection = ExportItemEnum.Missions }).ToList();
+            ImportSection = ExportItemEnum.Mission }).ToList();
     }
 
     public async Task<List<CxdfExportTreeItemContract>> GetDistricts()

@@ -93,7 +93,7 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
                     ImportCategory = AdminCategoryEnum.TacticalMap,
                     Children = new List<CxdfExportTreeItemContract>(capacity: 1)
                     {
-                        new() { ImportSection = ExportItemEnum.ArcgisAccounts, ImportCategory = AdminCategoryEnum.TacticalMap, Children = await cxdfExportTreeItemService.GetArcgisAccounts() }
+                        new() { ImportSection = ExportItemEnum.ArcGisAccount, ImportCategory = AdminCategoryEnum.TacticalMap, Children = await cxdfExportTreeItemService.GetArcgisAccounts() }
                     }
                 },
                 new()
@@ -189,7 +189,7 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
         list.Add(new CxdfExportTreeItemContract { ImportSection = ExportItemEnum.EquipmentStatus, ImportCategory = importCategoryEnum });
         list.Add(new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.DepartmentStations, Children = await cxdfExportTreeItemService.GetDepartmentStationsExportTreeNode(), ImportCategory = importCategoryEnum
+            ImportSection = ExportItemEnum.DepartmentStation, Children = await cxdfExportTreeItemService.GetDepartmentStationsExportTreeNode(), ImportCategory = importCategoryEnum
         });
 
         return list;
@@ -207,7 +207,7 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
             new CxdfExportTreeItemContract { ImportSection = ExportItemEnum.LocationBookmarks, ImportCategory = importCategoryEnum },
             new CxdfExportTreeItemContract
             {
-                ImportSection = ExportItemEnum.ArcgisAccounts, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetArcgisAccounts()
+                ImportSection = ExportItemEnum.ArcGisAccount, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetArcgisAccounts()
             }
         };
 
@@ -255,11 +255,11 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
         list.Add(
             new CxdfExportTreeItemContract
             {
-                Children = await cxdfExportTreeItemService.GetVictimTriageLocationsExportNode(), ImportCategory = importCategoryEnum, ImportSection = ExportItemEnum.MedicTriages
+                Children = await cxdfExportTreeItemService.GetVictimTriageLocationsExportNode(), ImportCategory = importCategoryEnum, ImportSection = ExportItemEnum.VictimTriageLocations
             }
         );
-        list.Add(new CxdfExportTreeItemContract { ImportCategory = importCategoryEnum, ImportSection = ExportItemEnum.VictimRescueLocations });
-        list.Add(new CxdfExportTreeItemContract { ImportCategory = importCategoryEnum, ImportSection = ExportItemEnum.VictimTransportLocations });
+        list.Add(new CxdfExportTreeItemContract { ImportCategory = importCategoryEnum, ImportSection = ExportItemEnum.Observations });
+        list.Add(new CxdfExportTreeItemContract { ImportCategory = importCategoryEnum, ImportSection = ExportItemEnum.Diagnosis });
 
         return list;
     }
@@ -279,19 +279,19 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
 
         var cxdfExportTreeItemContract = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.MessageTypes, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetMessageTypes()
+            ImportSection = ExportItemEnum.MessageType, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetMessageTypes()
         };
         list.Add(cxdfExportTreeItemContract);
 
         var cxdfExportTreeItemContract1 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.MessageSubTypes, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetMessageSubTypes()
+            ImportSection = ExportItemEnum.JobType, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetMessageSubTypes()
         };
         list.Add(cxdfExportTreeItemContract1);
 
         var cxdfExportTreeItemContract2 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.PredefinedMessages, ImportCategory = importCategoryEnum,
+            ImportSection = ExportItemEnum.PredefineMessage, ImportCategory = importCategoryEnum,
             Children = await cxdfExportTreeItemService.GetPredefinedMessages()
         };
         list.Add(cxdfExportTreeItemContract2);
@@ -299,20 +299,20 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
 
         var cxdfExportTreeItemContract3 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.AlarmDetails, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetAlarmDetails()
+            ImportSection = ExportItemEnum.AlarmDetail, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetAlarmDetails()
         };
         list.Add(cxdfExportTreeItemContract3);
 
         var cxdfExportTreeItemContract4 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.MissionAbbreviations, ImportCategory = importCategoryEnum,
+            ImportSection = ExportItemEnum.MissionAbbreviation, ImportCategory = importCategoryEnum,
             Children = await cxdfExportTreeItemService.GetMissionAbbreviations()
         };
         list.Add(cxdfExportTreeItemContract4);
 
         var cxdfExportTreeItemContract5 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.RadioChannels, ImportCategory = importCategoryEnum,
+            ImportSection = ExportItemEnum.RadioChannel, ImportCategory = importCategoryEnum,
             Children = await cxdfExportTreeItemService.GetRadioChannels()
         };
         list.Add(cxdfExportTreeItemContract5);
@@ -327,7 +327,7 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
 
         var cxdfExportTreeItemContract7 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.SectionAbbreviations, ImportCategory = importCategoryEnum,
+            ImportSection = ExportItemEnum.SectionAbbreviation, ImportCategory = importCategoryEnum,
             Children = await cxdfExportTreeItemService.GetSectionAbbreviations()
         };
         list.Add(cxdfExportTreeItemContract7);
@@ -335,13 +335,13 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
         // The GridAbbreviations section is filled from GetAbbreviations.
         var cxdfExportTreeItemContract8 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.GridAbbreviations, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetAbbreviations()
+            ImportSection = ExportItemEnum.Abbreviations, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetAbbreviations()
         };
         list.Add(cxdfExportTreeItemContract8);
 
         var cxdfExportTreeItemContract9 = new CxdfExportTreeItemContract
         {
-            ImportSection = ExportItemEnum.MissionPriorities, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetMissionPriority()
+            ImportSection = ExportItemEnum.MissionPriority, ImportCategory = importCategoryEnum, Children = await cxdfExportTreeItemService.GetMissionPriority()
         };
         list.Add(cxdfExportTreeItemContract9);
 

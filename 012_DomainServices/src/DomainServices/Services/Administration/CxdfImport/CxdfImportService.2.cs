@@ -52,13 +52,13 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessLicence);
                 break;
             }
-            case ExportItemEnum.SynchronizationConfiguration:
+            case ExportItemEnum.SyncSettings:
             {
                 var context = new CxdfProcessingContext { UniqueValues = [] };
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessSyncSettings);
                 break;
             }
-            case ExportItemEnum.MessageTypes:
+            case ExportItemEnum.MessageType:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -67,7 +67,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessMessageTypes);
                 break;
             }
-            case ExportItemEnum.MessageSubTypes:
+            case ExportItemEnum.JobType:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -76,7 +76,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessJobType);
                 break;
             }
-            case ExportItemEnum.PredefinedMessages:
+            case ExportItemEnum.PredefineMessage:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -94,7 +94,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessMissionAbbreviation);
                 break;
             }
-            case ExportItemEnum.AlarmDetails:
+            case ExportItemEnum.AlarmDetail:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -132,7 +132,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessStagingAreaAbreviation);
                 break;
             }
-            case ExportItemEnum.Symbol:
+            case ExportItemEnum.Symbols:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -142,7 +142,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessSymbols);
                 break;
             }
-            case ExportItemEnum.ResourceType:
+            case ExportItemEnum.ResourcesTypes:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -151,7 +151,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessResourcesTypes);
                 break;
             }
-            case ExportItemEnum.PredefinedResource:
+            case ExportItemEnum.PredefinedResources:
             {
                 // The monitoring-id lookup is loaded once here, before any resource is processed,
                 // rather than queried again for each resource.
@@ -191,7 +191,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessLayers);
                 break;
             }
-            case ExportItemEnum.Hospital:
+            case ExportItemEnum.Hospitals:
             {
                 // Hospitals and stations take their UniqueValues from the same landmark service,
                 // so duplicates are checked against the same set of landmark values for both
@@ -213,7 +213,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessVictimTriageLocations);
                 break;
             }
-            case ExportItemEnum.Role:
+            case ExportItemEnum.Roles:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -223,7 +223,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 break;
             }
             // Both user export formats share one routine, which has to accept either shape.
-            case ExportItemEnum.User:
+            case ExportItemEnum.Users:
             case ExportItemEnum.UserRedesigned:
             {
                 var context = new CxdfProcessingContext
@@ -242,7 +242,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessAbbreviations);
                 break;
             }
-            case ExportItemEnum.MapPredefinedLayerGroup:
+            case ExportItemEnum.LayerGroups:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -256,7 +256,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessArcGisAccount);
                 break;
             }
-            case ExportItemEnum.Observation:
+            case ExportItemEnum.Observations:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -274,7 +274,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessDiagnosis);
                 break;
             }
-            case ExportItemEnum.MessageReceiverGroup:
+            case ExportItemEnum.ReceiverGroups:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -283,7 +283,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessReceiverGroups);
                 break;
             }
-            case ExportItemEnum.PredefinedGroupsGroupLeader:
+            case ExportItemEnum.PredefinedGroupsGroupLeaders:
             {
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessPredefinedGroupsGroupLeaders);
                 break;
@@ -306,7 +306,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessDepartmentStation);
                 break;
             }
-            case ExportItemEnum.MessageCategoriesAndTypes:
+            case ExportItemEnum.CategoriesAndTypes:
             {
                 // These kinds get a context with no UniqueValues set, unlike the empty set given
                 // to e-mail or licence, so their routines must not depend on that set.
@@ -314,12 +314,12 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessCategoriesAndTypes);
                 break;
             }
-            case ExportItemEnum.MapFolder:
+            case ExportItemEnum.Folders:
             {
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessFolders);
                 break;
             }
-            case ExportItemEnum.Telematic:
+            case ExportItemEnum.Telematics:
             {
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessTelematics);
                 break;
@@ -329,12 +329,12 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessMapTemplates);
                 break;
             }
-            case ExportItemEnum.OnMap:
+            case ExportItemEnum.OnMaps:
             {
                 await ProcessExportDetailCommon(detail, ifExist, null!, ProcessOnMaps);
                 break;
             }
-            case ExportItemEnum.Station:
+            case ExportItemEnum.Stations:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -353,7 +353,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessMissionPriority);
                 break;
             }
-            case ExportItemEnum.District:
+            case ExportItemEnum.Districts:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -362,7 +362,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessDistricts);
                 break;
             }
-            case ExportItemEnum.SpecialEquipment:
+            case ExportItemEnum.SpecialEquipments:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -389,7 +389,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessActiveDirectoryGroup);
                 break;
             }
-            case ExportItemEnum.ActiveDirectoryUserTypeGroup:
+            case ExportItemEnum.UsersTypesActiveDirectoryGroup:
             {
                 var context = new CxdfProcessingContext
                 {
@@ -398,7 +398,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessActiveDirectoryUserTypeGroup);
                 break;
             }
-            case ExportItemEnum.SymbolBuilderAppearance:
+            case ExportItemEnum.SymbolBuilder:
             {
                 var context = new CxdfProcessingContext();
                 await ProcessExportDetailCommon(detail, ifExist, context, ProcessSymbolBuilder);

@@ -1,5 +1,4 @@
 using Common;
-using Common.Enums.AlarmsEnums;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
 using Common.Extensions;
@@ -16,7 +15,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using DomainServices.Contracts.Administration.DepartmentsStations;
-using DomainServices.Interfaces.Administration.Resource;
 using DomainServices.Interfaces.Administration.ResourceType;
 using Microsoft.EntityFrameworkCore;
 

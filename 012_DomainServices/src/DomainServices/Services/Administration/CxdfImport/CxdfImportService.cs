@@ -369,7 +369,7 @@ namespace DomainServices.Services.Administration.CxdfImport
                             // Missions are not imported here. They depend on the configuration
                             // being committed and visible first, so the detail is set aside and
                             // handled after the transaction.
-                            if (detail.Item == ExportItemEnum.Missions)
+                            if (detail.Item == ExportItemEnum.Mission)
                             {
                                 missionDetailSection = detail;
                             }

@@ -5,7 +5,6 @@ using DomainServices.Interfaces.Administration.DefaultMapSettings;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings.Sites;
 using DomainServices.Settings.Sites.Types;
-using Licensing.Tools.Interfaces;
 using Microsoft.EntityFrameworkCore;
 using System.Threading.Tasks;
 

@@ -1,16 +1,9 @@
 using System.Linq.Expressions;
-using AgentsApi.Contracts;
-using MiviZo.AgentsApi.Contracts.Interfaces;
-using MiviZo.AgentsApi.Contracts.Models.AvailableMessageReceiversAndSenders.Requests;
 using MiviZo.RestApi.Contracts.Department;
-using CommandX.SmartSense;
 using Common;
-using Common.Abstractions;
 using Common.Database;
-using Common.Database.Attributes;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using Common.Environment;
 using Common.Extensions;
 using Common.Logging;
 using DomainModel;
@@ -22,29 +15,17 @@ using DomainServices.Dto.Security.ActiveDirectory;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.DepartmentsStations;
 using DomainServices.Interfaces.Administration.EmailDetails;
-using DomainServices.Interfaces.Administration.Notifications;
-using DomainServices.Interfaces.Administration.Organograms;
 using DomainServices.Interfaces.Administration.Roles;
 using DomainServices.Interfaces.Administration.Sites;
-using DomainServices.Interfaces.Administration.SharedAccessGroups;
-using DomainServices.Interfaces.Administration.Shifts;
 using DomainServices.Interfaces.Administration.Users;
 using Interfaces.CommonServices;
-using DomainServices.Interfaces.Messages.Internal.Commands;
 using DomainServices.Interfaces.Messages.Internal.MessageReceivers;
 using DomainServices.Interfaces.Messages.RequestHandling;
-using DomainServices.Interfaces.MessageSenders;
 using DomainServices.Interfaces.Missions;
-using DomainServices.Interfaces.Persons;
-using DomainServices.Interfaces.SchemaInitializers;
-using DomainServices.Interfaces.SignalRClient;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Administration;
-using DomainServices.Interfaces.Synchronization.CommonHost;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Interfaces.Synchronization.Internal.Management;
-using DomainServices.Interfaces.Synchronization.Local;
-using DomainServices.Interfaces.Validation;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings;
 using DomainServices.Settings.Departments;
@@ -235,7 +216,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
 
             if (userSession.UserType == TypeOfUserEnum.Admin &&
                 (!userSession.AdministratorUserSubtype.HasValue ||
-                 userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.Synchronization ||
+                 userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.SynchronizationAdministrator ||
                  userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.CommonHostService))
             {
                 // The query stays deferred, so the caller decides when it runs and what is added
@@ -706,7 +687,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
             var deletableDepartments = new List<Guid>();
 
             var synchronizationRole = _synchronizationSettingsService.GetSynchronizationRole();
-            var masterDepartmentStationIds = synchronizationRole is SynchronizationRoleEnum.Slave
+            var masterDepartmentStationIds = synchronizationRole is SynchronizationRoleEnum.Client
                 ? new List<Guid>()
                 : await _synchronizationMasterMissionsManager.GetSynchronizedDepartments();
 
@@ -751,7 +732,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
             // the same snapshot.
             await _treeBuilderService.ChangeParent(departments, contract.DepartmentStationId, contract.NewParentDepartmentStationId, _departmentStationRepository, _treeBuilderService.Build(departments));
 
-            await _synchronizationSubservice.PublishCustomUpdateEvent(contract, SynchronizationEventType.DepartmentStation_ChangedParent, dateModified ?? DateTime.UtcNow);
+            await _synchronizationSubservice.PublishCustomUpdateEvent(contract, SynchronizationEventType.DepartmentStation_ChangeParent, dateModified ?? DateTime.UtcNow);
 
             return await GetPlacementChangeResult();
         }
@@ -766,7 +747,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
             var departments = await GetAllDepartments();
             await _treeBuilderService.ChangeOrder(contract, _departmentStationRepository, departments, dateModified);
 
-            await _synchronizationSubservice.PublishCustomUpdateEvent(contract, SynchronizationEventType.DepartmentStation_ChangedOrder, dateModified ?? DateTime.UtcNow);
+            await _synchronizationSubservice.PublishCustomUpdateEvent(contract, SynchronizationEventType.DepartmentStation_ChangeOrder, dateModified ?? DateTime.UtcNow);
 
             await scope.CommitAsync();
             // Returns the whole tree, re-read after the commit, so the client can redraw it.

@@ -1,7 +1,6 @@
 
 using Common;
 using Common.Enums.EntityEnums;
-using MiviZo.Infrastructure.Security.Permissions;
 using MiviZo.Infrastructure.UserSession;
 
 using DomainModel.Entitites;

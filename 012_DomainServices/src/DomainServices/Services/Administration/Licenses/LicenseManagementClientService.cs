@@ -91,7 +91,7 @@ public class LicenseManagementClientService : ILicenseManagementClientService
             return new TranslatedOperationResultContract
             {
                 Success = false,
-                Message = new TranslatedClientMessage(EnumHelper.GetTranslationKey(GetActivationFileResultEnum.LicenseHashMissing)),
+                Message = new TranslatedClientMessage(EnumHelper.GetTranslationKey(GetActivationFileResultEnum.LicenseNotFoundInDatabase)),
             };
         }
         
@@ -128,7 +128,7 @@ public class LicenseManagementClientService : ILicenseManagementClientService
             return new TranslatedOperationResultContract
             {
                 Success = false,
-                Message = new TranslatedClientMessage(EnumHelper.GetTranslationKey(GetActivationFileResultEnum.Exception), new Dictionary<string, string>{
+                Message = new TranslatedClientMessage(EnumHelper.GetTranslationKey(GetActivationFileResultEnum.UnableToConnect), new Dictionary<string, string>{
                     {"ServiceBaseAddress", request.ServiceBaseAddress},
                     {"ServiceProxyAddress", request.ServiceProxyAddress}
                 }),

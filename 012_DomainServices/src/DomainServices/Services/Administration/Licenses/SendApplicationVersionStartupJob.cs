@@ -1,5 +1,4 @@
 using DomainServices.Interfaces.Administration.Licenses;
-using DomainServices.Interfaces.Administration.Server;
 using DomainServices.Interfaces.HostedService;
 
 namespace DomainServices.Services.Administration.Licenses;

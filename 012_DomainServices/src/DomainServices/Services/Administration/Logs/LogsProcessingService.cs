@@ -22,9 +22,9 @@ namespace DomainServices.Services.Administration.Logs
         private readonly ILogsEntitiesRepository<LogEntry> _logsEntitiesRepository;
         private readonly IAppSettingsProvider _appSettingsProvider;
         private readonly IDataContextProvider<LogEntitiesContext> _dataContextProvider;
-        private readonly Common.Interfaces.IDateTimeProvider _dateTimeProvider;
+        private readonly global::Common.Interfaces.IDateTimeProvider _dateTimeProvider;
 
-        private readonly Common.Logging.ILogger _logger;
+        private readonly global::Common.Logging.ILogger _logger;
 
         private readonly int _maximumNumberOfLogEntriesInZipFile;
         private readonly TimeSpan _deleteTempExportedLogsTime;
@@ -34,9 +34,9 @@ namespace DomainServices.Services.Administration.Logs
             ILogsEntitiesRepository<LogEntry> logsEntitiesRepository,
             IAppSettingsProvider appSettingsProvider,
             IConfiguration configuration,
-            Common.Logging.ILogger logger,
+            global::Common.Logging.ILogger logger,
             IDataContextProvider<LogEntitiesContext> dataContextProvider,
-            Common.Interfaces.IDateTimeProvider dateTimeProvider
+            global::Common.Interfaces.IDateTimeProvider dateTimeProvider
         )
         {
             _logsEntitiesRepository = logsEntitiesRepository;

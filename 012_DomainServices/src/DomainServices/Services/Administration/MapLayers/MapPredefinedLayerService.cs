@@ -1,7 +1,5 @@
 using Common;
-using Common.Abstractions;
 using Common.Enums;
-using Common.Enums.ClaimTypeEnums;
 using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
@@ -46,7 +44,7 @@ internal class MapPredefinedLayerService : IMapPredefinedLayerService
         // Lists only layers that are not soft-deleted, sorted by name. Hydrants and Grid layers
         // are excluded because they are read separately through GetHydrantsLayerAsync and
         // GetGridLayerAsync.
-        return await predefinedLayerRepository.GetMany(x => x.DeleteDate == null && x.LayerType != PredefinedMapLayerTypeEnum.Hydrants && x.LayerType != PredefinedMapLayerTypeEnum.Grid)
+        return await predefinedLayerRepository.GetMany(x => x.DeleteDate == null && x.LayerType != PredefinedMapLayerTypeEnum.Hydrants && x.LayerType != PredefinedMapLayerTypeEnum.GridLayer)
                                               .OrderBy(x => x.Name)
                                               .Select(x => new GetMapPredefinedLayerContract
                                                            {
@@ -74,7 +72,7 @@ internal class MapPredefinedLayerService : IMapPredefinedLayerService
         // All group-member layer ids are loaded into memory first. The Contains call below then
         // becomes an IN list in the SQL, so its size grows with the number of group memberships.
         var layerIds = await predefinedLayerGroupLayerRepository.GetAll().Select(x => x.MapPredefinedLayerId).ToListAsync();
-        return await predefinedLayerRepository.GetMany(x => x.DeleteDate == null && x.LayerType != PredefinedMapLayerTypeEnum.Hydrants && x.LayerType != PredefinedMapLayerTypeEnum.Grid && !layerIds.Contains(x.Id))
+        return await predefinedLayerRepository.GetMany(x => x.DeleteDate == null && x.LayerType != PredefinedMapLayerTypeEnum.Hydrants && x.LayerType != PredefinedMapLayerTypeEnum.GridLayer && !layerIds.Contains(x.Id))
                                               .OrderBy(x => x.Name)
                                               .Select(x => new GetMapPredefinedLayerContract
                                                            {
@@ -268,7 +266,7 @@ internal class MapPredefinedLayerService : IMapPredefinedLayerService
     {
         // Only the first Grid layer is read. When none exists, SelectedGridLayer is null but the
         // allowed types are still returned.
-        var gridLayers = await predefinedLayerRepository.GetFirstOrDefaultAsync(x => x.LayerType == PredefinedMapLayerTypeEnum.Grid);
+        var gridLayers = await predefinedLayerRepository.GetFirstOrDefaultAsync(x => x.LayerType == PredefinedMapLayerTypeEnum.GridLayer);
         var gridLayerTypes = await GetGridLayerTypes();
 
         return new GetGridLayerContract

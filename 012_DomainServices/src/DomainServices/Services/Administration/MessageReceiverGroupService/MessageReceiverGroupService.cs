@@ -7,7 +7,6 @@ using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Administration.MessageReceiverGroups;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Messages.MessageRequestHandling;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.MessageReceiverGroup;

@@ -1,13 +1,10 @@
 using DomainModel;
 using DomainModel.Entitites;
-using DomainModel.Entitites.Abstractions;
 using DomainModel.Enums;
 using DomainServices.Contracts.Administration.MobileDevices;
 using DomainServices.Contracts.Administration.Roles;
-using DomainServices.Contracts.Administration.Stations;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.MobileDevices;
-using DomainServices.Interfaces.Common;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.CommonServices;

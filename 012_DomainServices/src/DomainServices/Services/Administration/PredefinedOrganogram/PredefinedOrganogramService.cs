@@ -1,4 +1,5 @@
 using Common;
+using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
@@ -50,9 +51,9 @@ public class PredefinedOrganogramService : IPredefinedOrganogramService
         RadioChannel = CreateRadioChannelString(x.RadioChannel.Name, x.RadioChannel.Description),
         SymbolLabel = x.SymbolLabel,
         OrganogramAbbreviationType = x.OrganogramAbbreviationType,
-        CanBeSector = (x.OrganogramAbbreviationType & OrganogramAbbreviationType.CanBeSector) != 0,
-        CanBeStaging = (x.OrganogramAbbreviationType & OrganogramAbbreviationType.CanBeStaging) != 0,
-        CanBeLeader = (x.OrganogramAbbreviationType & OrganogramAbbreviationType.CanBeLeader) != 0
+        CanBeSector = (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Sector) != 0,
+        CanBeStaging = (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Staging) != 0,
+        CanBeLeader = (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Leader) != 0
       }).ToListAsync();
   }
 
@@ -132,9 +133,9 @@ public class PredefinedOrganogramService : IPredefinedOrganogramService
       RadioCall = predefinedOrganogram.RadioCall,
       SectorLeadingChannel = predefinedOrganogram.SectorLeadingChannel,
       StagingLeadingChannel = predefinedOrganogram.StagingLeadingChannel,
-      CanBeSector = (predefinedOrganogram.OrganogramAbbreviationType & OrganogramAbbreviationType.CanBeSector) != 0,
-      CanBeStaging = (predefinedOrganogram.OrganogramAbbreviationType & OrganogramAbbreviationType.CanBeStaging) != 0,
-      CanBeLeader = (predefinedOrganogram.OrganogramAbbreviationType & OrganogramAbbreviationType.CanBeLeader) != 0,
+      CanBeSector = (predefinedOrganogram.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Sector) != 0,
+      CanBeStaging = (predefinedOrganogram.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Staging) != 0,
+      CanBeLeader = (predefinedOrganogram.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Leader) != 0,
       RadioChannels = form.RadioChannels,
       SymbolLabel = predefinedOrganogram.SymbolLabel,
       DepartamentStationId = predefinedOrganogram.DepartmentStationId,

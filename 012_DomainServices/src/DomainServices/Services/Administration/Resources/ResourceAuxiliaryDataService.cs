@@ -10,7 +10,7 @@ using DomainModel.Common.Entities.Interfaces;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
-using static Common.Enums.EntityEnums;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Administration.Resources;
 

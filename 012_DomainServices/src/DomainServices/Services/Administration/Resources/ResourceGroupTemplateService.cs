@@ -187,7 +187,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
             await resourcesClientNotifier.ResourceGroupChanged(new ResourceChangedEvent()
             {
                 Id = entity.Id,
-                ActionType = ActionTypeEnum.add,
+                ActionType = ActionTypeEnum.Add,
                 DepartmentStationId = entity.DepartmentId
             });
 
@@ -222,7 +222,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
             await resourcesClientNotifier.ResourceGroupChanged(new ResourceChangedEvent()
             {
                 Id = entity.Id,
-                ActionType = ActionTypeEnum.update,
+                ActionType = ActionTypeEnum.Update,
                 DepartmentStationId = entity.DepartmentId
             });
 
@@ -291,7 +291,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
 
             // A non-null dateDeleted means the delete is being replayed from synchronization, so
             // the ownership check is skipped. Admins also skip it.
-            if (dateDeleted == null && userSession.SynchronizationRole != SynchronizationRoleEnum.Admin)
+            if (dateDeleted == null && userSession.SynchronizationRole != SynchronizationRoleEnum.Master)
             {
                 var resourcesWithoutOwnership = members.Where(r => !administrativeEntityService.CheckIsEntityCreator(r, userSession.SynchronizationRole, userSession))
                     .Select(r => r.Name).ToList();
@@ -338,7 +338,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
                 // No id or department is sent, so clients must reload the whole group list.
                 await resourcesClientNotifier.ResourceGroupChanged(new ResourceChangedEvent()
                 {
-                    ActionType = ActionTypeEnum.update,
+                    ActionType = ActionTypeEnum.Update,
                 });
             }
             var result = new OperationResultContract(true, "");

@@ -1,21 +1,16 @@
 using Common;
-using Common.Abstractions.Managers;
 using Common.Constants;
 using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.ChangeEvents;
-using DomainModel.Constants;
 using DomainModel.Entitites;
-using DomainModel.Entitites.Extensions;
 using DomainModel.Entitites.General;
 using DomainModel.Interfaces;
 using DomainServices.Contracts.Administration.CommunicationDevices;
-using DomainServices.Contracts.Administration.Permissions;
 using DomainServices.Contracts.Administration.RadioChannels;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
 using DomainServices.Contracts.Administration.Resources.TelemetryIdUniqueness;
-using DomainServices.Contracts.Administration.Resources.Validation;
 using DomainServices.Contracts.Administration.Roles;
 using DomainServices.Contracts.Administration.VideoStreamUrls;
 using DomainServices.Contracts.Common;
@@ -26,8 +21,6 @@ using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Interfaces.Administration.Roles;
-using DomainServices.Interfaces.Administration.Security;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Administration;
@@ -36,9 +29,9 @@ using Framework.DataAccess.DataContext.Repositories;
 using Framework.Exceptions;
 using Interfaces.CommonServices;
 using Interfaces.Notifiers;
-using Interfaces.Resources.Constants;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
+using ChangeEvents;
 
 namespace DomainServices.Services.Administration.Resources
 {
@@ -145,7 +138,7 @@ namespace DomainServices.Services.Administration.Resources
 
 		public async Task<IsTelemetryIdAlreadyUsedResultContract> IsTelemetryIdAlreadyUsed(string telemetryId, Guid? excludeResourceId)
 		{
-			return await resourceTelemetryDataService.IsTelemetryIdAlreadyUsed(telemetryId, excludeResourceId);
+			return await resourceSubservice.IsTelemetryIdAlreadyUsed(telemetryId, excludeResourceId);
 		}
 
 		public Task<ResourceUsingDeviceContract?> GetResourceUsingDeviceByMonitorigId(string monitoringId)
@@ -268,7 +261,7 @@ namespace DomainServices.Services.Administration.Resources
 			await resourcesClientNotifier.ResourceChanged(new ResourceChangedEvent()
 			{
 				Id = editContract.Id.Value,
-				ActionType = ActionTypeEnum.EditSynced,
+				ActionType = ActionTypeEnum.Update,
 				DepartmentStationId = entity.DepartmentId
 			});
 			// Stored synchronization events are published only after the commit and the client

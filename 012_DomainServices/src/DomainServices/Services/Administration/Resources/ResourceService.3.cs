@@ -1,26 +1,23 @@
 namespace DomainServices.Services.Administration.Resources;
 
 using System.Linq.Expressions;
-using Common;
-using Common.Enums.EntityEnums;
-using Common.Exceptions;
-using Contracts.Mission.Resources;
-using Contracts.Resources;
+using global::Common;
+using global::Common.Enums.EntityEnums;
+using global::Common.Exceptions;
+using global::Contracts.Mission.Resources;
+using global::Contracts.Resources;
 using DomainModel.Entitites;
 using DomainModel.Helpers;
 using DomainModel.Interfaces;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Administration.Resources.TelemetryIdUniqueness;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Deviations;
 using DomainServices.Contracts.Import;
 using DomainServices.Contracts.MapObjects;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Administration.Resources;
-using DomainServices.Interfaces.Administration.Resources.ResourceTypes;
-using DomainServices.Interfaces.Deviations;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Security.Internal;
@@ -29,7 +26,6 @@ using DomainServices.Security.Sessions;
 using Framework.DataAccess;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.QueryParameters;
 using Microsoft.EntityFrameworkCore;
 
 public partial class ResourceService : IResourceService

@@ -8,7 +8,6 @@ using DomainServices.Contracts.Administration.Resources.ResourceDevices;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Import;
 using DomainServices.Interfaces.Administration.Common;
-using DomainServices.Interfaces.Administration.OutsideDepartmentRadioChannel;
 using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Microsoft.EntityFrameworkCore;
@@ -31,7 +30,7 @@ namespace DomainServices.Services.Administration.Resources
         /// Lists resources visible to the current user's administrative departments, optionally
         /// filtered by search text and paged; take of zero or less returns every row after skip.
         /// </summary>
-        public async Task<List<GetResourceContract>> GetAllResourcesAsync(string? searchText = null, int take = 0, int skip = 0)
+        public async Task<List<GetResourceContract>> GetAll(int skip = 0, int take = -1, string searchText = "")
         {
             var dbContext = dataContextProvider.Get();
 

@@ -5,25 +5,17 @@ using DomainModel.Entitites;
 using MediatR;
 using Framework.DataAccess.DataContext.Repositories;
 using DomainServices.Contracts.Administration.Resources;
-using DomainServices.Contracts.Administration.Resources.AvailabilityRules;
-using DomainServices.Contracts.Administration.Resources.FilterConfigurations;
-using DomainServices.Contracts.Administration.Resources.Machines;
 using DomainServices.Contracts.Administration.Resources.TelemetryIdUniqueness;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.Resources;
 using Entities;
-using MemoryTools;
 using Microsoft.EntityFrameworkCore;
 using Common.Constants;
 using Common.Enums;
 using DomainModel.Interfaces;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Synchronization.Administration;
-using DomainServices.Contracts.Common.Options;
-using DomainServices.Contracts.Common.Synchronization.Administration;
 using DomainServices.Contracts.Import;
-using DomainServices.Contracts.Infrastructure.UserSession;
-using DomainServices.Interfaces.Infrastructure.Driving;
 
 namespace DomainServices.Services.Administration.Resources;
 

@@ -12,7 +12,6 @@ using DomainModel.Entitites.General;
 using DomainModel.Interfaces;
 using DomainServices.Contracts.Administration.CxdfImport;
 using DomainServices.Contracts.Administration.Resources;
-using DomainServices.Contracts.Administration.Resources.APILogic.RelayCrew;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
 using DomainServices.Contracts.Administration.Roles;
 using DomainServices.Contracts.Common;
@@ -23,7 +22,6 @@ using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.RadioChannels;
 using DomainServices.Interfaces.Administration.ResourceType;
 using DomainServices.Interfaces.Administration.Resources;
-using DomainServices.Interfaces.Administration.ResourceStatus;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Security.Internal;
@@ -37,13 +35,8 @@ using Interfaces.CommonServices;
 using Interfaces.Notifiers;
 using Microsoft.EntityFrameworkCore;
 
-using DomainModel.Entitites.Enums;
-using DomainServices.Interfaces.SpecialEquipment;
-using DomainServices.Interfaces.SpecialEquipment.Repository;
 using DomainServices.Settings;
 using DomainServices.Contracts.Settings;
-using DomainServices.Interfaces.Maps.Telemetry;
-using DomainModel.ProtectedLayer.Extensions;
 
 namespace DomainServices.Services.Administration.Resources;
 
@@ -362,7 +355,7 @@ public partial class ResourceService : IResourceService
         var userSession = await userSessionManager.GetCurrentUserSession();
         // The HQ head server may delete any resource. Every other role may delete only resources
         // it created, and all names it does not own are listed in one message.
-        if (!dateDeleted.HasValue && userSession.SynchronizationRole != SynchronizationRoleEnum.HQHeadServer)
+        if (!dateDeleted.HasValue && userSession.SynchronizationRole != SynchronizationRoleEnum.Master)
         {
             var resourcesWithoutOwnership = resourcesToRemove
                 .Where(r => !administrativeEntityService.CheckIsEntityCreator(r, userSession.SynchronizationRole, userSession))
@@ -458,7 +451,7 @@ public partial class ResourceService : IResourceService
         await resourcesClientNotifier.ResourceChanged(new ChangeEvents.ResourceChangedEvent
         {
             Id = editContract.Id.Value,
-            ActionType = ActionTypeEnum.Edit,
+            ActionType = ActionTypeEnum.Update,
             DepartmentStationId = res.DepartmentId
         });
 

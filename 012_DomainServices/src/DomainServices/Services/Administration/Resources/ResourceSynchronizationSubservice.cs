@@ -1,7 +1,6 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainModel.Entitites.General;
-using DomainModel.Entitites.Infrastructure;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization;
@@ -131,7 +130,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
 
     var synchronizationContract = new BaseSynchronizationUpdateContract<AddEditResourceContract>(contract, entity.DateModified);
     // The event carries the DateModified value read after UpdateAsync.
-    var @event = PrepareEvent(SynchronizationEventType.UpdateResource, synchronizationContract, entity.Id, entity.SiteId);
+    var @event = PrepareEvent(SynchronizationEventType.Resource_Edit, synchronizationContract, entity.Id, entity.SiteId);
 
     if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
     else eventsToPublish.Add(@event);
@@ -157,7 +156,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
   {
     siteId ??= await userSessionManager.GetCurrentSiteIdAuthorized();
     var synchronizationContract = new BaseSynchronizationDeleteGenericContract<ListIdsContract>(contract, dateDeleted);
-    var @event = PrepareEvent(SynchronizationEventType.DeleteResources, synchronizationContract, Guid.Empty, siteId.Value);
+    var @event = PrepareEvent(SynchronizationEventType.Resource_DeleteMany, synchronizationContract, Guid.Empty, siteId.Value);
 
     await synchronizationEventEmitterService.EmitEvent(@event);
   }
@@ -173,7 +172,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
   }
 
   protected BaseSynchronizationEvent PrepareEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)
-    => new(eventType, SynchronizationEventCategory.Register, contract, key, siteId);
+    => new(eventType, SynchronizationEventCategory.Resource, contract, key, siteId);
 
   private string GetNotFoundMessage(Guid id) => $"{typeof(Resource).Name} with id of {id} could not be found";
 
@@ -209,7 +208,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
     await resourceRepository.UpdateAsync(entity);
 
     var synchronizationContract = new BaseSynchronizationUpdateContract<EditResourceFromAPILogicContract>(contract, entity.DateModified);
-    var @event = PrepareEvent(SynchronizationEventType.UpdateResourceFromAPILogic, synchronizationContract, entity.Id, entity.SiteId);
+    var @event = PrepareEvent(SynchronizationEventType.Resource_EditResourceFromAPILogic, synchronizationContract, entity.Id, entity.SiteId);
 
     if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
     else eventsToPublish.Add(@event);

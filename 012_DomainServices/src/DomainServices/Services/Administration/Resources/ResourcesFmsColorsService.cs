@@ -3,8 +3,6 @@ using Framework.DataAccess.DataContext.Repositories;
 using DomainModel;
 using DomainModel.Entitites;
 using Common.Enums.EntityEnums;
-using MiviZo.Infrastructure.InputValidation.Exceptions;
-using DomainServices.Contracts.Administration.Workspaces;
 using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Common;

@@ -68,7 +68,7 @@ public class BranemexSettingsService : IBranemexSettingsService
     {
         BranemexIdentifier = status.BranemexIdentifier,
         BranemexVersion = status.BranemexVersion,
-        ActionType = ActionTypeEnum.BRANEMEX_STATUS_UPDATE,
+        ActionType = ActionTypeEnum.Update,
         BranemexStatus = status.BranemexStatusEnum,
         UpdateDate = status.UpdateDate,
         ActiveAgentStatus = status.ActiveAgentStatus

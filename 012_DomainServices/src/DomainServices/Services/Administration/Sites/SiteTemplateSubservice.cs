@@ -1,4 +1,3 @@
-using Common.Lib.Extensions;
 using DomainModel;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext;

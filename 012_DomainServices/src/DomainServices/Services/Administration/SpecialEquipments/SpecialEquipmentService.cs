@@ -50,7 +50,7 @@ namespace DomainServices.Services.Administration.SpecialEquipments
                 // notification.
                 var equipment = await synchronizationSubservice.Add(contract, new SynchronizationCreationParams(syncedEntityParams));
                 var id = equipment.Id;
-                await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Added, ObjectId = id});
+                await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Add, ObjectId = id});
                 return new AddOperationResultContract(id);
             }
         }
@@ -72,7 +72,7 @@ namespace DomainServices.Services.Administration.SpecialEquipments
                 {
                     // Clients get one Deleted event for each entity that was actually found, not
                     // for each requested id.
-                    await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Deleted, ObjectId = equipment.Id });
+                    await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Delete, ObjectId = equipment.Id });
                 }
             }
             
@@ -86,7 +86,7 @@ namespace DomainServices.Services.Administration.SpecialEquipments
                 // The notification uses the Id of the entity returned by the update, not the Id in
                 // the incoming contract.
                 var res = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
-                await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Modified, ObjectId = res.Id });
+                await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Update, ObjectId = res.Id });
                 return new OperationResultContract(true);
             }
         }

@@ -143,7 +143,7 @@ namespace DomainServices.Services.Administration.Synchronization
             // Set only when the role is None and initial symbol data already exists. The site
             // setting is then written before the call below reads it back, so keep this write
             // ahead of that call.
-            var wasDataInitialized = configuration.ConfigurationType == SynchronizationRoleEnum.None && await initialDateService.CheckIfInitialSymbolDataExists();
+            var wasDataInitialized = configuration.ConfigurationType == SynchronizationRoleEnum.NoSynchronization && await initialDateService.CheckIfInitialSymbolDataExists();
 
             if (wasDataInitialized)
             {
@@ -160,7 +160,7 @@ namespace DomainServices.Services.Administration.Synchronization
 
             // IsConnectionAvailable always returns false for None, so the warning is limited to
             // real roles. Saving with role None always returns an empty message.
-            return new OperationResultContract(true, !isConnectionAvailable && configuration.ConfigurationType != SynchronizationRoleEnum.None ? "SynchronizationConfiguration_SavedWithConnectionError" : string.Empty);
+            return new OperationResultContract(true, !isConnectionAvailable && configuration.ConfigurationType != SynchronizationRoleEnum.NoSynchronization ? "SynchronizationConfiguration_SavedWithConnectionError" : string.Empty);
         }
 
         public async Task<OperationResultContract> TestClientConnection(TestSynchronizationConfigurationConnectionClientContract contract)
@@ -274,10 +274,10 @@ namespace DomainServices.Services.Administration.Synchronization
             }
 
             // A null role in the contract is treated as None.
-            configuration.ConfigurationType = configurationContract?.SynchronizationRole ?? SynchronizationRoleEnum.None;
+            configuration.ConfigurationType = configurationContract?.SynchronizationRole ?? SynchronizationRoleEnum.NoSynchronization;
             // Switching to None wipes the master, queue and SSL settings and resets the encryption
             // mode to TCP, so a later role starts from empty values.
-            if (configurationContract.SynchronizationRole == SynchronizationRoleEnum.None)
+            if (configurationContract.SynchronizationRole == SynchronizationRoleEnum.NoSynchronization)
             {
                 configuration.ClientName = null;
                 configuration.MasterPasswordHash = null;
@@ -397,8 +397,8 @@ namespace DomainServices.Services.Administration.Synchronization
         private static IEnumerable<EnumContract<SynchronizationRoleEnum>> GetAvailableSynchronizationRoles(SynchronizationConfiguration configuration)
         {
             // With nothing saved, every role can be chosen. After that, only the current role or
-            // None is offered, so Server and Client cannot be swapped directly. From None, only
-            // None is offered.
+            // NoSynchronization is offered, so Master and Client cannot be swapped directly. From NoSynchronization, only
+            // NoSynchronization is offered.
             if (configuration == null)
             {
                 return EnumHelper.GetEnumContractList<SynchronizationRoleEnum>();
@@ -406,10 +406,10 @@ namespace DomainServices.Services.Administration.Synchronization
 
             return configuration.ConfigurationType switch
             {
-                SynchronizationRoleEnum.Server => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.Server, SynchronizationRoleEnum.None),
-                SynchronizationRoleEnum.Client => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.Client, SynchronizationRoleEnum.None),
-                SynchronizationRoleEnum.None => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.None),
-                _ => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.None),
+                SynchronizationRoleEnum.Master => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.Master, SynchronizationRoleEnum.NoSynchronization),
+                SynchronizationRoleEnum.Client => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.Client, SynchronizationRoleEnum.NoSynchronization),
+                SynchronizationRoleEnum.NoSynchronization => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.NoSynchronization),
+                _ => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.NoSynchronization),
             };
         }
 
@@ -422,7 +422,7 @@ namespace DomainServices.Services.Administration.Synchronization
         {
             // Server checks only the broker. Client checks the master connection and then the
             // broker, and the broker check decides the result.
-            if (configuration.ConfigurationType == SynchronizationRoleEnum.Server)
+            if (configuration.ConfigurationType == SynchronizationRoleEnum.Master)
             {
                 return await this.synchronizationConfigurationValidationService.ValidateConnectionToRabbit(
                     CreateQueueBrokerConnectionSettings(configuration), isTestMode: false);
@@ -474,7 +474,7 @@ namespace DomainServices.Services.Administration.Synchronization
                         await synchronizationClientService.DeleteRabbitConnection();
                     } break;
 
-                case SynchronizationRoleEnum.Server:
+                case SynchronizationRoleEnum.Master:
                     {
                         await synchronizationMasterService.DeleteRabbitConnection();
                     } break;
@@ -533,7 +533,7 @@ namespace DomainServices.Services.Administration.Synchronization
 
             // Queues are cleared only for the Server role. Any other role returns false without
             // touching them.
-            return configuration.ConfigurationType == SynchronizationRoleEnum.Server
+            return configuration.ConfigurationType == SynchronizationRoleEnum.Master
                 ? await synchronizationMasterService.ClearSynchronizationQueues()
                 : false;
         }

@@ -7,7 +7,6 @@ using Common.Extensions;
 using Common.Attributes;
 using DomainServices.Contracts.Administration.ActiveDirectorySettings;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Users;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Dto.Administration.ActiveDirectory;
 using DomainServices.Interfaces.Administration.Users;

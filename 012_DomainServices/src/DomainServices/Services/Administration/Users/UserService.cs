@@ -445,7 +445,7 @@ namespace DomainServices.Services.Administration.Users
 
             var syncinfo = _synchronizationSettingsService.GetSynchronizationClientInfo();
             var syncRole = _synchronizationSettingsService.GetSynchronizationRole();
-            var isCentral = syncRole == SynchronizationRoleEnum.Central;
+            var isCentral = syncRole == SynchronizationRoleEnum.Master;
 
             var userEnumType = TypeOfUserEnum.StandardUser;
             var administratorUserType = TypeOfUserEnum.CentralAdministrator;
@@ -556,7 +556,7 @@ namespace DomainServices.Services.Administration.Users
             var activeUsersSession = new List<ActiveUserGridContract>();
             var currentUser = await _userSessionManager.GetCurrentUserSession();
 
-            var isCentral = _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Central;
+            var isCentral = _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master;
 
             var userAdminDepartmentsIds = await _userDepartmentStationRepository.GetMany(userDepartmentStation => userDepartmentStation.UserId == currentUser.UserId)
                 .Select(userDepartmentStation => userDepartmentStation.DepartmentStationId)

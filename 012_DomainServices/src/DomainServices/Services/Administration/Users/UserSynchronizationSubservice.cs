@@ -4,7 +4,6 @@ using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Contracts.Synchronization.SynchronizationSettings;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext.Repositories;
@@ -56,7 +55,7 @@ namespace DomainServices.Services.Administration.Users
                 // Clients with access must be emitted before the masking below, because both
                 // events carry the same contract instance and masking it first would reach these
                 // clients too.
-                await EmitCreateEventsForClients(await GetClientsWithAccess(userFormInputContract.Departments), userFormInputContract, SynchronizationEventType.CreateUser, id, siteId, dateCreated);
+                await EmitCreateEventsForClients(await GetClientsWithAccess(userFormInputContract.Departments), userFormInputContract, SynchronizationEventType.User_Create, id, siteId, dateCreated);
                 var clientsWithNoAccess = await GetClientsWithNoAccess(userFormInputContract.Departments);
                 // Only SmartSenseUser passwords are still real at this point; the other kinds that
                 // reach here were already masked above.
@@ -68,12 +67,12 @@ namespace DomainServices.Services.Administration.Users
                 await EmitCreateEventsForClients(
                     clientsWithNoAccess,
                     userFormInputContract,
-                    SynchronizationEventType.CreateUser, id, siteId, dateCreated);
+                    SynchronizationEventType.User_Create, id, siteId, dateCreated);
             }
             else
             {
                 var contract = new BaseSynchronizationUpdateContract<UserFormInputContract>(userFormInputContract, dateCreated);
-                var syncEvent = PrepareUserEvent(SynchronizationEventType.CreateUser, contract, id, siteId);
+                var syncEvent = PrepareUserEvent(SynchronizationEventType.User_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
             }
         }
@@ -159,7 +158,7 @@ namespace DomainServices.Services.Administration.Users
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 // Emitted before masking for the same shared-instance reason as in create.
-                await EmitUpdateEventsForClients(await GetClientsWithAccess(userFormInputContract.Departments), userFormInputContract, SynchronizationEventType.UpdateUser, id, siteId, dateModified);
+                await EmitUpdateEventsForClients(await GetClientsWithAccess(userFormInputContract.Departments), userFormInputContract, SynchronizationEventType.User_Edit, id, siteId, dateModified);
                 var clientsWithNoAccess = await GetClientsWithNoAccess(userFormInputContract.Departments);
                 if (clientsWithNoAccess.Any()
                     && userFormInputContract.TypeOfUserEnum == TypeOfUserEnum.SmartSenseUser)
@@ -169,13 +168,13 @@ namespace DomainServices.Services.Administration.Users
                 await EmitUpdateEventsForClients(
                     clientsWithNoAccess,
                     userFormInputContract,
-                    SynchronizationEventType.UpdateUser, id, siteId, dateModified);
+                    SynchronizationEventType.User_Edit, id, siteId, dateModified);
 
             }
             else
             {
                 var contract = new BaseSynchronizationUpdateContract<UserFormInputContract>(userFormInputContract, dateModified);
-                var syncEvent = PrepareUserEvent(SynchronizationEventType.UpdateUser, contract, id, siteId);
+                var syncEvent = PrepareUserEvent(SynchronizationEventType.User_Edit, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
             }
 
@@ -205,14 +204,14 @@ namespace DomainServices.Services.Administration.Users
             // Delete and restore carry a list of ids, so the event key is Guid.Empty rather than a
             // single user id.
             await synchronizationEventEmitterService.EmitEvent(
-                PrepareUserEvent(SynchronizationEventType.RemoveUsers, contract, Guid.Empty, siteId), false);
+                PrepareUserEvent(SynchronizationEventType.User_DeleteMany, contract, Guid.Empty, siteId), false);
         }
 
         public async Task PublishRestoreUsersEvent(ListIdsContract restoreContract, DateTime dateModified, Guid siteId)
         {
             var contract = new BaseSynchronizationUpdateContract<ListIdsContract>(restoreContract, dateModified);
             await synchronizationEventEmitterService.EmitEvent(
-                PrepareUserEvent(SynchronizationEventType.RestoreUsers, contract, Guid.Empty, siteId), false);
+                PrepareUserEvent(SynchronizationEventType.User_RestoreMany, contract, Guid.Empty, siteId), false);
         }
 
         /// <summary>
@@ -221,13 +220,13 @@ namespace DomainServices.Services.Administration.Users
         public async Task PublishUpdateUserStateEvent(UserFormInputContract editContract, Guid userId, DateTime userDateModified, Guid userSiteId)
         {
             var contract = new BaseSynchronizationUpdateContract<UserFormInputContract>(editContract, userDateModified);
-            var syncEvent = PrepareUserEvent(SynchronizationEventType.UpdateUserState, contract, userId, userSiteId);
+            var syncEvent = PrepareUserEvent(SynchronizationEventType.User_UpdateState, contract, userId, userSiteId);
             await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
         }
 
         private static BaseSynchronizationEvent PrepareUserEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)
         {
-            return new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.Users, contract, key, siteId);
+            return new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.User, contract, key, siteId);
         }
     }
 }

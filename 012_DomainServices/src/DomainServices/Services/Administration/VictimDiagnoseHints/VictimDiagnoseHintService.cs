@@ -3,8 +3,6 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.VictimHints;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Contracts.Synchronization.Events.Administration.VictimHints;
-using DomainServices.Contracts.Synchronization.Events.Common;
 using DomainServices.Interfaces.Administration.VictimDiagnoseHints;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Framework.DataAccess.DataContext;

@@ -4,13 +4,10 @@ using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
 using Common;
-using Common.APIRequestModels;
 using Common.Exceptions;
 using Common.Enums.EntityEnums;
-using DocumentService;
 using DomainModel;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.Entities;
 using DomainModel.Entitites;
 using DomainModel.Enums;
 using DomainServices.Contracts.Administration.Victims;
@@ -22,12 +19,9 @@ using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Victims;
-using Framework.Cache;
+using IVictimService = DomainServices.Interfaces.Administration.Victims.IVictimService;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.Repositories.Abstraction;
-using Framework.Enums;
-using Framework.Specifications;
 using Interfaces.CommonServices;
 using Microsoft.AspNetCore.Http;
 using Microsoft.EntityFrameworkCore;
@@ -177,7 +171,7 @@ namespace DomainServices.Services.Administration.Victims
             await victimMarkerSubservice.AddMarkerHistoryEntryAsync(victim.Id, true);
 
             //After editing / creating synchronize everybody
-            await this.synchronizationSubservice.PublishAddEditSingleVictimEvent(contract, victim.Id, contract.MissionId.Value, victim.DateCreated, victim.SiteId, SynchronizationEventType.EditVictim);
+            await this.synchronizationSubservice.PublishAddEditSingleVictimEvent(contract, victim.Id, contract.MissionId.Value, victim.DateCreated, victim.SiteId, SynchronizationEventType.Mission_Victim_Edit);
 
             await victimClientNotifier.VictimsChanged(
                 new DomainModel.ChangeEvents.VictimChangedEvent

@@ -62,7 +62,7 @@ public class MobileUserRolesAndMissionsStatusChangeHandler : BaseEntityChangeHan
 
             // Guid.Empty with Refresh addresses no single user; this refresh is sent before roles
             // are parsed, so it goes out even when no roles follow.
-            await userSessionChangeClientNotifier.Notify(new UserSessionChangeEvent(ActionTypeEnum.Refresh, Guid.Empty));
+            await userSessionChangeClientNotifier.Notify(new UserSessionChangeEvent(ActionTypeEnum.RefreshAll, Guid.Empty));
 
             var activeRoles = ParseActiveRoles(context);
             var missionIds = ParseOpenMissionIds(context);

@@ -18,7 +18,6 @@ using DomainServices.Contracts.Synchronization.Events;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.Extensions.Configuration;
 using DomainServices.Interfaces.Security;
-using Common.Enums.ErrorEnums;
 
 namespace DomainServices.Services.Maps.Access;
 
@@ -93,7 +92,7 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
         if (isAdded)
         {
             await mapClientNotifier.SendMapOvertakingRequested(new MapEventNotification(existingMapUser.CurrentUserId, mapId, mapName, userName));
-            await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.Add, null, null, null, null, request, mapName);
+            await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.AddRequest, null, null, null, null, request, mapName);
         }
 
         return isAdded;
@@ -161,7 +160,7 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
         // The request is removed only after ownership has moved and everyone has been notified, so
         // a failure before this point leaves it pending.
         await TryRemoveRequestAsync(mapId, request.JobItemId); // remove request after successfully aceepting
-        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.Accept, null, mapId, null, acceptingUserId, request, "");
+        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.AcceptRequest, null, mapId, null, acceptingUserId, request, "");
 
         return isSuccessfullyAccepted;
     }
@@ -229,7 +228,7 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
 
         // Publishing happens before local removal, and TryRemoveRequestAsync publishes a Remove
         // event as well, so peers get both Cancel and Remove.
-        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.Cancel, null, mapId, mapOwnerUserId, requestingUserId, request, "");
+        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.CancelRequest, null, mapId, mapOwnerUserId, requestingUserId, request, "");
 
         await mapClientNotifier.SendMapOvertakingCanceled(new MapEventNotification(mapOwnerUserId, mapId, mapProps.Name, requestingUserName));
 
@@ -338,7 +337,7 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
 
         // Peers receive the Remove event even if the local TryRemove then finds a different job id
         // and fails.
-        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.Remove, jobItemId, mapId, null, null, request, "");
+        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.RemoveRequest, jobItemId, mapId, null, null, request, "");
 
         return mapOvertakingRequestsContainer.TryRemove(mapId, jobItemId);
     }
@@ -373,8 +372,8 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
             };
 
             var changeevent = new BaseSynchronizationEvent(
-                SynchronizationEventType.MapOvertaking,
-                SynchronizationEventCategory.State,
+                SynchronizationEventType.Session_MapOvertakingService,
+                SynchronizationEventCategory.Session,
                 contract,
                 null,
                 request.SiteId

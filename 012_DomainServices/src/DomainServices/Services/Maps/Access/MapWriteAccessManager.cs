@@ -47,7 +47,7 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
         // check.
         if (await ShouldSkipPermissionCheckingForSynchronization())
         {
-            return MapWriteAccessStatus.HasAccess;
+            return MapWriteAccessStatus.Allowed;
         }
 
         UserSessionContract currentUserSession = await userSessionManager.GetCurrentUserSession();
@@ -62,7 +62,7 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
                 await licenseCulVerificationService.ValidateLicenseGeomapCul(mapId, false);
             }
 
-            return MapWriteAccessStatus.HasAccess;
+            return MapWriteAccessStatus.Allowed;
         }
 
         MapOvertakingRequestDto? currentlyProcessingRequest = await mapOvertakingRequestService.GetCurrentRequestOrNullAsync(mapId);
@@ -70,10 +70,10 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
         // held by them.
         if (currentlyProcessingRequest?.OvertakingUserId != null && currentlyProcessingRequest.OvertakingUserId == currentUserSession.UserId)
         {
-            return MapWriteAccessStatus.RequestSucceeded;
+            return MapWriteAccessStatus.Allowed;
         }
 
-        return MapWriteAccessStatus.NoAccess;
+        return MapWriteAccessStatus.Denied;
     }
 
     public async Task<MapWriteAccessStatus> RequestWriteAccessAsync(Guid mapId)
@@ -81,7 +81,7 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
         // Anything but NoAccess is returned as is, so a holder or a pending requester never files
         // a second request.
         MapWriteAccessStatus writeAccessStatus = await GetWriteAccessStatusAsync(mapId);
-        if (writeAccessStatus != MapWriteAccessStatus.NoAccess)
+        if (writeAccessStatus != MapWriteAccessStatus.Denied)
         {
             return writeAccessStatus;
         }
@@ -108,7 +108,7 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
         
         if (moveMapDataAllDisabled)
         {
-            return MapWriteAccessStatus.NoAccess;
+            return MapWriteAccessStatus.Denied;
         }
 
         // The licence is checked before a free map is claimed. If the claim loses a race, the code
@@ -121,7 +121,7 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
                 // Other clients are told only when the claim succeeds, so the map list shows the
                 // new holder.
                 await missionMapClientNotifier.SendMapListChanged(mapProperties.MissionId, null);
-                return MapWriteAccessStatus.HasAccess;
+                return MapWriteAccessStatus.Allowed;
             }
         }
 
@@ -132,21 +132,21 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
             {
                 // Only one takeover request may be pending per map. A request by someone else
                 // answers NoPermissions, not NoAccess.
-                return currentlyProcessingRequest.OvertakingUserId != currentUserSession.UserId ? MapWriteAccessStatus.NoPermissions : MapWriteAccessStatus.RequestSucceeded;
+                return currentlyProcessingRequest.OvertakingUserId != currentUserSession.UserId ? MapWriteAccessStatus.Denied : MapWriteAccessStatus.Allowed;
             }
 
             // A failed add, for example when another user adds a request at the same time, is
             // reported as NoAccess.
-            return await mapOvertakingRequestService.TryAddRequestAsync(currentUserSession.SiteId.Value, mapProperties.MissionId, mapId, currentUserSession.UserId, mapProperties.Name, mapProperties.IsMapSupportingGeolocation) ? MapWriteAccessStatus.RequestSucceeded : MapWriteAccessStatus.NoAccess;
+            return await mapOvertakingRequestService.TryAddRequestAsync(currentUserSession.SiteId.Value, mapProperties.MissionId, mapId, currentUserSession.UserId, mapProperties.Name, mapProperties.IsMapSupportingGeolocation) ? MapWriteAccessStatus.Allowed : MapWriteAccessStatus.Denied;
         }
 
-        return MapWriteAccessStatus.NoAccess;
+        return MapWriteAccessStatus.Denied;
     }
 
     public async Task<MapWriteAccessStatus> GetAndRequestWriteAccessStatusAsync(Guid mapId)
     {
         MapWriteAccessStatus writeAccessStatus = await GetWriteAccessStatusAsync(mapId);
-        if (writeAccessStatus == MapWriteAccessStatus.NoAccess)
+        if (writeAccessStatus == MapWriteAccessStatus.Denied)
         {
             writeAccessStatus = await RequestWriteAccessAsync(mapId);
         }
@@ -164,7 +164,7 @@ internal class MapWriteAccessManager : BasePermissionsSubservice, IMapWriteAcces
 
         MapWriteAccessStatus writeAccessStatus = await GetWriteAccessStatusAsync(mapId, true);
 
-        if (writeAccessStatus != MapWriteAccessStatus.HasAccess)
+        if (writeAccessStatus != MapWriteAccessStatus.Allowed)
         {
             return false;
         }

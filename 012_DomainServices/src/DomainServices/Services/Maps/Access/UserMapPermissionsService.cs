@@ -8,6 +8,8 @@ using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Security;
 using DomainServices.Security.Sessions;
 using Licensing;
+using Services.CommonServices;
+using Common.Exceptions;
 namespace DomainServices.Services.Maps.Access;
 
 /// <summary>
@@ -49,7 +51,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
             // Mission, then licence, then role are checked in this order; the first failure ends
             // the check, and any of them alone denies access.
             ValidateMissionOpened(missionId, currentUserSession);
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.COCKPIT_MAP_READ);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Read);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -73,7 +75,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_READ);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Read);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -98,7 +100,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_READ);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Read);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -128,11 +130,11 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
             // existing ESRI map allows adding one non-ESRI map, but an existing non-ESRI map
             // allows adding only ESRI.
             var hasSameType = userMaps.Any(m => m.MapType == createMapType);
-            var hasNonEsri = userMaps.Any(m => m.MapType != MapType.ESRI);
+            var hasNonEsri = userMaps.Any(m => m.MapType != MapType.Esri);
 
             if (hasSameType)
                 return false;
-            if (createMapType != MapType.ESRI && hasNonEsri)
+            if (createMapType != MapType.Esri && hasNonEsri)
                 return false;
         }
 
@@ -161,7 +163,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                     // Maps
                     "TacticalMapMultipleMapPerMission");
 
-                ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_EDIT);
+                ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Write);
             }
             return true;
         }
@@ -190,7 +192,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_DELETE);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Delete);
             // Deletion, element edits, layer edits and renaming all require that the current user
             // is the one holding the map.
             ValidateMapOpened(editingUserContract, currentUserSession);
@@ -221,7 +223,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_EDIT);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Write);
 
             if (checkIfOpenedByUser)
                 ValidateMapOpened(await this.mapSessionManager.GetMapCurrentUser(mapId), currentUserSession);
@@ -251,7 +253,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_EDIT);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Write);
             ValidateMapOpened(editingUserContract, currentUserSession);
             return true;
         }
@@ -281,7 +283,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // Map layers
                 "TacticalMapLayers");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_EDIT);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Write);
             ValidateMapOpened(editingUserContract, currentUserSession);
             return true;
         }
@@ -309,7 +311,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_TAKEOVER);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_CanTakeOverMap);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -335,7 +337,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
 
             // Streaming uses the edit right, while watching a stream uses the separate stream
             // right.
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_EDIT);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Write);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -359,7 +361,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_STREAM);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Read);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -384,7 +386,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 "TacticalMap");
 
             // Restore uses the delete right and, unlike delete, does not require holding the map.
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_DELETE);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Delete);
             return true;
         }
         catch (ForbiddenOperationException)
@@ -410,7 +412,7 @@ internal class UserMapPermissionsService : BasePermissionsSubservice, IUserMapPe
                 // General
                 "TacticalMap");
 
-            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.MAP_EDIT);
+            ValidateRolePermissions(currentUserSession, PermissionRightsEnum.TacticalMap_Write);
             ValidateMapOpened(editingUserContract, currentUserSession);
             return true;
         }

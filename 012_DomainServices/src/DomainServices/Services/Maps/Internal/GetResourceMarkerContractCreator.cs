@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 
 using Common;
 
-using DomainServices.Contracts.Enums.Symbols;
 using DomainServices.Contracts.MapObjects.Resources;
 using DomainServices.Contracts.Resources;
 using DomainServices.Dto.Resources;

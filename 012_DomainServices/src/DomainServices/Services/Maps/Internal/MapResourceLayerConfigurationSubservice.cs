@@ -3,7 +3,6 @@ using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using DomainModel.Entitites;
-using DomainModel.EnumsCustom;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Services.Maps.Internal.ResourceLayers;
 using Framework.DataAccess.DataContext.Repositories;
@@ -161,12 +160,12 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
 
     private async Task<ResourceLayerResourcesInStatusOutputModel> GetMission(IEnumerable<ResourceLayerInputModel> currentConfiguraton, Guid missionId)
     {
-        var currentMissionNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesInStatus && n.MissionStatus == ResourceMissionStatusEnum.OnMission);
+        var currentMissionNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesInStatus && n.MissionStatus == ResourceMissionStatusEnum.Mission);
 
         return new ResourceLayerResourcesInStatusOutputModel
         {
             NameTranslationKey = "CommonEnum_Mission",
-            MissionStatus = ResourceMissionStatusEnum.OnMission,
+            MissionStatus = ResourceMissionStatusEnum.Mission,
             Children = await this.GetMissionChildrenNodes(currentConfiguraton, missionId).ToListAsync(),
             IsVisible = currentMissionNode?.IsVisible ?? DefaultVisibility,
             Transparency = currentMissionNode?.Transparency ?? DefaultTransparency,
@@ -175,24 +174,24 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
 
     private async IAsyncEnumerable<BaseResourceLayerLeafOutputModel> GetMissionChildrenNodes(IEnumerable<ResourceLayerInputModel> currentConfiguraton, Guid missionId)
     {
-        var currentNoOrganogramAreaNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesAvailableInSearch && n.MissionStatus == ResourceMissionStatusEnum.OnMission);
+        var currentNoOrganogramAreaNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesAvailableInSearch && n.MissionStatus == ResourceMissionStatusEnum.Mission);
 
         yield return new ResourceLayerNoOrganogramAreaResourcesOutputModel
         {
             NameTranslationKey = "TacticalMapView_Layers_NoSector",
-            MissionStatus = ResourceMissionStatusEnum.OnMission,
+            MissionStatus = ResourceMissionStatusEnum.Mission,
             IsVisible = currentNoOrganogramAreaNode?.IsVisible ?? DefaultVisibility,
             Transparency = currentNoOrganogramAreaNode?.Transparency ?? DefaultTransparency,
         };
 
         var currentResourcesInOrganogramAreaNodes = currentConfiguraton.Where(n =>
             n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesPerOrganogramArea &&
-            n.MissionStatus == ResourceMissionStatusEnum.OnMission).ToList();
+            n.MissionStatus == ResourceMissionStatusEnum.Mission).ToList();
 
         // Sector areas are always included, but Force areas only when both Abbreviation and Name
         // are set, because each child's display name is built from those two fields.
         var organogramAreas = await this.organogramAreaRepository.GetAll()
-            .Where(o => o.MissionId == missionId && o.DeleteDate == null && (o.Type == OrganogramAreaTypeEnum.Sector || (o.Type == OrganogramAreaTypeEnum.Force && o.Abbreviation != null && o.Name != null)))
+            .Where(o => o.MissionId == missionId && o.DeleteDate == null && (o.Type == OrganogramAreaTypeEnum.Sector || (o.Type == OrganogramAreaTypeEnum.Staging && o.Abbreviation != null && o.Name != null)))
             .Select(o => new { o.Id, o.Name, o.Abbreviation })
             .ToListAsync();
 
@@ -204,7 +203,7 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
             yield return new ResourceLayerOrganogramAreaResourcesOutputModel
             {
                 Name = $"{organogramArea.Abbreviation} - {organogramArea.Name}",
-                MissionStatus = ResourceMissionStatusEnum.OnMission,
+                MissionStatus = ResourceMissionStatusEnum.Mission,
                 OrganogramAreaId = organogramArea.Id,
                 IsVisible = currentResourcesInOrganogramAreaNode?.IsVisible ?? DefaultVisibility,
                 Transparency = currentResourcesInOrganogramAreaNode?.Transparency ?? DefaultTransparency,

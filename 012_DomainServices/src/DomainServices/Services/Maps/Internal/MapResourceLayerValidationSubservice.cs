@@ -84,7 +84,7 @@ internal class MapResourceLayerValidationSubservice : IMapResourceLayerValidatio
     private static bool CheckResourceInStatusNodes(IEnumerable<ResourceLayerInputModel> parsedData)
     {
         var nodes = parsedData
-            .Where(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourceInStatus)
+            .Where(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesInStatus)
             .ToList();
 
         if (nodes.Any(n => !HasValidMissionStatus(n)))

@@ -14,6 +14,7 @@ using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
+using Newtonsoft.Json;
 
 namespace DomainServices.Services.Maps.Internal
 {
@@ -98,7 +99,7 @@ namespace DomainServices.Services.Maps.Internal
         {
             var streamMode = await this.GetStreamingModeAsync(mapId);
             // Every mode other than DoNotStream counts as streaming.
-            return streamMode != MapStreamingMode.DoNotStream;
+            return streamMode != MapStreamingMode.Disabled;
         }
         
         public async Task UpdateMapPropertiesAsync(UpdateMapPropertiesDto mapProperties)
@@ -261,8 +262,8 @@ namespace DomainServices.Services.Maps.Internal
                 ? (streamedMissionMaps.Where(m =>
                     (m.CreatorDepartmentId == userDepartmentStationId.Value ||
                      m.IsAccessibleInOtherDepartments)
-                    && m.StreamingMode != MapStreamingMode.DoNotStream)).ToList()
-                : streamedMissionMaps.Where(m => m.StreamingMode != MapStreamingMode.DoNotStream).ToList();
+                    && m.StreamingMode != MapStreamingMode.Disabled)).ToList()
+                : streamedMissionMaps.Where(m => m.StreamingMode != MapStreamingMode.Disabled).ToList();
 
             // Keeps one map per creator department, so each department appears once. Maps with a
             // null CreatorDepartmentId form their own group, and line 243 then drops it.
@@ -283,15 +284,15 @@ namespace DomainServices.Services.Maps.Internal
             // every map of that department. All four branches exclude the map being shown and maps
             // that do not stream.
             Expression<Func<Map, bool>> filter = userDepartmentStationId == null && departmentStationId == null
-                ? (m => m.StreamingMode != MapStreamingMode.DoNotStream && m.Id != mapId)
+                ? (m => m.StreamingMode != MapStreamingMode.Disabled && m.Id != mapId)
                 : ((userDepartmentStationId != null && departmentStationId == null)
                     ? (m => (m.CreatorDepartmentId == userDepartmentStationId.Value || m.IsAccessibleInOtherDepartments)
-                            && m.StreamingMode != MapStreamingMode.DoNotStream && m.Id != mapId)
+                            && m.StreamingMode != MapStreamingMode.Disabled && m.Id != mapId)
                     : ((userDepartmentStationId.Value != departmentStationId.Value)
                         ? (m => m.CreatorDepartmentId == departmentStationId.Value
-                               && m.IsAccessibleInOtherDepartments && m.StreamingMode != MapStreamingMode.DoNotStream && m.Id != mapId)
+                               && m.IsAccessibleInOtherDepartments && m.StreamingMode != MapStreamingMode.Disabled && m.Id != mapId)
                         : (m => m.CreatorDepartmentId == departmentStationId.Value
-                               && m.StreamingMode != MapStreamingMode.DoNotStream && m.Id != mapId)));
+                               && m.StreamingMode != MapStreamingMode.Disabled && m.Id != mapId)));
 
             // Only "title" and "modified" are known sort keys. Any other value, null included,
             // leaves the maps unsorted.
@@ -374,6 +375,18 @@ namespace DomainServices.Services.Maps.Internal
         public async Task<MapPredefinedLayer> GetGridLayerAsync()
         {
             return await this.mapPredefinedLayerRepository.GetFirstOrDefaultAsync(m => m.LayerType == MapLayerType.Grid);
+        }
+
+        public async Task<List<object>> GetMapLayersDataByType(MapLayerType layerType)
+        {
+            var layersData = await mapLayerRepository
+                .GetMany(m => m.LayerType == layerType && m.JsonData != null)
+                .Select(m => m.JsonData)
+                .ToListAsync();
+
+            return layersData
+                .Select(data => (object)JsonConvert.DeserializeObject<Dictionary<string, object>>(data))
+                .ToList();
         }
 
         /// <summary>

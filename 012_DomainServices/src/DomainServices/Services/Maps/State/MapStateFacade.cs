@@ -1,16 +1,11 @@
 using Common.Logging;
-using Common.Mementos.Factories;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites.Maps;
-using DomainModel.Entitites.Maps.MapLayerSettings;
-using DomainModel.QueryCollections.Maps;
 using DomainServices.Dto.Maps.Events;
 using DomainServices.Dto.Maps.State;
-using DomainServices.Dto.Maps.State.States;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.State.Storage;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.EntityFrameworkCore.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -81,7 +76,7 @@ namespace DomainServices.Services.Maps.State
             return await mapEventStorageService.GetLastMapLayerEventAsync(mapId, clientId);
         }
 
-        public async Task<MapEventDto> GetLastMapEventAsync(Guid mapId, Common.Enums.EntityEnums.MapEventType eventType)
+        public async Task<MapEventDto> GetLastMapEventAsync(Guid mapId, global::Common.Enums.EntityEnums.MapEventType eventType)
         {
             return await mapEventStorageService.GetLastMapEventAsync(mapId, eventType);
         }

@@ -5,7 +5,6 @@ using Common.Logging;
 using DomainModel;
 using DomainModel.Entitites.Messages;
 using DomainServices.Dto.Container.MessageNumbering;
-using DomainServices.Dto.Container.MessageNumbering.Synchronization;
 using DomainServices.Interfaces.HostedServices;
 using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext;

@@ -64,7 +64,7 @@ namespace DomainServices.Services.Messages.Internal
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 message.Id,
                 message,
-                Common.Enums.EntityEnums.ActionTypeEnum.Assign,
+                Common.Enums.EntityEnums.ActionTypeEnum.Update,
                 Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission
             ));
 

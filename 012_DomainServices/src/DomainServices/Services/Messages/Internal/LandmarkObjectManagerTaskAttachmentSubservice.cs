@@ -189,4 +189,27 @@ internal partial class LandmarkObjectManagerTaskAttachmentSubservice : ILandmark
         // DocumentArchiveFile entries.
         return new LandmarkObjectManagerTaskAttachmentAddResultContract(attachments.Where(x => x.FileCategory == FileCategoryEnum.LandmarkObjectManagerTaskAttachment).Select(x => x.DocumentArchiveFileId).ToList());
     }
+
+    /// <summary>
+    /// Removes the attachment rows of the given files; files uploaded for the task are deleted from
+    /// its archive too, while linked document archive files stay in the archive.
+    /// </summary>
+    public async Task Delete(List<LandmarkObjectManagerTaskAttachmentContract> contracts)
+    {
+        List<Guid> fileIds = contracts.Select(x => x.FileId).ToList();
+        List<LandmarkObjectManagerTaskAttachment> attachments = await this.landmarkObjectManagerTaskAttachmentRepository
+            .GetMany(x => fileIds.Contains(x.DocumentArchiveFileId))
+            .ToListAsync();
+        await this.landmarkObjectManagerTaskAttachmentRepository.DeleteRangeAsync(attachments);
+
+        FileLocationDto[] uploadedFiles = contracts
+            .Where(x => x.FileCategory == FileCategoryEnum.LandmarkObjectManagerTaskAttachment)
+            .Select(x => new FileLocationDto(x.FileId))
+            .ToArray();
+        if (uploadedFiles.Any())
+        {
+            IDocumentArchive documentArchive = await this.fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.LandmarkObjectManagerTaskAttachment);
+            await documentArchive.DeleteFiles(uploadedFiles);
+        }
+    }
 }

@@ -17,7 +17,7 @@ namespace DomainServices.Services.Messages.Internal;
 internal class MessageDepartmentReceiverSubservice(
     IRepository<DepartmentStation> departmentStationRepository,
     IRepository<Mission> missionRepository,
-    Security.Roles.IRoleConfigurationManager roleConfigurationManager,
+    DomainServices.Security.Roles.IRoleConfigurationManager roleConfigurationManager,
     IRepository<RoleDepartmentStation> roleDepartmentStationRepository,
     IRepository<MissionShareConfiguration> missionShareConfigurationRepository
 ): Interfaces.Messages.Internal.IMessageDepartmentReceiverSubservice
@@ -27,8 +27,8 @@ internal class MessageDepartmentReceiverSubservice(
     /// </summary>
     private static MissionShareStatusEnum[] validMissionShareStatuses =
         [
-            MissionShareStatusEnum.FULLACCESS,
-            MissionShareStatusEnum.ORGANOGRAM_WRITE
+            MissionShareStatusEnum.FullyShared,
+            MissionShareStatusEnum.PartlyShared
         ];
     
     public async Task<IEnumerable<Interfaces.Messages.Internal.IMessageReceiver>> GetDepartments(Guid currentUserDepartmentId, Guid missionId, IEnumerable<UserActiveRoleContract> allActiveRoles, RoleFilterEnum roleFilterForCurrentDepartment, RoleFilterEnum roleFilterForOtherDepartments, MessageReceiverTypeFilter messageReceiverTypeFilter, IEnumerable<Guid> idsOfRequiredRoles = null, IEnumerable<Guid> idsOfRolesToExclude = null)
@@ -166,7 +166,7 @@ internal class MessageDepartmentReceiverSubservice(
         var departmentDtos = departments.ToList();
         
         var idsOfDepartmentsWithOnlineRoleFilter = departmentDtos
-            .Where(x => x.RoleFilter == RoleFilterEnum.Online)
+            .Where(x => x.RoleFilter == RoleFilterEnum.OnlineOrMailForwarding)
             .Select(x => x.Id)
             .ToList();
             
@@ -191,7 +191,7 @@ internal class MessageDepartmentReceiverSubservice(
         }
         
         var idsOfDepartmentsWithMailForwardingFilter = departmentDtos
-            .Where(x => x.RoleFilter == RoleFilterEnum.Online || x.RoleFilter == RoleFilterEnum.EmailDuringAbsence)
+            .Where(x => x.RoleFilter == RoleFilterEnum.OnlineOrMailForwarding || x.RoleFilter == RoleFilterEnum.EmailDuringAbsence)
             .Select(x => x.Id)
             .ToList();
         

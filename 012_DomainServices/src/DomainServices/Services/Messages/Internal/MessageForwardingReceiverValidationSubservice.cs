@@ -1,7 +1,6 @@
 using Common;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
-using Common.Language;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.Messages.Receivers;

@@ -15,7 +15,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using static Common.Enums.EntityEnums.ObservationEnums;
 
 namespace DomainServices.Services.Messages.Internal;
 
@@ -59,7 +58,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         }
     }
 
-    public async Task Add(Guid messageId, Common.Enums.EntityEnums.ActionTypeEnum actionType, Common.Enums.EntityEnums.MessageChangeTypeEnum? messageChangeType = null)
+    public async Task Add(Guid messageId, global::Common.Enums.EntityEnums.ActionTypeEnum actionType, global::Common.Enums.EntityEnums.MessageChangeTypeEnum? messageChangeType = null)
     {
         var message = await GetMessageInfo(messageId);
         if (message != null)
@@ -68,7 +67,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         }
     }
 
-    public async Task Add<T>(Guid messageId, Common.Enums.EntityEnums.MessageChangeTypeEnum messageChangeType, T newValue)
+    public async Task Add<T>(Guid messageId, global::Common.Enums.EntityEnums.MessageChangeTypeEnum messageChangeType, T newValue)
     {
         var message = await GetMessageInfo(messageId);
         if (message != null)
@@ -78,7 +77,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         }
     }
 
-    public async Task Add<T>(IEnumerable<Guid> messageIds, Common.Enums.EntityEnums.MessageChangeTypeEnum messageChangeType, T newValue)
+    public async Task Add<T>(IEnumerable<Guid> messageIds, global::Common.Enums.EntityEnums.MessageChangeTypeEnum messageChangeType, T newValue)
     {
         // Ids with no stored message are skipped, so this may record fewer events than ids given.
         // An empty id list records nothing.
@@ -216,7 +215,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         // ShouldNumberMessageByCategory accepts. Events without a mission are never numbered.
         var changes = items.Where(x =>
                 (
-                    (x.ActionType == Common.Enums.EntityEnums.ActionTypeEnum.New && x.MissionId.HasValue && !x.IsPlannedMessage) ||
+                    (x.ActionType == Common.Enums.EntityEnums.ActionTypeEnum.Add && x.MissionId.HasValue && !x.IsPlannedMessage) ||
                     (x.ActionType == Common.Enums.EntityEnums.ActionTypeEnum.Update && x.MissionId.HasValue &&
                         x.ChangeType.GetValueOrDefault() == Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission)
                 ) &&

@@ -56,21 +56,21 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
     /// unless a synchronization event is being handled.
     /// </summary>
     private static readonly ImmutableHashSet<MessageProcessingStatusEnum> allowedSourceStatuses = new HashSet<MessageProcessingStatusEnum> {
-        MessageProcessingStatusEnum.Free,
-        MessageProcessingStatusEnum.Taken,
-        MessageProcessingStatusEnum.Archived,
-        MessageProcessingStatusEnum.Noted,
-        MessageProcessingStatusEnum.Forwarded,
-        MessageProcessingStatusEnum.Closed,
-        MessageProcessingStatusEnum.Returned
+        MessageProcessingStatusEnum.Open,
+        MessageProcessingStatusEnum.InProcess,
+        MessageProcessingStatusEnum.Canceled,
+        MessageProcessingStatusEnum.Open,
+        MessageProcessingStatusEnum.Open,
+        MessageProcessingStatusEnum.Canceled,
+        MessageProcessingStatusEnum.Open
     }.ToImmutableHashSet();
 
     /// <summary>
     /// Only Taken (by CanProcess) and Processed (by CanComplete) may be targets.
     /// </summary>
     private static readonly ImmutableHashSet<MessageProcessingStatusEnum> allowedTargetStatuses = new HashSet<MessageProcessingStatusEnum> {
-        MessageProcessingStatusEnum.Taken,
-        MessageProcessingStatusEnum.Processed
+        MessageProcessingStatusEnum.InProcess,
+        MessageProcessingStatusEnum.Completed
     }.ToImmutableHashSet();
 
     public bool IsMessageCategoryProcessableValid(MessageCategoryEnum category) {
@@ -128,7 +128,7 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
 
         return
             IsMessageCategoryCompleteValid(category)
-            && IsStatusTransitionValid((MessageProcessingStatusEnum)status, targetStatus: MessageProcessingStatusEnum.Processed)
+            && IsStatusTransitionValid((MessageProcessingStatusEnum)status, targetStatus: MessageProcessingStatusEnum.Completed)
             && (!isQualityManager || isQualityManagerWithPermission);
     }
 
@@ -146,7 +146,7 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
 
         return
             IsMessageCategoryProcessableValid(category)
-            && IsStatusTransitionValid((MessageProcessingStatusEnum)status, targetStatus: MessageProcessingStatusEnum.Taken)
+            && IsStatusTransitionValid((MessageProcessingStatusEnum)status, targetStatus: MessageProcessingStatusEnum.InProcess)
             && (!isQualityManager || isQualityManagerWithPermission);
     }
 }

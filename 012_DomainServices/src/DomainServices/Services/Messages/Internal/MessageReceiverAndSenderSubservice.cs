@@ -149,7 +149,7 @@ namespace DomainServices.Services.Messages.Internal
                 !r.DeleteDate.HasValue &&
                 r.Name != null &&
                 r.Type.HasValue &&
-                (r.Type == OrganogramAreaTypeEnum.LEVEL_1 || r.Type == OrganogramAreaTypeEnum.LEVEL_2 || r.Type == OrganogramAreaTypeEnum.STAGING || r.Type == OrganogramAreaTypeEnum.MILITARY))
+                (r.Type == OrganogramAreaTypeEnum.Subsector || r.Type == OrganogramAreaTypeEnum.Subitem || r.Type == OrganogramAreaTypeEnum.Staging || r.Type == OrganogramAreaTypeEnum.Sector))
                 .Select(r => new
                 {
                     r.Id,
@@ -190,14 +190,14 @@ namespace DomainServices.Services.Messages.Internal
         /// </summary>
         public List<MessageMissionStatusReceiverAndSenderContract> GetMissionStatuses(IEnumerable<MessageResourceReceiverAndSenderContract> resources, IEnumerable<MessageOrganogramAreaReceiverAndSenderContract> organogramAreas)
         {
-            // MILITARY areas come first, then LEVEL_1 areas are appended. Each type is sorted
+            // Sector areas come first, then Subsector areas are appended. Each type is sorted
             // separately, so the combined list is not sorted by name as a whole.
-            List<MessageOrganogramAreaReceiverAndSenderContract> missionResourceOrganogramAreas = GetOrganogramAreasByType(OrganogramAreaTypeEnum.MILITARY, organogramAreas, resources);
-            List<MessageOrganogramAreaReceiverAndSenderContract> missionResourceOrganogramAreasLevel1 = GetOrganogramAreasByType(OrganogramAreaTypeEnum.LEVEL_1, organogramAreas, resources);
+            List<MessageOrganogramAreaReceiverAndSenderContract> missionResourceOrganogramAreas = GetOrganogramAreasByType(OrganogramAreaTypeEnum.Sector, organogramAreas, resources);
+            List<MessageOrganogramAreaReceiverAndSenderContract> missionResourceOrganogramAreasLevel1 = GetOrganogramAreasByType(OrganogramAreaTypeEnum.Subsector, organogramAreas, resources);
             missionResourceOrganogramAreas.AddRange(missionResourceOrganogramAreasLevel1);
-            List<MessageOrganogramAreaReceiverAndSenderContract> stagingOrganogramAreas = GetOrganogramAreasByType(OrganogramAreaTypeEnum.STAGING, organogramAreas, resources);
-            // An area counts as available when it is neither staging nor in the MILITARY/LEVEL_1
-            // mission-resource set. That includes LEVEL_2 areas. Unlike the other groups, these
+            List<MessageOrganogramAreaReceiverAndSenderContract> stagingOrganogramAreas = GetOrganogramAreasByType(OrganogramAreaTypeEnum.Staging, organogramAreas, resources);
+            // An area counts as available when it is neither staging nor in the Sector/SubEL_1
+            // mission-resource set. That includes Subitem areas. Unlike the other groups, these
             // areas are not shallow-copied with their resources and are not sorted by name.
             List<MessageOrganogramAreaReceiverAndSenderContract> availableOrganogramAreas = organogramAreas.Where(n => !stagingOrganogramAreas.Any(s => s.Id == n.Id) && !missionResourceOrganogramAreas.Any(s => s.Id == n.Id)).ToList();
             List<MessageMissionStatusReceiverAndSenderContract> missionResourcesByMissionStatus = new()
@@ -205,25 +205,25 @@ namespace DomainServices.Services.Messages.Internal
                 new MessageMissionStatusReceiverAndSenderContract()
                 {
                     Id = GuidForAvaialbleResourceMissionStatus,
-                    Name = EnumHelper.GetTranslationKey(ResourceMissionStatusEnum.AVAILABLE),
-                    Type = ResourceMissionStatusEnum.AVAILABLE,
-                    Resources = GetResourcesByMissionStatus(ResourceMissionStatusEnum.AVAILABLE, resources),
+                    Name = EnumHelper.GetTranslationKey(ResourceMissionStatusEnum.Available),
+                    Type = ResourceMissionStatusEnum.Available,
+                    Resources = GetResourcesByMissionStatus(ResourceMissionStatusEnum.Available, resources),
                     OrganogramAreas = availableOrganogramAreas
                 },
                 new MessageMissionStatusReceiverAndSenderContract()
                 {
                     Id = GuidForMissionResourceMissionStatus,
-                    Name = EnumHelper.GetTranslationKey(ResourceMissionStatusEnum.MISSION_RESOURCE),
-                    Type = ResourceMissionStatusEnum.MISSION_RESOURCE,
-                    Resources = GetResourcesByMissionStatus(ResourceMissionStatusEnum.MISSION_RESOURCE, resources),
+                    Name = EnumHelper.GetTranslationKey(ResourceMissionStatusEnum.Mission),
+                    Type = ResourceMissionStatusEnum.Mission,
+                    Resources = GetResourcesByMissionStatus(ResourceMissionStatusEnum.Mission, resources),
                     OrganogramAreas = missionResourceOrganogramAreas
                 },
                 new MessageMissionStatusReceiverAndSenderContract()
                 {
                     Id = GuidForStagingResourceMissionStatus,
-                    Name = EnumHelper.GetTranslationKey(ResourceMissionStatusEnum.STAGING),
-                    Type = ResourceMissionStatusEnum.STAGING,
-                    Resources = GetResourcesByMissionStatus(ResourceMissionStatusEnum.STAGING, resources),
+                    Name = EnumHelper.GetTranslationKey(ResourceMissionStatusEnum.Staging),
+                    Type = ResourceMissionStatusEnum.Staging,
+                    Resources = GetResourcesByMissionStatus(ResourceMissionStatusEnum.Staging, resources),
                     OrganogramAreas = stagingOrganogramAreas
                 }
             };

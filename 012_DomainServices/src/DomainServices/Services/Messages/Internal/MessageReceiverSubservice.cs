@@ -23,7 +23,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Resources;
-using DomainServices.Interfaces.Messages.Internal.Senders;
 using DomainServices.Settings.Sites;
 
 namespace DomainServices.Services.Messages.Internal
@@ -85,7 +84,7 @@ namespace DomainServices.Services.Messages.Internal
         public async Task<IEnumerable<IMessageReceiver>> GetSimulatorPossibleReceivers(Guid missionId, Guid? currentUserDepartmentId)
         {
             var license = await _licenseManager.GetLicense();
-            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.AllDepartments, GetOtherDepartmentsRolesFilter(license), MessageReceiverTypeFilter.All);
+            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.All, GetOtherDepartmentsRolesFilter(license), MessageReceiverTypeFilter.All);
         }
 
         public async Task<IEnumerable<IMessageReceiver>> GetMessagePossibleReceivers(Guid missionId, Guid? currentUserDepartmentId, MessageReceiverTypeFilter? filter = null)
@@ -106,23 +105,23 @@ namespace DomainServices.Services.Messages.Internal
 
         public async Task<IEnumerable<IMessageReceiver>> GetVictimReportPossibleReceivers(Guid missionId, Guid? currentUserDepartmentId)
         {
-            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.AllDepartments, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
+            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.All, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
         }
 
         public async Task<IEnumerable<IMessageReceiver>> GetVideodokumentationPossibleReceivers(Guid missionId, Guid? currentUserDepartmentId)
         {
-            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.AllDepartments, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
+            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.All, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
         }
 
         public async Task<IEnumerable<IMessageReceiver>> GetCrmTaskPossibleReceivers(Guid missionId, Guid? currentUserDepartmentId)
         {
-            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.AllDepartments, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
+            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.All, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
         }
 
 
         public async Task<IEnumerable<IMessageReceiver>> GetCrmTaskPossibleForwardReceivers(Guid missionId, Guid? currentUserDepartmentId)
         {
-            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.AllDepartments, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
+            return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.All, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
         }
 
         public async Task<IEnumerable<OfflineRoleWithEmailForwardingDuringAbsenceContract>> GetOfflineRolesWithEmailForwardingDuringAbsence(IEnumerable<UserActiveRoleContract> allActiveRoles, IEnumerable<Guid> idsOfRolesToExclude = null, Guid? currentUserDepartmentId = null)
@@ -496,7 +495,7 @@ namespace DomainServices.Services.Messages.Internal
         {
             // With a police licence, roles of other departments are offered too. Otherwise they
             // are left out.
-            return license.IsForPolice ? RoleFilterEnum.AllDepartments : RoleFilterEnum.None;
+            return license.IsForPolice ? RoleFilterEnum.All : RoleFilterEnum.None;
         }
 
         /// <summary>

@@ -118,7 +118,7 @@ internal class PlannedMessageAddingSubservice : IPlannedMessageAddingSubservice
             synchronizationContext.AddPlannedMessageCreationInformation(plannedMessage);
 
 
-        var actionType = isAddCausedByEditOfExistingMessage ? ActionTypeEnum.Edited : ActionTypeEnum.Added;
+        var actionType = isAddCausedByEditOfExistingMessage ? ActionTypeEnum.Update : ActionTypeEnum.Add;
         var changeEventArgs = new MissionMessageChangeInfoEvent(messageId, plannedMessage, actionType);
 
         this.messageOperationContext.Add(changeEventArgs);

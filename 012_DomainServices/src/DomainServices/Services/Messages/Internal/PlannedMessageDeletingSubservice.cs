@@ -192,7 +192,7 @@ namespace DomainServices.Services.Messages.Internal
                 new MissionMessageChangeInfoEvent(
                     plannedMessage.Id,
                     plannedMessage,
-                    ActionTypeEnum.Deleted));
+                    ActionTypeEnum.Delete));
 
             this.messageSynchronizationContextProvider.GetContext(true).AddModificationInformation(
                 plannedMessage.Id,

@@ -106,7 +106,7 @@ internal class MessageQueryingService : IMessageQueryingService
         // The three incoming calls use separate status filters, so each list reports existence for
         // one status only.
         List<MessageExistenceForRoleContract> incomingNotViewed = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.NotViewed);
-        List<MessageExistenceForRoleContract> incomingOpened = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.Viewed);
+        List<MessageExistenceForRoleContract> incomingOpened = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.NotViewed);
         List<MessageExistenceForRoleContract> incomingProcessed = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.Processed);
         List<MessageExistenceForRoleContract> externalWithoutMissionNotViewed = await externalMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.NotViewed);
         List<MessageExistenceForRoleContract> noteNotViewed = await noteMessageQueryingService.CheckExistence(filter, NoteMessageStatusFilterEnum.NotViewed);

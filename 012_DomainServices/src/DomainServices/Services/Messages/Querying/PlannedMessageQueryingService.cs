@@ -1,5 +1,4 @@
 using Common.Extensions;
-using Common.Helpers;
 using Common.Roles;
 using DomainModel;
 using DomainModel.Entitites.Messages;
@@ -24,7 +23,6 @@ using MiviZo.Infrastructure.UserSession.Contracts;
 using DomainServices.Contracts.Security;
 using Microsoft.EntityFrameworkCore.Internal;
 using System.Collections.Generic;
-using static Common.Roles.RoleConstants;
 
 internal class PlannedMessageQueryingService : BaseMessageExistenceQueryingService, IPlannedMessageQueryingService
 {

@@ -52,7 +52,7 @@ internal class MessageExistenceRequestHandler(
             // ExternalMessageWithoutMissionExistenceChangeEvent, EssentialsNotViewed as
             // NotViewedExternalMessageWithoutMissionExistenceChangeEvent.
             await CheckExternalMessageWithoutMissionExistence(request, IncomingMessageStatusFilterEnum.All);
-            await CheckExternalMessageWithoutMissionExistence(request, IncomingMessageStatusFilterEnum.EssentialsNotViewed);
+            await CheckExternalMessageWithoutMissionExistence(request, IncomingMessageStatusFilterEnum.NotViewed);
         }
         else
         {
@@ -78,7 +78,7 @@ internal class MessageExistenceRequestHandler(
     /// </summary>
     private async Task CheckMessageExistenceWithStatus(MessageExistenceFilterContract filter, MessageExistenceRequestDto request)
     {
-        var incomingNotViewed = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.EssentialsNotViewed);
+        var incomingNotViewed = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.NotViewed);
         var incomingOpened = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.Opened);
         var incomingProcessed = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.Processed);
         var noteNotViewed = await noteMessageQueryingService.CheckExistence(filter, NoteMessageStatusFilterEnum.NotViewed);
@@ -143,7 +143,7 @@ internal class MessageExistenceRequestHandler(
             case IncomingMessageStatusFilterEnum.All:
                 await messageExistenceClientNotifier.Notify(new ExternalMessageWithoutMissionExistenceChangeEvent { ActionType = ActionTypeEnum.Update, Result = result });
                 break;
-            case IncomingMessageStatusFilterEnum.EssentialsNotViewed:
+            case IncomingMessageStatusFilterEnum.NotViewed:
                 await messageExistenceClientNotifier.Notify(new NotViewedExternalMessageWithoutMissionExistenceChangeEvent { ActionType = ActionTypeEnum.Update, Result = result });
                 break;
             default:

@@ -14,16 +14,9 @@ using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Services.Messages.Synchronization;
 using DomainServices.Services.Settings;
-using DomainServices.Settings.DocumentSettings;
-using DomainServices.Settings.WebMailSettings;
 using Emailing.Dto;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.WebMail;
-using Framework.WebMail.Dto;
-using Framework.WebMail.Models;
-using Framework.WebMail.Services;
 using MimeKit;
-using LocatedMessageContract = DomainServices.Contracts.Messages.LocatedMessageContract;
 using MessageViewedContract = DomainServices.Contracts.Messages.MessageViewedContract;
 using DomainServices.Contracts.Messages;
 using DomainServices.Contracts.MapObjects.Messages;
@@ -109,7 +102,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         // event with no items.
         var items = dtos.Select(x => new SynchronizationAssignMessageGlobalNumberContract(x.MessageId, x.GlobalNumber)).ToList();
         var contract = new SynchronizationAssignMessagesGlobalNumberContract(items, siteId);
-        await synchronizationEventEmitterService.EmitEvent(PrepareMessageMissionEvent(SynchronizationEventType.AssignGlobalNumber, missionId, contract, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareMessageMissionEvent(SynchronizationEventType.Mission_Message_AssignGlobalNumber, missionId, contract, siteId));
     }
 
     /// <inheritdoc/>
@@ -132,7 +125,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         // either value is null.
         var userSessionContract = userSessionManager.GetCurrentUserSession().Result;
         var contract = new SynchronizationMessageContract<AddApiMessageContract>(apiContract, context.GetInformation());
-        await synchronizationEventEmitterService.EmitEvent(PrepareMessageMissionEvent(SynchronizationEventType.AddMessageFromApi, apiContract.MessageDto.MissionId.Value, contract, userSessionContract.SiteId!.Value));
+        await synchronizationEventEmitterService.EmitEvent(PrepareMessageMissionEvent(SynchronizationEventType.Mission_Message_Api_Add, apiContract.MessageDto.MissionId.Value, contract, userSessionContract.SiteId!.Value));
     }
 
     /// <inheritdoc />
@@ -140,7 +133,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<MessageViewedContract>(messageViewedContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.MessageViewed, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_Viewed, context, contract);
     }
 
     /// <inheritdoc />
@@ -148,7 +141,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<MessageMarkAsNotedContract>(messageMarkAsNotedContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.MessageMarkedAsNoted, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_MarkAsNoted, context, contract);
     }
 
     /// <inheritdoc />
@@ -166,7 +159,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         var context = messageSynchronizationContextProvider.GetContext();
 
         var contract = new SynchronizationMessageContract<ForwardMessageContract>(forwardMessageContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.MessageForwarded, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_Forward, context, contract);
     }
 
     /// <inheritdoc />
@@ -174,7 +167,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<MessageDeleteContract>(messageDeleteContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.MessageDeleted, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_Delete, context, contract);
     }
 
     /// <inheritdoc />
@@ -182,7 +175,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<MessageLocationUpdateContract>(messageLocationUpdateContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.MessageChangedLocation, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_UpdateLocation, context, contract);
     }
 
     /// <inheritdoc />
@@ -205,7 +198,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<MessageFlagUpdateContract>(messageFlagUpdateContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.UpdateFavouriteFlagMessage, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_UpdateFavouriteMessageFlag, context, contract);
     }
 
     /// <inheritdoc />
@@ -213,7 +206,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendPlannedMessageContract>(sendPlannedMessageContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SendPlannedMessage, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendPlanned, context, contract);
     }
 
     /// <inheritdoc />
@@ -221,7 +214,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<DeletePlannedMessageContract>(deletePlannedMessageContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.DeletePlannedMessage, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_DeletePlanned, context, contract);
     }
 
     /// <inheritdoc />
@@ -229,7 +222,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<AddCrmTaskContract>(addCrmTaskContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.AddCrmTask, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_AddCrmTask, context, contract);
     }
 
     /// <inheritdoc />
@@ -237,7 +230,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<EditCrmTaskContract>(editCrmTaskContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.EditCrmTask, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_UpdateCrmTask, context, contract);
     }
 
     /// <inheritdoc />
@@ -245,7 +238,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SetCrmTaskOrderContract>(setCrmTaskOrderContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SetCrmTaskOrder, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SetCrmTaskOrder, context, contract);
     }
 
     /// <inheritdoc />
@@ -253,7 +246,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendStructureChangeMessageContract>(sendStructureChangeMessageContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SendStructureChangeMessageContract, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendStructureChangeMessage, context, contract);
     }
 
     /// <inheritdoc />
@@ -261,7 +254,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendDispatchNoteContract>(sendDispatchNoteContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SendDispatchNote, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendDispatchNote, context, contract);
     }
 
     /// <inheritdoc />
@@ -269,7 +262,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<UpdateMessageMarkerContract>(updateMessageMarkerContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.UpdateMessageMarker, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_UpdateMessageMarker, context, contract);
     }
 
     /// <inheritdoc />
@@ -277,7 +270,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<DeleteMessageMarkerContract>(deleteMessageMarkerContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.DeleteMessageMarker, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_DeleteMessageMarker, context, contract);
     }
 
     /// <inheritdoc />
@@ -285,7 +278,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendVictimsReportContract>(sendVictimsReportContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SendVictimsReport, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendVictimReport, context, contract);
     }
 
     /// <inheritdoc />
@@ -293,7 +286,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendMapNoteContract>(sendMapNoteContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SendMapNote, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendMapNote, context, contract);
     }
 
     /// <summary>
@@ -306,7 +299,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         object contract, 
         Guid siteId)
     {
-        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Message, missionId, contract, Guid.NewGuid(), siteId);
+        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission_Message, missionId, contract, Guid.NewGuid(), siteId);
     }
 
     /// <summary>
@@ -326,7 +319,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<AddMessageAttachmentContract>(addMessageAttachmentContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.AddMessageAttachment, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_AddAttachment, context, contract);
     }
 
     /// <inheritdoc />
@@ -344,7 +337,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendTelemetryMessageContract>(sendTelemetryMessageContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.SendTelemetryMessage, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendTelemetryMessage, context, contract);
     }
 
     /// <inheritdoc />
@@ -354,7 +347,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         var contract = new SynchronizationMessageContract<SendVideoDokumentationMessageContract>(sendContract, context.GetInformation());
         // This publishes under the SendDispatchNote event type, the same type used by
         // PublishSendDispatchNoteEvent.
-        await EmitEventIfNecessary(SynchronizationEventType.SendDispatchNote, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendDispatchNote, context, contract);
     }
 
     /// <summary>

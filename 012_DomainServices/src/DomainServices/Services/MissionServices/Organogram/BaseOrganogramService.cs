@@ -9,14 +9,11 @@ using DomainModel.Common.Entities.Interfaces;
 using DomainModel.Entitites;
 using DomainModel.Helpers;
 using DomainServices.Contracts.Common;
-using DomainServices.Contracts.Mission.Location;
 using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Security;
-using DomainServices.Dto.Call;
 using DomainServices.Dto.Messages.RequestHandling;
 using DomainServices.Dto.Mission.Organogram;
-using DomainServices.Dto.Mission.Resource;
 using DomainServices.Dto.OrganogramAreas;
 using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Messages.RequestHandling;
@@ -143,7 +140,7 @@ internal abstract class BaseOrganogramService<TEntity>
 
     /// <summary>
     /// Maps an area type to the resource mission status whose resources may be placed in it:
-    /// Standort and Leitungsabschnitt take Einsatz, Sektor and Teilabschnitt take Bereitstellung.
+    /// Sector and Subsector take Mission, Staging and Subitem take Staging.
     /// Any other type falls through to the enum default, so callers get that default status rather
     /// than an error.
     /// </summary>
@@ -152,30 +149,30 @@ internal abstract class BaseOrganogramService<TEntity>
         ResourceMissionStatusEnum status = default(ResourceMissionStatusEnum);
         switch (organogramAreaType)
         {
-            case OrganogramAreaTypeEnum.Standort:
+            case OrganogramAreaTypeEnum.Sector:
                 {
-                    status = ResourceMissionStatusEnum.Einsatz;
+                    status = ResourceMissionStatusEnum.Mission;
                     break;
                 }
 
 
-            case OrganogramAreaTypeEnum.Sektor:
+            case OrganogramAreaTypeEnum.Staging:
                 {
-                    status = ResourceMissionStatusEnum.Bereitstellung;
+                    status = ResourceMissionStatusEnum.Staging;
                     break;
                 }
 
 
-            case OrganogramAreaTypeEnum.Leitungsabschnitt:
+            case OrganogramAreaTypeEnum.Subsector:
                 {
-                    status = ResourceMissionStatusEnum.Einsatz;
+                    status = ResourceMissionStatusEnum.Mission;
                     break;
                 }
 
 
-            case OrganogramAreaTypeEnum.Teilabschnitt:
+            case OrganogramAreaTypeEnum.Subitem:
                 {
-                    status = ResourceMissionStatusEnum.Bereitstellung;
+                    status = ResourceMissionStatusEnum.Staging;
                     break;
                 }
         }
@@ -209,22 +206,22 @@ internal abstract class BaseOrganogramService<TEntity>
         // InvalidOperationException.
         return status switch
         {
-            ResourceMissionStatusEnum.Bereitstellung => new GetOrganogramAvailableResourcesContract()
+            ResourceMissionStatusEnum.Staging => new GetOrganogramAvailableResourcesContract()
             {
                 CalculatedStaff = foundResources.StagingStaff.StaffCalculated,
                 Resources = foundResources.StagingResources
             },
-            ResourceMissionStatusEnum.Einsatz => new GetOrganogramAvailableResourcesContract()
+            ResourceMissionStatusEnum.Mission => new GetOrganogramAvailableResourcesContract()
             {
                 CalculatedStaff = foundResources.MissionStaff.StaffCalculated,
                 Resources = foundResources.MissionResources
             },
-            ResourceMissionStatusEnum.Abschnitt_aufgehoben => new GetOrganogramAvailableResourcesContract()
+            ResourceMissionStatusEnum.Finished => new GetOrganogramAvailableResourcesContract()
             {
                 CalculatedStaff = foundResources.FinishedStaff.StaffCalculated,
                 Resources = foundResources.FinishedResources
             },
-            ResourceMissionStatusEnum.Freie_Resource => new GetOrganogramAvailableResourcesContract()
+            ResourceMissionStatusEnum.Available => new GetOrganogramAvailableResourcesContract()
             {
                 CalculatedStaff = foundResources.AvailableStaff.StaffCalculated,
                 Resources = foundResources.AvailableResources
@@ -264,7 +261,7 @@ internal abstract class BaseOrganogramService<TEntity>
             await UnassignResourceFromOrganogramItem(organogramAreaId, resourceId, dateModified);
         }
 
-        // (Only lower hierarchy level Teilabschnitt can have more than 1 leader unit)
+        // (Only lower hierarchy level Subitem can have more than 1 leader unit)
         if (updateAsignContract.NewLeaderResourceId != null &&
             updateAsignContract.NewLeaderResourceId != Guid.Empty)
         {
@@ -713,7 +710,7 @@ internal abstract class BaseOrganogramService<TEntity>
     }
 
     /// <summary>
-    /// Adds a top Leitung area for a mission. When the contract carries an id that already exists,
+    /// Adds a top Command area for a mission. When the contract carries an id that already exists,
     /// the call returns success without changing anything, so retries with the same id have no
     /// effect.
     /// </summary>
@@ -731,32 +728,32 @@ internal abstract class BaseOrganogramService<TEntity>
 
         List<TEntity> locations = await organogramAreasRepository.GetMany(
                     a => a.MissionId == addLeaderSectorOrganogramAreaContract.MissionId
-                         && a.Type == OrganogramAreaTypeEnum.Standort
+                         && a.Type == OrganogramAreaTypeEnum.Sector
                          && a.ParentAreaId is null)
                 .ToListAsync();
-        // Only one existing Leitung area per mission is expected. It is demoted to Standort, and
-        // the top-level Standort areas found before the insert are attached beneath it.
+        // Only one existing Command area per mission is expected. It is demoted to Sector, and
+        // the top-level Sector areas found before the insert are attached beneath it.
         TEntity? leaderSector = await organogramAreasRepository.GetFirstOrDefaultAsync(
                     a => a.MissionId == addLeaderSectorOrganogramAreaContract.MissionId
-                         && a.Type == OrganogramAreaTypeEnum.Leitung
+                         && a.Type == OrganogramAreaTypeEnum.Command
                          );
         // Without an id in the contract, the Guid is empty here. The contract is given the final
         // id only after the commit, so the published event carries it.
         OrganogramArea positionForLeaderSector = new OrganogramArea()
         {
             MissionId = addLeaderSectorOrganogramAreaContract.MissionId,
-            Type = OrganogramAreaTypeEnum.Leitung,
+            Type = OrganogramAreaTypeEnum.Command,
             Id = addLeaderSectorOrganogramAreaContract.Id.GetValueOrDefault()
         };
 
         await organogramAreasRepository.AddAsync((TEntity)positionForLeaderSector);
         if (leaderSector != null)
         {
-            leaderSector.Type = OrganogramAreaTypeEnum.Standort;
+            leaderSector.Type = OrganogramAreaTypeEnum.Sector;
         }
 
         // leaderSector is dereferenced unconditionally here and in the loop, so a mission with no
-        // existing Leitung area fails at this point.
+        // existing Command area fails at this point.
         await organogramAreasRepository.UpdateAsync(leaderSector);
         foreach (TEntity location in locations)
         {
@@ -862,8 +859,8 @@ internal abstract class BaseOrganogramService<TEntity>
     {
         var userSession = await userSessionManager.GetCurrentUserSession();
         // Finds another area in the user's current mission that already uses the department.
-        // Standort areas are ignored, and null is returned when none exists.
-        var entity = (OrganogramArea)await organogramAreasRepository.GetMany(s => s.DepartmentStationId == contract.DepartmentId && s.Id != contract.OrganogramAreaId && s.MissionId == userSession.CurrentMissionId && s.Type != OrganogramAreaTypeEnum.Standort).FirstOrDefaultAsync();
+        // Sector areas are ignored, and null is returned when none exists.
+        var entity = (OrganogramArea)await organogramAreasRepository.GetMany(s => s.DepartmentStationId == contract.DepartmentId && s.Id != contract.OrganogramAreaId && s.MissionId == userSession.CurrentMissionId && s.Type != OrganogramAreaTypeEnum.Sector).FirstOrDefaultAsync();
         return entity;
     }
 
@@ -879,7 +876,7 @@ internal abstract class BaseOrganogramService<TEntity>
     protected async Task CreateRefreshNotification(Guid? missionId = null)
     {
         var userSession = await userSessionManager.GetCurrentUserSession();
-        await missionOrganogramClientNotifier.OrganogramChanged(new MissionOrganogramChangedEvent { ActionType = ActionTypeEnum.Modify, MissionId = missionId ?? userSession.CurrentMissionId.GetValueOrDefault() });
+        await missionOrganogramClientNotifier.OrganogramChanged(new MissionOrganogramChangedEvent { ActionType = ActionTypeEnum.Update, MissionId = missionId ?? userSession.CurrentMissionId.GetValueOrDefault() });
     }
 
     /// <summary>

@@ -1,7 +1,6 @@
 using System.Linq.Expressions;
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
-using Common.Exceptions.ExceptionBase;
 using Common.Extensions;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
@@ -18,7 +17,6 @@ using DomainServices.Dto.OrganogramAreas;
 using DomainServices.Interfaces.Administration.RadioChannels;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Mission.Organogram;
-using DomainServices.Interfaces.Mission.Organogram.SubInterfaces;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages.RequestHandling;
 using DomainServices.Interfaces.Missions;
@@ -26,8 +24,6 @@ using DomainServices.Interfaces.OrganogramAreas;
 using DomainServices.Interfaces.Security;
 using DomainServices.Notifications.Grpc;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.UnitOfWork;
-using Framework.ExceptionHandling.Exceptions;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.MissionServices.Organogram;
@@ -330,13 +326,13 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
         // Any other type gets an empty list.
         var abbreviations = organogramAreaType switch
         {
-            OrganogramAreaTypeEnum.StageFormation => await organogramAbbreviationsRepository
-                .GetMany(x => x.OrganogramAbbreviationType.HasFlag(OrganogramAbbreviationTypeEnum.Staging), "RadioChannel")
+            OrganogramAreaTypeEnum.Staging => await organogramAbbreviationsRepository
+                .GetMany(x => (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Staging) != 0, "RadioChannel")
                 .OrderBy(x => x.Abbreviation)
                 .Select(x => CreateAbbreviationContract(x))
                 .ToListAsync(),
             OrganogramAreaTypeEnum.Sector => await organogramAbbreviationsRepository
-                .GetMany(x => x.OrganogramAbbreviationType.HasFlag(OrganogramAbbreviationTypeEnum.Sector), "RadioChannel")
+                .GetMany(x => (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Sector) != 0, "RadioChannel")
                 .OrderBy(x => x.Abbreviation)
                 .Select(x => CreateAbbreviationContract(x))
                 .ToListAsync(),
@@ -465,7 +461,7 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
                         MissionId = entity.MissionId.Value,
                         DepartmentStationId = addEditOrganogramItemContract.DepartmentStationId.Value,
                         OrganogramAreaId = id,
-                        ShareStatus = shareConfiguration.FirstOrDefault()?.Status ?? MissionShareStatusEnum.Unshared
+                        ShareStatus = shareConfiguration.FirstOrDefault()?.Status ?? MissionShareStatusEnum.NotShared
                     });
                 }
             }
@@ -563,7 +559,7 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
                     MissionId = entity.MissionId.Value,
                     DepartmentStationId = addEditOrganogramItemContract.DepartmentStationId.Value,
                     OrganogramAreaId = entity.Id,
-                    ShareStatus = shareConfiguration.FirstOrDefault()?.Status ?? MissionShareStatusEnum.Unshared
+                    ShareStatus = shareConfiguration.FirstOrDefault()?.Status ?? MissionShareStatusEnum.NotShared
                 });
             }
         }
@@ -929,7 +925,7 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
                 }
 
                 break;
-            case OrganogramAreaTypeEnum.StageFormation:
+            case OrganogramAreaTypeEnum.Staging:
                 throw new InvalidOperationException("Staging cannot be added.");
         }
     }

@@ -1,15 +1,8 @@
-using MiviZo.Infrastructure.Common.Enums;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using DomainModel.Entitites;
-using DomainModel.Enums.ContainerEnums;
 using DomainServices.Contracts.Mission.Organogram;
-using DomainServices.Contracts.Mission.Organogram.Cards;
-using DomainServices.Contracts.Mission.Organogram.Cards.Standard;
-using DomainServices.Interfaces.Common;
 using DomainServices.Interfaces.Mission.Organogram;
 using Framework.DataAccess;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.UnitOfWork;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
 using Newtonsoft.Json;

@@ -1,8 +1,6 @@
 using System.Linq.Expressions;
 
-using MiviZo.Infrastructure.Abstractions.Contracts;
 
-using Common.Abstractions.TimeService;
 using Common.Enums.EntityEnums;
 
 using DomainModel.Common.Entities;
@@ -12,10 +10,8 @@ using DomainServices.Contracts.Mission;
 using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Security;
 using DomainServices.Interfaces.Mission.Organogram;
-using DomainServices.Interfaces.Notification;
 
 using Framework.DataAccess.DataContext;
-using Framework.DataAccess.DataContext.Queries;
 using Framework.DataAccess.DataContext.Repositories;
 
 using Microsoft.AspNetCore.SignalR;
@@ -34,10 +30,10 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
     public async Task UpdatePartialAsync(AddEditOrganogramItemContract addEditOrganogramItemContract)
     {
         var newEntity = await organogramAreasRepository.GetAll()
-            .FirstOrDefaultAsync(q => q.MissionId == addEditOrganogramItemContract.MissionId && q.Type == OrganogramAreaTypeEnum.Department);
+            .FirstOrDefaultAsync(q => q.MissionId == addEditOrganogramItemContract.MissionId && q.Type == OrganogramAreaTypeEnum.Command);
 
         var dbBaseEntity = await organogramAreasRepository.GetAll()
-            .FirstOrDefaultAsync(q => q.MissionId == addEditOrganogramItemContract.MissionAsOrganogramAreaId && q.Type == OrganogramAreaTypeEnum.Department);
+            .FirstOrDefaultAsync(q => q.MissionId == addEditOrganogramItemContract.MissionAsOrganogramAreaId && q.Type == OrganogramAreaTypeEnum.Command);
 
         var standardOrganogramAddItem = AddEditOrganogramStandardItemContract.FromEntity(dbBaseEntity);
 
@@ -54,7 +50,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         var item = new GetOrganogramStandardDataContract();
 
         var dbEntity = await organogramAreasRepository.GetAll()
-            .Where(q => q.MissionId == id && q.Type == OrganogramAreaTypeEnum.Department)
+            .Where(q => q.MissionId == id && q.Type == OrganogramAreaTypeEnum.Command)
             .FirstOrDefaultAsync();
 
         if (dbEntity != null)

@@ -2,14 +2,12 @@ using Common;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
 using DomainModel.Common.Entities.Abstractions;
-using DomainModel.Context;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Missions.MissionShare;
 using DomainServices.Contracts.Security;
-using DomainServices.Contracts.Security.User;
 using DomainServices.Dto.Messages.RequestHandling;
 using DomainServices.Interfaces.Messages.RequestHandling;
 using DomainServices.Interfaces.Mission.Organogram;
@@ -70,7 +68,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                 }
 
                 // standard avdelning ska inte kunna ha delbar till andra
-                if (areaType != OrganogramAreaTypeEnum.StaffUnit
+                if (areaType != OrganogramAreaTypeEnum.Group
                    && addEditOrganogramItemContract.MissionId != null)
                 {
                     Console.WriteLine($"AddItemAsync - standard avdelning ska inte kunna ha delbar till andra. ItemName: {addEditOrganogramItemContract.Name}, ParentId: {addEditOrganogramItemContract.ParentAreaId}, MissionId: {addEditOrganogramItemContract.MissionId}");
@@ -203,7 +201,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                     await repositoryProvider.GetRepository<OrganogramAreaFileVersions>().AddRangeAsync(fileVersionRelation);
                 }
 
-                if (areaType == OrganogramAreaTypeEnum.StaffUnit)
+                if (areaType == OrganogramAreaTypeEnum.Group)
                 {
                     Console.WriteLine($"AddItemAsync - avdelningen är av type staffunit, skapa syncentry. ParentId: {addEditOrganogramItemContract.ParentAreaId}");
                     // Only StaffUnit areas publish a create event. The publish runs before Commit,
@@ -278,9 +276,9 @@ namespace DomainServices.Services.MissionServices.Organogram
             }
 
             Console.WriteLine($"OrganogramStandardService.AddItemAsync - Before Invalidating caches: {addEditOrganogramItemContract.ParentAreaId}");
-            // Cache refresh is skipped for top-level areas and for StaffArea and StaffUnit types.
+            // Cache refresh is skipped for top-level areas and for Command and Group types.
             // It runs only for other child areas.
-            if (addEditOrganogramItemContract.ParentAreaId != null && !(addEditOrganogramItemContract.OrganogramAreaType == OrganogramAreaTypeEnum.StaffArea || addEditOrganogramItemContract.OrganogramAreaType == OrganogramAreaTypeEnum.StaffUnit))
+            if (addEditOrganogramItemContract.ParentAreaId != null && !(addEditOrganogramItemContract.OrganogramAreaType == OrganogramAreaTypeEnum.Command || addEditOrganogramItemContract.OrganogramAreaType == OrganogramAreaTypeEnum.Group))
             {
                 var missionId = await missionOrganogramSearchService.GetMissionId((Guid)addEditOrganogramItemContract.ParentAreaId);
 
@@ -382,7 +380,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                 });
 
             //har uppdrag
-            var hasMissionResources = await missionResourcesRepository.GetMany(x => x.OrganogramAreaId == id && x.OrganogramArea.Type != OrganogramAreaTypeEnum.MissionArea).AnyAsync();
+            var hasMissionResources = await missionResourcesRepository.GetMany(x => x.OrganogramAreaId == id && x.OrganogramArea.Type != OrganogramAreaTypeEnum.Mission).AnyAsync();
 
             // A MissionArea may be deleted while it still holds mission resources. Every other
             // type must be empty first.
@@ -403,7 +401,7 @@ namespace DomainServices.Services.MissionServices.Organogram
             // notification at the end still needs it after MissionAsOrganogramArea has been set to
             // null.
             var mission = organogramArea.MissionAsOrganogramArea;
-            if (organogramArea.Type is OrganogramAreaTypeEnum.CrankedOrganization or OrganogramAreaTypeEnum.UncrankedOrganization)
+            if (organogramArea.Type is OrganogramAreaTypeEnum.Mission or OrganogramAreaTypeEnum.Enforcement)
             {
                 // för att ta bort rätt intervall
                 await RecursiveSoftDeleteOrO(organogramArea);
@@ -425,7 +423,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                 // update.
                 if (deleteChildMissionForMissionArea)
                 {
-                    if (organogramArea != null && organogramArea.Type == OrganogramAreaTypeEnum.MissionArea && organogramArea.MissionAsOrganogramArea != null)
+                    if (organogramArea != null && organogramArea.Type == OrganogramAreaTypeEnum.Mission && organogramArea.MissionAsOrganogramArea != null)
                     {
                         organogramArea.MissionAsOrganogramArea.ParentMissionId = null; //Child mission should be detacheted from parent mission int the databse.
                         // här behöver vi göra edit på uppdraget

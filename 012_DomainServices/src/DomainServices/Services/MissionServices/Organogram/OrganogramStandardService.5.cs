@@ -70,14 +70,14 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
                     MissionId = (Guid)entity.MissionId,
                     DepartmentStationId = (Guid)addEditOrganogramItemContract.DepartmentStationId,
                     OrganogramAreaId = entity.Id,
-                    ShareStatus = statuses.FirstOrDefault()?.Status ?? MissionShareStatusEnum.WithChat
+                    ShareStatus = statuses.FirstOrDefault()?.Status ?? MissionShareStatusEnum.NotShared
                 });
             }
         }
 
         // Subcenter and dispatch area types are fixed by the server, so the incoming type is
         // overwritten rather than applied.
-        if (entity.Type == OrganogramAreaTypeEnum.Subcenter || entity.Type == OrganogramAreaTypeEnum.DispatchArea)
+        if (entity.Type == OrganogramAreaTypeEnum.Dispatch || entity.Type == OrganogramAreaTypeEnum.Dispatch)
         {
             addEditOrganogramItemContract.Type = (int)entity.Type;
         }
@@ -98,7 +98,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         // the contract values again before the leader and history steps.
         entity = addEditOrganogramItemContract.ToUpdatedEntity(entity, false);
 
-        if (entity.Type == OrganogramAreaTypeEnum.DispatchArea)
+        if (entity.Type == OrganogramAreaTypeEnum.Dispatch)
         {
             await UpdateChildMissionDispatchAreaOnEdit(addEditOrganogramItemContract);
         }

@@ -1,4 +1,4 @@
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using DomainModel.Entitites;
@@ -21,9 +21,9 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
 		// for each matching type.
 		var abbreviations = organogramAreaType switch
 		{
-			OrganogramAreaTypeEnum.Sector => await organogramAbbreviationsRepository.GetMany(x => (x.OrganogramAbbreviationType & OrganogramAbbreviationTypeEnum.Airforce) != 0, nameof(OrganogramAbbreviation.RadioChannel)).OrderBy(x => x.Abbreviation).Select(x => CreateAbbreviationContract(x)).ToListAsync(),
-			OrganogramAreaTypeEnum.Platoon => await organogramAbbreviationsRepository.GetMany(x => (x.OrganogramAbbreviationType & OrganogramAbbreviationTypeEnum.Land) != 0, nameof(OrganogramAbbreviation.RadioChannel)).OrderBy(x => x.Abbreviation).Select(x => CreateAbbreviationContract(x)).ToListAsync(),
-			OrganogramAreaTypeEnum.Column or OrganogramAreaTypeEnum.DepartmentLine => await organogramAbbreviationsRepository.GetMany(x => (x.OrganogramAbbreviationType & OrganogramAbbreviationTypeEnum.Detachment) != 0, nameof(OrganogramAbbreviation.RadioChannel)).OrderBy(x => x.Abbreviation).Select(x => CreateAbbreviationContract(x)).ToListAsync(),
+			OrganogramAreaTypeEnum.Sector => await organogramAbbreviationsRepository.GetMany(x => (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Sector) != 0, nameof(OrganogramAbbreviation.RadioChannel)).OrderBy(x => x.Abbreviation).Select(x => CreateAbbreviationContract(x)).ToListAsync(),
+			OrganogramAreaTypeEnum.Staging => await organogramAbbreviationsRepository.GetMany(x => (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Staging) != 0, nameof(OrganogramAbbreviation.RadioChannel)).OrderBy(x => x.Abbreviation).Select(x => CreateAbbreviationContract(x)).ToListAsync(),
+			OrganogramAreaTypeEnum.Subsector or OrganogramAreaTypeEnum.Subitem => await organogramAbbreviationsRepository.GetMany(x => (x.OrganogramAbbreviationType & (int)OrganogramAbbreviationTypeEnum.Sector) != 0, nameof(OrganogramAbbreviation.RadioChannel)).OrderBy(x => x.Abbreviation).Select(x => CreateAbbreviationContract(x)).ToListAsync(),
 			_ => []
 		};
 

@@ -1,23 +1,14 @@
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
 using DomainModel.Enums;
-using DomainModel.Exceptions;
 using DomainServices.Contracts.Map;
 using DomainServices.Contracts.Mission;
 using DomainServices.Contracts.Mission.Organogram;
-using DomainServices.Contracts.Notification;
-using DomainServices.Contracts.Statistics;
-using DomainServices.Interfaces.Map;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Mission.Organogram;
-using DomainServices.Interfaces.Notification;
-using DomainServices.Interfaces.Statistics;
 using Microsoft.EntityFrameworkCore;
 using Services.CommonServices;
 using Common.Enums.EntityEnums;
-using Common.Resources.Shared;
-using DomainServices.Interfaces.Data;
-using DomainServices.Interfaces.Mission.Data;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 

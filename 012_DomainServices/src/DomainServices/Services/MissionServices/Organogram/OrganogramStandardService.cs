@@ -1,11 +1,8 @@
-using Abstractions.Authorization;
 using AutoMapper;
 using Common;
 using Common.Enums.EntityEnums;
-using DocumentArchive.Dtos;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
-using DomainModel.Extensions;
 using DomainModel.Helpers;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Organogram;
@@ -24,10 +21,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
-using static DomainServices.Services.Extensions.ContractsExtension;
 using System.Linq;
 using System.Net;
-using DomainModel.FrontendContracts.Organigram;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 
@@ -62,7 +57,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
             var form = await GetForm(x => x.Id == id).SingleOrDefaultAsync();
             contract = new GetOrganogramFormContract(form, operationKeyEditingUnlocked);
         }
-        else if (organogramAreaType == OrganogramAreaTypeEnum.MissionNumber)
+        else if (organogramAreaType == OrganogramAreaTypeEnum.Mission)
         {
             var missionNumberFromMissionAsOrganogramArea = await missionAsOrganogramService.GetMissionNumberFromMissionAsOrganogramAreaOrGenerate();
 
@@ -117,7 +112,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         // intended position.
         await CalculateSortingNumber(addEditOrganogramItemContract);
         // IsDepartment is derived from the type and overrides whatever the caller sent.
-        addEditOrganogramItemContract.IsDepartment = addEditOrganogramItemContract.Type == (int)OrganogramAreaTypeEnum.MyDepartment;
+        addEditOrganogramItemContract.IsDepartment = addEditOrganogramItemContract.Type == (int)OrganogramAreaTypeEnum.Group;
         return await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).AddNewItem(() => CreateOrganogramAreaEntity(addEditOrganogramItemContract, dateCreated: dateCreated), async (entity, _) =>
         {
             await organogramHistoryService.AddHistory(entity);
@@ -251,7 +246,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         // mission-number areas are exempt from it.
         if (!string.IsNullOrEmpty(contract.Abbreviation) && !string.IsNullOrEmpty(contract.Name)
                 && await IsNameOrAbbreviationDuplicated(contract.Id ?? Guid.Empty, contract.ParentId, contract.MissionId, contract.Name, contract.Abbreviation)
-                && contract.Type != (int)OrganogramAreaTypeEnum.MissionNumber)
+                && contract.Type != (int)OrganogramAreaTypeEnum.Mission)
         {
             return new AddOrganogramResultContract(Guid.Empty, false, new StructureChangeMessageDataContract(), $"{contract.Name} oder {contract.Abbreviation} ist in dieser Hierarchieebene bereits vergeben.");
         }
@@ -512,7 +507,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
                     destinationParent = organogramAreasRepository.GetSingle(q => q.Id == destinationEntity.ParentAreaId);
                 }
 
-                if (destinationEntity.Type == OrganogramAreaTypeEnum.MyDepartment)
+                if (destinationEntity.Type == OrganogramAreaTypeEnum.Group)
                 {
                     child.ParentAreaId = null;
                 }

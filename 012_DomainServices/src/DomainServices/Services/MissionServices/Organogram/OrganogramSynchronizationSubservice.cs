@@ -3,24 +3,12 @@ using System.Threading.Tasks;
 using Common.Enums.EntityEnums;
 using DocumentFormat.OpenXml.Spreadsheet;
 using DomainModel.Entitites;
-using DomainModel.Repositories.WriteRepositories;
-using DomainServices.Contracts.Mission.Arrivals;
-using DomainServices.Contracts.Mission.Arrivals.PassengerInspection;
-using DomainServices.Contracts.Mission.Documents;
-using DomainServices.Contracts.Mission.ExpenseInfo;
 using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Mission.Enforcement;
-using DomainServices.Contracts.Mission.Notes;
-using DomainServices.Contracts.Mission.SitreeSyncDocuments;
-using DomainServices.Contracts.Mission.TV;
-using DomainServices.Contracts.Mission.Weather;
-using DomainServices.Contracts.StandardSynchronization;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Contracts.Synchronization.Messages;
 using DomainServices.Contracts.Synchronization.Organogram;
-using DomainServices.Contracts.Synchronization.GenericSynchronization;
-using DomainServices.Contracts.Synchronization.GenericSynchronization.Messages;
 using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext.Repositories;
 using DomainServices.Interfaces.Mission.Organogram;
@@ -79,7 +67,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         // together with dateCreated.
         BaseSynchronizationCreateContract<AddEditOrganogramItemContract> contract = new(addEditOrganogramItemContract, dateCreated);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_CreateSectorMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AddLeaderSector, missionId, contract, id, siteId));
 
         // The area notification is built from an entity created from the contract rather than one
         // loaded from storage. Its fields are only those ToEntity fills in, while the structure
@@ -140,7 +128,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // After a new enforcement area is sent, only the structure notification is published, with
         // no per-area notification.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementArea_AddAreaMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_Create, missionId, contract, id, siteId));
 
         await PublishGrpcChangeNotification(missionId);
     }
@@ -153,7 +141,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         // The timestamp comes from entity.DateModified, so it must already hold the deletion time.
         BaseSynchronizationDeleteContract contract = new(entity.DateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementArea_DeleteAreaMission, missionId, contract, id, entity.SiteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_Delete, missionId, contract, id, entity.SiteId));
 
         await PublishGrpcAreaModificationNotification(entity);
 
@@ -164,7 +152,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
     {
         BaseSynchronizationUpdateContract<AddEditEnforcementAreaContract> contract = new(addEditEnforcementAreaContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementArea_EditAreaMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_Edit, missionId, contract, id, siteId));
     }
 
     public async Task PublishMergeOrganogramAreaEvent(MergeContract mergeSectorsContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
@@ -173,7 +161,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // A merge changes the structure, so the structure notification follows the synchronization
         // event.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_MergeMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Merge, missionId, contract, id, siteId));
 
         await PublishGrpcChangeNotification(missionId);
     }
@@ -206,7 +194,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // Resource assignment changes are only synchronized; no notification is published for
         // them.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_AssignResource, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AssignResource, missionId, contract, id, siteId));
     }
 
     public async Task PublishUnassignResourceEvent(AssignResourceToOrganogramContract assignResourceToOrganogramContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
@@ -215,7 +203,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // The unassign event reuses the assignment contract, and only the event type distinguishes
         // it from an assignment.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_UnassignResource, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_UnassignResource, missionId, contract, id, siteId));
     }
 
     public async Task PublishAssignLeaderOrganogramAreaEvent(Guid missionResourceId, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
@@ -225,7 +213,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         LeaderAssignmentSynchronizationContract leaderContract = new(missionResourceId);
         BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract> contract = new(leaderContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_AssignLeadershipResource, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AssignResource, missionId, contract, id, siteId));
     }
 
     public async Task PublishUnassignLeaderOrganogramAreaEvent(Guid id, Guid missionId, DateTime dateModified, Guid siteId)
@@ -234,7 +222,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         // its leader.
         BaseSynchronizationUpdateContract<object?> contract = new(null, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_UnassignLeadershipResource, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_UnassignResource, missionId, contract, id, siteId));
     }
 
     /// <summary>
@@ -244,7 +232,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
     private BaseSynchronizationEvent PrepareOrganogramMissionEvent(SynchronizationEventType eventType, Guid missionId,
         object contract, Guid key, Guid siteId)
     {
-        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.WorldCategory,
+        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission_Organogram,
             missionId, contract, key, siteId);
     }
 
@@ -252,21 +240,21 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
     {
         BaseSynchronizationCreateContract<AddEnforcementContactContract> contract = new(addEnforcementContactContract, dateAdded);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementContactEvents_AddEnforcementContactMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_AddContact, missionId, contract, id, siteId));
     }
 
     public async Task PublishEditEnforcementContact(UpdateEnforcementContactContract addEnforcementContactContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
     {
         BaseSynchronizationUpdateContract<AddEnforcementContactContract> contract = new(addEnforcementContactContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementContactEvents_UpdateEnforcementContactMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_UpdateContact, missionId, contract, id, siteId));
     }
 
     public async Task PublishDeleteEnforcementContact(Guid id, Guid missionId, DateTime dateDeleted, Guid siteId)
     {
         BaseSynchronizationDeleteContract contract = new(dateDeleted);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementContactEvents_DeleteEnforcementContactMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_RemoveContact, missionId, contract, id, siteId));
     }
 
     public async Task PublishAddEnfrocementTask(Guid organogramAreaId, AddEnforcementTaskContract addEnforcementTaskContract, Guid id, Guid missionId, DateTime dateAdded, Guid siteId)
@@ -294,7 +282,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract synchronizationContract = new(organogramAreaId, null);
         BaseSynchronizationUpdateContract<DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract> contract = new(synchronizationContract, dateDeleted);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionEnforcementArea_DeleteAreaMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_Delete, missionId, contract, id, siteId));
     }
 
     public async Task PublishUpdateDataEvent(EditOrganogramDataContract editOrganogramDataContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)

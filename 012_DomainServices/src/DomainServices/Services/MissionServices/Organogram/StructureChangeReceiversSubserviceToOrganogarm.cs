@@ -72,7 +72,7 @@ internal class StructureChangeReceiversSubserviceToOrganogarm : IStructureChange
 	{
 		var license = await licenseManager.GetLicense();
 		var isEnforcement = license.IsForPolice;
-		var filterType = isEnforcement ? OrganogramAreaTypeEnum.Enforcement : OrganogramAreaTypeEnum.Model;
+		var filterType = isEnforcement ? OrganogramAreaTypeEnum.Enforcement : OrganogramAreaTypeEnum.Staging;
 		if (!parentAreaId.HasValue)
 		{
 			// Without a parent, the first other area of the license's top type in the mission is
@@ -90,11 +90,11 @@ internal class StructureChangeReceiversSubserviceToOrganogarm : IStructureChange
 	{
 		var license = await licenseManager.GetLicense();
 		var isEnforcement = license.IsForPolice;
-		var filterType = isEnforcement ? OrganogramAreaTypeEnum.Enforcement : OrganogramAreaTypeEnum.Model;
+		var filterType = isEnforcement ? OrganogramAreaTypeEnum.Enforcement : OrganogramAreaTypeEnum.Staging;
 		var id = await organogramAreaRepository
 			.GetMany(x => x.MissionId == missionId
-						  && (x.Type == OrganogramAreaTypeEnum.DispatchCenter || x.Type == OrganogramAreaTypeEnum.CommandCenterForIncident
-																			  || x.Type == OrganogramAreaTypeEnum.CommandCenterForMission
+						  && (x.Type == OrganogramAreaTypeEnum.Dispatch || x.Type == OrganogramAreaTypeEnum.Command
+																			  || x.Type == OrganogramAreaTypeEnum.Mission
 																			  || x.Type == filterType) && x.DeleteDate == null)
 			.Select(x => x.Id).FirstOrDefaultAsync();
 		return id;
@@ -123,7 +123,7 @@ internal class StructureChangeReceiversSubserviceToOrganogarm : IStructureChange
 			.GetMany(area => area.ParentAreaId == parentAreaId
 							 && area.MissionId == missionId
 							 && (area.Type == OrganogramAreaTypeEnum.Dispatch || area.Type == OrganogramAreaTypeEnum.Sector
-							     || area.Type == OrganogramAreaTypeEnum.Enforcement || area.Type == OrganogramAreaTypeEnum.Model
+							     || area.Type == OrganogramAreaTypeEnum.Enforcement || area.Type == OrganogramAreaTypeEnum.Staging
 							     ) && area.DeleteDate == null)
 			.Select(x => x.Id).ToListAsync();
 		return idsOfSectorsWithSameParent;
@@ -136,7 +136,7 @@ internal class StructureChangeReceiversSubserviceToOrganogarm : IStructureChange
 				.Select(x => new OrganogramAreaDto()
 				{
 					Id = x.Id,
-					Name = x.Type == OrganogramAreaTypeEnum.CommandCenterForMission
+					Name = x.Type == OrganogramAreaTypeEnum.Mission
 						? x.MissionAsOrganogramArea.AlarmKeyword
 						: x.Name,
 					Leader = x.Leader,

@@ -22,5 +22,23 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public async Task<Guid> AddObjectEquipmentHistory(LandmarkObjectEquipmentHistory objectEquipmentHistory)
             => await landmarkObjectEquipmentHistoryRepository.AddAsync(objectEquipmentHistory);
+
+        /// <summary>
+        /// Deletes the history records of one object equipment; false when it had none.
+        /// </summary>
+        public bool DeleteByObjectEquipmentId(Guid landmarkObjectEquipmentId)
+        {
+            var histories = landmarkObjectEquipmentHistoryRepository
+                .GetMany(x => x.LandmarkObjectEquipmentId == landmarkObjectEquipmentId)
+                .ToList();
+
+            if (histories.Count == 0)
+            {
+                return false;
+            }
+
+            landmarkObjectEquipmentHistoryRepository.DeleteRange(histories);
+            return true;
+        }
     }
 }

@@ -21,7 +21,7 @@ namespace DomainServices.Services.ObjectManagement.History
         /// every other type or field the result is null.
         /// </summary>
         public Guid? GetSymbolId(LoggableHistoryEntityEnum landmarkObjectTypeEnum, int landmarkObjectField, Guid? symbolId)
-            => landmarkObjectTypeEnum == LoggableHistoryEntityEnum.LandmarkObject && (LandmarkObjectFieldEnum)landmarkObjectField == LandmarkObjectFieldEnum.Symbol ? symbolId : null;
+            => landmarkObjectTypeEnum == LoggableHistoryEntityEnum.Basic && (LandmarkObjectFieldEnum)landmarkObjectField == LandmarkObjectFieldEnum.Symbol ? symbolId : null;
 
         /// <summary>
         /// The int field is read in the field enum that belongs to the entity type. A type not
@@ -30,19 +30,19 @@ namespace DomainServices.Services.ObjectManagement.History
         public string GetLandmarkObjectFieldName(int landmarkObjectField, LoggableHistoryEntityEnum landmarkObjectType)
             => landmarkObjectType switch
             {
-                LoggableHistoryEntityEnum.LandmarkObject => EnumHelper.GetTranslationKey((LandmarkObjectFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectContact => EnumHelper.GetTranslationKey((LandmarkObjectContactFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectContactEntry => EnumHelper.GetTranslationKey((LandmarkObjectContactEntryFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectFireDepartment => EnumHelper.GetTranslationKey((LandmarkObjectFireDepartmentFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectPreventiveFP => EnumHelper.GetTranslationKey((LandmarkObjectPreventiveFPFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectPreventiveFPDistributor => EnumHelper.GetTranslationKey((LandmarkObjectPreventiveFPDistributorFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectRescue => EnumHelper.GetTranslationKey((LandmarkObjectRescueFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectHazard => EnumHelper.GetTranslationKey((LandmarkObjectHazardFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectDocument => EnumHelper.GetTranslationKey((LandmarkObjectDocumentFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectHazardInnerItem => EnumHelper.GetTranslationKey((LandmarkObjectHazardInnerItemFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectRescueWard => EnumHelper.GetTranslationKey((LandmarkObjectRescueWardFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectFireDepartmentOtherItem => EnumHelper.GetTranslationKey((LandmarkObjectFireDepartmentOtherItemFieldEnum)landmarkObjectField),
-                LoggableHistoryEntityEnum.LandmarkObjectContactIncidentPerson => EnumHelper.GetTranslationKey((LandmarkObjectContactIncidentPersonFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.Basic => EnumHelper.GetTranslationKey((LandmarkObjectFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.Contact => EnumHelper.GetTranslationKey((LandmarkObjectContactFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.ContactEntry => EnumHelper.GetTranslationKey((LandmarkObjectContactEntryFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.FireDepartment => EnumHelper.GetTranslationKey((LandmarkObjectFireDepartmentFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.PreventiveFP => EnumHelper.GetTranslationKey((LandmarkObjectPreventiveFPFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.PreventiveFPDistributor => EnumHelper.GetTranslationKey((LandmarkObjectPreventiveFPDistributorFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.Rescue => EnumHelper.GetTranslationKey((LandmarkObjectRescueFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.Hazard => EnumHelper.GetTranslationKey((LandmarkObjectHazardFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.Document => EnumHelper.GetTranslationKey((LandmarkObjectDocumentFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.HazardInnerItem => EnumHelper.GetTranslationKey((LandmarkObjectHazardInnerItemFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.RescueWard => EnumHelper.GetTranslationKey((LandmarkObjectRescueWardFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.FireDepartmentOtherItem => EnumHelper.GetTranslationKey((LandmarkObjectFireDepartmentOtherItemFieldEnum)landmarkObjectField),
+                LoggableHistoryEntityEnum.ContactIncidentPerson => EnumHelper.GetTranslationKey((LandmarkObjectContactIncidentPersonFieldEnum)landmarkObjectField),
                 _ => throw new NotImplementedException(),
             };
 
@@ -86,7 +86,7 @@ namespace DomainServices.Services.ObjectManagement.History
         }
 
         public bool CheckIfShouldTranslate(Guid? valueIdAfter, LoggableHistoryEntityEnum landmarkObjectType, int landmarkObjectField)
-            => valueIdAfter.HasValue && landmarkObjectType == LoggableHistoryEntityEnum.LandmarkObject || (landmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContactEntry && (LandmarkObjectContactEntryFieldEnum)landmarkObjectField == LandmarkObjectContactEntryFieldEnum.Type);
+            => valueIdAfter.HasValue && landmarkObjectType == LoggableHistoryEntityEnum.Basic || (landmarkObjectType == LoggableHistoryEntityEnum.ContactEntry && (LandmarkObjectContactEntryFieldEnum)landmarkObjectField == LandmarkObjectContactEntryFieldEnum.Type);
 
         /// <summary>
         /// Rescue and ward changes saved together share one timestamp, but only one row should be
@@ -167,8 +167,8 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public string GetAdditionalInformation(DateTime dateCreated, LoggableHistoryEntityEnum landmarkObjectType, int landmarkObjectField, List<LandmarkObjectHistoryDto> historyList)
         {
-            if ((landmarkObjectType == LoggableHistoryEntityEnum.LandmarkObject && (LandmarkObjectFieldEnum)landmarkObjectField == LandmarkObjectFieldEnum.CPX) ||
-                (landmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContact && (LandmarkObjectContactEntryFieldEnum)landmarkObjectField == LandmarkObjectContactEntryFieldEnum.Vysilacka))
+            if ((landmarkObjectType == LoggableHistoryEntityEnum.Basic && (LandmarkObjectFieldEnum)landmarkObjectField == LandmarkObjectFieldEnum.CPX) ||
+                (landmarkObjectType == LoggableHistoryEntityEnum.Contact && (LandmarkObjectContactEntryFieldEnum)landmarkObjectField == LandmarkObjectContactEntryFieldEnum.Vysilacka))
             {
                 return historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectField == (int)LandmarkObjectContactEntryFieldEnum.Name).Select(s => s.ValueAfter).FirstOrDefault();
             }
@@ -183,24 +183,24 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public string GetLabelPrefix(DateTime dateCreated, LoggableHistoryEntityEnum landmarkObjectType, int landmarkObjectField, List<LandmarkObjectHistoryDto> historyList)
         {
-            if (landmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContactEntry)
+            if (landmarkObjectType == LoggableHistoryEntityEnum.ContactEntry)
             {
                 // The latest contact type up to dateCreated decides the format.
                 string type = historyList
                      .OrderByDescending(d => d.DateCreated)
-                     .Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Type)
+                     .Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Type)
                      .Select(s => s.ValueAfter).FirstOrDefault();
                 if (type == EnumHelper.GetTranslationKey(LandmarkObjectContactTypeEnum.Operator))
                 {
-                    string countryCode = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CountryCode).Select(s => s.ValueAfter).FirstOrDefault();
-                    string service = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CladService).Select(s => s.ValueAfter).FirstOrDefault();
+                    string countryCode = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CountryCode).Select(s => s.ValueAfter).FirstOrDefault();
+                    string service = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CladService).Select(s => s.ValueAfter).FirstOrDefault();
                     // A missing value is joined as an empty string, so the separator and slash
                     // still appear.
                     return countryCode + " " + service + "/ ";
                 }
                 else
                 {
-                    string number = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectContact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Number).Select(s => s.ValueAfter).FirstOrDefault();
+                    string number = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Number).Select(s => s.ValueAfter).FirstOrDefault();
                     return number + "/ ";
                 }
             }

@@ -22,8 +22,8 @@ namespace DomainServices.Services.ObjectManagement.History
     /// other sections still shows.
     /// </summary>
     private Func<LandmarkObjectHistoryContract, bool> FilterExpression => x =>
-      !(x.LandmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectRescueWard && x.LandmarkObjectField == 9) &&
-      !(x.LandmarkObjectType == LoggableHistoryEntityEnum.LandmarkObjectRescue && x.LandmarkObjectField == 9);
+      !(x.LandmarkObjectType == LoggableHistoryEntityEnum.RescueWard && x.LandmarkObjectField == 9) &&
+      !(x.LandmarkObjectType == LoggableHistoryEntityEnum.Rescue && x.LandmarkObjectField == 9);
 
     public LandmarkObjectHistoryService(IRepository<LandmarkObjectHistory> landmarkObjectHistoryRepository, ILandmarkObjectHistoryItemService landmarkObjectHistoryItemService, ILocalizationProvider localizationProvider)
     {
@@ -116,18 +116,18 @@ namespace DomainServices.Services.ObjectManagement.History
     {
       var result = new List<List<LandmarkObjectHistorySectionContract>>
       {
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectFieldEnum>(LoggableHistoryEntityEnum.LandmarkObject),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectFireDepartmentFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectFireDepartment),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectHazardFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectHazard),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectRescueFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectRescue),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectPreventiveFPFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectPreventiveFP),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectPreventiveFPDistributorFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectPreventiveFPDistributor),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectContactFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectContact),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectContactEntryFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectContactEntry),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectFireDepartmentOtherItemFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectFireDepartmentOtherItem),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectHazardInnerItemFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectHazardInnerItem),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectRescueWardFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectRescueWard),
-        GetLandmarkObjectHistorySectionContract<LandmarkObjectManagerTaskFieldEnum>(LoggableHistoryEntityEnum.LandmarkObjectManagerTask)
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectFieldEnum>(LoggableHistoryEntityEnum.Basic),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectFireDepartmentFieldEnum>(LoggableHistoryEntityEnum.FireDepartment),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectHazardFieldEnum>(LoggableHistoryEntityEnum.Hazard),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectRescueFieldEnum>(LoggableHistoryEntityEnum.Rescue),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectPreventiveFPFieldEnum>(LoggableHistoryEntityEnum.PreventiveFP),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectPreventiveFPDistributorFieldEnum>(LoggableHistoryEntityEnum.PreventiveFPDistributor),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectContactFieldEnum>(LoggableHistoryEntityEnum.Contact),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectContactEntryFieldEnum>(LoggableHistoryEntityEnum.ContactEntry),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectFireDepartmentOtherItemFieldEnum>(LoggableHistoryEntityEnum.FireDepartmentOtherItem),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectHazardInnerItemFieldEnum>(LoggableHistoryEntityEnum.HazardInnerItem),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectRescueWardFieldEnum>(LoggableHistoryEntityEnum.RescueWard),
+        GetLandmarkObjectHistorySectionContract<LandmarkObjectManagerTaskFieldEnum>(LoggableHistoryEntityEnum.ManagerTask)
       }.SelectMany(section => section).ToList();
 
       return result;

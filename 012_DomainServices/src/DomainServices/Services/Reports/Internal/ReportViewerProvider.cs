@@ -1,7 +1,5 @@
 using System.Data;
-using AspNetCore.Reporting;
 using Common.Extensions;
-using DomainModel.Models.TransactionControl;
 using DomainServices.Interfaces.Reports.Internal;
 
 namespace DomainServices.Services.Reports.Internal;

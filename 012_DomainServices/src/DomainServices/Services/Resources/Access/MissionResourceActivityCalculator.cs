@@ -2,8 +2,6 @@ using Common.Enums.EntityEnums;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Interfaces.Resources;
 using DomainServices.Settings.Sites;
-using DomainServices.Settings.Extensions;
-using Common.ExtensionMethods;
 using System;
 using System.Collections.Generic;
 
@@ -39,7 +37,7 @@ namespace DomainServices.Services.Resources.Access
                 { ResourceServicesEnum.Fire, missionResourceActivity.MaxTimeFireInMinutes },
                 { ResourceServicesEnum.Other, missionResourceActivity.MaxTimeOtherInMinutes },
                 { ResourceServicesEnum.Police, missionResourceActivity.MaxTimePoliceInMinutes },
-                { ResourceServicesEnum.USAR, missionResourceActivity.MaxTimeUsarInMinutes },
+                { ResourceServicesEnum.Usar, missionResourceActivity.MaxTimeUsarInMinutes },
             };
 
             return missionMaxTimeByService.ContainsKey(resourceServicesEnum) ?
@@ -91,7 +89,7 @@ namespace DomainServices.Services.Resources.Access
                 {
                     FirstTreshold = 0,
                     SecondTreshold = 0,
-                    ResourceHealthStatus = ResourceHealthStatusEnum.Green
+                    ResourceHealthStatus = ResourceHealthStatusEnum.Available
                 };
             }
             else
@@ -122,14 +120,14 @@ namespace DomainServices.Services.Resources.Access
                     // Values exactly equal to a threshold fall through to red, as in the fatigue
                     // rating.
                     activityStatus = missionTimeRemainsInMinutes < calculatedFirstTreshold ?
-                            ResourceHealthStatusEnum.Green :
+                            ResourceHealthStatusEnum.Available :
                             (calculatedFirstTreshold < missionTimeRemainsInMinutes &&
                             missionTimeRemainsInMinutes < calculatedSecondTreshold) ?
-                            ResourceHealthStatusEnum.Orange : ResourceHealthStatusEnum.Red;
+                            ResourceHealthStatusEnum.AvailableHalf : ResourceHealthStatusEnum.Unavailable;
                 }
                 catch (Exception)
                 {
-                    activityStatus = ResourceHealthStatusEnum.Green;
+                    activityStatus = ResourceHealthStatusEnum.Available;
                 }
 
                 return new MissionResourceActivityStatusDto
@@ -169,9 +167,9 @@ namespace DomainServices.Services.Resources.Access
             // orange.
             var calculatedFirstTreshold = calculatedMaxMissionTimeInMinutes * FirstFatigueThreshold;
             var calculatedSecondTreshold = calculatedMaxMissionTimeInMinutes * SecondFatigueThreshold;
-            var activityStatus = passedMissionTimeInMinutes < calculatedFirstTreshold ? ResourceHealthStatusEnum.Green : 
+            var activityStatus = passedMissionTimeInMinutes < calculatedFirstTreshold ? ResourceHealthStatusEnum.Available : 
                 (calculatedFirstTreshold < passedMissionTimeInMinutes && passedMissionTimeInMinutes < calculatedSecondTreshold) ? 
-                ResourceHealthStatusEnum.Orange : ResourceHealthStatusEnum.Red;
+                ResourceHealthStatusEnum.AvailableHalf : ResourceHealthStatusEnum.Unavailable;
 
             return new MissionResourceActivityStatusDto
             {
@@ -185,14 +183,14 @@ namespace DomainServices.Services.Resources.Access
         {
             // Fatigue applies only to accepted units on location and regeneration only to declined
             // units on refreshment; any other pair yields null.
-            if (missionResourceActivity.ResourceMissionStatus == ResourceMissionStatusEnum.Accepted
-                    && missionResourceActivity.ResourceWorkingStatus == ResourceWorkingStatusEnum.OnMissionLocation)
+            if (missionResourceActivity.ResourceMissionStatus == ResourceMissionStatusEnum.Mission
+                    && missionResourceActivity.ResourceWorkingStatus == ResourceWorkingStatusEnum.InMission)
             {
                 var fatigue = CalculateFatigueStatus(missionResourceActivity);
                 return fatigue.ResourceHealthStatus;
             }
-            else if (missionResourceActivity.ResourceMissionStatus == ResourceMissionStatusEnum.Declined
-                        && missionResourceActivity.ResourceWorkingStatus == ResourceWorkingStatusEnum.OnRefreshment)
+            else if (missionResourceActivity.ResourceMissionStatus == ResourceMissionStatusEnum.Available
+                        && missionResourceActivity.ResourceWorkingStatus == ResourceWorkingStatusEnum.Break)
             {
                 var regeneration = CalculateRegenerationStatus(missionResourceActivity);
                 return regeneration.ResourceHealthStatus;

@@ -56,7 +56,7 @@ public class ActiveDirectoryAuthorizationProxyService : Interfaces.Security.Acti
     /// rather than failing the request.
     /// </summary>
     private bool ShouldSendToMaster()
-        => synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.SlaveSynchronizationRole
+        => synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Client
             && synchronizationStateService.IsConnected();
 
     /// <summary>

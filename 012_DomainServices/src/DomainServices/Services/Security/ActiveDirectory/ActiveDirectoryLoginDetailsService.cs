@@ -54,8 +54,8 @@ public class ActiveDirectoryLoginDetailsService
 
         // Only slaves and stand-alone sites may write user data locally; any other role yields
         // false, so new accounts cannot be created at sign-in.
-        return syncRole == SynchronizationRoleEnum.SyncSlave ||
-            syncRole == SynchronizationRoleEnum.StandAlone;
+        return syncRole == SynchronizationRoleEnum.Client ||
+            syncRole == SynchronizationRoleEnum.NoSynchronization;
     }
 
     /// <summary>

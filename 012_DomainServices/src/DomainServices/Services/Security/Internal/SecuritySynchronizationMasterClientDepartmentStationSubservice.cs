@@ -1,9 +1,7 @@
 using DomainModel.Entitites;
-using DomainModel.Enums.EntityExts;
 using DomainServices.Contracts.Security;
 using DomainServices.Interfaces.Security.Internal;
 using DomainServices.Repositories;
-using Framework.IoC.Attributes;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Security.Internal;

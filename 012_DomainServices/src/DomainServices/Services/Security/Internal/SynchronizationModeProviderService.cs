@@ -1,9 +1,7 @@
 using Common.Enums;
 using DomainModel.Entitites;
-using DomainModel.Enums.EntityExts;
 using DomainServices.Interfaces.Security.Internal;
 using DomainServices.Repositories;
-using Framework.IoC.Attributes;
 
 namespace DomainServices.Services.Security.Internal;
 
@@ -41,7 +39,7 @@ public class SynchronizationModeProviderService : ISynchronizationModeProviderSe
         {
             return clientViaLocalApi.UseDepartmentMissionAccess ?
                 SynchronizationModeEnum.SynchronizationClientViaLocalApiWithDepartmentMissionAccessTable :
-                SynchronizationModeEnum.SynchronizationClientViaLocalApi;
+                SynchronizationModeEnum.ClientViaLocalApi;
         }
 
         // Reached only when no local SynchronizationClient exists at all.
@@ -51,7 +49,7 @@ public class SynchronizationModeProviderService : ISynchronizationModeProviderSe
             // The condition is negated here, so the false branch is the one with the department
             // mission access table.
             return !clientViaMasterApi.UseDepartmentMissionAccess ?
-                SynchronizationModeEnum.SynchronizationClientViaMasterApi :
+                SynchronizationModeEnum.ClientViaMasterApi :
                 SynchronizationModeEnum.SynchronizationClientViaMasterApiWithDepartmentMissionAccessTable;
         }
 

@@ -4,8 +4,6 @@ using DomainServices.Contracts.Security;
 using DomainServices.Interfaces.Security.Internal;
 using DomainServices.Repositories;
 using DomainServices.Security.Sessions;
-using EntityStatus = Common.Enums.EntityEnums.EntityStatusEnum;
-using Framework.IoC.Attributes;
 using Microsoft.EntityFrameworkCore;
 using System.Linq.Expressions;
 

@@ -252,7 +252,7 @@ namespace DomainServices.Services.Security.Licenses
             // the scenario limit. Every other map uses the geomap limit. With no licence, both
             // sides give null.
             int? culValue =
-                (missionType.HasValue && missionType.Value == MissionTypeEnum.RadiologyTraining)
+                (missionType.HasValue && missionType.Value == MissionTypeEnum.Training)
                     || (missionCategory.HasValue
                     && missionCategoriesToUseScenarionCulInstedOfGeomapCul.Contains(missionCategory.Value))
                     ? userLicense?.ScenarioCul

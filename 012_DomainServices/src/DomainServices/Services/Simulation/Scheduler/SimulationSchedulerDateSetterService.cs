@@ -183,7 +183,7 @@ public class SimulationSchedulerDateSetterService : ISimulationSchedulerDateSett
             // that a later failure rolls back.
             await simulationChangeClientNotifier.Notify(new SimulationDurationChangeEvent()
             {
-                ActionType = ActionTypeEnum.AfterUpdate,
+                ActionType = ActionTypeEnum.Update,
                 MissionId = mission.Id,
                 MissionDurationInHours = newDurationInHours
             });

@@ -1,6 +1,5 @@
 namespace DomainServices.Services.Simulation.Scheduler;
 
-using DomainModel.Enums.SimulationEnums;
 using DomainServices.Dto.Simulation.Scheduler;
 using DomainServices.Interfaces.Simulation.Scheduler;
 using Microsoft.EntityFrameworkCore;

@@ -4,7 +4,6 @@ using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
-using DomainModel.Extensions;
 using DomainModel.Helpers;
 using DomainServices.Contracts.Administration.Districts;
 using DomainServices.Contracts.Missions;
@@ -131,7 +130,7 @@ public class SimulationTemplateDetailsService : ISimulationTemplateDetailsServic
         // Clients are told about every save, whether it was a create or an edit.
         await simulationChangeClientNotifier.Notify(new SimulationChangeEvent
         {
-            ActionType = ActionTypeEnum.Modified,
+            ActionType = ActionTypeEnum.Update,
         });
 
         // Success is always reported as true. Failures reach the caller as exceptions from the
@@ -253,7 +252,7 @@ public class SimulationTemplateDetailsService : ISimulationTemplateDetailsServic
             MaxTimeUsar = simulationDetailsContract.MaxTimeUsar ?? maxMissionTime,
             SimulationDurationHours = simulationDetailsContract.Hours ?? default(int?),
             SimulationDurationDays = simulationDetailsContract.Days ?? default(int?),
-            MissionType = MissionTypeEnum.Simulation,
+            MissionType = MissionTypeEnum.Standard,
             MissionCategory = MissionCategoryEnum.Simulation,
             SimulationStartDate = simulationDetailsContract.StartDateTime,
             District = simulationDetailsContract.DistrictId is null
@@ -328,7 +327,7 @@ public class SimulationTemplateDetailsService : ISimulationTemplateDetailsServic
                 simulationDetailsContract.MaxTimeUsar ?? maxMissionTime),
             SimulationDurationHours = simulationDetailsContract.Hours ?? default(int?),
             SimulationDurationDays = simulationDetailsContract.Days ?? default(int?),
-            MissionType = MissionTypeEnum.Simulation,
+            MissionType = MissionTypeEnum.Standard,
             MissionCategory = MissionCategoryEnum.Simulation,
             SimulationStartDate = simulationDetailsContract.StartDateTime,
             District = simulationDetailsContract.DistrictId is null
@@ -383,7 +382,7 @@ public class SimulationTemplateDetailsService : ISimulationTemplateDetailsServic
         await DuplicateSimulationItems(id, result);
         await simulationChangeClientNotifier.Notify(new SimulationChangeEvent
         {
-            ActionType = ActionTypeEnum.Modified,
+            ActionType = ActionTypeEnum.Update,
         });
 
         await scope.CommitAsync();

@@ -1,7 +1,5 @@
 using Common.Attributes;
 using Common.Enums.EntityEnums;
-using ConfigApi;
-using ConfigApi.DomainConfiguration;
 using Contracts.Mission.SimulationEntities;
 using DomainModel;
 using DomainModel.ChangeEvents;
@@ -9,7 +7,6 @@ using DomainModel.Common;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Administration.Users;
-using DomainServices.Contracts.Attachment;
 using DomainServices.Contracts.Simulation.Scheduler;
 using DomainServices.Contracts.Simulation.SimulationTemplate;
 using DomainServices.Contracts.Simulation.SimulationTemplate.Add;
@@ -118,16 +115,16 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
                 // synced.
                 await scope.CommitAsync();
                 await _changeNotifier.Notify(new StorybookChangeEvent
-                    { ActionType = ActionTypeEnum.AddEntity, MissionId = contract.SimulationTemplateId });
+                    { ActionType = ActionTypeEnum.Add, MissionId = contract.SimulationTemplateId });
 
 
                 var eventContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationEvent>>(
                     SyncSimulationEntityContract<SimulationEvent>.FromEntity(simulationEvent,
-                        SyncSimulationItemTypeEnum.SimulationEvent), simulationEvent.DateCreated);
+                        SyncSimulationItemTypeEnum.Event), simulationEvent.DateCreated);
 
                 var syncEvent = new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.SimulationEventCreated,
-                    SynchronizationEventCategory.SimulationConfig,
+                    SynchronizationEventCategory.Mission_SimulationEntity,
                     simulationEvent.MissionId,
                     eventContract,
                     simulationEvent.Id,
@@ -240,19 +237,19 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
                 await _simulationInformationRepository.AddAsync(simulationInformation);
                 await scope.CommitAsync();
                 await _changeNotifier.Notify(new StorybookChangeEvent
-                    { ActionType = ActionTypeEnum.AddEntity, MissionId = contract.SimulationTemplateId });
+                    { ActionType = ActionTypeEnum.Add, MissionId = contract.SimulationTemplateId });
 
 
                 var eventContract =
                     new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationInformation>>(
                         SyncSimulationEntityContract<SimulationInformation>.FromEntity(simulationInformation,
-                            SyncSimulationItemTypeEnum.SimulationInformation), simulationInformation.DateCreated);
+                            SyncSimulationItemTypeEnum.Information), simulationInformation.DateCreated);
 
                 // Information items are sent with the same created-event sync type as events and
                 // are told apart by the item type in the contract.
                 var syncEvent = new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.SimulationEventCreated,
-                    SynchronizationEventCategory.SimulationConfig,
+                    SynchronizationEventCategory.Mission_SimulationEntity,
                     simulationInformation.MissionId,
                     eventContract,
                     simulationInformation.Id,
@@ -341,11 +338,11 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
                 var eventContract =
                     new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationMessage>>(
                         SyncSimulationEntityContract<SimulationMessage>.FromEntity(simulationMessage,
-                            SyncSimulationItemTypeEnum.SimulationMessage), simulationMessage.DateCreated);
+                            SyncSimulationItemTypeEnum.Message), simulationMessage.DateCreated);
 
                 var syncEvent = new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.SimulationEventCreated,
-                    SynchronizationEventCategory.SimulationConfig,
+                    SynchronizationEventCategory.Mission_SimulationEntity,
                     simulationMessage.MissionId,
                     eventContract,
                     simulationMessage.Id,
@@ -366,7 +363,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
 
                 await scope.CommitAsync();
                 await _changeNotifier.Notify(new StorybookChangeEvent
-                    { ActionType = ActionTypeEnum.AddEntity, MissionId = contract.SimulationTemplateId });
+                    { ActionType = ActionTypeEnum.Add, MissionId = contract.SimulationTemplateId });
 
                 return new SetSimulationMessageDateResultContract { Success = true, Id = simulationMessage.Id };
             }

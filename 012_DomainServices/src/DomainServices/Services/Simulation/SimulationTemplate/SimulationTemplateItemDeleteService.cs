@@ -1,8 +1,6 @@
 using Common.Attributes;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using ConfigApi;
-using ConfigApi.DomainConfiguration;
 using Contracts.Mission.SimulationEntities;
 using DomainModel;
 using DomainModel.Entitites;
@@ -51,14 +49,14 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
         try
         {
             // Message is the fallback type sent to sync when no case matches.
-            var eventType = SyncSimulationItemTypeEnum.SimulationMessage;
+            var eventType = SyncSimulationItemTypeEnum.Message;
             var siteId = Guid.Empty;
             var missionId = Guid.Empty;
 
             switch (contract.Type)
             {
-                case SimulationItemTypeEnum.SimulationMessage:
-                    eventType = SyncSimulationItemTypeEnum.SimulationMessage;
+                case SimulationItemTypeEnum.Message:
+                    eventType = SyncSimulationItemTypeEnum.Message;
                     var messageItem = await _simulationMessageRepository
                         .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
                         .FirstOrDefaultAsync();
@@ -70,8 +68,8 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
                     await _simulationMessageRepository.DeleteAsync(messageItem!);
                     break;
 
-                case SimulationItemTypeEnum.SimulationInformation:
-                    eventType = SyncSimulationItemTypeEnum.SimulationInformation;
+                case SimulationItemTypeEnum.Information:
+                    eventType = SyncSimulationItemTypeEnum.Information;
                     var informationItem = await _simulationInformationRepository
                         .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
                         .FirstOrDefaultAsync();
@@ -81,8 +79,8 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
                     await _simulationInformationRepository.DeleteAsync(informationItem!);
                     break;
 
-                case SimulationItemTypeEnum.SimulationEvent:
-                    eventType = SyncSimulationItemTypeEnum.SimulationEvent;
+                case SimulationItemTypeEnum.Event:
+                    eventType = SyncSimulationItemTypeEnum.Event;
                     // Messages are unlinked before the event is removed so they survive without a
                     // dangling event reference. This happens even if the event id belongs to
                     // another template.
@@ -108,7 +106,7 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
 
             var syncEvent = new BaseMissionSynchronizationEvent(
                 SynchronizationEventType.SimulationEventDeleted,
-                SynchronizationEventCategory.SimulationConfig,
+                SynchronizationEventCategory.Mission_SimulationEntity,
                 missionId,
                 syncContract,
                 contract.SimulationTemplateId,

@@ -1,8 +1,6 @@
 using System.Diagnostics;
 using Contracts.Mission.SimulationEntities;
 using Common.Enums.EntityEnums;
-using Common.Utils;
-using DocumentArchive.Abstractions.Sources;
 using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Common;
@@ -13,7 +11,6 @@ using DomainServices.Contracts.Simulation.SimulationTemplate;
 using DomainServices.Contracts.Simulation.SimulationTemplate.Edit;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Contracts.Users;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Simulation;
@@ -138,11 +135,11 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     // Listeners and other sites are told only after the commit, so they never see
                     // data that might still be rolled back.
                     await scope.CommitAsync();
-                    changeNotifier.Notify(new StorybookChangeEvent() { ActionType = ActionTypeEnum.Edited, MissionId = contract.SimulationTemplateId });
+                    changeNotifier.Notify(new StorybookChangeEvent() { ActionType = ActionTypeEnum.Update, MissionId = contract.SimulationTemplateId });
                     // The entity's DateModified goes with the update so receivers can order
                     // competing changes.
                     var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationEvent>>(SyncSimulationEntityContract<SimulationEvent>.FromEntity(eventItem, Enums.SyncSimulationItemTypeEnum.Event), eventItem.DateModified);
-                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Simulation, eventItem.MissionId, eventContract, eventItem.Id, eventItem.SiteId);
+                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Mission_SimulationEntity, eventItem.MissionId, eventContract, eventItem.Id, eventItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     return new SetSimulationEventDateResultContract() { Success = true };
                 }
@@ -185,7 +182,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     await scope.CommitAsync();
                     // Sync payload for the information entry, sent only after a successful commit.
                     var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationInformation>>(SyncSimulationEntityContract<SimulationInformation>.FromEntity(informationItem, Enums.SyncSimulationItemTypeEnum.Event), informationItem.DateModified);
-                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Simulation, informationItem.MissionId, eventContract, informationItem.Id, informationItem.SiteId);
+                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Mission_SimulationEntity, informationItem.MissionId, eventContract, informationItem.Id, informationItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     return new SetSimulationInformationDateResultContract() { Success = true };
                 }
@@ -273,12 +270,12 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     messageItem.SetMapPosition(new GeoLocation(contract.MapLongitude, contract.MapLatitude, contract.MapAddress));
                     await simulationMessageRepository.UpdateAsync(messageItem);
                     var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationMessage>>(SyncSimulationEntityContract<SimulationMessage>.FromEntity(messageItem, Enums.SyncSimulationItemTypeEnum.Message), messageItem.DateModified);
-                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Simulation, messageItem.MissionId, eventContract, messageItem.Id, messageItem.SiteId);
+                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Mission_SimulationEntity, messageItem.MissionId, eventContract, messageItem.Id, messageItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     // In this method the sync event is emitted before the commit, while the
                     // storybook notification follows it.
                     await scope.CommitAsync();
-                    changeNotifier.Notify(new StorybookChangeEvent() { ActionType = ActionTypeEnum.Edited, MissionId = contract.SimulationTemplateId });
+                    changeNotifier.Notify(new StorybookChangeEvent() { ActionType = ActionTypeEnum.Update, MissionId = contract.SimulationTemplateId });
                 }
                 else
                 {

@@ -12,11 +12,8 @@ using DomainServices.Interfaces.Simulation.SimulationTemplate;
 using Microsoft.EntityFrameworkCore;
 using Framework.DataAccess.DataContext;
 using DomainModel;
-using DomainModel.Entitites.KnowledgeBase;
 using Common;
 using Common.Attributes;
-using DomainModel.Common.Enums;
-using Framework.DataAccess.Constants;
 
 namespace DomainServices.Services.Simulation.SimulationTemplate
 {

@@ -1,12 +1,9 @@
 using Common;
-using Common.AttributeDtoExtractors;
 using Common.Enums;
-using Common.Enums.Constants;
 using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
-using DomainModel.Entitites.KnowledgeBase;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Simulation.SimulationTemplate;
 using DomainServices.Dto.Templates;
@@ -21,12 +18,7 @@ using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using DomainModel.Helpers;
-using Common.Enums.MapEnums;
-using Common.ExtensionMethods;
-using DomainModel.Entitites.Agents;
-using DomainServices.Dto.CommandCenter;
 using NLog;
-using Framework.DataAccess.Constants;
 
 namespace DomainServices.Services.Simulation.SimulationTemplate
 {

@@ -96,14 +96,14 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
         /// </summary>
         public SimulationMessageTypeContract GetSelectedMessageType(GetSimulationTemplateContract contract, SimulationItemTypeEnum simulationItemType, Guid? messageTypeId)
         {
-            if (simulationItemType == SimulationItemTypeEnum.Call)
+            if (simulationItemType == SimulationItemTypeEnum.Message)
             {
-                return contract.MessageTypes.FirstOrDefault(s => s.SimulationItemType == SimulationItemTypeEnum.Call);
+                return contract.MessageTypes.FirstOrDefault(s => s.SimulationItemType == SimulationItemTypeEnum.Message);
             }
 
-            if (simulationItemType == SimulationItemTypeEnum.Task)
+            if (simulationItemType == SimulationItemTypeEnum.Event)
             {
-                return contract.MessageTypes.FirstOrDefault(s => s.SimulationItemType == SimulationItemTypeEnum.Task);
+                return contract.MessageTypes.FirstOrDefault(s => s.SimulationItemType == SimulationItemTypeEnum.Event);
             }
 
             if (messageTypeId != null)
@@ -186,16 +186,16 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
             // SimulationItemType rather than by id.
             items.Add(new SimulationMessageTypeContract()
             {
-                SimulationItemType = SimulationItemTypeEnum.Call,
-                TranslationKey = EnumHelper.GetTranslationKey(SimulationItemTypeEnum.Call),
-                CssClassName = EnumHelper.GetClassImage(SimulationItemTypeEnum.Call),
+                SimulationItemType = SimulationItemTypeEnum.Message,
+                TranslationKey = EnumHelper.GetTranslationKey(SimulationItemTypeEnum.Message),
+                CssClassName = EnumHelper.GetClassImage(SimulationItemTypeEnum.Message),
             });
 
             items.Add(new SimulationMessageTypeContract()
             {
-                SimulationItemType = SimulationItemTypeEnum.Task,
-                TranslationKey = EnumHelper.GetTranslationKey(SimulationItemTypeEnum.Task),
-                CssClassName = EnumHelper.GetClassImage(SimulationItemTypeEnum.Task),
+                SimulationItemType = SimulationItemTypeEnum.Event,
+                TranslationKey = EnumHelper.GetTranslationKey(SimulationItemTypeEnum.Event),
+                CssClassName = EnumHelper.GetClassImage(SimulationItemTypeEnum.Event),
             });
 
             return items;

@@ -28,9 +28,9 @@ public class AbbreviationDescriptionSynchronizationSubservice : AdministrativeEn
         : base(
             userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
             SynchronizationEventCategory.AbbreviationDescription,
-            SynchronizationEventType.CreateAbbreviationDescription,
-            SynchronizationEventType.EditAbbreviationDescription,
-            SynchronizationEventType.DeleteAbbreviationDescriptionMany)
+            SynchronizationEventType.AbbreviationDescription_Create,
+            SynchronizationEventType.AbbreviationDescription_Edit,
+            SynchronizationEventType.AbbreviationDescription_DeleteMany)
     {
 
     }

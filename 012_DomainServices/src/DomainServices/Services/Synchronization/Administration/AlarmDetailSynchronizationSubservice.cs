@@ -29,9 +29,9 @@ namespace DomainServices.Services.Synchronization.Administration
             synchronizationEventEmitterService,
             entityPropertiesSetterService,
             SynchronizationEventCategory.AlarmDetail,
-            SynchronizationEventType.AlarmDetailAdded,
-            SynchronizationEventType.AlarmDetailUpdated,
-            SynchronizationEventType.AlarmDetailDeleted)
+            SynchronizationEventType.AlarmDetail_Create,
+            SynchronizationEventType.AlarmDetail_Edit,
+            SynchronizationEventType.AlarmDetail_DeleteMany)
         {
         }
     }

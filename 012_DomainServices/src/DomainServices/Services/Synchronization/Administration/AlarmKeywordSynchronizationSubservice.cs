@@ -28,9 +28,9 @@ namespace DomainServices.Services.Synchronization.Administration
             synchronizationEventEmitterService,
             entityPropertiesSetterService,
             SynchronizationEventCategory.AlarmKeyword,
-            SynchronizationEventType.AlarmKeywordAdded,
-            SynchronizationEventType.AlarmKeywordUpdated,
-            SynchronizationEventType.AlarmKeywordDeleted)
+            SynchronizationEventType.AlarmKeyword_Create,
+            SynchronizationEventType.AlarmKeyword_Edit,
+            SynchronizationEventType.AlarmKeyword_DeleteMany)
         {
         }
     }

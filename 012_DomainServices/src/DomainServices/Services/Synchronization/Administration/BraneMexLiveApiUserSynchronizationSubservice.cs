@@ -33,8 +33,8 @@ public class BraneMexLiveApiUserSynchronizationSubservice :  IBraneMexLiveApiUse
         // the publishing site and this call depends on a valid session.
         var siteId = await _userSessionManager.GetCurrentSiteIdAuthorized();
         var syncContract = new BaseSynchronizationCreateContract<BranemexLiveApiUserContract>(contract, date);
-        var @event = new BaseSynchronizationEvent(SynchronizationEventType.BranemexLiveApiUserCreatedOrUpdated,
-            SynchronizationEventCategory.BranemexLiveApiUser, syncContract, id, siteId);
+        var @event = new BaseSynchronizationEvent(SynchronizationEventType.BraneMexLiveApiUser_CreateOrUpdate,
+            SynchronizationEventCategory.BraneMexLiveApiUser, syncContract, id, siteId);
         
         // The second argument to EmitEvent is passed as false here; its meaning is defined by the
         // emitter service.

@@ -29,8 +29,8 @@ public class CheckListSynchronizationSubservice : AdministrativeEntityBaseSynchr
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<CheckList> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.CheckList, SynchronizationEventType.CheckListCreated, SynchronizationEventType.CheckListUpdated,
-            SynchronizationEventType.CheckListDeleted)
+            SynchronizationEventCategory.CheckList, SynchronizationEventType.CheckList_Create, SynchronizationEventType.CheckList_Edit,
+            SynchronizationEventType.CheckList_DeleteMany)
     {
     }
 }

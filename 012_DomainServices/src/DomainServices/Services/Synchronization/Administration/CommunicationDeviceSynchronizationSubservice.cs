@@ -29,8 +29,8 @@ public class CommunicationDeviceSynchronizationSubservice : AdministrativeEntity
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<CommunicationDevice> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService, 
-            SynchronizationEventCategory.CommunicationDevice, SynchronizationEventType.CommunicationDeviceCreated, SynchronizationEventType.CommunicationDeviceEditted,
-            SynchronizationEventType.CommunicationDeviceDeleted)
+            SynchronizationEventCategory.CommunicationDevice, SynchronizationEventType.CommunicationDevice_Create, SynchronizationEventType.CommunicationDevice_Edit,
+            SynchronizationEventType.CommunicationDevice_DeleteMany)
     {
     }
 }

@@ -26,7 +26,7 @@ public class DepartmentStationSynchronizationSubservice : AdministrativeEntityBa
     /// </summary>
     public DepartmentStationSynchronizationSubservice(IUserSessionManager userSessionManager, ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<DepartmentStation> repository, IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.DepartmentStation, SynchronizationEventType.DepartmentStationCreated, SynchronizationEventType.DepartmentStationUpdated, SynchronizationEventType.DepartmentStationDeleted)
+            SynchronizationEventCategory.DepartmentStation, SynchronizationEventType.DepartmentStation_Create, SynchronizationEventType.DepartmentStation_Edit, SynchronizationEventType.DepartmentStation_DeleteMany)
     {
     }
 }

@@ -26,8 +26,8 @@ public class DistrictSynchronizationSubservice : AdministrativeEntityBaseSynchro
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<District> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.District, SynchronizationEventType.DistrictCreated, SynchronizationEventType.DistrictUpdated,
-            SynchronizationEventType.DistrictDeleted)
+            SynchronizationEventCategory.District, SynchronizationEventType.District_Create, SynchronizationEventType.District_Edit,
+            SynchronizationEventType.District_DeleteMany)
     {
     }
 }

@@ -30,9 +30,9 @@ public class LandmarkObjectDocumentTypeSynchronizationSubservice : Administrativ
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<LandmarkObjectDocumentType> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.ObjectDocumentType, SynchronizationEventType.LandmarkObjectDocumentTypeCreated,
-            SynchronizationEventType.LandmarkObjectDocumentTypeUpdated,
-            SynchronizationEventType.LandmarkObjectDocumentTypeDeleted)
+            SynchronizationEventCategory.LandmarkObjectDocumentType, SynchronizationEventType.LandmarkObjectDocumentType_Create,
+            SynchronizationEventType.LandmarkObjectDocumentType_Edit,
+            SynchronizationEventType.LandmarkObjectDocumentType_DeleteMany)
     {
     }
 }

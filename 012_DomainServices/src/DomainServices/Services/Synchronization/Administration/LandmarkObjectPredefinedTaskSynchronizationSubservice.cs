@@ -30,9 +30,9 @@ public class LandmarkObjectPredefinedTaskSynchronizationSubservice : Administrat
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<LandmarkObjectManagerTaskNoteHint> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.ObjectPredefinedTask, SynchronizationEventType.LandmarkObjectManagerTaskNoteHintCreated,
-            SynchronizationEventType.LandmarkObjectManagerTaskNoteHintUpdated,
-            SynchronizationEventType.LandmarkObjectManagerTaskNoteHintDeleted)
+            SynchronizationEventCategory.LandmarkObjectPredefinedTask, SynchronizationEventType.LandmarkObjectPredefinedTask_Create,
+            SynchronizationEventType.LandmarkObjectPredefinedTask_Edit,
+            SynchronizationEventType.LandmarkObjectPredefinedTask_DeleteMany)
     {
     }
 }

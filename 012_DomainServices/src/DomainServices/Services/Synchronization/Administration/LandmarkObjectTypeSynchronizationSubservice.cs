@@ -29,8 +29,8 @@ public class LandmarkObjectTypeSynchronizationSubservice : AdministrativeEntityB
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<LandmarkObjectType> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService, 
-            SynchronizationEventCategory.ObjectType, SynchronizationEventType.LandmarkObjectTypeCreated, SynchronizationEventType.LandmarkObjectTypeUpdated,
-            SynchronizationEventType.LandmarkObjectTypeDeleted)
+            SynchronizationEventCategory.LandmarkObjectType, SynchronizationEventType.LandmarkObjectType_Create, SynchronizationEventType.LandmarkObjectType_Edit,
+            SynchronizationEventType.LandmarkObjectType_DeleteMany)
     {
     }
 }

@@ -23,8 +23,8 @@ public class MapPredefinedLayerGroupSynchronizationSubservice : AdministrativeEn
     /// </summary>
     public MapPredefinedLayerGroupSynchronizationSubservice(IUserSessionManager userSessionManager, ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<MapPredefinedLayerGroup> repository, IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService, 
-            SynchronizationEventCategory.PredefinedLayerGroup, SynchronizationEventType.MapPredefinedLayerGroupCreated, SynchronizationEventType.MapPredefinedLayerGroupEdited,
-            SynchronizationEventType.MapPredefinedLayerGroupDeleted)
+            SynchronizationEventCategory.MapPredefinedLayerGroup, SynchronizationEventType.MapPredefinedLayerGroup_Create, SynchronizationEventType.MapPredefinedLayerGroup_Edit,
+            SynchronizationEventType.MapPredefinedLayerGroup_DeleteMany)
     {
     }
 }

@@ -25,8 +25,8 @@ public class MapPredefinedLayerSynchronizationSubservice : AdministrativeEntityB
     /// </summary>
     public MapPredefinedLayerSynchronizationSubservice(IUserSessionManager userSessionManager, ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<MapPredefinedLayer> repository, IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.PredefinedLayer, SynchronizationEventType.MapPredefinedLayerCreated, SynchronizationEventType.MapPredefinedLayerEdited,
-            SynchronizationEventType.MapPredefinedLayerDeleted)
+            SynchronizationEventCategory.MapPredefinedLayer, SynchronizationEventType.MapPredefinedLayer_Create, SynchronizationEventType.MapPredefinedLayer_Edit,
+            SynchronizationEventType.MapPredefinedLayer_DeleteMany)
     {
     }
 }

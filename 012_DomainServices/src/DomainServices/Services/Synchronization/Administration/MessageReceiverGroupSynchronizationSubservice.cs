@@ -29,9 +29,9 @@ public class MessageReceiverGroupSynchronizationSubservice : AdministrativeEntit
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<MessageReceiverGroup> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.MessageReceiverGroup, SynchronizationEventType.MessageReceiverGroupCreated,
-            SynchronizationEventType.MessageReceiverGroupUpdated,
-            SynchronizationEventType.MessageReceiverGroupDeleted)
+            SynchronizationEventCategory.MessageReceiverGroup, SynchronizationEventType.MessageReceiverGroup_Create,
+            SynchronizationEventType.MessageReceiverGroup_Edit,
+            SynchronizationEventType.MessageReceiverGroup_DeleteMany)
     {
     }
 }

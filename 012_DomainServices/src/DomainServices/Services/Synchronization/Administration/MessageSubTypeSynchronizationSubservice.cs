@@ -29,9 +29,9 @@ public class MessageSubTypeSynchronizationSubservice : AdministrativeEntityBaseS
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<MessageSubType> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.MessageSubType, SynchronizationEventType.MessageSubTypeCreated,
-            SynchronizationEventType.MessageSubTypeEditted,
-            SynchronizationEventType.MessageSubTypeDeleted)
+            SynchronizationEventCategory.MessageSubType, SynchronizationEventType.MessageSubType_Create,
+            SynchronizationEventType.MessageSubType_Edit,
+            SynchronizationEventType.MessageSubType_DeleteMany)
     {
     }
 }

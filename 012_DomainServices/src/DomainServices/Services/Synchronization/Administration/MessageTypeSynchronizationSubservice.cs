@@ -27,8 +27,8 @@ public class MessageTypeSynchronizationSubservice : AdministrativeEntityBaseSync
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<MessageType> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService, 
-            SynchronizationEventCategory.MessageType, SynchronizationEventType.MessageTypeCreated, SynchronizationEventType.MessageTypeEditted,
-            SynchronizationEventType.MessageTypeDeleted)
+            SynchronizationEventCategory.MessageType, SynchronizationEventType.MessageType_Create, SynchronizationEventType.MessageType_Edit,
+            SynchronizationEventType.MessageType_DeleteMany)
     {
     }
 }

@@ -23,8 +23,8 @@ public class MissionPrioritySynchronizationSubservice : AdministrativeEntityBase
     /// </summary>
     public MissionPrioritySynchronizationSubservice(IUserSessionManager userSessionManager, ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<MissionPriority> repository, IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.MissionPriority, SynchronizationEventType.MissionPriorityCreated, SynchronizationEventType.MissionPriorityEdited,
-            SynchronizationEventType.MissionPriorityDeleted)
+            SynchronizationEventCategory.MissionPriority, SynchronizationEventType.MissionPriority_Create, SynchronizationEventType.MissionPriority_Edit,
+            SynchronizationEventType.MissionPriority_DeleteMany)
     {
     }
 }

@@ -23,9 +23,9 @@ public class ObjectCategorySynchronizationSubservice : AdministrativeEntityBaseS
     /// </summary>
     public ObjectCategorySynchronizationSubservice(IUserSessionManager userSessionManager, ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<LandmarkObjectCategory> repository, IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.ObjectCategory, SynchronizationEventType.LandmarkObjectCategoryCreated,
-            SynchronizationEventType.LandmarkObjectCategoryUpdated,
-            SynchronizationEventType.LandmarkObjectCategoryDeleted)
+            SynchronizationEventCategory.LandmarkObjectCategory, SynchronizationEventType.LandmarkObjectCategory_Create,
+            SynchronizationEventType.LandmarkObjectCategory_Edit,
+            SynchronizationEventType.LandmarkObjectCategory_DeleteMany)
     {
     }
 }

@@ -28,9 +28,9 @@ public class OrganogramAbbreviationSynchronizationSubservice : AdministrativeEnt
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<OrganogramAbbreviation> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.OrganogramAbbreviation, SynchronizationEventType.OrganogramAbbreviationCreated,
-            SynchronizationEventType.OrganogramAbbreviationEdited,
-            SynchronizationEventType.OrganogramAbbreviationDeleted)
+            SynchronizationEventCategory.OrganogramAbbreviation, SynchronizationEventType.OrganogramAbbreviation_Create,
+            SynchronizationEventType.OrganogramAbbreviation_Edit,
+            SynchronizationEventType.OrganogramAbbreviation_DeleteMany)
     {
     }
 }

@@ -27,8 +27,8 @@ public class PersonnelSynchronizationSubservice : AdministrativeEntityBaseSynchr
         ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<Personnel> repository,
         IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.Personnel, SynchronizationEventType.PersonnelCreated, SynchronizationEventType.PersonnelUpdated,
-            SynchronizationEventType.PersonnelDeleted)
+            SynchronizationEventCategory.Personnel, SynchronizationEventType.Personnel_Create, SynchronizationEventType.Personnel_Edit,
+            SynchronizationEventType.Personnel_DeleteMany)
     {
     }
 }

@@ -23,9 +23,9 @@ public class PredefinedMessageSynchronizationSubservice : AdministrativeEntityBa
     /// </summary>
     public PredefinedMessageSynchronizationSubservice(IUserSessionManager userSessionManager, ISynchronizationEventEmitterService synchronizationEventEmitterService, IRepository<PredefinedMessage> repository, IEntityPropertiesSetterService entityPropertiesSetterService)
         : base(userSessionManager, repository, synchronizationEventEmitterService, entityPropertiesSetterService,
-            SynchronizationEventCategory.PredefinedMessage, SynchronizationEventType.PredefinedMessageCreated,
-            SynchronizationEventType.PredefinedMessageEdited,
-            SynchronizationEventType.PredefinedMessageDeleted)
+            SynchronizationEventCategory.PredefinedMessage, SynchronizationEventType.PredefinedMessage_Create,
+            SynchronizationEventType.PredefinedMessage_Edit,
+            SynchronizationEventType.PredefinedMessage_DeleteMany)
     {
     }
 }

@@ -22,11 +22,10 @@ public class RadioChannelSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// The base receives the repository before the emitter, the reverse of this parameter list, so
-    /// keep that order when editing. The three event types are for an added or updated channel, a
-    /// single deletion and a bulk deletion. The class is registered as a singleton, so every
-    /// injected dependency stays held for the container's lifetime and must be safe to share
-    /// between callers.
+    /// The base receives the repository before the emitter, the reverse of this parameter list, so keep
+    /// that order when editing. The three event types are for a created channel, an edited channel and
+    /// a deletion of several channels. The class is registered as a singleton, so every injected
+    /// dependency stays held for the container's lifetime and must be safe to share between callers.
     /// </summary>
     public RadioChannelSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +37,10 @@ public class RadioChannelSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityRadioChannel,
-        SynchronizationEventType.RadioChannelAddedOrUpdated,
-        SynchronizationEventType.RadioChannelDeleted,
-        SynchronizationEventType.RadioChannelsDeleted)
+        SynchronizationEventCategory.RadioChannel,
+        SynchronizationEventType.RadioChannel_Create,
+        SynchronizationEventType.RadioChannel_Edit,
+        SynchronizationEventType.RadioChannel_DeleteMany)
     { }
 
     #endregion

@@ -22,8 +22,8 @@ public class ReportSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Report changes are published under the EntityDocumentTemplate category while their event
-    /// types are Report-specific. Clients filtering by category must listen there to receive them.
+    /// Report changes are published under the Report category with Report-specific event types.
+    /// Clients filtering by category must listen there to receive them.
     /// The base takes the repository before the emitter, which is the reverse of this parameter
     /// order. The singleton registration keeps these dependencies alive and shared for the
     /// container's lifetime.
@@ -38,10 +38,10 @@ public class ReportSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityDocumentTemplate,
-        SynchronizationEventType.ReportAddedOrUpdated,
-        SynchronizationEventType.ReportDeleted,
-        SynchronizationEventType.ReportsDeleted)
+        SynchronizationEventCategory.Report,
+        SynchronizationEventType.Report_Create,
+        SynchronizationEventType.Report_Edit,
+        SynchronizationEventType.Report_DeleteMany)
     { }
 
     #endregion

@@ -22,10 +22,10 @@ public class ResourceGroupNameHintSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// This passes the name-hint category plus three event types: one for add or update, one for a
-    /// single delete and one for a bulk delete. The bulk type pairs with the ListIdsContract delete
-    /// input. The repository goes to the base ahead of the emitter, unlike the order here. Being a
-    /// singleton, the instance and its dependencies are shared by all callers.
+    /// This passes the name-hint category plus three event types: one for add, one for edit and one for
+    /// a bulk delete, which pairs with the ListIdsContract delete input. The repository goes to the
+    /// base ahead of the emitter, unlike the order here. Being a singleton, the instance and its
+    /// dependencies are shared by all callers.
     /// </summary>
     public ResourceGroupNameHintSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -37,10 +37,10 @@ public class ResourceGroupNameHintSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityResourceGroupNameHint,
-        SynchronizationEventType.ResourceGroupNameHintAddedOrUpdated,
-        SynchronizationEventType.ResourceGroupNameHintDeleted,
-        SynchronizationEventType.ResourceGroupNameHintsDeleted)
+        SynchronizationEventCategory.ResourceGroupNameHint,
+        SynchronizationEventType.ResourceGroupNameHint_Create,
+        SynchronizationEventType.ResourceGroupNameHint_Edit,
+        SynchronizationEventType.ResourceGroupNameHint_DeleteMany)
     { }
 
     #endregion

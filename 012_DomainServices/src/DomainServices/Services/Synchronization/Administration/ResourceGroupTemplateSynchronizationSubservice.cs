@@ -22,10 +22,10 @@ public class ResourceGroupTemplateSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Creating and editing a template both use AddEditResourceGroupFormInputContract, so one event
-    /// type, ResourceGroupTemplateAddedOrUpdated, covers both. Deletions use the single or the bulk
-    /// type depending on the path. The base takes the repository before the emitter, reversing this
-    /// parameter order. The singleton lifetime means every injected service is held and shared for
+    /// Creating and editing a template both use AddEditResourceGroupFormInputContract; they publish
+    /// ResourceGroupTemplate_Create and ResourceGroupTemplate_Edit, and deletions
+    /// ResourceGroupTemplate_DeleteMany. The base takes the repository before the emitter, reversing
+    /// this parameter order. The singleton lifetime means every injected service is held and shared for
     /// as long as the container lives.
     /// </summary>
     public ResourceGroupTemplateSynchronizationSubservice(
@@ -38,10 +38,10 @@ public class ResourceGroupTemplateSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityResourceGroupTemplate,
-        SynchronizationEventType.ResourceGroupTemplateAddedOrUpdated,
-        SynchronizationEventType.ResourceGroupTemplateDeleted,
-        SynchronizationEventType.ResourceGroupTemplatesDeleted)
+        SynchronizationEventCategory.ResourceGroupTemplate,
+        SynchronizationEventType.ResourceGroupTemplate_Create,
+        SynchronizationEventType.ResourceGroupTemplate_Edit,
+        SynchronizationEventType.ResourceGroupTemplate_DeleteMany)
     { }
 
     #endregion

@@ -22,9 +22,9 @@ public class ResourceTelemetryDataSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Add and update both use ResourceTelemetryDataContract, a mission-side contract rather than
-    /// an administration form, and both publish ResourceTelemetryDataAddedOrUpdated. Deletes
-    /// publish the single or the plural event type. The repository comes before the emitter in the
+    /// Add and update both use ResourceTelemetryDataContract, a mission-side contract rather than an
+    /// administration form, and publish ResourceTelemetryData_Create or ResourceTelemetryData_Edit.
+    /// Deletes publish ResourceTelemetryData_DeleteMany. The repository comes before the emitter in the
     /// base call, the opposite of the constructor's order. As a singleton, the instance holds its
     /// dependencies for the container's lifetime.
     /// </summary>
@@ -38,10 +38,10 @@ public class ResourceTelemetryDataSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityResourceTelemetryData,
-        SynchronizationEventType.ResourceTelemetryDataAddedOrUpdated,
-        SynchronizationEventType.ResourceTelemetryDataDeleted,
-        SynchronizationEventType.ResourceTelemetryDatasDeleted)
+        SynchronizationEventCategory.ResourceTelemetryData,
+        SynchronizationEventType.ResourceTelemetryData_Create,
+        SynchronizationEventType.ResourceTelemetryData_Edit,
+        SynchronizationEventType.ResourceTelemetryData_DeleteMany)
     { }
 
     #endregion

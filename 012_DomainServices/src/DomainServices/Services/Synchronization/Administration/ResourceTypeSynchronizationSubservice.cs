@@ -22,11 +22,10 @@ public class ResourceTypeSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// One FormResourceTypeInputContract serves both add and edit, so both publish
-    /// ResourceTypeAddedOrUpdated. The remaining two types separate a single deletion from a bulk
-    /// deletion made with a ListIdsContract. The base receives the repository ahead of the emitter,
-    /// which reverses this parameter list. The singleton registration shares this instance and its
-    /// dependencies across all callers.
+    /// One FormResourceTypeInputContract serves both add and edit, publishing ResourceType_Create or
+    /// ResourceType_Edit; deletions made with a ListIdsContract publish ResourceType_DeleteMany. The
+    /// base receives the repository ahead of the emitter, which reverses this parameter list. The
+    /// singleton registration shares this instance and its dependencies across all callers.
     /// </summary>
     public ResourceTypeSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +37,10 @@ public class ResourceTypeSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityResourceType,
-        SynchronizationEventType.ResourceTypeAddedOrUpdated,
-        SynchronizationEventType.ResourceTypeDeleted,
-        SynchronizationEventType.ResourceTypesDeleted)
+        SynchronizationEventCategory.ResourceType,
+        SynchronizationEventType.ResourceType_Create,
+        SynchronizationEventType.ResourceType_Edit,
+        SynchronizationEventType.ResourceType_DeleteMany)
     { }
 
     #endregion

@@ -23,10 +23,10 @@ public class RoleSynchronizationSubservice
 
     /// <summary>
     /// Roles are the only entity here whose delete input is RoleDeleteContract instead of
-    /// ListIdsContract, so bulk deletion takes a different shape. Events go out under EntityRole as
-    /// RoleAddedOrUpdated, RoleDeleted or RolesDeleted. The base takes the repository before the
-    /// emitter, reversing the order here. Being a singleton, the instance keeps its dependencies
-    /// for the container's lifetime.
+    /// ListIdsContract, so bulk deletion takes a different shape. Events go out under Role as
+    /// Role_Create, Role_Edit or Role_DeleteMany. The base takes the repository before the emitter,
+    /// reversing the order here. Being a singleton, the instance keeps its dependencies for the
+    /// container's lifetime.
     /// </summary>
     public RoleSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +38,10 @@ public class RoleSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityRole,
-        SynchronizationEventType.RoleAddedOrUpdated,
-        SynchronizationEventType.RoleDeleted,
-        SynchronizationEventType.RolesDeleted)
+        SynchronizationEventCategory.Role,
+        SynchronizationEventType.Role_Create,
+        SynchronizationEventType.Role_Edit,
+        SynchronizationEventType.Role_DeleteMany)
     { }
 
     #endregion

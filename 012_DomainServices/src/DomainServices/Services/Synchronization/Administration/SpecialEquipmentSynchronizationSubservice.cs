@@ -38,10 +38,10 @@ public class SpecialEquipmentSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntitySpecialEquipment,
-        SynchronizationEventType.SpecialEquipmentAddedOrUpdated,
-        SynchronizationEventType.SpecialEquipmentDeleted,
-        SynchronizationEventType.SpecialEquipmentsDeleted)
+        SynchronizationEventCategory.SpecialEquipment,
+        SynchronizationEventType.SpecialEquipment_Create,
+        SynchronizationEventType.SpecialEquipment_Edit,
+        SynchronizationEventType.SpecialEquipment_DeleteMany)
     { }
 
     #endregion

@@ -22,10 +22,9 @@ public class SymbolSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Symbol changes publish under EntitySymbol. Create and edit share SymbolFormInputContract and
-    /// so the same SymbolAddedOrUpdated event. Deletion picks SymbolDeleted or SymbolsDeleted
-    /// depending on whether one id or a ListIdsContract is given. Note that the base argument order
-    /// puts the repository before the emitter. The singleton lifetime keeps this instance and its
+    /// Symbol changes publish under Symbol. Create and edit share SymbolFormInputContract and publish
+    /// Symbol_Create or Symbol_Edit; deletion publishes Symbol_DeleteMany. Note that the base argument
+    /// order puts the repository before the emitter. The singleton lifetime keeps this instance and its
     /// services shared.
     /// </summary>
     public SymbolSynchronizationSubservice(
@@ -38,10 +37,10 @@ public class SymbolSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntitySymbol,
-        SynchronizationEventType.SymbolAddedOrUpdated,
-        SynchronizationEventType.SymbolDeleted,
-        SynchronizationEventType.SymbolsDeleted)
+        SynchronizationEventCategory.Symbol,
+        SynchronizationEventType.Symbol_Create,
+        SynchronizationEventType.Symbol_Edit,
+        SynchronizationEventType.Symbol_DeleteMany)
     { }
 
     #endregion

@@ -38,10 +38,10 @@ public class VictimDiagnoseHintSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityVictimDiagnoseHint,
-        SynchronizationEventType.VictimDiagnoseHintAddedOrUpdated,
-        SynchronizationEventType.VictimDiagnoseHintDeleted,
-        SynchronizationEventType.VictimDiagnoseHintsDeleted)
+        SynchronizationEventCategory.VictimDiagnoseHint,
+        SynchronizationEventType.VictimDiagnoseHint_Create,
+        SynchronizationEventType.VictimDiagnoseHint_Edit,
+        SynchronizationEventType.VictimDiagnoseHint_DeleteMany)
     { }
 
     #endregion

@@ -22,11 +22,10 @@ public class VictimObservationHintSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Observation hints publish under EntityVictimObservationHint. They must not share the
-    /// diagnose-hint category or event types, although both contracts come from the same
-    /// VictimHints namespace. Add and edit both use one form contract and one AddedOrUpdated type.
-    /// The base takes the repository before the emitter, reversing the order here. As a singleton,
-    /// this instance and its dependencies are shared by all callers.
+    /// Observation hints publish under VictimObservationHint. They must not share the diagnose-hint
+    /// category or event types, although both contracts come from the same VictimHints namespace. Add
+    /// and edit both use one form contract. The base takes the repository before the emitter, reversing
+    /// the order here. As a singleton, this instance and its dependencies are shared by all callers.
     /// </summary>
     public VictimObservationHintSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +37,10 @@ public class VictimObservationHintSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityVictimObservationHint,
-        SynchronizationEventType.VictimObservationHintAddedOrUpdated,
-        SynchronizationEventType.VictimObservationHintDeleted,
-        SynchronizationEventType.VictimObservationHintsDeleted)
+        SynchronizationEventCategory.VictimObservationHint,
+        SynchronizationEventType.VictimObservationHint_Create,
+        SynchronizationEventType.VictimObservationHint_Edit,
+        SynchronizationEventType.VictimObservationHint_DeleteMany)
     { }
 
     #endregion

@@ -23,10 +23,10 @@ public class VictimTelemetryDataSynchronizationSubservice
 
     /// <summary>
     /// Add and update both use VictimTelemetryDataContract, taken from the Victims contracts rather
-    /// than an administration form, and both publish VictimTelemetryDataAddedOrUpdated. Single and
-    /// bulk deletions each have their own type. The base receives the repository ahead of the
-    /// emitter, the opposite of this parameter list. The singleton lifetime keeps these
-    /// dependencies alive for the whole container.
+    /// than an administration form, and publish VictimTelemetryData_Create or VictimTelemetryData_Edit;
+    /// deletions publish VictimTelemetryData_DeleteMany. The base receives the repository ahead of the
+    /// emitter, the opposite of this parameter list. The singleton lifetime keeps these dependencies
+    /// alive for the whole container.
     /// </summary>
     public VictimTelemetryDataSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +38,10 @@ public class VictimTelemetryDataSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityVictimTelemetryData,
-        SynchronizationEventType.VictimTelemetryDataAddedOrUpdated,
-        SynchronizationEventType.VictimTelemetryDataDeleted,
-        SynchronizationEventType.VictimTelemetryDatasDeleted)
+        SynchronizationEventCategory.VictimTelemetryData,
+        SynchronizationEventType.VictimTelemetryData_Create,
+        SynchronizationEventType.VictimTelemetryData_Edit,
+        SynchronizationEventType.VictimTelemetryData_DeleteMany)
     { }
 
     #endregion

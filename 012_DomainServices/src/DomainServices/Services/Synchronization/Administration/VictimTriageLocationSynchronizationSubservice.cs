@@ -22,11 +22,11 @@ public class VictimTriageLocationSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Triage locations publish under their own category, with one add-or-update type and separate
-    /// single-delete and bulk-delete types. Bulk deletion takes a ListIdsContract. Create and edit
-    /// share one form contract. The repository is passed to the base before the emitter, reversing
-    /// this constructor's parameter order. The singleton registration shares the instance and its
-    /// services for the container's lifetime.
+    /// Triage locations publish under their own category, with create, edit and delete-many event
+    /// types. Bulk deletion takes a ListIdsContract. Create and edit share one form contract. The
+    /// repository is passed to the base before the emitter, reversing this constructor's parameter
+    /// order. The singleton registration shares the instance and its services for the container's
+    /// lifetime.
     /// </summary>
     public VictimTriageLocationSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +38,10 @@ public class VictimTriageLocationSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityVictimTriageLocation,
-        SynchronizationEventType.VictimTriageLocationAddedOrUpdated,
-        SynchronizationEventType.VictimTriageLocationDeleted,
-        SynchronizationEventType.VictimTriageLocationsDeleted)
+        SynchronizationEventCategory.VictimTriageLocation,
+        SynchronizationEventType.VictimTriageLocation_Create,
+        SynchronizationEventType.VictimTriageLocation_Edit,
+        SynchronizationEventType.VictimTriageLocation_DeleteMany)
     { }
 
     #endregion

@@ -22,11 +22,11 @@ public class VideoStreamUrlSynchronizationSubservice
     #region Constructors
 
     /// <summary>
-    /// Video stream entries publish under EntityVideoStreamUrl. Add and update both use
-    /// VideoStreamUrlContract and a single AddedOrUpdated event type. Deletions use
-    /// VideoStreamUrlDeleted or the bulk VideoStreamUrlsDeleted. The base takes the repository
-    /// before the emitter, the reverse of the parameter list. Because the class is a singleton, its
-    /// injected dependencies are held and shared for the container's lifetime.
+    /// Video stream entries publish under VideoStreamUrl. Add and update both use
+    /// VideoStreamUrlContract and publish VideoStreamUrl_Create or VideoStreamUrl_Edit; deletions
+    /// publish VideoStreamUrl_DeleteMany. The base takes the repository before the emitter, the reverse
+    /// of the parameter list. Because the class is a singleton, its injected dependencies are held and
+    /// shared for the container's lifetime.
     /// </summary>
     public VideoStreamUrlSynchronizationSubservice(
         DomainServices.Security.Sessions.IUserSessionManager userSessionManager,
@@ -38,10 +38,10 @@ public class VideoStreamUrlSynchronizationSubservice
         repository,
         synchronizationEventEmitterService,
         entityPropertiesSetterService,
-        SynchronizationEventCategory.EntityVideoStreamUrl,
-        SynchronizationEventType.VideoStreamUrlAddedOrUpdated,
-        SynchronizationEventType.VideoStreamUrlDeleted,
-        SynchronizationEventType.VideoStreamUrlsDeleted)
+        SynchronizationEventCategory.VideoStreamUrl,
+        SynchronizationEventType.VideoStreamUrl_Create,
+        SynchronizationEventType.VideoStreamUrl_Edit,
+        SynchronizationEventType.VideoStreamUrl_DeleteMany)
     { }
 
     #endregion

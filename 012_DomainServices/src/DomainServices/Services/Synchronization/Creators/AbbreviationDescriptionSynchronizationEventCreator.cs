@@ -1,14 +1,9 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainModel.Enums;
-using DomainServices.Contracts.Administration.Contacts;
 using DomainServices.Contracts.Administration.MessageAbbreviations;
-using DomainServices.Contracts.Contacts;
-using DomainServices.Contracts.Services;
-using DomainServices.Contracts.Vehicles;
 using DomainServices.Interfaces.Synchronization.Creators;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.Repositories.Includes;
 
 namespace DomainServices.Services.Synchronization.Creators;
 /// <summary>
@@ -21,7 +16,7 @@ internal class AbbreviationDescriptionSynchronizationEventCreator : Administrati
     /// The last argument is passed as default, leaving that base option at its type's default
     /// value.
     /// </summary>
-    public AbbreviationDescriptionSynchronizationEventCreator(IRepository<AbbreviationDescription> repository) : base(repository, SynchronizationCreatorOrderEnum.MESSAGE_ABBREVIATIONS, SynchronizationEventCategory.MessageAbbreviationDescriptions, SynchronizationEventType.MessageAbbreviationDescriptionUpdated, default)
+    public AbbreviationDescriptionSynchronizationEventCreator(IRepository<AbbreviationDescription> repository) : base(repository, SynchronizationCreatorOrderEnum.MESSAGE_ABBREVIATIONS, SynchronizationEventCategory.AbbreviationDescription, SynchronizationEventType.AbbreviationDescription_Edit, default)
     {
     }
 }

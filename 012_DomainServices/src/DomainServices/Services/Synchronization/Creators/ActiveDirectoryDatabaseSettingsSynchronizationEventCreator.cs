@@ -1,19 +1,13 @@
 using Common.Enums.EntityEnums;
 using Common.Interfaces;
-using DomainServices.Contracts.Contacts.Consts;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Creators;
-using DomainServices.Settings.Contexts;
-using DomainServices.Settings.Contexts.Interfaces;
 using DomainServices.Settings.Core.Interfaces;
 using DomainServices.Settings.Sites;
 using DomainServices.Settings.Sites.Types;
-using DomainServices.Settings.System;
-using DomainServices.Settings.System.Types;
 using DomainServices.Settings.Users;
 using DomainServices.Settings.Users.Types;
-using static DomainModel.Common.Const.ErrorMessages;
 
 namespace DomainServices.Services.Synchronization.Creators;
 /// <summary>
@@ -26,7 +20,7 @@ public class ActiveDirectoryDatabaseSettingsSynchronizationEventCreator : ISynch
     readonly DomainModel.Security.ISecurityContextProvider securityContextProvider;
     readonly IDateTimeProvider dateTimeProvider;
 
-    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ActiveDirectoryDatabaseSettings;
+    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ActiveDirectoryDatabaseSiteSetting;
     public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.ActiveDirectoryDatabaseSettingsCreated;
     public int Order => 130;
 

@@ -1,7 +1,6 @@
 using Common.Enums.EntityEnums;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Enums;
-using DomainServices.Contracts.Administration.Common;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Administration.Common;

@@ -13,5 +13,5 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// </summary>
 internal class AlarmDetailSynchronizationEventCreator(IRepository<AlarmDetail> repository)
     : AdministrativeEntityGenericSynchronizationEventCreator<AlarmDetail, AlarmDetailFormInputContract>(repository,
-        SynchronizationCreatorOrderEnum.AlarmDetail, SynchronizationEventCategory.AlarmDetails,
-        SynchronizationEventType.StoreAlarmDetail), IAlarmDetailSynchronizationEventCreator;
+        SynchronizationCreatorOrderEnum.Administration_AlarmDetail, SynchronizationEventCategory.AlarmDetail,
+        SynchronizationEventType.AlarmDetail_Edit), IAlarmDetailSynchronizationEventCreator;

@@ -13,5 +13,5 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// </summary>
 internal class AlarmKeywordSynchronizationEventCreator(IRepository<AlarmKeyword> repository)
 	: AdministrativeEntityGenericSynchronizationEventCreator<AlarmKeyword, FormAlarmKeywordInputContract>(repository,
-		SynchronizationCreatorOrderEnum.AlarmKeyword, SynchronizationEventCategory.AlarmKeywords,
-		SynchronizationEventType.StoreAlarmKeyword), IAlarmKeywordSynchronizationEventCreator;
+		SynchronizationCreatorOrderEnum.Administration_AlarmKeyword, SynchronizationEventCategory.AlarmKeyword,
+		SynchronizationEventType.AlarmKeyword_Edit), IAlarmKeywordSynchronizationEventCreator;

@@ -1,7 +1,6 @@
 namespace DomainServices.Services.Synchronization.Creators;
 
 using DomainModel.Entitites;
-using DomainModel.Security.Constants;
 using DomainServices.Security.Roles;
 using Framework.DataAccess.DataContext.Repositories;
 

@@ -56,7 +56,7 @@ internal class BraneMexLiveApiUserSynchronizationEventCreator : ISynchronization
 
             events.Add(new BaseSynchronizationEvent(
                 SynchronizationEventType.StoreCigGateLiveApiUser,
-                SynchronizationEventCategory.CigGateLiveApiUser,
+                SynchronizationEventCategory.BraneMexLiveApiUser,
                 syncContract,
                 entity.Id,
                 siteId));

@@ -13,6 +13,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 internal class CommunicationDeviceSynchronizationEventCreator(IRepository<CommunicationDevice> repository)
 	: AdministrativeEntityGenericSynchronizationEventCreator<CommunicationDevice, CommunicationDeviceFormInputContract>(
 			repository,
-			SynchronizationCreatorOrderEnum.CommunicationDevice, SynchronizationEventCategory.CommunicationDevices,
-			SynchronizationEventType.StoreCommunicationDevice),
+			SynchronizationCreatorOrderEnum.Administration_CommunicationDevice, SynchronizationEventCategory.CommunicationDevice,
+			SynchronizationEventType.CommunicationDevice_Edit),
 		ICommunicationDeviceSynchronizationEventCreator;

@@ -13,7 +13,7 @@ public class DefaultMapDatabaseSettingsSynchronizationEventCreator : ISynchroniz
 {
 	private readonly IDefaultMapSettingsService mapSettingsService;
 	private readonly ISecurityContextProvider securityContextProvider;
-	public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.SiteDatabaseSetting;
+	public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.DefaultMapDatabaseSiteSetting;
 	public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.StoreDefaultMapDatabaseSetting;
 
 	/// <summary>

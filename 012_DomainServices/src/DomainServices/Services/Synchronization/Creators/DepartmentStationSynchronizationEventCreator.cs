@@ -23,8 +23,8 @@ internal class
 	public DepartmentStationSynchronizationEventCreator(
 		IRepository<DepartmentStation> repository,
 		IItemsWithParentSorterService<DepartmentStation> itemsWithParentSorterService) : base(repository,
-			SynchronizationCreatorOrderEnum.DepartmentStation,
-			SynchronizationEventCategory.DepartmentStations,
+			SynchronizationCreatorOrderEnum.Administration_DepartmentStation,
+			SynchronizationEventCategory.DepartmentStation,
 			SynchronizationEventType.StoreDepartmentStationWithoutInformationSheets,
 			[
 				nameof(DepartmentStation.DepartmentStationActiveDirectoryGroups)

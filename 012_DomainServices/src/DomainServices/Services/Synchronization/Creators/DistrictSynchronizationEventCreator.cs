@@ -13,5 +13,5 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// </summary>
 internal class DistrictSynchronizationEventCreator(IRepository<District> repository)
     : AdministrativeEntityGenericSynchronizationEventCreator<District, DistrictFormInputContract>(repository,
-        SynchronizationCreatorOrderEnum.District,
-        SynchronizationEventCategory.Districts, SynchronizationEventType.StoreDistrict), IDistrictSynchronizationEventCreator;
+        SynchronizationCreatorOrderEnum.Administration_District,
+        SynchronizationEventCategory.District, SynchronizationEventType.District_Edit), IDistrictSynchronizationEventCreator;

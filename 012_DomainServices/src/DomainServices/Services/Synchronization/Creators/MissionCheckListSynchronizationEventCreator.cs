@@ -67,7 +67,7 @@ namespace DomainServices.Services.Synchronization.Creators
             // The contract carries DateModified so receivers can order and compare changes.
             var syncContract = new BaseSynchronizationCreateContract<MissionCheckListAddEditContract>(missionCheckListContract, missionCheckListState.DateModified);
 
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.MissionCheckListAdded, SynchronizationEventCategory.MissionCheckLists, missionId, syncContract, missionCheckListState.Id, missionCheckListState.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_CheckList_Create, SynchronizationEventCategory.MissionCheckList, missionId, syncContract, missionCheckListState.Id, missionCheckListState.SiteId);
         }
 
         private static BaseMissionSynchronizationEvent PrepareEditedMissionCheckListvent(MissionCheckListState missionCheckListState, Guid missionId)
@@ -78,7 +78,7 @@ namespace DomainServices.Services.Synchronization.Creators
             // of insert.
             var syncContract = new BaseSynchronizationUpdateContract<MissionCheckListAddEditContract>(missionCheckListContract, missionCheckListState.DateModified);
 
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.MissionCheckListEdited, SynchronizationEventCategory.MissionCheckLists, missionId, syncContract, missionCheckListState.Id, missionCheckListState.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_CheckList_Edit, SynchronizationEventCategory.MissionCheckList, missionId, syncContract, missionCheckListState.Id, missionCheckListState.SiteId);
         }
     }
 }

@@ -78,7 +78,7 @@ namespace DomainServices.Services.Synchronization.Creators
 
             var syncContract = new BaseSynchronizationCreateContract<AddDamageContract>(damageContract, damage.DateModified);
 
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.DamageAdded, SynchronizationEventCategory.Damages, missionId, syncContract, damage.Id, damage.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Damage_Create, SynchronizationEventCategory.Mission_Damage, missionId, syncContract, damage.Id, damage.SiteId);
         }
 
         private static BaseMissionSynchronizationEvent PrepareEditedDamageEvent(Damage damage, Guid missionId)
@@ -96,7 +96,7 @@ namespace DomainServices.Services.Synchronization.Creators
 
             var syncContract = new BaseSynchronizationUpdateContract<AddDamageContract>(damageContract, damage.DateModified);
 
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.DamageEdited, SynchronizationEventCategory.Damages, missionId, syncContract, damage.Id, damage.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Damage_Edit, SynchronizationEventCategory.Mission_Damage, missionId, syncContract, damage.Id, damage.SiteId);
         }
 
         /// <summary>
@@ -104,7 +104,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// </summary>
         private static BaseMissionSynchronizationEvent PrepareDeletedOrganogramEvent(Damage damage, Guid missionId)
         {
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.DamageDeleted, SynchronizationEventCategory.Damages, missionId, null, damage.Id, damage.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Damage_Delete, SynchronizationEventCategory.Mission_Damage, missionId, null, damage.Id, damage.SiteId);
         }
     }
 }

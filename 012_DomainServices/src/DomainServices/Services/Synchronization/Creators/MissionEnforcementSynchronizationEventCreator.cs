@@ -103,7 +103,7 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
                     AddEnforcementTaskContract.FromEntity(item)), item.DateCreated);
         // The mission id is the caller's, not read from the task, and the task's SiteId travels
         // with the event.
-        return new BaseMissionSynchronizationEvent(SynchronizationEventType.EnforcementTaskChanged,
+        return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask,
             SynchronizationEventCategory.Mission, missionId, contract, item.Id, item.SiteId);
     }
 
@@ -114,7 +114,7 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
             new BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>(
                 new EnforcementTaskSynchronizationContract(item.OrganogramAreaId,
                     AddEnforcementTaskContract.FromEntity(item)), item.DateCreated);
-        return new BaseMissionSynchronizationEvent(SynchronizationEventType.EnforcementTaskCreated,
+        return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_AddEnforcementTask,
             SynchronizationEventCategory.Mission, missionId, contract, item.Id, item.SiteId);
     }
 
@@ -130,7 +130,7 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
                 organogramArea.DateModified);
         // The mission id comes from the contact itself, which the query has already limited to the
         // requested mission.
-        return new BaseMissionSynchronizationEvent(SynchronizationEventType.EnforcementContactCreated,
+        return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_AddContact,
             SynchronizationEventCategory.Mission, organogramArea.MissionId, contract, organogramArea.Id,
             organogramArea.SiteId);
     }
@@ -145,7 +145,7 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
         var contract =
             new BaseSynchronizationCreateContract<AddEnforcementContactContract>(values,
                 organogramArea.DateModified);
-        return new BaseMissionSynchronizationEvent(SynchronizationEventType.EnforcementContactChanged,
+        return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_UpdateContact,
             SynchronizationEventCategory.Mission, organogramArea.MissionId, contract, organogramArea.Id,
             organogramArea.SiteId);
     }

@@ -15,6 +15,7 @@ using DomainServices.Interfaces.Synchronization.Creators;
 using DomainServices.Interfaces.Synchronization.Internal.Events;
 using DomainServices.Security.Roles;
 using Microsoft.EntityFrameworkCore;
+using Contracts.Maps;
 
 namespace DomainServices.Services.Synchronization.Creators
 {
@@ -71,7 +72,7 @@ namespace DomainServices.Services.Synchronization.Creators
                 // The map event is added before its layers and elements so they can refer to an
                 // existing map on the receiving side.
                 events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditInitialMap,
-                    SynchronizationEventCategory.Maps, missionId, contract, item.Id, item.SiteId));
+                    SynchronizationEventCategory.Mission_Maps, missionId, contract, item.Id, item.SiteId));
 
                 foreach (var layer in item.MapLayers)
                 {
@@ -84,7 +85,7 @@ namespace DomainServices.Services.Synchronization.Creators
                         JsonData = layer.JsonData,
                         LayerType = layer.LayerType,
                         MapId = layer.MapId,
-                        EventType = MapEventType.Create
+                        EventType = MapEventType.Add
                     };
 
                     var layerContract =
@@ -93,8 +94,8 @@ namespace DomainServices.Services.Synchronization.Creators
 
                     // Each layer or element event uses the child's own id as its entity id but the
                     // parent map's SiteId.
-                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditMapLayer,
-                        SynchronizationEventCategory.Maps, missionId, layerContract, layer.Id, item.SiteId));
+                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Map_Update_Layer,
+                        SynchronizationEventCategory.Mission_Maps, missionId, layerContract, layer.Id, item.SiteId));
                 }
 
                 foreach (var element in item.MapElements)
@@ -108,15 +109,15 @@ namespace DomainServices.Services.Synchronization.Creators
                         Id = element.Id,
                         JsonData = element.JsonData,
                         MapId = element.MapId,
-                        EventType = MapEventType.Create
+                        EventType = MapEventType.Add
                     };
 
                     var layerContract =
                         new BaseSynchronizationCreateContract<MapElementEventContract>(mapElementEventContract,
                             element.DateCreated);
 
-                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditMapElement,
-                        SynchronizationEventCategory.Maps, missionId, layerContract, element.Id, item.SiteId));
+                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Map_Update_Element,
+                        SynchronizationEventCategory.Mission_Maps, missionId, layerContract, element.Id, item.SiteId));
                 }
             }
 
@@ -137,7 +138,7 @@ namespace DomainServices.Services.Synchronization.Creators
                         JsonData = link.JsonData,
                         MapId = link.MapId,
                         LinkedMapId = link.ElementsMapId,
-                        EventType = MapEventType.Create
+                        EventType = MapEventType.Add
                     };
 
                     var layerContract =
@@ -145,7 +146,7 @@ namespace DomainServices.Services.Synchronization.Creators
                         link.DateCreated);
 
                     events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditMapLink,
-                        SynchronizationEventCategory.Maps, missionId, layerContract, link.Id, item.SiteId));
+                        SynchronizationEventCategory.Mission_Maps, missionId, layerContract, link.Id, item.SiteId));
                 }
             }
 

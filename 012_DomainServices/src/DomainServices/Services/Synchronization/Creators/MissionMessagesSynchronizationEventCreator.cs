@@ -75,7 +75,7 @@ namespace DomainServices.Services.Synchronization.Creators {
             var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
             events.Add(new BaseMissionSynchronizationEvent(
                 SynchronizationEventType.MessageAdd,
-                SynchronizationEventCategory.Messages,
+                SynchronizationEventCategory.Mission_Message,
                 missionId,
                 messageContract,
                 item.Id,
@@ -102,7 +102,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var attachmentContract = new SynchronizationMessageContract<AddInitalMessageContract>(addAttachmentContract, attachmentInfo);
                 events.Add(new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.MessageAdd,
-                    SynchronizationEventCategory.Messages,
+                    SynchronizationEventCategory.Mission_Message,
                     missionId,
                     attachmentContract,
                     item.Id,
@@ -129,7 +129,7 @@ namespace DomainServices.Services.Synchronization.Creators {
             var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
             events.Add(new BaseMissionSynchronizationEvent(
                 SynchronizationEventType.MessageAdd,
-                SynchronizationEventCategory.Messages,
+                SynchronizationEventCategory.Mission_Message,
                 missionId,
                 messageContract,
                 item.Id,
@@ -152,7 +152,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var attachmentContract = new SynchronizationMessageContract<AddInitalMessageContract>(addAttachmentContract, attachmentInfo);
                 events.Add(new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.MessageAdd,
-                    SynchronizationEventCategory.Messages,
+                    SynchronizationEventCategory.Mission_Message,
                     missionId,
                     attachmentContract,
                     item.Id,
@@ -232,7 +232,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
                 events.Add(new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.MessageAdd,
-                    SynchronizationEventCategory.Messages,
+                    SynchronizationEventCategory.Mission_Message,
                     missionId,
                     messageContract,
                     item.Id,
@@ -252,7 +252,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
                 events.Add(new BaseMissionSynchronizationEvent(
                     SynchronizationEventType.MessageAdd,
-                    SynchronizationEventCategory.Messages,
+                    SynchronizationEventCategory.Mission_Message,
                     missionId,
                     messageContract,
                     item.Id,

@@ -17,7 +17,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// argument is null.
         /// </summary>
         public MissionPrioritySynchronizationEventCreator(IRepository<MissionPriority> repository) 
-            : base(repository, SynchronizationCreatorOrderEnum.MissionPrioritySynchronizationEventCreator, Common.Enums.EntityEnums.SynchronizationEventCategory.TaxonomyMissionPriority,
-                Common.Enums.EntityEnums.SynchronizationEventType.CreateMissionPriority, null) { }
+            : base(repository, SynchronizationCreatorOrderEnum.MissionPrioritySynchronizationEventCreator, Common.Enums.EntityEnums.SynchronizationEventCategory.MissionPriority,
+                Common.Enums.EntityEnums.SynchronizationEventType.MissionPriority_Create, null) { }
     }
 }

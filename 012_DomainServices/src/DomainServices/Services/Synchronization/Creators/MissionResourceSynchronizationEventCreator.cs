@@ -186,7 +186,7 @@ namespace DomainServices.Services.Synchronization.Creators
                 Phone = missionResource.Phone,
                 RadioChannel = missionResource.RadioChannelId,
                 RadioCall = missionResource.RadioCall,
-                ResourceFMSDataSource = ResourceDataSourceEnum.Intergraph,
+                ResourceFMSDataSource = ResourceDataSourceEnum.External,
                 ResourceGroupTemplateId = missionResource.ResourceGroupTemplateId,
                 ResourceType = missionResource.Resource.ResourceTypeId,
                 ServiceType = missionResource.Resource.ServiceType,
@@ -231,7 +231,7 @@ namespace DomainServices.Services.Synchronization.Creators
 
             // The event is attributed to the mission resource's SiteId, so a receiver can tell
             // which site owns the entry.
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.AddMissionResource, SynchronizationEventCategory.Missions, missionId, contract, missionResource.Id, missionResource.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Resource_Add, SynchronizationEventCategory.Mission, missionId, contract, missionResource.Id, missionResource.SiteId);
         }
 
         private static BaseMissionSynchronizationEvent PrepareEditedMissionResourceEvent(MissionResource missionResource, Guid missionId, bool forExport)
@@ -304,7 +304,7 @@ namespace DomainServices.Services.Synchronization.Creators
                 Phone = missionResource.Phone,
                 RadioChannel = missionResource.RadioChannelId,
                 RadioCall = missionResource.RadioCall,
-                ResourceFMSDataSource = ResourceDataSourceEnum.Intergraph,
+                ResourceFMSDataSource = ResourceDataSourceEnum.External,
                 ResourceGroupTemplateId = missionResource.ResourceGroupTemplateId,
                 ResourceType = missionResource.Resource.ResourceTypeId,
                 ServiceType = missionResource.Resource.ServiceType,
@@ -338,7 +338,7 @@ namespace DomainServices.Services.Synchronization.Creators
             // The edit event is also stamped with DateModified.
             var synchronizationContract = new BaseSynchronizationUpdateContract<EditResourceInputContract>(contract, missionResource.DateModified);
 
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.EditMissionResource, SynchronizationEventCategory.Missions, missionId, synchronizationContract, missionResource.Id, missionResource.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Resource_Edit, SynchronizationEventCategory.Mission, missionId, synchronizationContract, missionResource.Id, missionResource.SiteId);
         }
 
         private static BaseMissionSynchronizationEvent PrepareDeletedMissionResourceEvent(MissionResource missionResource, Guid missionId)
@@ -347,7 +347,7 @@ namespace DomainServices.Services.Synchronization.Creators
             // to have a value. The event carries the deletion time, not DateModified.
             var contract = new BaseSynchronizationDeleteContract(missionResource.DeleteDate!.Value);
 
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.DeleteMissionResource, SynchronizationEventCategory.Missions, missionId, contract, missionResource.Id, missionResource.SiteId);
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Resource_Delete, SynchronizationEventCategory.Mission, missionId, contract, missionResource.Id, missionResource.SiteId);
         }
     }
 }

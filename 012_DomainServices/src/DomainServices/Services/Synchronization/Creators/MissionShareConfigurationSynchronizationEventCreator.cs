@@ -57,7 +57,7 @@ public class MissionShareConfigurationSynchronizationEventCreator : ISynchroniza
         {
             events.Add(new BaseMissionSynchronizationEvent(
                 SynchronizationEventType.MissionShareFormSubmitted,
-                SynchronizationEventCategory.Missions,
+                SynchronizationEventCategory.Mission,
                 missionId,
                 contract,
                 missionId,

@@ -1,7 +1,5 @@
-using Common.Consts;
-using Common.Enums.DomainEnums;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
-using Common.IdentityNames;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Creators;

@@ -114,6 +114,6 @@ public class MissionVictimsSynchronizationEventCreator : ISynchronizationMission
     /// </summary>
     private BaseMissionSynchronizationEvent PrepareVictimMissionEvent(SynchronizationEventType eventType, Guid missionId, object contract, Guid key, Guid siteId)
     {
-        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Victims, missionId, contract, key, siteId);
+        return new BaseMissionSynchronizationEvent(eventType, SynchronizationEventCategory.Mission_Victim, missionId, contract, key, siteId);
     }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.PredefinedOrganogram;
@@ -16,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class OrganogramAbbreviationSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<OrganogramAbbreviation, PredefinedOrganogramAddContract>, IOrganogramAbbreviationSynchronizationEventCreator
 {
     public OrganogramAbbreviationSynchronizationEventCreator(IRepository<OrganogramAbbreviation> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.OrganogramAbbreviations, SynchronizationEventCategory.OrganogramAbbreviations, SynchronizationEventType.OrganogramAbbreviationFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.OrganogramAbbreviations, SynchronizationEventCategory.OrganogramAbbreviation, SynchronizationEventType.OrganogramAbbreviationFormSubmitted)
     { }
 }

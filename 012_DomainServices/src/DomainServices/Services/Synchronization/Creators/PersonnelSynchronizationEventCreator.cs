@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.Personnel;
@@ -16,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class PersonnelSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<Personnel, PersonnelFormInputContract>, IPersonnelSynchronizationEventCreator
 {
     public PersonnelSynchronizationEventCreator(IRepository<Personnel> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Personnel, SynchronizationEventCategory.Personnel, SynchronizationEventType.PersonnelFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Personnel, SynchronizationEventCategory.Personnel, SynchronizationEventType.PersonnelFormSubmitted)
     { }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.PredefinedMessages;
@@ -16,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class PredefinedMessageSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<PredefinedMessage, FormPredefinedMessageInputContract>, IPredefinedMessageSynchronizationEventCreator
 {
     public PredefinedMessageSynchronizationEventCreator(IRepository<PredefinedMessage> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.PredefinedMessages, SynchronizationEventCategory.PredefinedMessages, SynchronizationEventType.PredefinedMessageFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_PredefinedMessage, SynchronizationEventCategory.PredefinedMessage, SynchronizationEventType.PredefinedMessageFormSubmitted)
     { }
 }

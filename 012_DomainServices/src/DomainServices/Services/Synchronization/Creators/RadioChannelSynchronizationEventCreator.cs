@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.RadioChannels;
@@ -15,6 +14,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class RadioChannelSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<RadioChannel, RadioChannelFormInputContract>, IRadioChannelSynchronizationEventCreator
 {
     public RadioChannelSynchronizationEventCreator(IRepository<RadioChannel> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.RadioChannel, SynchronizationEventCategory.RadioChannels, SynchronizationEventType.RadioChannelFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_RadioChannel, SynchronizationEventCategory.RadioChannel, SynchronizationEventType.RadioChannelFormSubmitted)
     { }
 }

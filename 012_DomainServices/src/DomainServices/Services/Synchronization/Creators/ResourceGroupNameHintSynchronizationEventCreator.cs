@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
@@ -16,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class ResourceGroupNameHintSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<ResourceGroupNameHint, ResourceGroupNameHintInputContract>, IResourceGroupNameHintSynchronizationEventCreator
 {
     public ResourceGroupNameHintSynchronizationEventCreator(IRepository<ResourceGroupNameHint> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.ResourceGroupNameHints, SynchronizationEventCategory.ResourceHints, SynchronizationEventType.ResourceGroupNameHintFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.ResourceGroupNameHints, SynchronizationEventCategory.ResourceGroupNameHint, SynchronizationEventType.ResourceGroupNameHintFormSubmitted)
     { }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
@@ -16,7 +15,7 @@ namespace DomainServices.Services.Synchronization.Creators;
 class ResourceGroupTemplateSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<ResourceGroupTemplate, AddEditResourceGroupFormInputContract>, IResourceGroupTemplateSynchronizationEventCreator
 {
     public ResourceGroupTemplateSynchronizationEventCreator(IRepository<ResourceGroupTemplate> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.ResourceGroupTemplate, SynchronizationEventCategory.ResourceGroups,
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceGroupTemplate, SynchronizationEventCategory.ResourceGroupTemplate,
               SynchronizationEventType.ResourceGroupTemplateFormSubmitted,
               new[]
               {

@@ -1,6 +1,4 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
-using Common.IdentityNames;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Interfaces.Synchronization.Creators;

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
@@ -16,6 +15,6 @@ class ResourceTelemetryDataSynchronizationEventCreator : AdministrativeEntityGen
 {
 
     public ResourceTelemetryDataSynchronizationEventCreator(IRepository<ResourceTelemetryData> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.ResourcesTelemetryData, SynchronizationEventCategory.ResourceTelemetry, SynchronizationEventType.AddResourcesTelemetryRequest)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceTelemetryData, SynchronizationEventCategory.ResourceTelemetryData, SynchronizationEventType.ResourceTelemetryData_Create)
     { }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourceTypes;
@@ -15,7 +14,7 @@ namespace DomainServices.Services.Synchronization.Creators;
 class ResourceTypeSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<ResourceType, FormResourceTypeInputContract>, IResourceTypeSynchronizationEventCreator
 {
     public ResourceTypeSynchronizationEventCreator(IRepository<ResourceType> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.ResourceType, SynchronizationEventCategory.ResourceTypes, SynchronizationEventType.FormResourceTypeSubmitted, new[] { nameof(ResourceType.RoleResourceTypes) })
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceType, SynchronizationEventCategory.ResourceType, SynchronizationEventType.FormResourceTypeSubmitted, new[] { nameof(ResourceType.RoleResourceTypes) })
     {
     }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Roles;
@@ -16,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class RoleSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<Role, RoleFormInputContract>, IRoleSynchronizationEventCreator
 {
     public RoleSynchronizationEventCreator(IRepository<Role> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Role, SynchronizationEventCategory.Roles, SynchronizationEventType.RoleFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Role, SynchronizationEventCategory.Role, SynchronizationEventType.RoleFormSubmitted)
     { }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.SpecialEquipments;
@@ -12,6 +11,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class SpecialEquipmentSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<SpecialEquipment, SpecialEquipmentFormInputContract>, ISpecialEquipmentSynchronizationEventCreator
 {
     public SpecialEquipmentSynchronizationEventCreator(IRepository<SpecialEquipment> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.SpecialEquipment, SynchronizationEventCategory.SpecialEquipments, SynchronizationEventType.SpecialEquipmentFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_SpecialEquipment, SynchronizationEventCategory.SpecialEquipment, SynchronizationEventType.SpecialEquipmentFormSubmitted)
     { }
 }

@@ -1,4 +1,3 @@
-using Common.Enums.DomainEnums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Symbols;
@@ -14,6 +13,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class SymbolSynchronizationEventCreator : SkipInitialSynchronizationEntityGenericSynchronizationEventCreator<Symbol, SymbolFormInputContract>, ISymbolSynchronizationEventCreator
 {
     public SymbolSynchronizationEventCreator(IRepository<Symbol> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Symbol, SynchronizationEventCategory.Symbols, SynchronizationEventType.SymbolFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Symbol, SynchronizationEventCategory.Symbol, SynchronizationEventType.SymbolFormSubmitted)
     { }
 }

@@ -1,5 +1,4 @@
-using Common.Consts;
-using Common.Enums.DomainEnums;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using Common.Encryption;
 using DomainModel.Entitites;
@@ -24,7 +23,7 @@ class UserSynchronizationEventCreator : SkipInitialSynchronizationEntityGenericS
     private readonly IUserSettingsProvider userSettingsProvider;
 
     public UserSynchronizationEventCreator(IRepository<User> repository, IUserSettingsProvider userSettingsProvider)
-        : base(repository, SynchronizationCreatorOrderEnum.User, SynchronizationEventCategory.Users, SynchronizationEventType.UserFormSubmitted,
+        : base(repository, SynchronizationCreatorOrderEnum.User, SynchronizationEventCategory.User, SynchronizationEventType.UserFormSubmitted,
               new[] { nameof(User.UserDepartmentStations), nameof(User.UserRoles), nameof(User.UserResourceRoles), nameof(User.UserResourceTypes) })
     {
         this.userSettingsProvider = userSettingsProvider;

@@ -11,6 +11,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// Tvorba notifikací pro synchronizaci hintů diagnóz.
 /// </summary>
 internal class VictimDiagnoseHintSynchronizationEventCreator(
-    IRepository<VictimDiagnoseHint> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimDiagnoseHint, VictimDiagnoseHintFormInputContract>(repository, SynchronizationCreatorOrderEnum.VictimDiagnoseHint, SynchronizationEventCategory.VictimDiagnoseHint, SynchronizationEventType.VictimDiagnoseHint), IVictimDiagnoseHintSynchronizationEventCreator
+    IRepository<VictimDiagnoseHint> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimDiagnoseHint, VictimDiagnoseHintFormInputContract>(repository, SynchronizationCreatorOrderEnum.Administration_VictimDiagnoseHint, SynchronizationEventCategory.VictimDiagnoseHint, SynchronizationEventType.VictimDiagnoseHint_Edit), IVictimDiagnoseHintSynchronizationEventCreator
 {
 }

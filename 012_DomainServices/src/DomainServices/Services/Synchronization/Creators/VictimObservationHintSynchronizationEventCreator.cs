@@ -11,6 +11,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// Tvorba notifikací pro synchronizaci hintů zjištění o pacientovi.
 /// </summary>
 internal class VictimObservationHintSynchronizationEventCreator(
-    IRepository<VictimObservationHint> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimObservationHint, VictimObservationHintFormInputContract>(repository, SynchronizationCreatorOrderEnum.VictimObservationHint, SynchronizationEventCategory.VictimObservationHint, SynchronizationEventType.VictimObservationHint), IVictimObservationHintSynchronizationEventCreator
+    IRepository<VictimObservationHint> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimObservationHint, VictimObservationHintFormInputContract>(repository, SynchronizationCreatorOrderEnum.Administration_VictimObservationHint, SynchronizationEventCategory.VictimObservationHint, SynchronizationEventType.VictimObservationHint_Edit), IVictimObservationHintSynchronizationEventCreator
 {
 }

@@ -11,7 +11,7 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// Tvorba notifikací pro telemetrii victim
 /// </summary>
 internal class VictimTelemetryDataSynchronizationEventCreator(
-    IRepository<VictimTelemetryData> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimTelemetryData, VictimTelemetryDataContract>(repository, SynchronizationCreatorOrderEnum.VictimTelemetryData, SynchronizationEventCategory.VictimTelemetryData, SynchronizationEventType.VictimTelemetryData), IVictimTelemetryDataSynchronizationEventCreator
+    IRepository<VictimTelemetryData> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimTelemetryData, VictimTelemetryDataContract>(repository, SynchronizationCreatorOrderEnum.Administration_VictimTelemetryData, SynchronizationEventCategory.VictimTelemetryData, SynchronizationEventType.VictimTelemetryData_Edit), IVictimTelemetryDataSynchronizationEventCreator
 {
 
 }

@@ -13,6 +13,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// Tvorba notifikací pro triážní místa pacientů.
 /// </summary>
 internal class VictimTriageLocationSynchronizationEventCreator(
-    IRepository<VictimTriageLocation> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimTriageLocation, VictimTriageLocationFormInputContract>(repository, SynchronizationCreatorOrderEnum.VictimTriageLocation, SynchronizationEventCategory.VictimTriageLocation, SynchronizationEventType.VictimTriageLocation), IVictimTriageLocationSynchronizationEventCreator
+    IRepository<VictimTriageLocation> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VictimTriageLocation, VictimTriageLocationFormInputContract>(repository, SynchronizationCreatorOrderEnum.Administration_VictimTriageLocation, SynchronizationEventCategory.VictimTriageLocation, SynchronizationEventType.VictimTriageLocation_Edit), IVictimTriageLocationSynchronizationEventCreator
 {
 }

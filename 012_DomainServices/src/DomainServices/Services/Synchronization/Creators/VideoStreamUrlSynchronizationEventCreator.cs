@@ -10,6 +10,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// <summary>
 /// Tvorba notifikací pro synchronizaci video streamů.
 /// </summary>
-internal class VideoStreamUrlSynchronizationEventCreator(IRepository<VideoStreamUrl> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VideoStreamUrl, VideoStreamUrlContract>(repository, SynchronizationCreatorOrderEnum.VideoStreamUrl, SynchronizationEventCategory.VideoStreamUrl, SynchronizationEventType.VideoStreamUrl), IVideoStreamUrlSynchronizationEventCreator
+internal class VideoStreamUrlSynchronizationEventCreator(IRepository<VideoStreamUrl> repository) : AdministrativeEntityGenericSynchronizationEventCreator<VideoStreamUrl, VideoStreamUrlContract>(repository, SynchronizationCreatorOrderEnum.Administration_VideoStreamUrl, SynchronizationEventCategory.VideoStreamUrl, SynchronizationEventType.VideoStreamUrl_Edit), IVideoStreamUrlSynchronizationEventCreator
 {
 }

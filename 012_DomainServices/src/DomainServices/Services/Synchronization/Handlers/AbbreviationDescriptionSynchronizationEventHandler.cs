@@ -19,7 +19,7 @@ public class AbbreviationDescriptionSynchronizationEventHandler: AdministrativeE
     /// The add, delete and edit event types must be passed in that order to match the base
     /// constructor's parameters.
     /// </summary>
-    public AbbreviationDescriptionSynchronizationEventHandler(IMessageAbbreviationService synchronizationEntityService, IRepository<AbbreviationDescription> repository, Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.AbbreviationDescription, SynchronizationEventType.MessageAbbriviationAdd, SynchronizationEventType.MessageAbbreviationDelete, SynchronizationEventType.MessageAbbreviationEdit, synchronizationHandlerScopeProvider)
+    public AbbreviationDescriptionSynchronizationEventHandler(IMessageAbbreviationService synchronizationEntityService, IRepository<AbbreviationDescription> repository, global::Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.AbbreviationDescription, SynchronizationEventType.AbbreviationDescription_Create, SynchronizationEventType.AbbreviationDescription_Edit, SynchronizationEventType.AbbreviationDescription_DeleteMany, synchronizationHandlerScopeProvider)
     {
         
     }

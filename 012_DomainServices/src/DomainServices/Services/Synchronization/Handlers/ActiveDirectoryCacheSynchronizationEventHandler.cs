@@ -14,13 +14,13 @@ namespace DomainServices.Services.Synchronization.Handlers;
 /// </summary>
 public class ActiveDirectoryCacheSynchronizationEventHandler : BaseSynchronizationEventHandler, ISynchronizationEventHandler
 {
-    protected readonly Common.Logging.ILogger logger;
+    protected readonly global::Common.Logging.ILogger logger;
     private readonly IActiveDirectoryCacheRefreshSubservice activeDirectoryCacheRefreshSubservice;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
     public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ActiveDirectoryCache;
 
-    public ActiveDirectoryCacheSynchronizationEventHandler(Common.Logging.ILogger logger, IActiveDirectoryCacheRefreshSubservice activeDirectoryCacheRefreshSubservice,ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
+    public ActiveDirectoryCacheSynchronizationEventHandler(global::Common.Logging.ILogger logger, IActiveDirectoryCacheRefreshSubservice activeDirectoryCacheRefreshSubservice,ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     {
         this.logger = logger;
         this.activeDirectoryCacheRefreshSubservice = activeDirectoryCacheRefreshSubservice;
@@ -46,19 +46,19 @@ public class ActiveDirectoryCacheSynchronizationEventHandler : BaseSynchronizati
 
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.ActiveDirectoryGroupCacheRemoved:
+                    case SynchronizationEventType.ActiveDirectoryCache_Groups_DeleteAll:
                         await HandleGroupCacheDelete(currentEvent);
                         break;
 
-                    case SynchronizationEventType.ActiveDirectoryUserCacheRemoved:
+                    case SynchronizationEventType.ActiveDirectoryCache_Users_DeleteAll:
                         await HandleUserCacheDelete(currentEvent);
                         break;
 
-                    case SynchronizationEventType.ActiveDirectoryGroupCacheAdded:
+                    case SynchronizationEventType.ActiveDirectoryCache_Groups_AddMany:
                         await HandleGroupCacheAdd(currentEvent);
                         break;
 
-                    case SynchronizationEventType.ActiveDirectoryUserCacheAdded:
+                    case SynchronizationEventType.ActiveDirectoryCache_Users_AddMany:
                         await HandleUserCacheAdd(currentEvent);
                         break;
                 }

@@ -14,13 +14,13 @@ namespace DomainServices.Services.Synchronization.Handlers;
 /// </summary>
 public class ActiveDirectoryDatabaseSettingsSynchronizationEventHandler : BaseSynchronizationEventHandler, ISynchronizationEventHandler
 {
-    protected readonly Common.Logging.ILogger logger;
+    protected readonly global::Common.Logging.ILogger logger;
     private readonly ActiveDirectoryDatabaseSetting activeDirectoryDatabaseSetting;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ActiveDirectory;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ActiveDirectoryCache;
 
-    public ActiveDirectoryDatabaseSettingsSynchronizationEventHandler(Common.Logging.ILogger logger, ActiveDirectoryDatabaseSetting activeDirectoryDatabaseSetting, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
+    public ActiveDirectoryDatabaseSettingsSynchronizationEventHandler(global::Common.Logging.ILogger logger, ActiveDirectoryDatabaseSetting activeDirectoryDatabaseSetting, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     {
         this.logger = logger;
         this.activeDirectoryDatabaseSetting = activeDirectoryDatabaseSetting;

@@ -1,4 +1,3 @@
-using DomainServices.Contracts.Administration.Common;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Contracts.Synchronization.Events;

@@ -23,8 +23,8 @@ public class AlarmDetailSynchronizationEventHandler: AdministrativeEntityBaseSyn
     public AlarmDetailSynchronizationEventHandler(IAlarmDetailService synchronizationEntityService, IRepository<AlarmDetail> repository, ILogger logger
         , ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
         : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.AlarmDetail,
-            SynchronizationEventType.AlarmDetailCreated, SynchronizationEventType.AlarmDetailEdited,
-            SynchronizationEventType.AlarmDetailsDeleted, synchronizationHandlerScopeProvider)
+            SynchronizationEventType.AlarmDetail_Create, SynchronizationEventType.AlarmDetail_Edit,
+            SynchronizationEventType.AlarmDetail_DeleteMany, synchronizationHandlerScopeProvider)
     {
     }
 }

@@ -23,8 +23,8 @@ public class AlarmKeywordSynchronizationEventHandler: AdministrativeEntityBaseSy
     public AlarmKeywordSynchronizationEventHandler(IAlarmKeywordService synchronizationEntityService, IRepository<AlarmKeyword> repository, ILogger logger
         , ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
         : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.AlarmKeyword,
-            SynchronizationEventType.AlarmKeywordCreated, SynchronizationEventType.AlarmKeywordEdited,
-            SynchronizationEventType.AlarmKeywordsDeleted, synchronizationHandlerScopeProvider)
+            SynchronizationEventType.AlarmKeyword_Create, SynchronizationEventType.AlarmKeyword_Edit,
+            SynchronizationEventType.AlarmKeyword_DeleteMany, synchronizationHandlerScopeProvider)
     {
     }
 }

@@ -21,7 +21,7 @@ public class BlockedFileExtensionsSettingSynchronizationEventHandler(
     private readonly BlockedFileExtensionsSetting blockedFileExtensionsSetting = blockedFileExtensionsSetting;
     protected readonly ILogger logger = logger;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider = synchronizationHandlerScopeProvider;
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.BlockedFileExtensionsSetting;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.BlockedFileExtensionSetting;
 
     public override async Task HandleEvent(BaseSynchronizationEvent currentEvent)
     {

@@ -23,6 +23,6 @@ public class CheckListSynchronizationEventHandler(
     ILogger logger,
     ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     : AdministrativeEntityBaseSynchronizationEventHandler<CheckListAddEditContract, CheckListAddEditContract, ListIdsContract, CheckList>(logger, synchronizationEntityService, repository,
-    SynchronizationEventCategory.CheckList, SynchronizationEventType.CheckListCreated, SynchronizationEventType.CheckListUpdated, SynchronizationEventType.CheckListDeleted, synchronizationHandlerScopeProvider)
+    SynchronizationEventCategory.CheckList, SynchronizationEventType.CheckList_Create, SynchronizationEventType.CheckList_Edit, SynchronizationEventType.CheckList_DeleteMany, synchronizationHandlerScopeProvider)
 {
 }

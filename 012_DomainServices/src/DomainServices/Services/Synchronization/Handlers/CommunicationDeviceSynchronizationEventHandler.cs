@@ -21,6 +21,6 @@ public class CommunicationDeviceSynchronizationEventHandler(
     ILogger logger,
     ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     : AdministrativeEntityBaseSynchronizationEventHandler<CommunicationDeviceFormInputContract, CommunicationDeviceFormInputContract, ListIdsContract, CommunicationDevice>(logger, synchronizationEntityService, repository,
-    SynchronizationEventCategory.CommunicationDevice, SynchronizationEventType.CommunicationDeviceCreated, SynchronizationEventType.CommunicationDeviceUpdated, SynchronizationEventType.CommunicationDeviceDeleted, synchronizationHandlerScopeProvider)
+    SynchronizationEventCategory.CommunicationDevice, SynchronizationEventType.CommunicationDevice_Create, SynchronizationEventType.CommunicationDevice_Edit, SynchronizationEventType.CommunicationDevice_DeleteMany, synchronizationHandlerScopeProvider)
 {
 }

@@ -21,7 +21,7 @@ public class DefaultMapDatabaseSettingsSynchronizationEventHandler(
     private readonly DefaultMapDatabaseSiteSetting mapDatabaseSettings = mapDatabaseSettings;
     protected readonly ILogger logger = logger;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider = synchronizationHandlerScopeProvider;
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.DefaultMapCoordinatesSetting;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.DefaultMapDatabaseSiteSetting;
 
     public override async Task HandleEvent(BaseSynchronizationEvent currentEvent)
     {

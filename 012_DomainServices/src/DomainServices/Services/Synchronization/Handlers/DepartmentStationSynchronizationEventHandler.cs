@@ -21,10 +21,10 @@ namespace DomainServices.Services.Synchronization.Handlers
     public class DepartmentStationSynchronizationEventHandler : AdministrativeEntityBaseSynchronizationEventHandler<DepartmentStationFormInputContract, DepartmentStationFormInputContract, DepartmentsListIdsContract, DepartmentStation>, ISynchronizationEventHandler
     {
         private readonly IDepartmentStationService synchronizationEntityService;
-        public DepartmentStationSynchronizationEventHandler(IDepartmentStationService synchronizationEntityService, IRepository<DomainModel.Entitites.DepartmentStation> repository, Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
-            : base(logger, synchronizationEntityService, repository, EntityEnum.SynchronizationEventCategory.DepartmentStation, EntityEnum.SynchronizationEventType.CreateDepartmentStationEvent,
-                  EntityEnum.SynchronizationEventType.EditDepartmentStationEvent,
-                  EntityEnum.SynchronizationEventType.DeleteDepartmentStationEvent,
+        public DepartmentStationSynchronizationEventHandler(IDepartmentStationService synchronizationEntityService, IRepository<DomainModel.Entitites.DepartmentStation> repository, global::Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
+            : base(logger, synchronizationEntityService, repository, EntityEnum.SynchronizationEventCategory.DepartmentStation, EntityEnum.SynchronizationEventType.DepartmentStation_Create,
+                  EntityEnum.SynchronizationEventType.DepartmentStation_Edit,
+                  EntityEnum.SynchronizationEventType.DepartmentStation_DeleteMany,
                   synchronizationHandlerScopeProvider
                   )
         {

@@ -15,7 +15,7 @@ namespace DomainServices.Services.Synchronization.Handlers
     /// </summary>
     public class DistrictSynchronizationEventHandler : AdministrativeEntityBaseSynchronizationEventHandler<DistrictFormInputContract, DistrictFormInputContract, ListIdsContract, District>, ISynchronizationEventHandler
     {
-        public DistrictSynchronizationEventHandler(IDistrictService synchronizationEntityService, IRepository<DomainModel.Entitites.District> repository, Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, EntityEnums.SynchronizationEventCategory.District, EntityEnums.SynchronizationEventType.CreateDistrictEvent, EntityEnums.SynchronizationEventType.EditDistrictEvent, EntityEnums.SynchronizationEventType.DeleteDistrictEvent, synchronizationHandlerScopeProvider)
+        public DistrictSynchronizationEventHandler(IDistrictService synchronizationEntityService, IRepository<DomainModel.Entitites.District> repository, global::Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, EntityEnums.SynchronizationEventCategory.District, EntityEnums.SynchronizationEventType.District_Create, EntityEnums.SynchronizationEventType.District_Edit, EntityEnums.SynchronizationEventType.District_DeleteMany, synchronizationHandlerScopeProvider)
         {
         }
 

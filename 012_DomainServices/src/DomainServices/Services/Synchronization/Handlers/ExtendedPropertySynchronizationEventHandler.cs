@@ -16,7 +16,7 @@ namespace DomainServices.Services.Synchronization.Handlers
     /// </summary>
     public class ExtendedPropertySynchronizationEventHandler : AdministrativeEntityBaseSynchronizationEventHandler<ExtendedPropertyFormInputContract, ExtendedPropertyFormInputContract, ListIdsContract, ExtendedProperty>, ISynchronizationEventHandler
     {
-        public ExtendedPropertySynchronizationEventHandler(IExtendedPropertyServices synchronizationEntityService, IRepository<ExtendedProperty> repository, Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, EntityEnums.SynchronizationEventCategory.ExtendedProperty, EntityEnums.SynchronizationEventType.CreateRireExtendedPropertyEvent, EntityEnums.SynchronizationEventType.EditRireExtendedPropertyEvent, EntityEnums.SynchronizationEventType.DeleteRireExtendedPropertyEvent, synchronizationHandlerScopeProvider)
+        public ExtendedPropertySynchronizationEventHandler(IExtendedPropertyServices synchronizationEntityService, IRepository<ExtendedProperty> repository, global::Common.Logging.ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, EntityEnums.SynchronizationEventCategory.ExtendedProperty, EntityEnums.SynchronizationEventType.ExtendedProperty_Create, EntityEnums.SynchronizationEventType.ExtendedProperty_Edit, EntityEnums.SynchronizationEventType.ExtendedProperty_DeleteMany, synchronizationHandlerScopeProvider)
         {
         }
     }

@@ -1,6 +1,6 @@
+using EntityEnums = Common.Enums.EntityEnums;
 using Common.Enums;
 using DomainServices.Contracts.DocumentArchive.Files;
-using DomainServices.Contracts.DocumentArchive.ImageFiles;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.DocumentArchive;
@@ -20,7 +20,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         private readonly IImageFileService service;
         private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-        public override EntityEnums.SynchronizationEventCategory EventCategory => EntityEnums.SynchronizationEventCategory.ImageFile;
+        public override EntityEnums.SynchronizationEventCategory EventCategory => EntityEnums.SynchronizationEventCategory.Image;
 
         public ImageFileSynchronizationEventHandler(
             IImageFileService service,

@@ -5,7 +5,6 @@ using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Contracts.ObjectManagement.AssignTask;
 using DomainServices.Interfaces.ObjectManagement;
 
 namespace DomainServices.Services.Synchronization.Handlers;
@@ -20,7 +19,7 @@ public class LandmarkObjectAssignTaskSynchronizationEventHandler : BaseEntitySyn
     private readonly ILandmarkObjectAssignTaskService service;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.LandmarkObjectAssignTask;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.LandmarkObjectManagerTask;
     public LandmarkObjectAssignTaskSynchronizationEventHandler(ILandmarkObjectAssignTaskService service, 
                                                                IRepository<LandmarkObjectAssignTask> repository, 
                                                                ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(repository)

@@ -1,3 +1,4 @@
+using EntityEnums = Common.Enums.EntityEnums;
 using Common.Enums;
 using Contracts.ObjectManagement;
 using DomainModel.Entitites;
@@ -23,7 +24,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         private readonly ILandmarkObjectDataService service;
         private readonly ILandmarkObjectShareService landmarkObjectShareService;
         private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
-        public override EntityEnums.SynchronizationEventCategory EventCategory => EntityEnums.SynchronizationEventCategory.LandmarkObject;
+        public override EntityEnums.SynchronizationEventCategory EventCategory => EntityEnums.SynchronizationEventCategory.LandmarkObjectBaseData;
 
         public LandmarkObjectBaseDataSynchronizationEventHandler(
             ILandmarkObjectShareService landmarkObjectShareService,

@@ -1,3 +1,4 @@
+using EntityEnums = Common.Enums.EntityEnums;
 using Common.Enums;
 using Contracts.ObjectManagement;
 using DomainModel.Entitites;
@@ -42,19 +43,19 @@ namespace DomainServices.Services.Synchronization.Handlers
                 {
                     // Create passes false for the base flag, while edit and delete pass true. The
                     // same split is repeated in ResolveEvent and must stay matched.
-                    case EntityEnums.SynchronizationEventType.CreateLandmarkObjectContactEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObjectContact_Create:
                         await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectContactFormContract>>(currentEvent, async (contract) =>
                         {
                             await HandleCreate(currentEvent, contract);
                         }, false);
                         break;
-                    case EntityEnums.SynchronizationEventType.EditLandmarkObjectContactEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObjectContact_Edit:
                         await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectContactFormContract>>(currentEvent, async (contract) =>
                         {
                             await HandleEdit(contract);
                         }, true);
                         break;
-                    case EntityEnums.SynchronizationEventType.DeleteLandmarkObjectContactEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObjectContact_Delete:
                         await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async (contract) =>
                         {
                             await HandleDelete(currentEvent, contract);
@@ -73,17 +74,17 @@ namespace DomainServices.Services.Synchronization.Handlers
                 // date selector.
                 return currentEvent.EventType switch
                 {
-                    EntityEnums.SynchronizationEventType.CreateLandmarkObjectContactEvent => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectContactFormContract>>(currentEvent, (a) => a.DateCreated,
+                    EntityEnums.SynchronizationEventType.LandmarkObjectContact_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectContactFormContract>>(currentEvent, (a) => a.DateCreated,
                             async (contract) =>
                             {
                                 await HandleCreate(currentEvent, contract);
                             }, false),
-                    EntityEnums.SynchronizationEventType.EditLandmarkObjectContactEvent => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectContactFormContract>>(currentEvent, (a) => a.DateModified,
+                    EntityEnums.SynchronizationEventType.LandmarkObjectContact_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectContactFormContract>>(currentEvent, (a) => a.DateModified,
                             async (contract) =>
                             {
                                 await HandleEdit(contract);
                             }, true),
-                    EntityEnums.SynchronizationEventType.DeleteLandmarkObjectContactEvent => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null,
+                    EntityEnums.SynchronizationEventType.LandmarkObjectContact_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null,
                         async (contract) =>
                         {
                             await HandleDelete(currentEvent, contract);

@@ -40,14 +40,14 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Event types not listed fall through without any action.
         switch (currentEvent.EventType)
         {
-          case SynchronizationEventType.LandmarkObjectDocumentAdded:
+          case SynchronizationEventType.LandmarkObjectDocument_Create:
             // Creation passes isModification: false, unlike edit and delete.
             await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false);
             break;
-          case SynchronizationEventType.LandmarkObjectDocumentEdited:
+          case SynchronizationEventType.LandmarkObjectDocument_Edit:
             await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectDocumentEditContract>>(currentEvent, async contract => { await HandleEdit(contract); });
             break;
-          case SynchronizationEventType.LandmarkObjectDocumentDeleted:
+          case SynchronizationEventType.LandmarkObjectDocument_Delete:
             await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async contract => { await HandleDelete(currentEvent, contract); });
             break;
         }
@@ -63,9 +63,9 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Unknown event types resolve to false instead of throwing.
         return currentEvent.EventType switch
         {
-          SynchronizationEventType.LandmarkObjectDocumentAdded => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
-          SynchronizationEventType.LandmarkObjectDocumentEdited => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectDocumentEditContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
-          SynchronizationEventType.LandmarkObjectDocumentDeleted => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
+          SynchronizationEventType.LandmarkObjectDocument_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
+          SynchronizationEventType.LandmarkObjectDocument_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectDocumentEditContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
+          SynchronizationEventType.LandmarkObjectDocument_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
           _ => false
         };
       }

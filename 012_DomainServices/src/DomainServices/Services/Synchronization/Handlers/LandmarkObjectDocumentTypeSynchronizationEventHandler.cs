@@ -25,9 +25,9 @@ namespace DomainServices.Services.Synchronization.Handlers
         synchronizationEntityService,
         repository,
         SynchronizationEventCategory.LandmarkObjectDocumentType,
-        SynchronizationEventType.LandmarkObjectDocumentTypeAdded,
-        SynchronizationEventType.LandmarkObjectDocumentTypeEdited,
-        SynchronizationEventType.LandmarkObjectDocumentTypeDeleted,
+        SynchronizationEventType.LandmarkObjectDocumentType_Create,
+        SynchronizationEventType.LandmarkObjectDocumentType_Edit,
+        SynchronizationEventType.LandmarkObjectDocumentType_DeleteMany,
         synchronizationHandlerScopeProvider)
     {
     }

@@ -40,14 +40,14 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Unlisted event types are ignored without error.
         switch (currentEvent.EventType)
         {
-          case SynchronizationEventType.LandmarkObjectFireDepartmentAdded:
+          case SynchronizationEventType.LandmarkObjectFireDepartment_Create:
             // Creation is handled with isModification: false; edit and delete keep the default.
             await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false);
             break;
-          case SynchronizationEventType.LandmarkObjectFireDepartmentEdited:
+          case SynchronizationEventType.LandmarkObjectFireDepartment_Edit:
             await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, async contract => { await HandleEdit(contract); });
             break;
-          case SynchronizationEventType.LandmarkObjectFireDepartmentDeleted:
+          case SynchronizationEventType.LandmarkObjectFireDepartment_Delete:
             await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async contract => { await HandleDelete(currentEvent, contract); });
             break;
         }
@@ -63,9 +63,9 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Unknown event types give false rather than an exception.
         return currentEvent.EventType switch
         {
-          SynchronizationEventType.LandmarkObjectFireDepartmentAdded => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
-          SynchronizationEventType.LandmarkObjectFireDepartmentEdited => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
-          SynchronizationEventType.LandmarkObjectFireDepartmentDeleted => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
+          SynchronizationEventType.LandmarkObjectFireDepartment_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
+          SynchronizationEventType.LandmarkObjectFireDepartment_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
+          SynchronizationEventType.LandmarkObjectFireDepartment_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
           _ => false
         };
       }

@@ -39,14 +39,14 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Event types not listed here are dropped without action.
         switch (currentEvent.EventType)
         {
-          case SynchronizationEventType.LandmarkObjectHazardAdded:
+          case SynchronizationEventType.LandmarkObjectHazard_Create:
             // Creation is flagged isModification: false; edit and delete use the default.
             await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false);
             break;
-          case SynchronizationEventType.LandmarkObjectHazardEdited:
+          case SynchronizationEventType.LandmarkObjectHazard_Edit:
             await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectHazardContract>>(currentEvent, async contract => { await HandleEdit(contract); });
             break;
-          case SynchronizationEventType.LandmarkObjectHazardDeleted:
+          case SynchronizationEventType.LandmarkObjectHazard_Delete:
             await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async contract => { await HandleDelete(currentEvent, contract); });
             break;
         }
@@ -62,9 +62,9 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Any other event type resolves to false.
         return currentEvent.EventType switch
         {
-          SynchronizationEventType.LandmarkObjectHazardAdded => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
-          SynchronizationEventType.LandmarkObjectHazardEdited => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
-          SynchronizationEventType.LandmarkObjectHazardDeleted => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
+          SynchronizationEventType.LandmarkObjectHazard_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
+          SynchronizationEventType.LandmarkObjectHazard_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
+          SynchronizationEventType.LandmarkObjectHazard_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
           _ => false
         };
       }

@@ -37,13 +37,13 @@ public class LandmarkObjectManagerTaskSynchronizationEventHandler : BaseEntitySy
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.LandmarkObjectManagerTaskCreate:
+            case SynchronizationEventType.LandmarkObjectManagerTask_Create:
                 await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectManagerTaskFormInputContract>>(currentEvent, async contract =>
                 {
                     await HandleCreate(currentEvent, contract);
                 }, false);
                 break;
-            case SynchronizationEventType.LandmarkObjectManagerTaskEdit:
+            case SynchronizationEventType.LandmarkObjectManagerTask_Edit:
                 // Edit uses the same form input contract as create, unlike the assign-task
                 // handler, which uses a separate edit contract.
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectManagerTaskFormInputContract>>(currentEvent, async contract =>
@@ -60,11 +60,11 @@ public class LandmarkObjectManagerTaskSynchronizationEventHandler : BaseEntitySy
         await base.ResolveEvent(currentEvent);
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.LandmarkObjectManagerTaskCreate => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectManagerTaskFormInputContract>>(currentEvent, a => a.DateCreated, async contract =>
+            SynchronizationEventType.LandmarkObjectManagerTask_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectManagerTaskFormInputContract>>(currentEvent, a => a.DateCreated, async contract =>
             {
                 await HandleCreate(currentEvent, contract);
             }, false),
-            SynchronizationEventType.LandmarkObjectManagerTaskEdit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectManagerTaskFormInputContract>>(currentEvent, a => a.DateModified, async contract =>
+            SynchronizationEventType.LandmarkObjectManagerTask_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectManagerTaskFormInputContract>>(currentEvent, a => a.DateModified, async contract =>
             {
                 await HandleEdit(contract);
             }),

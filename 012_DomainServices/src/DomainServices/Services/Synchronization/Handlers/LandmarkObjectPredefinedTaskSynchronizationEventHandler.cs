@@ -28,10 +28,10 @@ public class LandmarkObjectPredefinedTaskSynchronizationEventHandler : Administr
                                             : base(logger,
                                                 synchronizationEntityService, 
                                                 repository, 
-                                                SynchronizationEventCategory.LandmarkObjectPredefinedTaskSettingSynchronizationEvent, 
-                                                SynchronizationEventType.LandmarkObjectPredefinedTaskCreateSynchronizationEvent, 
-                                                SynchronizationEventType.LandmarkObjectPredefinedTaskEditSynchronizationEvent, 
-                                                SynchronizationEventType.LandmarkObjectPredefinedTaskDeleteSynchronizationEvent,
+                                                SynchronizationEventCategory.LandmarkObjectPredefinedTask, 
+                                                SynchronizationEventType.LandmarkObjectPredefinedTask_Create, 
+                                                SynchronizationEventType.LandmarkObjectPredefinedTask_Edit, 
+                                                SynchronizationEventType.LandmarkObjectPredefinedTask_DeleteMany,
                                                 synchronizationHandlerScopeProvider)
     { }
 }

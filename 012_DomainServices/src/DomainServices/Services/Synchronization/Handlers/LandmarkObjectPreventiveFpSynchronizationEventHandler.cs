@@ -19,7 +19,7 @@ public class LandmarkObjectPreventiveFpSynchronizationEventHandler : BaseEntityS
     private readonly ILandmarkObjectPreventiveFPService service;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.LandmarkObjectPreventiveFp;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.LandmarkObjectPreventiveFP;
     public LandmarkObjectPreventiveFpSynchronizationEventHandler(ILandmarkObjectPreventiveFPService service, 
                                                                  IRepository<LandmarkObjectPreventiveFP> repository, 
                                                                  ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(repository)
@@ -35,7 +35,7 @@ public class LandmarkObjectPreventiveFpSynchronizationEventHandler : BaseEntityS
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.LandmarkObjectPreventiveFpCreate:
+            case SynchronizationEventType.LandmarkObjectPreventiveFP_Create:
                 // One contract type serves both create and edit here. The flag is false for create
                 // and true for edit.
                 await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectPreventiveFPContract>>(currentEvent, async contract =>
@@ -43,7 +43,7 @@ public class LandmarkObjectPreventiveFpSynchronizationEventHandler : BaseEntityS
                     await HandleCreate(currentEvent, contract);
                 }, false);
                 break;
-            case SynchronizationEventType.LandmarkObjectPreventiveFpEdit:
+            case SynchronizationEventType.LandmarkObjectPreventiveFP_Edit:
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectPreventiveFPContract>>(currentEvent, async contract =>
                 {
                     await HandleEdit(contract);
@@ -58,11 +58,11 @@ public class LandmarkObjectPreventiveFpSynchronizationEventHandler : BaseEntityS
         await base.ResolveEvent(currentEvent);
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.LandmarkObjectPreventiveFpCreate => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectPreventiveFPContract>>(currentEvent, a => a.DateCreated, async contract =>
+            SynchronizationEventType.LandmarkObjectPreventiveFP_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectPreventiveFPContract>>(currentEvent, a => a.DateCreated, async contract =>
             {
                 await HandleCreate(currentEvent, contract);
             }, false),
-            SynchronizationEventType.LandmarkObjectPreventiveFpEdit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectPreventiveFPContract>>(currentEvent, a => a.DateModified, async contract =>
+            SynchronizationEventType.LandmarkObjectPreventiveFP_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectPreventiveFPContract>>(currentEvent, a => a.DateModified, async contract =>
             {
                 await HandleEdit(contract);
             }),

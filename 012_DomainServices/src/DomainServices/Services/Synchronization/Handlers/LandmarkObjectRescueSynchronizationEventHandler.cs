@@ -37,7 +37,7 @@ public class LandmarkObjectRescueSynchronizationEventHandler : BaseEntitySynchro
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.LandmarkObjectRescueCreate:
+            case SynchronizationEventType.LandmarkObjectRescue_Create:
                 // The same add/edit contract is used for both operations. The flag is false for
                 // create and true for edit.
                 await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectRescueAddEditContract>>(currentEvent, async contract =>
@@ -45,7 +45,7 @@ public class LandmarkObjectRescueSynchronizationEventHandler : BaseEntitySynchro
                     await HandleCreate(currentEvent, contract);
                 }, false);
                 break;
-            case SynchronizationEventType.LandmarkObjectRescueEdit:
+            case SynchronizationEventType.LandmarkObjectRescue_Edit:
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectRescueAddEditContract>>(currentEvent,async contract =>
                 {
                     await HandleEdit(contract);
@@ -60,11 +60,11 @@ public class LandmarkObjectRescueSynchronizationEventHandler : BaseEntitySynchro
         await base.ResolveEvent(currentEvent);
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.LandmarkObjectRescueCreate => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectRescueAddEditContract>>(currentEvent, a => a.DateCreated, async contract =>
+            SynchronizationEventType.LandmarkObjectRescue_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectRescueAddEditContract>>(currentEvent, a => a.DateCreated, async contract =>
             {
                 await HandleCreate(currentEvent, contract);
             }, false),
-            SynchronizationEventType.LandmarkObjectRescueEdit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectRescueAddEditContract>>(currentEvent, a => a.DateModified, async contract =>
+            SynchronizationEventType.LandmarkObjectRescue_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectRescueAddEditContract>>(currentEvent, a => a.DateModified, async contract =>
             {
                 await HandleEdit(contract);
             }),

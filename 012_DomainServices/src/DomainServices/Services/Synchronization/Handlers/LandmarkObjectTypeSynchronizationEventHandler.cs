@@ -28,10 +28,10 @@ public class LandmarkObjectTypeSynchronizationEventHandler : AdministrativeEntit
                                             logger, 
                                             synchronizationEntityService, 
                                             repository, 
-                                            SynchronizationEventCategory.LandmarkObjectTypeSettingSynchronizationEvent, 
-                                            SynchronizationEventType.LandmarkObjectTypeCreateSynchronizationEvent, 
-                                            SynchronizationEventType.LandmarkObjectTypeEditSynchronizationEvent, 
-                                            SynchronizationEventType.LandmarkObjectTypeDeleteSynchronizationEvent,
+                                            SynchronizationEventCategory.LandmarkObjectType, 
+                                            SynchronizationEventType.LandmarkObjectType_Create, 
+                                            SynchronizationEventType.LandmarkObjectType_Edit, 
+                                            SynchronizationEventType.LandmarkObjectType_DeleteMany,
                                             synchronizationHandlerScopeProvider)
     { }
 }

@@ -27,10 +27,10 @@ public class MapPredefinedLayerGroupSynchronizationEventHandler : Administrative
                                                     : base(logger,
                                                            synchronizationEntityService, 
                                                            repository, 
-                                                           SynchronizationEventCategory.MapPredefinedLayerGroupSettingSynchronizationEvent,
-                                                           SynchronizationEventType.MapPredefinedLayerGroupCreateSynchronizationEvent, 
-                                                           SynchronizationEventType.MapPredefinedLayerGroupEditSynchronizationEvent, 
-                                                           SynchronizationEventType.MapPredefinedLayerGroupDeleteSynchronizationEvent,
+                                                           SynchronizationEventCategory.MapPredefinedLayerGroup,
+                                                           SynchronizationEventType.MapPredefinedLayerGroup_Create, 
+                                                           SynchronizationEventType.MapPredefinedLayerGroup_Edit, 
+                                                           SynchronizationEventType.MapPredefinedLayerGroup_DeleteMany,
                                                            synchronizationHandlerScopeProvider)
     { }
 }

@@ -26,10 +26,10 @@ public class MapPredefinedLayerSynchronizationEventHandler : AdministrativeEntit
                                                 : base(logger, 
                                                        synchronizationEntityService, 
                                                        repository, 
-                                                       SynchronizationEventCategory.MapPredefinedLayerSettingSynchronizationEvent, 
-                                                       SynchronizationEventType.MapPredefinedLayerCreateSynchronizationEvent, 
-                                                       SynchronizationEventType.MapPredefinedLayerEditSynchronizationEvent, 
-                                                       SynchronizationEventType.MapPredefinedLayerDeleteSynchronizationEvent,
+                                                       SynchronizationEventCategory.MapPredefinedLayer, 
+                                                       SynchronizationEventType.MapPredefinedLayer_Create, 
+                                                       SynchronizationEventType.MapPredefinedLayer_Edit, 
+                                                       SynchronizationEventType.MapPredefinedLayer_DeleteMany,
                                                        synchronizationHandlerScopeProvider)
     { }
 }

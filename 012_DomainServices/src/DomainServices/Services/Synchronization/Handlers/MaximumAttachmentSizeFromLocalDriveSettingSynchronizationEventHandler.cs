@@ -18,7 +18,7 @@ public class MaximumAttachmentSizeFromLocalDriveSettingSynchronizationEventHandl
     protected readonly ILogger logger;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MaximumAttachmentSizeFromLocalDriveSetting;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MaximumAttachmentSizeFromLocalDrive;
     public MaximumAttachmentSizeFromLocalDriveSettingSynchronizationEventHandler(
         ILogger logger,
         MaximumAttachmentSizeFromLocalDriveDatabaseSetting maximumAttachmentSizeFromLocalDriveDatabaseSetting, 

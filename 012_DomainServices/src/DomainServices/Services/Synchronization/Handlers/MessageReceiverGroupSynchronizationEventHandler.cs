@@ -38,9 +38,9 @@ public class MessageReceiverGroupSynchronizationEventHandler
             synchronizationEntityService,
             repository,
             SynchronizationEventCategory.MessageReceiverGroup,
-            SynchronizationEventType.CreateMessageReceiverGroup,
-            SynchronizationEventType.EditMessageReceiverGroup,
-            SynchronizationEventType.RemoveMessageReceiverGroup,
+            SynchronizationEventType.MessageReceiverGroup_Create,
+            SynchronizationEventType.MessageReceiverGroup_Edit,
+            SynchronizationEventType.MessageReceiverGroup_DeleteMany,
             synchronizationHandlerScopeProvider)
     {
     }

@@ -37,9 +37,9 @@ public class MessageSubTypeSynchronizationEventHandler
             synchronizationEntityService,
             repository,
             SynchronizationEventCategory.MessageSubType,
-            SynchronizationEventType.CreateMessageSubType,
-            SynchronizationEventType.EditMessageSubType,
-            SynchronizationEventType.RemoveMessageSubType,
+            SynchronizationEventType.MessageSubType_Create,
+            SynchronizationEventType.MessageSubType_Edit,
+            SynchronizationEventType.MessageSubType_DeleteMany,
             synchronizationHandlerScopeProvider)
     {
     }

@@ -114,7 +114,7 @@ internal class MessageSynchronizationEventHandler : BaseSynchronizationEventHand
         this.telemetryMessageService = telemetryMessageService;
     }
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Message;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission_Message;
 
     public override async Task HandleEvent(BaseSynchronizationEvent currentEvent)
     {
@@ -167,34 +167,34 @@ internal class MessageSynchronizationEventHandler : BaseSynchronizationEventHand
                 // Event types not listed fall to false, meaning the event was not applied.
                 return currentEvent.EventType switch
                 {
-                    SynchronizationEventType.AddApiMessage => await ProcessBaseSynchronizationEvent<AddApiMessageContract>(currentEvent, messageService.AddApiMessage, validateDateModified),
+                    SynchronizationEventType.Mission_Message_Api_Add => await ProcessBaseSynchronizationEvent<AddApiMessageContract>(currentEvent, messageService.AddApiMessage, validateDateModified),
                     SynchronizationEventType.AddMessage => await ProcessBaseSynchronizationEvent<AddMessageContract>(currentEvent, messageService.AddMessage, validateDateModified),
                     SynchronizationEventType.AddInitalMessage => await ProcessBaseSynchronizationEvent<AddInitalMessageContract>(currentEvent, messageService.AddInitialMessage, validateDateModified),
                     SynchronizationEventType.AddTask => await ProcessBaseSynchronizationEvent<AddCrmTaskContract>(currentEvent, crmTaskService.AddTask, validateDateModified),
-                    SynchronizationEventType.AssignMessageNumber => await ProcessMessageAssignGlobalNumber(currentEvent),
+                    SynchronizationEventType.Mission_Message_AssignGlobalNumber => await ProcessMessageAssignGlobalNumber(currentEvent),
                     SynchronizationEventType.MessageProcessingStatus => await ProcessBaseSynchronizationEvent<MessageStatusProcessingContract>(currentEvent, messageProcessingService.ChangeProcessingStatus, validateDateModified),
-                    SynchronizationEventType.DeleteMessage => await ProcessBaseSynchronizationEvent<MessageDeleteContract>(currentEvent, messagePropertyService.HideMessage, validateDateModified: false),
-                    SynchronizationEventType.DeletePlannedMessage => await ProcessBaseSynchronizationEvent<DeletePlannedMessageContract>(currentEvent, plannedMessageService.DeletePlannedMessage, validateDateModified: false),
+                    SynchronizationEventType.Mission_Message_Delete => await ProcessBaseSynchronizationEvent<MessageDeleteContract>(currentEvent, messagePropertyService.HideMessage, validateDateModified: false),
+                    SynchronizationEventType.Mission_Message_DeletePlanned => await ProcessBaseSynchronizationEvent<DeletePlannedMessageContract>(currentEvent, plannedMessageService.DeletePlannedMessage, validateDateModified: false),
                     SynchronizationEventType.DeleteMarker => await ProcessBaseSynchronizationEvent<DeleteMessageMarkerContract>(currentEvent, mapObjectService.DeleteMessageMarkerAsync, validateDateModified: false),
-                    SynchronizationEventType.ForwardMessage => await ProcessBaseSynchronizationEvent<ForwardMessageContract>(currentEvent, messageForwardingService.ForwardMessage, validateDateModified),
-                    SynchronizationEventType.MessageMarkAsNoted => await ProcessBaseSynchronizationEvent<MessageMarkAsNotedContract>(currentEvent, messageMarkAsNotedService.MarkAsNoted, validateDateModified),
-                    SynchronizationEventType.SendDispatchNote => await ProcessBaseSynchronizationEvent<SendDispatchNoteContract>(currentEvent, dispatchNoteSubservice.SendDispatchNote, validateDateModified),
-                    SynchronizationEventType.SendPlannedMessage => await ProcessBaseSynchronizationEvent<SendPlannedMessageContract>(currentEvent, plannedMessageService.SendPlannedMessage, validateDateModified),
-                    SynchronizationEventType.SendStructureChangeMessage => await ProcessBaseSynchronizationEvent<SendStructureChangeMessageContract>(currentEvent, structureChangeSubservice.SendStructureChangeMessage, validateDateModified),
+                    SynchronizationEventType.Mission_Message_Forward => await ProcessBaseSynchronizationEvent<ForwardMessageContract>(currentEvent, messageForwardingService.ForwardMessage, validateDateModified),
+                    SynchronizationEventType.Mission_Message_MarkAsNoted => await ProcessBaseSynchronizationEvent<MessageMarkAsNotedContract>(currentEvent, messageMarkAsNotedService.MarkAsNoted, validateDateModified),
+                    SynchronizationEventType.Mission_Message_SendDispatchNote => await ProcessBaseSynchronizationEvent<SendDispatchNoteContract>(currentEvent, dispatchNoteSubservice.SendDispatchNote, validateDateModified),
+                    SynchronizationEventType.Mission_Message_SendPlanned => await ProcessBaseSynchronizationEvent<SendPlannedMessageContract>(currentEvent, plannedMessageService.SendPlannedMessage, validateDateModified),
+                    SynchronizationEventType.Mission_Message_SendStructureChangeMessage => await ProcessBaseSynchronizationEvent<SendStructureChangeMessageContract>(currentEvent, structureChangeSubservice.SendStructureChangeMessage, validateDateModified),
                     SynchronizationEventType.UpdateOrder => await ProcessBaseSynchronizationEvent<SetCrmTaskOrderContract>(currentEvent, crmTaskService.SetTaskOrder, validateDateModified),
                     SynchronizationEventType.UpdateTask => await ProcessBaseSynchronizationEvent<EditCrmTaskContract>(currentEvent, crmTaskService.UpdateTask, validateDateModified),
-                    SynchronizationEventType.UpdateMessageFavouriteFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdateFavouriteMessageFlag, validateDateModified),
-                    SynchronizationEventType.UpdateMessageLocation => await ProcessBaseSynchronizationEvent<MessageLocationUpdateContract>(currentEvent, messagePropertyService.UpdateMessageLocation, validateDateModified),
-                    SynchronizationEventType.UpdateMessageMarker => await ProcessBaseSynchronizationEvent<UpdateMessageMarkerContract>(currentEvent, mapObjectService.UpdateMessageMarkerAsync, validateDateModified),
-                    SynchronizationEventType.UpdateMessageNewsFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdateNewsMessageFlag, validateDateModified),
-                    SynchronizationEventType.UpdateMessagePressReleaseFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdatePressReleaseFlag, validateDateModified),
-                    SynchronizationEventType.UpdateMessageSituationReportFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdateSituationReportFlag, validateDateModified),
+                    SynchronizationEventType.Mission_Message_UpdateFavouriteMessageFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdateFavouriteMessageFlag, validateDateModified),
+                    SynchronizationEventType.Mission_Message_UpdateLocation => await ProcessBaseSynchronizationEvent<MessageLocationUpdateContract>(currentEvent, messagePropertyService.UpdateMessageLocation, validateDateModified),
+                    SynchronizationEventType.Mission_Message_UpdateMessageMarker => await ProcessBaseSynchronizationEvent<UpdateMessageMarkerContract>(currentEvent, mapObjectService.UpdateMessageMarkerAsync, validateDateModified),
+                    SynchronizationEventType.Mission_Message_UpdateNewsMessageFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdateNewsMessageFlag, validateDateModified),
+                    SynchronizationEventType.Mission_Message_UpdatePressReleaseFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdatePressReleaseFlag, validateDateModified),
+                    SynchronizationEventType.Mission_Message_UpdateSituationReportFlag => await ProcessBaseSynchronizationEvent<MessageFlagUpdateContract>(currentEvent, messagePropertyService.UpdateSituationReportFlag, validateDateModified),
                     SynchronizationEventType.UpdateMessageViewedStatus => await ProcessBaseSynchronizationEvent<MessageViewedContract>(currentEvent, messageViewStatusChangingService.MessageViewed, validateDateModified),
-                    SynchronizationEventType.SendVictimsReport => await ProcessBaseSynchronizationEvent<SendVictimsReportContract>(currentEvent, victimService.SendVictimsReport, validateDateModified),
-                    SynchronizationEventType.SendMapNote => await ProcessBaseSynchronizationEvent<SendMapNoteContract>(currentEvent, mapNoteService.SendMapNote, validateDateModified),
-                    SynchronizationEventType.AddMessageAttachment => await ProcessBaseSynchronizationEvent<AddMessageAttachmentContract>(currentEvent, messageAttachmentService.Add, validateDateModified: false),
-                    SynchronizationEventType.MessageStatusAsSent => await ProcessBaseSynchronizationEvent<Guid>(currentEvent, messagePropertyService.UpdateMessageStatusAsSent, validateDateModified),
-                    SynchronizationEventType.SendTelemetryMessage => await ProcessBaseSynchronizationEvent<SendTelemetryMessageContract>(currentEvent, telemetryMessageService.SendTelemetryMessage, validateDateModified),
+                    SynchronizationEventType.Mission_Message_SendVictimReport => await ProcessBaseSynchronizationEvent<SendVictimsReportContract>(currentEvent, victimService.SendVictimsReport, validateDateModified),
+                    SynchronizationEventType.Mission_Message_SendMapNote => await ProcessBaseSynchronizationEvent<SendMapNoteContract>(currentEvent, mapNoteService.SendMapNote, validateDateModified),
+                    SynchronizationEventType.Mission_Message_AddAttachment => await ProcessBaseSynchronizationEvent<AddMessageAttachmentContract>(currentEvent, messageAttachmentService.Add, validateDateModified: false),
+                    SynchronizationEventType.Mission_Message_UpdateMessageStatusAsSent => await ProcessBaseSynchronizationEvent<Guid>(currentEvent, messagePropertyService.UpdateMessageStatusAsSent, validateDateModified),
+                    SynchronizationEventType.Mission_Message_SendTelemetryMessage => await ProcessBaseSynchronizationEvent<SendTelemetryMessageContract>(currentEvent, telemetryMessageService.SendTelemetryMessage, validateDateModified),
                     _ => false
                 };
             }

@@ -18,15 +18,15 @@ public class MessageTypeSynchronizationEventHandler :
 {
     public MessageTypeSynchronizationEventHandler(IMessageTypeService synchronizationEntityService,
         Framework.DataAccess.DataContext.Repositories.IRepository<MessageType> repository,
-        Common.Logging.ILogger logger,
+        global::Common.Logging.ILogger logger,
         ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
         : base(logger,
         synchronizationEntityService,
         repository,
-        SynchronizationEventCategory.Message,
-        SynchronizationEventType.AddMessageType,
-        SynchronizationEventType.EditMessageType,
-        SynchronizationEventType.DeleteMessageType,
+        SynchronizationEventCategory.MessageType,
+        SynchronizationEventType.MessageType_Create,
+        SynchronizationEventType.MessageType_Edit,
+        SynchronizationEventType.MessageType_DeleteMany,
         synchronizationHandlerScopeProvider)
     {
     }

@@ -38,7 +38,7 @@ public class MissionCheckListSynchronizationEventHandler : BaseMissionSynchroniz
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.AddMissionCheckList:
+            case SynchronizationEventType.Mission_CheckList_Create:
                 // The final flag is false for create and true for edit, matching the delete and
                 // edit cases of the damage handler.
                 await HandleSingleOperation<BaseSynchronizationCreateContract<MissionCheckListAddEditContract>>(
@@ -47,7 +47,7 @@ public class MissionCheckListSynchronizationEventHandler : BaseMissionSynchroniz
                         await HandleMissionCheckListCreate(currentEvent, contract);
                     }, false);
                 break;
-            case SynchronizationEventType.EditMissionCheckList:
+            case SynchronizationEventType.Mission_CheckList_Edit:
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<MissionCheckListAddEditContract>>(
                     currentEvent, async contract =>
                     {
@@ -67,12 +67,12 @@ public class MissionCheckListSynchronizationEventHandler : BaseMissionSynchroniz
         await base.ResolveEvent(currentEvent);
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.AddMissionCheckList => await ResolveSingleOperation<
+            SynchronizationEventType.Mission_CheckList_Create => await ResolveSingleOperation<
                 BaseSynchronizationCreateContract<MissionCheckListAddEditContract>>(currentEvent, null, async contract =>
             {
                 await HandleMissionCheckListCreate(currentEvent, contract);
             }, false),
-            SynchronizationEventType.EditMissionCheckList => await ResolveSingleOperation<
+            SynchronizationEventType.Mission_CheckList_Edit => await ResolveSingleOperation<
                 BaseSynchronizationUpdateContract<MissionCheckListAddEditContract>>(currentEvent, updateContract => updateContract.DateModified, async contract =>
             {
                 await HandleMissionCheckListEdit(currentEvent, contract);

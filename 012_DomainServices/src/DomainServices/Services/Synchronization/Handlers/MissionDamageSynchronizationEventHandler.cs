@@ -15,7 +15,7 @@ namespace DomainServices.Services.Synchronization.Handlers;
 public class MissionDamageSynchronizationEventHandler : BaseMissionSynchronizationEventHandler<Damage>,
     IMissionSynchronizationEventHandler
 {
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MissionDamage;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission_Damage;
 
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
     private readonly IDamagesService damagesService;
@@ -36,7 +36,7 @@ public class MissionDamageSynchronizationEventHandler : BaseMissionSynchronizati
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.AddDamage:
+            case SynchronizationEventType.Mission_Damage_Create:
                 await HandleSingleOperation<BaseSynchronizationCreateContract<AddDamageContract>>(
                     currentEvent, async contract =>
                     {
@@ -45,14 +45,14 @@ public class MissionDamageSynchronizationEventHandler : BaseMissionSynchronizati
                 break;
             // Edit reuses AddDamageContract as its payload, wrapped in the update contract that
             // carries DateModified.
-            case SynchronizationEventType.EditDamage:
+            case SynchronizationEventType.Mission_Damage_Edit:
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<AddDamageContract>>(
                     currentEvent, async contract =>
                     {
                         await HandleDamageEdit(currentEvent, contract);
                     }, true);
                 break;
-            case SynchronizationEventType.DeleteDamage:
+            case SynchronizationEventType.Mission_Damage_Delete:
                 // Delete carries no entity payload; only the event key and DateDeleted are used.
                 await HandleSingleOperation<BaseSynchronizationDeleteContract>(
                     currentEvent, async contract =>
@@ -72,17 +72,17 @@ public class MissionDamageSynchronizationEventHandler : BaseMissionSynchronizati
         await base.ResolveEvent(currentEvent);
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.AddDamage => await ResolveSingleOperation<
+            SynchronizationEventType.Mission_Damage_Create => await ResolveSingleOperation<
                 BaseSynchronizationCreateContract<AddDamageContract>>(currentEvent, null, async contract =>
             {
                 await HandleDamageCreate(currentEvent, contract);
             }, false),
-            SynchronizationEventType.EditDamage => await ResolveSingleOperation<
+            SynchronizationEventType.Mission_Damage_Edit => await ResolveSingleOperation<
                 BaseSynchronizationUpdateContract<AddDamageContract>>(currentEvent, updateContract => updateContract.DateModified, async contract =>
             {
                 await HandleDamageEdit(currentEvent, contract);
             }, true),
-            SynchronizationEventType.DeleteDamage => await ResolveSingleOperation<
+            SynchronizationEventType.Mission_Damage_Delete => await ResolveSingleOperation<
                 BaseSynchronizationDeleteContract>(currentEvent, null, async contract =>
             {
                 await HandleDamageDelete(currentEvent, contract);

@@ -10,7 +10,7 @@ namespace DomainServices.Services.Synchronization.Handlers;
 /// </summary>
 public class MissionEventHandlerNotFound : IMissionSynchronizationEventHandler
 {
-    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.None;
+    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Unknown;
 
     public Task HandleEvent(BaseSynchronizationEvent currentEvent)
     {

@@ -11,7 +11,6 @@ using DomainModel.Entitites.Maps;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Contracts.Synchronization.Map;
-using DomainServices.Contracts.Synchronization.Markers;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -21,7 +20,6 @@ using DomainServices.Contracts.MapObjects.Damages;
 using DomainServices.Contracts.MapObjects.MapMarkers;
 using DomainServices.Contracts.MapObjects.OrganogramAreas;
 using DomainServices.Contracts.MapObjects.Resources;
-using DomainServices.Contracts.Synchronization.Deleting;
 using DomainServices.Contracts.Maps;
 using DomainServices.Contracts.Maps.Events;
 using DomainServices.Interfaces.Maps;
@@ -48,7 +46,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
     private readonly IRepository<MapSetting> mapSettingRepository;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-    public override SynchronizationEventCategory EventCategory { get => SynchronizationEventCategory.Map; }
+    public override SynchronizationEventCategory EventCategory { get => SynchronizationEventCategory.Mission_Maps; }
 
     public MissionMapSynchronizationEventHandler(IMapFacade mapFacade,
         IMapEditingFacade mapEditingFacade,
@@ -105,10 +103,10 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.IntialCreateMap:
+            case SynchronizationEventType.Mission_Map_IntialCreate:
                 await HandleIntialCreateMapEvent(missionEvent);
                 break;
-            case SynchronizationEventType.CreateMap:
+            case SynchronizationEventType.Mission_Map_Create:
                 await HandleCreateMapEvent(missionEvent);
                 break;
             case SynchronizationEventType.RequestMapForEditing:
@@ -118,53 +116,53 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
             case SynchronizationEventType.ExitMapWithoutSave:
                 await HandleExitMapEvent(missionEvent);
                 break;
-            case SynchronizationEventType.EditMapName:
+            case SynchronizationEventType.Mission_Map_ChangeName:
                 await HandleEditNameMapEvent(missionEvent);
                 break;
-            case SynchronizationEventType.DeleteMap:
+            case SynchronizationEventType.Mission_Map_Delete:
                 await HandleDeleteMapEvent(missionEvent);
                 break;
-            case SynchronizationEventType.AddElement:
-            case SynchronizationEventType.MoveElement:
-            case SynchronizationEventType.RemoveElement:
-            case SynchronizationEventType.UpdateElement:
-            case SynchronizationEventType.AddLayer:
-            case SynchronizationEventType.RemoveLayer:
-            case SynchronizationEventType.UpdateLayer:
-            case SynchronizationEventType.LinkedMapAdd:
-            case SynchronizationEventType.LinkedMapUpdate:
+            case SynchronizationEventType.Mission_Map_Add_Element:
+            case SynchronizationEventType.Mission_Map_Move_Element:
+            case SynchronizationEventType.Mission_Map_Remove_Element:
+            case SynchronizationEventType.Mission_Map_Update_Element:
+            case SynchronizationEventType.Mission_Map_Add_Layer:
+            case SynchronizationEventType.Mission_Map_Remove_Layer:
+            case SynchronizationEventType.Mission_Map_Update_Layer:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Add:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Update:
             case SynchronizationEventType.WeatherMapUpdate:
-            case SynchronizationEventType.UpdateViewportParameters:
+            case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 await HandleAddMapEventEvent(missionEvent);
                 break;
-            case SynchronizationEventType.OrganogramAreaMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Organogram_Area_Marker:
                 await HandleUpdateOrganogramAreaMarker(missionEvent);
                 break;
-            case SynchronizationEventType.OrganogramAreaMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Organogram_Area_Marker:
                 await HandleDeleteOrganogramAreaMarker(missionEvent);
                 break;
-            case SynchronizationEventType.MapMarkerCreate:
+            case SynchronizationEventType.Mission_Map_Create_Map_Marker:
                 await HandleCreateMapMarker(missionEvent);
                 break;
-            case SynchronizationEventType.MapMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Map_Marker:
                 await HandleUpdateMapMarker(missionEvent);
                 break;
-            case SynchronizationEventType.MapMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Map_Marker:
                 await HandleDeleteMapMarker(missionEvent);
                 break;
-            case SynchronizationEventType.ResourceMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Resource_Marker:
                 await HandleUpdateResourceMarker(missionEvent);
                 break;
-            case SynchronizationEventType.ResourceMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Resource_Marker:
                 await HandleDeleteResourceMarker(missionEvent);
                 break;
-            case SynchronizationEventType.DamageMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Damage_Marker:
                 await HandleUpdateDamageMarker(missionEvent);
                 break;
-            case SynchronizationEventType.DamageMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Damage_Marker:
                 await HandleDeleteDamageMarker(missionEvent);
                 break;
-            case SynchronizationEventType.MapPropertiesEdit:
+            case SynchronizationEventType.Mission_Map_PropertiesEdit:
                 await HandleMapPropertiesEdit(missionEvent);
                 break;
         }
@@ -192,54 +190,54 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         {
             // Unlike the other cases, the initial create result is not returned. Execution falls
             // through to the final false.
-            case SynchronizationEventType.IntialCreateMap:
+            case SynchronizationEventType.Mission_Map_IntialCreate:
                 await HandleIntialCreateMapEvent(missionEvent);
                 break;
-            case SynchronizationEventType.CreateMap:
+            case SynchronizationEventType.Mission_Map_Create:
                 return await HandleCreateMapEvent(missionEvent);
             case SynchronizationEventType.ExitMapWithSave:
             case SynchronizationEventType.ExitMapWithoutSave:
                 return await HandleExitMapEvent(missionEvent);
             case SynchronizationEventType.RequestMapForEditing:
                 return await ResolveMapRequest(missionEvent);
-            case SynchronizationEventType.EditMapName:
+            case SynchronizationEventType.Mission_Map_ChangeName:
                 return await ResolveEditNameMapEvent(missionEvent);
-            case SynchronizationEventType.DeleteMap:
+            case SynchronizationEventType.Mission_Map_Delete:
                 return await ResolveDeleteMapEvent(missionEvent);
-            case SynchronizationEventType.AddElement:
-            case SynchronizationEventType.MoveElement:
-            case SynchronizationEventType.RemoveElement:
-            case SynchronizationEventType.UpdateElement:
-            case SynchronizationEventType.AddLayer:
-            case SynchronizationEventType.RemoveLayer:
-            case SynchronizationEventType.UpdateLayer:
-            case SynchronizationEventType.LinkedMapAdd:
-            case SynchronizationEventType.LinkedMapUpdate:
+            case SynchronizationEventType.Mission_Map_Add_Element:
+            case SynchronizationEventType.Mission_Map_Move_Element:
+            case SynchronizationEventType.Mission_Map_Remove_Element:
+            case SynchronizationEventType.Mission_Map_Update_Element:
+            case SynchronizationEventType.Mission_Map_Add_Layer:
+            case SynchronizationEventType.Mission_Map_Remove_Layer:
+            case SynchronizationEventType.Mission_Map_Update_Layer:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Add:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Update:
             case SynchronizationEventType.WeatherMapUpdate:
-            case SynchronizationEventType.UpdateViewportParameters:
+            case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 // The whole event is passed on, and it is cast back to a mission event inside.
                 return await ResolveAddMapEventEvent(currentEvent);
-            case SynchronizationEventType.OrganogramAreaMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Organogram_Area_Marker:
                 return await ResolveUpdateOrganogramAreaMarker(missionEvent);
-            case SynchronizationEventType.OrganogramAreaMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Organogram_Area_Marker:
                 return await ResolveDeleteOrganogramAreaMarker(missionEvent);
-            case SynchronizationEventType.MapMarkerCreate:
+            case SynchronizationEventType.Mission_Map_Create_Map_Marker:
                 return await ResolveCreateMapMarker(missionEvent);
-            case SynchronizationEventType.MapMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Map_Marker:
                 return await ResolveUpdateMapMarker(missionEvent);
-            case SynchronizationEventType.MapMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Map_Marker:
                 return await ResolveDeleteMapMarker(missionEvent);
-            case SynchronizationEventType.ResourceMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Resource_Marker:
                 return await ResolveUpdateResourceMarker(missionEvent);
-            case SynchronizationEventType.ResourceMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Resource_Marker:
                 return await ResolveDeleteResourceMarker(missionEvent);
-            case SynchronizationEventType.DamageMarkerUpdate:
+            case SynchronizationEventType.Mission_Map_Update_Damage_Marker:
                 return await ResolveUpdateDamageMarker(missionEvent);
-            case SynchronizationEventType.DamageMarkerDelete:
+            case SynchronizationEventType.Mission_Map_Delete_Damage_Marker:
                 return await ResolveDeleteDamageMarker(missionEvent);
             // The sharing-options edit is applied without any existence or date check, and the
             // method then returns false.
-            case SynchronizationEventType.MapPropertiesEdit:
+            case SynchronizationEventType.Mission_Map_PropertiesEdit:
                 await HandleMapPropertiesEdit(missionEvent);
                 break;
 
@@ -361,7 +359,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         // The single & means both lookups always run, whatever the map check returns. The map is
         // created only when the key is not present yet and the mission exists, so a repeated
         // create event is ignored.
-        if ( missionEvent.EventType == SynchronizationEventType.CreateMap &&
+        if ( missionEvent.EventType == SynchronizationEventType.Mission_Map_Create &&
              await CheckMapExistence(missionEvent.Key.Value) is false & 
              await CheckMissionExistence(missionEvent.MissionId))
         {
@@ -378,7 +376,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
     {
         // The initial-map variant passes only the inner contract. The key is used for the
         // existence check but is not passed to the creation call.
-        if ( missionEvent.EventType == SynchronizationEventType.IntialCreateMap &&
+        if ( missionEvent.EventType == SynchronizationEventType.Mission_Map_IntialCreate &&
              await CheckMapExistence(missionEvent.Key.Value) is false & 
              await CheckMissionExistence(missionEvent.MissionId))
         {
@@ -424,29 +422,29 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.AddElement:
+            case SynchronizationEventType.Mission_Map_Add_Element:
                 return await ResolveAddElement(missionEvent);
-            case SynchronizationEventType.MoveElement:
+            case SynchronizationEventType.Mission_Map_Move_Element:
                 return await ResolveMoveElement(missionEvent);
-            case SynchronizationEventType.UpdateElement:
+            case SynchronizationEventType.Mission_Map_Update_Element:
                 return await ResolveUpdateElement(missionEvent);
-            case SynchronizationEventType.RemoveElement:
+            case SynchronizationEventType.Mission_Map_Remove_Element:
                 return await ResolveDeleteElement(missionEvent);
-            case SynchronizationEventType.AddLayer:
+            case SynchronizationEventType.Mission_Map_Add_Layer:
                 return await ResolveAddLayer(missionEvent);
-            case SynchronizationEventType.RemoveLayer:
+            case SynchronizationEventType.Mission_Map_Remove_Layer:
                 return await ResolveRemoveLayer(missionEvent);
-            case SynchronizationEventType.UpdateLayer:
+            case SynchronizationEventType.Mission_Map_Update_Layer:
                 return await ResolveUpdateLayer(missionEvent);
-            case SynchronizationEventType.LinkedMapAdd:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Add:
                 return await ResolveLinkedMapAdd(missionEvent);
-            case SynchronizationEventType.LinkedMapUpdate:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Update:
                 // LinkedMapUpdate goes to ResolveLinkedMapDelete, which performs the update-style
                 // write.
                 return await ResolveLinkedMapDelete(missionEvent);
             case SynchronizationEventType.WeatherMapUpdate:
                 return await ResolveWeatherMapUpdate(missionEvent);
-            case SynchronizationEventType.UpdateViewportParameters:
+            case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 return await ResolveUpdateViewportParameters(missionEvent);
         }
 
@@ -539,37 +537,37 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
     {
         switch (missionEvent.EventType)
         {
-            case SynchronizationEventType.AddElement:
+            case SynchronizationEventType.Mission_Map_Add_Element:
                 await HandleAddElementContract(missionEvent);
                 break;
-            case SynchronizationEventType.MoveElement:
+            case SynchronizationEventType.Mission_Map_Move_Element:
                 await HandleMoveElementContract(missionEvent);
                 break;
-            case SynchronizationEventType.UpdateElement:
+            case SynchronizationEventType.Mission_Map_Update_Element:
                 await HandleUpdateElementContract(missionEvent);
                 break;
-            case SynchronizationEventType.RemoveElement:
+            case SynchronizationEventType.Mission_Map_Remove_Element:
                 await HandleRemoveElementContract(missionEvent);
                 break;
-            case SynchronizationEventType.AddLayer:
+            case SynchronizationEventType.Mission_Map_Add_Layer:
                 await HandleAddLayerEvent(missionEvent);
                 break;
-            case SynchronizationEventType.RemoveLayer:
+            case SynchronizationEventType.Mission_Map_Remove_Layer:
                 await HandleRemoveLayerEvent(missionEvent);
                 break;
-            case SynchronizationEventType.UpdateLayer:
+            case SynchronizationEventType.Mission_Map_Update_Layer:
                 await HandleUpdateLayerEvent(missionEvent);
                 break;
-            case SynchronizationEventType.LinkedMapAdd:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Add:
                 await HandleLinkedMapAdd(missionEvent);
                 break;
-            case SynchronizationEventType.LinkedMapUpdate:
+            case SynchronizationEventType.Mission_Map_LinkedMap_Update:
                 await HandleLinkedMapUpdate(missionEvent);
                 break;
             case SynchronizationEventType.WeatherMapUpdate:
                 await HandleWeatherMapUpdate(missionEvent);
                 break;
-            case SynchronizationEventType.UpdateViewportParameters:
+            case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 await HandleUpdateViewportParameters(missionEvent);
                 break;
         }
@@ -705,7 +703,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         // own Id instead of the event key.
         if (await CheckMapExistence(contract.Contract.MapId))
         {
-            if (contract.Contract.LayerType == MapLayerType.BasicLayer)
+            if (contract.Contract.LayerType == MapLayerType.BaseMap)
             {
                 MapLayerEventContract mapEventContract = contract.Contract;
                 mapEventContract.DateModified = contract.DateModified;
@@ -891,7 +889,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         // Either the layer exists and is not newer, or it is a basic layer on an existing map. In
         // the second case no date is compared.
         bool exists = await CheckLayerExistence(currentEvent.Key.Value, contract.DateModified) ||
-                      (contract.Contract.LayerType == MapLayerType.BasicLayer &&
+                      (contract.Contract.LayerType == MapLayerType.BaseMap &&
                        await CheckMapExistence(contract.Contract.MapId));
         
         if (exists)

@@ -17,7 +17,7 @@ public class MissionMapUserSettingSynchronizationEventHandler : BaseMissionSynch
     private readonly IMapUserSettingService mapUserSettingService;
     private readonly IRepository<MapUserSetting> mapUserSettingRepository;
 
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MapUserSetting;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission_MapUserSetting;
 
     public MissionMapUserSettingSynchronizationEventHandler(
         ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider,
@@ -41,19 +41,19 @@ public class MissionMapUserSettingSynchronizationEventHandler : BaseMissionSynch
         // Event types other than these three fall through without any action.
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.MapUserSettingCreate:
+            case SynchronizationEventType.Mission_MapUserSetting_Create:
                 await HandleSingleOperation<BaseSynchronizationCreateContract<MapUserSettingContract>>(currentEvent, async (contract) =>
                 {
                     await HandleMapUserSettingCreate(contract);
                 }, false);
                 break;
-            case SynchronizationEventType.MapUserSettingEdit:
+            case SynchronizationEventType.Mission_MapUserSetting_Edit:
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<UpdateMapUserSettingContract>>(currentEvent, async (contract) =>
                 {
                     await HandleMapUserSettingEdit(contract);
                 }, true);
                 break;
-            case SynchronizationEventType.MapUserSettingDelete:
+            case SynchronizationEventType.Mission_MapUserSetting_Delete:
                 await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async (contract) =>
                 {
                     await HandleMapUserSettingDelete(currentEvent, contract);
@@ -75,13 +75,13 @@ public class MissionMapUserSettingSynchronizationEventHandler : BaseMissionSynch
         // Event types other than these three return false.
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.MapUserSettingCreate => await ResolveSingleOperation<BaseSynchronizationCreateContract<MapUserSettingContract>>(currentEvent,
+            SynchronizationEventType.Mission_MapUserSetting_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<MapUserSettingContract>>(currentEvent,
                 null, async (contract) => await HandleMapUserSettingCreate(contract), false),
 
-            SynchronizationEventType.MapUserSettingEdit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<UpdateMapUserSettingContract>>(currentEvent,
+            SynchronizationEventType.Mission_MapUserSetting_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<UpdateMapUserSettingContract>>(currentEvent,
                 (c) => c.DateModified, async (contract) => await HandleMapUserSettingEdit(contract), true),
 
-            SynchronizationEventType.MapUserSettingDelete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
+            SynchronizationEventType.Mission_MapUserSetting_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                 null, async (contract) => await HandleMapUserSettingDelete(currentEvent, contract), true),
 
             _ => false

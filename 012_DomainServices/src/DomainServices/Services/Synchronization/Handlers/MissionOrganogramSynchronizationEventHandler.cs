@@ -27,7 +27,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         private readonly IRepository<EnforcementTask> enforcementTaskRepository;
         private readonly IRepository<EnforcementContact> enforcementContactRepository;
 
-        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MissionOrganogram;
+        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission_Organogram;
 
         public MissionOrganogramSynchronizationEventHandler(IOrganogramStandardService organogramService,
             IEnforcementService enforcementService, IRepository<OrganogramArea> organogramAreaRepository,
@@ -61,7 +61,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
                             contract => this.HandleOrganogramAdd(currentEvent, contract));
                         break;
-                    case SynchronizationEventType.OrganogramDelete:
+                    case SynchronizationEventType.Mission_Organogram_Delete:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             _ => this.HandleOrganogramDelete(currentEvent), isIntermediate: true);
                         break;
@@ -77,7 +77,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddSubsectorContract>>(currentEvent,
                             contract => this.HandleAddSubsector(contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramAddLeaderSector:
+                    case SynchronizationEventType.Mission_Organogram_AddLeaderSector:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
                             contract => this.HandleAddLeaderSector(contract));
                         break;
@@ -101,7 +101,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                             contract => this.HandleUnasssignResourceToOrganogram(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramUpdateDescription:
+                    case SynchronizationEventType.Mission_Organogram_UpdateDescription:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EditOrganogramDataContract>>(currentEvent,
                             contract => this.HandleUpdateDescription(currentEvent, contract), isIntermediate: true);
                         break;
@@ -165,11 +165,11 @@ namespace DomainServices.Services.Synchronization.Handlers
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
                             contract => contract.DateCreated,
                             contract => this.HandleOrganogramAdd(currentEvent, contract), false);
-                    case SynchronizationEventType.OrganogramDelete:
+                    case SynchronizationEventType.Mission_Organogram_Delete:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleOrganogramDelete(currentEvent), true);
-                    case SynchronizationEventType.OrganogramAddLeaderSector:
+                    case SynchronizationEventType.Mission_Organogram_AddLeaderSector:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
                             contract => contract.DateCreated,
                             contract => this.HandleAddLeaderSector(contract), false);
@@ -205,7 +205,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                          contract => contract.DateModified,
                          contract => this.HandleUnasssignResourceToOrganogram(currentEvent, contract), true);
-                    case SynchronizationEventType.OrganogramUpdateDescription:
+                    case SynchronizationEventType.Mission_Organogram_UpdateDescription:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EditOrganogramDataContract>>(currentEvent,
                           contract => contract.DateModified,
                           contract => this.HandleUpdateDescription(currentEvent, contract), true);

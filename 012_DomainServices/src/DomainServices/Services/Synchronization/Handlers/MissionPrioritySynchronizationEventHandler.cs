@@ -26,9 +26,9 @@ public class MissionPrioritySynchronizationEventHandler(IMissionPriorityService 
                                                         MissionPriority>(logger,
                                                                          synchronizationEntityService,
                                                                          repository,
-                                                                         SynchronizationEventCategory.AdministrativeUnitMissionPriority,
-                                                                         SynchronizationEventType.AdministrativeUnitMissionPriorityCreated,
-                                                                         SynchronizationEventType.AdministrativeUnitMissionPriorityUpdated,
-                                                                         SynchronizationEventType.AdministrativeUnitMissionPriorityDeleted,
+                                                                         SynchronizationEventCategory.MissionPriority,
+                                                                         SynchronizationEventType.MissionPriority_Create,
+                                                                         SynchronizationEventType.MissionPriority_Edit,
+                                                                         SynchronizationEventType.MissionPriority_DeleteMany,
                                                                          synchronizationHandlerScopeProvider),
     ISynchronizationEventHandler;

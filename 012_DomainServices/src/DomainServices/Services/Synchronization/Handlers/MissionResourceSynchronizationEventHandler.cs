@@ -42,7 +42,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         private readonly IResourceSynchronizationSubservice resourceSynchronizationSubservice;
         private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MissionResource;
+        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission_Resource;
 
         public MissionResourceSynchronizationEventHandler(IResourceSynchronizationSubservice resourceSynchronizationSubservice,
             ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider,
@@ -77,7 +77,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                     await base.HandleEvent(currentEvent);
                     switch (currentEvent.EventType)
                     {
-                        case SynchronizationEventType.AddResourceToMission:
+                        case SynchronizationEventType.Mission_Resource_Add:
                             // The add contract comes in two shapes: a bare
                             // AddMissionResourceSynchronizationContract, which has a top-level
                             // "Resource" key, or one wrapped in BaseSynchronizationCreateContract.
@@ -103,7 +103,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         case SynchronizationEventType.RemoveResourceFromMission:
                             await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async contract => await HandleResourceDelete(currentEvent, contract), true);
                             break;
-                        case SynchronizationEventType.ResetMissionTime:
+                        case SynchronizationEventType.Mission_Resource_ResetMissionTime:
                             await HandleSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent, async contract => await HandleResetMissionTime(currentEvent, contract), true);
                             break;
                         case SynchronizationEventType.ChangeResourcesMissionStatus:
@@ -116,10 +116,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                             BaseSynchronizationUpdateContract<ChangeGPSPositionContract> changeResourceGPSContract = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<ChangeGPSPositionContract>>(currentEvent.Contract);
                             await HandleResourceChangeGPSPosition(currentEvent, changeResourceGPSContract);
                             break;
-                        case SynchronizationEventType.GroupResource:
+                        case SynchronizationEventType.Mission_Resource_Group:
                             await HandleSingleOperation<GroupResourceSynchronizationContract>(currentEvent, async contract => await HandleResourceGroup(currentEvent, contract), false);
                             break;
-                        case SynchronizationEventType.ExpandResource:
+                        case SynchronizationEventType.Mission_Resource_Expand:
                             await HandleSingleOperation<ExpandResourceSynchronizationContract>(currentEvent, async contract => await HandleExpandGroup(currentEvent, contract), true);
                             break;
                         case SynchronizationEventType.UngroupResource:
@@ -146,7 +146,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 await base.ResolveEvent(currentEvent);
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.AddResourceToMission:
+                    case SynchronizationEventType.Mission_Resource_Add:
                         JObject contractObject = currentEvent.Contract as JObject;
                         if (contractObject.ContainsKey("Resource"))
                         {
@@ -161,7 +161,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         return await ResolveSingleOperation<BaseSynchronizationUpdateContract<EditResourceInputContract>>(currentEvent, a => a.DateModified, async (contract) => { await HandleResourceEdit(currentEvent, contract); }, true);
                     case SynchronizationEventType.RemoveResourceFromMission:
                         return await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async (contract) => { await HandleResourceDelete(currentEvent, contract); }, true);
-                    case SynchronizationEventType.ResetMissionTime:
+                    case SynchronizationEventType.Mission_Resource_ResetMissionTime:
                         return await ResolveSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent, a => a.DateModified, async (contract) => { await HandleResetMissionTime(currentEvent, contract); }, true);
                     case SynchronizationEventType.ChangeResourcesMissionStatus:
                         return await ResolveSingleOperation<BaseSynchronizationUpdateContract<ChangeResourcesMissionStatusContract>>(currentEvent, a => a.DateModified, async (contract) => { await HandleMissionResourceChangeStatusWithoutSendingDisaptchNote(currentEvent, contract); }, true);
@@ -171,9 +171,9 @@ namespace DomainServices.Services.Synchronization.Handlers
                     case SynchronizationEventType.GetDeviceGPSPosition:
                         BaseSynchronizationUpdateContract<GetGPSPositionContract> getResourceGPSContract = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<GetGPSPositionContract>>(currentEvent.Contract);
                         return await ResolveResourceGetGPSPosition(currentEvent, getResourceGPSContract);
-                    case SynchronizationEventType.GroupResource:
+                    case SynchronizationEventType.Mission_Resource_Group:
                         return await ResolveSingleOperation<GroupResourceSynchronizationContract>(currentEvent, null, async (contract) => await ResolveResourceGroup(currentEvent, contract), false);
-                    case SynchronizationEventType.ExpandResource:
+                    case SynchronizationEventType.Mission_Resource_Expand:
                         return await ResolveSingleOperation<ExpandResourceSynchronizationContract>(currentEvent, null, async (contract) => { await HandleExpandGroup(currentEvent, contract); }, true);
                     case SynchronizationEventType.UngroupResource:
                         return await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async (contract) => { await HandleResourceUnGroup(currentEvent, contract); }, true);
@@ -347,7 +347,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         contract.Contract.MissionId,
                         contract.Contract.ResourceId,
                         contract.Contract.SiteId, 
-                        ResourceDataSourceEnum.Radio2GPS,
+                        ResourceDataSourceEnum.Telemetry,
                         true);
                 }
                 return true;

@@ -6,20 +6,13 @@ using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 using System.Threading;
 using System.Threading.Tasks;
-using MiviZo.Infrastructure.UserSession.Abstractions;
 using MiviZo.RestApi.Contracts.Base;
 using MiviZo.RestApi.Contracts.Mission;
 using Common;
 using Common.Enums.EntityEnums;
-using Common.Models;
 using Contracts.Mission;
 using Contracts.Mission.MissionEquipment;
 using Contracts.Mission.SimulationEntities;
-using Contracts.Mission.SimulationEntities.Document;
-using Contracts.Mission.SimulationEntities.Event;
-using Contracts.Mission.SimulationEntities.Information;
-using Contracts.Mission.SimulationEntities.Message;
-using Contracts.Mission.SimulationEntities.Weather;
 using DomainModel;
 using DomainModel.ChangeEvents;
 using DomainModel.Common;
@@ -119,7 +112,7 @@ namespace DomainServices.Services.Synchronization.Handlers
             _synchronizationHandlerScopeProvider = synchronizationHandlerScopeProvider;
         }
 
-        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.MissionOperations;
+        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission;
 
         /// <summary>
         /// Entry point for events applied directly. Every handler runs inside a scope opened for
@@ -136,55 +129,55 @@ namespace DomainServices.Services.Synchronization.Handlers
                 var eventType = currentEvent.EventType;
                 switch (eventType)
                 {
-                    case SynchronizationEventType.MissionSetCrisisAlarm:
-                        await HandelCrisisAlarm(SynchronizationEventType.MissionSetCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_SetCrisisAlarm:
+                        await HandelCrisisAlarm(SynchronizationEventType.Mission_SetCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
                         break;
-                    case SynchronizationEventType.MissionSetBriefingAlarm:
-                        await HandelCrisisAlarm(SynchronizationEventType.MissionSetBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_SetBriefingAlarm:
+                        await HandelCrisisAlarm(SynchronizationEventType.Mission_SetBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
                         break;
-                    case SynchronizationEventType.MissionSetPressConferenceAlarm:
-                        await HandelCrisisAlarm(SynchronizationEventType.MissionSetPressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_SetPressConferenceAlarm:
+                        await HandelCrisisAlarm(SynchronizationEventType.Mission_SetPressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
                         break;
-                    case SynchronizationEventType.MissionRevokePressConferenceAlarm:
-                        await HandelCrisisAlarm(SynchronizationEventType.MissionRevokePressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_RevokePressConferenceAlarm:
+                        await HandelCrisisAlarm(SynchronizationEventType.Mission_RevokePressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
                         break;
-                    case SynchronizationEventType.MissionRevokeCrisisAlarm:
-                        await HandelCrisisAlarm(SynchronizationEventType.MissionRevokeCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_RevokeCrisisAlarm:
+                        await HandelCrisisAlarm(SynchronizationEventType.Mission_RevokeCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
                         break;
-                    case SynchronizationEventType.MissionRevokeBriefingAlarm:
-                        await HandelCrisisAlarm(SynchronizationEventType.MissionRevokeBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_RevokeBriefingAlarm:
+                        await HandelCrisisAlarm(SynchronizationEventType.Mission_RevokeBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
                         break;
-                    case SynchronizationEventType.MissionIntialCreate:
+                    case SynchronizationEventType.Mission_Intial_Create:
                         await HandleIntialMissionCreate(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionCreate:
+                    case SynchronizationEventType.Mission_Create:
                         await HandleMissionCreate(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionIntialShareSetting:
+                    case SynchronizationEventType.Mission_Intial_ShareSettings:
                         await HandleIntialShareSettings(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionMultiplePermanentlyDelete:
+                    case SynchronizationEventType.Mission_Multiple_PermanentlyDelete:
                         await HandleMissionMultiplePermanentlyDelete(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionMultipleCreate:
+                    case SynchronizationEventType.Mission_Multiple_Create:
                         await HandleMultipleMissionCreate(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionDelete:
+                    case SynchronizationEventType.Mission_Delete:
                         await HandleMissionDelete(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionUnDelete:
+                    case SynchronizationEventType.Mission_UnDelete:
                         await HandleMissionUnDelete(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionPermanentlyDelete:
+                    case SynchronizationEventType.Mission_PermanentlyDelete:
                         await HandleMissionPermanentlyDelete(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionUpdateGlobalNumber:
+                    case SynchronizationEventType.Mission_UpdateGlobalNumber:
                         await HandleMissionUpdateGlobalNumber(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionApiUpdate:
+                    case SynchronizationEventType.Mission_API_Edit:
                         await HandleMissionAPIUpdate(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionEdit:
+                    case SynchronizationEventType.Mission_Edit:
                         // For edits, the date modified travels with the contract, so the edit
                         // service can compare it with the stored date.
                         await HandleSingleOperation(currentEvent, delegate (BaseSynchronizationUpdateContract<MissionInformationFormInputContract> a)
@@ -192,15 +185,15 @@ namespace DomainServices.Services.Synchronization.Handlers
                             return _missionInformationService.Edit(a.Contract, a.DateModified);
                         });
                         break;
-                    case SynchronizationEventType.MissionLock:
+                    case SynchronizationEventType.Mission_Lock:
                         var missionLockEventData = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<SingleMissionOperationSynchronizationContract>>(currentEvent.Contract);
                         await _missionService.LockSingle(missionLockEventData.Contract.MissionId, missionLockEventData.DateModified);
                         break;
-                    case SynchronizationEventType.MissionUnlock:
+                    case SynchronizationEventType.Mission_Unlock:
                         var missionUnlockEventData = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<SingleMissionOperationSynchronizationContract>>(currentEvent.Contract);
                         await _missionService.UnlockSingle(missionUnlockEventData.Contract.MissionId, missionUnlockEventData.DateModified);
                         break;
-                    case SynchronizationEventType.MissionTakeover:
+                    case SynchronizationEventType.Mission_Els_Takeover:
                         await HandleSingleOperation(currentEvent, async delegate (MissionTakeoverContract b)
                         {
                             await HandleMissionTakeover(b);
@@ -216,10 +209,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                         var missionShareEditEventData = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<MissionShareFormInputContract>>(currentEvent.Contract);
                         await _missionShareService.Update(missionShareEditEventData.Contract, missionShareEditEventData.DateModified);
                         break;
-                    case SynchronizationEventType.MissionChangeMainDepartment:
+                    case SynchronizationEventType.Mission_Update_Main_Department:
                         await ResolveChangeMainDepartment(currentEvent);
                         break;
-                    case SynchronizationEventType.MissionUseOrganogramTemplate:
+                    case SynchronizationEventType.Mission_Organogram_Template_Use:
                         await HandleMissionUseOrganogramTemplate(currentEvent);
                         break;
                     case SynchronizationEventType.MissionEquipmentInitialRange:
@@ -230,42 +223,42 @@ namespace DomainServices.Services.Synchronization.Handlers
                             async contract => await _missionEquipmentService.AddEquipmentWithResources(contract.Contract),
                             createMissionEvent: false);
                         break;
-                    case SynchronizationEventType.MissionEquipmentEdit:
+                    case SynchronizationEventType.Mission_SpecialEquipment_Edit:
                         await HandleSingleOperation<AddEditMissionEquipmentContract>(
                             currentEvent,
                             async contract => await _missionEquipmentService.Edit(contract, currentEvent.Key!.Value),
                             createMissionEvent: false);
                         break;
-                    case SynchronizationEventType.MissionEquipmentDelete:
+                    case SynchronizationEventType.Mission_SpecialEquipment_Delete:
                         await HandleSingleOperation<BaseSynchronizationDeleteContract>(
                             currentEvent,
                             async contract => await _missionEquipmentService.Delete(currentEvent.Key!.Value),
                             createMissionEvent: false);
                         break;
-                    case SynchronizationEventType.SimulationEntityAdd:
+                    case SynchronizationEventType.Mission_SimulationEntity_Add:
                         await HandleSimulationEntityAdd(currentEvent.Contract, currentEvent.Key);
                         break;
-                    case SynchronizationEventType.SimulationMessageAttachmentsAdd:
+                    case SynchronizationEventType.Mission_SimulationMessageAttachments_Add:
                         await HandleSimulationMessageAttachmentsAdd(currentEvent.Contract, currentEvent.Key);
                         break;
-                    case SynchronizationEventType.SimulationMessageAttachmentsDelete:
+                    case SynchronizationEventType.Mission_SimulationMessageAttachments_Delete:
                         // Attachment deletes need the sending site's id. An event with no SiteId
                         // throws at this point.
                         await HandleSimulationMessageAttachmentsDelete(currentEvent.Contract, currentEvent.SiteId!.Value);
                         break;
-                    case SynchronizationEventType.SimulationEntityEdit:
+                    case SynchronizationEventType.Mission_SimulationEntity_Edit:
                         await HandleSimulationEntityEdit(currentEvent.Contract, currentEvent.Key);
                         break;
-                    case SynchronizationEventType.SimulationEntityDelete:
+                    case SynchronizationEventType.Mission_SimulationEntity_Delete:
                         await HandleSimulationEntityDelete(currentEvent.Contract, currentEvent.Key);
                         break;
-                    case SynchronizationEventType.SimulationTimerStart:
+                    case SynchronizationEventType.Mission_Simulation_TimerStart:
                         await HandleTimerStart(currentEvent.Contract);
                         break;
-                    case SynchronizationEventType.SimulationTimerPause:
+                    case SynchronizationEventType.Mission_Simulation_TimerPause:
                         await HandleTimerPause(currentEvent.Contract);
                         break;
-                    case SynchronizationEventType.SimulationTimerJump:
+                    case SynchronizationEventType.Mission_Simulation_TimerJump:
                         await HandleTimerJump(currentEvent.Contract);
                         break;
                 }
@@ -299,7 +292,7 @@ namespace DomainServices.Services.Synchronization.Handlers
             await _missionService.PermanentlyDeleteMany(missionPermanentlyDeleteContract);
             await _missionChangeClientNotifier.Notify(new MissionChangeEvent
             {
-                ActionType = ActionTypeEnum.Deleted,
+                ActionType = ActionTypeEnum.Delete,
                 MissionIds = new List<Guid> { currentEvent.Key!.Value }
             });
         }
@@ -323,22 +316,22 @@ namespace DomainServices.Services.Synchronization.Handlers
         {
             switch (missionSetCrisisAlarm)
             {
-                case SynchronizationEventType.MissionSetCrisisAlarm:
+                case SynchronizationEventType.Mission_SetCrisisAlarm:
                     await _mapAlarmService.SetCrisisAlarm(JsonHelper.ToSpecifiedType<SetCrisisAlarmContract>(synchronizationEvent.Contract), synchronizationEvent.MissionId);
                     break;
-                case SynchronizationEventType.MissionSetBriefingAlarm:
+                case SynchronizationEventType.Mission_SetBriefingAlarm:
                     await _mapAlarmService.SetBriefingAlarm(JsonHelper.ToSpecifiedType<SetBriefingAlarmContract>(synchronizationEvent.Contract), synchronizationEvent.MissionId);
                     break;
-                case SynchronizationEventType.MissionSetPressConferenceAlarm:
+                case SynchronizationEventType.Mission_SetPressConferenceAlarm:
                     await _mapAlarmService.SetPressConferenceAlarm(JsonHelper.ToSpecifiedType<SetPressConferenceAlarmContract>(synchronizationEvent.Contract), synchronizationEvent.MissionId);
                     break;
-                case SynchronizationEventType.MissionRevokePressConferenceAlarm:
+                case SynchronizationEventType.Mission_RevokePressConferenceAlarm:
                     await _mapAlarmService.RevokePressConferenceAlarm(synchronizationEvent.MissionId);
                     break;
-                case SynchronizationEventType.MissionRevokeCrisisAlarm:
+                case SynchronizationEventType.Mission_RevokeCrisisAlarm:
                     await _mapAlarmService.RevokeCrisisAlarm(synchronizationEvent.MissionId);
                     break;
-                case SynchronizationEventType.MissionRevokeBriefingAlarm:
+                case SynchronizationEventType.Mission_RevokeBriefingAlarm:
                     await _mapAlarmService.RevokeBriefingAlarm(synchronizationEvent.MissionId);
                     break;
             }
@@ -360,46 +353,46 @@ namespace DomainServices.Services.Synchronization.Handlers
                 await base.ResolveEvent(currentEvent);
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.MissionSetCrisisAlarm:
-                        return await HandelCrisisAlarm(SynchronizationEventType.MissionSetCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
-                    case SynchronizationEventType.MissionSetBriefingAlarm:
-                        return await HandelCrisisAlarm(SynchronizationEventType.MissionSetBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
-                    case SynchronizationEventType.MissionMultiplePermanentlyDelete:
+                    case SynchronizationEventType.Mission_SetCrisisAlarm:
+                        return await HandelCrisisAlarm(SynchronizationEventType.Mission_SetCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_SetBriefingAlarm:
+                        return await HandelCrisisAlarm(SynchronizationEventType.Mission_SetBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_Multiple_PermanentlyDelete:
                         return await ResolveMissionMultiplePermanentlyDelete(currentEvent);
-                    case SynchronizationEventType.MissionSetPressConferenceAlarm:
-                        return await HandelCrisisAlarm(SynchronizationEventType.MissionSetPressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
-                    case SynchronizationEventType.MissionRevokePressConferenceAlarm:
-                        return await HandelCrisisAlarm(SynchronizationEventType.MissionRevokePressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
-                    case SynchronizationEventType.MissionApiUpdate:
+                    case SynchronizationEventType.Mission_SetPressConferenceAlarm:
+                        return await HandelCrisisAlarm(SynchronizationEventType.Mission_SetPressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_RevokePressConferenceAlarm:
+                        return await HandelCrisisAlarm(SynchronizationEventType.Mission_RevokePressConferenceAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_API_Edit:
                         return await HandleMissionAPIUpdate(currentEvent);
-                    case SynchronizationEventType.MissionRevokeCrisisAlarm:
-                        return await HandelCrisisAlarm(SynchronizationEventType.MissionRevokeCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
-                    case SynchronizationEventType.MissionRevokeBriefingAlarm:
-                        return await HandelCrisisAlarm(SynchronizationEventType.MissionRevokeBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
-                    case SynchronizationEventType.MissionIntialCreate:
+                    case SynchronizationEventType.Mission_RevokeCrisisAlarm:
+                        return await HandelCrisisAlarm(SynchronizationEventType.Mission_RevokeCrisisAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_RevokeBriefingAlarm:
+                        return await HandelCrisisAlarm(SynchronizationEventType.Mission_RevokeBriefingAlarm, currentEvent as BaseMissionSynchronizationEvent);
+                    case SynchronizationEventType.Mission_Intial_Create:
                         return await ResolveIntialMissionCreate(currentEvent);
-                    case SynchronizationEventType.MissionCreate:
+                    case SynchronizationEventType.Mission_Create:
                         return await ResolveMissionCreate(currentEvent);
-                    case SynchronizationEventType.MissionMultipleCreate:
+                    case SynchronizationEventType.Mission_Multiple_Create:
                         return await ResolveMissionMultipleCreate(currentEvent);
-                    case SynchronizationEventType.MissionDelete:
+                    case SynchronizationEventType.Mission_Delete:
                         return await ResolveMissionDelete(currentEvent);
-                    case SynchronizationEventType.MissionUnDelete:
+                    case SynchronizationEventType.Mission_UnDelete:
                         return await ResolveMissionUnDelete(currentEvent);
-                    case SynchronizationEventType.MissionUpdateGlobalNumber:
+                    case SynchronizationEventType.Mission_UpdateGlobalNumber:
                         return await ResolveMissionUpdateGlobalNumber(currentEvent);
-                    case SynchronizationEventType.MissionEdit:
+                    case SynchronizationEventType.Mission_Edit:
                         // The selector tells the base resolver which date to compare when deciding
                         // whether this event is newer than the stored state.
                         return await ResolveSingleOperation(currentEvent, (BaseSynchronizationUpdateContract<MissionInformationFormInputContract> a) => a.DateModified, async delegate (BaseSynchronizationUpdateContract<MissionInformationFormInputContract> contract)
                         {
                             await _missionInformationService.Edit(contract.Contract, contract.DateModified);
                         });
-                    case SynchronizationEventType.MissionLock:
+                    case SynchronizationEventType.Mission_Lock:
                         return await ResolveMissionLock(currentEvent);
-                    case SynchronizationEventType.MissionUnlock:
+                    case SynchronizationEventType.Mission_Unlock:
                         return await ResolveMissionUnlock(currentEvent);
-                    case SynchronizationEventType.MissionTakeover:
+                    case SynchronizationEventType.Mission_Els_Takeover:
                         return await ResolveSingleOperation(currentEvent, (MissionTakeoverContract a) => a.TakeoverDate, async delegate (MissionTakeoverContract contract)
                         {
                             await HandleMissionTakeover(contract);
@@ -411,9 +404,9 @@ namespace DomainServices.Services.Synchronization.Handlers
                         });
                     case SynchronizationEventType.MissionShareEdit:
                         return await ResolveMissionShareUpdate(currentEvent);
-                    case SynchronizationEventType.MissionChangeMainDepartment:
+                    case SynchronizationEventType.Mission_Update_Main_Department:
                         return await ResolveChangeMainDepartment(currentEvent);
-                    case SynchronizationEventType.MissionUseOrganogramTemplate:
+                    case SynchronizationEventType.Mission_Organogram_Template_Use:
                         return await ResolveMissionUseOrganogramTemplate(currentEvent);
                     case SynchronizationEventType.MissionEquipmentInitialRange:
                         return await ResolveSingleOperation<BaseSynchronizationCreateContract<AddInitialMissionEquipmentContract>>(
@@ -422,35 +415,35 @@ namespace DomainServices.Services.Synchronization.Handlers
                             async contract => await _missionEquipmentService.AddEquipmentWithResources(contract.Contract),
                             createMissionEvent: false);
 
-                    case SynchronizationEventType.MissionEquipmentEdit:
+                    case SynchronizationEventType.Mission_SpecialEquipment_Edit:
                         return await ResolveSingleOperation<AddEditMissionEquipmentContract>(
                             currentEvent,
                             a => DateTime.UtcNow,
                             async contract => await _missionEquipmentService.Edit(contract, currentEvent.Key!.Value),
                             createMissionEvent: false);
 
-                    case SynchronizationEventType.MissionEquipmentDelete:
+                    case SynchronizationEventType.Mission_SpecialEquipment_Delete:
                         return await ResolveSingleOperation<BaseSynchronizationDeleteContract>(
                             currentEvent,
                             a => DateTime.UtcNow,
                             async contract => await _missionEquipmentService.Delete(currentEvent.Key!.Value),
                             createMissionEvent: false);
 
-                    case SynchronizationEventType.SimulationEntityAdd:
+                    case SynchronizationEventType.Mission_SimulationEntity_Add:
                         return await HandleSimulationEntityAdd(currentEvent.Contract, currentEvent.Key);
-                    case SynchronizationEventType.SimulationMessageAttachmentsAdd:
+                    case SynchronizationEventType.Mission_SimulationMessageAttachments_Add:
                         return await HandleSimulationMessageAttachmentsAdd(currentEvent.Contract, currentEvent.Key);
-                    case SynchronizationEventType.SimulationMessageAttachmentsDelete:
+                    case SynchronizationEventType.Mission_SimulationMessageAttachments_Delete:
                         return await HandleSimulationMessageAttachmentsDelete(currentEvent.Contract, currentEvent.SiteId!.Value);
-                    case SynchronizationEventType.SimulationEntityEdit:
+                    case SynchronizationEventType.Mission_SimulationEntity_Edit:
                         return await HandleSimulationEntityEdit(currentEvent.Contract, currentEvent.Key);
-                    case SynchronizationEventType.SimulationEntityDelete:
+                    case SynchronizationEventType.Mission_SimulationEntity_Delete:
                         return await HandleSimulationEntityDelete(currentEvent.Contract, currentEvent.Key);
-                    case SynchronizationEventType.SimulationTimerStart:
+                    case SynchronizationEventType.Mission_Simulation_TimerStart:
                         return await HandleTimerStart(currentEvent.Contract);
-                    case SynchronizationEventType.SimulationTimerPause:
+                    case SynchronizationEventType.Mission_Simulation_TimerPause:
                         return await HandleTimerPause(currentEvent.Contract);
-                    case SynchronizationEventType.SimulationTimerJump:
+                    case SynchronizationEventType.Mission_Simulation_TimerJump:
                         return await HandleTimerJump(currentEvent.Contract);
                     default:
                         return false;

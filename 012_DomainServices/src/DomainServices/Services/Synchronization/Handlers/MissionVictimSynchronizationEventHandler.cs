@@ -26,7 +26,7 @@ public class MissionVictimSynchronizationEventHandler(
         ILogger logger)
     : BaseSynchronizationEventHandler, IMissionSynchronizationEventHandler
 {
-    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Victim;
+    public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission_Victim;
 
     /// <summary>
     /// Event types this handler does not list fall through the switch and do nothing after the base
@@ -44,22 +44,22 @@ public class MissionVictimSynchronizationEventHandler(
 
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.VictimCreate:
+                    case SynchronizationEventType.Mission_Victim_Create:
                           await HandleVictimCreate(currentEvent);
                         break;
-                    case SynchronizationEventType.VictimAddExtendedInformation:
+                    case SynchronizationEventType.Mission_Victim_AddExtendedInformation:
                           await HandleVictimAddExtendedInformation(currentEvent);
                         break;
-                    case SynchronizationEventType.VictimEdit:
+                    case SynchronizationEventType.Mission_Victim_Edit:
                           await HandleVictimEdit(currentEvent);
                         break;
-                    case SynchronizationEventType.VictimsAddMultiple:
+                    case SynchronizationEventType.Mission_Victim_AddMultiple:
                           await HandleVictimAddMultiple(currentEvent);
                         break;
-                    case SynchronizationEventType.VictimDelete:
+                    case SynchronizationEventType.Mission_Victim_Delete:
                           await HandleVictimDelete(currentEvent);
                         break;
-                    case SynchronizationEventType.SetVictimIsFavourite:
+                    case SynchronizationEventType.Mission_Victim_IsFavouriteSet:
                           await HandleIsFavouriteSet(currentEvent);
                         break;
                 }
@@ -105,11 +105,11 @@ public class MissionVictimSynchronizationEventHandler(
     
                 return currentEvent.EventType switch
                 {
-                    SynchronizationEventType.VictimCreate => await ResolveVictimCreate(currentEvent),
-                    SynchronizationEventType.VictimEdit => await ResolveVictimEdit(currentEvent),
-                    SynchronizationEventType.VictimsAddMultiple => await ResolveVictimAddMultiple(currentEvent),
-                    SynchronizationEventType.VictimDelete => await ResolveVictimDelete(currentEvent),
-                    SynchronizationEventType.SetVictimIsFavourite => await ResolveIsFavouriteSet(currentEvent),
+                    SynchronizationEventType.Mission_Victim_Create => await ResolveVictimCreate(currentEvent),
+                    SynchronizationEventType.Mission_Victim_Edit => await ResolveVictimEdit(currentEvent),
+                    SynchronizationEventType.Mission_Victim_AddMultiple => await ResolveVictimAddMultiple(currentEvent),
+                    SynchronizationEventType.Mission_Victim_Delete => await ResolveVictimDelete(currentEvent),
+                    SynchronizationEventType.Mission_Victim_IsFavouriteSet => await ResolveIsFavouriteSet(currentEvent),
                     _ => false
                 };
             }

@@ -10,7 +10,7 @@ namespace DomainServices.Services.Synchronization.Handlers;
 
 /// <summary>
 /// Syncs organogram abbreviations through the shared administrative base. It maps the
-/// mapping-organogram create, edit and delete events to the predefined organogram service.
+/// organogram abbreviation create, edit and delete events to the predefined organogram service.
 /// </summary>
 public class OrganogramAbbreviationSynchronizationEventHandler(
         IPredefinedOrganogramService synchronizationEntityService,
@@ -20,8 +20,8 @@ public class OrganogramAbbreviationSynchronizationEventHandler(
     : AdministrativeEntityBaseSynchronizationEventHandler<PredefinedOrganogramAddContract, PredefinedOrganogramEditContract,
         PredefinedOrganogramDeleteContract, OrganogramAbbreviation>(
         logger, synchronizationEntityService, repository,
-        SynchronizationEventCategory.MappingOrganogram,
-        SynchronizationEventType.CreateMappingOrganogram,
-        SynchronizationEventType.EditMappingOrganogram,
-        SynchronizationEventType.DeleteMappingOrganogram,
+        SynchronizationEventCategory.OrganogramAbbreviation,
+        SynchronizationEventType.OrganogramAbbreviation_Create,
+        SynchronizationEventType.OrganogramAbbreviation_Edit,
+        SynchronizationEventType.OrganogramAbbreviation_DeleteMany,
         synchronizationHandlerScopeProvider);

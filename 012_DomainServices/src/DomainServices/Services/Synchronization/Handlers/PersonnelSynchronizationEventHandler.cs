@@ -21,7 +21,7 @@ public class PersonnelSynchronizationEventHandler(
     : AdministrativeEntityBaseSynchronizationEventHandler<PersonnelFormInputContract, PersonnelFormInputContract,
         ListIdsContract, Personnel>(logger, synchronizationEntityService, repository,
         SynchronizationEventCategory.Personnel,
-        SynchronizationEventType.PersonnelAdd,
-        SynchronizationEventType.PersonnelEdit,
-        SynchronizationEventType.PersonnelDelete,
+        SynchronizationEventType.Personnel_Create,
+        SynchronizationEventType.Personnel_Edit,
+        SynchronizationEventType.Personnel_DeleteMany,
         synchronizationHandlerScopeProvider);

@@ -20,8 +20,8 @@ public class PredefinedMessageSynchronizationEventHandler(
         ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     : AdministrativeEntityBaseSynchronizationEventHandler<FormPredefinedMessageInputContract, FormPredefinedMessageInputContract,
         ListIdsContract, PredefinedMessage>(logger, synchronizationEntityService, repository,
-        SynchronizationEventCategory.PredefinedMessages,
-        SynchronizationEventType.PredefinedMessageAdd,
-        SynchronizationEventType.PredefinedMessageEdit,
-        SynchronizationEventType.PredefinedMessageDelete,
+        SynchronizationEventCategory.PredefinedMessage,
+        SynchronizationEventType.PredefinedMessage_Create,
+        SynchronizationEventType.PredefinedMessage_Edit,
+        SynchronizationEventType.PredefinedMessage_DeleteMany,
         synchronizationHandlerScopeProvider);

@@ -21,7 +21,7 @@ public class RadioChannelSynchronizationEventHandler(
     : AdministrativeEntityBaseSynchronizationEventHandler<RadioChannelFormInputContract, RadioChannelFormInputContract,
         ListIdsContract, RadioChannel>(logger, synchronizationEntityService, repository,
         SynchronizationEventCategory.RadioChannel,
-        SynchronizationEventType.RadioChannelAdd,
-        SynchronizationEventType.RadioChannelEdit,
-        SynchronizationEventType.RadioChannelDelete,
+        SynchronizationEventType.RadioChannel_Create,
+        SynchronizationEventType.RadioChannel_Edit,
+        SynchronizationEventType.RadioChannel_DeleteMany,
         synchronizationHandlerScopeProvider);

@@ -18,10 +18,10 @@ public class ReportSynchronizationEventHandler(
         ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     : AdministrativeEntityBaseSynchronizationEventHandler<ReportFormInputContract, ReportFormInputContract,
         ListIdsContract, Report>(logger, synchronizationEntityService, repository,
-        SynchronizationEventCategory.Reports,
-        SynchronizationEventType.ReportAdd,
-        SynchronizationEventType.ReportEdit,
-        SynchronizationEventType.ReportDelete,
+        SynchronizationEventCategory.Report,
+        SynchronizationEventType.Report_Create,
+        SynchronizationEventType.Report_Edit,
+        SynchronizationEventType.Report_DeleteMany,
         synchronizationHandlerScopeProvider)
 {
     /// <summary>

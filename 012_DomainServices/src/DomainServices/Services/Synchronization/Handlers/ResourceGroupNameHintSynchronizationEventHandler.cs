@@ -27,10 +27,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                 logger,
                 synchronizationEntityService,
                 repository,
-                SynchronizationEventCategory.ResourceGroupNameHints,
-                SynchronizationEventType.ResourceGroupNameHintCreatedOnAnotherDevice,
-                SynchronizationEventType.ResourceGroupNameHintEditedOnAnotherDevice,
-                SynchronizationEventType.ResourceGroupNameHintDeletedOnAnotherDevice,
+                SynchronizationEventCategory.ResourceGroupNameHint,
+                SynchronizationEventType.ResourceGroupNameHint_Create,
+                SynchronizationEventType.ResourceGroupNameHint_Edit,
+                SynchronizationEventType.ResourceGroupNameHint_DeleteMany,
                 synchronizationHandlerScopeProvider)
         {
         }

@@ -26,10 +26,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                 logger,
                 synchronizationEntityService,
                 repository,
-                SynchronizationEventCategory.ResourceGroupTemplates,
-                SynchronizationEventType.ResourceGroupTemplateCreatedOnAnotherDevice,
-                SynchronizationEventType.ResourceGroupTemplateEditedOnAnotherDevice,
-                SynchronizationEventType.ResourceGroupTemplateDeletedOnAnotherDevice,
+                SynchronizationEventCategory.ResourceGroupTemplate,
+                SynchronizationEventType.ResourceGroupTemplate_Create,
+                SynchronizationEventType.ResourceGroupTemplate_Edit,
+                SynchronizationEventType.ResourceGroupTemplate_DeleteMany,
                 synchronizationHandlerScopeProvider)
         {
         }

@@ -19,7 +19,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         private readonly IResourceStreamService resourceStreamService;
         private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ResourceStream;
+        public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ResourceStreamUrl;
 
         public ResourceStreamSynchronizationEventHandler(IResourceStreamService resourceStreamService,
             IRepository<ResourceStreamUrl> resourceStreamUrlRepository,

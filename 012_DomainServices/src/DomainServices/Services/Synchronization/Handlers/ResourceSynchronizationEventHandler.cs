@@ -57,11 +57,11 @@ namespace DomainServices.Services.Synchronization.Handlers
                     {
                         // Only handled here, not in ResolveEvent, so a conflicted resource data
                         // update is not reapplied.
-                        case SynchronizationEventType.ResourceDataUpdated:
+                        case SynchronizationEventType.ResourceTelemetryData_Edit:
                             await HandleEditResourceFromAPILogic(currentEvent);
                             break;
 
-                        case SynchronizationEventType.ResourceFMSDataUpdated:
+                        case SynchronizationEventType.Resource_ChangeFMSStatus:
                             var changeResourcesFMSContract = currentEvent.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<ChangeResourcesFMSContract>>();
                             await HandleResourceChangeFmsStatus(currentEvent, changeResourcesFMSContract);
                             break;
@@ -104,7 +104,7 @@ namespace DomainServices.Services.Synchronization.Handlers
 
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.ResourceFMSDataUpdated:
+                    case SynchronizationEventType.Resource_ChangeFMSStatus:
                         var changeResourcesFMSContract = currentEvent.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<ChangeResourcesFMSContract>>();
                         await HandleResourceChangeFmsStatus(currentEvent, changeResourcesFMSContract);
                         break;

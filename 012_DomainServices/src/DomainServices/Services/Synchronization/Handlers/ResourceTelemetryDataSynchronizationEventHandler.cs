@@ -28,9 +28,9 @@ namespace DomainServices.Services.Synchronization.Handlers
                 synchronizationEntityService,
                 repository,
                 SynchronizationEventCategory.ResourceTelemetryData,
-                SynchronizationEventType.ResourceTelemetryDataCreatedOnAnotherDevice,
-                SynchronizationEventType.ResourceTelemetryDataEditedOnAnotherDevice,
-                SynchronizationEventType.ResourceTelemetryDataDeletedOnAnotherDevice,
+                SynchronizationEventType.ResourceTelemetryData_Create,
+                SynchronizationEventType.ResourceTelemetryData_Edit,
+                SynchronizationEventType.ResourceTelemetryData_DeleteMany,
                 synchronizationHandlerScopeProvider)
         {
         }

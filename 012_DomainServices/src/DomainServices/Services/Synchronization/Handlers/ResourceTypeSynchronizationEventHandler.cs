@@ -25,10 +25,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                 logger,
                 synchronizationEntityService,
                 repository,
-                SynchronizationEventCategory.ResourceTypes,
-                SynchronizationEventType.ResourceTypeCreatedOnAnotherDevice,
-                SynchronizationEventType.ResourceTypeEditedOnAnotherDevice,
-                SynchronizationEventType.ResourceTypeDeletedOnAnotherDevice,
+                SynchronizationEventCategory.ResourceType,
+                SynchronizationEventType.ResourceType_Create,
+                SynchronizationEventType.ResourceType_Edit,
+                SynchronizationEventType.ResourceType_DeleteMany,
                 synchronizationHandlerScopeProvider)
         {
         }

@@ -27,9 +27,9 @@ namespace DomainServices.Services.Synchronization.Handlers
                 synchronizationEntityService,
                 repository,
                 SynchronizationEventCategory.Role,
-                SynchronizationEventType.RoleCreatedOnAnotherDevice,
-                SynchronizationEventType.RoleEditedOnAnotherDevice,
-                SynchronizationEventType.RoleDeletedOnAnotherDevice,
+                SynchronizationEventType.Role_Create,
+                SynchronizationEventType.Role_Edit,
+                SynchronizationEventType.Role_DeleteMany,
                 synchronizationHandlerScopeProvider)
         {
         }

@@ -6,13 +6,10 @@ using DomainServices.Contracts.Administration;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Contracts.Synchronization.Settings;
 using DomainServices.Interfaces.Administration.SpecialEquipments;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Access;
 using DomainServices.Interfaces.Notifiers;
-using DomainServices.Interfaces.Positioning;
-using DomainServices.Interfaces.Reconnaissances;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Interfaces.Synchronization.Internal;
@@ -27,7 +24,6 @@ using DomainServices.Services.Synchronization.Helpers;
 using DomainServices.Services.Synchronization.Internal.Events;
 using DomainModel.ChangeEvents;
 using DomainModel.Entitites;
-using Framework.DataAccess.DataContext.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
 using MiviZo.Infrastructure.UserSession.Interfaces;
 using MiviZo.Infrastructure.UserSession.Contracts;
@@ -141,15 +137,15 @@ namespace DomainServices.Services.Synchronization.Handlers
                     await HandleUserSessionChange(currentEvent);
 
                     break;
-                case SynchronizationEventType.UserRoleReadinessChanged:
+                case SynchronizationEventType.Session_UserRoleReadiness_Changed:
                     await UserRoleReadinessChanged(currentEvent);
 
                     break;
-                case SynchronizationEventType.UserRolePermissionChanged:
+                case SynchronizationEventType.Session_UserRolePermission_Changed:
                     await HandleUserRolePermissionChanged(currentEvent);
 
                     break;
-                case SynchronizationEventType.MapSessionChanged:
+                case SynchronizationEventType.Session_MapSession_Changed:
                     await HandleMapSessionChanged(currentEvent);
                     break;
                 case SynchronizationEventType.MapOverTakingRequestEvent:
@@ -170,19 +166,19 @@ namespace DomainServices.Services.Synchronization.Handlers
                 return;
             switch (contract.ChangedType)
             {
-                case MapStreamingServiceTypeEnum.Add:
+                case MapStreamingServiceTypeEnum.AddRequest:
                     await mapStreamingRequestService.TryAddStreamingRequestFromEventAsync(contract);
                     break;
-                case MapStreamingServiceTypeEnum.Accept:
+                case MapStreamingServiceTypeEnum.AcceptRequest:
                     await mapStreamingRequestService.TryAcceptRequestFromEventAsync(contract);
                     break;
                 case MapStreamingServiceTypeEnum.Reject:
                     await mapStreamingRequestService.TryDeclineRequestFromEventAsync(contract);
                     break;
-                case MapStreamingServiceTypeEnum.Cancel:
+                case MapStreamingServiceTypeEnum.CancelRequest:
                     await mapStreamingRequestService.TryCancelRequestFromEventAsync(contract);
                     break;
-                case MapStreamingServiceTypeEnum.Expire:
+                case MapStreamingServiceTypeEnum.ExpireRequest:
                     await mapStreamingRequestService.TryExpireRequestFromEventAsync(contract);
                     break;
             }
@@ -251,15 +247,15 @@ namespace DomainServices.Services.Synchronization.Handlers
                     await HandleUserSessionChange(currentEvent);
 
                     break;
-                case SynchronizationEventType.UserRoleReadinessChanged:
+                case SynchronizationEventType.Session_UserRoleReadiness_Changed:
                     await UserRoleReadinessChanged(currentEvent);
 
                     break;
-                case SynchronizationEventType.UserRolePermissionChanged:
+                case SynchronizationEventType.Session_UserRolePermission_Changed:
                     await HandleUserRolePermissionChanged(currentEvent);
 
                     break;
-                case SynchronizationEventType.MapSessionChanged:
+                case SynchronizationEventType.Session_MapSession_Changed:
                     await HandleMapSessionChanged(currentEvent);
                     break;
                 case SynchronizationEventType.MapOverTakingRequestEvent:
@@ -287,7 +283,7 @@ namespace DomainServices.Services.Synchronization.Handlers
             switch (contract.ChangedType)
             {
 
-                case MapSessionChangedTypeEnum.SetMapCurrentViewerId:
+                case MapSessionChangedTypeEnum.SetMapCurrentViewer:
                     // These map session calls are synchronous and are not awaited. The master
                     // re-emit below therefore happens only after the local update is done.
                     mapSessionManagr.TrySetMapCurrentViewerIdFromEvent(contract);
@@ -298,13 +294,13 @@ namespace DomainServices.Services.Synchronization.Handlers
                     mapSessionManagr.TryClearMapCurrentViewersFromEvent(contract);
 
                     break;
-                case MapSessionChangedTypeEnum.ClearMapCurrentViewerId:
+                case MapSessionChangedTypeEnum.ClearMapViewerId:
                     mapSessionManagr.TryClearMapCurrentViewerIdFromEvent(contract);
                     break;
-                case MapSessionChangedTypeEnum.SetMapCurrentUserId:
+                case MapSessionChangedTypeEnum.SetMapCurrentUser:
                     mapSessionManagr.TrySetMapCurrentUserIdFromEvent(contract);
                     break;
-                case MapSessionChangedTypeEnum.ClearMapCurrentUserId:
+                case MapSessionChangedTypeEnum.ClearMapCurrentUser:
                     mapSessionManagr.TryClearMapCurrentUserIdFromEvent(contract);
                     break;
                 case MapSessionChangedTypeEnum.UpdateDictinary:
@@ -395,7 +391,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                     UserSessionDictinary = sessiondic,
                     UserRolesAndMissionsDictionary = opnRoles,
                     MobileUserRolesAndMissionsDictionary = mobileOpnRoles,
-                    Type = ActionTypeEnum.ChangeDictonariesReadiness,
+                    Type = ActionTypeEnum.UpdateUserSessionDic,
                     SiteId = contract.SiteId,
                     Destination = contract.ClientName
                 };
@@ -425,7 +421,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                     // is notified or re-emitted.
                     await userSessionManager.ChangeRoleIsPresentFromEvent(eventContract.ChangeRoleIsPresentContract.UserId.Value, eventContract.ChangeRoleIsPresentContract.RoleId.Value, eventContract.ChangeRoleIsPresentContract.IsPresent);
                     break;
-                case ActionTypeEnum.ChangeSiteSession:
+                case ActionTypeEnum.Update:
                     await userSessionManager.AddOrUpdateUserSessionFromEvent(contract.SessionData);
                     // Only the master tracks client liveness, and it needs a client name. The
                     // session's last activity date becomes that client's last notification date.
@@ -441,7 +437,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 case ActionTypeEnum.ChangeRoleExpectedReturnDate:
                     await userSessionManager.ChangeRoleExpectedReturnDateFromEvent(eventContract.ChangeRoleExpectedReturnDateContract.UserId, eventContract.ChangeRoleExpectedReturnDateContract.RoleId, eventContract.ChangeRoleExpectedReturnDateContract.ExpectedReturnDate);
                     break;
-                case ActionTypeEnum.SetUserActiveRoles:
+                case ActionTypeEnum.Delete:
                     // SetUserActiveRoles removes the user session here, as the null-RoleIds path
                     // does in HandleUserRolePermissionChanged.
                     await userSessionManager.RemoveUserSessionFromEvent(eventContract.SetActiveRolesContract);
@@ -457,11 +453,11 @@ namespace DomainServices.Services.Synchronization.Handlers
                     await userSessionManager.CloseMissionFromEvent(contract.SessionData, eventContract.MissionId.Value);
                     await securityClientNotifier.MissionRolesChanged(new MissionRolesChangedContract(eventContract.UserId, eventContract.MissionId.Value));
                     break;
-                case ActionTypeEnum.ChangeRoleReadiness:
+                case ActionTypeEnum.ChangeUserActiveRoleReadiness:
                     await userSessionManager.ChangeUserActiveRoleReadinessFromEvent(eventContract.ChangeRoleReadinessContract.UserId, eventContract.ChangeRoleReadinessContract.RoleId, eventContract.ChangeRoleReadinessContract.Readiness);
 
                     break;
-                case ActionTypeEnum.DeleteUserSession:
+                case ActionTypeEnum.Add:
                     // A delete is applied as an add-or-update with the received session data, the
                     // same as ChangeSiteSession.
                     await userSessionManager.AddOrUpdateUserSessionFromEvent(contract.SessionData);
@@ -471,7 +467,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                     }
                     break;
 
-                case ActionTypeEnum.ChangeDictonariesReadiness:
+                case ActionTypeEnum.UpdateUserSessionDic:
                     await userSessionManager.UpdateUserSessionDicFromEvent(contract.MissionAktionEventContract);
                     break;
 

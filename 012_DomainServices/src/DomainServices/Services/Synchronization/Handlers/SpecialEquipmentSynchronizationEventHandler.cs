@@ -9,7 +9,6 @@ using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Services.Administration.SpecialEquipments;
 using DomainModel.Entitites;
-using Framework.DataAccess.DataContext.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
 
 namespace DomainServices.Services.Synchronization.Handlers;
@@ -22,7 +21,7 @@ public class SpecialEquipmentSynchronizationEventHandler: AdministrativeEntityBa
 {
 
     #region ctor
-    public SpecialEquipmentSynchronizationEventHandler(ISpecialEquipmentService synchronizationEntityService, IRepository<SpecialEquipment> repository, ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.SpecialEquipment, SynchronizationEventType.CreateSpecialEquipment, SynchronizationEventType.UpdateSpecialEquipment, SynchronizationEventType.DeleteSpecialEquipment, synchronizationHandlerScopeProvider)
+    public SpecialEquipmentSynchronizationEventHandler(ISpecialEquipmentService synchronizationEntityService, IRepository<SpecialEquipment> repository, ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.SpecialEquipment, SynchronizationEventType.SpecialEquipment_Create, SynchronizationEventType.SpecialEquipment_Edit, SynchronizationEventType.SpecialEquipment_DeleteMany, synchronizationHandlerScopeProvider)
     {
     }
     #endregion

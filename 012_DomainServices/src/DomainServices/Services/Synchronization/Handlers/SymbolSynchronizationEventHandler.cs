@@ -8,7 +8,6 @@ using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Services.Symbols;
 using DomainModel.Entitites;
-using Framework.DataAccess.DataContext.Interfaces;
 using Framework.DataAccess.DataContext.Repositories;
 
 namespace DomainServices.Services.Synchronization.Handlers;
@@ -20,7 +19,7 @@ namespace DomainServices.Services.Synchronization.Handlers;
 public class SymbolSynchronizationEventHandler: AdministrativeEntityBaseSynchronizationEventHandler<SymbolFormInputContract, SymbolFormInputContract, ListIdsContract, Symbol>, ISynchronizationEventHandler
 {
     #region ctor
-    public SymbolSynchronizationEventHandler(ISymbolService synchronizationEntityService, IRepository<Symbol> repository, ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.Symbol, SynchronizationEventType.CreateSymbol, SynchronizationEventType.UpdateSymbol, SynchronizationEventType.DeleteSymbol, synchronizationHandlerScopeProvider)
+    public SymbolSynchronizationEventHandler(ISymbolService synchronizationEntityService, IRepository<Symbol> repository, ILogger logger, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider) : base(logger, synchronizationEntityService, repository, SynchronizationEventCategory.Symbol, SynchronizationEventType.Symbol_Create, SynchronizationEventType.Symbol_Edit, SynchronizationEventType.Symbol_DeleteMany, synchronizationHandlerScopeProvider)
     {
     }
     #endregion

@@ -27,7 +27,7 @@ public class SynchronizationEventHandler : BaseSynchronizationEventHandler, ISyn
 	private readonly ISynchronizationClientManagementService synchronizationClientManagementService;
 	private readonly ISynchronizationMasterService synchronizationMasterService;
 
-	public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Miscellaneous;
+	public override SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Synchronization;
 
 	public SynchronizationEventHandler(IEventEmitter eventEmitter,
 		ISynchronizationRabbitProvider synchronizationRabbitProvider,
@@ -67,10 +67,10 @@ public class SynchronizationEventHandler : BaseSynchronizationEventHandler, ISyn
 			case SynchronizationEventType.GlobalShareEnd:
 				await HandleGlobalShareEnd();
 				break;
-			case SynchronizationEventType.SetMissionAccess:
+			case SynchronizationEventType.Synchronization_SetMissionAccess:
 				await HandleSetMissionAccess(currentEvent);
 				break;
-			case SynchronizationEventType.UpdateLastSynchronizationEvents:
+			case SynchronizationEventType.Synchronization_UpdateLastSyncEvents:
 				await UpdateLastSyncEvents(currentEvent);
 				break;
 		}

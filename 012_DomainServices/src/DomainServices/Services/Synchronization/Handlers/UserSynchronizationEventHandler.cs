@@ -39,19 +39,19 @@ public class UserSynchronizationEventHandler : BaseSynchronizationEventHandler, 
 
 		switch (currentEvent.EventType)
 		{
-			case SynchronizationEventType.CreateUser:
+			case SynchronizationEventType.User_Create:
 				await HandleUserCreate(currentEvent);
 				break;
-			case SynchronizationEventType.EditUser:
+			case SynchronizationEventType.User_Edit:
 				await HandleUserEdit(currentEvent);
 				break;
-			case SynchronizationEventType.UpdateUserState:
+			case SynchronizationEventType.User_UpdateState:
 				await HandleUserUpdateState(currentEvent);
 				break;
-			case SynchronizationEventType.DeleteUserMany:
+			case SynchronizationEventType.User_DeleteMany:
 				await HandleUserDeleteMany(currentEvent);
 				break;
-			case SynchronizationEventType.RestoreUserMany:
+			case SynchronizationEventType.User_RestoreMany:
 				await HandleUserRestorMany(currentEvent);
 				break;
 		}
@@ -86,20 +86,20 @@ public class UserSynchronizationEventHandler : BaseSynchronizationEventHandler, 
 
 		switch (currentEvent.EventType)
 		{
-			case SynchronizationEventType.CreateUser:
+			case SynchronizationEventType.User_Create:
 				await HandleUserCreate(currentEvent);
 
 				break;
-			case SynchronizationEventType.EditUser:
+			case SynchronizationEventType.User_Edit:
 				await HandleUserEdit(currentEvent);
 				break;
-			case SynchronizationEventType.UpdateUserState:
+			case SynchronizationEventType.User_UpdateState:
 				await HandleUserUpdateState(currentEvent);
 				break;
-			case SynchronizationEventType.RestoreUserMany:
+			case SynchronizationEventType.User_RestoreMany:
 				await HandleUserRestorMany(currentEvent);
 				break;
-			case SynchronizationEventType.DeleteUserMany:
+			case SynchronizationEventType.User_DeleteMany:
 				await HandleUserDeleteMany(currentEvent);
 				break;
 		}

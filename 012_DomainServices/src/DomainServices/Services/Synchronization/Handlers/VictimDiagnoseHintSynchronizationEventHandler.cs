@@ -20,9 +20,9 @@ public class VictimDiagnoseHintSynchronizationEventHandler : AdministrativeEntit
 		: base(logger, synchronizationEntityService,
 			repository,
 			SynchronizationEventCategory.VictimDiagnoseHint,
-			SynchronizationEventType.CreateVictimDiagnoseHint,
-			SynchronizationEventType.EditVictimDiagnoseHint,
-			SynchronizationEventType.DeleteVictimDiagnoseHintMany,
+			SynchronizationEventType.VictimDiagnoseHint_Create,
+			SynchronizationEventType.VictimDiagnoseHint_Edit,
+			SynchronizationEventType.VictimDiagnoseHint_DeleteMany,
 			synchronizationHandlerScopeProvider)
 	{
 	}

@@ -20,9 +20,9 @@ public class VictimObservationHintSynchronizationEventHandler : AdministrativeEn
 		: base(logger, synchronizationEntityService,
 			repository,
 			SynchronizationEventCategory.VictimObservationHint,
-			SynchronizationEventType.CreateVictimObservationHint,
-			SynchronizationEventType.EditVictimObservationHint,
-			SynchronizationEventType.DeleteVictimObservationHintMany,
+			SynchronizationEventType.VictimObservationHint_Create,
+			SynchronizationEventType.VictimObservationHint_Edit,
+			SynchronizationEventType.VictimObservationHint_DeleteMany,
 			synchronizationHandlerScopeProvider)
 	{
 	}

@@ -1,6 +1,5 @@
 using Framework.DataAccess.DataContext.Repositories;
 using DomainServices.Contracts.Victims;
-using DomainServices.Contracts.Observations.Telemetries;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using Common.Enums.EntityEnums;
@@ -20,9 +19,9 @@ public class VictimTelemetryDataSynchronizationEventHandler : AdministrativeEnti
 		: base(logger, synchronizationEntityService,
 			repository,
 			SynchronizationEventCategory.VictimTelemetryData,
-			SynchronizationEventType.CreateVictimTelemetryData,
-			SynchronizationEventType.EditVictimTelemetryData,
-			SynchronizationEventType.DeleteVictimTelemetryDataMany,
+			SynchronizationEventType.VictimTelemetryData_Create,
+			SynchronizationEventType.VictimTelemetryData_Edit,
+			SynchronizationEventType.VictimTelemetryData_DeleteMany,
 			synchronizationHandlerScopeProvider)
 	{
 	}

@@ -20,9 +20,9 @@ public class VictimTriageLocationSynchronizationEventHandler : AdministrativeEnt
 		: base(logger, synchronizationEntityService,
 			repository,
 			SynchronizationEventCategory.VictimTriageLocation,
-			SynchronizationEventType.CreateVictimTriageLocation,
-			SynchronizationEventType.EditVictimTriageLocation,
-			SynchronizationEventType.DeleteVictimTriageLocationMany,
+			SynchronizationEventType.VictimTriageLocation_Create,
+			SynchronizationEventType.VictimTriageLocation_Edit,
+			SynchronizationEventType.VictimTriageLocation_DeleteMany,
 			synchronizationHandlerScopeProvider)
 	{
 	}

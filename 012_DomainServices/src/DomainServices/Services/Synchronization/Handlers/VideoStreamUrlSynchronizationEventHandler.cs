@@ -22,9 +22,9 @@ public class VideoStreamUrlSynchronizationEventHandler : AdministrativeEntityBas
         : base(logger, synchronizationEntityService,
             repository,
             SynchronizationEventCategory.VideoStreamUrl,
-            SynchronizationEventType.CreateVideoStreamUrl,
-            SynchronizationEventType.EditVideoStreamUrl,
-            SynchronizationEventType.DeleteVideoStreamUrlMany,
+            SynchronizationEventType.VideoStreamUrl_Create,
+            SynchronizationEventType.VideoStreamUrl_Edit,
+            SynchronizationEventType.VideoStreamUrl_DeleteMany,
             synchronizationHandlerScopeProvider)
     {
 

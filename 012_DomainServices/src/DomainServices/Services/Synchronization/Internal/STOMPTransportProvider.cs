@@ -339,7 +339,7 @@ namespace DomainServices.Services.Synchronization.Internal
                                 IEventConsumerStrategy strategy = role switch
                                 {
                                     SynchronizationRoleEnum.Client => innerScope.ServiceProvider.GetRequiredService<ISynchronizationClientEventConsumerStrategy>(),
-                                    SynchronizationRoleEnum.Server => innerScope.ServiceProvider.GetRequiredService<ISynchronizationMasterEventConsumerStrategy>(),
+                                    SynchronizationRoleEnum.Master => innerScope.ServiceProvider.GetRequiredService<ISynchronizationMasterEventConsumerStrategy>(),
                                     _ => throw new InvalidOperationException("Unsupported role")
                                 };
 
@@ -838,7 +838,7 @@ namespace DomainServices.Services.Synchronization.Internal
                                 string? decrypted = null;
                                 // The configured proxy password is stored encrypted. If decryption
                                 // fails, the user name is still sent, with a null password.
-                                if (EncryptionSettingsHelper.TryDecrypt(proxyPassword, logger, ref decrypted))
+                                if (EncryptionSettingsHelper.TryDecrypt(proxyPassword, logger, out decrypted))
                                 {
                                     password = decrypted;
                                 }

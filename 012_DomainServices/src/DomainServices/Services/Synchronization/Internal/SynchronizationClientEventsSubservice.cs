@@ -1,13 +1,11 @@
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Dto.RestApi.Session;
 using DomainServices.Dto.Synchronization.RefreshJobs;
 using DomainServices.Exceptions.SynchronizationExceptions;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Interfaces.Synchronization.Internal.Events;
 using DomainServices.Interfaces.Synchronization.Internal.Management;
-using DomainServices.Interfaces.Synchronization.Parameters;
 using DomainServices.Interfaces.Synchronization.RefreshJobs;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Synchronization.Helpers;

@@ -62,7 +62,7 @@ public class SynchronizationDocumentArchiveEventGenerationService : ISynchroniza
     {
         var currentSynchronizationRole = synchronizationSettingsService.GetSynchronizationRole();
 
-        if (currentSynchronizationRole == SynchronizationRoleEnum.StandAloneServer)
+        if (currentSynchronizationRole == SynchronizationRoleEnum.NoSynchronization)
         {
             return;
         }

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Common.Enums;
 using Common.Enums.EntityEnums;
-using DomainModel.Common.EntityClasses;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization;
@@ -164,7 +163,7 @@ namespace DomainServices.Services.Synchronization.Internal
             var role = synchronizationSettingsService.GetSynchronizationRole();
             // Only the central role queues internally, and only while the master state is
             // NormalMode or ReinitializationMode; any other state or role skips the queue.
-            if (role == SynchronizationRoleEnum.Central)
+            if (role == SynchronizationRoleEnum.Master)
             {
                 var masterState = await synchronizationMasterStateManager.GetMasterSynchronizationState();
                 return masterState == SynchronizationMasterStateEnum.NormalMode || masterState == SynchronizationMasterStateEnum.ReinitializationMode;

@@ -1,7 +1,5 @@
-using Common.Helpers.Security;
 using Common.Security;
 using DomainServices.Contracts.Synchronization.Events;
-using DomainServices.Contracts.Synchronization.Events.CaseAggregate;
 using DomainServices.Interfaces.Synchronization.Internal;
 using Microsoft.Extensions.DependencyInjection;
 

@@ -43,6 +43,11 @@ public class MissionEventSynchronizationMapRefreshJob : IMissionEventSynchroniza
         }
     }
 
+    public SynchronizationEventCategory[] GetSynchronizationEventCategories()
+    {
+        return [SynchronizationEventCategory.Mission_Maps];
+    }
+
     public async Task<bool> ShouldBeRunning(BaseMissionSynchronizationEvent missionEvent)
     {
         return (await mapSessionManager.GetMissionMapsCurrentUsers(missionEvent.MissionId)).Any(a=>a.HasCurrentUser);

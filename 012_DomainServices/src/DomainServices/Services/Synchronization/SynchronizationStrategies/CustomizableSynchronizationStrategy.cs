@@ -340,7 +340,7 @@ public class CustomizableSynchronizationStrategy : ISynchronizationStrategy
     {
         // Site-type missions are never synchronized, not even to clients with full
         // synchronization.
-        if (mission.MissionType == MissionTypeEnum.OrganogramSite)
+        if (mission.MissionType == MissionTypeEnum.Training)
             return false;
         // Locked or deleted missions are dropped only for clients that want active missions alone;
         // deleted missions are dropped for every client on the next line either way.

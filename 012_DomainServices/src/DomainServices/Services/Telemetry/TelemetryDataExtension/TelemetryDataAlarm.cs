@@ -15,7 +15,7 @@ public class TelemetryDataAlarm : ITelemetryExtendedValue, ITelemetryDataAlarm
     private readonly ITelemetryMessageService telemetryMessageService;
     private readonly IMissionResourceWithTelemetryQueryProvider missionResourceWithTelemetryQueryProvider;
 
-    public static ProcessableTelemetryDataKey TelemetryDataKey => ProcessableTelemetryDataKey.Alarm;
+    public static ProcessableTelemetryDataKey TelemetryDataKey => ProcessableTelemetryDataKey.AlarmState;
 
     public TelemetryDataAlarm(ITelemetryMessageService telemetryMessageService,
         IMissionResourceWithTelemetryQueryProvider missionResourceWithTelemetryQueryProvider)

@@ -85,7 +85,7 @@ internal class MapTemplateSubservice : IMapTemplateSubservice
                     contract.JsonData = jsonNode.ToJsonString();
                 }
 
-                var mapEvent = contract.ToEventContract(global::Common.Enums.EntityEnums.MapEventType.ElementStored);
+                var mapEvent = contract.ToEventContract(global::Common.Enums.EntityEnums.MapEventType.Update);
                 mapElementContracts.Add(mapEvent);
             }
 

@@ -97,7 +97,7 @@ public class MessageTemplateSubservice : IMessageTemplateSubservice
         return result;
     }
 
-    private ICollection<MessageMarkerHistory> CloneMessageMarkerHistory(ICollection<MessageMarkerHistory> messageMarkerHistoryList, DomainModel.Entitites.Messages.Message clonedMessage, Common.Enums.CloneTypeEnum cloneType)
+    private ICollection<MessageMarkerHistory> CloneMessageMarkerHistory(ICollection<MessageMarkerHistory> messageMarkerHistoryList, DomainModel.Entitites.Messages.Message clonedMessage, global::Common.Enums.CloneTypeEnum cloneType)
     {
         var clonedMessageMarkerHistoryList = new List<MessageMarkerHistory>();
         foreach (var originalMessageMarkerHistory in messageMarkerHistoryList)
@@ -114,7 +114,7 @@ public class MessageTemplateSubservice : IMessageTemplateSubservice
         return clonedMessageMarkerHistoryList;
     }
 
-    private ICollection<MessageHistory> CloneMessageHistory(ICollection<MessageHistory> messageHistoryList, DomainModel.Entitites.Messages.Message clonedMessage, Common.Enums.CloneTypeEnum cloneType)
+    private ICollection<MessageHistory> CloneMessageHistory(ICollection<MessageHistory> messageHistoryList, DomainModel.Entitites.Messages.Message clonedMessage, global::Common.Enums.CloneTypeEnum cloneType)
     {
         var clonedMesageHistoryList = new List<MessageHistory>();
         foreach (var originalMessageHistory in messageHistoryList)
@@ -129,7 +129,7 @@ public class MessageTemplateSubservice : IMessageTemplateSubservice
         return clonedMesageHistoryList;
     }
 
-    private async Task CloneMessageNumber(List<MessageNumber> messagesNumbersToClone, ClonedEntityDto clonedEntityDto, Dictionary<Guid, DomainModel.Entitites.Messages.Message> clonedMessagesAndParents, Common.Enums.CloneTypeEnum cloneType)
+    private async Task CloneMessageNumber(List<MessageNumber> messagesNumbersToClone, ClonedEntityDto clonedEntityDto, Dictionary<Guid, DomainModel.Entitites.Messages.Message> clonedMessagesAndParents, global::Common.Enums.CloneTypeEnum cloneType)
     {
         if (!messagesNumbersToClone.Any())
         {

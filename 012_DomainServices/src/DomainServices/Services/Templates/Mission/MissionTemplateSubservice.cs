@@ -68,7 +68,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
         var missionCopy = await CreateEntityCopy(templateMission);
 
         missionCopy.StartDate = DateTime.UtcNow;
-        missionCopy.MissionState = MissionStateEnum.Open;
+        missionCopy.MissionState = MissionStateEnum.Active;
         // The year is worked out for the current time and the Mission category, so it matches the
         // category set two lines below rather than the template's own.
         missionCopy.YearId = await _missionYearCalculator.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Mission, 0);
@@ -103,7 +103,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             CreatorUserId = userSession.UserId,
             CreatorDepartmentId = userSession.DepartmentStationId,
             Description = templateName,
-            MissionType = MissionTypeEnum.Planned,
+            MissionType = MissionTypeEnum.Standard,
             MissionCategory = MissionCategoryEnum.OrganogramTemplate
         };
 
@@ -184,7 +184,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             MaxTimeUsar = simulationDetailsContract.MaxTimeUsar ?? maxMissionTime,
             SimulationDurationHours = simulationDetailsContract.Hours,
             SimulationDurationDays = simulationDetailsContract.Days,
-            MissionType = MissionTypeEnum.Planned,
+            MissionType = MissionTypeEnum.Standard,
             MissionCategory = MissionCategoryEnum.MissionTemplate,
             SimulationStartDate = simulationDetailsContract.StartDateTime,
             ElsMissionType = simulationDetailsContract.ElsMissionType
@@ -217,7 +217,7 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             MaxTimeUsar = DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimeUsar ?? maxMissionTime),
             SimulationDurationHours = simulationDetailsContract.Hours,
             SimulationDurationDays = simulationDetailsContract.Days,
-            MissionType = MissionTypeEnum.Planned,
+            MissionType = MissionTypeEnum.Standard,
             MissionCategory = MissionCategoryEnum.MissionTemplate,
             SimulationStartDate = simulationDetailsContract.StartDateTime,
             DateModified = DateTime.UtcNow,

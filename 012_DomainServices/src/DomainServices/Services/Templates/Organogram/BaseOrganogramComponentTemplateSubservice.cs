@@ -8,7 +8,7 @@ internal abstract class BaseOrganogramComponentTemplateSubservice<TEntity> where
 {
     protected readonly IRepository<TEntity> repository;
 
-    protected abstract Task<IList<TEntity>> CloneEntities(ClonedEntityDto clonedEntityDto, Common.Enums.CloneTypeEnum cloneType, Guid? parentId = null);
+    protected abstract Task<IList<TEntity>> CloneEntities(ClonedEntityDto clonedEntityDto, global::Common.Enums.CloneTypeEnum cloneType, Guid? parentId = null);
 
     protected abstract void StoreClonedEntities(IList<TEntity> entities, ClonedEntityDto clonedEntityDto);
 
@@ -25,7 +25,7 @@ internal abstract class BaseOrganogramComponentTemplateSubservice<TEntity> where
         }
     }
 
-    protected virtual async Task ValidateAndClone(ClonedEntityDto clonedEntityDto, Common.Enums.CloneTypeEnum cloneType, Guid? parentId = null)
+    protected virtual async Task ValidateAndClone(ClonedEntityDto clonedEntityDto, global::Common.Enums.CloneTypeEnum cloneType, Guid? parentId = null)
     {
         Validate(clonedEntityDto);
 

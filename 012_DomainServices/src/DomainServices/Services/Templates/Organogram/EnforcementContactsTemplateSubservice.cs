@@ -6,7 +6,6 @@ using DomainServices.Contracts.Mission.Enforcement;
 using DomainServices.Dto.Templates;
 using DomainServices.Interfaces.Templates.Organogram;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.QueryExecuting.Extensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Templates.Organogram;

@@ -60,7 +60,7 @@ public class OrganogramTemplateHistorySubservice : IOrganogramTemplateHistorySub
     private async Task CloneOrganogramAreaHistory(
         List<Guid> cloneOrganogramAreaIds,
         ClonedEntityDto clonedEntityDto,
-        Common.Enums.CloneTypeEnum cloneType)
+        global::Common.Enums.CloneTypeEnum cloneType)
     {
         List<OrganogramAreaHistory> organogramAreaHistoriesToClone =
             await GetOrganogramAreaHistoryToClone(cloneOrganogramAreaIds);
@@ -84,7 +84,7 @@ public class OrganogramTemplateHistorySubservice : IOrganogramTemplateHistorySub
     private async Task CloneOrganogramAreaMarkerHistory(
         List<Guid> cloneOrganogramAreaIds,
         ClonedEntityDto clonedEntityDto,
-        Common.Enums.CloneTypeEnum cloneType)
+        global::Common.Enums.CloneTypeEnum cloneType)
     {
         List<OrganogramAreaMarkerHistory> organogramAreaMarkerHistoriesToClone =
             await GetOrganogramAreaMarkerHistoryToClone(cloneOrganogramAreaIds);

@@ -174,7 +174,7 @@ internal class OrganogramTemplateSubservice : IOrganogramTemplateSubservice
         var events = new MissionOrganogramChangedEvent
         {
             MissionId = clonedEntityDto.ClonedMission.CloneId,
-            ActionType = ActionTypeEnum.Create
+            ActionType = ActionTypeEnum.Add
         };
         await missionOrganogramClientNotifier.OrganogramChanged(events);
 
@@ -286,8 +286,8 @@ internal class OrganogramTemplateSubservice : IOrganogramTemplateSubservice
                 case OrganogramAreaTypeEnum.Dispatch:
                     dispatch = targetExistingOrganogramItem;
                     break;
-                case OrganogramAreaTypeEnum.MobilizationStaging:
-                case OrganogramAreaTypeEnum.WorkStaging:
+                case OrganogramAreaTypeEnum.Sector:
+                case OrganogramAreaTypeEnum.Staging:
                     existingSectorsAndStagings.Add(targetExistingOrganogramItem);
                     break;
             }

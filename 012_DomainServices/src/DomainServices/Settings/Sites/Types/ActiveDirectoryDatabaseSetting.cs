@@ -17,7 +17,7 @@ namespace DomainServices.Settings.Sites.Types
     /// </summary>
     public class ActiveDirectoryDatabaseSetting : DatabaseSiteSetting<ActiveDirectorySettings>
     {
-        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.ActiveDirectorySettings;
+        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.ActiveDirectoryDatabaseSiteSetting;
 
         /// <summary>
         /// The default has a null domain and null path lists, so callers must handle null lists

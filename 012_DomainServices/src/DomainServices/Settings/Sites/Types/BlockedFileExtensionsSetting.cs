@@ -18,7 +18,7 @@ namespace DomainServices.Settings.Sites.Types
     /// </summary>
     public class BlockedFileExtensionsSetting : DatabaseSiteSetting<List<BlockedFileExtensionContract>>
     {
-        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.BlockedFileExtension;
+        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.BlockedFileExtensionSetting;
         protected override List<BlockedFileExtensionContract> DefaultValue => new();
 
         public BlockedFileExtensionsSetting(IRepository<SiteSetting> siteSettingRepository, IDataContextProvider<DataEntitiesContext> dataContextProvider, ISecurityContextProvider securityContextProvider, IEntityPropertiesSetterService entityPropertiesSetterService, ISynchronizationEventEmitterService synchronizationEventEmitterService, ILogger logger)

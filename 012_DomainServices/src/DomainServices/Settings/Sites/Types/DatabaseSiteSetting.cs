@@ -73,7 +73,7 @@ namespace DomainServices.Settings.Sites.Types
         /// </summary>
         public Task<T> GetValueAsync(string settingName)
         {
-            ClaimsIdentity identity = securityContextProvider.Get();
+            var identity = securityContextProvider.Get();
             ISiteContext claimContract = identity as ISiteContext;
             return GetValueAsync(claimContract.SiteId, settingName);
         }
@@ -110,7 +110,7 @@ namespace DomainServices.Settings.Sites.Types
         }
         public Task SetValueAsync(string settingName, T value, SynchronizedSettingParams syncedSettingParams = null)
         {
-            ClaimsIdentity identity = securityContextProvider.Get();
+            var identity = securityContextProvider.Get();
             ISiteContext claimContract = identity as ISiteContext;
             return SetValueAsync(claimContract.SiteId, settingName, value, syncedSettingParams);
         }
@@ -217,10 +217,10 @@ namespace DomainServices.Settings.Sites.Types
         {
             BaseSynchronizationDatabaseSiteSettingsSetValueContract<T> synchronizationContract = new BaseSynchronizationDatabaseSiteSettingsSetValueContract<T>(contract, settingName, date);
             BaseSynchronizationEvent @event = new BaseSynchronizationEvent(
-                Common.Enums.EntityEnums.SynchronizationEventType.DATABASE_SITE_SETTING_SET_VALUE,
+                global::Common.Enums.EntityEnums.SynchronizationEventType.DatabaseSiteSetting_SetValue,
                     eventCategory,
                     synchronizationContract,
-                    routingKey: Guid.Empty,
+                    key: Guid.Empty,
                     siteId: siteId);
             await synchronizationEventEmitterService.EmitEvent(@event, false);
         }

@@ -33,14 +33,14 @@ namespace DomainServices.Settings.Sites.Types
 
         protected override string SerializeValue(string value)
         {
-            EncryptResult result = Common.Encryption.RijndaelManagedEncryption.EncryptRijndael(value);
+            EncryptResult result = global::Common.Encryption.RijndaelManagedEncryption.EncryptRijndael(value);
             return JsonConvert.SerializeObject(result);
         }
 
         protected override string DeserializeValue(string serializedValue)
         {
             EncryptResult result = JsonConvert.DeserializeObject<EncryptResult>(serializedValue);
-            return Common.Encryption.RijndaelManagedEncryption.DecryptRijndael(result.EncryptedValue, result.Salt);
+            return global::Common.Encryption.RijndaelManagedEncryption.DecryptRijndael(result.EncryptedValue, result.Salt);
         }
     }
 }

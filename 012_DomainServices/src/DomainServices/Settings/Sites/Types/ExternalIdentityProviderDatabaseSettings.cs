@@ -24,7 +24,7 @@ namespace DomainServices.Settings.Sites.Types
             ISynchronizationEventEmitterService synchronizationEventEmitterService,
             ILogger logger) : base(siteSettingRepository, dataContextProvider, securityContextProvider, entityPropertiesSetterService, synchronizationEventEmitterService, logger) { }
 
-        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.EXTERNAL_IDENTITY_PROVIDER_SETTINGS;
+        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.ExternalIdentityProviderSettings;
 
         /// <summary>
         /// A new, disabled instance per call when no row exists. UsePKCE still starts true.

@@ -16,7 +16,7 @@ namespace DomainServices.Settings.Sites.Types
     public class LandmarkObjectDatabaseSettings : DatabaseSiteSetting<LandmarkObjectSettings>
     {
         private LandmarkObjectSettings defaultSettings;
-        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.LANDMARK_OBJECTS_SETTINGS;
+        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.LandmarkObjectSiteSetting;
         public LandmarkObjectDatabaseSettings(
             IRepository<SiteSetting> siteSettingRepository,
             IDataContextProvider<DataEntitiesContext> dataContextProvider,

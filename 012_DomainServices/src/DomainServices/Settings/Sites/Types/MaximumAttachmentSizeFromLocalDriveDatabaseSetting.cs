@@ -15,7 +15,7 @@ namespace DomainServices.Settings.Sites.Types
     /// </summary>
     public class MaximumAttachmentSizeFromLocalDriveDatabaseSetting : DatabaseSiteSetting<MaximumAttachmentSizeFromLocalDriveSetting>
     {
-        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.MAXIMUM_ATTACHMENT_SIZE_FROM_LOCAL_DRIVE_SETTING;
+        public override SynchronizationEventCategory? EventCategory => SynchronizationEventCategory.MaximumAttachmentSizeFromLocalDrive;
 
         /// <summary>
         /// 10 MB each when no row exists. A stored row missing one property reads 0 for it, not 10,

@@ -4,7 +4,6 @@ using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Synchronization.Common;
-using DomainServices.Interfaces.Administration.Resources.ResourceView;
 using DomainServices.Interfaces.Synchronization.Administration;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -14,6 +13,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using Interfaces.Administration.Resources.ResourceView;
+using Interfaces.Synchronization.Administration;
 
 namespace Services.Administration.Resources.ResourceView;
 

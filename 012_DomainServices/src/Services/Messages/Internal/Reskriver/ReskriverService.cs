@@ -3,12 +3,12 @@ using Interfaces.CommonServices;
 using Interfaces.Messages.Internal;
 using Microsoft.AspNetCore.Http;
 using Newtonsoft.Json;
-using SixLabors.Fonts;
 using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
+using SixLabors.Fonts;
 
 namespace Services.Messages.Internal.Reskriver
 {

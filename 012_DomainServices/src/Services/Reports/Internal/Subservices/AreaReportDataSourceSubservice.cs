@@ -35,7 +35,7 @@ namespace Services.Reports.Internal.Subservices
         /// <summary>
         /// PrintPermition
         /// </summary>
-        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.WriteAreaReport; }
+        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Organogram_Print; }
 
 
         /// <summary>

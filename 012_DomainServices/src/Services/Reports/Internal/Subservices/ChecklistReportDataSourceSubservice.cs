@@ -1,14 +1,12 @@
 using Bogus;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
-using Common.Infrastructure.UserSession.Abstractions;
 using DomainModel.Entitites;
 using DomainServices.Dto.Reports;
 using Framework.DataAccess.DataContext.Repositories;
 using MediatR;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using Services.Companies.Subservices;
 
 namespace Services.Reports.Internal.Subservices;
 
@@ -17,7 +15,7 @@ public class ChecklistReportDataSourceSubservice: ReportDataSourceSubservice<Che
     private readonly IRepository<MissionCheckListState> missionCheckListStateRepository;
     private readonly IRepository<Mission> missionRepository;
 
-    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.ChecklistReportPrint;
+    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Mission_Print;
 
     public ChecklistReportDataSourceSubservice(IServiceProvider serviceProvider) : base(serviceProvider)
     {

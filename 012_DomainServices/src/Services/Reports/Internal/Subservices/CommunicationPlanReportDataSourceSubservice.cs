@@ -8,14 +8,11 @@ using Common.Reports;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraReports.Parameters;
 using DomainServices.Dto.Reports;
-using DomainServices.Interfaces.ReportServices;
 using Framework.DataAccess.DataContext.Repositories;
-using Services.Reports.Dtos;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using DomainModel.Entitites;
 using DomainServices.Interfaces.Localization;
-using Services.Reports.Extensions;
 
 namespace Services.Reports.Internal.Subservices
 {
@@ -42,7 +39,7 @@ namespace Services.Reports.Internal.Subservices
 		/// <summary>
 		/// <see cref="ReportDataSourceSubservice{T}.PrintPermition" />
 		/// </summary>
-		public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.communicationplanreport;
+		public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Organogram_Print;
 
 		/// <summary>
 		/// Costructor for class CommunicationPlanReportDataSourceSubservice.
@@ -204,8 +201,8 @@ namespace Services.Reports.Internal.Subservices
 			var sectors = await enforcementRepository.GetMany(
 					a => a.MissionId == missionId
 					     && (a.Type != OrganogramAreaTypeEnum.Command
-					         && a.Type != OrganogramAreaTypeEnum.Resource
-					         && a.Type != OrganogramAreaTypeEnum.Service)
+					         && a.Type != OrganogramAreaTypeEnum.Group
+					         && a.Type != OrganogramAreaTypeEnum.Dispatch)
 					     && a.ParentAreaId == parentId
 					     && !a.DeleteDate.HasValue)
 				.Include(a => a.EnforcementAreaTasks)

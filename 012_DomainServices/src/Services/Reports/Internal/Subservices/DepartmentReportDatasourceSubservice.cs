@@ -39,7 +39,7 @@ public class DepartmentReportDataSourceSubservice : ReportDataSourceSubservice<D
     /// <summary>
     /// Users need this right to print the department report.
     /// </summary>
-    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.DepartmentReportPrint;
+    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Mission_Print;
 
     public override DepartmentReportDto CreateReportDataSource(Dictionary<string, string> parameters)
     {

@@ -41,7 +41,7 @@ namespace Services.Reports.Internal.Subservices
         {
             get
             {
-                return PermissionRightsEnum.OPERATION_RESOURCE_ALARM;
+                return PermissionRightsEnum.Mission_Print;
             }
         }
         private bool isMultiMission = false;
@@ -225,17 +225,17 @@ namespace Services.Reports.Internal.Subservices
                 .RuleFor(m => m.Category, m => MessageCategoryEnum.DispatchNote)
                 .RuleFor(m => m.Direction, m => MessageDirectionEnum.Incoming)
                 .RuleFor(m => m.TransportWay, m => MessageTransportWayEnum.Email)
-                .RuleFor(m => m.Accuracy, m => MessageAccuracyEnum.SAFE)
+                .RuleFor(m => m.Accuracy, m => MessageAccuracyEnum.Exact)
                 .RuleFor(m => m.ViewStatus, m => MessageViewStatusEnum.None)
                 .RuleFor(m => m.ReminderViewStatus, m => MessageViewStatusEnum.None)
                 .RuleFor(m => m.Priority, m => MessagePriorityEnum.Normal);
 
 
             var missionResourceFaker = new DefaultFaker<Mission>()
-                .RuleFor(m => m.MissionState, m => MissionStateEnum.OPEN)
-                .RuleFor(m => m.MissionShareStatus, m => MissionShareStatusEnum.PRIVATE)
+                .RuleFor(m => m.MissionState, m => MissionStateEnum.Active)
+                .RuleFor(m => m.MissionShareStatus, m => MissionShareStatusEnum.NotShared)
                 .RuleFor(m => m.MissionCategory, m => MissionCategoryEnum.Mission)
-                .RuleFor(m => m.MissionType, m => MissionTypeEnum.APPLICATION_FIRE);
+                .RuleFor(m => m.MissionType, m => MissionTypeEnum.Fire);
 
 
             var mission = missionResourceFaker.Generate();

@@ -24,7 +24,7 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
     private readonly ILocalizationProvider localizationProvider;
     private readonly IRepository<MissionEnforcementInformation> missionEnforcementInformationsRepository;
 
-    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.ReportEnforcementOrder;
+    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Organogram_Print;
     private Guid missionId;
     private Guid? parentId;
     private readonly IRepository<Mission> missionRepository;
@@ -126,7 +126,7 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
         // and only if it belongs to the same mission. Either lookup may return null, so every
         // member below is null-guarded.
         if(parentId.HasValue == false)
-            leaderArea = (await enforcementRepository.GetFirstOrDefaultAsync(a => a.MissionId == missionId && a.Type == OrganogramAreaTypeEnum.Puch));
+            leaderArea = (await enforcementRepository.GetFirstOrDefaultAsync(a => a.MissionId == missionId && a.Type == OrganogramAreaTypeEnum.Enforcement));
         else
             leaderArea = (await enforcementRepository.GetFirstOrDefaultAsync(a => a.MissionId == missionId && a.Id == parentId.Value));
         
@@ -134,7 +134,7 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
         {
             LeaderContactType1 = leaderArea?.ContactType1 == null ? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Phone)):  localizationProvider.GetLocalizedValue(leaderArea?.ContactType1.Value.GetTranslationKey()),
             LeaderContactType2 =  leaderArea?.ContactType2 == null ? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Fax)) : localizationProvider.GetLocalizedValue(leaderArea?.ContactType2.Value.GetTranslationKey()),
-            LeaderNameValue =  (leaderArea != null && leaderArea.Type == OrganogramAreaTypeEnum.Puch) ? leaderArea?.Leader : leaderArea?.Name,
+            LeaderNameValue =  (leaderArea != null && leaderArea.Type == OrganogramAreaTypeEnum.Enforcement) ? leaderArea?.Leader : leaderArea?.Name,
             LeaderSectorFirstRow = leaderArea?.Name,
             LeaderSectorSecondRow = leaderArea?.Name,
             LeaderContact1 = leaderArea?.Contact1,
@@ -152,13 +152,13 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
         EnforcementReportMissionDto mission = await GetMissionInfo(missionId);
 
        // Sectors are the direct children of the chosen parent (null parent means top level),
-       // leaving out Puch, Fake and Unit areas and soft-deleted rows, in SortingIndex order.
+       // leaving out Enforcement, Command and Group areas and soft-deleted rows, in SortingIndex order.
        IQueryable<OrganogramArea>? enforcementAreas =
             enforcementRepository.GetMany(a =>
             a.MissionId == missionId &&
-            a.Type != OrganogramAreaTypeEnum.Puch &&
-            a.Type != OrganogramAreaTypeEnum.Fake &&
-            a.Type != OrganogramAreaTypeEnum.Unit &&
+            a.Type != OrganogramAreaTypeEnum.Enforcement &&
+            a.Type != OrganogramAreaTypeEnum.Command &&
+            a.Type != OrganogramAreaTypeEnum.Group &&
             a.ParentAreaId == parentId &&
             a.DeleteDate == null
             ).Include(a => a.EnforcementAreaTasks).OrderBy(a => a.SortingIndex);

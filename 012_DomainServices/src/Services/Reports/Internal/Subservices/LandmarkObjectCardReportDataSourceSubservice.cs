@@ -4,9 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Bogus;
 using Common;
-using Common.Dto;
 using Common.Enums.EntityEnums;
-using Common.Enums.Enums;
 using Common.Exceptions;
 using DevExpress.DataAccess.ObjectBinding;
 using DocumentArchive.Abstractions.Dtos;
@@ -17,10 +15,8 @@ using DomainServices.Services.ObjectManagement;
 using DomainServices.Settings.Sites;
 using DomainServices.Settings.Sites.Types;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.Localization;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
-using Services.Reports.Interfaces;
 
 namespace Services.Reports.Internal.Subservices;
 
@@ -32,7 +28,7 @@ public class LandmarkObjectCardReportDataSourceSubservice(IServiceProvider servi
   private readonly ILocalizationProvider localizationProvider = serviceProvider?.GetRequiredService<ILocalizationProvider>();
   private readonly IRepository<LandmarkObject> landmarkObjectRepository = serviceProvider?.GetRequiredService<IRepository<LandmarkObject>>();
   private Guid landmarkObjectId;
-  public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Print;
+  public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.LandmarkObjectOverview_Print;
   public override LandmarkObjectCardReportDto CreateReportDataSource(Dictionary<string, string> parameters)
   {
     // Both a missing parameter set and a missing print right are reported as forbidden.

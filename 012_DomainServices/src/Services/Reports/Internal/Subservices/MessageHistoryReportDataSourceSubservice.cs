@@ -36,7 +36,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly string messageId;
         private readonly ILocalizationProvider localizationProvider;
 
-        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Reports; }
+        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Messages_Print; }
 
         /// <summary>
         /// Dependencies are resolved only when a provider is given; with null every service field

@@ -46,7 +46,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly string searchText;
         private readonly int messageListDirection;
         #region Ctor
-        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Reports; }
+        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Messages_Print; }
 
         public MessageListReportDataSourceSubservice(IServiceProvider serviceProvider) : base(serviceProvider)
         {

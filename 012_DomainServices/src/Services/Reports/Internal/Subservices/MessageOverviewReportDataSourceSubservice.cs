@@ -13,7 +13,6 @@ using Common;
 using DomainServices.Interfaces.Reports.Internal.Subservices.Formatting;
 using DomainServices.Interfaces.Localization;
 using Common.Enums.EntityEnums;
-using Common.ExtensionMethods;
 
 namespace Services.Reports.Internal.Subservices
 {
@@ -28,7 +27,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly IMessageTypeTextFormatterService messageTypeTextFormatterService;
         private readonly ILocalizationProvider localizationProvider;
 
-        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Print; }
+        public override PermissionRightsEnum PrintPermition { get => PermissionRightsEnum.Messages_Print; }
 
         /// <summary>
         /// With a null provider the base constructor still runs, but every dependency stays null.

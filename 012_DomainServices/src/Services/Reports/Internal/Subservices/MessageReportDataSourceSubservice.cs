@@ -31,7 +31,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly IMessageTypeTextFormatterService messageTypeTextFormatterService;
         private readonly ILocalizationProvider localizationProvider;
 
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.PrintMessage;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Messages_Print;
 
         public MessageReportDataSourceSubservice(IServiceProvider serviceProvider) : base(serviceProvider)
         {

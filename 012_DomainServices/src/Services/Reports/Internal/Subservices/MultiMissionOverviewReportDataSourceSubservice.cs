@@ -6,8 +6,6 @@ using DevExpress.DataAccess.ObjectBinding;
 using DomainModel.Entitites;
 using DomainServices.Dto.Reports;
 using DomainServices.Interfaces.Localization;
-using DomainServices.Interfaces.Security.Missions;
-using DomainServices.Interfaces.Security.Users;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -28,7 +26,7 @@ namespace Services.Reports.Internal.Subservices
 
         private Guid missionId;
 
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.PrintUserRole ;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Mission_Print ;
 
         public MultiMissionOverviewReportDataSourceSubservice(IServiceProvider serviceProvider) : base(serviceProvider)
         {
@@ -72,8 +70,8 @@ namespace Services.Reports.Internal.Subservices
             {
                 ParentMission = new MultiMissionOverviewReportMissionDto(mission, localizationProvider.GetLocalizedValue(mission.MissionState.GetTranslationKey())),
                 ChildMissions = mission.ChildMissions?.Select(m => new MultiMissionOverviewReportMissionDto(m, localizationProvider.GetLocalizedValue(m.MissionState.GetTranslationKey()))).ToList(),
-                MissionOpenCount = mission.ChildMissions?.Count(m => m.MissionState == MissionStateEnum.Open) ?? 0,
-                MissionFinishedCount = mission.ChildMissions?.Count(m => m.MissionState == MissionStateEnum.Running) ?? 0
+                MissionOpenCount = mission.ChildMissions?.Count(m => m.MissionState == MissionStateEnum.Active) ?? 0,
+                MissionFinishedCount = mission.ChildMissions?.Count(m => m.MissionState == MissionStateEnum.Finished) ?? 0
             };
 
             return result;
@@ -93,10 +91,10 @@ namespace Services.Reports.Internal.Subservices
             var logos = logoFaker.Generate(2);
 
             var missionInnerFake = new DefaultFaker<Mission>()
-                .RuleFor(m => m.MissionState, _ => MissionStateEnum.Open)
-                .RuleFor(m => m.MissionShareStatus, _ => MissionShareStatusEnum.AllSide)
+                .RuleFor(m => m.MissionState, _ => MissionStateEnum.Active)
+                .RuleFor(m => m.MissionShareStatus, _ => MissionShareStatusEnum.FullyShared)
                 .RuleFor(m => m.MissionCategory, _ => MissionCategoryEnum.Mission)
-                .RuleFor(m => m.MissionType, _ => MissionTypeEnum.Rescue);
+                .RuleFor(m => m.MissionType, _ => MissionTypeEnum.Technical);
             var missionInner = missionInnerFake.Generate();
 
             MultiMissionOverviewReportDto result = new MultiMissionOverviewReportDto

@@ -1,13 +1,10 @@
 using Common.Enums.EntityEnums;
 using DevExpress.DataAccess.ObjectBinding;
 using DomainModel.Entitites;
-using DomainModel.Entitites.Symbols;
 using DomainServices.Dto.Reports;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
-using SixLabors.Fonts;
 using SixLabors.ImageSharp;
-using SixLabors.ImageSharp.Drawing.Processing;
 using SixLabors.ImageSharp.PixelFormats;
 using SixLabors.ImageSharp.Processing;
 using System;
@@ -15,12 +12,14 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
-using Common.Consts;
+using static Common.Consts;
 using Common.Exceptions;
 using MiviZo.SymbolBuilder.Contracts;
 using DomainServices.Interfaces.Symbols;
 using Microsoft.Extensions.DependencyInjection;
 using Bogus;
+using SixLabors.Fonts;
+using SixLabors.ImageSharp.Drawing.Processing;
 
 namespace Services.Reports.Internal.Subservices
 {
@@ -53,7 +52,7 @@ namespace Services.Reports.Internal.Subservices
             }
         }
 
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.OrganogramPrintExport;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Organogram_Print;
 
         public override OrganogramReportDto CreateReportDataSource(Dictionary<string, string> parameters)
         {
@@ -98,9 +97,9 @@ namespace Services.Reports.Internal.Subservices
             OrganogramReportDto organogramReportDto = new OrganogramReportDto();
 
             int order = 1;
-            if (sectorsGroupedByType.ContainsKey((int)OrganogramAreaTypeEnum.GeneralGroup))
+            if (sectorsGroupedByType.ContainsKey((int)OrganogramAreaTypeEnum.Sector))
             {
-                organogramReportDto.Sector = sectorsGroupedByType[(int)OrganogramAreaTypeEnum.GeneralGroup];
+                organogramReportDto.Sector = sectorsGroupedByType[(int)OrganogramAreaTypeEnum.Sector];
                 order = 1;
                 // Sectors are renumbered 1..n, sorted by their stored Order, so slot arithmetic in
                 // SectorsAndStagingsForReport works on gap-free values.

@@ -13,13 +13,11 @@ using Microsoft.EntityFrameworkCore;
 using Newtonsoft.Json;
 using System.Security.Cryptography;
 using Framework.DataAccess.DataContext.Repositories;
-using DomainServices.Interfaces.SystemAdmin;
 using Common.Enums.EntityEnums;
 using DomainServices.Contracts.Security;
 using DomainServices.Dto.Reports;
 using DomainServices.Interfaces.Mission;
 using Microsoft.Extensions.DependencyInjection;
-using Services.Reports.Internal.Subservices.Formatting;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Contracts.Messages;
 using DomainServices.Interfaces.Reports.Internal.Subservices.Formatting;
@@ -29,7 +27,6 @@ using Common.Attributes;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Contracts.Overview;
 using Common.Exceptions;
-using MiviZo.Infrastructure.UserSession.Abstractions.Attributes;
 
 namespace Services.Reports.Internal.Subservices
 {
@@ -42,7 +39,7 @@ namespace Services.Reports.Internal.Subservices
     {
         OverviewFilterContract filtersContract;
 
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.OverviewReport;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Messages_Print;
 
         private readonly IOverviewService overviewService;
         private readonly IMessageReportFormatterService messageReportFormatterService;

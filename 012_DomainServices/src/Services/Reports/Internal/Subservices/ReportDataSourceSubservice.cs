@@ -59,7 +59,7 @@ namespace Services.Reports.Internal.Subservices
                 {
                     if (Mission.MissionCategory == MissionCategoryEnum.Simulation) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_Simulation");
                     if (Mission.MissionCategory == MissionCategoryEnum.SimulationTemplate) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_SimulationTemplate");
-                    if (Mission.MissionType == MissionTypeEnum.Education) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_Training");
+                    if (Mission.MissionType == MissionTypeEnum.Training) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_Training");
                 }
 
                 // Value must be non-null here, or this line throws.
@@ -83,7 +83,7 @@ namespace Services.Reports.Internal.Subservices
                 {
                     if (Mission.MissionCategory == MissionCategoryEnum.Simulation) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_Simulation");
                     if (Mission.MissionCategory == MissionCategoryEnum.SimulationTemplate) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_SimulationTemplate");
-                    if (Mission.MissionType == MissionTypeEnum.Education) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_Training");
+                    if (Mission.MissionType == MissionTypeEnum.Training) trainingType = localizationProvider.GetLocalizedValue("Enum_MissionCategory_Training");
                 }
 
                 Value.TrainingType = trainingType;

@@ -29,7 +29,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly ILocalizationProvider localizationProvider;
         private Guid missionId;
 
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.EquipmentPrint;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Mission_Print;
 
         public ResourceFMSStatusReportDataSourceSubservice(IServiceProvider serviceProvider)
             : base(serviceProvider)

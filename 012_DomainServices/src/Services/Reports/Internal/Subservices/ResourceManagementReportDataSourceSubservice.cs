@@ -9,7 +9,6 @@ using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Exceptions;
 using Common.Extensions;
-using Common.Models;
 using DevExpress.DataAccess.ObjectBinding;
 using DomainModel.Entitites;
 using DomainModel.Helpers;
@@ -29,7 +28,7 @@ public class ResourceManagementReportDataSourceSubservice : ReportDataSourceSubs
     private readonly IRepository<MissionResource> missionResourceRepository;
     private readonly IRepository<Mission> missionRepository;
 
-    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.ResourceManagement;
+    public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Mission_Print;
 
     private Guid missionId;
     private GetResourceListSearchContract searchContract;
@@ -64,7 +63,7 @@ public class ResourceManagementReportDataSourceSubservice : ReportDataSourceSubs
                 // service filter in GetResources is skipped.
                 if (searchContract.IsDetailsView && !searchContract.ResourceService.HasValue)
                 {
-                    searchContract.ResourceService = ResourceServicesEnum.AllServices;
+                    searchContract.ResourceService = ResourceServicesEnum.All;
                 }
 
                 // Blocks on the async query because the report base class expects a synchronous
@@ -214,7 +213,7 @@ public class ResourceManagementReportDataSourceSubservice : ReportDataSourceSubs
 
         filter = filter.And(mr => missionIds.Contains(mr.MissionId));
 
-        if (getResourceListSearchContract is { ResourceService: not null, ResourceService: not ResourceServicesEnum.AllServices })
+        if (getResourceListSearchContract is { ResourceService: not null, ResourceService: not ResourceServicesEnum.All })
         {
             filter = filter.And(a => (int?)a.Resource.ServiceType == (int?)getResourceListSearchContract.ResourceService);
         }

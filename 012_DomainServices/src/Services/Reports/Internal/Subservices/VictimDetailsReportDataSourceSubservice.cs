@@ -25,7 +25,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly IRepository<Victim> victimRepository;
         private readonly ILocalizationProvider localizationProvider;
         private Guid victimId;
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.PrintReports;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Victims_Print;
         public VictimDetailsReportDataSourceSubservice(IServiceProvider serviceProvider) : base(serviceProvider)
         {
             victimRepository = serviceProvider.GetRequiredService<IRepository<Victim>>();

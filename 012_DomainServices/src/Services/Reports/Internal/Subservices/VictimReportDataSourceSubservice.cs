@@ -29,7 +29,7 @@ namespace Services.Reports.Internal.Subservices
         private readonly ILocalizationProvider localizationProvider;
         private readonly IVictimDestinationNameFormatterService victimDestinationNameFormatterService;
         private Guid missionId;
-        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.PrintReports;
+        public override PermissionRightsEnum PrintPermition => PermissionRightsEnum.Victims_Print;
         public VictimReportDataSourceSubservice(IServiceProvider serviceProvider) : base(serviceProvider)
         {
             // With a null provider every dependency stays null, and any later report call fails.

@@ -322,9 +322,7 @@ namespace MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Vtpk.Processing
             var pbfFilePatternPart = pbfFilePatternPartsPrepared.Where(x => x.Contains(".pbf")).Single();
             var pbfDirectoryPatternParts = pbfFilePatternPartsPrepared.Where(x => x != pbfFilePatternPart);
 
-            // The parts are joined with a backslash, which is a directory separator only on
-            // Windows.
-            var pbfDirectory = Path.Combine(extractedVtpkDirectoryPath, VtpkMainDirectory, string.Join("\\", pbfDirectoryPatternParts));
+            var pbfDirectory = Path.Combine(extractedVtpkDirectoryPath, VtpkMainDirectory, Path.Combine(pbfDirectoryPatternParts.ToArray()));
             if (!Directory.Exists(pbfDirectory))
             {
                 Directory.CreateDirectory(pbfDirectory);

@@ -20,6 +20,6 @@ public class BriefingAlarmChangeEvent : ChangeEventBase
         DepartmentStationId = departmentStationId;
         BriefingAlarm = getBriefingAlarmContract;
         // Every event built here is marked Added, whether or not it replaces an earlier alarm.
-        ActionType = ActionTypeEnum.Added;
+        ActionType = ActionTypeEnum.Add;
     }
 }

@@ -19,6 +19,6 @@ public class CrisisAlarmChangeEvent : ChangeEventBase
         MissionId = missionId;
         CrisisAlarm = getCrisisAlarmContract;
         // Every event built here is marked Added.
-        ActionType = ActionTypeEnum.Added;
+        ActionType = ActionTypeEnum.Add;
     }
 }

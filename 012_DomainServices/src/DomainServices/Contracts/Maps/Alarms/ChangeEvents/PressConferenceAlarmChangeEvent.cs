@@ -18,6 +18,6 @@ public class PressConferenceAlarmChangeEvent : ChangeEventBase
         MissionId = missionId;
         PressConferenceAlarm = getPressConferenceAlarmContract;
         // Every event built here is marked Added.
-        ActionType = ActionTypeEnum.Added;
+        ActionType = ActionTypeEnum.Add;
     }
 }

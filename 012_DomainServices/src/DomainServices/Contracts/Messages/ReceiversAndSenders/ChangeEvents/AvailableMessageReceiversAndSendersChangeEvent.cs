@@ -25,7 +25,7 @@ namespace DomainServices.Contracts.Messages.ReceiversAndSenders.ChangeEvents
             MissionId = missionId;
             DepartmentStationId = departmentStationId;
             // Always an availability update, whatever the caller passes in.
-            ActionType = ActionTypeEnum.AvailabilityUpdate;
+            ActionType = ActionTypeEnum.Update;
         }
     }
 }

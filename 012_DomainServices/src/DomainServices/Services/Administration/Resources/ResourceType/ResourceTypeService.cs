@@ -249,10 +249,10 @@ namespace DomainServices.Services.Administration.Resources.ResourceType
 
             switch (inputContract.Scope)
             {
-                case IsUniqueCheckScopeEnum.ActiveOnly:
+                case IsUniqueCheckScopeEnum.OnlyActive:
                     query = query.Where(x => !x.DeleteDate.HasValue);
                     break;
-                case IsUniqueCheckScopeEnum.DeletedOnly:
+                case IsUniqueCheckScopeEnum.OnlyDeleted:
                     query = query.Where(x => x.DeleteDate.HasValue);
                     break;
                 // IsUniqueCheckScopeEnum.All and any other value check active and deleted rows

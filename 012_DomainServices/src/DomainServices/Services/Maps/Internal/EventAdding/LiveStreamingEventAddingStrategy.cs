@@ -1,5 +1,4 @@
 using DomainServices.Contracts.Maps.Events;
-using DomainServices.Contracts.Maps.Events.Internal;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.State;
@@ -15,7 +14,7 @@ internal class LiveStreamingEventAddingStrategy
     (IMapStateFacade mapStateFacade,
      IMapStreamClientNotifier mapStreamClientNotifier) : IEventAddingStrategy
 {
-    public MapStreamingMode MapStreamingMode => MapStreamingMode.Live;
+    public MapStreamingMode MapStreamingMode => MapStreamingMode.LiveStreaming;
 
     
     public bool TryAddEvent(BaseMapEventContract eventContract)

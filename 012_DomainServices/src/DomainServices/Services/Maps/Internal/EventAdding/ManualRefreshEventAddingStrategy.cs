@@ -1,5 +1,4 @@
 using DomainServices.Contracts.Maps.Events;
-using DomainServices.Contracts.Maps.Events.Internal;
 using DomainServices.Interfaces.Maps;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Maps.State;

@@ -14,7 +14,7 @@ internal class LiveStreamingModeSwitchingStrategy
      IMapHubService mapHubService,
      IMapStateFacade mapStateFacade) : IStreamingModeSwitchingStrategy
 {
-    public MapStreamingMode NewStreamingMode => MapStreamingMode.Live;
+    public MapStreamingMode NewStreamingMode => MapStreamingMode.LiveStreaming;
 
 
     public async Task SwitchMapStreamingModeAsync(Guid mapId)

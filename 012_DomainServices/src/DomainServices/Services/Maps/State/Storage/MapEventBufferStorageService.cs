@@ -1,5 +1,3 @@
-using Common.Mementos.Factories;
-using DomainModel.QueryCollections.Maps;
 using DomainServices.Dto.Maps;
 using DomainServices.Dto.Maps.Events;
 using DomainServices.Interfaces.Maps.State.Storage;
@@ -7,7 +5,6 @@ using DomainServices.Interfaces.Maps.State.Storage.Factories;
 using DomainServices.Interfaces.Maps.State.Storage.InMemory.MapEventBuffers;
 using DomainServices.Interfaces.Maps.State.Storage.Persistence.MapEventBuffers;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.EntityFrameworkCore.Extensions;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -20,22 +20,22 @@ namespace DomainServices.Services.Maps.State.Transitions
             // machine is built on each call, so the method holds no state between calls.
             var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
             fsm.Configure(default(MapEventType))
-                .Permit(MapEventType.MapElementCreated, MapEventType.MapElementCreated);
+                .Permit(MapEventType.Add, MapEventType.Add);
 
-            fsm.Configure(MapEventType.MapElementCreated)
-                .Permit(MapEventType.MapElementDeleted, MapEventType.MapElementDeleted)
-                .Permit(MapEventType.MapElementChanged, MapEventType.MapElementChanged)
-                .Permit(MapEventType.MapElementMoved, MapEventType.MapElementMoved);
+            fsm.Configure(MapEventType.Add)
+                .Permit(MapEventType.Remove, MapEventType.Remove)
+                .Permit(MapEventType.Update, MapEventType.Update)
+                .Permit(MapEventType.Move, MapEventType.Move);
 
-            fsm.Configure(MapEventType.MapElementMoved)
-                .PermitReentry(MapEventType.MapElementMoved)
-                .Permit(MapEventType.MapElementDeleted, MapEventType.MapElementDeleted)
-                .Permit(MapEventType.MapElementChanged, MapEventType.MapElementChanged);
+            fsm.Configure(MapEventType.Move)
+                .PermitReentry(MapEventType.Move)
+                .Permit(MapEventType.Remove, MapEventType.Remove)
+                .Permit(MapEventType.Update, MapEventType.Update);
 
-            fsm.Configure(MapEventType.MapElementChanged)
-                .PermitReentry(MapEventType.MapElementChanged)
-                .Permit(MapEventType.MapElementDeleted, MapEventType.MapElementDeleted)
-                .Permit(MapEventType.MapElementMoved, MapEventType.MapElementMoved);
+            fsm.Configure(MapEventType.Update)
+                .PermitReentry(MapEventType.Update)
+                .Permit(MapEventType.Remove, MapEventType.Remove)
+                .Permit(MapEventType.Move, MapEventType.Move);
             return fsm.CanFire(toEventType);
         }
     }

@@ -18,16 +18,16 @@ namespace DomainServices.Services.Maps.State.Transitions
         {
             var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
             fsm.Configure(default(MapEventType))
-                .Permit(MapEventType.MapStateLoaded, MapEventType.MapStateLoaded)
-                .Permit(MapEventType.MapStateRecovered, MapEventType.MapStateRecovered);
+                .Permit(MapEventType.ResetStream, MapEventType.ResetStream)
+                .Permit(MapEventType.StreamTick, MapEventType.StreamTick);
 
-            fsm.Configure(MapEventType.MapStateLoaded)
-                .PermitReentry(MapEventType.MapStateLoaded)
-                .Permit(MapEventType.MapStateRecovered, MapEventType.MapStateRecovered);
+            fsm.Configure(MapEventType.ResetStream)
+                .PermitReentry(MapEventType.ResetStream)
+                .Permit(MapEventType.StreamTick, MapEventType.StreamTick);
 
-            fsm.Configure(MapEventType.MapStateRecovered)
-                .Permit(MapEventType.MapStateLoaded, MapEventType.MapStateLoaded)
-                .PermitReentry(MapEventType.MapStateRecovered);
+            fsm.Configure(MapEventType.StreamTick)
+                .Permit(MapEventType.ResetStream, MapEventType.ResetStream)
+                .PermitReentry(MapEventType.StreamTick);
             return fsm.CanFire(toEventType);
         }
     }

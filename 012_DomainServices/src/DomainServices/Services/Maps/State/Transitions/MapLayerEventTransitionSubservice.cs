@@ -21,7 +21,7 @@ namespace DomainServices.Services.Maps.State.Transitions
                 return false;
             }
 
-            if (eventContext.LayerType == MapLayerType.ResourceManagementObjectMapLayer)
+            if (eventContext.LayerType == MapLayerType.ResourceManagementObjectLayer)
             {
                 return CheckResourceManagementObjectLayer(fromEventType, toEventType);
             }
@@ -37,14 +37,14 @@ namespace DomainServices.Services.Maps.State.Transitions
         {
             var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
             fsm.Configure(default(MapEventType))
-                .Permit(MapEventType.MapLayerCreated, MapEventType.MapLayerCreated)
-                .Permit(MapEventType.MapLayerDeleted, MapEventType.MapLayerDeleted);
+                .Permit(MapEventType.Add, MapEventType.Add)
+                .Permit(MapEventType.Remove, MapEventType.Remove);
 
-            fsm.Configure(MapEventType.MapLayerCreated)
-                .Permit(MapEventType.MapLayerDeleted, MapEventType.MapLayerDeleted);
+            fsm.Configure(MapEventType.Add)
+                .Permit(MapEventType.Remove, MapEventType.Remove);
 
-            fsm.Configure(MapEventType.MapLayerDeleted)
-                .PermitReentry(MapEventType.MapLayerDeleted);
+            fsm.Configure(MapEventType.Remove)
+                .PermitReentry(MapEventType.Remove);
             return fsm.CanFire(toEventType);
         }
 
@@ -57,17 +57,17 @@ namespace DomainServices.Services.Maps.State.Transitions
         {
             var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
             fsm.Configure(default(MapEventType))
-                .Permit(MapEventType.MapLayerCreated, MapEventType.MapLayerCreated);
-            fsm.Configure(MapEventType.MapLayerCreated)
-                .Permit(MapEventType.MapLayerDeleted, MapEventType.MapLayerDeleted)
-                .Permit(MapEventType.MapLayerChanged, MapEventType.MapLayerChanged);
+                .Permit(MapEventType.Add, MapEventType.Add);
+            fsm.Configure(MapEventType.Add)
+                .Permit(MapEventType.Remove, MapEventType.Remove)
+                .Permit(MapEventType.Update, MapEventType.Update);
 
-            fsm.Configure(MapEventType.MapLayerDeleted)
-                .PermitReentry(MapEventType.MapLayerDeleted)
-                .Permit(MapEventType.MapLayerChanged, MapEventType.MapLayerChanged);
+            fsm.Configure(MapEventType.Remove)
+                .PermitReentry(MapEventType.Remove)
+                .Permit(MapEventType.Update, MapEventType.Update);
 
-            fsm.Configure(MapEventType.MapLayerChanged)
-                .Permit(MapEventType.MapLayerCreated, MapEventType.MapLayerCreated);
+            fsm.Configure(MapEventType.Update)
+                .Permit(MapEventType.Add, MapEventType.Add);
             return fsm.CanFire(toEventType);
         }
     }

@@ -18,17 +18,17 @@ namespace DomainServices.Services.Maps.State.Transitions
         {
             var fsm = new StateMachine<MapEventType?, MapEventType>(fromEventType.GetValueOrDefault());
             fsm.Configure(default(MapEventType))
-                .Permit(MapEventType.MapLinkedMapCreated, MapEventType.MapLinkedMapCreated);
-            fsm.Configure(MapEventType.MapLinkedMapCreated)
-                .Permit(MapEventType.MapLinkedMapChanged, MapEventType.MapLinkedMapChanged)
-                .Permit(MapEventType.MapLinkedMapDeleted, MapEventType.MapLinkedMapDeleted);
+                .Permit(MapEventType.Add, MapEventType.Add);
+            fsm.Configure(MapEventType.Add)
+                .Permit(MapEventType.Update, MapEventType.Update)
+                .Permit(MapEventType.Remove, MapEventType.Remove);
 
-            fsm.Configure(MapEventType.MapLinkedMapDeleted)
-                .Permit(MapEventType.MapLinkedMapCreated, MapEventType.MapLinkedMapCreated);
+            fsm.Configure(MapEventType.Remove)
+                .Permit(MapEventType.Add, MapEventType.Add);
 
-            fsm.Configure(MapEventType.MapLinkedMapChanged)
-                .PermitReentry(MapEventType.MapLinkedMapChanged)
-                .Permit(MapEventType.MapLinkedMapDeleted, MapEventType.MapLinkedMapDeleted);
+            fsm.Configure(MapEventType.Update)
+                .PermitReentry(MapEventType.Update)
+                .Permit(MapEventType.Remove, MapEventType.Remove);
             return fsm.CanFire(toEventType);
         }
     }

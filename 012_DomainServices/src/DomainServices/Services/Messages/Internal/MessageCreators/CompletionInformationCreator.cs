@@ -77,7 +77,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.CompletionInformation));
-            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Default));
+            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Content));
             messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult?.MessageTransportWay ?? messageDto.TransportWay)); // if InternetMessengerTransport can't send message TransportWay is changed
             messageBuilder.Add(new MessageSenderDefinition(messageDto.Sender));
@@ -113,7 +113,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageId,
                 message,
-                operationType: ActionTypeEnum.Create,
+                operationType: ActionTypeEnum.Add,
                 messageChangeType: null,
                 newSenders: newSenderAndReceivers.Senders,
                 newReceivers: newSenderAndReceivers.Receivers));

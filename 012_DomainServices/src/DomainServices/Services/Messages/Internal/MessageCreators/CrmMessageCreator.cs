@@ -120,7 +120,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageId,
                 message,
-                operationType: ActionTypeEnum.Create,
+                operationType: ActionTypeEnum.Add,
                 messageChangeType: null,
                 newSenders: newSenderAndReceivers.Senders,
                 newReceivers: newSenderAndReceivers.Receivers));

@@ -74,7 +74,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategory));
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
-            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Accurate));
+            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Exact));
             messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageMissionIdDefinition(messageDto));
             messageBuilder.Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal));
@@ -104,9 +104,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageId: messageId,
                 message: message,
-                actionType: ActionTypeEnum.Added,
-                newSenderNames: newSenderAndReceivers.newSenderNames,
-                newReceiverNames: newSenderAndReceivers.newReceiverNames));
+                actionType: ActionTypeEnum.Add,
+                newSenderNames: newSenderAndReceivers.Senders,
+                newReceiverNames: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

@@ -57,7 +57,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCreatorDepartmentStationIdDefinition(messageOperatingUser.DepartmentStationId));
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.ElsMessage));
-            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Accurate));
+            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Exact));
             messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Incoming));
 
             // The mission link is optional for console messages, and the date provider above is
@@ -112,9 +112,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageId: messageId,
                 message: message,
-                actionType: ActionTypeEnum.Added,
-                newSenderNames: newSenderAndReceivers.newSenderNames,
-                newReceiverNames: newSenderAndReceivers.newReceiverNames));
+                actionType: ActionTypeEnum.Add,
+                newSenderNames: newSenderAndReceivers.Senders,
+                newReceiverNames: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
             await messageHistoryAddingSubservice.Add(messageId, message.Status, message.ViewStatus, messageOperatingUser);

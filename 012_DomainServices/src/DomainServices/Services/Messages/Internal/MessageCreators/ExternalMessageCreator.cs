@@ -126,9 +126,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageId: messageId,
                 message: message,
-                actionType: ActionTypeEnum.Added,
-                newSenderNames: newSenderAndReceivers.newSenderNames,
-                newReceiverNames: newSenderAndReceivers.newReceiverNames));
+                actionType: ActionTypeEnum.Add,
+                newSenderNames: newSenderAndReceivers.Senders,
+                newReceiverNames: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

@@ -165,7 +165,7 @@ internal class InformationNoteCreator : BaseMessageCreator, IMessageCreator
         messageOperationContext.Add(new MissionMessageChangeInfoEvent(
             messageId,
             newMessage,
-            ActionTypeEnum.Create,
+            ActionTypeEnum.Add,
             null, // or change type
             newSenderAndReceivers.newSenders,
             newSenderAndReceivers.newReceivers

@@ -134,7 +134,7 @@ internal class LogisticMessageCreator : BaseMessageCreator, IMessageCreator
         messageOperationContext.Add(new MissionMessageChangeInfoEvent(
             messageId,
             newMessage,
-            ActionTypeEnum.Create,
+            ActionTypeEnum.Add,
             null, // or change type
             newSenderAndReceivers.Item1,
             newSenderAndReceivers.Item2

@@ -129,7 +129,7 @@ internal class LogisticRequirementMessageCreator : BaseMessageCreator, IMessageC
         messageOperationContext.Add(new MissionMessageChangeInfoEvent(
             messageId,
             newMessage,
-            ActionTypeEnum.Create,
+            ActionTypeEnum.Add,
             null, // or change type
             newSenderAndReceivers.Item1,
             newSenderAndReceivers.Item2

@@ -77,7 +77,7 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
             .Add(new MessageTextDefinition(messageDto.Text))
             .Add(new MessageCategoryDefinition(this.MessageCategory))
             .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
-            .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Percise))
+            .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Exact))
             .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
             .Add(new MessageMissionIdDefinition(messageDto))
             .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
@@ -100,8 +100,8 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
             message,
             actionType: ActionTypeEnum.Add,
             messageChangeType: null,
-            senderIdentifications: newSenderAndReceivers.senderIdentifications,
-            receiverIdentifications: newSenderAndReceivers.receiverIdentifications));
+            senderIdentifications: newSenderAndReceivers.Senders,
+            receiverIdentifications: newSenderAndReceivers.Receivers));
 
         // Synchronization information is recorded only after the message has been stored and
         // announced.

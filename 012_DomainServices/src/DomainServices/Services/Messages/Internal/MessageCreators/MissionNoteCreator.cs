@@ -75,7 +75,7 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
             .Add(new MessageTextDefinition(messageDto.Text))
             .Add(new MessageCategoryDefinition(this.MessageCategory))
             .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
-            .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Percise))
+            .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Exact))
             .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
             .Add(new MessageMissionIdDefinition(messageDto))
             .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
@@ -99,8 +99,8 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
             message,
             actionType: ActionTypeEnum.Add,
             messageChangeType: null,
-            senderIdentifications: newSenderAndReceivers.senderIdentifications,
-            receiverIdentifications: newSenderAndReceivers.receiverIdentifications));
+            senderIdentifications: newSenderAndReceivers.Senders,
+            receiverIdentifications: newSenderAndReceivers.Receivers));
 
         // Called after the change event is queued, so synchronization sees the stored message.
         synchronizationContext.AddMessageCreationInformation(message);

@@ -146,8 +146,8 @@ internal class NoteMessageCreator : BaseMessageCreator, IMessageCreator
             message,
             actionType: ActionTypeEnum.Add,
             messageChangeType: null,
-            senderIdentifications: newSenderAndReceivers.senderIdentifications,
-            receiverIdentifications: newSenderAndReceivers.receiverIdentifications));
+            senderIdentifications: newSenderAndReceivers.Senders,
+            receiverIdentifications: newSenderAndReceivers.Receivers));
 
         synchronizationContext.AddMessageCreationInformation(message);
         await this.messageHistoryAddingSubservice.Add(

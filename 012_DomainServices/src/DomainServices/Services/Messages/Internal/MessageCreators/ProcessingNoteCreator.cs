@@ -119,7 +119,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             messageBuilder.Add(new MessageCategoryDefinition(MessageCategoryEnum.ProcessingNote));
             // Notes always count as monitor input with internal direction, whatever the DTO holds.
-            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.InputFromMonitor));
+            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Content));
             messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult.MessageTransportWay));
             // Value is safe here because CheckForNulls rejects a null ParentMessageId.
@@ -150,7 +150,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             var newSenderAndReceivers = await AddNewSendersAndReceiversIfAnyExist(createdMessage);
 
             var messageId = await this.messageRepository.AddAsync(createdMessage);
-            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, createdMessage, ActionTypeEnum.Create, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
+            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, createdMessage, ActionTypeEnum.Add, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(createdMessage);
 

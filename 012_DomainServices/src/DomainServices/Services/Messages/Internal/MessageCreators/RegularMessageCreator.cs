@@ -126,7 +126,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             var newSenderAndReceivers = await AddNewSendersAndReceiversIfAnyExist(newlyCreatedMessage);
 
             var messageId = await this.messageRepository.AddAsync(newlyCreatedMessage);
-            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, newlyCreatedMessage, ActionTypeEnum.Create, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
+            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, newlyCreatedMessage, ActionTypeEnum.Add, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(newlyCreatedMessage);
 

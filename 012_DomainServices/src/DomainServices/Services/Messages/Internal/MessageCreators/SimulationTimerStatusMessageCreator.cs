@@ -88,7 +88,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             // Must run before the change event and history, since both need the stored id.
             var messageId = await this.messageRepository.AddAsync(message);
-            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, message, ActionTypeEnum.Create, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
+            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, message, ActionTypeEnum.Add, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

@@ -3,7 +3,6 @@ using DomainModel.Entitites.Messages;
 using DomainServices.Dto.Messages;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages.Internal.MessageCreators;
-using DomainServices.Interfaces.MessageTemplates;
 using DomainServices.Interfaces.Synchronization.Messages;
 using Framework.DataAccess.DataContext.Repositories;
 using Common.Enums.EntityEnums;
@@ -78,7 +77,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 .Add(new MessageTextDefinition(messageDto.Text))
                 .Add(new MessageCategoryDefinition(MessageCategory))
                 .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
-                .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.DuplicatesPossible))
+                .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Content))
                 .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
                 .Add(new MessageMissionIdDefinition(messageDto))
                 .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
@@ -104,7 +103,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId,
                                                                           message,
-                                                                          ActionTypeEnum.Create,
+                                                                          ActionTypeEnum.Add,
                                                                           changeType: null,
                                                                           chainNewSenders: newSenders,
                                                                           chainNewReceivers: newReceivers));

@@ -3,7 +3,6 @@ using DomainModel.Entitites.Messages;
 using DomainServices.Dto.Messages;
 using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages.Internal.MessageCreators;
-using DomainServices.Interfaces.MessageTemplates;
 using DomainServices.Interfaces.Synchronization.Messages;
 using Framework.DataAccess.DataContext.Repositories;
 using Common.Enums.EntityEnums;
@@ -70,7 +69,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 .Add(new MessageTextDefinition(messageDto.Text))
                 .Add(new MessageCategoryDefinition(MessageCategory))
                 .Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey))
-                .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.DuplicatesNotPossible))
+                .Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Exact))
                 .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
                 .Add(new MessageMissionIdDefinition(messageDto))
                 .Add(new MessagePriorityDefinition(MessagePriorityEnum.Low))
@@ -96,7 +95,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId,
                                                                           message,
-                                                                          ActionTypeEnum.Create,
+                                                                          ActionTypeEnum.Add,
                                                                           changeType: null,
                                                                           chainNewSenders: newSenders,
                                                                           chainNewReceivers: newReceivers));

@@ -99,7 +99,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageGroupKeyDefinition(messageDto.MessageGroupKey));
             // Accuracy, direction and priority are fixed here; the DTO values for them are not
             // used for this category.
-            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.SeveralMinutes));
+            messageBuilder.Add(new MessageAccuracyDefinition(MessageAccuracyEnum.Content));
             messageBuilder.Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing));
             messageBuilder.Add(new MessageMissionIdDefinition(messageDto));
             messageBuilder.Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal));
@@ -130,9 +130,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 new MissionMessageChangeInfoEvent(
                     messageId,
                     message,
-                    ActionTypeEnum.New,
-                    newSenders: newSenderAndReceivers.senders,
-                    newReceivers: newSenderAndReceivers.receivers));
+                    ActionTypeEnum.Add,
+                    newSenders: newSenderAndReceivers.Senders,
+                    newReceivers: newSenderAndReceivers.Receivers));
 
             // Creation information is recorded only after the message has been added and the
             // change event queued.

@@ -160,9 +160,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 new MissionMessageChangeInfoEvent(
                     messageId,
                     message,
-                    ActionTypeEnum.New,
-                    newSenders: newSenderAndReceivers.senders,
-                    newReceivers: newSenderAndReceivers.receivers));
+                    ActionTypeEnum.Add,
+                    newSenders: newSenderAndReceivers.Senders,
+                    newReceivers: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

@@ -1,4 +1,3 @@
-using Common.EscapeX.Abstractions.Extensions;
 using Common.Extensions;
 using Common.Roles;
 using DomainModel.Entitites;
@@ -12,7 +11,6 @@ using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Security.Sessions;
 using DomainServices.Settings.Sites;
 using Framework.DataAccess.DataContext.Repositories;
-using Microsoft.AspNetCore.SignalR.Client.Tools.Extensions;
 using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Messages.Internal.MessageSenders

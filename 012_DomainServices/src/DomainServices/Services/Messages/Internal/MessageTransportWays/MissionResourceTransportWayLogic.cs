@@ -1,5 +1,4 @@
 using Common.Enums.EntityEnums;
-using Common.Settings.KeyConstants;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Receivers;
 using DomainServices.Interfaces.Messages.Internal.MessageTransportWays;

@@ -18,11 +18,11 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
     /// </summary>
     internal class OrganogramAreaTransportWayLogic : BaseTransportWayLogic, IReceiverTransportWayLogic
     {
-        private readonly Settings.Sites.ISiteSettingsProvider siteSettingsProvider;
+        private readonly DomainServices.Settings.Sites.ISiteSettingsProvider siteSettingsProvider;
         private readonly IRepository<OrganogramArea> organogramAreaRepository;
 
         public OrganogramAreaTransportWayLogic(
-            Settings.Sites.ISiteSettingsProvider siteSettingsProvider, IRepository<OrganogramArea> organogramAreaRepository)
+            DomainServices.Settings.Sites.ISiteSettingsProvider siteSettingsProvider, IRepository<OrganogramArea> organogramAreaRepository)
         {
             this.siteSettingsProvider = siteSettingsProvider;
             this.organogramAreaRepository = organogramAreaRepository;

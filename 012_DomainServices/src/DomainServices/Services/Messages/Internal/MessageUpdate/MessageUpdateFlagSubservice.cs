@@ -1,6 +1,7 @@
 using Common.Enums.EntityEnums;
 using Common.Roles;
 using DomainModel;
+using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Common;
 using DomainServices.Interfaces.Administration.Roles;
@@ -154,7 +155,7 @@ internal abstract class MessageUpdateFlagSubservice : IMessageUpdateFlagSubservi
             return true;
         }
 
-        if (securityContextProvider.Get().TypeOfUser == TypeOfUserEnum.MobileRadio)
+        if (securityContextProvider.Get().TypeOfUser == TypeOfUserEnum.Mobile)
         {
             return true;
         }

@@ -1,6 +1,7 @@
 using Common.Enums.EntityEnums;
 using Common.Roles;
 using DomainModel;
+using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainModel.Security;
 using DomainServices.Interfaces.Administration.Roles;

@@ -6,7 +6,6 @@ using DomainServices.Interfaces.Messages.Internal.MessageUpdate;
 using DomainServices.Interfaces.Synchronization.Messages;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.Repositories.Extensions;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;

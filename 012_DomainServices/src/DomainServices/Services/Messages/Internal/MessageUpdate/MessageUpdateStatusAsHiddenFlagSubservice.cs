@@ -10,7 +10,6 @@ using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.DataAccess.DataContext.Repositories.Extensions;
 using DomainModel;
 using DomainModel.Entitites.Messages;
 using Microsoft.EntityFrameworkCore;

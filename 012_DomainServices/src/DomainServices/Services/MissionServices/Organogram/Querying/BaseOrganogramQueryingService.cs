@@ -65,7 +65,7 @@ internal abstract class BaseOrganogramQueryingService
             }
             else if (o.DepartmentStationId.HasValue)
             {
-                o.ShareStatus = EnumImageContract<MissionShareStatusEnum>.Get(MissionShareStatusEnum.WithoutShares);
+                o.ShareStatus = EnumImageContract<MissionShareStatusEnum>.Get(MissionShareStatusEnum.NotShared);
             }
 
             return o;
@@ -90,8 +90,8 @@ internal abstract class BaseOrganogramQueryingService
         if (!troopStrengthData.TryGetValue(item.Id, out var strengthCount))
             return;
 
-        // Teams and Groups show only their own staff; every other type also counts its sub-units.
-        var includeChildren = item.Type != OrganogramAreaTypeEnum.Team && item.Type != OrganogramAreaTypeEnum.Group;
+        // Subitems and Groups show only their own staff; every other type also counts its sub-units.
+        var includeChildren = item.Type != OrganogramAreaTypeEnum.Subitem && item.Type != OrganogramAreaTypeEnum.Group;
         var effectiveStrength = strengthCount.GetEffectiveStrength(includeChildren);
 
         item.ActualGroupLeader = effectiveStrength.GroupLeader;

@@ -1,4 +1,4 @@
-using Common.Consts;
+using static Common.Consts;
 using Common.Enums.EntityEnums;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
@@ -118,7 +118,7 @@ internal class EnforcementQueryingService : BaseOrganogramQueryingService, IEnfo
             {
                 var parentArea = new GetEnforcementAreaDto(parent)
                 {
-                    Type = OrganogramAreaTypeEnum.Superable
+                    Type = OrganogramAreaTypeEnum.Enforcement
                 };
 
                 // The parent is appended after the sorted children, so it always comes last and

@@ -5,13 +5,11 @@ using Dto.Missions;
 using DomainModel.Entitites;
 using DomainModel.Helpers;
 using DomainServices.Contracts.Mission.Organogram;
-using DomainServices.Contracts.Mission.Organogram.Assign;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Dto.Mission.Organogram;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Mission.Organogram.Querying;
-using DomainServices.Interfaces.Mission.Resources;
 using DomainServices.Interfaces.Missions;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -117,7 +115,7 @@ internal class OrganogramQueryingService(
 		var troopStrengthData = await GetTroopStrengthForMission(getOrganogramSearchContract.MissionId);
 		var treeItemsQuery = organogramAreaRepository.GetMany(WithoutDeleteDatePredicate.And(a =>
 				a.MissionId == getOrganogramSearchContract.MissionId && a.ParentAreaId == null &&
-				(a.Type == OrganogramAreaTypeEnum.Sector || a.Type == OrganogramAreaTypeEnum.Staff || a.Type == OrganogramAreaTypeEnum.Mission)),
+				(a.Type == OrganogramAreaTypeEnum.Sector || a.Type == OrganogramAreaTypeEnum.Staging || a.Type == OrganogramAreaTypeEnum.Mission)),
 				new[] { "MissionResources", "MissionResources.Resource", "MissionResources.Resource.ResourceType", "MissionResources.RadioChannel", "Mission.ChildMissions" })
 			.OrderBy(a => a.Name).Select(a => MapOrganogramAreaToOrganogramTreeItem(a));
 		var treeItems = await treeItemsQuery.ToListAsync();

@@ -1,4 +1,3 @@
-using DomainModel.Common.Enums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Interfaces.Resources;

@@ -1,5 +1,4 @@
 using DomainModel.Entitites;
-using DomainModel.Entitites.NomenclaturesPlainList;
 using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Dto.Administration.ActiveDirectory;
 using DomainServices.Dto.Security.ActiveDirectory;

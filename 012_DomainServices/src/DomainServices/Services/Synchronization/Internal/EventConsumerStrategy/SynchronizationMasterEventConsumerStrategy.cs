@@ -1,4 +1,4 @@
-using Common.Consts;
+using static Common.Consts;
 using DomainModel.Security;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Contracts.Synchronization.Rabbit;

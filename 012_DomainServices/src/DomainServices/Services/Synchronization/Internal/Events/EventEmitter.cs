@@ -55,7 +55,7 @@ namespace DomainServices.Services.Synchronization.Internal.Events
 
             // On the server role nothing is emitted and false is returned, even inside a
             // transaction, so the server never re-emits events.
-            if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.SERVER) {
+            if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master) {
                 return success;
             }
 

@@ -28,7 +28,7 @@ public class EventStorageProvider : IEventStorageProvider
         {
             SynchronizationRoleEnum.Master => (IEventStorage)serviceProvider.GetService(typeof(IMasterEventStorage)),
             SynchronizationRoleEnum.Client => (IEventStorage)serviceProvider.GetService(typeof(IClientEventStorage)),
-            SynchronizationRoleEnum.Standalone => null,
+            SynchronizationRoleEnum.NoSynchronization => null,
             _ => throw new SynchronizationException("Invalid role for event storage")
         };
     }

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Common;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
-using DomainServices.Contracts.Mission.Extensions;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Internal.Events;
 using Framework.DataAccess.DataContext.Repositories;

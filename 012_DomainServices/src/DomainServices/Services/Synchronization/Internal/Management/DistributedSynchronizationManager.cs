@@ -4,13 +4,8 @@ using Common.Logging;
 using DomainModel.Entitites;
 using DomainModel.Enums;
 using DomainServices.Contracts.Synchronization;
-using DomainServices.Interfaces.Communication.SignalR;
-using DomainServices.Interfaces.Exceptions;
-using DomainServices.Interfaces.MailTemplate;
 using DomainServices.Interfaces.Synchronization.Internal.Management;
 using Framework.DataAccess.DataContext.Repositories;
-using Framework.Exceptions.Application;
-using Framework.Exceptions.Core;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Configuration;
 

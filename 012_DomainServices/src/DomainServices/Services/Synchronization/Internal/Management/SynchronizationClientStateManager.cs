@@ -81,7 +81,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
 
             if (syncData != null)
             {
-                return syncData.IsAlwaysOffline ? SynchronizationClientModeEnum.OFFLINE : SynchronizationClientModeEnum.ONLINE;
+                return syncData.IsAlwaysOffline ? SynchronizationClientModeEnum.AlwaysOffline : SynchronizationClientModeEnum.ONLINE;
             }
 
             return SynchronizationClientModeEnum.ONLINE;

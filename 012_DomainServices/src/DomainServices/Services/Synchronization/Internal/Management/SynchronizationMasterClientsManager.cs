@@ -239,7 +239,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
         /// </summary>
         private BaseSynchronizationEvent PrepareGlobalEvent(SynchronizationEventType eventType, object contract, Guid key, Guid siteId)
         {
-            return new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.Application_State, contract, key, siteId);
+            return new BaseSynchronizationEvent(eventType, SynchronizationEventCategory.System, contract, key, siteId);
         }
 
         public async Task<bool> IsClientInMission(string clientName, Guid missionId)

@@ -1,4 +1,3 @@
-using Common.Logging.Extensions;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;
 using DomainServices.Interfaces.Synchronization.Internal.ConnectivityCheckerStrategies;

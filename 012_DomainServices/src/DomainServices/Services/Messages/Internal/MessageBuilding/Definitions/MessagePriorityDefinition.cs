@@ -2,7 +2,7 @@ namespace DomainServices.Services.Messages.Internal.MessageBuilding.Definitions;
 
 using System;
 
-using Common.Enums.EntityEnums;
+using global::Common.Enums.EntityEnums;
 
 using DomainModel.Entitites.Messages;
 

@@ -2,7 +2,7 @@ namespace DomainServices.Services.Messages.Internal.MessageBuilding.Definitions;
 
 using System;
 
-using Common;
+using global::Common;
 
 using Dto.Messages.Receivers;
 

@@ -7,7 +7,6 @@ using Dto.Messages.Process;
 using DomainModel.Entitites.Messages;
 
 using Interfaces.Messages.Internal.MessageBuilding.Definitions;
-using Interfaces.Messages.Internal.MessageSending.Senders;
 
 /// <summary>
 /// Building part that maps a sender DTO onto a new sender entity.

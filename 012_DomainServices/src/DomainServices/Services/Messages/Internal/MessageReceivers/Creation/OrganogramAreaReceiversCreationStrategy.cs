@@ -1,4 +1,3 @@
-using Common.Abstractions.Services;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using DomainModel.Entitites;
@@ -61,7 +60,7 @@ internal class OrganogramAreaReceiversCreationStrategy : BaseMessageReceiverCrea
 
         var policeLicense = false;
 
-        if (organogramArea.Type == OrganogramAreaTypeEnum.Department)
+        if (organogramArea.Type == OrganogramAreaTypeEnum.Command)
         {
             // The licence is only queried for departments; for other area types the leader name is
             // never used.

@@ -1,4 +1,3 @@
-using Common.EscapeX.Abstractions.Extensions;
 using Common.Enums.EntityEnums;
 using DomainServices.Dto.Messages;
 using DomainServices.Interfaces.Messages.Internal.MessageReceivers;

@@ -11,8 +11,8 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps
     /// </summary>
     internal abstract class LmimsEventHandler<TEvent> : ILmimsEventHandler where TEvent : BaseMapEventDto
     {
-        public abstract Common.Enums.EntityEnums.MapEventCategory EventCategory { get; }
-        public abstract Common.Enums.EntityEnums.MapEventType EventType { get; }
+        public abstract global::Common.Enums.EntityEnums.MapEventCategory EventCategory { get; }
+        public abstract global::Common.Enums.EntityEnums.MapEventType EventType { get; }
 
         private readonly ILogger logger;
 

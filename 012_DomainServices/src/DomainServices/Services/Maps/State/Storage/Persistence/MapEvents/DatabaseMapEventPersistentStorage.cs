@@ -121,7 +121,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.MapEvents
         public async Task<MapElementEventDto> GetLastMapElementEventAsync(Guid mapId, Guid clientId)
         {
             var lastEvent = await mapEventRepository.GetAll().OrderByDescending(e => e.DateCreated)
-                .FirstOrDefaultAsync(e => e.MapId == mapId && e.TargetId == clientId && e.TargetCategory == MapEventCategory.MAP_ELEMENT);
+                .FirstOrDefaultAsync(e => e.MapId == mapId && e.TargetId == clientId && e.TargetCategory == MapEventCategory.MapElement);
 
             if (lastEvent == null) return null;
 
@@ -131,7 +131,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.MapEvents
         public async Task<MapLinkedMapEventDto> GetLastMapLinkedMapEventAsync(Guid mapId, Guid selectedMapId)
         {
             var lastEvent = await mapEventRepository.GetAll().OrderByDescending(e => e.DateCreated)
-                .FirstOrDefaultAsync(e => e.MapId == mapId && e.TargetId == selectedMapId && e.TargetCategory == MapEventCategory.MAP_LINKED_MAP);
+                .FirstOrDefaultAsync(e => e.MapId == mapId && e.TargetId == selectedMapId && e.TargetCategory == MapEventCategory.MapLinkedMap);
 
             if (lastEvent == null) return null;
 
@@ -143,7 +143,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.MapEvents
         public async Task<MapLayerEventDto> GetLastMapLayerEventAsync(Guid mapId, Guid clientId)
         {
             var lastEvent = await mapEventRepository.GetAll().OrderByDescending(e=>e.DateCreated)
-                .FirstOrDefaultAsync(e => e.MapId == mapId && e.TargetId == clientId && e.TargetCategory == MapEventCategory.MAP_LAYER);
+                .FirstOrDefaultAsync(e => e.MapId == mapId && e.TargetId == clientId && e.TargetCategory == MapEventCategory.MapLayer);
 
             if (lastEvent == null) return null;
 
@@ -157,7 +157,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.MapEvents
         public async Task<MapEventDto> GetLastMapEventAsync(Guid mapId, MapEventType eventType)
         {
             var lastEvent = await mapEventRepository.GetAll().OrderByDescending(e => e.DateCreated)
-                .FirstOrDefaultAsync(e => e.MapId == mapId && e.EventType == eventType && e.TargetCategory == MapEventCategory.MAP);
+                .FirstOrDefaultAsync(e => e.MapId == mapId && e.EventType == eventType && e.TargetCategory == MapEventCategory.Map);
 
             if (lastEvent == null) return null;
 

@@ -19,7 +19,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
         private readonly IMapElementSynchronizationSubservice mapElementSynchronizationSubservice;
 
 
-        public override MapEventCategory EventCategory => MapEventCategory.LinkedMap;
+        public override MapEventCategory EventCategory => MapEventCategory.MapLinkedMap;
 
         public override MapEventType EventType => MapEventType.Remove;
 

@@ -1,0 +1,26 @@
+using System;
+using System.Threading.Tasks;
+using MiviZo.SignalR.Hubs;
+using MiviZo.SignalR.SiteFiltering;
+using DomainServices.Contracts.Maps.Alarms.ChangeEvents;
+using DomainServices.Interfaces.Notifiers;
+using Microsoft.AspNetCore.SignalR;
+
+namespace MiviZo.SignalR.Notifiers;
+
+/// <summary>
+/// Forwards crisis alarm changes only to clients subscribed to the mission of the event.
+/// </summary>
+public class CrisisAlarmChangeClientNotifier(ITopicHubContext<CentralWebHub> hubContext) : ICrisisAlarmChangeClientNotifier
+{
+  private const string group = "/central/crisis-alarm";
+
+  private ITopicHubContext<CentralWebHub> _hubContext = hubContext;
+
+  public async Task Notify(CrisisAlarmChangeEvent changeEvent)
+  {
+    string groupKey = $"{group}/{changeEvent.MissionId}";
+
+    await _hubContext.Clients.Group(groupKey).SendAsync("crisisAlarmChange", changeEvent);
+  }
+}

@@ -1,0 +1,9 @@
+namespace Common.Enums.EntityEnums;
+
+/// <summary>
+/// The kind of a scripted training simulator item. Stored as a nullable number; no member is named
+/// by the code yet.
+/// </summary>
+public enum MessageForTrainingSimulatorKindEnum
+{
+}

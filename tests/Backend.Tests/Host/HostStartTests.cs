@@ -1,0 +1,147 @@
+using System.Net;
+using System.Net.Http.Json;
+using static Common.Consts;
+using Common.Security;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Hosting.Server.Features;
+using Microsoft.AspNetCore.Http.Connections;
+using Microsoft.AspNetCore.SignalR.Client;
+using MiviZo;
+using MiviZo.Services.Application;
+using Npgsql;
+
+namespace Backend.Tests.Host;
+
+/// <summary>
+/// Starts the web host as Program does, on a real Kestrel on 127.0.0.1 and on three fresh
+/// PostgreSQL databases (server on 127.0.0.1:5432, role postgres, trust), and drops them afterwards.
+/// </summary>
+public sealed class HostFixture : IAsyncLifetime
+{
+    private const string Server = "Host=127.0.0.1;Port=5432;Username=postgres";
+    private readonly string suffix = Guid.NewGuid().ToString("N")[..12];
+
+    public const string AdministratorPassword = "Host-test-1";
+
+    public IWebHost WebHost { get; private set; }
+    public Uri BaseAddress { get; private set; }
+    public string SiteCode { get; private set; }
+
+    private string Database(string name) => $"{Server};Database=hosttest_{name}_{suffix}";
+
+    public async Task InitializeAsync()
+    {
+        WebHost = Program.CreateWebHostBuilder(
+        [
+            "--urls=http://127.0.0.1:0",
+            "--DatabaseProvider=postgresql",
+            "--ConnectionStrings:CoreEntitiesContext=" + Database("core"),
+            "--ConnectionStrings:DocumentArchiveContext=" + Database("documents"),
+            "--ConnectionStrings:LogEntitiesContext=" + Database("logs"),
+        ]).Build();
+
+        // As Program.Main: migrations and seed data first, then the server.
+        DatabaseMigrationService.RunDatabaseMigrations(WebHost);
+
+        // The seeded administrator ships without a usable password; give it one with the project's
+        // own hashing, as setting a password does.
+        var password = SecurityHelper.CreateUserHashAndSalt(AdministratorPassword);
+        await using (var connection = new NpgsqlConnection(Database("core")))
+        {
+            await connection.OpenAsync();
+            await using var update = new NpgsqlCommand(
+                "UPDATE \"User\" SET \"Password\" = @hash, \"Salt\" = @salt, \"MustChangePassword\" = false WHERE \"Id\" = @id", connection);
+            update.Parameters.AddWithValue("hash", password.PasswordHash);
+            update.Parameters.AddWithValue("salt", password.PasswordSalt);
+            update.Parameters.AddWithValue("id", UsersIds.AdministratorId);
+            Assert.Equal(1, await update.ExecuteNonQueryAsync());
+
+            await using var site = new NpgsqlCommand(
+                "SELECT s.\"Code\" FROM \"Site\" s JOIN \"User\" u ON u.\"SiteId\" = s.\"Id\" WHERE u.\"Id\" = @id", connection);
+            site.Parameters.AddWithValue("id", UsersIds.AdministratorId);
+            SiteCode = (string)await site.ExecuteScalarAsync();
+        }
+
+        await WebHost.StartAsync();
+        var address = WebHost.ServerFeatures.Get<IServerAddressesFeature>().Addresses.First();
+        BaseAddress = new Uri(address);
+    }
+
+    public async Task DisposeAsync()
+    {
+        if (WebHost != null)
+        {
+            await WebHost.StopAsync();
+            WebHost.Dispose();
+        }
+
+        NpgsqlConnection.ClearAllPools();
+        await using var connection = new NpgsqlConnection($"{Server};Database=postgres");
+        await connection.OpenAsync();
+        foreach (var name in new[] { "core", "documents", "logs" })
+        {
+            await using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS hosttest_{name}_{suffix} WITH (FORCE)", connection);
+            await drop.ExecuteNonQueryAsync();
+        }
+    }
+}
+
+public class HostStartTests(HostFixture host) : IClassFixture<HostFixture>
+{
+    private HttpClient Client() => new() { BaseAddress = host.BaseAddress };
+
+    private async Task<LoginReply> Login(string password)
+    {
+        using var client = Client();
+        var response = await client.PostAsJsonAsync("/api/login", new { Login = "AD", Password = password, Site = host.SiteCode });
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        return await response.Content.ReadFromJsonAsync<LoginReply>();
+    }
+
+    private HubConnection CentralHub(string token) =>
+        new HubConnectionBuilder()
+            .WithUrl(new Uri(host.BaseAddress, "/hubs/central"), options =>
+            {
+                options.AccessTokenProvider = () => Task.FromResult(token);
+                options.Transports = HttpTransportType.WebSockets;
+            })
+            .Build();
+
+    [Fact]
+    public async Task Started_host_is_live_signs_in_the_seeded_administrator_and_connects_the_central_hub()
+    {
+        using (var client = Client())
+        {
+            var live = await client.GetAsync("/health/live");
+            Assert.Equal(HttpStatusCode.OK, live.StatusCode);
+        }
+
+        var login = await Login(HostFixture.AdministratorPassword);
+        Assert.True(login.IsAuthenticated);
+        Assert.False(string.IsNullOrEmpty(login.Token));
+
+        await using var hub = CentralHub(login.Token);
+        await hub.StartAsync();
+        Assert.Equal(HubConnectionState.Connected, hub.State);
+
+        // A subscription goes through the hub's own method, so the connection is really usable.
+        await hub.InvokeAsync("Subscribe", "/central/mission");
+    }
+
+    [Fact]
+    public async Task Wrong_password_gets_no_token_and_the_central_hub_refuses_a_connection_without_one()
+    {
+        var login = await Login("not-the-password");
+        Assert.False(login.IsAuthenticated);
+        Assert.True(string.IsNullOrEmpty(login.Token));
+
+        await using var hub = CentralHub(null);
+        await Assert.ThrowsAnyAsync<Exception>(() => hub.StartAsync());
+    }
+
+    private sealed class LoginReply
+    {
+        public bool IsAuthenticated { get; set; }
+        public string Token { get; set; }
+    }
+}
