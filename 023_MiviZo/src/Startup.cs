@@ -46,6 +46,7 @@ using DomainModel.PostgresMigrations;
 using DomainServices.Middlewares;
 using DomainServices.ServicesConfiguration;
 using HealthChecks.UI.Client;
+using IntelliTect.AspNetCore.SignalR.SqlServer;
 using Licensing.ServiceConfiguration;
 using MediatR;
 using Microsoft.AspNetCore.Authentication.JwtBearer;
@@ -178,7 +179,11 @@ namespace MiviZo
                     documentName == "all" || apiDescription.GroupName == documentName);
             });
 
-            services.AddSignalR();
+            var signalR = services.AddSignalR();
+            // The servers of a distributed system on SQL Server share their hub messages through
+            // the core database, so a client gets what any server sends.
+            if (ConnectionStringConfiguration.IsDistributedSystem && databaseProvider == DatabaseProvider.SqlServer)
+                signalR.AddSqlServer(ConnectionStringConfiguration.CoreEntitiesContext);
             services.AddTransient<ITopicHandler, LogisticHubBaseTopicHandler>();
 
             // Only the "live" check answers /health/live, so liveness needs nothing beyond the

@@ -25,7 +25,7 @@ public class MapImageRestApiContract : BaseMapElementRestApiContract
     /// Has a private setter, so callers always get Map here unless a serializer writes through
     /// private setters.
     /// </summary>
-    public FileCategoryEnum FileCategory { get; private set; } = FileCategoryEnum.Map;
+    public FileCategoryEnum FileCategory { get; private set; } = FileCategoryEnum.MapImage;
     public double Angle { get; set; } = 0;
 
     public Guid? FileId { get; set; }

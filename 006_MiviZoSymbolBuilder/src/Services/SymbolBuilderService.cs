@@ -171,7 +171,7 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
         if (isUpdate)
             await syncService.PublishCustomUpdateEvent(
                 result,
-                SynchronizationEventType.ENTITIES_UPDATED,
+                SynchronizationEventType.SymbolDefinition_Edit,
                 entity.DateModified,
                 entity.Id);
         else

@@ -20,17 +20,17 @@ public static class ElsMissionTypeEnumHelper
         // Alarm and FireBrigade only.
         var elsMissionTypes = license.IsForPolice
             ? isEls
-                ? [ ElsMissionTypeEnum.All, ElsMissionTypeEnum.Police ]
-                : [ElsMissionTypeEnum.All, ElsMissionTypeEnum.Police]
+                ? [ ElsMissionTypeEnum.Default, ElsMissionTypeEnum.POL_BAO ]
+                : [ElsMissionTypeEnum.Default, ElsMissionTypeEnum.POL_BAO]
             : isEls
-                ? [ ElsMissionTypeEnum.Alarm, ElsMissionTypeEnum.FireBrigade]
-                : [ElsMissionTypeEnum.All, ElsMissionTypeEnum.Alarm, ElsMissionTypeEnum.FireBrigade];
+                ? [ ElsMissionTypeEnum.Distribution, ElsMissionTypeEnum.Delegation]
+                : [ElsMissionTypeEnum.Default, ElsMissionTypeEnum.Distribution, ElsMissionTypeEnum.Delegation];
 
         // Without IxraDexLvS, Alarm and FireBrigade are removed, so a non-police Els license
         // ends with an empty array.
         if (!license.IxraDexLvS)
         {
-            elsMissionTypes = elsMissionTypes.Where(v => v != ElsMissionTypeEnum.Alarm && v != ElsMissionTypeEnum.FireBrigade).ToArray();
+            elsMissionTypes = elsMissionTypes.Where(v => v != ElsMissionTypeEnum.Distribution && v != ElsMissionTypeEnum.Delegation).ToArray();
         }
         return elsMissionTypes;
     }

@@ -19,8 +19,8 @@ public class OrganizationEnumHelper
             case OrganizationEnum.ARMY: //ResourceServicesEnum.Army 
                 result = ResourceServicesEnum.Army;
                 break;
-            case OrganizationEnum.EMS: //ResourceServicesEnum.Emergency 
-                result = ResourceServicesEnum.Emergency;
+            case OrganizationEnum.EMS: //ResourceServicesEnum.EMS 
+                result = ResourceServicesEnum.EMS;
                 break;
             case OrganizationEnum.FIRE: //ResourceServicesEnum.Fire 
                 result = ResourceServicesEnum.Fire;
@@ -31,13 +31,13 @@ public class OrganizationEnumHelper
             case OrganizationEnum.POLICE: //ResourceServicesEnum.Police 
                 result = ResourceServicesEnum.Police;
                 break;
-            case OrganizationEnum.USAR: //ResourceServicesEnum.Rescue 
-                result = ResourceServicesEnum.Rescue;
+            case OrganizationEnum.USAR: //ResourceServicesEnum.Usar 
+                result = ResourceServicesEnum.Usar;
                 break;
             // Any undefined numeric value cast to OrganizationEnum falls back to Unknown instead
             // of throwing.
             default:
-                result = ResourceServicesEnum.Unknown;
+                result = ResourceServicesEnum.Other;
                 break;
         }
         return result;

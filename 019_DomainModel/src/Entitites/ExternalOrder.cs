@@ -41,7 +41,7 @@ public class ExternalOrder : SitedEntity
 	/// </summary>
 	public List<ExternalOrderItem> Items { get; set; } = new List<ExternalOrderItem>();
 
-	public ExternalOrderState Status { get; set; } = ExternalOrderState.Draft;
+	public ExternalOrderState Status { get; set; } = ExternalOrderState.Open;
 
 	/// <summary>
 	/// Allows the order list to be sorted by creation date.

@@ -101,11 +101,11 @@ namespace DomainModel.History
         {
             return enumValue switch
             {
-                VictimFieldEnum.OrganogramArea => item.Context.Set<OrganogramArea>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
-                VictimFieldEnum.VictimTriageLocation => item.Context.Set<VictimTriageLocation>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
+                VictimFieldEnum.SectorId => item.Context.Set<OrganogramArea>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
+                VictimFieldEnum.CollectionPointTriageId => item.Context.Set<VictimTriageLocation>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
                 VictimFieldEnum.LandmarkObjectId => item.Context.Set<Entitites.LandmarkObject>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
-                VictimFieldEnum.ResponsibleRescueUnit => item.Context.Set<MissionResource>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
-                VictimFieldEnum.VictimTransferMissionResource => item.Context.Set<MissionResource>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
+                VictimFieldEnum.DoctorResourceId => item.Context.Set<MissionResource>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
+                VictimFieldEnum.TransportResourceId => item.Context.Set<MissionResource>().Where(s => s.Id == Guid.Parse(valueAfter)).Select(s => s.Name).FirstOrDefault(),
                 _ => null
             };
         }

@@ -26,7 +26,7 @@ public class WindowsIdentityFilter : IAsyncActionFilter
         {
             // IsActiveDirectoryAuth marks the rejection as coming from a Windows login rather than
             // a missing permission.
-            throw new UnauthorizedOperationException(isClientMessage: false, errorCode: null, isAuthorizeException: true)
+            throw new UnauthorizedOperationException
             {
                 IsActiveDirectoryAuth = true
             };

@@ -68,8 +68,8 @@ namespace MiviZo.Health {
                 {"updated", status.UpdateDate},
             };
             var description = status.BranemexStatusEnum switch {
-                BranemexStatusEnum.Connected => "branemex is connected",
-                BranemexStatusEnum.ConnectedWithWarnings => "branemex is connected with warnings",
+                BranemexStatusEnum.Ok => "branemex is connected",
+                BranemexStatusEnum.Warning => "branemex is connected with warnings",
                 _ => "branemex is not connected or has errors"
             };
 
@@ -79,13 +79,13 @@ namespace MiviZo.Health {
                 description += " (stale)";
                 // Overriding the enum here makes the switch below report Unhealthy, while data
                 // still holds the status as it was stored.
-                status.BranemexStatusEnum = BranemexStatusEnum.NotConnectedOrHasError;
+                status.BranemexStatusEnum = BranemexStatusEnum.Error;
             }
 
             return status.BranemexStatusEnum switch {
-                BranemexStatusEnum.Connected => HealthCheckResult.Healthy(description, data),
-                BranemexStatusEnum.ConnectedWithWarnings => HealthCheckResult.Degraded(description, null, data),
-                BranemexStatusEnum.NotConnectedOrHasError => HealthCheckResult.Unhealthy(description, null, data),
+                BranemexStatusEnum.Ok => HealthCheckResult.Healthy(description, data),
+                BranemexStatusEnum.Warning => HealthCheckResult.Degraded(description, null, data),
+                BranemexStatusEnum.Error => HealthCheckResult.Unhealthy(description, null, data),
                 _ => HealthCheckResult.Unhealthy(description, null, data)
             };
         }

@@ -14,5 +14,11 @@ namespace Common.Enums
 		/// Clone as takeover.
 		/// </summary>
 		Takeover = 2,
+		Mission = 3,
+		Total = 4,
+		ReconSwitch = 5,
+		Simulation = 6,
+		Deep = 7,
+		Copy = 8
 	}
 }

@@ -19,5 +19,7 @@ namespace Common.Enums
 		/// Simulation template.
 		/// </summary>
 		SimulationTemplate,
+		ConfiguredReceivers,
+		ConfiguredReceiversAsTemplate
 	}
 }

@@ -31,6 +31,11 @@ public class EnumContract<T> where T : struct, System.Enum
     {
         return enumValue.HasValue ? new EnumContract<T>(enumValue.Value) : null;
     }
+
+    /// <summary>
+    /// Lets a bare enum value stand where a contract is expected; same as the constructor.
+    /// </summary>
+    public static implicit operator EnumContract<T>(T enumValue) => new EnumContract<T>(enumValue);
 }
 
 public class EnumImageContract<T> : EnumContract<T> where T : struct, System.Enum

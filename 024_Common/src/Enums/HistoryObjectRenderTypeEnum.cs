@@ -16,5 +16,9 @@ public enum HistoryObjectRenderTypeEnum
     RescueTemporary = 6,
     RescueData = 7,
     Image = 8,
-    Enum = 9
+    Enum = 9,
+    SelectList = 10,
+    ObjectStatus = 11,
+    CheckboxListSplit = 12,
+    RadioButtonList = 13
 };

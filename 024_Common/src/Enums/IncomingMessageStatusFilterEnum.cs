@@ -8,6 +8,8 @@ namespace Common.Enums
         NotViewed = 1,
         Opened = 2,
         Processed = 3,
-        Any = 4
+        Any = 4,
+        NotArchived = 5,
+        Deleted = 6
     }
 }

@@ -11,6 +11,8 @@ namespace Common.Enums
         None = 0,
         OnlineOrMailForwarding = 1,
         All = 2,
-        MailForwarding = 3
+        MailForwarding = 3,
+        CurrentDepartment = 4,
+        OnlySigningUser = 5
     }
 }

@@ -14,5 +14,8 @@ public enum SelectableSymbolPurposeEnum
     ForLandmarkObjectTypeSymbol,
     ForLandmarkObjectSymbol,
     ForDamageSymbol,
-    ForMapSymbol
+    ForMapSymbol,
+    Incident,
+    ResourceFinder,
+    HeatMap
 }

@@ -9,6 +9,10 @@ namespace Common.Enums
     public enum SynchronizationClientModeEnum
     {
         Standard = 1,
-        AlwaysOffline = 2
+        AlwaysOffline = 2,
+        Recovering = 3,
+        AutoOnlineOffline = 4,
+        Connected = 5,
+        ManualSynchronization = 6
     }
 }

@@ -82,7 +82,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                 var existingUserSession = userSessionDataContext.GetSingle(securityContext.UserId);
                 return existingUserSession;
             }
-            else if (securityContext.TypeOfUser == TypeOfUserEnum.MobileUser)
+            else if (securityContext.TypeOfUser == TypeOfUserEnum.Mobile)
             {
                 var mobileUserSession = await createUserSessionDataSubservice.CreateNewSessionEntry(securityContext, isMobileSession: true);
                 return mobileUserSession;

@@ -175,7 +175,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             await using var userSessionDataContext =
                 await userSessionProvider.GetUserSessionDataContext();
 
-            var userSessions = userSessionDataContext.GetAll().Where(x => x.UserType == TypeOfUserEnum.Operator || x.UserType == TypeOfUserEnum.MainUser).ToList();
+            var userSessions = userSessionDataContext.GetAll().Where(x => x.UserType == TypeOfUserEnum.User || x.UserType == TypeOfUserEnum.MainUser).ToList();
             foreach (var session in userSessions)
             {
                 await openRolesAndMissionsManager.ClearUserData(session);
@@ -217,7 +217,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     .GetCurrentUserSessionData();
             // Workflow sessions are not tracked for activity, so the update is treated as a
             // success without changing anything.
-            if (currentUserSessionData.UserType.Is(TypeOfUserEnum.Workflow))
+            if (currentUserSessionData.UserType.Is(TypeOfUserEnum.HostedServiceExecutor))
             {
                 return true;
             }
@@ -250,7 +250,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
                     .GetCurrentUserSessionData();
             // Workflow sessions are not tracked for activity, so the refresh is treated as a
             // success without changing anything.
-            if (currentUserSessionData.UserType.Is(TypeOfUserEnum.Workflow))
+            if (currentUserSessionData.UserType.Is(TypeOfUserEnum.HostedServiceExecutor))
             {
                 return true;
             }
@@ -312,7 +312,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             // Workflow sessions always pass. Other sessions pass only when the hash of the
             // presented token equals the stored hash, so a token issued for a newer login makes
             // the older client fail.
-            if (currentUserSessionData.UserType == TypeOfUserEnum.Workflow || (await accessTokenProvider.GetCurrentUserAccessTokenHash()).Equals(
+            if (currentUserSessionData.UserType == TypeOfUserEnum.HostedServiceExecutor || (await accessTokenProvider.GetCurrentUserAccessTokenHash()).Equals(
                     currentUserSessionData.AccessTokenHash))
             {
                 return new UsersSessionTokenConsistencyValidationResult(true);
@@ -1164,7 +1164,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
         public async Task<bool> CheckAndRemoveUserSessionExpiration(
             UserSessionData p)
         {
-            if (p.UserType is not (TypeOfUserEnum.Dispatcher or TypeOfUserEnum.Operator or TypeOfUserEnum.MainUser) ||
+            if (p.UserType is not (TypeOfUserEnum.User or TypeOfUserEnum.MainUser) ||
                 p.LastActivityDate == DateTime.MinValue)
                 return false;
 
@@ -1570,7 +1570,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             // Workflow users get every allowed role as present and ready, without consulting
             // stored active roles.
             var activeRoles =
-                userSessionData.UserType == TypeOfUserEnum.Workflow
+                userSessionData.UserType == TypeOfUserEnum.HostedServiceExecutor
                     ? allowedRoles.Select(role =>
                         new UserActiveRoleContract
                         {

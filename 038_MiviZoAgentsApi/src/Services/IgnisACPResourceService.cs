@@ -99,7 +99,7 @@ namespace MiviZo.AgentsApi.Services
                         await GenerateNotification(mission);
 
                         // True only for a Successfull add result; any other result reports false.
-                        result.ResourceAddResult = addResourceResult.AddResult == ResourceAddEditResultEnum.Successfull;
+                        result.ResourceAddResult = addResourceResult.AddResult == ResourceAddEditResultEnum.Success;
                     }
                     return result;
                 }

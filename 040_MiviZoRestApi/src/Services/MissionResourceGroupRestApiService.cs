@@ -160,7 +160,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
 
         return new OperationResultContract
         {
-            Success = result.Result == ResourceAddEditResultEnum.OK,
+            Success = result.Result == ResourceAddEditResultEnum.Success,
         };
     }
     

@@ -829,8 +829,8 @@ namespace MiviZo.RestApi.Services
         private static ResourceDeviceConnectionType GetResourceDeviceConnectionType(MissionResourceRestApiContract contract)
         {
             return contract.IsSingleMissionResource.GetValueOrDefault()
-                ? ResourceDeviceConnectionType.SingleMission
-                : ResourceDeviceConnectionType.Global;
+                ? ResourceDeviceConnectionType.SingleMissionResourceId
+                : ResourceDeviceConnectionType.ResourceId;
         }
 
         private async Task<Guid?> GetDefaultSymbol(RestApiResourceServicesEnum serviceType)

@@ -308,7 +308,7 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 				TelemetryId = telemetryId, 
 				ExternalId = telemetryId,
 				ExternalTimestamp = contract.ExternalTimestamp,
-				ServiceType = ResourceServicesEnum.Free
+				ServiceType = ResourceServicesEnum.Other
 			};
 			// The generated id is written back so the position update below targets the new
 			// resource.

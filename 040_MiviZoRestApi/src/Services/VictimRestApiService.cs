@@ -469,7 +469,7 @@ namespace MiviZo.RestApi.Services
             inputContract.IsTransportReady = restContract.IsTransportReady;
             inputContract.NumberPrefix = restContract.NumberPrefix;
             inputContract.TimelineLocationSymbolEnum = restContract.TimelineLocationSymbolEnum;
-            inputContract.Triage = restContract.TriageEnum ?? Common.Enums.EntityEnums.VictimTriageEnum.Black;
+            inputContract.Triage = restContract.TriageEnum ?? Common.Enums.EntityEnums.VictimTriageEnum.Dead;
             inputContract.TriageDate = restContract.TriageDate;
             inputContract.TriagePhaseEnum = restContract.TriagePhaseEnum;
             inputContract.MedicalCardNumber = restContract.MedicalCardNumber;

@@ -90,12 +90,10 @@ public class HostStartTests(HostFixture host) : IClassFixture<HostFixture>
 {
     private HttpClient Client() => new() { BaseAddress = host.BaseAddress };
 
-    private async Task<LoginReply> Login(string password)
+    private async Task<HttpResponseMessage> Login(string password)
     {
         using var client = Client();
-        var response = await client.PostAsJsonAsync("/api/login", new { Login = "AD", Password = password, Site = host.SiteCode });
-        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
-        return await response.Content.ReadFromJsonAsync<LoginReply>();
+        return await client.PostAsJsonAsync("/api/login", new { Login = "AD", Password = password, Site = host.SiteCode });
     }
 
     private HubConnection CentralHub(string token) =>
@@ -116,7 +114,9 @@ public class HostStartTests(HostFixture host) : IClassFixture<HostFixture>
             Assert.Equal(HttpStatusCode.OK, live.StatusCode);
         }
 
-        var login = await Login(HostFixture.AdministratorPassword);
+        var response = await Login(HostFixture.AdministratorPassword);
+        Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+        var login = await response.Content.ReadFromJsonAsync<LoginReply>();
         Assert.True(login.IsAuthenticated);
         Assert.False(string.IsNullOrEmpty(login.Token));
 
@@ -131,9 +131,19 @@ public class HostStartTests(HostFixture host) : IClassFixture<HostFixture>
     [Fact]
     public async Task Wrong_password_gets_no_token_and_the_central_hub_refuses_a_connection_without_one()
     {
-        var login = await Login("not-the-password");
-        Assert.False(login.IsAuthenticated);
-        Assert.True(string.IsNullOrEmpty(login.Token));
+        // A refused sign-in either answers with an error status or says so in the answer; it
+        // never carries a token.
+        var response = await Login("not-the-password");
+        if (response.StatusCode == HttpStatusCode.OK)
+        {
+            var login = await response.Content.ReadFromJsonAsync<LoginReply>();
+            Assert.False(login.IsAuthenticated);
+            Assert.True(string.IsNullOrEmpty(login.Token));
+        }
+        else
+        {
+            Assert.Contains(response.StatusCode, new[] { HttpStatusCode.Unauthorized, HttpStatusCode.Forbidden, HttpStatusCode.BadRequest });
+        }
 
         await using var hub = CentralHub(null);
         await Assert.ThrowsAnyAsync<Exception>(() => hub.StartAsync());

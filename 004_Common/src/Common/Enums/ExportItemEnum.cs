@@ -159,6 +159,36 @@ namespace Common.Enums
         /// </summary>
         [TranslationKey("CxdfExportTreeContract_Licence")]
         [ImportCategory(AdminCategoryEnum.Application)]
-        Licence = 45
+        Licence = 45,
+        ADCredentialType = 46,
+        ADServers = 47,
+        ActiveDirectorySettings = 48,
+        AlarmKeyword = 49,
+        Alarms = 51,
+        ArcGisSettings = 52,
+        ArcgisBrowserStyles = 53,
+        AvlCommon = 54,
+        CommunicationDeviceIdentification = 55,
+        CommunicationDevices = 56,
+        CommunicationMethods = 57,
+        CustomObjectCategoriesAndTypes = 58,
+        DataAdministrator = 59,
+        DbCategory = 60,
+        EmergencyLocation = 61,
+        EquipmentStatus = 62,
+        LandmarkObjectTypesAndCategories = 63,
+        LandmarkResources = 64,
+        LocationBookmarks = 65,
+        MedicFacilities = 66,
+        PredefinedOrganogram = 67,
+        ReportableEvents = 68,
+        RequiredDbCategory = 69,
+        ResourcePositionHistories = 70,
+        ResourcesTruckGroups = 71,
+        ResourcesTrucks = 72,
+        StorageLocations = 73,
+        TemplateMissions = 74,
+        UserAndRole = 75,
+        UserRedesigned = 76
     }
 }

@@ -24,7 +24,7 @@ namespace DomainServices.Security
                 return overwritenValue;
             }
 
-            return Common.Resources.Resource.ResourceManager.GetString(key, cultureInfo ?? new CultureInfo("en"))!;
+            return global::Common.Resources.Resource.ResourceManager.GetString(key, cultureInfo ?? new CultureInfo("en"))!;
         }
 
         public string GetLocalizedValueFromList(string key)
@@ -45,7 +45,7 @@ namespace DomainServices.Security
 
             var cultureUiCode = this.GetUiCulture();
 
-            return Common.Resources.Resource.ResourceManager.GetString(key, new CultureInfo(cultureUiCode))!;
+            return global::Common.Resources.Resource.ResourceManager.GetString(key, new CultureInfo(cultureUiCode))!;
         }
 
         public string GetUiCulture()

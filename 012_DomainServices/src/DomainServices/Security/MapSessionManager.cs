@@ -118,7 +118,7 @@ namespace DomainServices.Security
                     return currentList;
                 });
 
-            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.SetViewer, missionId, mapId, userId, null, missionUsers, isMapSupportingGeolocation);
+            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.SetMapCurrentViewer, missionId, mapId, userId, null, missionUsers, isMapSupportingGeolocation);
             return missionUsers.Any(x => x.UserId == userId && x.HasViewedMap(mapId));
         }
 
@@ -138,7 +138,7 @@ namespace DomainServices.Security
                     return currentList;
                 });
 
-            await Publish_Change_Event(null, MapSessionChangedTypeEnum.ClearViewers, missionId, mapId, null, null, missionUsers, false);
+            await Publish_Change_Event(null, MapSessionChangedTypeEnum.ClearMapCurrentViewers, missionId, mapId, null, null, missionUsers, false);
             return !missionUsers.Any(x => x.HasViewedMap(mapId));
         }
 
@@ -171,7 +171,7 @@ namespace DomainServices.Security
                     return currentList;
                 });
 
-            await Publish_Change_Event(null, MapSessionChangedTypeEnum.ClearViewer, missionId, mapId, userId, null, missionUsers, false);
+            await Publish_Change_Event(null, MapSessionChangedTypeEnum.ClearMapViewerId, missionId, mapId, userId, null, missionUsers, false);
             return !missionUsers.Any(x => x.UserId == userId && x.HasViewedMap(mapId));
         }
 
@@ -214,7 +214,7 @@ namespace DomainServices.Security
                 {
                     ClientName = currentUserSession.SynchronizationClientName,
                     SiteId = currentUserSession.SiteId,
-                    ChangedType = MapSessionChangedTypeEnum.UpdateAll,
+                    ChangedType = MapSessionChangedTypeEnum.UpdateDictinary,
                     MissionMapUsersInfo = missionMapUsersInfo,
                 };
 
@@ -398,7 +398,7 @@ namespace DomainServices.Security
                  return currentList;
                 });
 
-            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.SetEditor, missionId, mapId, userId, previousUserId,  missionUsers, isMapSupportingGeolocation);
+            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.SetMapCurrentUser, missionId, mapId, userId, previousUserId,  missionUsers, isMapSupportingGeolocation);
             return missionUsers.Any(x => x.UserId == userId && x.HasEditedMap(mapId));
         }
         public bool TrySetMapCurrentUserIdFromEvent(MapSessionUpdateContract contract)
@@ -509,7 +509,7 @@ namespace DomainServices.Security
 
             // missionId is sent as null, so a receiver must locate the mission by site and map, as
             // TryClearMapCurrentUserIdFromEvent does.
-            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.ClearEditor, null, mapId, null, null, missionUsers, false);
+            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.ClearMapCurrentUser, null, mapId, null, null, missionUsers, false);
             return !missionUsers.Any(x => x.HasEditedMap(mapId));
         }
 
@@ -605,7 +605,7 @@ namespace DomainServices.Security
                     mapCurrentEditor?.RemoveEditedMap(mapId);
                     return currentList;
                 });
-            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.ClearEditor, null, mapId, null, previousUserId, missionUsers, false);
+            await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.ClearMapCurrentUser, null, mapId, null, previousUserId, missionUsers, false);
 
             return !missionUsers.Any(x => x.UserId == previousUserId && x.HasEditedMap(mapId));
         }

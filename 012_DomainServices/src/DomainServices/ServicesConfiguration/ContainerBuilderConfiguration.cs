@@ -36,7 +36,7 @@ public static class ContainerBuilderConfiguration
 	{
 		containerBuilder
 			.RegisterScopedServiceFactory<IDocumentArchiveOperationsHandlerService, DocumentArchiveSenderReceiverType>()
-			.WithConcrete<GeneralDocumentArchiveOperationsHandlerService>(DocumentArchiveSenderReceiverType.GenericPurpose)
+			.WithConcrete<GeneralDocumentArchiveOperationsHandlerService>(DocumentArchiveSenderReceiverType.General)
 			.WithConcrete<MapLayerFileDocumentArchiveOperationsHandlerService>(DocumentArchiveSenderReceiverType.MapLayerFile)
 			.WithConcrete<MessageAttachmentDocumentArchiveOperationsHandlerService>(DocumentArchiveSenderReceiverType.MessageAttachment)
 			.WithConcrete<LandMarkObjectTaskAttachmentDocumentArchiveOperationsHandlerService>(DocumentArchiveSenderReceiverType.LandMarkObjectTaskAttachment)

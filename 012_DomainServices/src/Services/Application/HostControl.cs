@@ -28,6 +28,7 @@ using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
+using Common.Enums;
 
 namespace Services.Application;
 
@@ -155,7 +156,7 @@ public sealed class HostControl : IHostControl
 
     private Task EmitStartInitialSyncAsync(IEventEmitter eventEmitter, Guid siteId, string clientName, ResetClientDataBaseContract contract)
     {
-        var evnt = new BaseSynchronizationEvent(SynchronizationEventType.ResetClientDataBase, SynchronizationEventCategory.Synchronization, contract, null, siteId)
+        var evnt = new BaseSynchronizationEvent(SynchronizationEventType.System_ResetDB, SynchronizationEventCategory.Synchronization, contract, null, siteId)
         {
             Headers = new List<string>
             {
@@ -271,7 +272,7 @@ public sealed class HostControl : IHostControl
 
             var dto = await cxdfImportFileLoaderService.LoadData(contractCxdf, false);
 
-            await importService.Import(dto.Data, Common.Enums.ReactionIfErrorEnum.Stop, dto.UserId);
+            await importService.Import(dto.Data, Common.Enums.ReactionIfErrorEnum.Skip, dto.UserId);
 
             return true;
         }

@@ -74,14 +74,14 @@ internal class ImportCxdfHostedService : BaseAgent
         {
             // Only translated client messages are passed on; other error messages are dropped.
             var translatedClientMessages = e.Errors?.Where(o => o.ClientMessage is TranslatedClientMessage).Select(o => o.ClientMessage as TranslatedClientMessage).ToList();
-            await cxdfImportService.FinishImport(ImportStatusResultEnum.Failed, translatedClientMessages, importData.UserId);
+            await cxdfImportService.FinishImport(ImportStatusResultEnum.Error, translatedClientMessages, importData.UserId);
             // Validation failures are rethrown after recording the failure; other exceptions are
             // only logged.
             throw;
         }
         catch (Exception ex)
         {
-            await cxdfImportService.FinishImport(ImportStatusResultEnum.Failed, null, importData.UserId);
+            await cxdfImportService.FinishImport(ImportStatusResultEnum.Error, null, importData.UserId);
             logger.Error(ex);
         }
         finally

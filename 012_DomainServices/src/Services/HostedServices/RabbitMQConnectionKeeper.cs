@@ -317,7 +317,7 @@ namespace Services.HostedServices
             // sends toward the master.
             var heartbeatContract = new UserSessionUpdateContract() { VersionNumber = ApplicationHelper.VersionNumber.ToString() };
             var changeEvent = new BaseSynchronizationEvent(
-                     SynchronizationEventType.HeartbeatSession,
+                     SynchronizationEventType.System_Heartbeat,
                      SynchronizationEventCategory.Session,
                      heartbeatContract, null, siteId)
             {

@@ -153,7 +153,7 @@ public class ExternalOrderService : IExternalOrderService
             ZipCode = contract.ZipCode,
             City = contract.City,
             LandmarkObjectId = contract.LandmarkObjectId,
-            Status = ExternalOrderState.Created,
+            Status = ExternalOrderState.Open,
             DateCreated = DateTime.UtcNow,
             DateModified = DateTime.UtcNow,
             Items = contract.Items.Select(i => new ExternalOrderItem

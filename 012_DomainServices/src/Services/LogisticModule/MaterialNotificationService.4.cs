@@ -124,14 +124,14 @@ public partial class MaterialNotificationService : IMaterialNotificationService
     /// </summary>
     private static LogisticsChangeNotification<MaterialRequestContract> CreateNotification(ActionTypeEnum actionType,
             MaterialRequestContract data)
-        => new(LogisticsChangeNotificationDataType.OrderList)
+        => new(LogisticsChangeNotificationDataType.MaterialOrder)
         {
             ActionType = actionType,
             Data = data
         };
 
     private static LogisticsChangeNotification<MaterialRequestContract> CreateRequestNotification(ActionTypeEnum actionType, MaterialRequestContract data)
-        => new(LogisticsChangeNotificationDataType.Request)
+        => new(LogisticsChangeNotificationDataType.MaterialRequest)
         {
             ActionType = actionType,
             Data = data

@@ -48,7 +48,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
         // The inventory is read for the single predefined material and state, and pushed to the
         // clients of the same organogram area.
         var inventory = await GetAvailableMaterialsByStateForDepartment(organogramAreaId, predefinedMaterialId, state);
-        var notification = new LogisticsChangeNotification<MaterialInventoryContract>(LogisticsChangeNotificationDataType.AvailableMaterials)
+        var notification = new LogisticsChangeNotification<MaterialInventoryContract>(LogisticsChangeNotificationDataType.Stock)
         {
             ActionType = Common.Enums.EntityEnums.ActionTypeEnum.Update,
             Data = inventory

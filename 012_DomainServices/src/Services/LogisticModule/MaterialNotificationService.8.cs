@@ -62,7 +62,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
         // A null result means no row matched with delivered quantity above zero, so a Delete is
         // sent with null Data and clients drop the material for that area.
         LogisticsChangeNotification<MaterialInventoryContract> notification = new(
-            LogisticsChangeNotificationDataType.MaterialInventoryContract)
+            LogisticsChangeNotificationDataType.Stock)
         {
             ActionType = (changedData != null) ? ActionTypeEnum.Update : ActionTypeEnum.Delete,
             Data = changedData

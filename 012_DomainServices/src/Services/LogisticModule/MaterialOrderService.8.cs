@@ -1,4 +1,5 @@
 using DomainModel.Entitites;
+using Enums.EntityEnums;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.LogisticModule;
 using MediatR;
@@ -52,11 +53,11 @@ public partial class MaterialOrderService : IMaterialOrderService
         return new GetMaterialOrderStatsContract
         {
             TotalCount = await query.CountAsync(),
-            Reserved = await query.Where(x => x.OrderedMaterials.Any(om => om.State == OrderedMaterialState.Reserved)).CountAsync(),
-            Transport = await query.Where(x => x.OrderedMaterials.Any(om => om.State == OrderedMaterialState.Transport)).CountAsync(),
-            Completed = await query.Where(x => x.OrderedMaterials.Any(om => om.State == OrderedMaterialState.Completed)).CountAsync(),
-            OnReturn = await query.Where(x => x.OrderedMaterials.Any(om => om.State == OrderedMaterialState.OnReturn)).CountAsync(),
-            Returned = await query.Where(x => x.OrderedMaterials.Any(om => om.State == OrderedMaterialState.Returned)).CountAsync(),
+            Reserved = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Reserved)).CountAsync(),
+            Transport = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Transport)).CountAsync(),
+            Completed = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Completed)).CountAsync(),
+            OnReturn = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.OnReturn)).CountAsync(),
+            Returned = await query.Where(x => x.OrderedMaterials.Any(om => om.State == MaterialOrderState.Returned)).CountAsync(),
         };
     }
 }

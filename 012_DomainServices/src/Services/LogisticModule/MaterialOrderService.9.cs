@@ -14,6 +14,7 @@ using Microsoft.EntityFrameworkCore;
 
 using System.Linq.Expressions;
 using DomainServices.Contracts.Mission.Organogram;
+using Enums.EntityEnums;
 
 namespace Services.LogisticModule
 {

@@ -252,7 +252,7 @@ namespace DomainModel.History.LandmarkObject
 
             if (valueType == typeof(bool))
             {
-                return HistoryObjectRenderTypeEnum.Boolean;
+                return HistoryObjectRenderTypeEnum.Checkbox;
             }
 
             // A nullable enum has BaseType ValueType, so it is not matched here and falls to
@@ -262,7 +262,7 @@ namespace DomainModel.History.LandmarkObject
                 return HistoryObjectRenderTypeEnum.Enum;
             }
 
-            return HistoryObjectRenderTypeEnum.Standard;
+            return HistoryObjectRenderTypeEnum.Normal;
         }
 
         /// <summary>

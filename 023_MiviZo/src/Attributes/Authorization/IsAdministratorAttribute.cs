@@ -12,7 +12,6 @@ namespace MiviZo.Attributes.Authorization
             this.OnAuthorization(context, new List<UserTypeAttributeDto>
             {
                 new(TypeOfUserEnum.Administrator),
-                new(TypeOfUserEnum.Administrator, AdministratorUserSubtypeEnum.A_B_Eds),
             });
         }
     }

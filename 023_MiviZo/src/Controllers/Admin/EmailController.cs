@@ -45,7 +45,7 @@ public class EmailController : ControllerBase
     [HttpPost]
     public async Task<IActionResult> Post([FromBody] EmailFormInputContract addOrEditContract)
     {
-        var response = await emailService.AddAsync(addOrEditContract, saveChanges: true);
+        var response = await emailService.AddAsync(addOrEditContract);
         return Ok(response);
     }
 
@@ -128,7 +128,7 @@ public class EmailController : ControllerBase
             {
                 Id = settings.Id,
                 EmailAddress = userEmail,
-                EmailConfigurationType = Enums.EEmailConfigurationType.EWS,
+                EmailConfigurationType = Enums.EEmailConfigurationType.ExchangeOAuth,
                 SenderIdentification = settings.AddressDetails?.SenderIdentification,
                 ConfigurationProps = EwsOAuthSettings.ToJson(ewsSettings),
                 FooterOrganization = settings.Footer?.Organization,

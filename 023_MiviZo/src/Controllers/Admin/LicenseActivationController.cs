@@ -75,7 +75,7 @@ public class LicenseActivationController : ControllerBase
         var isOk = await licenseActivationSavingService.UploadLicense(contract);
         var result = new OperationResultContract
         {
-            Success = isOk == LicenseVerificationResultEnum.VerifiedSuccessfully,
+            Success = isOk == LicenseVerificationResultEnum.Ok,
             Message = EnumHelper.GetTranslationKey(isOk)
         };
         return Ok(result);
@@ -93,7 +93,7 @@ public class LicenseActivationController : ControllerBase
         var isOk = await licenseActivationSavingService.UploadActivation(contract);
         var result = new OperationResultContract
         {
-            Success = isOk == ActivationVerificationResultEnum.VerifiedSuccessfully,
+            Success = isOk == ActivationVerificationResultEnum.Ok,
             Message = EnumHelper.GetTranslationKey(isOk)
         };
         return Ok(result);

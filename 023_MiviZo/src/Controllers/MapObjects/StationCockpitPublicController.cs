@@ -227,7 +227,7 @@ public class StationCockpitPublicController : ControllerBase
 
         // Roles are scoped to the token's station, so the token carries only the creator's rights
         // at that station.
-        return await securityRolesSubservice.GetAvailableRolesForUser(user, departmentStationId);
+        return await securityRolesSubservice.GetAvailableRolesForUser(user, departmentStationId, null);
     }
 
     private static ClaimsWithSiteIdContract BuildClaims(
@@ -239,7 +239,7 @@ public class StationCockpitPublicController : ControllerBase
         return new ClaimsWithSiteIdContract
         {
             UserId = entity.CreatedByUserId,
-            TypeOfUser = TypeOfUserEnum.StationCockpitShare,
+            TypeOfUser = (int)TypeOfUserEnum.StationCockpitShare,
             DepartmentStationId = entity.DepartmentStationId,
             Roles = roles ?? new List<Guid>(),
             SiteId = entity.SiteId,

@@ -85,7 +85,7 @@ public class StationCockpitShareController : ControllerBase
             // SoftwareAdministrator or Administrator. Other administrator subtypes are limited to
             // their station tree like normal users.
             bool isSiteWideAdministrator = userSession.UserType == TypeOfUserEnum.Administrator &&
-                                           userSession.AdministratorUserSubtype is null or AdministratorUserSubtypeEnum.SoftwareAdministrator or AdministratorUserSubtypeEnum.Administrator;
+                                           userSession.AdministratorUserSubtype is null or AdministratorUserSubtypeEnum.SystemAdministrator or AdministratorUserSubtypeEnum.UserAndRightsAdministrator;
             if (!isSiteWideAdministrator)
             {
                 // A user with no station of their own has no visible subtree, so they cannot
@@ -171,7 +171,7 @@ public class StationCockpitShareController : ControllerBase
         if (secCtx is not ISiteContext siteCtx)
             return Unauthorized();
 
-        bool isSiteWideAdministrator = userSession.AdministratorUserSubtype is null or AdministratorUserSubtypeEnum.SoftwareAdministrator or AdministratorUserSubtypeEnum.Administrator;
+        bool isSiteWideAdministrator = userSession.AdministratorUserSubtype is null or AdministratorUserSubtypeEnum.SystemAdministrator or AdministratorUserSubtypeEnum.UserAndRightsAdministrator;
         // A non-site-wide administrator without a station gets an empty list instead of every link
         // in the site.
         if (!isSiteWideAdministrator && secCtx.DepartmentStationId == null)
@@ -229,7 +229,7 @@ public class StationCockpitShareController : ControllerBase
 
         var userSession = await userSessionManager.GetCurrentUserSession();
         bool isSiteWideAdministrator = userSession.UserType == TypeOfUserEnum.Administrator &&
-                                       userSession.AdministratorUserSubtype is null or AdministratorUserSubtypeEnum.SoftwareAdministrator or AdministratorUserSubtypeEnum.Administrator;
+                                       userSession.AdministratorUserSubtype is null or AdministratorUserSubtypeEnum.SystemAdministrator or AdministratorUserSubtypeEnum.UserAndRightsAdministrator;
 
         // This flag stays false for a user without a station, so such a user can only revoke links
         // as a site-wide administrator.

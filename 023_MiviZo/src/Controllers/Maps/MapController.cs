@@ -231,7 +231,7 @@ namespace MiviZo.Controllers.Maps
         {
             // This passes forSubsequentRequest false because it is the first status query. The
             // switch and refresh endpoints use separate facade methods for follow-up requests.
-            var result = await this.mapFacade.GetMapStatusAsync(mapId, forSubsequentRequest: false);
+            var result = await this.mapFacade.GetMapStatusAsync(mapId);
             return Ok(result);
         }
 

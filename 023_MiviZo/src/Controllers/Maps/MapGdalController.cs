@@ -49,14 +49,7 @@ namespace MiviZo.Controllers.Maps
                     Common.Enums.EntityEnums.MapToolEnum type = (Common.Enums.EntityEnums.MapToolEnum)Convert.ToInt32(mapType.Name);
                     switch (type)
                     {
-                        case Common.Enums.EntityEnums.MapToolEnum.Polygon:
-                        case Common.Enums.EntityEnums.MapToolEnum.Pie:
-                            // Polygon and Pie both export as polygon geometry, while Line,
-                            // Polyline and Arrow export as polyline geometry.
-                            json = EsriJsonEnvelop("esriGeometryPolygon", json);
-                            break;
                         case Common.Enums.EntityEnums.MapToolEnum.Line:
-                        case Common.Enums.EntityEnums.MapToolEnum.Polyline:
                         case Common.Enums.EntityEnums.MapToolEnum.Arrow:
                             json = EsriJsonEnvelop("esriGeometryPolyline", json);
                             break;

@@ -1,3 +1,4 @@
+using EntityEnums = Common.Enums.EntityEnums;
 using Common.Enums.EntityEnums;
 using System;
 using System.Linq;

@@ -107,7 +107,7 @@ public class CockpitController : Controller
             }
             else
             {
-                if (filter.FilterRoleType != FilterRoleTypeEnum.Resources && info.Name == nameof(filter.RoleId))
+                if (info.Name == nameof(filter.RoleId))
                     continue;
 
                 var value = info.GetValue(filter);

@@ -326,7 +326,7 @@ namespace MiviZo.Controllers.Mission
 		{
 			// Video documentation history is always left out here. The history endpoint only
 			// returns the message's own history.
-			return Ok(await messageHistoryService.GetHistory(messageId, includeVideoDokumentationHistory: false));
+			return Ok(await messageHistoryService.GetHistory(messageId));
 		}
 
 		[HttpPost("message-cc-receivers")]

@@ -149,7 +149,7 @@ public class OrganogramController : Controller
     [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> Search(Guid? parentId, string query)
     {
-        return Ok(await organogramStandardService.SearchOrganogramAreas(new SearchOrganogramInputContract(parentId, query)));
+        return Ok(await organogramStandardService.SearchOrganogramAreas(new SearchOrganogramInputContract(parentId, query, false)));
     }
 
     [HttpGet("check-department-usage")]
@@ -164,7 +164,7 @@ public class OrganogramController : Controller
     [HasLicenseFeature("OrganogramTreeView")]
     public async Task<IActionResult> SearchTree(Guid? parentId, string query)
     {
-        return Ok(await organogramStandardService.SearchOrganogramAreas(new SearchOrganogramInputContract(parentId, query, useDepartmentOrder: true)));
+        return Ok(await organogramStandardService.SearchOrganogramAreas(new SearchOrganogramInputContract(parentId, query, isTree: true)));
     }
 
     [HttpPut]

@@ -67,7 +67,7 @@ namespace MiviZo.Controllers.Missions
         [HasAnyRight(PermissionRightsEnum.Simulator_Read)]
         public async Task<IActionResult> SimulationList([FromBody] GetMissionSearchContract missionSearchContract)
         {
-            return Ok(await missionService.GetList(missionSearchContract));
+            return Ok(await missionService.GetList(missionSearchContract, false));
         }
 
 

@@ -67,7 +67,7 @@ public class LandmarkObjectManagerTaskController : ControllerBase
     [HttpGet("available-values-for-filter")]
     public async Task<IActionResult> GetAvailableValuesForFilter()
     {
-        return Ok(await landmarkObjectManagerTaskService.GetAvailableValuesForFilter());
+        return Ok(await landmarkObjectManagerTaskService.GetAvailableValuesForFilter(null));
     }
 
     /// <summary>
@@ -122,7 +122,7 @@ public class LandmarkObjectManagerTaskController : ControllerBase
         return File(
             fileContents: data.FileContents,
             contentType: data.ContentType,
-            fileName: data.FileName
+            fileDownloadName: data.FileName
         );
     }
 
@@ -138,7 +138,7 @@ public class LandmarkObjectManagerTaskController : ControllerBase
         return File(
             fileContents: data.FileContents,
             contentType: data.ContentType,
-            fileName: data.FileName
+            fileDownloadName: data.FileName
         );
     }
 }

@@ -10,6 +10,8 @@ using DomainServices.Contracts.Administration.Sites;
 using DomainServices.Contracts.Licensing;
 using DomainServices.Contracts.Mission;
 using DomainServices.Contracts.Security;
+using DomainServices.Contracts.Security.Permissions;
+using Contracts.Security;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Security.Sessions;
@@ -155,7 +157,7 @@ public class LoginController : Controller
     [HttpPost("user-resources")]
     public async Task<IActionResult> GetUserResources([FromBody] UserSiteContract userSiteContract)
     {
-        UserResourcesAndDepartmentsInfoContract result = await _securityService.GetUserResourcesAndDepartmentsInfoWithCheckingLicenseAndAuthUser(new UserSiteWrapperContract(userSiteContract));
+        LoginResourcesAndDepartmentsWithChildrenInfoContract result = await _securityService.GetUserResourcesAndDepartmentsInfoWithCheckingLicenseAndAuthUser(new UserSiteWrapperContract(userSiteContract));
 
         return Ok(result);
     }
@@ -163,7 +165,7 @@ public class LoginController : Controller
     [HttpPost("user-departments")]
     public async Task<IActionResult> GetUserDepartments([FromBody] UserSiteContract userSiteContract)
     {
-        SetDepartmentInfoMenuItemContract result = await _securityService.GetUserDepartmentsInfoWithCheckingLicenseAndAuthUser(new UserSiteWrapperContract(userSiteContract));
+        LoginDepartmentsWithChildrenInfoContract result = await _securityService.GetUserDepartmentsInfoWithCheckingLicenseAndAuthUser(new UserSiteWrapperContract(userSiteContract));
 
         return Ok(result);
     }
@@ -171,14 +173,14 @@ public class LoginController : Controller
     [HttpGet("departments/{site}")]
     public async Task<IActionResult> GetDepartments(string site)
     {
-        SetDepartmentInfoMenuItemContract result = await _securityService.GetDepartmentsBySiteInfo(site);
+        LoginDepartmentsWithChildrenInfoContract result = await _securityService.GetDepartmentsBySiteInfo(site);
         return Ok(result);
     }
 
     [HttpGet("mission-modules-permissions")]
     public async Task<IActionResult> GetMissionModulesPermission()
     {
-        MissionModulesPermissionListContract result = await _userPermissionService.GetMissionModulePermissions();
+        MissionModulesPermissionsResultContract result = await _userPermissionService.GetMissionModulePermissions();
 
         return Ok(result);
     }
@@ -186,7 +188,7 @@ public class LoginController : Controller
     [HttpGet("general-modules-permissions")]
     public async Task<IActionResult> GetGeneralModulesPermission()
     {
-        GeneralModulesPermissionListContract result = await _userPermissionService.GetGeneralModulesPermission();
+        NonMissionModulesPermissionsResultContract result = await _userPermissionService.GetGeneralModulesPermission();
 
         return Ok(result);
     }

@@ -171,7 +171,7 @@ order by TargetCategory, TargetId;";
                       && !token.IsCancellationRequested)
                 {
                     // play back
-                    if (_playState.Speed == ETacticalMovieSpeed.Step)
+                    if (_playState.Speed == ETacticalMovieSpeed.Steps)
                     {
                         await Task.Delay(DelayStepping, token);
 
@@ -222,7 +222,7 @@ order by TargetCategory, TargetId;";
         {
             List<MapEvent> events = [];
 
-            if (_playState.Speed == ETacticalMovieSpeed.Step)
+            if (_playState.Speed == ETacticalMovieSpeed.Steps)
             {
                 if (mapEventsBuffer.Count <= _playState.PlayHeadStep)
                 {
@@ -981,7 +981,7 @@ order by TargetCategory, TargetId;";
         if (_playState is null) return;
 
 
-        if (_playState.Speed != ETacticalMovieSpeed.Step)
+        if (_playState.Speed != ETacticalMovieSpeed.Steps)
         {
             return;
         }
@@ -1007,7 +1007,7 @@ order by TargetCategory, TargetId;";
         if (_playState is null) return;
 
 
-        if (_playState.Speed != ETacticalMovieSpeed.Step)
+        if (_playState.Speed != ETacticalMovieSpeed.Steps)
         {
             return;
         }

@@ -34,7 +34,7 @@ public class MapElementChangedHandler
   /// </summary>
   public async Task Handle(MapElementChanged notification, CancellationToken cancellationToken)
   {
-    var linkingMaps = await _mapFacade.GetLinkingMapsAsync(notification.MapId);
+    var linkingMaps = await _mapFacade.GetLinkingMapsAsync(notification.MapId, false);
     
     foreach (var linkingMap in linkingMaps)
     {

@@ -95,7 +95,7 @@ public class MapObjectUpdateHandler :
        
         // Passes a nullable id; GetDepartmentGroup throws if it is null, so callers check HasValue
         // first.
-        await Clients.Clients.Group(departmentGroup, useSiteFilteringKey: true).SendAsync(updateType, notification, cancellationToken);
+        await Clients.Clients.Group(departmentGroup).SendAsync(updateType, notification, cancellationToken);
     }
 
     /// <summary>

@@ -68,6 +68,16 @@ public class LogisticsClientNotifier(ITopicHubContext<CentralWebHub> hubContext)
       .SendAsync("organogramOrderChanged", dto);
   }
 
+  public async Task NotifyAvailableMaterialsForDepartment(Guid organogramAreaId, LogisticsChangeNotification<MaterialInventoryContract> dto)
+  {
+    // Available materials concern the organogram area whatever order state its clients watch.
+    var topics = Enum.GetValues<MaterialOrderState>()
+      .Select(state => LogisticTopicHelper.GetOrganogramOrderTopic(organogramAreaId, state))
+      .ToArray();
+
+    await _hubContext.Clients.Groups(topics).SendAsync("availableMaterialsChanged", dto);
+  }
+
   public async Task NotifyMaterialOrderStatsForLandmark(Guid landmarkObjectId, LogisticsChangeNotification<GetMaterialOrderStatsContract> dto)
   {
     await _hubContext.Clients.Group(LogisticTopicHelper.GetMaterialOrderStatsTopic(landmarkObjectId))

@@ -4,6 +4,8 @@ using MiviZo.SignalR.Hubs;
 using MiviZo.SignalR.SiteFiltering;
 using DomainServices.Interfaces.Notifiers;
 using DomainServices.Interfaces.Notifiers.Base;
+using DomainServices.Interfaces.HostedService;
+using DomainModel.Security;
 using Microsoft.AspNetCore.SignalR;
 
 namespace MiviZo.SignalR.Notifiers;
@@ -12,7 +14,9 @@ namespace MiviZo.SignalR.Notifiers;
 /// Periodic notifier that tells synchronization clients to refresh.
 /// </summary>
 public class SynchronizationClientsClientNotifier(
-  ITopicHubContext<CentralWebHub> hubContext) : IntervalSitedClientNotifier<CentralWebHub>,
+  ITopicHubContext<CentralWebHub> hubContext,
+  IHostedServiceSiteClaimsProvider hostedServiceSiteClaimsProvider,
+  ISecurityContextProvider securityContextProvider) : IntervalSitedClientNotifier<CentralWebHub>(hubContext, hostedServiceSiteClaimsProvider, securityContextProvider),
   ISynchronizationClientsClientNotifier,
   IIntervalSitedClientNotifier
 {

@@ -282,6 +282,12 @@ namespace BraneMex.Enums
         /// <summary>
         /// SafeFireHouse.
         /// </summary>
-        SafeFireHouse = 55
+        SafeFireHouse = 55,
+        CommSvcAgent = 56,
+        TetraPei = 57,
+        Unknown = 58,
+        SmsApi = 59,
+        ESC = 60,
+        MPBOS = 61
 	}
 }

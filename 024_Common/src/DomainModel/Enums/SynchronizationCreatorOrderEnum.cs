@@ -111,6 +111,7 @@ namespace DomainModel.Enums
 		/// </summary>
 		ExtendedProperty = 136,
 
-		Administration_ResourceView = 137
+		Administration_ResourceView = 137,
+		Autonome = 200
 	}
 }

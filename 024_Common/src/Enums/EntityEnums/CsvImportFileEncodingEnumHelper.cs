@@ -7,7 +7,7 @@ public static class CsvImportFileEncodingEnumHelper
     /// <summary>
     /// Any value not listed falls back to UTF-8.
     /// </summary>
-    public static System.Text.Encoding GetTextEncoding(CsvImportFileEncodingEnum csvImportFileEncoding)
+    public static System.Text.Encoding GetTextEncoding(this CsvImportFileEncodingEnum csvImportFileEncoding)
     {
         return csvImportFileEncoding switch
         {

@@ -8,7 +8,7 @@ public static class EmailSecureSocketOptionEnumHelper
     /// One-to-one mapping onto MailKit options. An unknown value falls back to None, meaning no
     /// TLS.
     /// </summary>
-    public static SecureSocketOptions GetAsSecureSocketOptions(EmailSecureSocketOptionEnum value)
+    public static SecureSocketOptions GetAsSecureSocketOptions(this EmailSecureSocketOptionEnum value)
     {
         return value switch
         {

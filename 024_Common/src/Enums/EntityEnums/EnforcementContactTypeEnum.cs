@@ -29,5 +29,13 @@ namespace Common.Enums.EntityEnums
         [TranslationKey("OrganogramAreaContactTypeEnum_ExternalEmail")]
         [OrganogramOtherContactType]
         ExternalEmail = 5,
+        PoliceUnit = 6,
+        PoliceCommunication = 7,
+        Coordination = 8,
+        Supporting = 9,
+        Other = 10,
+        Medicine = 11,
+        Construction = 12,
+        Technical = 13
     }
 }

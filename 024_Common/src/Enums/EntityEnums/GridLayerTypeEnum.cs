@@ -21,5 +21,10 @@ namespace Common.Enums.EntityEnums
         [TranslationKey("HydrantsLayerTypeEnum_ArcGIS")]
         //ArcGIS is a register trademark
         ArcGISOnline = 4,
+        PredefinedMerged = 5,
+        EdasCoordinates = 6,
+        LKP = 7,
+        Line = 8,
+        Polygon = 9
     }
 }

@@ -24,5 +24,6 @@ namespace Common.Enums.EntityEnums
         [TranslationKey("HydrantsLayerTypeEnum_ArcGIS")]
         //ArcGIS is a register trademark
         ArcGISOnline = 5,
+        PredefinedMerged = 6
     }
 }

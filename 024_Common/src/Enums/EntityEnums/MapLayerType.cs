@@ -20,5 +20,10 @@ public enum MapLayerType
     DjiLayer = 10,
     DaltarixLayer = 11,
     KmlFileLayer = 12,
-    BoschLayer = 13
+    BoschLayer = 13,
+    RectangleMarker = 14,
+    Hydrants = 15,
+    Grid = 16,
+    WMS = 17,
+    SmartAgentOffline = 18
 }

@@ -26,4 +26,12 @@ public enum MessageStatusEnum
     ForwardedByQualityManager = 10,
     Hidden = 11,
     NotUsed = 12,
+    /// <summary>
+    /// Looping states: a message waiting on the master for its global number (LoopingMaster), or
+    /// on a client still being sent (LoopingSend) or sent and waiting for confirmation
+    /// (LoopingSent). AssignMessageNumberStartupJob resumes messages in these states at startup.
+    /// </summary>
+    LoopingMaster = 13,
+    LoopingSend = 14,
+    LoopingSent = 15,
 }

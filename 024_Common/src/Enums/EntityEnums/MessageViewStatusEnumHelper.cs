@@ -9,7 +9,7 @@ public static class MessageViewStatusEnumHelper
     /// Reduces a flag combination to just ViewedByReceiver, or None if that flag is not set. All
     /// other flags are dropped.
     /// </summary>
-    public static MessageViewStatusEnum GetViewedByReceiverOrNone(MessageViewStatusEnum messageViewStatus)
+    public static MessageViewStatusEnum GetViewedByReceiverOrNone(this MessageViewStatusEnum messageViewStatus)
     {
         return messageViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver) ? MessageViewStatusEnum.ViewedByReceiver : MessageViewStatusEnum.None;
     }

@@ -17,11 +17,19 @@ public enum ModulesEnum
     ResourceManagement = 10,
     Victims = 11,
     Map = 12,
-    Cockpit = 13,
-    Checklist = 14,
-    Logistic = 15,
-    ResourceView = 16,
-    StationView = 17,
-    StationCockpit = 18,
-    LandmarkObject = 19,
+    /// <summary>
+    /// 13 and 15 to 17 are the simulation modules, numbered as in SimulationModulesEnum so a
+    /// simulation module converts to its module by a plain cast.
+    /// </summary>
+    Simulation = 13,
+    Cockpit = 14,
+    SimulationTemplate = 15,
+    Timeline = 16,
+    WeatherTimeline = 17,
+    Checklist = 18,
+    Logistic = 19,
+    ResourceView = 20,
+    StationView = 21,
+    StationCockpit = 22,
+    LandmarkObject = 23,
 }

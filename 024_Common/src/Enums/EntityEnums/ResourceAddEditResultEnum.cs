@@ -13,6 +13,12 @@ namespace Common.Enums.EntityEnums
         WarningNeeded,
         SomeAddedOrFail,
         DuplicatedName,
-        ResourceHasBeenAlreadyDeleted
+        ResourceHasBeenAlreadyDeleted,
+        MissionNotFound,
+        MissionCannotBeChangedBecauseClosed,
+        CreateResourceNotPossible,
+        FailedDueToExistingResourceId,
+        FailedDueToResourceAlreadyExistsInMission,
+        ResourceExists
     }
 }

@@ -26,6 +26,11 @@ namespace Common.Enums.EntityEnums
 		/// Notes resources that are not yet included in the organogram structure.
 		/// Highlights resources pending organizational assignment or resources not registered in the command hierarchy.
 		/// </summary>
-		Without = 3
+		Without = 3,
+		Organogram = 4,
+		MainAreaAndUndefined = 5,
+		Undefined = 6,
+		Scalar = 7,
+		ExprNone = 8
 	}
 }

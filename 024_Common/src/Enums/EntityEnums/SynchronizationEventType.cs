@@ -66,6 +66,8 @@ namespace Common.Enums.EntityEnums
 		Mission_DisableSynchronizationForClient = 311,
 		Mission_UnDelete = 312,
 		Mission_PermanentlyDelete = 313,
+		MissionEnterToElsOperation = 314,
+		MissionEquipmentInitialRange = 315,
 
 		/// <summary>
 		/// Only User_Create and User_Edit have explicit values. The next three take 43, 44 and 45
@@ -132,6 +134,10 @@ namespace Common.Enums.EntityEnums
 		/// </summary>
 		Mission_Message_Add = 101,
 		Mission_Message_Initial_Add = 128,
+		MassEditFlagCreatedMessage = 1520,
+		MassEditFlagSentMessage = 1521,
+		MassEditPriorityCreatedMessage = 1522,
+		MassEditPrioritySentMessage = 1523,
 		Mission_Message_AssignGlobalNumber = 102,
 		Mission_Message_Viewed = 103,
 		Mission_Message_UpdateNewsMessageFlag = 104,

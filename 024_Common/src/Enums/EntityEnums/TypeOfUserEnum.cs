@@ -31,6 +31,12 @@ namespace Common.Enums.EntityEnums
 		/// <summary>
 		/// This member is used as a user kind in web service requests.
 		/// </summary>
-		Mobile = 15  //is used as TypeOfUserEnum in webservice requests or else where
+		Mobile = 15,  //is used as TypeOfUserEnum in webservice requests or else where
+
+		/// <summary>
+		/// The user kind of a shared station cockpit token (web host StationCockpitPublicController); it is
+		/// never stored on a user.
+		/// </summary>
+		StationCockpitShare = 16,
 	}
 }

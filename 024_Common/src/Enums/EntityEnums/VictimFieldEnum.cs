@@ -78,5 +78,12 @@ namespace Common.Enums.EntityEnums
 
 		[TranslationKey("Victims_Parameters_OxygenSaturation")]
 		OxygenSaturation,
+		TfpInitialTriage,
+		TfpCurrentTriage,
+		MarkRetag,
+		TriageAfterEvaluation,
+		TriageDuringEvaluation,
+		TransferredDestination,
+		ModifyTriageInfo
 	}
 }

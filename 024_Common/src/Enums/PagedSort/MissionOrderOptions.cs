@@ -9,5 +9,9 @@ namespace Enums.PagedSort;
 public enum MissionOrderOptions
 {
     StartDate,
-    YearId
+    YearId,
+    Name,
+    SiteAddress,
+    CreateTime,
+    MissionCode
 }

@@ -12,10 +12,10 @@ namespace DomainModel.EntitiesConfiguration
             // All buffered event kinds share one table; TargetCategory picks the type on load, so
             // changing these values breaks stored rows.
             builder.HasDiscriminator(m => m.TargetCategory)
-                .HasValue<MapBufferedEvent>(MapEventCategory.Event)
+                .HasValue<MapBufferedEvent>(MapEventCategory.Map)
                 .HasValue<MapLayerBufferedEvent>(MapEventCategory.MapLayer)
                 .HasValue<MapElementBufferedEvent>(MapEventCategory.MapElement)
-                .HasValue<MapLinkedMapBufferedEvent>(MapEventCategory.LinkMap);
+                .HasValue<MapLinkedMapBufferedEvent>(MapEventCategory.MapLinkedMap);
         }
     }
 }

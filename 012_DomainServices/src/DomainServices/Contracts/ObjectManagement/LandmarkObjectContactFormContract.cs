@@ -55,7 +55,7 @@ namespace DomainServices.Contracts.ObjectManagement
 
 
             // A Unit contact writes only Name; the person fields on the entity stay as they were.
-            if (ContactType == LandmarkObjectContactTypeEnum.Unit)
+            if (ContactType == LandmarkObjectContactTypeEnum.Department)
             {
                 entity.Name = Name;
 

@@ -31,7 +31,7 @@ public class OrganogramAreaMarkerDto
         MapAddress = oa.MapAddress;
         MarkerRotationAngle = oa.MarkerRotationAngle;
         // Falls back to Unknown when the area has no symbol loaded.
-        SymbolRendererEnum = oa.Symbol?.SymbolRenderer ?? SymbolRendererEnum.Unknown;
+        SymbolRendererEnum = oa.Symbol?.SymbolRenderer ?? SymbolRendererEnum.Default;
         IsVisibleOnMap = oa.IsVisibleOnMap;
     }
 

@@ -450,7 +450,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzkräfteCount(ResourceServicesEnum.FeuerwehrKats).ToString();
+                    return getEinsatzkräfteCount(ResourceServicesEnum.Fire).ToString();
                 }
                 catch (Exception)
                 {
@@ -468,7 +468,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzkräfteCount(ResourceServicesEnum.Hilfsorganisationen).ToString();
+                    return getEinsatzkräfteCount(ResourceServicesEnum.EMS).ToString();
                 }
                 catch (Exception)
                 {
@@ -486,7 +486,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzkräfteCount(ResourceServicesEnum.THW).ToString();
+                    return getEinsatzkräfteCount(ResourceServicesEnum.Usar).ToString();
                 }
                 catch (Exception)
                 {
@@ -504,7 +504,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzkräfteCount(ResourceServicesEnum.Polizei).ToString();
+                    return getEinsatzkräfteCount(ResourceServicesEnum.Police).ToString();
                 }
                 catch (Exception)
                 {
@@ -522,7 +522,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzkräfteCount(ResourceServicesEnum.Bundeswehr).ToString();
+                    return getEinsatzkräfteCount(ResourceServicesEnum.Army).ToString();
                 }
                 catch (Exception)
                 {
@@ -578,7 +578,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzmittelCount(ResourceServicesEnum.FeuerwehrKats).ToString();
+                    return getEinsatzmittelCount(ResourceServicesEnum.Fire).ToString();
                 }
                 catch (Exception)
                 {
@@ -596,7 +596,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzmittelCount(ResourceServicesEnum.Hilfsorganisationen).ToString();
+                    return getEinsatzmittelCount(ResourceServicesEnum.EMS).ToString();
                 }
                 catch (Exception)
                 {
@@ -614,7 +614,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzmittelCount(ResourceServicesEnum.THW).ToString();
+                    return getEinsatzmittelCount(ResourceServicesEnum.Usar).ToString();
                 }
                 catch (Exception)
                 {
@@ -632,7 +632,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzmittelCount(ResourceServicesEnum.Polizei).ToString();
+                    return getEinsatzmittelCount(ResourceServicesEnum.Police).ToString();
                 }
                 catch (Exception)
                 {
@@ -650,7 +650,7 @@ namespace Services.CommonServices
             {
                 try
                 {
-                    return getEinsatzmittelCount(ResourceServicesEnum.Bundeswehr).ToString();
+                    return getEinsatzmittelCount(ResourceServicesEnum.Army).ToString();
                 }
                 catch (Exception)
                 {

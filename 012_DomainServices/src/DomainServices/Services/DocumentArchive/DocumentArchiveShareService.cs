@@ -364,7 +364,7 @@ namespace DomainServices.Services.DocumentArchive
                     var clients = await GetClientWithAccess(item.Id, item.IsDirectory);
                     if (!string.IsNullOrEmpty(publisher))
                         clients.Remove(publisher);
-                    await _documentArchiveOperationsService.SendDocumentArchive(item.Id,item.IsDirectory, DomainModel.Enums.DocumentArchiveSenderReceiverType.Sender, clients);
+                    await _documentArchiveOperationsService.SendDocumentArchive(item.Id,item.IsDirectory, DomainModel.Enums.DocumentArchiveSenderReceiverType.General, clients);
 
                     // Clients that use department access but no longer qualify are sent a delete,
                     // so an item disappears when a share is removed.
@@ -386,7 +386,7 @@ namespace DomainServices.Services.DocumentArchive
                 foreach (var item in shareContract.ObjectIds)
                 {
                     if (string.IsNullOrEmpty(publisher))
-                        await _documentArchiveOperationsService.SendDocumentArchive(item.Id, item.IsDirectory, DomainModel.Enums.DocumentArchiveSenderReceiverType.Sender, new List<string> { clientName });
+                        await _documentArchiveOperationsService.SendDocumentArchive(item.Id, item.IsDirectory, DomainModel.Enums.DocumentArchiveSenderReceiverType.General, new List<string> { clientName });
                 }
             }
 
@@ -406,7 +406,7 @@ namespace DomainServices.Services.DocumentArchive
             var contract = new DocumentArchiveOperationContract()
             {
                 Contract = shareContract,
-                SenderReceiverType = DocumentArchiveSenderReceiverType.Sender
+                SenderReceiverType = DocumentArchiveSenderReceiverType.General
             };
 
             if (_synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
@@ -996,10 +996,10 @@ namespace DomainServices.Services.DocumentArchive
                     Id = locationFileId.Value,
                     Name = newName,
                 },
-                SenderReceiverType = DocumentArchiveSenderReceiverType.Sender
+                SenderReceiverType = DocumentArchiveSenderReceiverType.General
             };
 
-            await PublishDocumentArchiveEvent(contract, locationFileId, SynchronizationEventType.DocumentArchiveRenamed, _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master);
+            await PublishDocumentArchiveEvent(contract, locationFileId, SynchronizationEventType.DocumentArchive_Rename, _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master);
         }
 
         private async Task PublishDeleteDocumentArchiveEvent(Guid? locationFileId, bool isDirectory = false, List<string>? header = null)
@@ -1012,7 +1012,7 @@ namespace DomainServices.Services.DocumentArchive
                     IsDirectory = isDirectory,
                     Id = locationFileId.Value
                 },
-                SenderReceiverType = DocumentArchiveSenderReceiverType.Sender
+                SenderReceiverType = DocumentArchiveSenderReceiverType.General
             };
 
             await PublishDocumentArchiveEvent(contract, locationFileId, SynchronizationEventType.DocumentArchive_Delete, _synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master, null, header);

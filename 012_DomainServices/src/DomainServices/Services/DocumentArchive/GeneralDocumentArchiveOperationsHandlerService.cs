@@ -287,14 +287,14 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
             FileMetadata = file
         };
 
-        events.Add(GetEvent(contract, Id, SynchronizationEventType.FileCreated, siteId));
+        events.Add(GetEvent(contract, Id, SynchronizationEventType.DocumentArchive_Create, siteId));
 
         var shareform = await documentArchiveShareService.GetShareForm(Id, true);
         events.Add(GetEvent(new DocumentArchiveShareFormInputContract()
         {
             ObjectIds = new List<DocumentArchiveShareContract>() { new DocumentArchiveShareContract() { Id = Id, IsDirectory = false } },
             DepartmentValues = shareform.DepartmentValues
-        }, Id, SynchronizationEventType.ShareCreated, siteId));
+        }, Id, SynchronizationEventType.DocumentArchive_UpdateShareSettings, siteId));
 
         events.AddRange(SplitFileToEvents(fileContent, Id, siteId));
 
@@ -333,7 +333,7 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
             TotalChunks = total
         };
 
-        return GetEvent(contract, fileId, SynchronizationEventType.FileChunckAdded, siteId);
+        return GetEvent(contract, fileId, SynchronizationEventType.DocumentArchive_AddChunck, siteId);
     }
     /// <summary>
     /// Walks the tree depth-first: this directory's create and share events come before those of
@@ -364,16 +364,16 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
             MainDepartmentId = dir.MainDepartmentId,
             Name = dir.DirectoryName,
             UseOnMap = dir.UseOnMap,
-            FileCategory = fileCategoryMappingService.GetFileCategoryIdentifier(FileCategoryEnum.OrdnerArchiv)
+            FileCategory = fileCategoryMappingService.GetFileCategoryIdentifier(FileCategoryEnum.DocumentArchive)
         };
-        events.Add(GetEvent(contract, Id, SynchronizationEventType.FileCreated, siteId));
+        events.Add(GetEvent(contract, Id, SynchronizationEventType.DocumentArchive_Create, siteId));
 
         var shareform = await documentArchiveShareService.GetShareForm(Id, true);
         events.Add(GetEvent(new DocumentArchiveShareFormInputContract()
         {
             ObjectIds = new List<DocumentArchiveShareContract>() { new DocumentArchiveShareContract() { Id = Id, IsDirectory = true } },
             DepartmentValues = shareform.DepartmentValues
-        }, Id, SynchronizationEventType.ShareCreated, siteId));
+        }, Id, SynchronizationEventType.DocumentArchive_UpdateShareSettings, siteId));
 
         foreach (var directory in dir.Directories)
             events.AddRange(await GetDirectoryEvents(new Guid(directory.DirectoryPath), siteId));
@@ -385,7 +385,7 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
     }
  
     /// <summary>
-    /// Every event is stamped as Sender and uses the object's Guid as its key. A null site id is
+    /// Every event is stamped as General and uses the object's Guid as its key. A null site id is
     /// passed through unchanged.
     /// </summary>
     private BaseSynchronizationEvent GetEvent(object shareContract, Guid key, SynchronizationEventType eventType, Guid? siteId)
@@ -393,7 +393,7 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
         var contract = new DocumentArchiveOperationContract
         {
             Contract = shareContract,
-            SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.Sender
+            SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.General
         };
 
         return new BaseDocumentArchiveSynchronizationEvent(eventType,

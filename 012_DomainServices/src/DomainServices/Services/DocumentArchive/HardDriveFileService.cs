@@ -23,7 +23,7 @@ internal class HardDriveFileService : BaseFileService, IHardDriveFileService
     /// This category value is what identifies this service among the category-specific file
     /// services.
     /// </summary>
-    public override FileCategoryEnum SupportedFileCategory => FileCategoryEnum.Datei;
+    public override FileCategoryEnum SupportedFileCategory => FileCategoryEnum.HardDriveFiles;
 
     public HardDriveFileService(IRepository<DocumentArchiveProcessingQueue> processQueueRepo,
                                 IRepository<DocumentArchiveShare> shareRepo,

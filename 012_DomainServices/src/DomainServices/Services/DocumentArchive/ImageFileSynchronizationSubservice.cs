@@ -32,7 +32,7 @@ public class ImageFileSynchronizationSubservice(
         await synchronizationEventEmitterService.EmitEvent(
             PrepareEvent(
                 SynchronizationEventCategory.Image,
-                SynchronizationEventType.ImageReceivedChunk,
+                SynchronizationEventType.Image_Upload,
                 contract,
                 id,
                 siteId),

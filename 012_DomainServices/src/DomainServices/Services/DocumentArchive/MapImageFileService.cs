@@ -40,5 +40,5 @@ internal class MapImageFileService(
     /// Map images are stored under the MapLogo category, so this service and any map logo handling
     /// share one archive.
     /// </summary>
-    public override FileCategoryEnum SupportedFileCategory => FileCategoryEnum.MapLogo;
+    public override FileCategoryEnum SupportedFileCategory => FileCategoryEnum.MapImage;
 }

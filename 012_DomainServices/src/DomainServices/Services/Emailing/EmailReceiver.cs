@@ -138,7 +138,7 @@ namespace DomainServices.Services.Emailing
                     MissionId = selectedData.MissionId.Value,
                     EmailSender = addExternalMessageContract.Sender,
                     IsExecutedAsResultOfReceivingEmail = true,
-                    MessageProcessingStatus = Common.Enums.EntityEnums.MessageProcessingStatusEnum.Completed,
+                    MessageProcessingStatus = global::Common.Enums.EntityEnums.MessageProcessingStatusEnum.Completed,
                     MessageProcessingText = addExternalMessageContract.Text
                 };
 

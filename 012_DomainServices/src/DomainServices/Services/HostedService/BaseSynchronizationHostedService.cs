@@ -168,7 +168,7 @@ namespace DomainServices.Services.HostedService
         {
             // A missing configuration or an Undefined role never counts as valid, whatever the
             // validator would say.
-            if (synchronizationConfiguration is null || synchronizationConfiguration.ConfigurationType is Common.Enums.EntityEnums.SynchronizationRoleEnum.NoSynchronization)
+            if (synchronizationConfiguration is null || synchronizationConfiguration.ConfigurationType is global::Common.Enums.EntityEnums.SynchronizationRoleEnum.NoSynchronization)
             {
                 return false;
             }

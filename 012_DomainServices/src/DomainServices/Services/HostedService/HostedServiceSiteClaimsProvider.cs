@@ -82,7 +82,7 @@ public class HostedServiceSiteClaimsProvider : IHostedServiceSiteClaimsProvider
         var userRepository = scope.ServiceProvider.GetRequiredService<ISecurityEntitiesRepository<User>>();
         var siteIds = await siteRepository.GetMany(x => !x.IsSystem && x.IsActive).Select(x => x.Id).ToListAsync();
         // SingleOrDefault throws if more than one synchronization user exists.
-        var user = await userRepository.GetMany(x => x.TypeOfUser == Common.Enums.EntityEnums.UserTypeEnum.Synchronization).SingleOrDefaultAsync();
+        var user = await userRepository.GetMany(x => x.TypeOfUser == global::Common.Enums.EntityEnums.TypeOfUserEnum.SynchronizationUser).SingleOrDefaultAsync();
         // With no synchronization user this returns null, so Get loads again on the next call
         // instead of caching an empty result.
         if (user == null) return null;
@@ -91,7 +91,7 @@ public class HostedServiceSiteClaimsProvider : IHostedServiceSiteClaimsProvider
         return siteIds.Select(x => new ClaimsWithSiteIdContract
         {
             SiteId = x,
-            TypeOfUser = Common.Enums.EntityEnums.UserTypeEnum.Synchronization,
+            TypeOfUser = (int)global::Common.Enums.EntityEnums.TypeOfUserEnum.SynchronizationUser,
             CreateDate = DateTime.UtcNow,
             UserId = user.Id
         });

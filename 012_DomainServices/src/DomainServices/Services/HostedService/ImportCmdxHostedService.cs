@@ -61,7 +61,7 @@ namespace DomainServices.Services.HostedService
                     .Where(o => o.ClientMessage is TranslatedClientMessage)
                     .Select(o => o.ClientMessage as TranslatedClientMessage)
                     .ToList();
-                await cmdxImportService.FinishImport(ImportStatusResultEnum.Failure, messages);
+                await cmdxImportService.FinishImport(ImportStatusResultEnum.Error, messages);
                 // Rethrows keeping the original stack, so validation failures still reach the
                 // caller after the import is marked failed.
                 ExceptionDispatchInfo.Capture(ex).Throw();
@@ -69,7 +69,7 @@ namespace DomainServices.Services.HostedService
             catch (Exception ex)
             {
                 // Other failures are marked failed and logged but not rethrown.
-                await cmdxImportService.FinishImport(ImportStatusResultEnum.Failure);
+                await cmdxImportService.FinishImport(ImportStatusResultEnum.Error);
                 logger.Error(ex);
             }
             finally

@@ -69,7 +69,7 @@ namespace DomainServices.Services.HostedService
 
                 // Any role other than Client, including Master, runs the master connectivity
                 // check.
-                if (synchronizationSettingsService.GetSynchronizationRole() == Common.Enums.EntityEnums.SynchronizationRoleEnum.Client)
+                if (synchronizationSettingsService.GetSynchronizationRole() == global::Common.Enums.EntityEnums.SynchronizationRoleEnum.Client)
                 {
                     var synchronziationClientService = scope.ServiceProvider.GetRequiredService<ISynchronizationClientService>();
                     await synchronziationClientService.CheckForMasterConnectivity();

@@ -66,11 +66,11 @@ namespace DomainServices.Services.HostedService
                 // flag for the delay.
                 switch (synchronizationSettingsService.GetSynchronizationRole())
                 {
-                    case Common.Enums.EntityEnums.SynchronizationRoleEnum.Client:
+                    case global::Common.Enums.EntityEnums.SynchronizationRoleEnum.Client:
                         var synchronizationClientService = scope.ServiceProvider.GetRequiredService<ISynchronizationClientService>();
                         await synchronizationClientService.InitializeClientConnection();
                         break;
-                    case Common.Enums.EntityEnums.SynchronizationRoleEnum.Master:
+                    case global::Common.Enums.EntityEnums.SynchronizationRoleEnum.Master:
                         var synchronizationMasterService = scope.ServiceProvider.GetRequiredService<ISynchronizationMasterService>();
                         await synchronizationMasterService.InitializeMasterConnection(false);
                         break;

@@ -157,7 +157,7 @@ public class MapElementSynchronizationSubservice : IMapElementSynchronizationSub
     {
         var moveContract = new BaseSynchronizationUpdateContract<MapEventContract>(mapEventContract,
             mapDateModified);
-        var missionEvent = await PrepareMapEvent(mapId, mapId, moveContract, SynchronizationEventType.UpdateMapViewportEvent);
+        var missionEvent = await PrepareMapEvent(mapId, mapId, moveContract, SynchronizationEventType.Mission_Map_UpdateViewportParameters);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 

@@ -84,7 +84,7 @@ namespace DomainServices.Services.Maps
 			}
 			// Checked last because it is the only synchronous check; all three must pass.
 			var streamAccessStatus = mapStreamAccessManager.GetStreamAccessStatus(mapId);
-			if (streamAccessStatus != MapStreamAccessStatus.HasAccess)
+			if (streamAccessStatus != MapStreamAccessStatus.Allowed)
 			{
 				return false;
 			}
@@ -110,7 +110,7 @@ namespace DomainServices.Services.Maps
 				return false;
 			}
 			var streamAccessStatus = mapStreamAccessManager.GetStreamAccessStatus(mapId);
-			if (streamAccessStatus != MapStreamAccessStatus.HasAccess)
+			if (streamAccessStatus != MapStreamAccessStatus.Allowed)
 			{
 				return false;
 			}

@@ -60,10 +60,10 @@ namespace DomainServices.Services.Maps
 			var uiLanguage = localizationProvider.GetUiCulture();
 			var text = alarmEnum switch
 			{
-				CrisisAlarmEnum.CrisisAlarm => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_CrisisAlarm") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateAndTimeWithSeconds),
-				CrisisAlarmEnum.PreCrisisAlarm => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_PreCrisisAlarm") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateAndTimeWithSeconds),
-				CrisisAlarmEnum.UnusualEvent => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_UnusualEvent") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateAndTimeWithSeconds),
-				CrisisAlarmEnum.TerminationOfAlarm => localizationProvider.GetLocalizedValue("CrisisAlarm_Revoked") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateAndTimeWithSeconds),
+				CrisisAlarmEnum.CrisisAlarm => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_CrisisAlarm") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
+				CrisisAlarmEnum.PreCrisisAlarm => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_PreCrisisAlarm") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
+				CrisisAlarmEnum.UnusualEvent => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_UnusualEvent") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
+				CrisisAlarmEnum.TerminationOfAlarm => localizationProvider.GetLocalizedValue("CrisisAlarm_Revoked") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
 				_ => throw new NotSupportedException(alarmEnum.ToString()),
 			};
 			return await SendMapNote(await PrepareSendMapNoteContract(missionId, text, MapNoteTypeEnum.CrisisAlarm));
@@ -78,7 +78,7 @@ namespace DomainServices.Services.Maps
 			var uiLanguage = localizationProvider.GetUiCulture();
 			var text = briefingTime == null
 				? localizationProvider.GetLocalizedValue("BriefingAlarm_Revoked")
-				: localizationProvider.GetLocalizedValue("BriefingAlarm_Set") + " " + briefingTime.Value.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateAndTime);
+				: localizationProvider.GetLocalizedValue("BriefingAlarm_Set") + " " + briefingTime.Value.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime);
 
 			return await SendMapNote(await PrepareSendMapNoteContract(missionId, text, MapNoteTypeEnum.BriefingAlarm));
 		}
@@ -88,7 +88,7 @@ namespace DomainServices.Services.Maps
 			var uiLanguage = localizationProvider.GetUiCulture();
 			var text = conferenceTime == null
 				? localizationProvider.GetLocalizedValue("PressConferenceAlarm_Revoked")
-				: localizationProvider.GetLocalizedValue("PressConferenceAlarm_Set") + " " + conferenceTime.Value.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateAndTime);
+				: localizationProvider.GetLocalizedValue("PressConferenceAlarm_Set") + " " + conferenceTime.Value.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime);
 
 			// The location goes on its own line only when it has visible content; null, empty or
 			// whitespace adds nothing.

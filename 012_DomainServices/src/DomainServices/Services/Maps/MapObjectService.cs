@@ -537,7 +537,7 @@ namespace DomainServices.Services.Maps
                 return false;
             }
             MapStreamAccessStatus streamAccessStatus = this.mapStreamAccessManager.GetStreamAccessStatus(mapId);
-            return streamAccessStatus == MapStreamAccessStatus.ACCESS_GRANTED;
+            return streamAccessStatus == MapStreamAccessStatus.Allowed;
         }
 
         public async Task<IEnumerable<GetLandmarkObjectMarkerContract>> GetLandmarkObjectMarkersAsync(Guid mapId)

@@ -1,3 +1,4 @@
+using EntityEnums = Common.Enums.EntityEnums;
 namespace DomainServices.Services.Maps;
 
 using System.Linq.Expressions;
@@ -157,9 +158,9 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
             {
                 // Derived from the enum value so this node's Id is the same on every build, unlike
                 // the Guid.NewGuid nodes.
-                Id = EnumHelper.ConvertEnumValueToGuid(ObjectVisibilityOptionEnum.ResourceManagmentStagingNoArea),
+                Id = EnumHelper.ConvertEnumValueToGuid(ObjectVisibilityOptionEnum.ResourceManagementStagingNoArea),
                 TranslationKey = "MapObjectItemContract_StagingNoArea",
-                ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentStagingNoArea,
+                ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementStagingNoArea,
             },
         };
 
@@ -167,8 +168,8 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
         {
             Id = s.Key.Id,
             Name = s.Key.Name,
-            ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentStagingAreas,
-            Children = this.GetChildren(s.Value, ObjectVisibilityOptionEnum.ResourceManagmentStagingAreas),
+            ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementStagingAll,
+            Children = this.GetChildren(s.Value, ObjectVisibilityOptionEnum.ResourceManagementStagingAll),
         }));
         return stagingsTree;
     }
@@ -182,9 +183,9 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
         {
             new()
             {
-                Id = EnumHelper.ConvertEnumValueToGuid(ObjectVisibilityOptionEnum.ResourceManagmentSectorsNoArea),
+                Id = EnumHelper.ConvertEnumValueToGuid(ObjectVisibilityOptionEnum.ResourceManagementMissionNoArea),
                 TranslationKey = "MapObjectItemContract_MissionNoArea",
-                ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentSectorsNoArea,
+                ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementMissionNoArea,
             },
         };
 
@@ -192,8 +193,8 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
         {
             Id = s.Key.Id,
             Name = s.Key.Name,
-            ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentSectorsAreas,
-            Children = this.GetChildren(s.Value, ObjectVisibilityOptionEnum.ResourceManagmentSectorsAreas),
+            ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementMissionAll,
+            Children = this.GetChildren(s.Value, ObjectVisibilityOptionEnum.ResourceManagementMissionAll),
         }));
         return sectorsTree;
     }
@@ -428,7 +429,7 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_EMS",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSEMSMissions,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ELSMissionEMS,
                 },
                 new()
                 {
@@ -442,27 +443,27 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
         {
             Id = Guid.NewGuid(),
             TranslationKey = "MapObjectItemContract_ResourceManagement",
-            ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagment,
+            ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagement,
             Children = new List<MapObjectItemContract>
             {
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Available",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentAvailable,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementAvailable,
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Staging",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentStaging,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementStaging,
                     Children = this.PrepareOrganorgamStagingObjectVisibilitySubTree(organogramStructure?.Stagings),
                 },
                 new()
                 {
                     Id = Guid.NewGuid(),
                     TranslationKey = "MapObjectItemContract_Mission",
-                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagmentMission,
+                    ObjectVisibilityOption = ObjectVisibilityOptionEnum.ResourceManagementMission,
                     Children = this.PrepareOrganorgamSectorsObjectVisibilitySubTree(organogramStructure?.Sectors),
                 },
             },

@@ -24,7 +24,7 @@ public class MapStreamLayerService : IMapStreamLayerService
     private readonly IMediator mediator;
     private readonly IMapObjectHubSubscriberService mapObjectHubSubscriberService;
     private readonly Logger logger = LogManager.GetCurrentClassLogger();
-    private readonly MapStreamLayerFeatureType[] daltarixTypes = new[] { MapStreamLayerFeatureType.DaltarixGeoFence };
+    private readonly MapStreamLayerFeatureType[] daltarixTypes = new[] { MapStreamLayerFeatureType.Daltarix };
 
     public MapStreamLayerService(IRepository<Map> mapRepository, IRepository<MapLayer> mapLayerRepository, IRepository<MissionResource> missionResourceRepository, IRepository<MapStreamLayerFeature> liveElementsRepository, IMediator mediator, IRepository<Resource> predefinedResourceRepository, IRepository<Mission> missionRepository, IMapObjectHubSubscriberService mapObjectHubSubscriberService, IRepository<DaltarixLayerSettings> daltarixLayerSettingsRepository)
     {
@@ -133,7 +133,7 @@ public class MapStreamLayerService : IMapStreamLayerService
             x.MapLongitude != null &&
             x.IsActive == true &&
             x.DeleteDate == null &&
-            x.MissionState != MissionState.Draft)
+            x.MissionState != MissionStateEnum.Planned)
             .ToList();
 
         var activeMissionsWithLayer = activeMissionsWithLocation
@@ -158,7 +158,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         // Only Daltarix geofences expire. A geofence is removed once it has gone unmodified for
         // longer than expirationTimeInSeconds; with 300, that means one last changed more than
         // five minutes ago.
-        var oldElements = liveElementsRepository.GetMany(x => x.DateModified < DateTime.UtcNow.AddSeconds(-expirationTimeInSeconds) && x.RenderType == MapStreamLayerFeatureType.DaltarixGeoFence).ToList();
+        var oldElements = liveElementsRepository.GetMany(x => x.DateModified < DateTime.UtcNow.AddSeconds(-expirationTimeInSeconds) && x.RenderType == MapStreamLayerFeatureType.Daltarix).ToList();
         liveElementsRepository.DeleteRange(oldElements);
 
         // Each removed geofence is announced as deleted so open maps drop it. This runs after
@@ -307,12 +307,12 @@ public class MapStreamLayerService : IMapStreamLayerService
 
             // A geofence is shown when its mission has a Daltarix layer on any map, or when it
             // belongs to a resource and was recorded under a different mission than this map's.
-            features = features.Where(x => x.RenderType == MapStreamLayerFeatureType.DaltarixGeoFence && (daltarixMissionIds.Contains(x.MissionId.Value) || (x.ResourceId.HasValue && x.MissionId != missionId))
+            features = features.Where(x => x.RenderType == MapStreamLayerFeatureType.Daltarix && (daltarixMissionIds.Contains(x.MissionId.Value) || (x.ResourceId.HasValue && x.MissionId != missionId))
             );
         }
         else if (layerType.Equals(MapLayerType.BoschLayer))
         {
-            features = features.Where(x => x.RenderType == MapStreamLayerFeatureType.BoschMission);
+            features = features.Where(x => x.RenderType == MapStreamLayerFeatureType.BoschPoint);
         }
 
         // The query is run with ToList before ToLayerEvent is applied, because FilterDjiElements
@@ -326,7 +326,7 @@ public class MapStreamLayerService : IMapStreamLayerService
         return element.RenderType switch
         {
             MapStreamLayerFeatureType.DjiLine => resourceSetting?.Lines == true,
-            MapStreamLayerFeatureType.Point => resourceSetting?.Points == true,
+            MapStreamLayerFeatureType.DjiPoint => resourceSetting?.Points == true,
             MapStreamLayerFeatureType.DjiPolygon => resourceSetting?.Polygons == true,
             _ => false,
         };
@@ -373,10 +373,10 @@ public class MapStreamLayerService : IMapStreamLayerService
         MapLayerType layerType = element.RenderType switch
         {
             MapStreamLayerFeatureType.DjiLine => MapLayerType.DjiLayer,
-            MapStreamLayerFeatureType.Point => MapLayerType.DjiLayer,
+            MapStreamLayerFeatureType.DjiPoint => MapLayerType.DjiLayer,
             MapStreamLayerFeatureType.DjiPolygon => MapLayerType.DjiLayer,
-            MapStreamLayerFeatureType.DaltarixGeoFence => MapLayerType.DaltarixLayer,
-            MapStreamLayerFeatureType.BoschMission => MapLayerType.BoschLayer,
+            MapStreamLayerFeatureType.Daltarix => MapLayerType.DaltarixLayer,
+            MapStreamLayerFeatureType.BoschPoint => MapLayerType.BoschLayer,
             _ => MapLayerType.DaltarixLayer,
         };
 

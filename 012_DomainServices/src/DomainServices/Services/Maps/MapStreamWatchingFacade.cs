@@ -54,7 +54,7 @@ namespace DomainServices.Services.Maps
 
             if (!canWatchMapStream)
             {
-                throw new Common.Exceptions.ForbiddenOperationException();
+                throw new global::Common.Exceptions.ForbiddenOperationException();
             }
 
             // The limit check runs after the permission check, so a user without permission gets
@@ -68,7 +68,7 @@ namespace DomainServices.Services.Maps
             var mapStreamEnabled = await mapSubservice.HasStreamEnabledAsync(mapId);
             if (!mapStreamEnabled)
             {
-                mapStreamAccessStatus = MapStreamAccessStatus.StreamDisabled;
+                mapStreamAccessStatus = MapStreamAccessStatus.Denied;
             }
 
             var result = new GetMapForWatchingResultContract
@@ -78,7 +78,7 @@ namespace DomainServices.Services.Maps
 
             // Viewer registration and map state load only when access is Ok; otherwise the result
             // carries just the status and MapState stays unset.
-            if (mapStreamAccessStatus == MapStreamAccessStatus.Ok)
+            if (mapStreamAccessStatus == MapStreamAccessStatus.Allowed)
             {
                 // trigger map user data update if operation was successful
                 var userSession = await userSessionManager.GetCurrentUserSession();
@@ -122,7 +122,7 @@ namespace DomainServices.Services.Maps
             bool canWatchMapStream = await userMapPermissionsService.CanWatchMapStreamAsync(mapId);
             if (!canWatchMapStream)
             {
-                throw new Common.Exceptions.ForbiddenOperationException();
+                throw new global::Common.Exceptions.ForbiddenOperationException();
             }
 
             await openMapLimitService.VerfiyOpenMapsLimit();
@@ -166,7 +166,7 @@ namespace DomainServices.Services.Maps
 
             if (!canWatchMapStream)
             {
-                throw new Common.Exceptions.ForbiddenOperationException();
+                throw new global::Common.Exceptions.ForbiddenOperationException();
             }
 
             // The return values of these two calls are discarded; the outcome depends only on the
@@ -180,7 +180,7 @@ namespace DomainServices.Services.Maps
             // can't expose the elements of an unrelated map.
             if (!linkedMaps.Any(m => m.Id == linkedMapId))
             {
-                throw new Common.Exceptions.ForbiddenOperationException();
+                throw new global::Common.Exceptions.ForbiddenOperationException();
             }
 
             var mapElements = await mapStateFacade.GetCurrentMapElementsAsync(linkedMapId);

@@ -43,7 +43,7 @@ namespace DomainServices.Services.Maps
             // we need missionId from db
             var mapEntity = await this.mapsRepository.GetSingleByIdAsync(mapId);
             var contract = new RequestMapForEditingSynchronizationContract(mapId, writeAccessStatus, dateCreated);
-            var currentEvent = GenerateMapEvent(SynchronizationEventType.RequestMapForEditing, contract, mapEntity.MissionId, mapId, siteId);
+            var currentEvent = GenerateMapEvent(SynchronizationEventType.Mission_Map_Request, contract, mapEntity.MissionId, mapId, siteId);
 
             await this.synchronizationEventEmitterService.EmitEvent(currentEvent);
         }

@@ -9,6 +9,7 @@ using DomainServices.Interfaces.Maps;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
 using Newtonsoft.Json.Linq;
+using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Maps;
 
@@ -54,8 +55,8 @@ internal class MapUserSettingService : IMapUserSettingService
     {
         var currentUser = await this.userSessionManager.GetCurrentUserSession();
         Guid userId = currentUser.UserId;
-        var mapUserSettings = await this.mapUserSettingRepository.GetAsync(setting =>
-            setting.UserId == userId && setting.MapId == mapId && settingTypes.Contains(setting.SettingType));
+        var mapUserSettings = await this.mapUserSettingRepository.GetMany(setting =>
+            setting.UserId == userId && setting.MapId == mapId && settingTypes.Contains(setting.SettingType)).ToListAsync();
         var toReturnMapSetting = new List<MapUserSettingContract>(
             mapUserSettings.Select(
                 s =>
@@ -70,14 +71,14 @@ internal class MapUserSettingService : IMapUserSettingService
         // Bookmarks are moved to the end of the list in order of their "name" field; other
         // settings keep the repository order. Each bookmark's JsonData must parse as a JSON object
         // with a "name" key, or the sort throws.
-        if (settingTypes.Contains(MapUserSettingEnum.BOOKMARK))
+        if (settingTypes.Contains(MapUserSettingEnum.Bookmarks))
         {
-            var bookmarksContracts = toReturnMapSetting.Where(x => x.SettingType == MapUserSettingEnum.BOOKMARK);
+            var bookmarksContracts = toReturnMapSetting.Where(x => x.SettingType == MapUserSettingEnum.Bookmarks);
             // The sort is deferred; it runs during AddRange, which copies the bookmarks before
             // RemoveAll has taken them out of the list.
             var sortedBookmarkContracts = bookmarksContracts.OrderBy(x => JObject.Parse(x.JsonData)[MapUserSettingService.BOOKMARK_NAME_KEY].ToString());
 
-            toReturnMapSetting.RemoveAll(x => x.SettingType == MapUserSettingEnum.BOOKMARK);
+            toReturnMapSetting.RemoveAll(x => x.SettingType == MapUserSettingEnum.Bookmarks);
             toReturnMapSetting.AddRange(sortedBookmarkContracts);
         }
         return toReturnMapSetting;
@@ -173,6 +174,6 @@ internal class MapUserSettingService : IMapUserSettingService
         var currentUser = await this.userSessionManager.GetCurrentUserSession();
         Guid userId = currentUser.UserId;
         var mapUserSetting = await this.mapUserSettingRepository.GetFirstOrDefaultAsync(x => x.Id == id && x.UserId == userId);
-        return mapUserSetting ?? throw new Common.Exceptions.ForbiddenOperationException();
+        return mapUserSetting ?? throw new global::Common.Exceptions.ForbiddenOperationException();
     }
 }

@@ -41,7 +41,7 @@ public class MessageDateTimeProvider : IMessageDateTimeProvider
         // Only training missions carry a simulated clock; any other category, or an unknown id,
         // yields no start date and falls back to real time.
         var missionSimulationStartDate = await missionRepository.GetMany(x => x.Id == missionId
-            && x.MissionCategory == Common.Enums.EntityEnums.MissionCategoryEnum.Simulation)
+            && x.MissionCategory == global::Common.Enums.EntityEnums.MissionCategoryEnum.Simulation)
             .Select(x => x.SimulationStartDate)
             .FirstOrDefaultAsync();
 

@@ -160,7 +160,7 @@ public class MessageProcessingService(
                 assignMessageToMissionResult.SynchronizationContract;
         }
 
-        message.Status = messageStatusProcessingContract.MessageProcessingStatus;
+        message.Status = (MessageStatusEnum)messageStatusProcessingContract.MessageProcessingStatus;
 
         if (messageStatusProcessingContract.MessageProcessingStatus == MessageProcessingStatusEnum.Completed)
         {

@@ -874,7 +874,7 @@ namespace DomainServices.Services.Messages
             var roleConfiguration = await roleConfigurationManager.GetRoleConfigurations();
             foreach (var role in userSessionContract.ActiveRoles)
             {
-                if ((roleConfiguration[role.RoleId].Functions & RoleFunctionEnum.MessageDiaryDefault) != 0)
+                if ((roleConfiguration[role.RoleId].Functions & RoleFunctionEnum.StartInDiaryMode) != 0)
                 {
                     return true;
                 }

@@ -186,7 +186,7 @@ internal class CrmTaskService : ICrmTaskService
                 {
                     MissionId = contract.MissionId!.Value,
                     Text = contract.Message,
-                    Status = contract.Status!.Value,
+                    Status = (MessageStatusEnum)contract.Status!.Value,
                     DateReminder = contract.AlarmAt,
                     MessageGroupKey = messageGroupKey,
                     Receiver = receiver,
@@ -431,7 +431,7 @@ internal class CrmTaskService : ICrmTaskService
                     .Select(q => q.First()).ToList();
                 List<GetCrmTaskReceiverResultContract> messageReceivers = messagesAndReceivers.Select(pair => new GetCrmTaskReceiverResultContract
                 {
-                    MessageNumber = pair.Message.GlobalNumber ?? pair.Message.LocalNumber, Status = new EnumImageContract<MessageProcessingStatusEnum>(pair.Message.Status),
+                    MessageNumber = pair.Message.GlobalNumber ?? pair.Message.LocalNumber, Status = new EnumImageContract<MessageProcessingStatusEnum>((MessageProcessingStatusEnum)pair.Message.Status),
                     RoleId = pair.MessageReceiver.RoleId, DepartmentId = pair.MessageReceiver.DepartmentStationId, Text = pair.MessageReceiver.Text,
                 }).ToList();
 

@@ -180,9 +180,9 @@ internal partial class OverviewService(
         // list is empty and every flag right is false.
         activeRoleIds ??= roleId.HasValue ? new List<Guid> { roleId.Value } : new();
 
-        bool canUpdatePressRelease = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.PressReleaseUpdate);
-        bool canUpdateSituationReport = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SituationReportUpdate);
-        bool canUpdateNewsMessageFlag = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SituationReportUpdate);
+        bool canUpdatePressRelease = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SetFilterStatusPressRelease);
+        bool canUpdateSituationReport = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SetFilterStatusSituationReport);
+        bool canUpdateNewsMessageFlag = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SetFilterStatusSituationReport);
 
         var roleConfigurations = await roleConfigurationManager.GetRoleConfigurations();
         // The role kinds below depend only on roleId, not on the active role list.
@@ -354,12 +354,11 @@ internal partial class OverviewService(
         Expression<Func<Message, bool>> predicate = message => true;
         predicate = predicate.And(missionPredicate);
 
-        // Draft, Deleted and Processing messages never appear. Educational messages appear only
-        // for the simulation trainer. Messages with null or empty text are always excluded.
-        return predicate.And(message => message.Status != MessageStateEnum.Draft &&
-                                        message.Status != MessageStateEnum.Deleted &&
-                                        message.Status != MessageStateEnum.Processing &&
-                                        (isSimulationTrainer || message.Status != MessageStateEnum.Educational) &&
+        // Unused (draft) and hidden (deleted) messages never appear. Messages with null or empty
+        // text are always excluded. MessageStatusEnum has no processing or educational status, so
+        // there is no trainer-only status to filter here.
+        return predicate.And(message => message.Status != MessageStatusEnum.NotUsed &&
+                                        message.Status != MessageStatusEnum.Hidden &&
                                         !string.IsNullOrEmpty(message.Text));
     }
 
@@ -391,19 +390,19 @@ internal partial class OverviewService(
             predicate = predicate.And(message => message.Category != MessageCategoryEnum.Note);
 
         if (!filter.Open)
-            predicate = predicate.And(message => message.Status != MessageStateEnum.Open);
+            predicate = predicate.And(message => message.Status != MessageStatusEnum.Open);
 
         if (!filter.Completed)
-            predicate = predicate.And(message => message.Status != MessageStateEnum.Completed);
+            predicate = predicate.And(message => message.Status != MessageStatusEnum.Completed);
 
         if (!filter.Sent)
-            predicate = predicate.And(message => message.Status != MessageStateEnum.Sent);
+            predicate = predicate.And(message => message.Status != MessageStatusEnum.Sent);
 
         if (!filter.Planned)
-            predicate = predicate.And(message => message.Status != MessageStateEnum.Planned);
+            predicate = predicate.And(message => message.Status != MessageStatusEnum.ToSend);
 
         if (!filter.InProgress)
-            predicate = predicate.And(message => message.Status != MessageStateEnum.InProgress);
+            predicate = predicate.And(message => message.Status != MessageStatusEnum.InProcess);
 
         if (filter.PressRelease)
             predicate = predicate.And(message => message.IsPressRelease);
@@ -427,7 +426,7 @@ internal partial class OverviewService(
             // completed messages from the last 24 hours. Messages that are not completed are never
             // removed by this rule.
             var latestDate = currentDate.AddHours(((int)filter.CompletedTimeRange) * -1);
-            predicate = predicate.And(message => message.DateCompleted >= latestDate || message.Status != MessageStateEnum.Completed);
+            predicate = predicate.And(message => message.DateCompleted >= latestDate || message.Status != MessageStatusEnum.Completed);
         }
 
         if (filter.MessageTypes != null)

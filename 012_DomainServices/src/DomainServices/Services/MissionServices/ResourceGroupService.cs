@@ -198,7 +198,7 @@ public class ResourceGroupService : IResourceGroupService
         // point.
         if (!group.AllowDuplicateName && await resourceQueryingService.IsNameAndServiceTypeAlreadyUsed(group.Name, resourceGroupLeader.ServiceType))
         {
-            return new AddResourceGroupResultContract(ResourceAddEditResultEnum.NameAlreadyExists);
+            return new AddResourceGroupResultContract(ResourceAddEditResultEnum.DuplicatedName);
         }
 
         var involvedServiceTypes = members.Select(x => x.Resource.ServiceType).ToList();
@@ -457,7 +457,7 @@ public class ResourceGroupService : IResourceGroupService
             await resourceDeviceModificationService.UpsertMissionResourceDevices(targetResource.Id,
                 devices.Select(x => new MissionResourceDeviceContract()
                 {
-                    ConnectionType = ResourceDeviceConnectionType.DeviceInGroup,
+                    ConnectionType = ResourceDeviceConnectionType.GroupingResourceId,
                     Id = x.Id,
                     ResourceId = x.ResourceId,
                     MonitoringId = x.MonitoringId,

@@ -148,7 +148,7 @@ namespace DomainServices.Services.Missions
                         Ids = ids
                     };
 
-                    await this.synchronizationEventEmitterService.EmitEvent(PrepareMissionEvent(SynchronizationEventType.DeleteAllData, contract, null, siteId.Value), false);
+                    await this.synchronizationEventEmitterService.EmitEvent(PrepareMissionEvent(SynchronizationEventType.Mission_Multiple_PermanentlyDelete, contract, null, siteId.Value), false);
                 }
                 
                 // Counts missions, not rows; e.g. 10 ids with 2 failures returns 8.

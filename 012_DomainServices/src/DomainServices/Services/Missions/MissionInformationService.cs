@@ -23,6 +23,7 @@ using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using MessagePriorityEnum = Common.Enums.EntityEnums.MessagePriorityEnum;
 using Framework.DataAccess.DataContext;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Missions;
 
@@ -360,7 +361,7 @@ internal class MissionInformationService : IMissionInformationService
     /// </summary>
     private async Task CreateMissionStatusChangeMessage(MissionInformationFormInputContract editContract, Mission mission)
     {
-        var session = await this.userSessionManager.GetCurrentSession();
+        var session = await this.userSessionManager.GetCurrentUserSession();
 
         // This requires a current session; with no session, reading its role fails.
         var createMessageSender = new CreateMessageSenderDto()

@@ -30,9 +30,9 @@ namespace DomainServices.Services.Missions
             mission.LockedByUserId = userSession.UserId;
             // States already counted as inactive are kept as they are; any other state is forced
             // to Finished.
-            mission.MissionState = Common.Enums.EntityEnums.MissionStateEnumHelper.InactiveMissionStates.Contains(mission.MissionState)
+            mission.MissionState = global::Common.Enums.EntityEnums.MissionStateEnumHelper.InactiveMissionStates.Contains(mission.MissionState)
                 ? mission.MissionState
-                : Common.Enums.EntityEnums.MissionStateEnum.Finished;
+                : global::Common.Enums.EntityEnums.MissionStateEnum.Finished;
         }
         /// <summary>
         /// Clears all lock data and EndDate. A mission whose state is not one of the active states
@@ -51,8 +51,8 @@ namespace DomainServices.Services.Missions
             {
                 mission.LockedByUserId = null;
             }
-            mission.MissionState = !Common.Enums.EntityEnums.MissionStateEnumHelper.ActiveMissionStates.Contains(mission.MissionState) 
-                ? Common.Enums.EntityEnums.MissionStateEnum.Active
+            mission.MissionState = !global::Common.Enums.EntityEnums.MissionStateEnumHelper.ActiveMissionStates.Contains(mission.MissionState) 
+                ? global::Common.Enums.EntityEnums.MissionStateEnum.Active
                 : mission.MissionState;
         }
     }

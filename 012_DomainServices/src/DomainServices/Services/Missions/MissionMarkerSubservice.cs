@@ -52,8 +52,8 @@ namespace DomainServices.Services.Missions
             {
                 Filters = new GetMissionSearchContract.GetMissionSearchFilter
                 {
-                    MissionState = new Common.Enums.EntityEnums.MissionStateLabelEnum[]
-                        { Common.Enums.EntityEnums.MissionStateLabelEnum.Active }
+                    MissionState = new global::Common.Enums.EntityEnums.MissionStateLabelEnum[]
+                        { global::Common.Enums.EntityEnums.MissionStateLabelEnum.Active }
                 }
             };
             // The query goes through the shared filtering service, so any restrictions it applies

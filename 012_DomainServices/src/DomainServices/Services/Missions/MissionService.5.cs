@@ -214,8 +214,8 @@ namespace DomainServices.Services.Missions
 
                     return userSession.UserType switch
                     {
-                        TypeOfUserEnum.Dispatcher => await rolesInDepartment.ToListAsync(),
-                        TypeOfUserEnum.Responder => await kyk.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
+                        TypeOfUserEnum.User => await rolesInDepartment.ToListAsync(),
+                        TypeOfUserEnum.Mobile => await kyk.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
                         _ => await rolesInDepartment.ToListAsync()
                     };
                 }
@@ -229,8 +229,8 @@ namespace DomainServices.Services.Missions
 
                     return userSession.UserType switch
                     {
-                        TypeOfUserEnum.Dispatcher => await rolesInDepartment.ToListAsync(),
-                        TypeOfUserEnum.Responder => await kzc.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
+                        TypeOfUserEnum.User => await rolesInDepartment.ToListAsync(),
+                        TypeOfUserEnum.Mobile => await kzc.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
                         _ => await rolesInDepartment.ToListAsync()
                     };
                 }
@@ -241,7 +241,7 @@ namespace DomainServices.Services.Missions
                 // else gets every active role.
                 return userSession.UserType switch
                 {
-                    TypeOfUserEnum.Responder => await kzc.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).ToListAsync(),
+                    TypeOfUserEnum.Mobile => await kzc.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).ToListAsync(),
                     _ => await kyw.GetMany(x => x.DeleteDate == null && !x.Deactivated).ToListAsync()
                 };
             }

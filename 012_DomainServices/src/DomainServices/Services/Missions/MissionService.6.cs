@@ -345,21 +345,21 @@ namespace DomainServices.Services.Missions
             // resolve types yield an empty dictionary.
             var method = dependenciesReferenceId.Key switch
             {
-                Enums.ResolveTypeEnum.MissionResolveType => GetDictionaryFromRepository(_missionRepository, r => r.Id.ToString(), r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.MissionPriorityResolveType => GetDictionaryFromRepository(_missionPriorityRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.RoleResolveType => GetDictionaryFromRepository(_roleRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.UserResolveType => GetDictionaryFromRepository(_userRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.DepartmentStationResolveType => GetDictionaryFromRepository(_departmentStationRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.RadioChannelResolveType => GetDictionaryFromRepository(_radioChannelRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.LandmarkObjectResolveType => GetDictionaryFromRepository(_landmarkObjectRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.VictimTriageLocationResolveType => GetDictionaryFromRepository(_victimTriageLocationRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.ResourceTypeResolveType => GetDictionaryFromRepository(_resourceTypeRepository, r => r.Type, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.AlarmKeywordResolveType => GetDictionaryFromRepository(_alarmKeywordRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.SymbolResolveType => GetDictionaryFromRepository(_symbolRepository, r => r.SymbolName, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.ResourceGroupTemplateResolveType => GetDictionaryFromRepository(_resourceGroupTemplateRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.PersonnelResolveType => GetDictionaryFromRepository(_personnelRepository, r => r.LastName, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.DistrictResolveType => GetDictionaryFromRepository(_districtRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
-                Enums.ResolveTypeEnum.SpecialEquipmentResolveType => GetDictionaryFromRepository(_specialEquipmentRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.Mission => GetDictionaryFromRepository(_missionRepository, r => r.Id.ToString(), r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.MissionPriority => GetDictionaryFromRepository(_missionPriorityRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.Role => GetDictionaryFromRepository(_roleRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.User => GetDictionaryFromRepository(_userRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.Department => GetDictionaryFromRepository(_departmentStationRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.RadioChannel => GetDictionaryFromRepository(_radioChannelRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.LandmarkObject => GetDictionaryFromRepository(_landmarkObjectRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.VictimTriageLocation => GetDictionaryFromRepository(_victimTriageLocationRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.ResourceType => GetDictionaryFromRepository(_resourceTypeRepository, r => r.Type, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.AlarmKeyword => GetDictionaryFromRepository(_alarmKeywordRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.Symbol => GetDictionaryFromRepository(_symbolRepository, r => r.SymbolName, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.ResourceGroupTemplate => GetDictionaryFromRepository(_resourceGroupTemplateRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.Personnel => GetDictionaryFromRepository(_personnelRepository, r => r.LastName, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.District => GetDictionaryFromRepository(_districtRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
+                Enums.ResolveTypeEnum.SpecialEquipment => GetDictionaryFromRepository(_specialEquipmentRepository, r => r.Name, r => r.Id, dependenciesReferenceId.Value),
                 _ => new Dictionary<Guid, string>()
             };
             return method;

@@ -13,6 +13,7 @@ using Contracts.Missions;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Enums;
+using MissionStateEnum = Common.Enums.EntityEnums.MissionStateEnum;
 using DomainModel.Security;
 using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Resources;
@@ -292,9 +293,7 @@ namespace DomainServices.Services.Missions
         private static Expression<Func<Mission, bool>> GetStationCockpitMissionFilter()
         {
             return m =>
-                m.DeleteDate == null && m.IsActive == true && ((m.MissionState != MissionState.ClosedByTakeover &&
-                                                               m.MissionState != MissionState.Closed &&
-                                                               m.MissionState != MissionState.ClosedOfflineMission &&
+                m.DeleteDate == null && m.IsActive == true && ((m.MissionState != MissionStateEnum.Finished &&
                                                                m.IsElsTakenover == true) ||
                                                               m.TakeoverDate != null || m.MissionCategory == MissionCategoryType.FireAndEmergency);
         }
@@ -416,9 +415,7 @@ namespace DomainServices.Services.Missions
             // mission falls only under that clause, or that is closed without a takeover date, is
             // left out silently.
             Expression<Func<Mission, bool>> predicate = m =>
-                m.DeleteDate == null && m.IsActive == true && ((m.MissionState != MissionState.ClosedByTakeover &&
-                                                                m.MissionState != MissionState.Closed &&
-                                                                m.MissionState != MissionState.ClosedOfflineMission &&
+                m.DeleteDate == null && m.IsActive == true && ((m.MissionState != MissionStateEnum.Finished &&
                                                                 m.IsElsTakenover == true) ||
                                                                m.TakeoverDate != null);
 

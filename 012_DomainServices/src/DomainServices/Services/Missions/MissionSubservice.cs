@@ -682,7 +682,7 @@ namespace DomainServices.Services.Missions
             // A null ELS type leaves the stored value unchanged, while None clears it.
             if (dto.ElsMissionType != null)
             {
-                if (dto.ElsMissionType == ElsMissionTypeEnum.None)
+                if (dto.ElsMissionType == ElsMissionTypeEnum.Default)
                 {
                     currentMission.ElsMissionType = null;
                 }

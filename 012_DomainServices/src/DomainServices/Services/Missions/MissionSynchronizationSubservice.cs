@@ -130,7 +130,7 @@ public class MissionSynchronizationSubservice(
     {
         var missionContract = new SingleMissionOperationSynchronizationContract(missionId);
         var contract = new BaseSynchronizationUpdateContract<SingleMissionOperationSynchronizationContract>(missionContract, dateModified);
-        var missionEvent = PrepareMissionEvent(SynchronizationEventType.UpdateDepartment, contract, missionId, siteId);
+        var missionEvent = PrepareMissionEvent(SynchronizationEventType.Mission_Department_Update, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 
@@ -143,7 +143,7 @@ public class MissionSynchronizationSubservice(
     public async Task PublishUpdateSharingSettings(MissionShareFormInputContract missionShareFormInputContract, Guid missionId, DateTime dateModified, Guid siteId)
     {
         var contract = new BaseSynchronizationUpdateContract<MissionShareFormInputContract>(missionShareFormInputContract, dateModified);
-        var missionEvent = PrepareEvent(SynchronizationEventType.UpdateSettings, contract, missionId, siteId);
+        var missionEvent = PrepareEvent(SynchronizationEventType.Mission_Update_Sharing_Settings, contract, missionId, siteId);
         await synchronizationEventEmitterService.EmitEvent(missionEvent);
     }
 

@@ -528,7 +528,7 @@ namespace DomainServices.Services.ObjectManagement
         {
             Guid? siteId = (await _userSessionManager.GetCurrentUserSession()).SiteId;
             var shareEvent = new BaseSynchronizationEvent(
-                SynchronizationEventType.LandmarkObjectShared,
+                SynchronizationEventType.LandmarkObject_Share,
                 SynchronizationEventCategory.LandmarkObjectBaseData,
                 shareContract, id, siteId: siteId != null ? siteId.Value : null);
             await _synchronizationEventEmitterService.EmitEvent(shareEvent, false);

@@ -438,13 +438,13 @@ namespace DomainServices.Services.ObjectManagement
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 List<string> clientsWithAccess = await GetClinetsWithAccess(addTaskContract.LandmarkObjectId);
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectTaskAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectManagerTask_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);
             }
             else
             {
-                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectTaskAdd, contract, id, siteId);
+                var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectManagerTask_Create, contract, id, siteId);
                 await synchronizationEventEmitterService.EmitEvent(createEvent);
             }
         }
@@ -456,7 +456,7 @@ namespace DomainServices.Services.ObjectManagement
         {
             updateTaskContract = await PrepareLandmarkObjectManagerTaskFormInputContractFiles(updateTaskContract, addAttachmentResultContract);
             var contract = new BaseSynchronizationUpdateContract<LandmarkObjectManagerTaskFormInputContract>(updateTaskContract, dateModified);
-            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectTaskUpdate, contract, id, siteId);
+            var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectManagerTask, SynchronizationEventType.LandmarkObjectManagerTask_Edit, contract, id, siteId);
             await synchronizationEventEmitterService.EmitEvent(createEvent);
         }
         #endregion

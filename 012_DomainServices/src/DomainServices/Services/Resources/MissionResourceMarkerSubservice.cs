@@ -223,11 +223,11 @@ namespace DomainServices.Services.Resources
             // the marker stays visible.
             foreach (var resource in result)
             {
-                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.ResourceDatasUsage))
+                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.Read))
                 {
                     resource.StreamBasicInformation = null;
                 }
-                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.ResourceTelemetryUsage))
+                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.ViewTelemetry))
                 {
                     resource.TelemetryDataJson = string.Empty;
                 }
@@ -250,11 +250,11 @@ namespace DomainServices.Services.Resources
             var resourceMarkerDto = await resourceTelemetryDataService.GetResourceMarkerDtos(resources);
             foreach (var resource in resourceMarkerDto)
             {
-                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.ResourceDatasUsage))
+                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.Read))
                 {
                     resource.StreamBasicInformation = null;
                 }
-                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.ResourceTelemetryUsage))
+                if (!await resourcePermissionService.CheckPermission(resource.ServiceType, EResourceManagementRights.ViewTelemetry))
                 {
                     resource.TelemetryDataJson = string.Empty;
                 }
@@ -613,7 +613,7 @@ namespace DomainServices.Services.Resources
                     ResourceId = entity.ResourceId,
                     MissionResourceId = entity.Id,
                     MissionId = entity.MissionId,
-                    SymbolId = entity.SymbolId ?? await selectableSymbolService.GetDefaultResourceSymbolId(entity.Resource?.ServiceType?? ResourceServicesEnum.AFAD),
+                    SymbolId = entity.SymbolId ?? await selectableSymbolService.GetDefaultResourceSymbolId(entity.Resource?.ServiceType?? ResourceServicesEnum.Usar),
                     Name = entity.Name,
                     RadioCall = entity.RadioCall,
                     MapLongitude = entity.MapLongitude ?? entity.Resource.MapLongitude!.Value,

@@ -808,7 +808,7 @@ internal partial class MissionResourceService : IMissionResourceService
             {
                 return new EditResourceResultContract
                 {
-                    Result = ResourceAddEditResultEnum.FailedDueToExistingResourceName
+                    Result = ResourceAddEditResultEnum.DuplicatedName
                 };
             }
 
@@ -1180,7 +1180,7 @@ internal partial class MissionResourceService : IMissionResourceService
         if (!ignorePermissions)
         {
             await this.resourcePermissionService.CheckPermissions(missionResource.Resource.ServiceType,
-                EResourceManagementRights.RemoveResourceFromMission);
+                EResourceManagementRights.Delete);
         }
 
         var deleteDate = dateDeleted ?? DateTime.UtcNow;
@@ -1673,7 +1673,7 @@ internal partial class MissionResourceService : IMissionResourceService
         {
             MonitoringId = x.MonitoringId,
             OPTA = x.OPTA,
-            ConnectionType = ResourceDeviceConnectionType.ResourceSettings
+            ConnectionType = ResourceDeviceConnectionType.ResourceId
         }).ToList());
     }
 
@@ -1789,7 +1789,7 @@ internal partial class MissionResourceService : IMissionResourceService
             {
                 MonitoringId = x.MonitoringId,
                 OPTA = x.OPTA,
-                ConnectionType = ResourceDeviceConnectionType.ResourceSettings
+                ConnectionType = ResourceDeviceConnectionType.ResourceId
             }).ToList();
         }
 

@@ -179,12 +179,12 @@ public class ResourceDeviceModificationService : IResourceDeviceModificationServ
             {
                 // A missing connection type counts as a plain resource link. A value outside the
                 // three cases only refreshes OPTA and DateModified.
-                switch (device.ConnectionType ?? ResourceDeviceConnectionType.ResourceType)
+                switch (device.ConnectionType ?? ResourceDeviceConnectionType.ResourceId)
                 {
-                    case ResourceDeviceConnectionType.GroupingConnectionType:
+                    case ResourceDeviceConnectionType.GroupingResourceId:
                         dbDevice.GroupingResourceId = resourceId;
                         break;
-                    case ResourceDeviceConnectionType.ResourceType:
+                    case ResourceDeviceConnectionType.ResourceId:
                         // A plain resource link clears the single-mission and grouping links, so
                         // the device keeps only ResourceId.
                         if (dbDevice.SingleMissionResourceId != null)
@@ -199,7 +199,7 @@ public class ResourceDeviceModificationService : IResourceDeviceModificationServ
 
                         dbDevice.ResourceId = resourceId;
                         break;
-                    case ResourceDeviceConnectionType.SingleMissionResourceType:
+                    case ResourceDeviceConnectionType.SingleMissionResourceId:
                         // A single-mission link clears grouping but keeps ResourceId. A grouping
                         // link leaves the other two links as they are.
                         if (dbDevice.GroupingResourceId != null)

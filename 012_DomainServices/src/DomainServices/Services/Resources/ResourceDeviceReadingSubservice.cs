@@ -187,7 +187,7 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
                 device.MonitoringId,
                 device.OPTA,
                 resourceId,
-                ResourceDeviceConnectionType.DeviceResource 
+                ResourceDeviceConnectionType.ResourceId 
             )).ToListAsync();
     }
 
@@ -235,7 +235,7 @@ public class ResourceDeviceReadingSubservice: IResourceDeviceReadingSubservice
                 device.MonitoringId,
                 device.OPTA,
                 device.ResourceId
-                , ResourceDeviceConnectionType.DeviceResourceGroupTemplate
+                , ResourceDeviceConnectionType.GroupingResourceId
             )).ToListAsync();
     }
 

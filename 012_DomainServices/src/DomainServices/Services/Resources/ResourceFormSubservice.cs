@@ -63,7 +63,7 @@ public class ResourceFormSubservice(IRepository<MissionResource> missionResource
         var userRole = await roleRepository.GetAll().FirstOrDefaultAsync(q => q.Id == userSession.CurrentRoleId);
         // With no role found for the session's current role id, the setting defaults to false, so
         // resources from all departments are shown.
-        contract.ShowOnlyOwnDepartmentResourcesSetting = userRole?.Functions.HasFlag(RoleFunctionEnum.ShowOnlyOwnDepartmentResources) ?? false;
+        contract.ShowOnlyOwnDepartmentResourcesSetting = userRole?.Functions.HasFlag(RoleFunctionEnum.FilterOwnDepartmentsActiveInResources) ?? false;
 
         return contract;
     }

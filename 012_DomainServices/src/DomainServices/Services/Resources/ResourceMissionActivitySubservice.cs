@@ -124,7 +124,7 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
         if (!ignorePermissions)
         {
             await resourcePermissionService.CheckPermissions(missionResource.Resource.ServiceType,
-                EResourceManagementRights.Modify);
+                EResourceManagementRights.Write);
         }
 
         // The same timestamp is used for DateModified and the published reset event so both sides

@@ -44,8 +44,8 @@ namespace DomainServices.Services.Resources
             var mission = await missionRepository.GetSingleByIdAsync(missionId.Value);
             // A mission whose EndDate is still in the future, or exactly now, is not finished.
             bool missionHasBeenFinished = mission.EndDate < System.DateTime.UtcNow;
-            var resourceServices = System.Enum.GetValues(typeof(Common.Enums.EntityEnums.ResourceServicesEnum))
-                                              .Cast<Common.Enums.EntityEnums.ResourceServicesEnum>();
+            var resourceServices = System.Enum.GetValues(typeof(global::Common.Enums.EntityEnums.ResourceServicesEnum))
+                                              .Cast<global::Common.Enums.EntityEnums.ResourceServicesEnum>();
 
             // One entry per value of ResourceServicesEnum, so callers get every service type even
             // when all flags are false.
@@ -53,11 +53,11 @@ namespace DomainServices.Services.Resources
             {
                 ResourceService = resourceService,
                 CanWrite = userSesssion.HasResourceActiveRight(EResourceManagementRights.Write, resourceService) && !missionHasBeenFinished,
-                CanRead = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceRead, resourceService),
+                CanRead = userSesssion.HasResourceActiveRight(EResourceManagementRights.Read, resourceService),
                 CanDelete = userSesssion.HasResourceActiveRight(EResourceManagementRights.Delete, resourceService),
                 CanPrint = userSesssion.HasResourceActiveRight(EResourceManagementRights.Print, resourceService),
-                CanViewStream = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceViewStream, resourceService),
-                CanViewTelemetry = userSesssion.HasResourceActiveRight(EResourceManagementRights.ResourceViewTelemetry, resourceService),
+                CanViewStream = userSesssion.HasResourceActiveRight(EResourceManagementRights.ViewStream, resourceService),
+                CanViewTelemetry = userSesssion.HasResourceActiveRight(EResourceManagementRights.ViewTelemetry, resourceService),
             }).ToList();
         }
 

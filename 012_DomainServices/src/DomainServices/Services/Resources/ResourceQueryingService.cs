@@ -1042,7 +1042,7 @@ public class ResourceQueryingService : IResourceQueryingService
             missionResources = missionResources.Where(t => t.DeleteDate == null && t.Mission.EndedDateTime == null);
         }
 
-        var symbols = await this.selectableSymbolService.GetAllSelectableDefaultResourceSymbols();
+        var symbols = await this.selectableSymbolService.GetDefaultResourceSymbolsDict(true);
 
         // The count is taken before paging, so it is the total number of matches. A take of -1
         // means all of them, for example skip 0 and take = count.

@@ -344,7 +344,7 @@ public class ResourceSSRDataService : IResourceSSRDataService
             resourceStream.Urls.Add(new ResourceStreamUrl
             {
                 Url = videoProcesssingResponse.ThermalStream,
-                Type = ResourceStreamTypeEnum.Thermal,
+                Type = ResourceStreamTypeEnum.IR,
                 ResourceStreamId = resourceStream.Id
             });
         }

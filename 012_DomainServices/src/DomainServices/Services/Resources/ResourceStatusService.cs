@@ -240,7 +240,7 @@ internal partial class ResourceStatusService(
 				new MessageAttachmentDto
 				{
 					Name = contract.FileName,
-					FileCategory = FileCategoryEnum.Other,
+					FileCategory = FileCategoryEnum.DocumentArchive,
 					DocumentArchiveFileId = contract.DocumentArchiveFileId
 				}
 			],

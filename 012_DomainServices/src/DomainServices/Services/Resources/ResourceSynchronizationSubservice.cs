@@ -51,7 +51,7 @@ namespace DomainServices.Services.Resources
                 gpsContract.DateModified.HasValue ? gpsContract.DateModified.Value : DateTime.UtcNow
             );
 
-            var resourceEvent = PrepareMissionResourceEvent(SynchronizationEventType.ChangeResourceDevicePosition,
+            var resourceEvent = PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_ChangeGPSPosition,
                 missionId,
                 contract,
                 resourceId,
@@ -130,7 +130,7 @@ namespace DomainServices.Services.Resources
                 updatedDateUtc: DateTime.UtcNow
             );
             // If the add event throws, this second event is never emitted.
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.ChangeHistoryResourceDevicePosition, missionId, gpscontract, missionResource.Id, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_ChangeGPSPosition, missionId, gpscontract, missionResource.Id, siteId));
         }
 
         public async Task PublishDeleteMissionResourceEvent(Guid resourceId, Guid missionId, Guid siteId, DateTime dateDeleted)
@@ -152,7 +152,7 @@ namespace DomainServices.Services.Resources
         {
             var contract = new ExpandResourceSynchronizationContract(expandGroupContract, groupLeaderMissionResourceId, dateModified);
 
-            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.ExpandGroupResource, missionId, contract, resourceId, siteId));
+            await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_Expand, missionId, contract, resourceId, siteId));
         }
 
         public async Task PublishGroupResourceEvent(GroupResourceContract groupResourceContract, Guid resourceId, Guid missionResourceId, Guid missionId, Guid siteId, DateTime dateCreated)

@@ -201,7 +201,7 @@ public partial class SecurityService : ISecurityService
             return false;
         }
 
-        if (user.TypeOfUser == TypeOfUserEnum.MainAdmin
+        if (user.TypeOfUser == TypeOfUserEnum.Administrator
             && "Superuser".Equals(loginData.Login, StringComparison.CurrentCultureIgnoreCase))
         {
             return true;
@@ -386,7 +386,7 @@ public partial class SecurityService : ISecurityService
 
             var (synchronizationConfiguration, isConfigurationInProgress) = await ValidateCompletionOfConfigurationProcess(user);
 
-            if (user.TypeOfUser == TypeOfUserEnum.BranemexUser)
+            if (user.TypeOfUser == TypeOfUserEnum.BranemexApiUser)
             {
                 var branemexLoginResultContract = await HandleBranemexUserLogin(user, loginData, isConfigurationInProgress);
 
@@ -485,7 +485,7 @@ public partial class SecurityService : ISecurityService
 
     private async Task SetTryOpenLastMissionSetting(User user, Guid? departmentStationId)
     {
-        if (user.TypeOfUser != TypeOfUserEnum.BraneMexAdmin && user.TypeOfUser != TypeOfUserEnum.BranemexUser)
+        if (user.TypeOfUser != TypeOfUserEnum.BranemexConfigurationUser && user.TypeOfUser != TypeOfUserEnum.BranemexApiUser)
         {
             return;
         }
@@ -676,7 +676,7 @@ public partial class SecurityService : ISecurityService
 
             var superUser = await _dbContext.User.Include(a => a.UserRoles)
                 .Include(a => a.Site)
-                .FirstOrDefaultAsync(user => user.TypeOfUser == TypeOfUserEnum.MainAdmin && !user.AccountDeactivated && user.Site.Code == site && user.AdministratorUserSubtype == null);
+                .FirstOrDefaultAsync(user => user.TypeOfUser == TypeOfUserEnum.Administrator && !user.AccountDeactivated && user.Site.Code == site && user.AdministratorUserSubtype == null);
 
             return superUser;
         }

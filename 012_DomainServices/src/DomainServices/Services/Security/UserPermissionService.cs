@@ -348,7 +348,7 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 	private Dictionary<SimulationModulesEnum, SimulationModulePermissionsContract> GetSimulationPermissions(UserSessionContract userSession, bool isInMissionModule)
 	{
 		var basePermissions = GetSimulationModulePermissionsBaseContract(userSession, isInMissionModule);
-		return Common.EnumHelper.GetEnumValues<SimulationModulesEnum>().Select(simulationModule => new
+		return global::Common.EnumHelper.GetEnumValues<SimulationModulesEnum>().Select(simulationModule => new
 		{
 			SimulationModule = simulationModule,
 			Permissions = new SimulationModulePermissionsContract
@@ -361,7 +361,7 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 					CanImport = basePermissions.CanImport,
 					CanExport = basePermissions.CanExport,
 					CanShare = basePermissions.CanShare,
-					Module = simulationModule
+					Module = (ModulesEnum)simulationModule
 				}
 		}).ToDictionary(x => x.SimulationModule, x => x.Permissions);
 	}
@@ -495,7 +495,7 @@ public partial class UserPermissionService(IUserSessionManager userSessionManage
 		return new ModulePermissionsContract
 		{
 			Module = ModulesEnum.ResourceManagement,
-			CanRead = userSession.HasAnyResourceActiveRight(EResourceManagementRights.ResourceRead),
+			CanRead = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Read),
 			CanWrite = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Write),
 			CanDelete = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Delete),
 			CanPrint = userSession.HasAnyResourceActiveRight(EResourceManagementRights.Print)

@@ -116,7 +116,7 @@ namespace DomainServices.Services.Settings
 
             // Only users of other types are published for synchronization; a change for a
             // CrisisManagementSystemUser stays local.
-            if (user.TypeOfUser != Common.Enums.EntityEnums.TypeOfUserEnum.CrisisManagementSystemUser)
+            if (user.TypeOfUser != global::Common.Enums.EntityEnums.TypeOfUserEnum.CrisisManagementSystemUser)
             {
                 await userSynchronizationSubservice.PublishEditUserEvent(editContract, user.Id, user.DateModified, user.SiteId);
             }

@@ -89,7 +89,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
             throw new ArgumentNullException(nameof(contract));
         }
 
-        var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.SimulationMessage);
+        var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.MessageAttachment);
         var fileLocation = new FileLocationDto(contract.FileId!.Value, contract.ParentDirectoryPath);
         var data = await documentArchive.GetFile(fileLocation);
 
@@ -123,7 +123,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
             attachments.AddRange(documentArchiveFilesId.Select(fileId => new DomainModel.Entitites.Messages.SimulationMessageAttachment
             {
                 DocumentArchiveFileId = fileId,
-                FileCategory = FileCategoryEnum.DefaultEmail
+                FileCategory = FileCategoryEnum.MessageAttachment
             }));
         }
         
@@ -134,7 +134,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
             //  которая обозначет в ответе на функцию
             await _attachmentValidationService.Validate(files, global::Common.Enums.AttachmentOwnerEnum.Message);
 
-            var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.SimulationMessage);
+            var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.MessageAttachment);
             
             var getAttachmentTasks = files.Select(async file =>
             {
@@ -171,7 +171,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
                 return new DomainModel.Entitites.Messages.SimulationMessageAttachment
                 {
                     DocumentArchiveFileId = fileSavingResult.FileId,
-                    FileCategory = FileCategoryEnum.SimulationMessage
+                    FileCategory = FileCategoryEnum.MessageAttachment
                 };
             });
 
@@ -191,7 +191,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
         }));
 
         return new SimulationMessageAttachmentAddResultContract(attachments
-            .Where(x => x.FileCategory == FileCategoryEnum.SimulationMessage)
+            .Where(x => x.FileCategory == FileCategoryEnum.MessageAttachment)
             .Select(x => x.DocumentArchiveFileId).ToList());
     }
 
@@ -227,7 +227,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
     /// <param name="contract">Контракт вложения</param>
     public async Task AddFromEvent(SimulationMessageAttachmentsContract contract)
     {
-        var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.SimulationMessage);
+        var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.MessageAttachment);
         
         await documentArchive.SaveFile(contract.File);
 
@@ -235,7 +235,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
         {
             SimulationMessageId = contract.SimulationMessageId,
             DocumentArchiveFileId = contract.File.Id,
-            FileCategory = FileCategoryEnum.SimulationMessage
+            FileCategory = FileCategoryEnum.MessageAttachment
         };
 
         await _simulationMessageAttachmentRepository.AddAsync(attachment);
@@ -254,12 +254,12 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
         await _simulationMessageAttachmentRepository.DeleteRangeAsync(attachments);
 
         var uploadedFiles = contracts
-            .Where(x => x.FileCategory == FileCategoryEnum.SimulationMessage)
+            .Where(x => x.FileCategory == FileCategoryEnum.MessageAttachment)
             .Select(x => new FileLocationDto(x.FileId))
             .ToArray();
         if (uploadedFiles.Any())
         {
-            var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.SimulationMessage);
+            var documentArchive = await _fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.MessageAttachment);
             await documentArchive.DeleteFiles(uploadedFiles);
         }
 

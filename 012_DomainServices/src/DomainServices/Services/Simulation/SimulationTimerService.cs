@@ -267,8 +267,8 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerStart,
-            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
+            eventType: global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerStart,
+            synchronizationCategory: global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
             missionId: missionId.Value,
             eventContract: eventContract,
             injectsFolderId: null,
@@ -338,8 +338,8 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerPause,
-            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
+            eventType: global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerPause,
+            synchronizationCategory: global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
             missionId: missionId.Value,
             eventContract: eventContract,
             injectsFolderId: null,
@@ -412,8 +412,8 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: Common.Enums.EntityEnums.SynchronizationEventType.SimulationTimerJumpedTo,
-            synchronizationCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
+            eventType: global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerJump,
+            synchronizationCategory: global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
             missionId: missionId.Value,
             eventContract: eventContract,
             injectsFolderId: null,

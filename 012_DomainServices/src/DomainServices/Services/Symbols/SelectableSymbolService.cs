@@ -630,7 +630,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                         SelectableSymbolCategoryEnum.OrganogramArea,
                         SelectableSymbolCategoryEnum.EnforcementFeatures },
 
-            SelectableSymbolPurposeEnum.ResourceType when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
+            SelectableSymbolPurposeEnum.ForResourceSymbol when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => this.selectableSymbolEnumMappingService.ResourceServices_To_SelectableSymbolCategory.GetValueOrDefault(resourceServicesEnum!.Value),
 
             SelectableSymbolPurposeEnum.ResourceFinder when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
@@ -648,17 +648,17 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                         SelectableSymbolCategoryEnum.RittmeisterArea,
                     },
 
-            SelectableSymbolPurposeEnum.ChecklistItemDamage when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
+            SelectableSymbolPurposeEnum.ForDamageSymbol when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[]
                     {
                         SelectableSymbolCategoryEnum.Damage,
                         SelectableSymbolCategoryEnum.EnforcementFeatures,
                     },
 
-            SelectableSymbolPurposeEnum.MissionNavigation when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
+            SelectableSymbolPurposeEnum.ForMapSymbol when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[] { SelectableSymbolCategoryEnum.NavigationRoute },
 
-            SelectableSymbolPurposeEnum.LandmarkObjectType when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
+            SelectableSymbolPurposeEnum.ForLandmarkObjectTypeSymbol when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary
                 => new[] { SelectableSymbolCategoryEnum.MissionResourceLandmarkObjectType },
 
             SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.SymbolLibrary

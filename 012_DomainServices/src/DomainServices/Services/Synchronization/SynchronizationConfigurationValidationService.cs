@@ -101,7 +101,7 @@ namespace DomainServices.Services.Synchronization
             // Any encryption mode needs an SSL port and server name; a certificate path is also
             // required unless the certificate comes from the Windows store with a user
             // certificate.
-            if (rabbitQueueSettings.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.None && (rabbitQueueSettings.SslPort == null || rabbitQueueSettings.SslCertificateServerName.IsNullOrEmpty() || (rabbitQueueSettings.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.ViaWindowsCertStoreWithUserCertificate && rabbitQueueSettings.SslCertificatePath.IsNullOrEmpty())))
+            if (rabbitQueueSettings.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.NoEncryption && (rabbitQueueSettings.SslPort == null || rabbitQueueSettings.SslCertificateServerName.IsNullOrEmpty() || (rabbitQueueSettings.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.ServerAndApplicationCertificate && rabbitQueueSettings.SslCertificatePath.IsNullOrEmpty())))
             {
                 return false;
             }
@@ -130,7 +130,7 @@ namespace DomainServices.Services.Synchronization
 
             // Same encryption rules as the broker settings check, applied to the stored master
             // configuration.
-            if (configuration.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.None && (configuration.SslPort == null || configuration.SslCertificateServerName.IsNullOrEmpty() || (configuration.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.ViaWindowsCertStoreWithUserCertificate && configuration.SslCertificatePath.IsNullOrEmpty())))
+            if (configuration.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.NoEncryption && (configuration.SslPort == null || configuration.SslCertificateServerName.IsNullOrEmpty() || (configuration.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.ServerAndApplicationCertificate && configuration.SslCertificatePath.IsNullOrEmpty())))
             {
                 return false;
             }

@@ -49,12 +49,12 @@ namespace DomainServices.Services.Synchronization
             // Off before the loss notice, so anything reacting to the notice sees the new state.
             if (GetConnectionState() == true)
             {
-                await synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.Run);
+                await synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.RealtimeSynchronization);
                 await synchronizationNotifier.NotifyAboutConnectionRestore(String.Empty);
             }
             else if (GetConnectionState() == false)
             {
-                await synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.Off);
+                await synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.ConnectionNotAvailable);
                 await synchronizationNotifier.NofityAboutConnectionLost();
             }
         }

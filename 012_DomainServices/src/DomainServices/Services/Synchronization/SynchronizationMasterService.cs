@@ -383,7 +383,7 @@ namespace DomainServices.Services.Synchronization
 
             // While the master is in the ERROR state no client changes are allowed, since the
             // access event below could not be published.
-            if (state == SynchronizationMasterStateEnum.ERROR)
+            if (state == SynchronizationMasterStateEnum.ConnectionNotAvailable)
             {
                 return new (Guid.Empty, false, "SynchronizationClients_ConnectionNotAvailable");
             }
@@ -434,7 +434,7 @@ namespace DomainServices.Services.Synchronization
 
             var state = await this.synchronizationMasterStateManager.GetMasterSynchronizationState();
 
-            if (state == SynchronizationMasterStateEnum.ERROR)
+            if (state == SynchronizationMasterStateEnum.ConnectionNotAvailable)
             {
                 return new (false, "SynchronizationClients_ConnectionNotAvailable");
             }
@@ -505,7 +505,7 @@ namespace DomainServices.Services.Synchronization
 
             var state = (await this.synchronizationMasterStateManager.GetMasterSynchronizationState());
 
-            if (state == SynchronizationMasterStateEnum.ERROR)
+            if (state == SynchronizationMasterStateEnum.ConnectionNotAvailable)
             {
                 return new (false, "SynchronizationClients_ConnectionNotAvailable");
             }
@@ -551,7 +551,7 @@ namespace DomainServices.Services.Synchronization
                 }
                 else
                 {
-                    await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.NORMAL);
+                    await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.RealtimeSynchronization);
                 }
             });
         }
@@ -579,7 +579,7 @@ namespace DomainServices.Services.Synchronization
                     synchronizationClientDataContract.OnlyActiveMissionSynchronization,
                     synchronizationClientDataContract.FullSynchronization);
 
-            var synchronizationEvent = new BaseSynchronizationEvent(SynchronizationEventType.SYNCHRONIZE_CLIENT_MISSIONS_ALLOWED_DEPARTMENTS, SynchronizationEventCategory.Synchronization, contract, Guid.NewGuid(), siteId);
+            var synchronizationEvent = new BaseSynchronizationEvent(SynchronizationEventType.Synchronization_SetMissionAccess, SynchronizationEventCategory.Synchronization, contract, Guid.NewGuid(), siteId);
 
             // The client name header routes this event on the header exchange to that client only.
             synchronizationEvent.Headers = new List<string>() { synchronizationClientDataContract.Name };
@@ -753,7 +753,7 @@ namespace DomainServices.Services.Synchronization
 
             // NORMAL is stored before hosted services restart so they start in the normal state;
             // if any earlier step throws, the state stays RESET_SYNCHRONIZATION.
-            await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.NORMAL);
+            await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.RealtimeSynchronization);
 
             st.AddEntry("after UpdateMasterSynchronizationState to RealtimeSynchronization");
 

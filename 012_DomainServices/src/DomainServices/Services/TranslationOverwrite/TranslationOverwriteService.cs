@@ -154,7 +154,7 @@ internal class TranslationOverwriteService
 					// row that was rolled back.
 					await scope.CommitAsync();
 
-					BaseSynchronizationEvent syncEvent = PrepareEvent(SynchronizationEventType.TranslationOverwrite_Added, contract, translationOverwriteId);
+					BaseSynchronizationEvent syncEvent = PrepareEvent(SynchronizationEventType.Translation_AddUpdate, contract, translationOverwriteId);
 					syncEvent.Headers = [SynchronizationNamingHelper.AllClientsString];
 
 					await eventPublisher.EmitEvent(
@@ -193,7 +193,7 @@ internal class TranslationOverwriteService
 
 				// An update also uses the Added event type, so clients treat both cases the same
 				// way.
-				BaseSynchronizationEvent syncEvent = PrepareEvent(SynchronizationEventType.TranslationOverwrite_Added, contract, exististinTranslationOverwrite.Id.Value);
+				BaseSynchronizationEvent syncEvent = PrepareEvent(SynchronizationEventType.Translation_AddUpdate, contract, exististinTranslationOverwrite.Id.Value);
 				syncEvent.Headers = [SynchronizationNamingHelper.AllClientsString];
 
 				await eventPublisher.EmitEvent(

@@ -143,7 +143,7 @@ internal class VictimFormSubservice(
         // descending. The order must put a symbol entry before the addresses recorded with it, or
         // those addresses land in the previous group.
         var victimHistories = await victimHistoryRepository.GetMany(s => s.VictimId == victimId)
-            .Where(x => x.VictimField == VictimFieldEnum.FieldCurrentAddress || x.VictimField == VictimFieldEnum.FieldFoundAddress || x.VictimField == VictimFieldEnum.TimelineLocationSymbolEnum)
+            .Where(x => x.VictimField == VictimFieldEnum.CurrentMapAddress || x.VictimField == VictimFieldEnum.FoundAtMapAddress || x.VictimField == VictimFieldEnum.TimelineLocationSymbolEnum)
             .OrderBy(d => d.DateCreated).ThenByDescending(d => d.VictimField)
             .ToListAsync();
 
@@ -167,12 +167,12 @@ internal class VictimFormSubservice(
                     }
                 }
             }
-            else if (history.VictimField == VictimFieldEnum.FieldCurrentAddress)
+            else if (history.VictimField == VictimFieldEnum.CurrentMapAddress)
             {
                 // Addresses recorded before any valid symbol has no group and are dropped.
                 currentLocationHint?.CurrentMapAddresses.Add(history.Value);
             }
-            else if (history.VictimField == VictimFieldEnum.FieldFoundAddress)
+            else if (history.VictimField == VictimFieldEnum.FoundAtMapAddress)
             {
                 currentLocationHint?.FoundAtMapAddresses.Add(history.Value);
             }

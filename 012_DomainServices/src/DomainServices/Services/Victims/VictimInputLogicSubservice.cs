@@ -60,12 +60,12 @@ internal class VictimInputLogicSubservice(IAgeCalculationSubservice ageCalculati
     {
         switch (genderAgeEnum)
         {
-            case VictimGenderAgeEnum.MaleYoung:
-            case VictimGenderAgeEnum.MaleOld:
+            case VictimGenderAgeEnum.ChildMale:
+            case VictimGenderAgeEnum.AdultMale:
                 return GenderEnum.Male;
 
-            case VictimGenderAgeEnum.FemaleYoung:
-            case VictimGenderAgeEnum.FemaleOld:
+            case VictimGenderAgeEnum.ChildFemale:
+            case VictimGenderAgeEnum.AdultFemale:
                 return GenderEnum.Female;
 
             default:

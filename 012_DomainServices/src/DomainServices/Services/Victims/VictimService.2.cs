@@ -42,12 +42,12 @@ namespace DomainServices.Services.Victims
 			// zero or less adds nothing.
 			var victimsToAdd = new Dictionary<VictimTriageEnum, int>
 			{
-				{ VictimTriageEnum.TC1, triageData.TC1 },
-				{ VictimTriageEnum.TC2, triageData.TC2 },
-				{ VictimTriageEnum.TC3, triageData.TC3 },
-				{ VictimTriageEnum.TC4, triageData.TC4 },
+				{ VictimTriageEnum.First, triageData.TC1 },
+				{ VictimTriageEnum.Second, triageData.TC2 },
+				{ VictimTriageEnum.Third, triageData.TC3 },
+				{ VictimTriageEnum.Fourth, triageData.TC4 },
 				{ VictimTriageEnum.Dead, triageData.Dead },
-				{ VictimTriageEnum.Unknown, triageData.Unknown },
+				{ VictimTriageEnum.None, triageData.Unknown },
 				{ VictimTriageEnum.Involved, triageData.Involved },
 				{ VictimTriageEnum.PsychosocialSupport, triageData.PsychosocialSupport },
 			};

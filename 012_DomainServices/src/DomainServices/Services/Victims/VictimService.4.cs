@@ -292,27 +292,27 @@ namespace DomainServices.Services.Victims
         /// mission has no victims of that category.
         /// </summary>
         public int? GetAllDead(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Black);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Dead);
         public int? GetAllBlue(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Blue);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Fourth);
 
         public int? GetAllRed(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Red);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.First);
 
         public int? GetAllYellow(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Yellow);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Second);
 
         public int? GetAllGreen(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Green);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Third);
 
         public int? GetAllBetroffene(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.PSNV);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.PsychosocialSupport);
 
         /// <summary>
         /// Counts Black triage only, the same value as GetAllDead.
         /// </summary>
         public int? GetAllVictims(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Black);
+            GetNumberOfTriageStates(contract, VictimTriageEnum.Dead);
 
         /// <summary>
         /// Applies the same mission, multi-mission and sector filtering as GetAll, so the counts
@@ -441,7 +441,7 @@ namespace DomainServices.Services.Victims
             {
                 // The indexer throws if a possible receiver role has no cached configuration.
                 var cachedRoleData = roleConfigurations[role.Id];
-                if (cachedRoleData.Functions.HasFlag(Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
+                if (cachedRoleData.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
                 {
                     // A role is added to the defaults only if it has the transport report function
                     // and is either available or forwards email while absent.
@@ -516,7 +516,7 @@ namespace DomainServices.Services.Victims
                 var cachedRoleData = roleConfigurations[role.Id];
                 // Also filters on the transport report function, the same as the transport
                 // receiver list.
-                if (cachedRoleData.Functions.HasFlag(Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
+                if (cachedRoleData.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
                 {
                     if (role.Availability == MessageReceiverAvailabilityEnum.Online ||
                         role.HasEmailForwardingDuringAbsence)

@@ -67,7 +67,7 @@ internal partial class VictimService : IVictimService
     {
         return currentHistoryItem.VictimField switch
         {
-            VictimFieldEnum.Triage => GetTriage(currentHistoryItem, victimHistories),
+            VictimFieldEnum.TriageEnum => GetTriage(currentHistoryItem, victimHistories),
             VictimFieldEnum.TfpInitialTriage => GetTriage(currentHistoryItem, victimHistories),
             VictimFieldEnum.TfpCurrentTriage => GetTriage(currentHistoryItem, victimHistories),
             _ => string.Empty,
@@ -78,7 +78,7 @@ internal partial class VictimService : IVictimService
     {
         var s = currentHistoryItem.VictimField switch
         {
-            VictimFieldEnum.Triage => CreateTriageValueSection(currentHistoryItem, victimHistories),
+            VictimFieldEnum.TriageEnum => CreateTriageValueSection(currentHistoryItem, victimHistories),
             VictimFieldEnum.TfpInitialTriage => CreateTriageValueSection(currentHistoryItem, victimHistories),
             VictimFieldEnum.TfpCurrentTriage => CreateTriageValueSection(currentHistoryItem, victimHistories),
             _ => currentHistoryItem.Value,
@@ -100,7 +100,7 @@ internal partial class VictimService : IVictimService
         var date = currentHistoryItem.DateCreated;
         // This is the same lookup as above but over plain Triage entries. It fills LocationDetail
         // for all three triage fields.
-        return victimHistories.OrderBy(d => d.DateCreated).LastOrDefault(s => s.VictimField == VictimFieldEnum.Triage && s.DateCreated <= date)?.Value;
+        return victimHistories.OrderBy(d => d.DateCreated).LastOrDefault(s => s.VictimField == VictimFieldEnum.TriageEnum && s.DateCreated <= date)?.Value;
     }
 
     /// <summary>
@@ -109,10 +109,10 @@ internal partial class VictimService : IVictimService
     /// </summary>
     private string LoadVitimHistoryContractIcon(VictimHistory s) => (s.VictimField switch
     {
-        VictimFieldEnum.TriageRetag => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimAgeEnum), s.Value)),
-        VictimFieldEnum.Triage => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimTriageEnum), s.Value)),
-        VictimFieldEnum.FinalGenderAge => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimGenderAgeEnum), s.Value)),
-        VictimFieldEnum.FinalGender => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimGenderEnum), s.Value)),
+        VictimFieldEnum.AgeEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimAgeEnum), s.Value)),
+        VictimFieldEnum.TriageEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimTriageEnum), s.Value)),
+        VictimFieldEnum.GenderAgeEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimGenderAgeEnum), s.Value)),
+        VictimFieldEnum.GenderEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(VictimGenderEnum), s.Value)),
         VictimFieldEnum.MarkRetag => string.Empty,
         VictimFieldEnum.TimelineLocationSymbolEnum => s.Value == null ? string.Empty : EnumHelper.GetClassImage(Enum.Parse(typeof(TimelineLocationSymbolEnum), s.Value)),
         _ => string.Empty,

@@ -30,7 +30,7 @@ namespace DomainServices.Services.Victims
 
             // Only history rows for the rehabilitation-area sector field carry a sector id in
             // ValueId, so only those are looked up for symbols.
-            var sectorIds = victimHistory.Where(s => s.VictimField == VictimFieldEnum.SectorInRehabilitationArea).Select(s => s.ValueId).ToList();
+            var sectorIds = victimHistory.Where(s => s.VictimField == VictimFieldEnum.SectorId).Select(s => s.ValueId).ToList();
 
             // One query loads the symbol of every referenced sector, keyed by sector id. A sector
             // that no longer exists is simply absent, and its row then gets a null SymbolId and an

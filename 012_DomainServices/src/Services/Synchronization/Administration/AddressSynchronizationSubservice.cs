@@ -27,8 +27,8 @@ public class AddressSynchronizationSubservice : AdministrativeEntityBaseSynchron
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
                EventCategory: SynchronizationEventCategory.Address,
-               CreateGeneratedEventType: SynchronizationEventType.AddressCreate,
-               UpdateGeneratedEventType: SynchronizationEventType.AddressUpdate,
+               CreateGeneratedEventType: SynchronizationEventType.Addresse_Create,
+               UpdateGeneratedEventType: SynchronizationEventType.Addresse_Edit,
                DeleteGeneratedEventType: SynchronizationEventType.Address_DeleteMany)
     {
     }

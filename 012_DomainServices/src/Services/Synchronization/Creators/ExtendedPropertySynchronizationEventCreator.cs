@@ -14,6 +14,6 @@ public class ExtendedPropertySynchronizationEventCreator(
         IRepository<ExtendedProperty> repository)
     : AdministrativeEntityGenericSynchronizationEventCreator<ExtendedProperty,
             ExtendedPropertyFormInputContract>(repository,
-        SynchronizationCreatorOrderEnum.Two_Position_Type,
-        Common.Enums.EntityEnums.SynchronizationEventCategory.ДопСвойства,
-        Common.Enums.EntityEnums.SynchronizationEventType.УстановкаДопСвойства);
+        SynchronizationCreatorOrderEnum.ExtendedProperty,
+        Common.Enums.EntityEnums.SynchronizationEventCategory.ExtendedProperty,
+        Common.Enums.EntityEnums.SynchronizationEventType.ExtendedProperty_Edit);

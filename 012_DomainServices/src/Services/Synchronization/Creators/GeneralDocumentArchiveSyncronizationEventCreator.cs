@@ -98,7 +98,7 @@ namespace Services.Synchronization.Creators
             foreach (var id in ids)
             {
                 await _documentArchiveOperationsService.SendDocumentArchive(id.Id, id.IsDirectory, 
-                    DomainModel.Enums.DocumentArchiveSenderReceiverType.SpecificClientContract, new List<string>{clientName});
+                    DomainModel.Enums.DocumentArchiveSenderReceiverType.General, new List<string>{clientName});
                 
             }
 
@@ -140,7 +140,7 @@ namespace Services.Synchronization.Creators
                         IsDirectory = id.IsDirectory,
                         Id = id.Id
                     },
-                    SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.SpecificClientContract
+                    SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.General
                 };
                 events.Add(GetDocumentArchiveEvent(contract, id.Id, SynchronizationEventType.DocumentArchive_Delete, siteId.Value));
             }
@@ -150,7 +150,7 @@ namespace Services.Synchronization.Creators
 
         /// <summary>
         /// The given contract is wrapped again inside a new operation contract, so the event
-        /// carries an outer and an inner SpecificClientContract layer. The item id is passed in two
+        /// carries an outer and an inner operation contract layer, both General. The item id is passed in two
         /// argument positions.
         /// </summary>
         private BaseSynchronizationEvent GetDocumentArchiveEvent(DocumentArchiveOperationContract contract, Guid id, SynchronizationEventType documentArchiveDelete, Guid siteId)
@@ -158,7 +158,7 @@ namespace Services.Synchronization.Creators
             var contrfact = new DocumentArchiveOperationContract()
             {
                 Contract = contract,
-                SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.SpecificClientContract
+                SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.General
             };
             var localEvent = new BaseDocumentArchiveSynchronizationEvent(documentArchiveDelete, SynchronizationEventCategory.DocumentArchive, id,
                 contrfact, id, null, siteId);

@@ -15,7 +15,7 @@ namespace Services.Synchronization.Creators
     public class LandmarkObjectCategorySynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<LandmarkObjectCategory, ObjectCategoryContract>
 
     {
-        public LandmarkObjectCategorySynchronizationEventCreator(IRepository<LandmarkObjectCategory> repository) : base(repository, SynchronizationCreatorOrderEnum.ObjectCategory, SynchronizationEventCategory.LandmarkObjectCategory, SynchronizationEventType.LandmarkObjectCategory_Edit)
+        public LandmarkObjectCategorySynchronizationEventCreator(IRepository<LandmarkObjectCategory> repository) : base(repository, SynchronizationCreatorOrderEnum.Administration_LandmarkObjectCategory, SynchronizationEventCategory.LandmarkObjectCategory, SynchronizationEventType.LandmarkObjectCategory_Edit)
         {
         }
     }

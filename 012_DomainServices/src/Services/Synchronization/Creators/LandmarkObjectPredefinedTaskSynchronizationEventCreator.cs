@@ -15,7 +15,7 @@ namespace Services.Synchronization.Creators
     /// </summary>
     public class LandmarkObjectPredefinedTaskSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<LandmarkObjectManagerTaskNoteHint, FormPredefinedTaskInputContract>, ILandmarkObjectPredefinedTaskSynchronizationEventCreator
     {
-        public LandmarkObjectPredefinedTaskSynchronizationEventCreator(IRepository<LandmarkObjectManagerTaskNoteHint> repository) : base(repository, SynchronizationCreatorOrderEnum.Autonome, SynchronizationEventCategory.LandmarkObjectPredefinedTask, SynchronizationEventType.LandmarkObjectPredefinedTask)
+        public LandmarkObjectPredefinedTaskSynchronizationEventCreator(IRepository<LandmarkObjectManagerTaskNoteHint> repository) : base(repository, SynchronizationCreatorOrderEnum.Autonome, SynchronizationEventCategory.LandmarkObjectPredefinedTask, SynchronizationEventType.LandmarkObjectPredefinedTask_Edit)
         {
         }
     }

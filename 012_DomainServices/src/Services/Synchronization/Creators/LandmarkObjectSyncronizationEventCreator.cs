@@ -141,7 +141,7 @@ namespace Services.Synchronization.Creators
             var synchronizationContract = new BaseSynchronizationDatabaseSiteSettingsSetValueContract<LandmarkObjectSettings>(settings, "LandmarkObjectSettings", DateTime.UtcNow);
 
             var @event = new BaseSynchronizationEvent(
-                eventType: Common.Enums.EntityEnums.SynchronizationEventType.SaveLandmarkObjectSiteSettings,
+                eventType: Common.Enums.EntityEnums.SynchronizationEventType.DatabaseSiteSetting_SetValue,
                 eventCategory: Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectSiteSetting,
                 contract: synchronizationContract,
                 key: Guid.Empty,
@@ -379,7 +379,7 @@ namespace Services.Synchronization.Creators
             BaseSynchronizationUpdateContract<DomainServices.Contracts.ObjectManagement.PreventiveFP.LandmarkObjectPreventiveFPContract> contract;
 
             contract = new BaseSynchronizationUpdateContract<DomainServices.Contracts.ObjectManagement.PreventiveFP.LandmarkObjectPreventiveFPContract>(savePreventiveFpDataContract, dateModified);
-            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectPreventiveFP, Common.Enums.EntityEnums.SynchronizationEventType.SavePreventiveFp, contract, id, siteId);
+            return PrepareLandmarkObjectEvent(Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectPreventiveFP, Common.Enums.EntityEnums.SynchronizationEventType.LandmarkObjectPreventiveFP_Edit, contract, id, siteId);
         }
 
         /// <summary>

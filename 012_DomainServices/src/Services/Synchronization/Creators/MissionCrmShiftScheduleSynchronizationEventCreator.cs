@@ -79,7 +79,7 @@ public class MissionCrmShiftScheduleSynchronizationEventCreator : ISynchronizati
                 });
             }
 
-            var rolesEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditManyCrmShiftScheduleRoles,
+            var rolesEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Crm_UpdateRoles,
                 SynchronizationEventCategory.CrmShiftSchedule, missionId, roles, item.Id, item.SiteId);
 
             events.Add(rolesEvent);

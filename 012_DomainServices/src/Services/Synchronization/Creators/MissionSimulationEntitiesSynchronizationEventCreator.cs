@@ -101,7 +101,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
 
             // Every simulation kind is sent as SimulationMessageUpdate; the receiving side tells
             // them apart by the item type enum in the contract.
-            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
+            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit,
                                                            SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationTimerContract,
@@ -116,7 +116,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
 
             var creationEventContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationEvent>>(eventItem, simulationEvent.DateCreated);
 
-            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
+            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit,
                                                            SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationEventContract,
@@ -131,7 +131,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
 
             var creationInformationContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationInformation>>(infoItem, info.DateCreated);
 
-            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
+            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit,
                                                            SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationInformationContract,
@@ -150,7 +150,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
 
             var creationMessageContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationMessage>>(messageItem, message.DateCreated);
 
-            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
+            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit,
                                                            SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            creationMessageContract,
@@ -164,7 +164,7 @@ public class MissionSimulationEntitiesSynchronizationEventCreator : ISynchroniza
 
             var weatherContract = new BaseSynchronizationCreateContract<SyncSimulationEntityContract<SimulationWeather>>(weatherItem, simulationWeather.DateCreated);
 
-            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationMessageUpdate,
+            result.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit,
                                                            SynchronizationEventCategory.Mission_SimulationEntity,
                                                            missionId,
                                                            weatherContract,

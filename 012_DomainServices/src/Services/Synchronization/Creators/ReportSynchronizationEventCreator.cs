@@ -19,7 +19,7 @@ public class ReportSynchronizationEventCreator : AdministrativeEntityGenericSync
     /// The final null is passed as the base's last argument, so reports supply no value for it.
     /// </summary>
     public ReportSynchronizationEventCreator(IRepository<Report> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Reports, SynchronizationEventCategory.Report, SynchronizationEventType.Report_Create, null)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Report, SynchronizationEventCategory.Report, SynchronizationEventType.Report_Create, null)
     {
     }
 }

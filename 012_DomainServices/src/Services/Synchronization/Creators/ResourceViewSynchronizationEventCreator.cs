@@ -20,7 +20,7 @@ public class ResourceViewSynchronizationEventCreator : AdministrativeEntityGener
     /// Only ResourceViewCreate is given; as with reports, the last base argument is null.
     /// </summary>
     public ResourceViewSynchronizationEventCreator(IRepository<ResourceView> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.ResourceViews, SynchronizationEventCategory.ResourceView, SynchronizationEventType.ResourceView_Create, null)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceView, SynchronizationEventCategory.ResourceView, SynchronizationEventType.ResourceView_Create, null)
     {
     }
 }

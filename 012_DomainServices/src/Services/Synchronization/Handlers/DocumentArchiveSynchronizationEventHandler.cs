@@ -39,7 +39,7 @@ public class DocumentArchiveSynchronizationEventHandler
             await base.HandleEvent(currentEvent);
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.DocumentArchiveOperationCreate:
+                case SynchronizationEventType.DocumentArchive_Create:
                     // Every case deserializes to the same operation contract. The lambdas differ
                     // only in which archive operation they forward to.
                     await this.HandleSingleOperation<DocumentArchiveOperationContract>(currentEvent, async (contract) =>
@@ -65,7 +65,7 @@ public class DocumentArchiveSynchronizationEventHandler
                         await this.UpdateShareSettings(currentEvent, contract);
                     });
                     break;
-                case SynchronizationEventType.DocumentArchiveOperationAddChunk:
+                case SynchronizationEventType.DocumentArchive_AddChunck:
                     await this.HandleSingleOperation<DocumentArchiveOperationContract>(currentEvent, async (contract) =>
                     {
                         await this.AddChunk(currentEvent, contract);
@@ -133,7 +133,7 @@ public class DocumentArchiveSynchronizationEventHandler
             // SwitchExpressionException instead of returning false.
             return currentEvent.EventType switch
             {
-                SynchronizationEventType.DocumentArchiveOperationCreate => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, (a) => DateTime.UtcNow,
+                SynchronizationEventType.DocumentArchive_Create => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, (a) => DateTime.UtcNow,
                     async (contract) =>
                     {
                         await this.HandleCreate(currentEvent, contract);
@@ -153,7 +153,7 @@ public class DocumentArchiveSynchronizationEventHandler
                     {
                         await this.UpdateShareSettings(currentEvent, contract);
                     }),
-                SynchronizationEventType.DocumentArchiveOperationAddChunk => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, null,
+                SynchronizationEventType.DocumentArchive_AddChunck => await this.ResolveSingleOperation<DocumentArchiveOperationContract>(currentEvent, null,
                     async (contract) =>
                     {
                         await this.AddChunk(currentEvent, contract);

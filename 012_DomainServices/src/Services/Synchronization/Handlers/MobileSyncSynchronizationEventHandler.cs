@@ -44,7 +44,7 @@ public class MobileSyncSynchronizationEventHandler : ISynchronizationEventHandle
                 // Only MobileMessage events are acted on; others finish without effect.
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.MobileMessage:
+                    case SynchronizationEventType.MobileSync_DataEvent:
                         // The raw JSON is passed on as is, and the result is discarded when
                         // handling.
                         await this.messageHandler.HandleEvent(currentEvent.ContractJson);
@@ -69,7 +69,7 @@ public class MobileSyncSynchronizationEventHandler : ISynchronizationEventHandle
             {
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.MobileMessage:
+                    case SynchronizationEventType.MobileSync_DataEvent:
                         // When resolving, the first item of the result decides whether the event
                         // counts as resolved.
                         var res = await this.messageHandler.HandleEvent(currentEvent.ContractJson);

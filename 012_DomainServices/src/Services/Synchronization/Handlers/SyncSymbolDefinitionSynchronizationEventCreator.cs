@@ -14,7 +14,7 @@ internal class SyncSymbolDefinitionSynchronizationEventCreator(
     : AdministrativeEntityGenericSynchronizationEventCreator<
             SymbolDefinition,
             MiviZo.SymbolBuilder.Contracts.SymbolDefinitionContract>(repository,
-        SynchronizationCreatorOrderEnum.One_Position_Type,
-        Common.Enums.EntityEnums.SynchronizationEventCategory.НастройкиРасчетаФормул,
-        Common.Enums.EntityEnums.SynchronizationEventType.УстановкаНастроеккРасчетаФормул),
+        SynchronizationCreatorOrderEnum.Administration_Symbol,
+        Common.Enums.EntityEnums.SynchronizationEventCategory.SymbolDefinition,
+        Common.Enums.EntityEnums.SynchronizationEventType.SymbolDefinition_Edit),
     ISyncSymbolDefinitionSynchronizationEventCreator;

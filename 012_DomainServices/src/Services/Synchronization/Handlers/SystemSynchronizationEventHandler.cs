@@ -29,7 +29,7 @@ public class SystemSynchronizationEventHandler(
     ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     : BaseSynchronizationEventHandler, ISynchronizationEventHandler
 {
-    public override Common.Enums.EntityEnums.SynchronizationEventCategory EventCategory => Common.Enums.EntityEnums.SynchronizationEventCategory.Системное;
+    public override Common.Enums.EntityEnums.SynchronizationEventCategory EventCategory => Common.Enums.EntityEnums.SynchronizationEventCategory.System;
 
     /// <summary>
     /// Heartbeat and start-of-initial-sync events are handled here with a true result; any other
@@ -42,10 +42,9 @@ public class SystemSynchronizationEventHandler(
             await base.ResolveEvent(currentEvent);
             switch (currentEvent.EventType)
             {
-                case Common.Enums.EntityEnums.SynchronizationEventType.Хеартбет:
+                case Common.Enums.EntityEnums.SynchronizationEventType.System_Heartbeat:
                     return await HandleHeartbeat(currentEvent);
-                case Common.Enums.EntityEnums.SynchronizationEventType.
-                    НачатьПервоначальнуюСинхронизацию:
+                case Common.Enums.EntityEnums.SynchronizationEventType.System_StartInitialSync:
                     return await StartInitialSync(currentEvent);
             }
         }
@@ -71,14 +70,13 @@ public class SystemSynchronizationEventHandler(
         {
             switch (currentEvent.EventType)
             {
-                case Common.Enums.EntityEnums.SynchronizationEventType.СбросБД:
+                case Common.Enums.EntityEnums.SynchronizationEventType.System_ResetDB:
                     await HandleResetDB(currentEvent);
                     break;
-                case Common.Enums.EntityEnums.SynchronizationEventType.
-                    НачатьПервоначальнуюСинхронизацию:
+                case Common.Enums.EntityEnums.SynchronizationEventType.System_StartInitialSync:
                     await StartInitialSync(currentEvent);
                     break;
-                case Common.Enums.EntityEnums.SynchronizationEventType.        КонецПервоначальнойСинхронизации:
+                case Common.Enums.EntityEnums.SynchronizationEventType.System_InitialSyncEnded:
                     await HandleInitialSyncEnded(currentEvent);
                     break;
             }
@@ -95,8 +93,8 @@ public class SystemSynchronizationEventHandler(
         // Works on the single local client record; the client name in the contract is used only
         // for the queue name.
         var client = synchronizationClientRepository.GetFirstOrDefault();
-        // Sets the state to НеИнициализирована once the full synchronisation has ended.
-        client.ClientState = Enums.ClientDataBaseState.НеИнициализирована;
+        // Sets the state to Active once the full synchronisation has ended.
+        client.ClientState = Enums.ClientDataBaseState.Active;
         await synchronizationClientRepository.UpdateAsync(client);
     }
 
@@ -106,19 +104,19 @@ public class SystemSynchronizationEventHandler(
         var clientName = resetContract.ClientName;
         var client = synchronizationClientRepository.GetFirstOrDefault();
 
-        // If the database is already in state Создана or Существует, no restart is needed; the
+        // If the database is already in state WaitingInitialSync or ResettingDataBase, no restart is needed; the
         // current state is passed on and initial sync is requested straight away.
-        if (client.ClientState is Enums.ClientDataBaseState.Создана or Enums.ClientDataBaseState.Существует)
+        if (client.ClientState is Enums.ClientDataBaseState.WaitingInitialSync or Enums.ClientDataBaseState.ResettingDataBase)
         {
             resetContract.State = client.ClientState;
             await EmitStartInitialSyncAsync(currentEvent.SiteId.Value,clientName, resetContract);
             return;
         }
         // A recreate-and-restart is already pending, so a second shutdown is not requested; the
-        // database is reported as Существует.
+        // database is reported as ResettingDataBase.
         if (hostControl.Reason is Services.Application.EHostShutdownReason.RecreateDatabaseAndRestart)
         {
-            resetContract.State = Enums.ClientDataBaseState.Существует;
+            resetContract.State = Enums.ClientDataBaseState.ResettingDataBase;
             await EmitStartInitialSyncAsync(currentEvent.SiteId.Value,clientName, resetContract);
             return;
         }
@@ -131,7 +129,7 @@ public class SystemSynchronizationEventHandler(
         catch (Exception e)
         {
             logger.Error(e, "");
-            SetClientState(client, resetContract, Enums.ClientDataBaseState.ОшибкаИнициализации);
+            SetClientState(client, resetContract, Enums.ClientDataBaseState.ErrorResettingDataBase);
         }
 
         await synchronizationClientRepository.UpdateAsync(client);
@@ -150,8 +148,8 @@ public class SystemSynchronizationEventHandler(
         ResetClientDataBaseContract contract)
     {
         var @event = new BaseSynchronizationEvent(
-            Common.Enums.EntityEnums.SynchronizationEventType.НачатьПервоначальнуюСинхронизацию,
-            Common.Enums.EntityEnums.SynchronizationEventCategory.Системное,
+            Common.Enums.EntityEnums.SynchronizationEventType.System_StartInitialSync,
+            Common.Enums.EntityEnums.SynchronizationEventCategory.System,
             contract,
             null,
             siteId)

@@ -17,7 +17,7 @@ public class TranslationSynchronizationEventHandler(
         IRepository<TranslationOverwrites> entityRepository)
     : BaseEntitySynchronizationEventHandler<TranslationOverwrites>(entityRepository)
 {
-    public override Common.Enums.EntityEnums.SynchronizationEventCategory EventCategory => Common.Enums.EntityEnums.SynchronizationEventCategory.Переводы;
+    public override Common.Enums.EntityEnums.SynchronizationEventCategory EventCategory => Common.Enums.EntityEnums.SynchronizationEventCategory.Translation;
 
     public override async Task HandleEvent(BaseSynchronizationEvent currentEvent)
     {
@@ -29,7 +29,7 @@ public class TranslationSynchronizationEventHandler(
             {
                 // One add-or-update operation per event; other event types in this category get
                 // only the base handling.
-                case Common.Enums.EntityEnums.SynchronizationEventType.ДобавитьОбновитьПеревод:
+                case Common.Enums.EntityEnums.SynchronizationEventType.Translation_AddUpdate:
                     await HandleSingleOperation<TranslationOverwriteContract>(currentEvent,
                         async contract => { await translationOverwriteService.AddUpdate(contract); } );
                     break;

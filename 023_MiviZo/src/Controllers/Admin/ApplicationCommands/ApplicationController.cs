@@ -29,7 +29,7 @@ public class ApplicationController : ControllerBase
     [HttpGet("reset")]
     public ActionResult ResetApp()
     {
-        hostControl.RequestShutdown(EHostShutdownReason.Reset);
+        hostControl.RequestShutdown(EHostShutdownReason.Restart);
 
         return Accepted("Reset requested");
     }
@@ -37,7 +37,7 @@ public class ApplicationController : ControllerBase
     [HttpGet("shutdown")]
     public ActionResult ShutdownApp()
     {
-        hostControl.RequestShutdown(EHostShutdownReason.Shutdown);
+        hostControl.RequestShutdown(EHostShutdownReason.Normal);
 
         return Accepted("Shutdown requested");
     }

@@ -54,8 +54,8 @@ namespace DomainServices.Contracts.Security
         public bool IsRadio { get => Functions.HasFlag(RoleFunctionEnum.Radio); }
         public bool IsQualityManager { get => Functions.HasFlag(RoleFunctionEnum.QualityManager); }
         public bool IsAssistant { get => Functions.HasFlag(RoleFunctionEnum.Assistant); }
-        public bool IsLeader { get => Functions.HasFlag(RoleFunctionEnum.TN_Leiter); }
-        public bool IsObjectManagementManager { get => Functions.HasFlag(RoleFunctionEnum.Objektverwaltungsmanager); }
+        public bool IsLeader { get => Functions.HasFlag(RoleFunctionEnum.Leader); }
+        public bool IsObjectManagementManager { get => Functions.HasFlag(RoleFunctionEnum.ObjectManagementManager); }
         /// <summary>
         /// Read from MessageRights, not from Functions, unlike the flags above.
         /// </summary>

@@ -69,7 +69,7 @@ namespace DomainServices.Contracts.Security
         /// These rights are refused while the current mission is read-only; other resource rights
         /// stay available.
         /// </summary>
-        static EResourceManagementRights[] resourceManagementRightsDisabledForReadonlyMission = new EResourceManagementRights[] { EResourceManagementRights.NewResource, EResourceManagementRights.EditResource };
+        static EResourceManagementRights[] resourceManagementRightsDisabledForReadonlyMission = new EResourceManagementRights[] { EResourceManagementRights.Write, EResourceManagementRights.Write };
 
         /// <summary>
         /// True when any resource service type grants the right; the read-only test runs first so
@@ -106,7 +106,7 @@ namespace DomainServices.Contracts.Security
             {
                 throw new ArgumentNullException(nameof(userSessionContract));
             }
-            if (userSessionContract.UserType == TypeOfUserEnum.SuperUser)
+            if (userSessionContract.UserType == TypeOfUserEnum.Administrator)
             {
                 return true;
             }
@@ -186,7 +186,7 @@ namespace DomainServices.Contracts.Security
             // on this path.
             if (type == PermissionRightsTypeEnum.Site)
             {
-                return userSessionContract.UserType == TypeOfUserEnum.AdministratorUser;
+                return userSessionContract.UserType == TypeOfUserEnum.Administrator;
             }
 
             return AnyRoleHasRight(userSessionContract.AllowedRoles, type, rightCode);
@@ -257,7 +257,7 @@ namespace DomainServices.Contracts.Security
 
             if (type == PermissionRightsTypeEnum.Site)
             {
-                return userSessionContract.UserType == TypeOfUserEnum.AdministratorUser;
+                return userSessionContract.UserType == TypeOfUserEnum.Administrator;
             }
 
             var activeRoles = userSessionContract.AllowedRoles.Where(r => userSessionContract.ActiveRoles.Any(activeRole => activeRole.RoleId == r.Id)).ToArray();

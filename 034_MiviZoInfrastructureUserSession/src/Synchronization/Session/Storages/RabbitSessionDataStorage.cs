@@ -230,7 +230,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                     {
                         // we need to make sure no events are rerouted to stop cycle making sure to check if the message comes from the handlers
                         var contract = new UserSessionChangedContract(null, missionAktionEventContract);
-                        var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionChanged, SynchronizationEventCategory.Session, contract, null, missionAktionEventContract.SiteId);
+                        var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.Session_UserSession_Changed, SynchronizationEventCategory.Session, contract, null, missionAktionEventContract.SiteId);
 
                         if (synchronizationRole == SynchronizationRoleEnum.Master)
                         {
@@ -262,7 +262,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                     if (sessionData != null)
                     {
                         var contractWithSession = new UserSessionChangedContract(sessionData, missionAktionEventContract);
-                        var changeEventWithSession = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionChanged, SynchronizationEventCategory.Session, contractWithSession, null, missionAktionEventContract.SiteId);
+                        var changeEventWithSession = new BaseSynchronizationEvent(SynchronizationEventType.Session_UserSession_Changed, SynchronizationEventCategory.Session, contractWithSession, null, missionAktionEventContract.SiteId);
                         if (synchronizationRole == SynchronizationRoleEnum.Master)
                         {
                             exchange =
@@ -304,7 +304,7 @@ namespace MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages
                     VersionNumber = ApplicationHelper.VersionNumber.ToString()
                 };
            
-                var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.UserSessionUpdate,
+                var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.Session_UserSession_Update,
                     SynchronizationEventCategory.Session, syncSessionData, null, siteId);
 
                 var synchronizationRole = synchronizationSettingsService.GetSynchronizationRole();

@@ -15,7 +15,7 @@ public class AddEditHydrantsLayerContract
     /// Get-only and fixed to Hydrants, so a client cannot change the layer type of this contract.
     /// </summary>
     public PredefinedMapLayerTypeEnum LayerType { get; } = PredefinedMapLayerTypeEnum.Hydrants;
-    public HydrantsLayerTypeEnum HydrantsLayerType { get; set; } = HydrantsLayerTypeEnum.PortalItem;
+    public HydrantsLayerTypeEnum HydrantsLayerType { get; set; } = HydrantsLayerTypeEnum.ArcGISOnline;
     public string? Url { get; set; }
     public string? FileName { get; set; }
     public string? OfflineMapsServerFileName { get; set; }

@@ -62,7 +62,7 @@ public class MapPredefinedLayerInputContract : IFormInputContract, IConvertableT
     {
         // Both checks run independently, so a request with no Url and no LayerFromUrlType gets two
         // errors.
-        if (LayerType == PredefinedMapLayerTypeEnum.LayerFromUrl)
+        if (LayerType == PredefinedMapLayerTypeEnum.Url)
         {
             if (string.IsNullOrEmpty(Url))
             {

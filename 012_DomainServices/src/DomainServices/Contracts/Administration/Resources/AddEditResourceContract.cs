@@ -346,7 +346,7 @@ public class AddEditResourceContract : IConvertableToEntity<Resource>, IFillable
             ResourceId = entity.Id,
             OPTA = x.OPTA,
             MonitoringId = x.MonitoringId,
-            ConnectionType = ResourceDeviceConnectionType.Directly
+            ConnectionType = ResourceDeviceConnectionType.ResourceId
         }).ToList();
 
         // Stream information stays at its previous value when the entity has none.

@@ -23,7 +23,7 @@ public class MissionElsMissionTypeFilter
     {
         // Computed once outside the expression, so it is sent as a constant instead of a list
         // lookup.
-        var includeNone = searchContract.Filters.ElsMissionType.Contains(ElsMissionTypeEnum.None);
+        var includeNone = searchContract.Filters.ElsMissionType.Contains(ElsMissionTypeEnum.Default);
         // A mission matches if its own type or, in multi-mission mode, any child's type qualifies.
         return entitySet.Where(m => (m.ElsMissionType.HasValue &&
                                      searchContract.Filters.ElsMissionType.Contains(

@@ -30,7 +30,7 @@ public class ActiveDirectoryCacheRefreshSynchronizationSubservice : IActiveDirec
       var contract = new BaseSynchronizationDeleteContract(dateDeleted);
       // EmitEvent is called with false on every publish in this class.
       await synchronizationEventEmitterService.EmitEvent(
-         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCacheRefreshUsersDeleted, contract, siteId, siteId), false);
+         PrepareActiveDirectoryCacheEvent(SynchronizationEventType.ActiveDirectoryCache_Users_DeleteAll, contract, siteId, siteId), false);
    }
    
    public async Task PublishDeleteGroupsCacheEvent(DateTime dateDeleted, Guid siteId)

@@ -55,14 +55,14 @@ internal class CmdxImportService : ICmdxImportService
 
         // Only the first Editor entry is imported.
         var resources = cmdxContract.Data
-            .Where(o => o.Item1 == Common.Enums.Import1Enum.Editor)
+            .Where(o => o.Item1 == global::Common.Enums.Import1Enum.Editor)
             .Select(o => o.Item2)
             .FirstOrDefault();
 
         // A package with no editor data still finishes as Success with zero counts.
         if (resources == null)
         {
-            await FinishImport(Common.Enums.ImportStatusResultEnum.Success, new List<TranslatedClientMessage>());
+            await FinishImport(global::Common.Enums.ImportStatusResultEnum.Success, new List<TranslatedClientMessage>());
             return;
         }
 
@@ -77,7 +77,7 @@ internal class CmdxImportService : ICmdxImportService
                 {
                     switch (group.Item1)
                     {
-                        case Common.Enums.Import2Enum.Symbol:
+                        case global::Common.Enums.Import2Enum.Symbol:
                             var symbols = group.Item2.Select(x => (SymbolDTO)x).ToList();
                             // Unique values are read once per group before any insert, so symbols
                             // added in this loop are not matched against each other.
@@ -97,7 +97,7 @@ internal class CmdxImportService : ICmdxImportService
                                 var existingItem = uniqueValues.FirstOrDefault(x => x.Equals(rowUniqueValueContract));
                                 if (existingItem != null)
                                 {
-                                    if (ifExist == ReactionIfErrorEnum.Update)
+                                    if (ifExist == ReactionIfErrorEnum.Overwrite)
                                     {
                                         symbolContract.Id = existingItem.Id;
                                         await symbolService.Edit(symbolContract);
@@ -122,7 +122,7 @@ internal class CmdxImportService : ICmdxImportService
             }
             await synchronizationTransaction.Commit();
         }
-        await FinishImport(Common.Enums.ImportStatusResultEnum.Success, new List<TranslatedClientMessage>());
+        await FinishImport(global::Common.Enums.ImportStatusResultEnum.Success, new List<TranslatedClientMessage>());
     }
 
     public async Task FinishImport(ImportStatusResultEnum importStatusResult, List<TranslatedClientMessage> translatedClientMessages)

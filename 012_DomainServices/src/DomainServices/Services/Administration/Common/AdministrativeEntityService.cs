@@ -89,7 +89,7 @@ namespace DomainServices.Services.Administration
             var userSession = await userSessionManager.GetCurrentUserSession();
             // A main admin is an Admin user with no administrator subtype; every other user is
             // limited to its own station links.
-            var isMainAdmin = userSession.UserType == TypeOfUserEnum.Admin &&
+            var isMainAdmin = userSession.UserType == TypeOfUserEnum.Administrator &&
                               !userSession.AdministratorUserSubtype.HasValue;
 
             var userDepartmentIds = userDepartmentStationRepository.GetMany(r => r.UserId == userSession.UserId).Select(q => q.DepartmentStationId).ToList();
@@ -294,7 +294,7 @@ namespace DomainServices.Services.Administration
             where TLink : EntityAdministrativeDepartmentStationBase
         {
             var userSession = await userSessionManager.GetCurrentUserSession();
-            var isMainAdmin = userSession.UserType == TypeOfUserEnum.Admin &&
+            var isMainAdmin = userSession.UserType == TypeOfUserEnum.Administrator &&
                               !userSession.AdministratorUserSubtype.HasValue;
 
             // 1️⃣ No sync or not in synced scope? Always editable
@@ -302,7 +302,7 @@ namespace DomainServices.Services.Administration
                !(isMainAdmin && syncRole == SynchronizationRoleEnum.Client) ||
                 CheckIsEntityCreator(entity, syncRole, userSession))
             {
-                return EditPermissionEnum.Editable;
+                return EditPermissionEnum.FullEdit;
             }
 
             // Partial editing requires the entity's IsEditable flag and a given station id within
@@ -317,12 +317,12 @@ namespace DomainServices.Services.Administration
                 {
                     if (allowedDepartmentIds.Contains(entityDepartmentStationId.Value))
                     {
-                        return EditPermissionEnum.PartiallyEditable;
+                        return EditPermissionEnum.PartialEdit;
                     }
                 }
             }
 
-            return EditPermissionEnum.ReadOnly;
+            return EditPermissionEnum.None;
         }
 
         public bool CheckIsEntityCreator<TEntity>(TEntity entity, SynchronizationRoleEnum? syncRole,

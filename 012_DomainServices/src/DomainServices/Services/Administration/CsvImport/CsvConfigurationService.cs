@@ -68,7 +68,7 @@ internal class CsvConfigurationService : ICsvConfigurationService
             CsvImportObjectTypeEnum.MessageAbbreviation => Get<MessageAbbreviationFormInputContract>(importCsvFileContract, entityFields),
             CsvImportObjectTypeEnum.Report => Get<ReportFormInputContract>(importCsvFileContract, entityFields),
             CsvImportObjectTypeEnum.Victim => Get<AddEditVictimContract>(importCsvFileContract, entityFields),
-            CsvImportObjectTypeEnum.LogisticStock => Get<UpdateStockContract>(importCsvFileContract, entityFields),
+            CsvImportObjectTypeEnum.InventoryItems => Get<UpdateStockContract>(importCsvFileContract, entityFields),
             _ => null,
         };
     }

@@ -42,7 +42,7 @@ namespace DomainServices.Services.Administration.CsvImport
                     CsvColumnMappingField = fieldInfoContract?.FieldDisplayName,
                     Value = ex.ReadingContext.Record[ex.ReadingContext.CurrentIndex],
                     CustomError = fieldInfoContract?.AvailableValues?.Any() == true
-                        ? CsvImportCustomErrorEnum.ImportedFieldValueNotAvailableError
+                        ? CsvImportCustomErrorEnum.CouldNotFindMappedValue
                         : null
                 };
 

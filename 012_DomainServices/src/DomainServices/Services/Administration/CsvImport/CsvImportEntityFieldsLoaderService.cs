@@ -19,6 +19,7 @@ using DomainServices.Settings.Core.Interfaces;
 using DomainServices.Settings.Sites;
 using DomainServices.Settings.Sites.Types;
 using DomainServices.Interfaces.Localization;
+using Common.Enums;
 
 namespace DomainServices.Services.Administration.CsvImport
 {
@@ -212,7 +213,7 @@ namespace DomainServices.Services.Administration.CsvImport
                     // Strips the ObjectId placeholder when it was not added.
                     return objectFields.Where(x => x != null).ToList();
 
-                case CsvImportObjectTypeEnum.LandmarkObjectContact:
+                case CsvImportObjectTypeEnum.LandmarkObject_Contact_Person:
                     return new List<FieldInfoContract>
                     {
                         new FieldInfoContract(nameof(LandmarkObjectContact.Title), ResourceKeyConstants.Entities.LandmarkObject_Contact_Title, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetLandmarkObjectContactTitles()),
@@ -268,7 +269,7 @@ namespace DomainServices.Services.Administration.CsvImport
 
                 // These keys are lower camel case literals, unlike the property-name keys used by
                 // the other kinds, so any lookup by key must match this casing exactly.
-                case CsvImportObjectTypeEnum.Personalnummer:
+                case CsvImportObjectTypeEnum.ActiveUsers:
                     return new List<FieldInfoContract>
                         {
                             new FieldInfoContract("name", ResourceKeyConstants.Administration.UsersTable_NameLabel, isMandatory: true),
@@ -281,7 +282,7 @@ namespace DomainServices.Services.Administration.CsvImport
                             new FieldInfoContract("connectedServerName", ResourceKeyConstants.Administration.ActiveUsersView_IISServerLabel, isMandatory: false)
                         };
 
-                case CsvImportObjectTypeEnum.MaterialManagement:
+                case CsvImportObjectTypeEnum.InventoryItems:
                     return new List<FieldInfoContract>
                         {
                             new FieldInfoContract(nameof(Contracts.Administration.Logistics.Inventory.LogisticsInventoryGridContract.Name), ResourceKeyConstants.Administration.LogisticsTable_Material, isMandatory: true),

@@ -223,7 +223,7 @@ internal class CsvImportService : ICsvImportService
                 var loadedResourceType = await LoadFileForImport<FormResourceTypeInputContract>(importCsvFileContract);
                 var castedResourceType = await CastToAddEditResourceTypeContract(loadedResourceType);
                 return await ImportLoadedRows(castedResourceType, resourceTypeService, importCsvFileContract);
-            case CsvImportObjectTypeEnum.Reports:
+            case CsvImportObjectTypeEnum.Report:
                 var reports = await LoadFileForImport<ReportFormInputContract>(importCsvFileContract);
                 return await ImportLoadedRows(reports, reportsService, importCsvFileContract);
             case CsvImportObjectTypeEnum.LandmarkObject:
@@ -245,7 +245,7 @@ internal class CsvImportService : ICsvImportService
             case CsvImportObjectTypeEnum.Victim:
                 var victims = await LoadFileForImport<AddEditVictimContract>(importCsvFileContract);
                 return await ImportLoadedRows(victims, victimService, importCsvFileContract);
-            case CsvImportObjectTypeEnum.LogisticStock:
+            case CsvImportObjectTypeEnum.InventoryItems:
                 var stockContracts = await LoadFileForImport<StockCsvContract>(importCsvFileContract);
                 var castedStockContracts = CastToStockContract(stockContracts, importCsvFileContract.ParentId);
                 return await ImportLoadedRows(castedStockContracts, inventoryService, importCsvFileContract);
@@ -552,7 +552,7 @@ internal class CsvImportService : ICsvImportService
             case CsvImportObjectTypeEnum.ActiveUsers:
                 await exportActiveUsers(csvWriter);
                 break;
-            case CsvImportObjectTypeEnum.LogisticStock:
+            case CsvImportObjectTypeEnum.InventoryItems:
                 await ExportInventoryItems(csvWriter, parentId);
                 break;
         }

@@ -40,7 +40,7 @@ namespace DomainServices.Services.Administration.CsvImport
                         Error = new ImportErrorContract
                         {
                             Row = contract.CsvImportFileRowNumber.GetValueOrDefault(),
-                            CustomError = CsvImportCustomErrorEnum.IncorrectMappingNumbers
+                            CustomError = CsvImportCustomErrorEnum.NumbersDoNotMatch
                         }
                     };
                 }
@@ -53,7 +53,7 @@ namespace DomainServices.Services.Administration.CsvImport
                     {
                         MonitoringId = monitoringIds[i].Trim(),
                         OPTA = optas[i].Trim(),
-                        ConnectionType = ResourceDeviceConnectionType.Internet
+                        ConnectionType = ResourceDeviceConnectionType.ResourceId
                     });
                 }
             }
@@ -124,7 +124,7 @@ namespace DomainServices.Services.Administration.CsvImport
                 Error = resourceType == null ? new ImportErrorContract
                 {
                     Row = contract.CsvImportFileRowNumber.GetValueOrDefault(),
-                    CustomError = string.IsNullOrEmpty(searchedResourceTypeName) ? CsvImportCustomErrorEnum.MissingResourceType : CsvImportCustomErrorEnum.IncorrectResourceType,
+                    CustomError = string.IsNullOrEmpty(searchedResourceTypeName) ? CsvImportCustomErrorEnum.CouldNotFindResourceTypeById : CsvImportCustomErrorEnum.CouldNotFindResourceTypeByNameAndServiceType,
                     Value = searchedResourceTypeName
                 } : null
             };

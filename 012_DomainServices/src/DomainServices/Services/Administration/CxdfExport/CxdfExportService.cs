@@ -284,7 +284,7 @@ namespace DomainServices.Services.Administration.CxdfExport
                 ExportItemEnum.PredefineMessage => GetSerializedObject(
                     await ((IExportableEntityService<FormPredefinedMessageInputContract>)predefinedMessageService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.AlarmKeywords => GetSerializedObject(
+                ExportItemEnum.AlarmKeyword => GetSerializedObject(
                     await ((IExportableEntityService<FormAlarmKeywordInputContract>)alarmKeywordService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.AlarmDetail => GetSerializedObject(

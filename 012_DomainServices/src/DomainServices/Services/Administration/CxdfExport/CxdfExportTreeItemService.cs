@@ -230,7 +230,7 @@ public class CxdfExportTreeItemService : ICxdfExportTreeItemService
         // The type filter comes before the localOnly filter so that both conditions apply
         // together. The enumeration is deferred until the final ToList, so GetEntitesToExport is
         // awaited once and its result is walked once.
-        var userList = (await _userService.GetEntitesToExport()).Where(q => fetchAdminUsers ? q.TypeOfUserEnum == TypeOfUserEnum.AdminUser : q.TypeOfUserEnum != TypeOfUserEnum.AdminUser);
+        var userList = (await _userService.GetEntitesToExport()).Where(q => fetchAdminUsers ? q.TypeOfUserEnum == TypeOfUserEnum.Administrator : q.TypeOfUserEnum != TypeOfUserEnum.Administrator);
         // localOnly keeps users that have a client name and a password that is neither null nor
         // the literal "########". The account whose id equals UsersIds.AdministratorId is kept
         // whatever its fields hold. For example, a user with ClientName "x" and Password

@@ -61,7 +61,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
             if (existingItem != null)
             {
-                if (ifExist != ReactionIfErrorEnum.Edit)
+                if (ifExist != ReactionIfErrorEnum.Overwrite)
                 {
                     await IncreaseSkippedCount();
                     return;
@@ -87,7 +87,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
             if (existingItem != null)
             {
-                if (ifExist != ReactionIfErrorEnum.Edit)
+                if (ifExist != ReactionIfErrorEnum.Overwrite)
                 {
                     await IncreaseSkippedCount();
                     return;
@@ -113,7 +113,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
             if (existingItem != null)
             {
-                if (ifExist != ReactionIfErrorEnum.Edit)
+                if (ifExist != ReactionIfErrorEnum.Overwrite)
                 {
                     await IncreaseSkippedCount();
                     return;
@@ -139,7 +139,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
             if (existingItem != null)
             {
-                if (ifExist != ReactionIfErrorEnum.Edit)
+                if (ifExist != ReactionIfErrorEnum.Overwrite)
                 {
                     await IncreaseSkippedCount();
                     return;
@@ -165,7 +165,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
             if (existingItem != null)
             {
-                if (ifExist != ReactionIfErrorEnum.Edit)
+                if (ifExist != ReactionIfErrorEnum.Overwrite)
                 {
                     await IncreaseSkippedCount();
                     return;
@@ -191,7 +191,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
             if (existingItem != null)
             {
-                if (ifExist != ReactionIfErrorEnum.Edit)
+                if (ifExist != ReactionIfErrorEnum.Overwrite)
                 {
                     await IncreaseSkippedCount();
                     return;

@@ -328,7 +328,7 @@ namespace DomainServices.Services.Administration.CxdfImport
             // The predefined station and hospital symbols and the landmark object types are loaded
             // once, before the transaction opens. The detail handlers and ConnectStations use
             // these cached values, so they reflect the state at the start of the import.
-            stationSymbol = await symbolService.GetPredefinedSymbol(PredefinedSymbolEnum.Station);
+            stationSymbol = await symbolService.GetPredefinedSymbol(PredefinedSymbolEnum.StationSymbol);
             hospitalSymbol = await symbolService.GetPredefinedSymbol(PredefinedSymbolEnum.HospitalEmergencyDepartment);
             landmarkObjectTypes = await landmarkObjectDataService.GetLandmarkObjectTypes();
             // The synchronization event transaction wraps the whole database transaction. It is
@@ -430,7 +430,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 
                 // Reports success and returns the summary. It is reached only when no exception
                 // was thrown.
-                await FinishImport(ImportStatusResultEnum.Successful, translatedClientMessages, userId);
+                await FinishImport(ImportStatusResultEnum.Success, translatedClientMessages, userId);
                 return PrepareImportResultContract(translatedClientMessages);
             }
         }

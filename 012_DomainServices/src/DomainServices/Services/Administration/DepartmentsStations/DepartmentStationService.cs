@@ -214,7 +214,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
             var userSession = await _userSessionManager.GetCurrentUserSession();
             IQueryable<DepartmentStation> departments;
 
-            if (userSession.UserType == TypeOfUserEnum.Admin &&
+            if (userSession.UserType == TypeOfUserEnum.Administrator &&
                 (!userSession.AdministratorUserSubtype.HasValue ||
                  userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.SynchronizationAdministrator ||
                  userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.CommonHostService))
@@ -287,7 +287,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
             // HasFlag is used, so any subtype value that includes the Root flag qualifies. The
             // creating user is then linked to the department and inherits its IsMain flag.
             if (userSession.AdministratorUserSubtype.HasValue &&
-                userSession.AdministratorUserSubtype.Value.HasFlag(AdministratorUserSubtypeEnum.Root))
+                userSession.AdministratorUserSubtype.Value.HasFlag(AdministratorUserSubtypeEnum.SystemAdministrator))
             {
                 UserDepartmentStation userDepartment = new UserDepartmentStation
                 {

@@ -152,7 +152,7 @@ public class InitialDataService : IInitialDataService
         var result = new InitialDataFormContract();
 
         result.Types = EnumHelper.GetEnumContractList(
-            InitialDataTypeEnum.LevelCD,InitialDataTypeEnum.LevelAB,InitialDataTypeEnum.SimpleData);
+            InitialDataTypeEnum.DefaultDataLevelCD,InitialDataTypeEnum.DefaultDataLevelAB,InitialDataTypeEnum.SimpleData);
 
         return result;
     }
@@ -175,9 +175,9 @@ public class InitialDataService : IInitialDataService
             // initialized.
             switch (initialDataType)
             {
-                case InitialDataTypeEnum.LevelCD: await dataContextProvider.Get().InitDefaultDataLevelCD();
+                case InitialDataTypeEnum.DefaultDataLevelCD: await dataContextProvider.Get().InitDefaultDataLevelCD();
                     break;
-                case InitialDataTypeEnum.LevelAB: await dataContextProvider.Get().InitDefaultDataLevelAB();
+                case InitialDataTypeEnum.DefaultDataLevelAB: await dataContextProvider.Get().InitDefaultDataLevelAB();
                     break;
                 case InitialDataTypeEnum.SimpleData: await dataContextProvider.Get().InitDefaultDataLevelSimpleData();
                     break;

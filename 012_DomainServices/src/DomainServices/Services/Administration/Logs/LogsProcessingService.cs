@@ -250,7 +250,7 @@ namespace DomainServices.Services.Administration.Logs
         public async Task<OperationResultContract> UpdateSettings(LoggingSettingsContract settings)
         {
             ArgumentNullException.ThrowIfNull(settings);
-            var loggingSettings = new Common.Logging.LoggingSettings
+            var loggingSettings = new global::Common.Logging.LoggingSettings
             {
                 LogRequestsToFile = settings.LogRequestsToFile,
                 LogRequestsToDb = settings.LogRequestsToDb,

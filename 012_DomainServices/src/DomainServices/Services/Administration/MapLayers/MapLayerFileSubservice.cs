@@ -48,7 +48,7 @@ namespace DomainServices.Services.Administration.MapLayers
             {
                 FileName = fileSavingResult.Name,
                 DocumentArchiveFileId = fileSavingResult.FileId,
-                FileCategory = FileCategoryEnum.MapEditor,
+                FileCategory = FileCategoryEnum.PredefinedMapLayer,
             };
         }
 
@@ -64,7 +64,7 @@ namespace DomainServices.Services.Administration.MapLayers
         /// </summary>
         private async Task<IDocumentArchive> GetDocumentArchive()
         {
-            return await fileCategoryDocFactory.Create(FileCategoryEnum.MapEditor);
+            return await fileCategoryDocFactory.Create(FileCategoryEnum.PredefinedMapLayer);
         }
     }
 }

@@ -141,10 +141,10 @@ internal class MapPredefinedLayerService : IMapPredefinedLayerService
         // is checked by source key and group alone.
         bool duplicateExists = addContract.LayerType switch
                                {
-                                   PredefinedMapLayerTypeEnum.ArcGisOnlineLayer      => await predefinedLayerRepository.AnyAsync(x => x.PortalItemId == addContract.PortalItemId && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
-                                   PredefinedMapLayerTypeEnum.PredefinedUrlLayer     => await predefinedLayerRepository.AnyAsync(x => x.Url == addContract.Url && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
-                                   PredefinedMapLayerTypeEnum.PredefinedFileLayer    => await predefinedLayerRepository.AnyAsync(x => x.OfflineMapsServerFileName == addContract.OfflineMapsServerFileName && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
-                                   PredefinedMapLayerTypeEnum.OfflineMapsServerLayer => await predefinedLayerRepository.AnyAsync(x => x.OfflineMapsServerFileName == addContract.OfflineMapsServerFileName && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
+                                   PredefinedMapLayerTypeEnum.ArcGISOnline      => await predefinedLayerRepository.AnyAsync(x => x.PortalItemId == addContract.PortalItemId && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
+                                   PredefinedMapLayerTypeEnum.Url     => await predefinedLayerRepository.AnyAsync(x => x.Url == addContract.Url && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
+                                   PredefinedMapLayerTypeEnum.File    => await predefinedLayerRepository.AnyAsync(x => x.OfflineMapsServerFileName == addContract.OfflineMapsServerFileName && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
+                                   PredefinedMapLayerTypeEnum.GeoPortal => await predefinedLayerRepository.AnyAsync(x => x.OfflineMapsServerFileName == addContract.OfflineMapsServerFileName && x.GroupId == addContract.GroupId || userSession.SiteId != null && userSession.SiteId == x.SiteId && addContract.Name == x.Name),
                                    _                                                 => false
                                };
 
@@ -337,7 +337,7 @@ internal class MapPredefinedLayerService : IMapPredefinedLayerService
 
         if (license.Features.AdministrationTacticalMapHydrantLayerWithRestrictedOptions)
         {
-            var allowedTypeValues = new[] { HydrantsLayerTypeEnum.ApiProvider, HydrantsLayerTypeEnum.GeoJson };
+            var allowedTypeValues = new[] { HydrantsLayerTypeEnum.OpenFireMap, HydrantsLayerTypeEnum.File };
             return allTypes.Where(type => allowedTypeValues.Contains(type.Value)).ToList();
         }
 

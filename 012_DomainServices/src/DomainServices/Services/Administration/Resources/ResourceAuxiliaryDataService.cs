@@ -69,7 +69,7 @@ public class ResourceAuxiliaryDataService : IResourceAuxiliaryDataService
     public async Task<List<ResourceTypeContract>> GetResourcesTypes()
     {
         return await resourceTypeRepository.GetAll()
-            .Where(d => d.DeleteDate == null && d.ServiceType != ResourceServicesEnum.NoneIncidentService)
+            .Where(d => d.DeleteDate == null && d.ServiceType != ResourceServicesEnum.Other)
             .OrderBy(d => d.Description)
             .Select(u => new ResourceTypeContract(u))
             .ToListAsync();

@@ -108,7 +108,7 @@ namespace DomainServices.Services.Administration.Resources
 
 		public async Task<GetResourceFormContract> GetEditForm(Guid id)
 		{
-			Resource? resource = await ((ISyncRepository<Resource>)resourceRepository).GetByIdAsync(id);
+			Resource? resource = await resourceRepository.GetFirstOrDefaultAsync(x => x.Id == id);
 			return await GetForm(resource);
 		}
 

@@ -191,7 +191,7 @@ public partial class ResourceService : IResourceService
         Expression<Func<Resource, bool>> resourcePredicate = (r) => r.DeleteDate == null;
 
         // MultiMission means all service types, so the service filter is skipped for it.
-        if (contract.Service != ResourceServicesEnum.MultiMission)
+        if (contract.Service != ResourceServicesEnum.All)
         {
             resourcePredicate = resourcePredicate.And(r => r.ServiceType == contract.Service);
         }

@@ -44,7 +44,7 @@ namespace DomainServices.Services.Administration.Resources
             }
 
             // 3. Resolve or create ResourceType
-            if (!String.IsNullOrWhiteSpace(contract.ResourceType) && contract.ServiceType != ResourceServicesEnum.NONE)
+            if (!String.IsNullOrWhiteSpace(contract.ResourceType) && contract.ServiceType != ResourceServicesEnum.Other)
             {
                 var resourceType = await resourceTypeService.GetByTypeNameAndServiceType(contract.ResourceType, contract.ServiceType);
 

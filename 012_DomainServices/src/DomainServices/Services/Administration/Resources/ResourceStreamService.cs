@@ -58,7 +58,7 @@ namespace DomainServices.Services.Administration.Resources
                     // new password is stored encrypted together with its salt.
                     if (!string.IsNullOrEmpty(streamAddEditContract.Password))
                     {
-                        EncryptResult encryptResult = Common.Encryption.RijndaelManagedEncryption.EncryptRijndael(streamAddEditContract.Password);
+                        EncryptResult encryptResult = global::Common.Encryption.RijndaelManagedEncryption.EncryptRijndael(streamAddEditContract.Password);
                         stream.EncryptedPassword = encryptResult.EncryptedValue;
                         stream.PasswordSalt = encryptResult.Salt;
                     }
@@ -298,7 +298,7 @@ namespace DomainServices.Services.Administration.Resources
             stream.Urls ??= new List<ResourceStreamUrl>();
             foreach (var url in addEditContract.Urls)
             {
-                if (url.Type == ResourceStreamTypeEnum.Video)
+                if (url.Type == ResourceStreamTypeEnum.RGB)
                 {
                     // A video entry whose feed id is unknown is skipped and never stored.
                     if (url.VideoStreamUrlId != null && url.VideoStreamUrlId != Guid.Empty)
@@ -367,7 +367,7 @@ namespace DomainServices.Services.Administration.Resources
                         Type = url.Type,
                         Url = url.Url,
                         VideoStreamUrlId = url.VideoStreamUrlId,
-                        IsFavouriteVideoStreamUrl = url.Type != ResourceStreamTypeEnum.Video ? null : url.IsFavouriteVideoStreamUrl
+                        IsFavouriteVideoStreamUrl = url.Type != ResourceStreamTypeEnum.RGB ? null : url.IsFavouriteVideoStreamUrl
                     };
                     stream.Urls.Add(resStreamUrl);
                 }
@@ -379,7 +379,7 @@ namespace DomainServices.Services.Administration.Resources
                     updUrl.Url = url.Url;
                     updUrl.Type = url.Type;
                     updUrl.VideoStreamUrlId = url.VideoStreamUrlId;
-                    updUrl.IsFavouriteVideoStreamUrl = url.Type != ResourceStreamTypeEnum.Video ? null : url.IsFavouriteVideoStreamUrl;
+                    updUrl.IsFavouriteVideoStreamUrl = url.Type != ResourceStreamTypeEnum.RGB ? null : url.IsFavouriteVideoStreamUrl;
                 }
             }
         }

@@ -83,7 +83,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
       // fresh entity. For example, the third entity maps to contracts[2].
       var index = entitiesToAdd.IndexOf(entitieToAdd);
       var synchronizationContract = new BaseSynchronizationCreateContract<AddEditResourceContract>(contracts[index], entitieToAdd.DateCreated);
-      var @event = PrepareEvent(SynchronizationEventType.AddEditResource, synchronizationContract, entitieToAdd.Id, siteId);
+      var @event = PrepareEvent(SynchronizationEventType.Resource_Create, synchronizationContract, entitieToAdd.Id, siteId);
 
       if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
       else eventsToPublish.Add(@event);
@@ -103,7 +103,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
     // stored entity.
     var siteId = await userSessionManager.GetCurrentSiteIdAuthorized();
     var synchronizationContract = new BaseSynchronizationCreateContract<AddEditResourceContract>(contract, resourceEntity.DateCreated);
-    var @event = PrepareEvent(SynchronizationEventType.AddEditResource, synchronizationContract, resourceEntity.Id, siteId);
+    var @event = PrepareEvent(SynchronizationEventType.Resource_Create, synchronizationContract, resourceEntity.Id, siteId);
 
     if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
     else eventsToPublish.Add(@event);
@@ -184,7 +184,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
   {
     var siteId = await userSessionManager.GetCurrentSiteIdAuthorized();
     var synchronizationContract = new BaseSynchronizationCreateContract<AddEditResourceContract>(contract, dateCreated.Value);
-    var @event = PrepareEvent(SynchronizationEventType.AddEditResource, synchronizationContract, id.Value, siteId);
+    var @event = PrepareEvent(SynchronizationEventType.Resource_Create, synchronizationContract, id.Value, siteId);
 
     await synchronizationEventEmitterService.EmitEvent(@event);
   }

@@ -188,7 +188,7 @@ internal class RoleService : IRoleService, ISynchronizedAdministrativeEntityServ
         // other user sees only roles linked to at least one of the departments returned for their
         // user type.
         if (userSession.UserType == TypeOfUserEnum.Administrator &&
-            (userSession.AdministratorUserSubtype == null || userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.ConfigUser)) {
+            (userSession.AdministratorUserSubtype == null || userSession.AdministratorUserSubtype == AdministratorUserSubtypeEnum.DataAdministrator)) {
             roles = GetAll(isDeactivated);
 
             return roles;

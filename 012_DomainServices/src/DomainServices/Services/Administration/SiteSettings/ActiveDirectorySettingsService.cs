@@ -103,7 +103,7 @@ public class ActiveDirectorySettingsService(
 		// Setting the next execution to now and the status to Pending queues an immediate run; the
 		// agent performs the work, not this call.
 		agentSetting.NextExecutionDate = dateTimeProvider.GetUtcNow();
-		agentSetting.LastExecutionStatus = ActiveDirectoryCacheRefreshStatus.Pending;
+		agentSetting.LastExecutionStatus = ActiveDirectoryCacheRefreshStatus.Started;
 
 		await siteSettingsProvider.SetValueAsync(x => x.ActiveDirectoryAgentSetting, agentSetting);
 

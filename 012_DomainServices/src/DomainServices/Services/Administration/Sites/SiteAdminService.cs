@@ -24,7 +24,7 @@ namespace DomainServices.Services.Administration.Sites
 
         public async Task<System.Collections.Generic.IList<GetSiteAdminsContract>> GetAllAsync()
         {
-            var result = await userRepository.GetMany(x => x.TypeOfUser == UserTypeEnum.SiteAdmin)
+            var result = await userRepository.GetMany(x => x.TypeOfUser == TypeOfUserEnum.SiteAdministrator)
                 .Select(x => new GetSiteAdminsContract
                 {
                     Id = x.Id,

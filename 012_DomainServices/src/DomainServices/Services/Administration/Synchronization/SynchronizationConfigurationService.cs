@@ -239,12 +239,12 @@ namespace DomainServices.Services.Administration.Synchronization
 
             // Plain TCP leaves every SSL field unset. The certificate path and password are passed
             // only when server certificate verification is requested.
-            if (contract.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.TCP)
+            if (contract.ConnectionEncryptionMode != ConnectionEncryptionModeEnum.NoEncryption)
             {
                 result.SslPort = contract.SslPort;
                 result.SslCertificateServerName = contract.SslCertificateServerName;
 
-                if (contract.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.SSLWithServerCertificateVerification)
+                if (contract.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     result.SslCertificatePath = contract.SslCertificatePath;
                     result.SslCertificatePassword = contract.SslCertificatePassword;
@@ -294,7 +294,7 @@ namespace DomainServices.Services.Administration.Synchronization
                 configuration.QueueUrl = null;
                 configuration.QueueUsername = null;
 
-                configuration.ConnectionEncryptionMode = ConnectionEncryptionModeEnum.TCP;
+                configuration.ConnectionEncryptionMode = ConnectionEncryptionModeEnum.NoEncryption;
                 configuration.SslPort = null;
                 configuration.SslCertificatePath = null;
                 configuration.SslCertificatePassword = null;
@@ -553,7 +553,7 @@ namespace DomainServices.Services.Administration.Synchronization
 
             // Client certificates are required only in verification mode. Both the verify-peer
             // setting and the fail-if-no-peer-cert setting follow from this one flag.
-            var isClientCertificateRequired = rabbitConfigContract.SslServerConnectionEncryptionMode == ConnectionEncryptionModeEnum.SSLWithServerCertificateVerification;
+            var isClientCertificateRequired = rabbitConfigContract.SslServerConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate;
 
             config = config
                 .Replace(RabbitServerSslFileExtension.PortPlaceholder, rabbitConfigContract.SslPort.ToString())

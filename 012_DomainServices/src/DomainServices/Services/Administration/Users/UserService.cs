@@ -257,7 +257,7 @@ namespace DomainServices.Services.Administration.Users
 
         private bool IsAdminStandardUser(User user)
         {
-            if (user.TypeOfUser != TypeOfUserEnum.CentralAdministrator) return false;
+            if (user.TypeOfUser != TypeOfUserEnum.Administrator) return false;
 
             if (user.Id == global::Common.Consts.UsersIds.AdministratorId) return true;
             if (user.Id == global::Common.Consts.UsersIds.SynchronizationUserId) return true;
@@ -447,9 +447,9 @@ namespace DomainServices.Services.Administration.Users
             var syncRole = _synchronizationSettingsService.GetSynchronizationRole();
             var isCentral = syncRole == SynchronizationRoleEnum.Master;
 
-            var userEnumType = TypeOfUserEnum.StandardUser;
-            var administratorUserType = TypeOfUserEnum.CentralAdministrator;
-            var userAdministratorSubtype = AdministratorUserSubtypeEnum.StandardUserAdministrator;
+            var userEnumType = TypeOfUserEnum.User;
+            var administratorUserType = TypeOfUserEnum.Administrator;
+            var userAdministratorSubtype = AdministratorUserSubtypeEnum.UserOnlyAdministrator;
 
             var userAdminDepartmentsIds = await _userDepartmentStationRepository.GetMany(userDepartmentStation => userDepartmentStation.UserId == currentUser.UserId)
                 .Select(userDepartmentStation => userDepartmentStation.DepartmentStationId)
@@ -600,7 +600,7 @@ namespace DomainServices.Services.Administration.Users
                 activeUsers = usersSessions.Where(x => x.UserId != Guid.Empty && activeUsersDisplayFilter(x) &&
                                          x.DepartmentStationId.HasValue &&
                                                 userAdminDepartmentsIds.Contains((Guid)x.DepartmentStationId) &&
-                                       x.UserType == TypeOfUserEnum.StandardUser &&
+                                       x.UserType == TypeOfUserEnum.User &&
                                        _userRepository.GetAll().Include(u => u.UserDepartmentStations).FirstOrDefault(user => user.Id == x.UserId) is { } user &&
                                        user.UserDepartmentStations.Any(uds => userAdminDepartmentsIds.Contains(uds.DepartmentStationId))).ToList();
             }
@@ -778,7 +778,7 @@ namespace DomainServices.Services.Administration.Users
                 throw new InvalidOperationException("User with ActiveDirectoryLogin: " + contract.ActiveDirectoryLogin + " already exists");
             }
 
-            if (contract.TypeOfUserEnum.Is(TypeOfUserEnum.StandardUser)
+            if (contract.TypeOfUserEnum.Is(TypeOfUserEnum.User)
                 && !contract.LoginBypassActiveDirectory
                 && !_synchronizationHandlerScopeProvider.CheckIfInHandlerScope()
                 && !contract.DisableValidateUserRoles)
@@ -926,18 +926,18 @@ namespace DomainServices.Services.Administration.Users
                 user.UserType.HasValue &&
                 user.UserType != TypeOfUserEnum.SystemAdministrator &&
                 user.UserType != TypeOfUserEnum.SynchronizationUser &&
-                user.UserType != TypeOfUserEnum.SynchronizationAdministrator &&
+                user.UserType != TypeOfUserEnum.SynchronizationUser &&
                 user.UserType != TypeOfUserEnum.SiteAdministrator &&
                 user.UserType != TypeOfUserEnum.HostedServiceExecutor &&
                 user.UserType != TypeOfUserEnum.LastLoginDateServiceExecutor &&
                 user.UserType != TypeOfUserEnum.IntegrationUser;
 
             if (filter.DisplayAdministrators)
-                activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.CentralAdministrator));
+                activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.Administrator));
 
             if (filter.DisplayUsers)
                 activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.EndUserAdministrator) ||
-                                                                              user.UserType.Is(TypeOfUserEnum.StandardUser));
+                                                                              user.UserType.Is(TypeOfUserEnum.User));
 
             if (filter.DisplaySystemUsers)
                 activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.SystemUser));
@@ -1066,7 +1066,7 @@ namespace DomainServices.Services.Administration.Users
 
         private async Task UpdateResourceRoles(UserFormInputContract inputContract, Guid userId)
         {
-            if (inputContract.TypeOfUserEnum == TypeOfUserEnum.StandardUser && inputContract.SelectedResourceRoleIds != null)
+            if (inputContract.TypeOfUserEnum == TypeOfUserEnum.User && inputContract.SelectedResourceRoleIds != null)
             {
                 var existingRoles = await _userResourceRoleRepository.GetMany(r => r.UserId == userId).ToListAsync();
                 var existingRoleIds = existingRoles.Select(x => (Guid)x.RoleId);
@@ -1091,7 +1091,7 @@ namespace DomainServices.Services.Administration.Users
 
         private async Task UpdateResourceTypes(UserFormInputContract inputContract, Guid userId)
         {
-            if (inputContract.TypeOfUserEnum == TypeOfUserEnum.StandardUser && inputContract.SelectedResourceTypeIds != null)
+            if (inputContract.TypeOfUserEnum == TypeOfUserEnum.User && inputContract.SelectedResourceTypeIds != null)
             {
                 var existingResourceTypes = await _userResourceTypeRepository.GetMany(r => r.UserId == userId).ToListAsync();
                 var existingResourceTypesIds = existingResourceTypes.Select(x => x.ResourceTypeId);

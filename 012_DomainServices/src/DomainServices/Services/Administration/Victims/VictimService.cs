@@ -114,7 +114,7 @@ namespace DomainServices.Services.Administration.Victims
             await victimMarkerSubservice.AddMarkerHistoryEntryAsync(victim.Id, true);
 
             //After editing / creating synchronize everybody
-            await this.synchronizationSubservice.PublishAddEditSingleVictimEvent(contract, victim.Id, contract.MissionId.Value, victim.DateCreated, victim.SiteId, SynchronizationEventType.AddEditVictim);
+            await this.synchronizationSubservice.PublishAddEditSingleVictimEvent(contract, victim.Id, contract.MissionId.Value, victim.DateCreated, victim.SiteId, SynchronizationEventType.Mission_Victim_Edit);
             await transactionScope.CommitAsync();
 
             await victimClientNotifier.VictimsChanged(

@@ -50,11 +50,11 @@ public class MissionResourceChangeHandler : BaseEntityChangeHandler<DomainModel.
                 ActionType = context.OperationType,
                 MissionId = missionId.Value,
                 MissionResourceId = missionResourceId,
-                ResourceMissionStatus = (Common.Enums.EntityEnums.ResourceMissionStatusEnum?)context.GetInt("ResourceMissionStatusEnum") ?? Common.Enums.EntityEnums.ResourceMissionStatusEnum.Staging
+                ResourceMissionStatus = (global::Common.Enums.EntityEnums.ResourceMissionStatusEnum?)context.GetInt("ResourceMissionStatusEnum") ?? global::Common.Enums.EntityEnums.ResourceMissionStatusEnum.Staging
             };
             // The action type is always sent as Changed, overwriting the operation type set in the
             // initializer.
-            changeEvent.ActionType = Common.Enums.EntityEnums.ActionTypeEnum.Update;
+            changeEvent.ActionType = global::Common.Enums.EntityEnums.ActionTypeEnum.Update;
             await notifier.MissionResourceChanged(changeEvent);
 
             Logger.LogDebug("Mission change notification sent for ID: {MissionId}, Operation: {Operation}",
@@ -85,7 +85,7 @@ public class MissionResourceChangeHandler : BaseEntityChangeHandler<DomainModel.
             {
                 MissionId = missionId.Value,
                 OrganogramAreaId = organogramAreaId ?? Guid.Empty,
-                ActionType = Common.Enums.EntityEnums.ActionTypeEnum.Update
+                ActionType = global::Common.Enums.EntityEnums.ActionTypeEnum.Update
             };
             await organogramNotifier.OrganogramChanged(organogramChangeEvent);
 

@@ -91,7 +91,7 @@ public class MobileUserRolesAndMissionsStatusChangeHandler : BaseEntityChangeHan
                             UserId = userId ?? Guid.Empty,
                             RoleId = role.RoleId,
                             MissionId = missionId,
-                            Readiness = new Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
+                            Readiness = new global::Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
                         };
                         await securityNotifier.UserRoleReadinessChange(changeEvent);
                     }
@@ -104,7 +104,7 @@ public class MobileUserRolesAndMissionsStatusChangeHandler : BaseEntityChangeHan
                         UserId = userId ?? Guid.Empty,
                         RoleId = role.RoleId,
                         MissionId = Guid.Empty,
-                        Readiness = new Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
+                        Readiness = new global::Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
                     };
                     await securityNotifier.UserRoleReadinessChange(changeEvent);
                 }

@@ -54,7 +54,7 @@ public class OrganogramAreaChangeHandler : BaseEntityChangeHandler<DomainModel.E
             };
             // The action type is always sent as Changed, overwriting the operation type set in the
             // initializer.
-            changeEvent.ActionType = Common.Enums.EntityEnums.ActionTypeEnum.Update;
+            changeEvent.ActionType = global::Common.Enums.EntityEnums.ActionTypeEnum.Update;
             await notifier.OrganogramChanged(changeEvent);
             
             Logger.LogDebug(

@@ -77,7 +77,7 @@ public class UserRolesAndMissionsStatusChangeHandler : BaseEntityChangeHandler<U
                             UserId = userId ?? Guid.Empty,
                             RoleId = role.RoleId,
                             MissionId = missionId,
-                            Readiness = new Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
+                            Readiness = new global::Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
                         };
                         await securityNotifier.UserRoleReadinessChange(changeEvent);
                     }
@@ -90,7 +90,7 @@ public class UserRolesAndMissionsStatusChangeHandler : BaseEntityChangeHandler<U
                         UserId = userId ?? Guid.Empty,
                         RoleId = role.RoleId,
                         MissionId = Guid.Empty,
-                        Readiness = new Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
+                        Readiness = new global::Common.Enums.EnumImageContract<ReadinessTypeEnum>(role.Readiness)
                     };
                     await securityNotifier.UserRoleReadinessChange(changeEvent);
                 }

@@ -63,7 +63,7 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
         // SingleOrDefault throws InvalidOperationException if the saved configuration holds two
         // nodes matching a filter, so saved JSON must have at most one node per node type, status
         // and area; the catch around deserialization does not cover this.
-        var currentRootNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.Default);
+        var currentRootNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.Root);
 
         // Each node's IsVisible and Transparency come from its matching saved node when present,
         // otherwise from the defaults: visible with Transparency 0.
@@ -115,7 +115,7 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
     {
         // The node for resources without an area is stored with node type
         // ResourcesAvailableInSearch and is told apart per status only by MissionStatus.
-        var currentNoOrganogramAreaNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesAvailableInSearch && n.MissionStatus == ResourceMissionStatusEnum.Staging);
+        var currentNoOrganogramAreaNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesInStatus && n.MissionStatus == ResourceMissionStatusEnum.Staging);
 
         // This node is always yielded first, ahead of the per-area children, whether or not any
         // staging area exists.
@@ -128,7 +128,7 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
         };
 
         var currentResourcesInOrganogramAreaNodes = currentConfiguraton.Where(n =>
-            n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesPerOrganogramArea &&
+            n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.OrganogramAreaResources &&
             n.MissionStatus == ResourceMissionStatusEnum.Staging).ToList();
 
         // Only staging areas of this mission that are not soft-deleted are listed. A saved node
@@ -174,7 +174,7 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
 
     private async IAsyncEnumerable<BaseResourceLayerLeafOutputModel> GetMissionChildrenNodes(IEnumerable<ResourceLayerInputModel> currentConfiguraton, Guid missionId)
     {
-        var currentNoOrganogramAreaNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesAvailableInSearch && n.MissionStatus == ResourceMissionStatusEnum.Mission);
+        var currentNoOrganogramAreaNode = currentConfiguraton.SingleOrDefault(n => n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesInStatus && n.MissionStatus == ResourceMissionStatusEnum.Mission);
 
         yield return new ResourceLayerNoOrganogramAreaResourcesOutputModel
         {
@@ -185,7 +185,7 @@ internal class MapResourceLayerConfigurationSubservice : IMapResourceLayerConfig
         };
 
         var currentResourcesInOrganogramAreaNodes = currentConfiguraton.Where(n =>
-            n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.ResourcesPerOrganogramArea &&
+            n.NodeType == MapResourceLayerConfigurationNodeTypeEnum.OrganogramAreaResources &&
             n.MissionStatus == ResourceMissionStatusEnum.Mission).ToList();
 
         // Sector areas are always included, but Force areas only when both Abbreviation and Name

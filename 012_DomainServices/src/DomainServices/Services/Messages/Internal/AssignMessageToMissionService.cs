@@ -64,8 +64,8 @@ namespace DomainServices.Services.Messages.Internal
             messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 message.Id,
                 message,
-                Common.Enums.EntityEnums.ActionTypeEnum.Update,
-                Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission
+                global::Common.Enums.EntityEnums.ActionTypeEnum.Update,
+                global::Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission
             ));
 
             try

@@ -91,7 +91,7 @@ namespace DomainServices.Services.Messages.Internal
                 ExternalId = contract.Metadata?.MessageId,
             };
             return await messageCreationSubservice.CreateMessage(
-                Common.Enums.EntityEnums.MessageCategoryEnum.ExternalMessage, messageDto);
+                global::Common.Enums.EntityEnums.MessageCategoryEnum.ExternalMessage, messageDto);
         }
 
         private async Task<IEnumerable<Guid>> CreateMessagesToCCReceivers(
@@ -137,7 +137,7 @@ namespace DomainServices.Services.Messages.Internal
             // Attachments are taken in their given order until the total size limit would be
             // exceeded. Everything after that point is dropped.
             foreach (var attachment in await attachmentValidationService.TakeWhileMaximumSizeNotExceeded(
-                     addMessageContract.Attachments, Common.Enums.AttachmentOwnerEnum.Message))
+                     addMessageContract.Attachments, global::Common.Enums.AttachmentOwnerEnum.Message))
             {
                 var dto = new MessageUploadedAttachmentDto
                 {
@@ -154,7 +154,7 @@ namespace DomainServices.Services.Messages.Internal
             // file name, so a dropped file that shares its name with a saved one is not listed.
             if (attachments.Count() != addMessageContract.Attachments.Count)
             {
-                var totalLimit = await attachmentValidationService.GetTotalLimit(Common.Enums.AttachmentOwnerEnum.Message);
+                var totalLimit = await attachmentValidationService.GetTotalLimit(global::Common.Enums.AttachmentOwnerEnum.Message);
                 var namesOfSkippedAttachments = addMessageContract.Attachments
                     .Select(x => x.FileName)
                     .Where(x => !namesOfSavedAttachments.Contains(x));

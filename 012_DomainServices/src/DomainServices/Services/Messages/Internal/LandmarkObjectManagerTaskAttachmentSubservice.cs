@@ -107,7 +107,7 @@ internal partial class LandmarkObjectManagerTaskAttachmentSubservice : ILandmark
             attachments.AddRange(documentArchiveFilesId.Select(fileId => new LandmarkObjectManagerTaskAttachment()
             {
                 DocumentArchiveFileId = fileId,
-                FileCategory = FileCategoryEnum.DocumentArchiveFile,
+                FileCategory = FileCategoryEnum.DocumentArchive,
             }));
         }
 

@@ -35,7 +35,7 @@ internal class MessageAttachmentSubservice : IMessageAttachmentSubservice
         {
             Name = documentArchiveAttachment.Name,
             DocumentArchiveFileId = documentArchiveAttachment.DocumentArchiveFileId,
-            FileCategory = FileCategoryEnum.DocumentArchiveFile
+            FileCategory = FileCategoryEnum.DocumentArchive
         });
     }
 
@@ -54,7 +54,7 @@ internal class MessageAttachmentSubservice : IMessageAttachmentSubservice
         {
             Name = documentArchiveMessageAttachment.Name,
             DocumentArchiveFileId = documentArchiveMessageAttachment.DocumentArchiveFileId,
-            FileCategory = FileCategoryEnum.OriginalReportMessageAttachment
+            FileCategory = FileCategoryEnum.MessageAttachment
         });
     }
 
@@ -69,7 +69,7 @@ internal class MessageAttachmentSubservice : IMessageAttachmentSubservice
             throw new ArgumentNullException(nameof(uploadedAttachment));
         }
 
-        global::DocumentArchive.Abstractions.IDocumentArchive documentArchive = await this.fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.OriginalReportMessageAttachment);
+        global::DocumentArchive.Abstractions.IDocumentArchive documentArchive = await this.fileCategoryDocumentArchiveFactory.Create(FileCategoryEnum.MessageAttachment);
 
         // The using disposes the caller's stream, so it cannot be read again after this call.
         using (global::System.IO.MemoryStream memoryStream = uploadedAttachment.FileStream)
@@ -86,7 +86,7 @@ internal class MessageAttachmentSubservice : IMessageAttachmentSubservice
             {
                 Name = uploadedAttachment.Name,
                 DocumentArchiveFileId = fileSavingResult.FileId,
-                FileCategory = FileCategoryEnum.OriginalReportMessageAttachment
+                FileCategory = FileCategoryEnum.MessageAttachment
             };
 
             return messageAttachmentDto;

@@ -191,7 +191,7 @@ internal class MessageDepartmentReceiverSubservice(
         }
         
         var idsOfDepartmentsWithMailForwardingFilter = departmentDtos
-            .Where(x => x.RoleFilter == RoleFilterEnum.OnlineOrMailForwarding || x.RoleFilter == RoleFilterEnum.EmailDuringAbsence)
+            .Where(x => x.RoleFilter == RoleFilterEnum.OnlineOrMailForwarding || x.RoleFilter == RoleFilterEnum.MailForwarding)
             .Select(x => x.Id)
             .ToList();
         

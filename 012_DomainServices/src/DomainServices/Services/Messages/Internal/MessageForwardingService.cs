@@ -153,7 +153,7 @@ internal class MessageForwardingService : IMessageForwardingService {
         forwardContract.MessagePriority = messageToForward.Priority;
 
         var availablePriorities = GetAvailableMessagePriorities(messageToForward);
-        forwardContract.MessagePriorities = availablePriorities.Select(p => new Common.Enums.EnumImageContract<MessagePriorityEnum>(p)).ToList();
+        forwardContract.MessagePriorities = availablePriorities.Select(p => new global::Common.Enums.EnumImageContract<MessagePriorityEnum>(p)).ToList();
     }
 
     /// <summary>

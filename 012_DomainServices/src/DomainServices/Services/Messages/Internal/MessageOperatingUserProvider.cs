@@ -23,7 +23,7 @@ internal class MessageOperatingUserProvider : IMessageOperatingUserProvider
         var currentUserSession = await userSessionManager.GetCurrentUserSession();
         // A missing session and an Administrator session are treated alike: neither counts as a
         // real acting user, so messages carry no user, role or station.
-        var isCurrentUserReal = currentUserSession != null && currentUserSession.UserType != Common.Enums.EntityEnums.TypeOfUserEnum.Administrator;
+        var isCurrentUserReal = currentUserSession != null && currentUserSession.UserType != global::Common.Enums.EntityEnums.TypeOfUserEnum.Administrator;
 
         // All three ids come from the same check, so they are either all set from the session or
         // all null, never mixed.

@@ -53,8 +53,8 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         var message = await GetMessageInfo(messageId);
         if (message != null)
         {
-            Add(new MissionMessageChangeLocationChangedInfoEvent(message.Id, message.MissionId, message.SiteId, Common.Enums.EntityEnums.ActionTypeEnum.Update,
-                Common.Enums.EntityEnums.MessageChangeTypeEnum.MapAddress, mapAddress, mapLongitude, mapLatitude));
+            Add(new MissionMessageChangeLocationChangedInfoEvent(message.Id, message.MissionId, message.SiteId, global::Common.Enums.EntityEnums.ActionTypeEnum.Update,
+                global::Common.Enums.EntityEnums.MessageChangeTypeEnum.MapAddress, mapAddress, mapLongitude, mapLatitude));
         }
     }
 
@@ -72,7 +72,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         var message = await GetMessageInfo(messageId);
         if (message != null)
         {
-            Add(new MissionMessageChangeValueChangedInfoEvent<T>(message.Id, message.MissionId, message.SiteId, Common.Enums.EntityEnums.ActionTypeEnum.Update,
+            Add(new MissionMessageChangeValueChangedInfoEvent<T>(message.Id, message.MissionId, message.SiteId, global::Common.Enums.EntityEnums.ActionTypeEnum.Update,
                 messageChangeType, newValue));
         }
     }
@@ -83,7 +83,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         // An empty id list records nothing.
         foreach (var message in await GetMessageInfo(messageIds))
         {
-            Add(new MissionMessageChangeValueChangedInfoEvent<T>(message.Id, message.MissionId, message.SiteId, Common.Enums.EntityEnums.ActionTypeEnum.Update,
+            Add(new MissionMessageChangeValueChangedInfoEvent<T>(message.Id, message.MissionId, message.SiteId, global::Common.Enums.EntityEnums.ActionTypeEnum.Update,
                 messageChangeType, newValue));
         }
     }
@@ -165,7 +165,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         var requests = items.GroupBy(x => new { x.SiteId, x.MissionId })
             .Select(x => new MessageChangeNotifierRequestDto(activeMissionId: x.Key.MissionId, siteId: x.Key.SiteId, new MissionMessageChangeEvent()
             {
-                ActionType = Common.Enums.EntityEnums.ActionTypeEnum.Update,
+                ActionType = global::Common.Enums.EntityEnums.ActionTypeEnum.Update,
                 Messages = x.ToList(),
             }))
             .ToList();
@@ -200,7 +200,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         // Only events whose change type is Mission count here; a null change type never does.
         // Distinct gives one site-wide request (null mission) per site, even when several messages
         // on that site were reassigned.
-        var changedSiteIds = items.Where(x => x.ChangeType.GetValueOrDefault() == Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission).Select(x => x.SiteId).Distinct();
+        var changedSiteIds = items.Where(x => x.ChangeType.GetValueOrDefault() == global::Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission).Select(x => x.SiteId).Distinct();
         foreach (var siteId in changedSiteIds)
         {
             var message = new MessageExistenceRequestDto(missionId: null, siteId: siteId, lastMessageNumber: null);
@@ -215,11 +215,11 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         // ShouldNumberMessageByCategory accepts. Events without a mission are never numbered.
         var changes = items.Where(x =>
                 (
-                    (x.ActionType == Common.Enums.EntityEnums.ActionTypeEnum.Add && x.MissionId.HasValue && !x.IsPlannedMessage) ||
-                    (x.ActionType == Common.Enums.EntityEnums.ActionTypeEnum.Update && x.MissionId.HasValue &&
-                        x.ChangeType.GetValueOrDefault() == Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission)
+                    (x.ActionType == global::Common.Enums.EntityEnums.ActionTypeEnum.Add && x.MissionId.HasValue && !x.IsPlannedMessage) ||
+                    (x.ActionType == global::Common.Enums.EntityEnums.ActionTypeEnum.Update && x.MissionId.HasValue &&
+                        x.ChangeType.GetValueOrDefault() == global::Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission)
                 ) &&
-                Common.Enums.EntityEnums.MessageCategoryEnumHelper.ShouldNumberMessageByCategory(x.MessageCategoryEnum)
+                global::Common.Enums.EntityEnums.MessageCategoryEnumHelper.ShouldNumberMessageByCategory(x.MessageCategoryEnum)
         )
         .OrderBy(x => x.CreateDate);
 

@@ -70,7 +70,7 @@ internal class MessageRoleReceiverSubservice : IMessageRoleReceiverSubservice
 		return roleFilter switch
 		{
 			RoleFilterEnum.All => allActiveRoles.Select(r => r.RoleId).Distinct().ToList(),
-			RoleFilterEnum.OnlySigningUser => roleConfigurations.Where(r => r.Value.Functions.HasFlag(Common.Roles.RoleFunctionEnum.Can_sign_files_with_signing_user_even_if_not_loggedin)).Select(r => r.Key).ToList(),
+			RoleFilterEnum.OnlySigningUser => roleConfigurations.Where(r => r.Value.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.Can_sign_files_with_signing_user_even_if_not_loggedin)).Select(r => r.Key).ToList(),
 			_ => throw new NotSupportedException($"Role filter not supported: {roleFilter}."),
 		};
 	}

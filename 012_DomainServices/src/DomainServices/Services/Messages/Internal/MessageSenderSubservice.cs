@@ -165,13 +165,13 @@ namespace DomainServices.Services.Messages.Internal
 
             // The two text-sender sources are mutually exclusive: shouldDisplaySenderText selects
             // at most one of them, and any other value adds no text senders.
-            var simulatorTextSendersAndReceivers = shouldDisplaySenderText == DisplayTextSenderReceiverResultEnum.Simulator ?
+            var simulatorTextSendersAndReceivers = shouldDisplaySenderText == DisplayTextSenderReceiverResultEnum.Simulation ?
                 await messageReceiverAndSenderSubservice.GetMessageTextSendersAndReceiversForSimulator(missionId) : 
                 [];
 
             senders.AddRange(GetTextSenders(simulatorTextSendersAndReceivers));
 
-            var simulatorTemplateSendersAndReceivers = shouldDisplaySenderText == DisplayTextSenderReceiverResultEnum.SimulatorTemplate ?
+            var simulatorTemplateSendersAndReceivers = shouldDisplaySenderText == DisplayTextSenderReceiverResultEnum.SimulationTemplate ?
                 await messageReceiverAndSenderSubservice.GetMessageTextSendersAndReceiversForSimulatorTemplate(missionId) :
                 [];
 

@@ -197,7 +197,7 @@ namespace DomainServices.Services.Messages.Internal
             DownloadResultContract result =
                 attachment.FileCategory switch
                 {
-                    FileCategoryEnum.Document => await messageAttachmentService.DownloadAttachment(new FileLocationContract { FileId = attachment.DocumentArchiveFileId }),
+                    FileCategoryEnum.MessageAttachment => await messageAttachmentService.DownloadAttachment(new FileLocationContract { FileId = attachment.DocumentArchiveFileId }),
                     FileCategoryEnum.DocumentArchive => await documentArchiveFileService.DownloadFile(new FileLocationContract { FileId = attachment.DocumentArchiveFileId }),
                     _ => throw new Exception("Not supported file category."),
                 };

@@ -15,6 +15,7 @@ using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Interfaces.Messages.Querying;
 using DomainServices.Interfaces.Messages.Internal.MessageUpdate;
 using DomainServices.Security.Roles;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Messages.Querying;
 

@@ -16,6 +16,7 @@ using DomainServices.Notifications.Grpc;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Messages.Querying;
 

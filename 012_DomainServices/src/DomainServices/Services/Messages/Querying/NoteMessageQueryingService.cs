@@ -85,7 +85,7 @@ internal class NoteMessageQueryingService(
 
         // Get always uses the All status filter, so viewed and unviewed notes are both listed.
         // Only CheckExistence can narrow to unviewed notes.
-        var queryPredicate = await GetQueryPredicate(filter, currentUserSession.DepartmentStationId, roleConfigurations, anyDepartmentActiveRolesInMission, NoteMessageStatusFilterEnum.All);
+        var queryPredicate = await GetQueryPredicate(filter, currentUserSession.DepartmentStationId, roleConfigurations, anyDepartmentActiveRolesInMission, NoteMessageStatusFilterEnum.Any);
 
         // The page load, the related-message lookup and the count share one data context scope.
         using (dataContextProvider.CreateSharedDataContextScope())

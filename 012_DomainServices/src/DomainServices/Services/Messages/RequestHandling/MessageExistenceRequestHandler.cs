@@ -51,7 +51,7 @@ internal class MessageExistenceRequestHandler(
             // Two passes, one per filter, each sent as its own event type: All goes out as
             // ExternalMessageWithoutMissionExistenceChangeEvent, EssentialsNotViewed as
             // NotViewedExternalMessageWithoutMissionExistenceChangeEvent.
-            await CheckExternalMessageWithoutMissionExistence(request, IncomingMessageStatusFilterEnum.All);
+            await CheckExternalMessageWithoutMissionExistence(request, IncomingMessageStatusFilterEnum.Any);
             await CheckExternalMessageWithoutMissionExistence(request, IncomingMessageStatusFilterEnum.NotViewed);
         }
         else
@@ -102,7 +102,7 @@ internal class MessageExistenceRequestHandler(
     /// </summary>
     private async Task CheckMessageExistence(MessageExistenceFilterContract filter, MessageExistenceRequestDto request)
     {
-        var incomingResult = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.All);
+        var incomingResult = await incomingMessageQueryingService.CheckExistence(filter, IncomingMessageStatusFilterEnum.Any);
         var outgoingResult = await outgoingMessageQueryingService.CheckExistence(filter);
         var plannedResult = await plannedMessageQueryingService.CheckExistence(filter);
         var noteResult = await noteMessageQueryingService.CheckExistence(filter, NoteMessageStatusFilterEnum.Delivered);
@@ -140,7 +140,7 @@ internal class MessageExistenceRequestHandler(
 
         switch (messageStatusFilter)
         {
-            case IncomingMessageStatusFilterEnum.All:
+            case IncomingMessageStatusFilterEnum.Any:
                 await messageExistenceClientNotifier.Notify(new ExternalMessageWithoutMissionExistenceChangeEvent { ActionType = ActionTypeEnum.Update, Result = result });
                 break;
             case IncomingMessageStatusFilterEnum.NotViewed:

@@ -113,7 +113,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         addMessageContract = await PrepareAddMessageContract(addMessageContract, simulationMessageDeploymentDate);
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<AddMessageContract>(addMessageContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.AddMessage, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_Add, context, contract);
     }
 
     /// <inheritdoc/>
@@ -150,7 +150,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         var context = messageSynchronizationContextProvider.GetContext();
 
         var contract = new SynchronizationMessageContract<MessageStatusProcessingContract>(messageStatusProcessingContract, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.MessageChangedStatus, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_ChangeProcessingStatus, context, contract);
     }
 
     /// <inheritdoc />
@@ -329,7 +329,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
         // The payload is just the message id, wrapped with the same context information as the
         // other events.
         var contract = new SynchronizationMessageContract<Guid>(messageId, context.GetInformation());
-        await EmitEventIfNecessary(SynchronizationEventType.EmailMessageSent, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_UpdateMessageStatusAsSent, context, contract);
     }
 
     /// <inheritdoc />

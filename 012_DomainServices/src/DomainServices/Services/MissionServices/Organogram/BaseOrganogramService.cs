@@ -273,7 +273,7 @@ internal abstract class BaseOrganogramService<TEntity>
             // area's status are counted instead. More than one leading resource rolls the batch
             // back and throws. Note that this counts resources by status across the whole mission,
             // not only those in this area.
-            var availableResources = await GetOrganogramAvailableResourcesForOrganogramArea(organogramAreaId, new GetResourceListSearchContract() { ResourceService = ResourceServicesEnum.Fuehrungsgruppe });
+            var availableResources = await GetOrganogramAvailableResourcesForOrganogramArea(organogramAreaId, new GetResourceListSearchContract() { ResourceService = ResourceServicesEnum.Other });
             int newLeadersCount = availableResources.Resources.Where(d => d.IsOrganogramLeadingResource).Count();
             if (newLeadersCount > 1)
             {

@@ -11,6 +11,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Linq.Expressions;
 using System.Threading.Tasks;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.MissionServices.Organogram
 {

@@ -245,7 +245,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                     {
                         MissionId = (Guid)addEditOrganogramItemContract.MissionId,
                         OrganogramAreaId = a,
-                        Status = MissionDepartmentsShareStatus.Shared
+                        Status = MissionShareStatusEnum.FullyShared
                     });
 
                 shareStatuses.AddRange(shareStatusesFromSameMission);
@@ -270,7 +270,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                     {
                         MissionId = (Guid)s,
                         OrganogramAreaId = (Guid)addEditOrganogramItemContract.ParentAreaId,
-                        Status = MissionDepartmentsShareStatus.Shared
+                        Status = MissionShareStatusEnum.FullyShared
                     }));
                 }
             }
@@ -308,7 +308,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                     {
                         MissionId = missionId.Value,
                         OrganogramAreaId = (Guid)addEditOrganogramItemContract.ParentAreaId,
-                        Status = MissionDepartmentsShareStatus.Shared
+                        Status = MissionShareStatusEnum.FullyShared
                     });
                 else
                 {
@@ -324,7 +324,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                         {
                             MissionId = s,
                             OrganogramAreaId = (Guid)addEditOrganogramItemContract.ParentAreaId,
-                            Status = MissionDepartmentsShareStatus.Shared
+                            Status = MissionShareStatusEnum.FullyShared
                         }));
                     }
                         

@@ -92,7 +92,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract> contract = new(addContract, dateAdded);
 
         await synchronizationEventEmitterService.EmitEvent(
-            PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramSectorLeader_AssignCoordinatorMission, missionId, contract, key, siteId));
+            PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AssignAreaLeader, missionId, contract, key, siteId));
     }
 
     public async Task PublishDeleteOrganogramAreaEvent(Guid id, OrganogramArea entity)
@@ -106,7 +106,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // The synchronization event is emitted before the notifications. If EmitEvent throws,
         // neither notification is published for this delete.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_DeleteSectorMission, missionId, contract, id, entity.SiteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Delete, missionId, contract, id, entity.SiteId));
 
         // This call reads entity.MissionId on its own, so the nullable value, not the Guid.Empty
         // fallback, is used for its external id lookup.
@@ -119,7 +119,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
     {
         BaseSynchronizationUpdateContract<AddEditOrganogramStandardItemContract> contract = new(addEditOrganogramStandardItemContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_EditSectorMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Edit, missionId, contract, id, siteId));
     }
 
     public async Task PublishCreateEnforcementEvent(AddEditEnforcementAreaContract addEditOrganogramItemContract, Guid id, Guid missionId, DateTime dateCreated, Guid siteId)
@@ -172,7 +172,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // Adding a subsector changes the structure, so the structure notification is published
         // after the event.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_AddSubsectorMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Subsector, missionId, contract, id, siteId));
 
         await PublishGrpcChangeNotification(missionId);
     }
@@ -183,7 +183,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // Adding a substage changes the structure, so the structure notification is published
         // after the event.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_AddSubstageMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Substaging, missionId, contract, id, siteId));
 
         await PublishGrpcChangeNotification(missionId);
     }
@@ -264,7 +264,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract synchronizationContract = new(organogramAreaId, addEnforcementTaskContract);
         BaseSynchronizationCreateContract<DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract> contract = new(synchronizationContract, dateAdded);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_AddEnforcementTask, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_AddEnforcementTask, missionId, contract, id, siteId));
     }
 
     public async Task PublishUpdateEnforcementTask(Guid organogramAreaId, AddEnforcementTaskContract addEnforcementTaskContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
@@ -272,7 +272,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract synchronizationContract = new(organogramAreaId, addEnforcementTaskContract);
         BaseSynchronizationUpdateContract<DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract> contract = new(synchronizationContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_UpdateEnforcementTask, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask, missionId, contract, id, siteId));
     }
 
     public async Task PublishDeleteEnforcementTask(Guid organogramAreaId, Guid id, Guid missionId, DateTime dateDeleted, Guid siteId)
@@ -289,7 +289,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
     {
         BaseSynchronizationUpdateContract<EditOrganogramDataContract> contract = new(editOrganogramDataContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_UpdateDataMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_UpdateDescription, missionId, contract, id, siteId));
     }
 
     public async Task PublishSortOrganogramAreaEvent(SortContract sortContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
@@ -298,7 +298,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
 
         // A reorder is treated as a structural change and is followed by the structure
         // notification.
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.MissionOrganogramArea_UpdateOrderMission, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Sort, missionId, contract, id, siteId));
 
         await PublishGrpcChangeNotification(missionId);
     }

@@ -210,7 +210,7 @@ namespace DomainServices.Services.Missions.Querying
             // Provisional missions are hidden unless the caller asks for them.
             if (!shouldFetchProvisionalMissions)
             {
-                query = query.Where(m => m.MissionState != MissionState.Provisional);
+                query = query.Where(m => m.MissionState != MissionStateEnum.Planned);
             }
             if (excludeDeleted)
             {

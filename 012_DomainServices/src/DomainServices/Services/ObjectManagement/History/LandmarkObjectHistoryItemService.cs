@@ -52,7 +52,7 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public LandmarkObjectRescueWardDto? GetRescueWardData(LandmarkObjectHistoryDto historyItem, IList<LandmarkObjectHistoryDto> historyList, bool before)
         {
-            if (historyItem.RenderType == HistoryObjectRenderTypeEnum.LandmarkObjectRescueWard)
+            if (historyItem.RenderType == HistoryObjectRenderTypeEnum.RescueWard)
             {
                 // Rows are sorted by date and cut off at this entry's time, so GetValue picks the
                 // latest value of each field up to this change.
@@ -95,9 +95,9 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public bool CheckCanRender(Contracts.ObjectManagement.History.LandmarkObjectHistoryContract landmarkObjectHistoryItem, List<LandmarkObjectHistoryDto> LandmarkObjectHistoryDtos)
         {
-            if (landmarkObjectHistoryItem.RenderType == HistoryObjectRenderTypeEnum.LandmarkObjectRescue ||
-                    landmarkObjectHistoryItem.RenderType == HistoryObjectRenderTypeEnum.LandmarkObjectRescueTemporary ||
-                    landmarkObjectHistoryItem.RenderType == HistoryObjectRenderTypeEnum.LandmarkObjectRescueWard)
+            if (landmarkObjectHistoryItem.RenderType == HistoryObjectRenderTypeEnum.RescueData ||
+                    landmarkObjectHistoryItem.RenderType == HistoryObjectRenderTypeEnum.RescueTemporary ||
+                    landmarkObjectHistoryItem.RenderType == HistoryObjectRenderTypeEnum.RescueWard)
             {
                 var f = LandmarkObjectHistoryDtos
                     .Where(hi => hi.RenderType == landmarkObjectHistoryItem.RenderType && landmarkObjectHistoryItem.DateModified == hi.DateModified && hi.LandmarkObjectField != (int)LandmarkObjectFieldEnum.DocumentCreated)
@@ -115,7 +115,7 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public LandmarkObjectRescueTemporaryDto? GetRescueTemporaryData(LandmarkObjectHistoryDto historyItem, IList<LandmarkObjectHistoryDto> historyList, bool before)
         {
-            if (historyItem.RenderType == HistoryObjectRenderTypeEnum.LandmarkObjectRescueTemporary)
+            if (historyItem.RenderType == HistoryObjectRenderTypeEnum.RescueTemporary)
             {
                 var filteredHistory = historyList
                     .OrderBy(x => x.DateModified)
@@ -141,7 +141,7 @@ namespace DomainServices.Services.ObjectManagement.History
         /// </summary>
         public LandmarkObjectRescueDto? GetRescueData(LandmarkObjectHistoryDto historyItem, IList<LandmarkObjectHistoryDto> historyList, bool before)
         {
-            if (historyItem.RenderType == HistoryObjectRenderTypeEnum.LandmarkObjectRescue)
+            if (historyItem.RenderType == HistoryObjectRenderTypeEnum.RescueData)
             {
                 var filteredHistory = historyList
                     .OrderBy(x => x.DateModified)
@@ -190,7 +190,7 @@ namespace DomainServices.Services.ObjectManagement.History
                      .OrderByDescending(d => d.DateCreated)
                      .Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Type)
                      .Select(s => s.ValueAfter).FirstOrDefault();
-                if (type == EnumHelper.GetTranslationKey(LandmarkObjectContactTypeEnum.Operator))
+                if (type == EnumHelper.GetTranslationKey(LandmarkObjectContactTypeEnum.Person))
                 {
                     string countryCode = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CountryCode).Select(s => s.ValueAfter).FirstOrDefault();
                     string service = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CladService).Select(s => s.ValueAfter).FirstOrDefault();

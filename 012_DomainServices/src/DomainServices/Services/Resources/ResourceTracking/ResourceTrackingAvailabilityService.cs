@@ -44,7 +44,7 @@ namespace DomainServices.Services.Resources.ResourceTracking
                 var mapHistoryResourceEnabled = await siteSettingsProvider.GetValueAsync(settings => settings.MapHistoryResourceSetting);
                 if (!mapHistoryResourceEnabled)
                 {
-                    return ResourceTrackingAvailabilityEnum.DisabledBySiteSetting;
+                    return ResourceTrackingAvailabilityEnum.FeatureDisabled;
                 }
 
                 var status = await dataLakeStatusProvider.GetStatusAsync();
@@ -52,14 +52,14 @@ namespace DomainServices.Services.Resources.ResourceTracking
                 return status.Availability switch
                 {
                     DataLakeAvailability.Ready => ResourceTrackingAvailabilityEnum.Available,
-                    DataLakeAvailability.Unavailable => ResourceTrackingAvailabilityEnum.DataLakeUnavailable,
-                    _ => ResourceTrackingAvailabilityEnum.Unknown
+                    DataLakeAvailability.Unavailable => ResourceTrackingAvailabilityEnum.Unreachable,
+                    _ => ResourceTrackingAvailabilityEnum.NotConfigured
                 };
             }
             catch (Exception exception)
             {
                 logger.Error(exception, "Could not determine whether resource location history is available.");
-                return ResourceTrackingAvailabilityEnum.Unknown;
+                return ResourceTrackingAvailabilityEnum.NotConfigured;
             }
         }
     }

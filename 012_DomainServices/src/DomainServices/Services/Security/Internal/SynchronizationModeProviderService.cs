@@ -28,7 +28,7 @@ public class SynchronizationModeProviderService : ISynchronizationModeProviderSe
         // ignored for them.
         if (string.IsNullOrEmpty(clientName))
         {
-            return SynchronizationModeEnum.NotApplicable;
+            return SynchronizationModeEnum.Other;
         }
 
         // Takes any stored SynchronizationClient without filtering by name, so when one exists
@@ -38,7 +38,7 @@ public class SynchronizationModeProviderService : ISynchronizationModeProviderSe
         if (clientViaLocalApi != null)
         {
             return clientViaLocalApi.UseDepartmentMissionAccess ?
-                SynchronizationModeEnum.SynchronizationClientViaLocalApiWithDepartmentMissionAccessTable :
+                SynchronizationModeEnum.ClientViaLocalApi_WithDepartmentAcess :
                 SynchronizationModeEnum.ClientViaLocalApi;
         }
 
@@ -50,10 +50,10 @@ public class SynchronizationModeProviderService : ISynchronizationModeProviderSe
             // mission access table.
             return !clientViaMasterApi.UseDepartmentMissionAccess ?
                 SynchronizationModeEnum.ClientViaMasterApi :
-                SynchronizationModeEnum.SynchronizationClientViaMasterApiWithDepartmentMissionAccessTable;
+                SynchronizationModeEnum.ClientViaMasterApi_WithDepartmentAcess;
         }
 
-        return SynchronizationModeEnum.NotApplicable;
+        return SynchronizationModeEnum.Other;
     }
 
     private async Task<SynchronizationClient> GetSynchronizationClient()

@@ -185,7 +185,7 @@ public async Task<IEnumerable<LoginDepartmentContract>> GetUserDepartmentsByUser
     }
 
 
-    if (user.TypeOfUser == TypeOfUserEnum.Dispatcher)
+    if (user.TypeOfUser == TypeOfUserEnum.User)
     {
         // IsMain is read from raw assignments here, including ones to deleted departments.
         var mainDepartment = user.UserDepartmentStations.FirstOrDefault(s => s.IsMain);

@@ -111,7 +111,7 @@ public class SimulationSchedulerService : ISimulationSchedulerService
             }
 
             //may apply to SET or MODIFIED deployment time
-            if (validationResults.All(x => x.Result.Value == Common.Enums.SimulationSchedulerValidationResultEnum.DeployToEventNotConfirmed))
+            if (validationResults.All(x => x.Result.Value == global::Common.Enums.SimulationSchedulerValidationResultEnum.DeployToEventNotConfirmed))
             {
                 // When every result is DeployToEventNotConfirmed, they are marked confirmed and
                 // the date is saved without asking the caller. Result.Value throws if any Result

@@ -84,7 +84,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
         // deployment.
         if (isDateChanged && originalMessage?.IsSent == true && !contract.IsMessageDeployment)
         {
-            return [creator.CreateError(SimulationSchedulerValidationResultEnum.MessageAlreadySent)];
+            return [creator.CreateError(SimulationSchedulerValidationResultEnum.MessageHasBeenSent)];
         }
 
         if (dateChangeOffset != null
@@ -127,7 +127,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
                         MissionId = mission.Id,
                         EventId = @event?.Id,
                         MessageId = message.Id,
-                        Result = new(SimulationSchedulerValidationResultEnum.ChangeEventMessages),
+                        Result = new(SimulationSchedulerValidationResultEnum.EventMessageDateIsNotInDurationOfEvent),
                         IsDateChanged = isDateChanged,
                         SuggestedPlannedDate = dateChangeOffset.HasValue
                             ? message.Date!.Value.Add(dateChangeOffset.Value)
@@ -192,7 +192,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
                 || mission.StartDate > contract.StartDate
                 || !(contract.StartDate <= mission.EndDate))
             {
-                result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventNotInMissionDateRange));
+                result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventStartDateIsNotInDurationOfMission));
             }
         }
 
@@ -203,14 +203,14 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
                 || mission.StartDate > contract.EndDate 
                 || !(contract.EndDate <= mission.EndDate))
             {
-                result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.ChangeMissionEndDate, suggestedMissionSimulationEndDate));
+                result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.EventEndDateIsNotInDurationOfMission_SuggestMissionEndDateChange, suggestedMissionSimulationEndDate));
             }
         }
 
         //join event validations
         if (contract.StartDate > contract.EndDate)
         {
-            result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventStartDateIsAfter));
+            result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventEndDateIsEarlierThanStartDate));
         }
 
         // Each unsent message must stay inside the new event window. Messages without a date are
@@ -245,30 +245,30 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
         // both checks fire.
         if (@event is not null && !(@event.StartDate <= contract.Date))
         {
-            result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.MessageOutOfEvent));
+            result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.MessageDateIsNotInDurationOfEvent));
         }
         if (@event is not null && !(contract.Date <= @event.EndDate))
         {
             result.Add(creator.CreateQuestion(
-                SimulationSchedulerValidationResultEnum.ChangeEventEndDate,
+                SimulationSchedulerValidationResultEnum.MessageDateIsNotInDurationOfEvent_SuggestEventEndDateChange,
                 suggestedEventEndDate: suggestedEventEndDate));
         }
 
         //mission validations
         if (!(mission.StartDate <= contract.Date))
         {
-            result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.MessageOutOfMission));
+            result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.MessageDateIsNotInDurationOfMission));
         }
         if (!(contract.Date <= mission.EndDate))
         {
-            result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.MessageChangeMissionEndDate, null, suggestedMissionSimulationEndDate));
+            result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.MessageDateIsNotInDurationOfMission_SuggestMissionEndDateChange, null, suggestedMissionSimulationEndDate));
         }
 
         // The clock is trimmed by TrimTime before comparing, and only messages earlier than the
         // trimmed value are flagged. This is a question, not an error.
         if (currentSimulationTimerDate.HasValue && contract.Date < DateTimeHelper.TrimTime(currentSimulationTimerDate.Value))
         {
-            result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.MessageInThePastOfMission));
+            result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.MessageDateIsEarlierThanCurrentSimulationTimerDate));
         }
 
         return result;
@@ -291,7 +291,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
             {
                 MissionId = mission.Id,
                 InformationId = contract.Id,
-                Result = new(SimulationSchedulerValidationResultEnum.InformationOutOfMission),
+                Result = new(SimulationSchedulerValidationResultEnum.InformationDateIsNotInDurationOfMission),
                 IsDateChanged = isDateChanged,
                 IsError = true,
             });

@@ -123,7 +123,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
                         SyncSimulationItemTypeEnum.Event), simulationEvent.DateCreated);
 
                 var syncEvent = new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.SimulationEventCreated,
+                    SynchronizationEventType.Mission_SimulationEntity_Add,
                     SynchronizationEventCategory.Mission_SimulationEntity,
                     simulationEvent.MissionId,
                     eventContract,
@@ -248,7 +248,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
                 // Information items are sent with the same created-event sync type as events and
                 // are told apart by the item type in the contract.
                 var syncEvent = new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.SimulationEventCreated,
+                    SynchronizationEventType.Mission_SimulationEntity_Add,
                     SynchronizationEventCategory.Mission_SimulationEntity,
                     simulationInformation.MissionId,
                     eventContract,
@@ -341,7 +341,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
                             SyncSimulationItemTypeEnum.Message), simulationMessage.DateCreated);
 
                 var syncEvent = new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.SimulationEventCreated,
+                    SynchronizationEventType.Mission_SimulationEntity_Add,
                     SynchronizationEventCategory.Mission_SimulationEntity,
                     simulationMessage.MissionId,
                     eventContract,

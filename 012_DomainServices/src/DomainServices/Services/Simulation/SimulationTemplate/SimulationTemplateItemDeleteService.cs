@@ -105,7 +105,7 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
             };
 
             var syncEvent = new BaseMissionSynchronizationEvent(
-                SynchronizationEventType.SimulationEventDeleted,
+                SynchronizationEventType.Mission_SimulationEntity_Delete,
                 SynchronizationEventCategory.Mission_SimulationEntity,
                 missionId,
                 syncContract,

@@ -139,7 +139,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     // The entity's DateModified goes with the update so receivers can order
                     // competing changes.
                     var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationEvent>>(SyncSimulationEntityContract<SimulationEvent>.FromEntity(eventItem, Enums.SyncSimulationItemTypeEnum.Event), eventItem.DateModified);
-                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Mission_SimulationEntity, eventItem.MissionId, eventContract, eventItem.Id, eventItem.SiteId);
+                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit, SynchronizationEventCategory.Mission_SimulationEntity, eventItem.MissionId, eventContract, eventItem.Id, eventItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     return new SetSimulationEventDateResultContract() { Success = true };
                 }
@@ -182,7 +182,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     await scope.CommitAsync();
                     // Sync payload for the information entry, sent only after a successful commit.
                     var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationInformation>>(SyncSimulationEntityContract<SimulationInformation>.FromEntity(informationItem, Enums.SyncSimulationItemTypeEnum.Event), informationItem.DateModified);
-                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Mission_SimulationEntity, informationItem.MissionId, eventContract, informationItem.Id, informationItem.SiteId);
+                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit, SynchronizationEventCategory.Mission_SimulationEntity, informationItem.MissionId, eventContract, informationItem.Id, informationItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     return new SetSimulationInformationDateResultContract() { Success = true };
                 }
@@ -270,7 +270,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     messageItem.SetMapPosition(new GeoLocation(contract.MapLongitude, contract.MapLatitude, contract.MapAddress));
                     await simulationMessageRepository.UpdateAsync(messageItem);
                     var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationMessage>>(SyncSimulationEntityContract<SimulationMessage>.FromEntity(messageItem, Enums.SyncSimulationItemTypeEnum.Message), messageItem.DateModified);
-                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.SimulationItemUpdated, SynchronizationEventCategory.Mission_SimulationEntity, messageItem.MissionId, eventContract, messageItem.Id, messageItem.SiteId);
+                    var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit, SynchronizationEventCategory.Mission_SimulationEntity, messageItem.MissionId, eventContract, messageItem.Id, messageItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     // In this method the sync event is emitted before the commit, while the
                     // storybook notification follows it.

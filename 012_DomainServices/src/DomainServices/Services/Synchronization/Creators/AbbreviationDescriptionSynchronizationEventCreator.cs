@@ -16,7 +16,7 @@ internal class AbbreviationDescriptionSynchronizationEventCreator : Administrati
     /// The last argument is passed as default, leaving that base option at its type's default
     /// value.
     /// </summary>
-    public AbbreviationDescriptionSynchronizationEventCreator(IRepository<AbbreviationDescription> repository) : base(repository, SynchronizationCreatorOrderEnum.MESSAGE_ABBREVIATIONS, SynchronizationEventCategory.AbbreviationDescription, SynchronizationEventType.AbbreviationDescription_Edit, default)
+    public AbbreviationDescriptionSynchronizationEventCreator(IRepository<AbbreviationDescription> repository) : base(repository, SynchronizationCreatorOrderEnum.Administration_AbbreviationDescription, SynchronizationEventCategory.AbbreviationDescription, SynchronizationEventType.AbbreviationDescription_Edit, default)
     {
     }
 }

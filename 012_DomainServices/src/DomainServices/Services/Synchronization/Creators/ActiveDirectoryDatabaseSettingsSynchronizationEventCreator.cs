@@ -21,7 +21,7 @@ public class ActiveDirectoryDatabaseSettingsSynchronizationEventCreator : ISynch
     readonly IDateTimeProvider dateTimeProvider;
 
     public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.ActiveDirectoryDatabaseSiteSetting;
-    public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.ActiveDirectoryDatabaseSettingsCreated;
+    public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.DatabaseSiteSetting_SetValue;
     public int Order => 130;
 
     public ActiveDirectoryDatabaseSettingsSynchronizationEventCreator(ISiteSettingsProvider siteSettingsProvider, DomainModel.Security.ISecurityContextProvider securityContextProvider, IDateTimeProvider dateTimeProvider)

@@ -55,7 +55,7 @@ internal class BraneMexLiveApiUserSynchronizationEventCreator : ISynchronization
             var syncContract = new BaseSynchronizationCreateContract<BranemexLiveApiUserContract>(contract, entity.DateCreated);
 
             events.Add(new BaseSynchronizationEvent(
-                SynchronizationEventType.StoreCigGateLiveApiUser,
+                SynchronizationEventType.BraneMexLiveApiUser_CreateOrUpdate,
                 SynchronizationEventCategory.BraneMexLiveApiUser,
                 syncContract,
                 entity.Id,

@@ -11,5 +11,5 @@ namespace DomainServices.Services.Synchronization.Creators;
 /// </summary>
 internal class CheckListSynchronizationEventCreator(IRepository<CheckList> repository)
 	: AdministrativeEntityGenericSynchronizationEventCreator<CheckList, CheckListAddEditContract>(repository,
-		SynchronizationCreatorOrderEnum.CheckList, SynchronizationEventCategory.CheckList,
+		SynchronizationCreatorOrderEnum.Administration_CheckList, SynchronizationEventCategory.CheckList,
 		SynchronizationEventType.CheckList_Edit), ICheckListSynchronizationEventCreator;

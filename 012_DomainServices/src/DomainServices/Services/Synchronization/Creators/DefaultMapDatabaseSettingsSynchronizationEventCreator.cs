@@ -14,7 +14,7 @@ public class DefaultMapDatabaseSettingsSynchronizationEventCreator : ISynchroniz
 	private readonly IDefaultMapSettingsService mapSettingsService;
 	private readonly ISecurityContextProvider securityContextProvider;
 	public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.DefaultMapDatabaseSiteSetting;
-	public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.StoreDefaultMapDatabaseSetting;
+	public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.DatabaseSiteSetting_SetValue;
 
 	/// <summary>
 	/// Never assigned in this class, so it keeps its default of zero.

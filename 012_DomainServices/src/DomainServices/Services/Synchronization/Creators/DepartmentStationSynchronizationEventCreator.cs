@@ -25,7 +25,7 @@ internal class
 		IItemsWithParentSorterService<DepartmentStation> itemsWithParentSorterService) : base(repository,
 			SynchronizationCreatorOrderEnum.Administration_DepartmentStation,
 			SynchronizationEventCategory.DepartmentStation,
-			SynchronizationEventType.StoreDepartmentStationWithoutInformationSheets,
+			SynchronizationEventType.DepartmentStation_Edit,
 			[
 				nameof(DepartmentStation.DepartmentStationActiveDirectoryGroups)
 				+ $".{nameof(DepartmentStationActiveDirectoryGroup.ActiveDirectoryGroup)}",

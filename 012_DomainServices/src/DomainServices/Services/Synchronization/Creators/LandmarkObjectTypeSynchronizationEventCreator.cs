@@ -19,7 +19,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// and the base picks added or edited per record.
         /// </summary>
         public LandmarkObjectTypeSynchronizationEventCreator(IRepository<LandmarkObjectType> repository)
-            : base(repository, SynchronizationCreatorOrderEnum.LandmarkObjectTypeSynchronizationEventCreator, SynchronizationEventCategory.LandmarkObjectType, SynchronizationEventType.LandmarkObjectType_Create)
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_LandmarkObjectType, SynchronizationEventCategory.LandmarkObjectType, SynchronizationEventType.LandmarkObjectType_Create)
         {
         }
     }

@@ -21,7 +21,7 @@ namespace DomainServices.Services.Synchronization.Creators
         public MapPredefinedLayerSynchronizationEventCreator(IRepository<MapPredefinedLayer> repository,
                                                              IMapLayerFileSubservice mapLayerFileSubservice,
                                                              IFileCategoryDocumentArchiveFactory fileCategoryDocumentArchiveFactory)
-            : base(repository, SynchronizationCreatorOrderEnum.MapPredefinedLayerSynchronizationEventCreator, SynchronizationEventCategory.MapPredefinedLayer, SynchronizationEventType.MapPredefinedLayer_Create)
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_MapPredefinedLayer, SynchronizationEventCategory.MapPredefinedLayer, SynchronizationEventType.MapPredefinedLayer_Create)
         { }
 
         /// <summary>

@@ -17,7 +17,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// MessageSubTypeSynchronizationEventCreator constructor
         /// </summary>
         public MessageSubTypeSynchronizationEventCreator(IRepository<MessageSubType> repository)
-            : base(repository, SynchronizationCreatorOrderEnum.MessageSubTypeSynchronizationEventCreator, SynchronizationEventCategory.MessageSubType, SynchronizationEventType.MessageSubType_Create)
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_MessageSubType, SynchronizationEventCategory.MessageSubType, SynchronizationEventType.MessageSubType_Create)
         { }
     }
 }

@@ -18,7 +18,7 @@ namespace DomainServices.Services.Synchronization.Creators
     {
         private readonly IRepository<MissionCheckListState> missionCheckListStateRepository;
 
-        public int Order => (int)SynchronizationCreatorOrderEnum.MissionCheckListSynchronizationEventCreator;
+        public int Order => (int)SynchronizationCreatorOrderEnum.MissionCheckList;
 
         public MissionCheckListSynchronizationEventCreator(IRepository<MissionCheckListState> missionCheckListStateRepository)
         {

@@ -18,7 +18,7 @@ namespace DomainServices.Services.Synchronization.Creators
     {
         private readonly IRepository<Damage> damagesRepository;
 
-        public int Order => (int)SynchronizationCreatorOrderEnum.DamageMissionSynchronizationEventCreator;
+        public int Order => (int)SynchronizationCreatorOrderEnum.Damage;
 
         public MissionDamageSynchronizationEventCreator(IRepository<Damage> damagesRepository)
         {

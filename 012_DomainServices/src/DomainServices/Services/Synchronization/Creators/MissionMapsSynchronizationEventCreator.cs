@@ -71,7 +71,7 @@ namespace DomainServices.Services.Synchronization.Creators
 
                 // The map event is added before its layers and elements so they can refer to an
                 // existing map on the receiving side.
-                events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditInitialMap,
+                events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Map_IntialCreate,
                     SynchronizationEventCategory.Mission_Maps, missionId, contract, item.Id, item.SiteId));
 
                 foreach (var layer in item.MapLayers)
@@ -145,7 +145,7 @@ namespace DomainServices.Services.Synchronization.Creators
                         new BaseSynchronizationCreateContract<MapLinkedMapEventContract>(mapLinkedMapEventContract,
                         link.DateCreated);
 
-                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.AddEditMapLink,
+                    events.Add(new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Map_LinkedMap_Add,
                         SynchronizationEventCategory.Mission_Maps, missionId, layerContract, link.Id, item.SiteId));
                 }
             }

@@ -48,8 +48,8 @@ internal class MissionOrganogramSynchronizationEventCreator : BaseMissionSynchro
 
         List<OrganogramArea> sortedOrganogramItems = [];
         // Shared working group areas are placed first; the parent sort then runs over this order.
-        sortedOrganogramItems.AddRange(organogramItems.Where(a => a.Type == Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Command));
-        sortedOrganogramItems.AddRange(organogramItems.Where(a => a.Type != Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Command));
+        sortedOrganogramItems.AddRange(organogramItems.Where(a => a.Type == global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Command));
+        sortedOrganogramItems.AddRange(organogramItems.Where(a => a.Type != global::Common.Enums.EntityEnums.OrganogramAreaTypeEnum.Command));
         
         // Sorting by parent keeps every parent's event ahead of its children's, so a replaying
         // site never meets a child whose parent it lacks yet.
@@ -90,7 +90,7 @@ internal class MissionOrganogramSynchronizationEventCreator : BaseMissionSynchro
         
         // DateModified is passed as the event's timestamp for create, update and delete alike.
         BaseSynchronizationCreateContract<AddEditOrganogramStandardItemContract> contract = new(organogramItemContract, organogramArea.DateModified);
-        return new BaseMissionSynchronizationEvent(Common.Enums.EntityEnums.SynchronizationEventType.CreateLocalOrganogramItem, Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_Organogram,
+        return new BaseMissionSynchronizationEvent(global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Organogram_Create, global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_Organogram,
             organogramArea.MissionId!.Value, contract, organogramArea.Id, organogramArea.SiteId);
     }
 
@@ -100,14 +100,14 @@ internal class MissionOrganogramSynchronizationEventCreator : BaseMissionSynchro
         organogramItemContract.IsInitialSync = true;
         
         BaseSynchronizationUpdateContract<AddEditOrganogramStandardItemContract> contract = new(organogramItemContract, organogramArea.DateModified);
-        return new BaseMissionSynchronizationEvent(Common.Enums.EntityEnums.SynchronizationEventType.UpdateLocalOrganogramItem, Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_Organogram,
+        return new BaseMissionSynchronizationEvent(global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Organogram_Edit, global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_Organogram,
             organogramArea.MissionId!.Value, contract, organogramArea.Id, organogramArea.SiteId);
     }
 
     private static BaseMissionSynchronizationEvent PrepareDeletedOrganogramEvent(OrganogramArea organogramArea)
     {
         BaseSynchronizationDeleteContract contract = new(organogramArea.DateModified);
-        return new BaseMissionSynchronizationEvent(Common.Enums.EntityEnums.SynchronizationEventType.DeleteLocalOrganogramItem, Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_Organogram,
+        return new BaseMissionSynchronizationEvent(global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Organogram_Delete, global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_Organogram,
             organogramArea.MissionId!.Value, contract, organogramArea.Id, organogramArea.SiteId);
     }
 }

@@ -17,7 +17,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// argument is null.
         /// </summary>
         public MissionPrioritySynchronizationEventCreator(IRepository<MissionPriority> repository) 
-            : base(repository, SynchronizationCreatorOrderEnum.MissionPrioritySynchronizationEventCreator, Common.Enums.EntityEnums.SynchronizationEventCategory.MissionPriority,
-                Common.Enums.EntityEnums.SynchronizationEventType.MissionPriority_Create, null) { }
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_MissionPriority, global::Common.Enums.EntityEnums.SynchronizationEventCategory.MissionPriority,
+                global::Common.Enums.EntityEnums.SynchronizationEventType.MissionPriority_Create, null) { }
     }
 }

@@ -4,6 +4,7 @@ using DomainServices.Contracts.Missions.MissionShare;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Creators;
 using Framework.DataAccess.DataContext.Repositories;
+using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Synchronization.Creators;
 
@@ -14,7 +15,7 @@ namespace DomainServices.Services.Synchronization.Creators;
 public class MissionShareConfigurationSynchronizationEventCreator : ISynchronizationMissionEventCreator
 {
     private readonly IRepository<MissionShareConfiguration> repository;
-    public int Order => (int)DomainModel.Enums.SynchronizationCreatorOrderEnum.MissionShareConfiguration;
+    public int Order => (int)DomainModel.Enums.SynchronizationCreatorOrderEnum.Mission;
 
     public MissionShareConfigurationSynchronizationEventCreator(
         IRepository<MissionShareConfiguration> repository)
@@ -56,7 +57,7 @@ public class MissionShareConfigurationSynchronizationEventCreator : ISynchroniza
         if (siteId.HasValue)
         {
             events.Add(new BaseMissionSynchronizationEvent(
-                SynchronizationEventType.MissionShareFormSubmitted,
+                SynchronizationEventType.Mission_Update_Sharing_Settings,
                 SynchronizationEventCategory.Mission,
                 missionId,
                 contract,

@@ -6,6 +6,7 @@ using DomainServices.Interfaces.Synchronization.Creators;
 using DomainServices.Security.Roles;
 using Framework.DataAccess.DataContext.Repositories;
 using Entitites;
+using Microsoft.EntityFrameworkCore;
 
 namespace DomainServices.Services.Synchronization.Creators;
 

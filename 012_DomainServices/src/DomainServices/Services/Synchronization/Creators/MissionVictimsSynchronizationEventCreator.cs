@@ -68,7 +68,7 @@ public class MissionVictimsSynchronizationEventCreator : ISynchronizationMission
         List<BaseMissionSynchronizationEvent> baseMissionSynchroizationEvents = new()
         {
 
-            PrepareVictimMissionEvent(SynchronizationEventType.VictimUpdatedSimpleStats, missionId, new BaseSynchronizationUpdateContract<AddSingleVictimContract>(new AddSingleVictimContract(item), item.DateCreated), item.Id, item.SiteId),
+            PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_Edit, missionId, new BaseSynchronizationUpdateContract<AddSingleVictimContract>(new AddSingleVictimContract(item), item.DateCreated), item.Id, item.SiteId),
 
         };
         // Each of the four lists is a separate query per victim, so a mission with 50 victims
@@ -84,7 +84,7 @@ public class MissionVictimsSynchronizationEventCreator : ISynchronizationMission
         // The extended information always travels in a create contract stamped with the victim's
         // creation date, also on the update path.
         var contract = new BaseSynchronizationCreateContract<AddEditSingleVictimExtendedInformationsContract>(victimExtendedInformation, item.DateCreated);
-        baseMissionSynchroizationEvents.Add(PrepareVictimMissionEvent(SynchronizationEventType.VictimUpdateExtendedInformationFull, missionId, contract, item.Id, item.SiteId));
+        baseMissionSynchroizationEvents.Add(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_AddExtendedInformation, missionId, contract, item.Id, item.SiteId));
         return baseMissionSynchroizationEvents;
     }
 
@@ -93,7 +93,7 @@ public class MissionVictimsSynchronizationEventCreator : ISynchronizationMission
         List<BaseMissionSynchronizationEvent> baseMissionSynchroizationEvents = new()
         {
 
-            PrepareVictimMissionEvent(SynchronizationEventType.VictimCreatedSimpleStats, missionId, new BaseSynchronizationCreateContract<AddSingleVictimContract>(new AddSingleVictimContract(item), item.DateCreated), item.Id, item.SiteId),
+            PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_Create, missionId, new BaseSynchronizationCreateContract<AddSingleVictimContract>(new AddSingleVictimContract(item), item.DateCreated), item.Id, item.SiteId),
 
         };
         AddEditSingleVictimExtendedInformationsContract victimExtendedInformation = new AddEditSingleVictimExtendedInformationsContract
@@ -105,7 +105,7 @@ public class MissionVictimsSynchronizationEventCreator : ISynchronizationMission
             VictimTriageHistory = victimTriageHistoryRepository.GetMany(v => v.VictimId == item.Id).ToList(),
         };
         var contract = new BaseSynchronizationCreateContract<AddEditSingleVictimExtendedInformationsContract>(victimExtendedInformation, item.DateCreated);
-        baseMissionSynchroizationEvents.Add(PrepareVictimMissionEvent(SynchronizationEventType.VictimUpdateExtendedInformationFull, missionId, contract, item.Id, item.SiteId));
+        baseMissionSynchroizationEvents.Add(PrepareVictimMissionEvent(SynchronizationEventType.Mission_Victim_AddExtendedInformation, missionId, contract, item.Id, item.SiteId));
         return baseMissionSynchroizationEvents;
     }
     /// <summary>

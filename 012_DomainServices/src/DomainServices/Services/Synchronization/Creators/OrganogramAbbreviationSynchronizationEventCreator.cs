@@ -15,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class OrganogramAbbreviationSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<OrganogramAbbreviation, PredefinedOrganogramAddContract>, IOrganogramAbbreviationSynchronizationEventCreator
 {
     public OrganogramAbbreviationSynchronizationEventCreator(IRepository<OrganogramAbbreviation> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.OrganogramAbbreviations, SynchronizationEventCategory.OrganogramAbbreviation, SynchronizationEventType.OrganogramAbbreviationFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_OrganogramAbbreviation, SynchronizationEventCategory.OrganogramAbbreviation, SynchronizationEventType.OrganogramAbbreviation_Edit)
     { }
 }

@@ -15,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class PersonnelSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<Personnel, PersonnelFormInputContract>, IPersonnelSynchronizationEventCreator
 {
     public PersonnelSynchronizationEventCreator(IRepository<Personnel> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_Personnel, SynchronizationEventCategory.Personnel, SynchronizationEventType.PersonnelFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Personnel, SynchronizationEventCategory.Personnel, SynchronizationEventType.Personnel_Edit)
     { }
 }

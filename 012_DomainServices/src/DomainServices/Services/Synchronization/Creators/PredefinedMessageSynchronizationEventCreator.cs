@@ -15,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class PredefinedMessageSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<PredefinedMessage, FormPredefinedMessageInputContract>, IPredefinedMessageSynchronizationEventCreator
 {
     public PredefinedMessageSynchronizationEventCreator(IRepository<PredefinedMessage> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_PredefinedMessage, SynchronizationEventCategory.PredefinedMessage, SynchronizationEventType.PredefinedMessageFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_PredefinedMessage, SynchronizationEventCategory.PredefinedMessage, SynchronizationEventType.PredefinedMessage_Edit)
     { }
 }

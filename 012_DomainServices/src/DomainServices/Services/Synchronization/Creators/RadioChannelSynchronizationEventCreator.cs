@@ -14,6 +14,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class RadioChannelSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<RadioChannel, RadioChannelFormInputContract>, IRadioChannelSynchronizationEventCreator
 {
     public RadioChannelSynchronizationEventCreator(IRepository<RadioChannel> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_RadioChannel, SynchronizationEventCategory.RadioChannel, SynchronizationEventType.RadioChannelFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_RadioChannel, SynchronizationEventCategory.RadioChannel, SynchronizationEventType.RadioChannel_Edit)
     { }
 }

@@ -15,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class ResourceGroupNameHintSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<ResourceGroupNameHint, ResourceGroupNameHintInputContract>, IResourceGroupNameHintSynchronizationEventCreator
 {
     public ResourceGroupNameHintSynchronizationEventCreator(IRepository<ResourceGroupNameHint> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.ResourceGroupNameHints, SynchronizationEventCategory.ResourceGroupNameHint, SynchronizationEventType.ResourceGroupNameHintFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceGroupNameHint, SynchronizationEventCategory.ResourceGroupNameHint, SynchronizationEventType.ResourceGroupNameHint_Edit)
     { }
 }

@@ -16,7 +16,7 @@ class ResourceGroupTemplateSynchronizationEventCreator : AdministrativeEntityGen
 {
     public ResourceGroupTemplateSynchronizationEventCreator(IRepository<ResourceGroupTemplate> repository)
         : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceGroupTemplate, SynchronizationEventCategory.ResourceGroupTemplate,
-              SynchronizationEventType.ResourceGroupTemplateFormSubmitted,
+              SynchronizationEventType.ResourceGroupTemplate_Edit,
               new[]
               {
                   nameof(ResourceGroupTemplate.ResourceGroupTemplateDevices),

@@ -4,6 +4,7 @@ using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Interfaces.Synchronization.Creators;
 using Framework.DataAccess.DataContext.Repositories;
 using SynchronizationCreatorOrderEnum = DomainModel.Enums.SynchronizationCreatorOrderEnum;
+using Microsoft.EntityFrameworkCore;
 
 
 namespace DomainServices.Services.Synchronization.Creators;
@@ -16,7 +17,7 @@ class ResourceSynchronizationEventCreator : AdministrativeEntityGenericSynchroni
 {
     public ResourceSynchronizationEventCreator(IRepository<Resource> repository)
         : base(repository, SynchronizationCreatorOrderEnum.Resource, SynchronizationEventCategory.Resource,
-              SynchronizationEventType.AddEditResourceFormSubmitted,
+              SynchronizationEventType.Resource_Edit,
               new[]
               {
                   nameof(Resource.ResourceSpecialEquipment),

@@ -14,7 +14,7 @@ namespace DomainServices.Services.Synchronization.Creators;
 class ResourceTypeSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<ResourceType, FormResourceTypeInputContract>, IResourceTypeSynchronizationEventCreator
 {
     public ResourceTypeSynchronizationEventCreator(IRepository<ResourceType> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceType, SynchronizationEventCategory.ResourceType, SynchronizationEventType.FormResourceTypeSubmitted, new[] { nameof(ResourceType.RoleResourceTypes) })
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_ResourceType, SynchronizationEventCategory.ResourceType, SynchronizationEventType.ResourceType_Edit, new[] { nameof(ResourceType.RoleResourceTypes) })
     {
     }
 }

@@ -15,6 +15,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class RoleSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<Role, RoleFormInputContract>, IRoleSynchronizationEventCreator
 {
     public RoleSynchronizationEventCreator(IRepository<Role> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_Role, SynchronizationEventCategory.Role, SynchronizationEventType.RoleFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Role, SynchronizationEventCategory.Role, SynchronizationEventType.Role_Edit)
     { }
 }

@@ -11,6 +11,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class SpecialEquipmentSynchronizationEventCreator : AdministrativeEntityGenericSynchronizationEventCreator<SpecialEquipment, SpecialEquipmentFormInputContract>, ISpecialEquipmentSynchronizationEventCreator
 {
     public SpecialEquipmentSynchronizationEventCreator(IRepository<SpecialEquipment> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_SpecialEquipment, SynchronizationEventCategory.SpecialEquipment, SynchronizationEventType.SpecialEquipmentFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_SpecialEquipment, SynchronizationEventCategory.SpecialEquipment, SynchronizationEventType.SpecialEquipment_Edit)
     { }
 }

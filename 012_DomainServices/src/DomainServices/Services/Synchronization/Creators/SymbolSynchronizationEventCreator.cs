@@ -13,6 +13,6 @@ namespace DomainServices.Services.Synchronization.Creators;
 class SymbolSynchronizationEventCreator : SkipInitialSynchronizationEntityGenericSynchronizationEventCreator<Symbol, SymbolFormInputContract>, ISymbolSynchronizationEventCreator
 {
     public SymbolSynchronizationEventCreator(IRepository<Symbol> repository)
-        : base(repository, SynchronizationCreatorOrderEnum.Administration_Symbol, SynchronizationEventCategory.Symbol, SynchronizationEventType.SymbolFormSubmitted)
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_Symbol, SynchronizationEventCategory.Symbol, SynchronizationEventType.Symbol_Edit)
     { }
 }

@@ -23,7 +23,7 @@ class UserSynchronizationEventCreator : SkipInitialSynchronizationEntityGenericS
     private readonly IUserSettingsProvider userSettingsProvider;
 
     public UserSynchronizationEventCreator(IRepository<User> repository, IUserSettingsProvider userSettingsProvider)
-        : base(repository, SynchronizationCreatorOrderEnum.User, SynchronizationEventCategory.User, SynchronizationEventType.UserFormSubmitted,
+        : base(repository, SynchronizationCreatorOrderEnum.Administration_User, SynchronizationEventCategory.User, SynchronizationEventType.User_Edit,
               new[] { nameof(User.UserDepartmentStations), nameof(User.UserRoles), nameof(User.UserResourceRoles), nameof(User.UserResourceTypes) })
     {
         this.userSettingsProvider = userSettingsProvider;
@@ -55,7 +55,7 @@ class UserSynchronizationEventCreator : SkipInitialSynchronizationEntityGenericS
 
         // Local and viewer users get masked password and salt so the real hashes never leave this
         // site.
-        if (entity.TypeOfUser == TypeOfUserEnum.LocalUser || entity.TypeOfUser == TypeOfUserEnum.Viewer)
+        if (entity.TypeOfUser == TypeOfUserEnum.User || entity.TypeOfUser == TypeOfUserEnum.Viewer)
         {
             addContract.Password = "########";
             if (addContract.PasswordDataForSynchronization != null)
@@ -102,7 +102,7 @@ class UserSynchronizationEventCreator : SkipInitialSynchronizationEntityGenericS
 
         return new BaseSynchronizationEvent(
                entity.Id == UsersIds.AdministratorId
-                ? SynchronizationEventType.BaseEntityWasUpdated
+                ? SynchronizationEventType.User_Edit
                 : EventTypeWhenCreate,
                EventCategory,
             eventContract,

@@ -69,13 +69,13 @@ namespace DomainServices.Services.Synchronization.Handlers
         private async Task HandleDeleteMany(BaseSynchronizationEvent currentEvent)
         {
             // The payload carries a list of ids, so one event can remove several records.
-            var contract = Common.JsonHelper.ToSpecifiedType<BaseSynchronizationDeleteGenericContract<DepartmentsListIdsContract>>(currentEvent.Contract);
+            var contract = global::Common.JsonHelper.ToSpecifiedType<BaseSynchronizationDeleteGenericContract<DepartmentsListIdsContract>>(currentEvent.Contract);
             await synchronizationEntityService.DeleteMany(contract.Contract);
 
         }
         private async Task HandleChangeOrder(BaseSynchronizationEvent currentEvent)
         {
-            var contract = Common.JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<TreeNodeOrderChangeContract>>(currentEvent.Contract);
+            var contract = global::Common.JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<TreeNodeOrderChangeContract>>(currentEvent.Contract);
             // The node and its parent must both exist locally, otherwise the reorder is skipped
             // silently. ParentId may be null.
             var ids = new Guid?[] { contract.Contract.NodeId, contract.Contract.ParentId };
@@ -87,7 +87,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         }
         private async Task HandleChangeParent(BaseSynchronizationEvent currentEvent)
         {
-            var contract = Common.JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<DepartmentStationParentChangeContract>>(currentEvent.Contract);
+            var contract = global::Common.JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<DepartmentStationParentChangeContract>>(currentEvent.Contract);
             // Both the moved station and its new parent must already be present. If either is
             // missing, nothing changes.
             var ids = new Guid?[] { contract.Contract.DepartmentStationId, contract.Contract.NewParentDepartmentStationId };

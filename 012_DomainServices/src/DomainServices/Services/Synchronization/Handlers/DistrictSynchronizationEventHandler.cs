@@ -6,6 +6,7 @@ using DomainServices.Interfaces.Administration.District;
 using DomainServices.Interfaces.Synchronization.Administration;
 using DomainServices.Interfaces.Synchronization.Handlers;
 using Framework.DataAccess.DataContext.Repositories;
+using EntityEnums = Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Synchronization.Handlers
 {

@@ -7,6 +7,7 @@ using Entitites;
 using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.Administration.ExtendedProperties;
 using System.Net.Mail;
+using EntityEnums = Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Synchronization.Handlers
 {

@@ -40,8 +40,8 @@ namespace DomainServices.Services.Synchronization.Handlers
 
                 switch (currentEvent.EventType)
                 {
-                    case EntityEnums.SynchronizationEventType.CreateImageFileEvent:
-                        var contractCreate = Common.JsonHelper
+                    case EntityEnums.SynchronizationEventType.Image_Upload:
+                        var contractCreate = global::Common.JsonHelper
                           .ToSpecifiedType<BaseSynchronizationCreateContract<UploadFileContract>>
                           (currentEvent.Contract);
                         await HandleCreate(currentEvent, contractCreate);
@@ -62,8 +62,8 @@ namespace DomainServices.Services.Synchronization.Handlers
 
                 switch (currentEvent.EventType)
                 {
-                    case EntityEnums.SynchronizationEventType.CreateImageFileEvent:
-                        var contractCreate = Common.JsonHelper
+                    case EntityEnums.SynchronizationEventType.Image_Upload:
+                        var contractCreate = global::Common.JsonHelper
                            .ToSpecifiedType<BaseSynchronizationCreateContract<UploadFileContract>>
                            (currentEvent.Contract);
                         return await HandleCreate(currentEvent, contractCreate);

@@ -37,7 +37,7 @@ public class LandmarkObjectAssignTaskSynchronizationEventHandler : BaseEntitySyn
         await base.HandleEvent(currentEvent);
         switch (currentEvent.EventType)
         {
-            case SynchronizationEventType.LandmarkObjectAssignTaskCreate:
+            case SynchronizationEventType.LandmarkObjectManagerTask_Create:
                 // The last argument is false for create and true for edit; the same flags are
                 // passed in the other handlers in this file set, so keep them paired with the
                 // operation kind.
@@ -46,7 +46,7 @@ public class LandmarkObjectAssignTaskSynchronizationEventHandler : BaseEntitySyn
                     await HandleCreate(currentEvent, contract);
                 }, false);
                 break;
-            case SynchronizationEventType.LandmarkObjectAssignTaskEdit:
+            case SynchronizationEventType.LandmarkObjectManagerTask_Edit:
                 await HandleSingleOperation<BaseSynchronizationUpdateContract<AssignTaskEditContract>>(currentEvent, async contract =>
                 {
                     await HandleEdit(contract);
@@ -61,11 +61,11 @@ public class LandmarkObjectAssignTaskSynchronizationEventHandler : BaseEntitySyn
         await base.ResolveEvent(currentEvent);
         return currentEvent.EventType switch
         {
-            SynchronizationEventType.LandmarkObjectAssignTaskCreate => await ResolveSingleOperation<BaseSynchronizationCreateContract<AssignTaskFormInputContract>>(currentEvent, a => a.DateCreated, async contract =>
+            SynchronizationEventType.LandmarkObjectManagerTask_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<AssignTaskFormInputContract>>(currentEvent, a => a.DateCreated, async contract =>
             {
                 await HandleCreate(currentEvent, contract);
             }, false),
-            SynchronizationEventType.LandmarkObjectAssignTaskEdit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<AssignTaskEditContract>>(currentEvent, a => a.DateModified, async contract =>
+            SynchronizationEventType.LandmarkObjectManagerTask_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<AssignTaskEditContract>>(currentEvent, a => a.DateModified, async contract =>
             {
                 await HandleEdit(contract);
             }),

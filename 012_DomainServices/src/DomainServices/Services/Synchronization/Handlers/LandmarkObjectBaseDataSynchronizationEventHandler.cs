@@ -49,7 +49,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                     // On the handle path, create works like an upsert. If the object already
                     // exists, its data is overwritten with an edit stamped with the creation date
                     // rather than skipped.
-                    case EntityEnums.SynchronizationEventType.CreateObjectEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Create:
                         await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectInputContract>>(currentEvent, async (contract) =>
                         {
                             // The true argument is passed the same way in both create paths. Keep
@@ -63,20 +63,20 @@ namespace DomainServices.Services.Synchronization.Handlers
                             await service.Add(contract.Contract, new SynchronizedEntityCreationParams(currentEvent.Key.Value, contract.DateCreated));
                         }, false);
                         break;
-                    case EntityEnums.SynchronizationEventType.EditObjectEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Edit:
                         await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectInputContract>>(currentEvent, async (contract) =>
                         {
                             await HandleEdit(contract);
                         }, true);
                         break;
-                    case EntityEnums.SynchronizationEventType.DeleteObjectEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Delete:
                         await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async (contract) =>
                         {
                             await HandleDelete(currentEvent, contract);
                         }, true);
                         break;
 
-                    case EntityEnums.SynchronizationEventType.ShareLoadPointEvent:
+                    case EntityEnums.SynchronizationEventType.LandmarkObject_Share:
                         await HandleSingleOperation<LandmarkObjectShareContract>(currentEvent, async (contract) =>
                         {
                             await HandleShare(currentEvent, contract);
@@ -96,23 +96,23 @@ namespace DomainServices.Services.Synchronization.Handlers
                 // compare.
                 return currentEvent.EventType switch
                 {
-                    EntityEnums.SynchronizationEventType.CreateObjectEvent => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectInputContract>>(currentEvent, (a) => a.DateCreated,
+                    EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectInputContract>>(currentEvent, (a) => a.DateCreated,
                             async (contract) =>
                             {
                                 await HandleCreate(currentEvent, contract);
                             }, false),
-                    EntityEnums.SynchronizationEventType.EditObjectEvent => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectInputContract>>(currentEvent, (a) => a.DateModified,
+                    EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectInputContract>>(currentEvent, (a) => a.DateModified,
                             async (contract) =>
                             {
                                 await HandleEdit(contract);
                             }, true),
-                    EntityEnums.SynchronizationEventType.DeleteObjectEvent => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null,
+                    EntityEnums.SynchronizationEventType.LandmarkObjectBaseData_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null,
                         async (contract) =>
                         {
                             await HandleDelete(currentEvent, contract);
                         }, true),
 
-                    EntityEnums.SynchronizationEventType.ShareLoadPointEvent => await ResolveSingleOperation<LandmarkObjectShareContract>(currentEvent, null,
+                    EntityEnums.SynchronizationEventType.LandmarkObject_Share => await ResolveSingleOperation<LandmarkObjectShareContract>(currentEvent, null,
                             async (contract) =>
                             {
                                 await ResovleShare(currentEvent, contract);

@@ -19,7 +19,7 @@ namespace DomainServices.Services.Synchronization.Handlers
     protected readonly ILogger logger;
     private readonly ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider;
 
-    public override global::Common.Enums.EntityEnums.SynchronizationEventCategory EventCategory => Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectSiteSetting;
+    public override global::Common.Enums.EntityEnums.SynchronizationEventCategory EventCategory => global::Common.Enums.EntityEnums.SynchronizationEventCategory.LandmarkObjectSiteSetting;
 
     public LandmarkObjectDatabaseSettingsSynchronizationEventHandler(ILogger logger, LandmarkObjectDatabaseSettings databaseSettings, ISynchronizationHandlerScopeProvider synchronizationHandlerScopeProvider)
     {

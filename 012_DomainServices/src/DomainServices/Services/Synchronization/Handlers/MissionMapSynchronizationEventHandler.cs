@@ -109,11 +109,10 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
             case SynchronizationEventType.Mission_Map_Create:
                 await HandleCreateMapEvent(missionEvent);
                 break;
-            case SynchronizationEventType.RequestMapForEditing:
+            case SynchronizationEventType.Mission_Map_Request:
                 await HandleMapRequest(missionEvent);
                 break;
-            case SynchronizationEventType.ExitMapWithSave:
-            case SynchronizationEventType.ExitMapWithoutSave:
+            case SynchronizationEventType.Mission_Map_Exit:
                 await HandleExitMapEvent(missionEvent);
                 break;
             case SynchronizationEventType.Mission_Map_ChangeName:
@@ -131,7 +130,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
             case SynchronizationEventType.Mission_Map_Update_Layer:
             case SynchronizationEventType.Mission_Map_LinkedMap_Add:
             case SynchronizationEventType.Mission_Map_LinkedMap_Update:
-            case SynchronizationEventType.WeatherMapUpdate:
+            case SynchronizationEventType.Mission_Map_WeatherInfo:
             case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 await HandleAddMapEventEvent(missionEvent);
                 break;
@@ -195,10 +194,9 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
                 break;
             case SynchronizationEventType.Mission_Map_Create:
                 return await HandleCreateMapEvent(missionEvent);
-            case SynchronizationEventType.ExitMapWithSave:
-            case SynchronizationEventType.ExitMapWithoutSave:
+            case SynchronizationEventType.Mission_Map_Exit:
                 return await HandleExitMapEvent(missionEvent);
-            case SynchronizationEventType.RequestMapForEditing:
+            case SynchronizationEventType.Mission_Map_Request:
                 return await ResolveMapRequest(missionEvent);
             case SynchronizationEventType.Mission_Map_ChangeName:
                 return await ResolveEditNameMapEvent(missionEvent);
@@ -213,7 +211,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
             case SynchronizationEventType.Mission_Map_Update_Layer:
             case SynchronizationEventType.Mission_Map_LinkedMap_Add:
             case SynchronizationEventType.Mission_Map_LinkedMap_Update:
-            case SynchronizationEventType.WeatherMapUpdate:
+            case SynchronizationEventType.Mission_Map_WeatherInfo:
             case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 // The whole event is passed on, and it is cast back to a mission event inside.
                 return await ResolveAddMapEventEvent(currentEvent);
@@ -390,11 +388,9 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
 
     private async Task<bool> HandleExitMapEvent(BaseMissionSynchronizationEvent missionEvent)
     {
-        // && binds tighter than ||. ExitMapWithSave always enters this block, while
-        // ExitMapWithoutSave enters only when the event has no contract.
-        if ( missionEvent.EventType == SynchronizationEventType.ExitMapWithSave ||
-             missionEvent.EventType == SynchronizationEventType.ExitMapWithoutSave && 
-             missionEvent.Contract == null)
+        // The map exit event (emitted as Mission_Map_Exit by MapSynchronizationSubservice) always
+        // enters this block; the former save/without-save variants are one event type now.
+        if (missionEvent.EventType == SynchronizationEventType.Mission_Map_Exit)
         {
             // The map id comes from the contract when one parses. Otherwise the event key is used.
             var id = (JsonHelper.ToSpecifiedType<SingleMapOperationSynchronizationContract>(missionEvent.Contract))?.MapId ?? missionEvent.Key.Value;
@@ -442,7 +438,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
                 // LinkedMapUpdate goes to ResolveLinkedMapDelete, which performs the update-style
                 // write.
                 return await ResolveLinkedMapDelete(missionEvent);
-            case SynchronizationEventType.WeatherMapUpdate:
+            case SynchronizationEventType.Mission_Map_WeatherInfo:
                 return await ResolveWeatherMapUpdate(missionEvent);
             case SynchronizationEventType.Mission_Map_UpdateViewportParameters:
                 return await ResolveUpdateViewportParameters(missionEvent);
@@ -564,7 +560,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
             case SynchronizationEventType.Mission_Map_LinkedMap_Update:
                 await HandleLinkedMapUpdate(missionEvent);
                 break;
-            case SynchronizationEventType.WeatherMapUpdate:
+            case SynchronizationEventType.Mission_Map_WeatherInfo:
                 await HandleWeatherMapUpdate(missionEvent);
                 break;
             case SynchronizationEventType.Mission_Map_UpdateViewportParameters:

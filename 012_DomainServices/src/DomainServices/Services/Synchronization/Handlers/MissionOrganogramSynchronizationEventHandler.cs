@@ -57,7 +57,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 // report unhandled types; only ResolveEvent returns false for them.
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.OrganogramAdd:
+                    case SynchronizationEventType.Mission_Organogram_Create:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
                             contract => this.HandleOrganogramAdd(currentEvent, contract));
                         break;
@@ -65,15 +65,15 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             _ => this.HandleOrganogramDelete(currentEvent), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramStandardItemEdit:
+                    case SynchronizationEventType.Mission_Organogram_Edit:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
                             contract => this.HandleOrganogramEdit(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramStandardItemMerge:
+                    case SynchronizationEventType.Mission_Organogram_Merge:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<MergeContract>>(currentEvent,
                             contract => this.HandleMergeSectors(contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramSectorToSubsector:
+                    case SynchronizationEventType.Mission_Organogram_Subsector:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddSubsectorContract>>(currentEvent,
                             contract => this.HandleAddSubsector(contract), isIntermediate: true);
                         break;
@@ -81,23 +81,23 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
                             contract => this.HandleAddLeaderSector(contract));
                         break;
-                    case SynchronizationEventType.OrganogramAddSubstaging:
+                    case SynchronizationEventType.Mission_Organogram_Substaging:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddSubstagingContract>>(currentEvent,
                             contract => this.HandleAddSubstaging(contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramLeaderAssignmentDataAdd:
+                    case SynchronizationEventType.Mission_Organogram_AssignAreaLeader:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract>>(currentEvent,
                             contract => this.HandleAsssignAreaLeader(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramLeaderAssignmentDataRemove:
+                    case SynchronizationEventType.Mission_Organogram_UnassignAreaLeader:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent,
                             contract => this.HandleUnassignAreaLeader(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramResourceAssignment:
+                    case SynchronizationEventType.Mission_Organogram_AssignResource:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                             contract => this.HandleAsssignResourceToOrganogram(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.OrganogramResourceUnassignment:
+                    case SynchronizationEventType.Mission_Organogram_UnassignResource:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                             contract => this.HandleUnasssignResourceToOrganogram(currentEvent, contract), isIntermediate: true);
                         break;
@@ -105,39 +105,39 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EditOrganogramDataContract>>(currentEvent,
                             contract => this.HandleUpdateDescription(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.EnforcmentAreaAdd:
+                    case SynchronizationEventType.Mission_Enforcement_Create:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditEnforcementAreaContract>>(currentEvent,
                             contract => this.HandleAddEnforcementArea(currentEvent, contract));
                         break;
-                    case SynchronizationEventType.EnforcmentAreaUpdate:
+                    case SynchronizationEventType.Mission_Enforcement_Edit:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddEditEnforcementAreaContract>>(currentEvent,
                             contract => this.HandleEditEnforcementArea(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.EnforcmentAreaDelete:
+                    case SynchronizationEventType.Mission_Enforcement_Delete:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             _ => this.HandleDeleteEnforcementArea(currentEvent), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.EnforcmentAreaContactAdd:
+                    case SynchronizationEventType.Mission_Enforcement_AddContact:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEnforcementContactContract>>(currentEvent,
                             contract => this.HandleAddEnforcementContact(currentEvent, contract));
                         break;
-                    case SynchronizationEventType.EnforcmentAreaContactUpdate:
+                    case SynchronizationEventType.Mission_Enforcement_UpdateContact:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>(currentEvent,
                             contract => this.HandleEditEnforcementContact(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.EnforcmentAreaContactDelete:
+                    case SynchronizationEventType.Mission_Enforcement_RemoveContact:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             contract => this.HandleDeleteEnforcementContact(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.EnforcmentAreaTaskAdd:
+                    case SynchronizationEventType.Mission_Enforcement_AddEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             contract => this.HandleAddEnforcementTask(currentEvent, contract));
                         break;
-                    case SynchronizationEventType.EnforcmentAreaTaskUpdate:
+                    case SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             contract => this.HandleUpdateEnforcementTask(currentEvent, contract), isIntermediate: true);
                         break;
-                    case SynchronizationEventType.EnforcmentAreaTaskDelete:
+                    case SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             contract => this.HandleDeleteEnforcementTask(currentEvent, contract), isIntermediate: true);
                         break;
@@ -161,7 +161,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 await base.ResolveEvent(currentEvent);
                 switch (currentEvent.EventType)
                 {
-                    case SynchronizationEventType.OrganogramAdd:
+                    case SynchronizationEventType.Mission_Organogram_Create:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
                             contract => contract.DateCreated,
                             contract => this.HandleOrganogramAdd(currentEvent, contract), false);
@@ -173,35 +173,35 @@ namespace DomainServices.Services.Synchronization.Handlers
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
                             contract => contract.DateCreated,
                             contract => this.HandleAddLeaderSector(contract), false);
-                    case SynchronizationEventType.OrganogramStandardItemEdit:
+                    case SynchronizationEventType.Mission_Organogram_Edit:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
                            contract => contract.DateModified,
                            contract => this.HandleOrganogramEdit(currentEvent, contract), true);
-                    case SynchronizationEventType.OrganogramStandardItemMerge:
+                    case SynchronizationEventType.Mission_Organogram_Merge:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<MergeContract>>(currentEvent,
                            contract => contract.DateModified,
                            contract => this.HandleMergeSectors(contract), true);
-                    case SynchronizationEventType.OrganogramSectorToSubsector:
+                    case SynchronizationEventType.Mission_Organogram_Subsector:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddSubsectorContract>>(currentEvent,
                            contract => contract.DateModified,
                            contract => this.HandleAddSubsector(contract), true);
-                    case SynchronizationEventType.OrganogramAddSubstaging:
+                    case SynchronizationEventType.Mission_Organogram_Substaging:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddSubstagingContract>>(currentEvent,
                            contract => contract.DateModified,
                            contract => this.HandleAddSubstaging(contract), true);
-                    case SynchronizationEventType.OrganogramLeaderAssignmentDataAdd:
+                    case SynchronizationEventType.Mission_Organogram_AssignAreaLeader:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract>>(currentEvent,
                             contract => contract.DateModified,
                             contract => this.HandleAsssignAreaLeader(currentEvent, contract), true);
-                    case SynchronizationEventType.OrganogramLeaderAssignmentDataRemove:
+                    case SynchronizationEventType.Mission_Organogram_UnassignAreaLeader:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract>>(currentEvent,
                             contract => contract.DateModified,
                             contract => this.HandleAsssignAreaLeader(currentEvent, contract), true);
-                    case SynchronizationEventType.OrganogramResourceAssignment:
+                    case SynchronizationEventType.Mission_Organogram_AssignResource:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                            contract => contract.DateModified,
                            contract => this.HandleAsssignResourceToOrganogram(currentEvent, contract), true);
-                    case SynchronizationEventType.OrganogramResourceUnassignment:
+                    case SynchronizationEventType.Mission_Organogram_UnassignResource:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                          contract => contract.DateModified,
                          contract => this.HandleUnasssignResourceToOrganogram(currentEvent, contract), true);
@@ -209,40 +209,40 @@ namespace DomainServices.Services.Synchronization.Handlers
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EditOrganogramDataContract>>(currentEvent,
                           contract => contract.DateModified,
                           contract => this.HandleUpdateDescription(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaAdd:
+                    case SynchronizationEventType.Mission_Enforcement_Create:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEditEnforcementAreaContract>>(currentEvent,
                             contract => contract.DateCreated,
                             contract => this.HandleAddEnforcementArea(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaUpdate:
+                    case SynchronizationEventType.Mission_Enforcement_Edit:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddEditEnforcementAreaContract>>(currentEvent,
                             contract => contract.DateModified,
                             contract => this.HandleEditEnforcementArea(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaDelete:
+                    case SynchronizationEventType.Mission_Enforcement_Delete:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleDeleteEnforcementArea(currentEvent), true);
-                    case SynchronizationEventType.EnforcmentAreaContactAdd:
+                    case SynchronizationEventType.Mission_Enforcement_AddContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEnforcementContactContract>>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleAddEnforcementContact(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaContactUpdate:
+                    case SynchronizationEventType.Mission_Enforcement_UpdateContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleEditEnforcementContact(currentEvent, contract),
                             true);
-                    case SynchronizationEventType.EnforcmentAreaContactDelete:
+                    case SynchronizationEventType.Mission_Enforcement_RemoveContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleDeleteEnforcementContact(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaTaskAdd:
+                    case SynchronizationEventType.Mission_Enforcement_AddEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleAddEnforcementTask(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaTaskUpdate:
+                    case SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleUpdateEnforcementTask(currentEvent, contract), true);
-                    case SynchronizationEventType.EnforcmentAreaTaskDelete:
+                    case SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             contractDateExtractor: null,
                             contract => this.HandleDeleteEnforcementTask(currentEvent, contract), true);

@@ -97,22 +97,22 @@ namespace DomainServices.Services.Synchronization.Handlers
                                 await HandleSingleOperation<BaseSynchronizationCreateContract<AddMissionResourceSynchronizationContract>>(currentEvent, async contract => await HandleResourceAdd(currentEvent, contract.Contract), false);
                             }
                             break;
-                        case SynchronizationEventType.EditResourceInMission:
+                        case SynchronizationEventType.Mission_Resource_Edit:
                             await HandleSingleOperation<BaseSynchronizationUpdateContract<EditResourceInputContract>>(currentEvent, async contract => await HandleResourceEdit(currentEvent, contract), true);
                             break;
-                        case SynchronizationEventType.RemoveResourceFromMission:
+                        case SynchronizationEventType.Mission_Resource_Delete:
                             await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async contract => await HandleResourceDelete(currentEvent, contract), true);
                             break;
                         case SynchronizationEventType.Mission_Resource_ResetMissionTime:
                             await HandleSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent, async contract => await HandleResetMissionTime(currentEvent, contract), true);
                             break;
-                        case SynchronizationEventType.ChangeResourcesMissionStatus:
+                        case SynchronizationEventType.Mission_Resource_ChangeMissionStatusWithoutSendingDisaptchNote:
                             await HandleSingleOperation<BaseSynchronizationUpdateContract<ChangeResourcesMissionStatusContract>>(currentEvent, async contract => await HandleMissionResourceChangeStatusWithoutSendingDisaptchNote(currentEvent, contract), true);
                             break;
                         // GPS changes bypass HandleSingleOperation, so no existence or date check
                         // runs here. The only guard is that the resource exists
                         // (HandleMissionResourceChangeGPSPosition).
-                        case SynchronizationEventType.ChangeDeviceGPSPosition:
+                        case SynchronizationEventType.Mission_Resource_ChangeGPSPosition:
                             BaseSynchronizationUpdateContract<ChangeGPSPositionContract> changeResourceGPSContract = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<ChangeGPSPositionContract>>(currentEvent.Contract);
                             await HandleResourceChangeGPSPosition(currentEvent, changeResourceGPSContract);
                             break;
@@ -122,7 +122,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         case SynchronizationEventType.Mission_Resource_Expand:
                             await HandleSingleOperation<ExpandResourceSynchronizationContract>(currentEvent, async contract => await HandleExpandGroup(currentEvent, contract), true);
                             break;
-                        case SynchronizationEventType.UngroupResource:
+                        case SynchronizationEventType.Mission_Resource_UnGroup:
                             await HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, async contract => await HandleResourceUnGroup(currentEvent, contract), true);
                             break;
                     }
@@ -157,25 +157,25 @@ namespace DomainServices.Services.Synchronization.Handlers
                             return await ResolveSingleOperation<AddMissionResourceSynchronizationContract>(currentEvent, a => a.MissionResource.DateCreated, async (contract) => { await HandleResourceAdd(currentEvent, contract); }, false);
                         }
                         return await ResolveSingleOperation<BaseSynchronizationCreateContract<AddMissionResourceSynchronizationContract>>(currentEvent, a => a.DateCreated, async (contract) => { await HandleResourceAdd(currentEvent, contract.Contract); }, false);
-                    case SynchronizationEventType.EditResourceInMission:
+                    case SynchronizationEventType.Mission_Resource_Edit:
                         return await ResolveSingleOperation<BaseSynchronizationUpdateContract<EditResourceInputContract>>(currentEvent, a => a.DateModified, async (contract) => { await HandleResourceEdit(currentEvent, contract); }, true);
-                    case SynchronizationEventType.RemoveResourceFromMission:
+                    case SynchronizationEventType.Mission_Resource_Delete:
                         return await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async (contract) => { await HandleResourceDelete(currentEvent, contract); }, true);
                     case SynchronizationEventType.Mission_Resource_ResetMissionTime:
                         return await ResolveSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent, a => a.DateModified, async (contract) => { await HandleResetMissionTime(currentEvent, contract); }, true);
-                    case SynchronizationEventType.ChangeResourcesMissionStatus:
+                    case SynchronizationEventType.Mission_Resource_ChangeMissionStatusWithoutSendingDisaptchNote:
                         return await ResolveSingleOperation<BaseSynchronizationUpdateContract<ChangeResourcesMissionStatusContract>>(currentEvent, a => a.DateModified, async (contract) => { await HandleMissionResourceChangeStatusWithoutSendingDisaptchNote(currentEvent, contract); }, true);
-                    case SynchronizationEventType.ChangeDeviceGPSPosition:
+                    case SynchronizationEventType.Mission_Resource_ChangeGPSPosition:
                         BaseSynchronizationUpdateContract<ChangeGPSPositionContract> changeResourceGPSContract = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<ChangeGPSPositionContract>>(currentEvent.Contract);
                         return await ResolveResourceChangeGPSPosition(currentEvent, changeResourceGPSContract);
-                    case SynchronizationEventType.GetDeviceGPSPosition:
+                    case SynchronizationEventType.Mission_Resource_GetGPSPosition:
                         BaseSynchronizationUpdateContract<GetGPSPositionContract> getResourceGPSContract = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<GetGPSPositionContract>>(currentEvent.Contract);
                         return await ResolveResourceGetGPSPosition(currentEvent, getResourceGPSContract);
                     case SynchronizationEventType.Mission_Resource_Group:
                         return await ResolveSingleOperation<GroupResourceSynchronizationContract>(currentEvent, null, async (contract) => await ResolveResourceGroup(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Resource_Expand:
                         return await ResolveSingleOperation<ExpandResourceSynchronizationContract>(currentEvent, null, async (contract) => { await HandleExpandGroup(currentEvent, contract); }, true);
-                    case SynchronizationEventType.UngroupResource:
+                    case SynchronizationEventType.Mission_Resource_UnGroup:
                         return await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async (contract) => { await HandleResourceUnGroup(currentEvent, contract); }, true);
                     default:
                         break;

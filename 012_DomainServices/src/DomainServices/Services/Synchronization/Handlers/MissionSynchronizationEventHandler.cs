@@ -205,7 +205,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                             await _missionService.AssignMissionToCurrentUserDepartment(d.Contract.MissionId, d.DateModified);
                         });
                         break;
-                    case SynchronizationEventType.MissionShareEdit:
+                    case SynchronizationEventType.Mission_Update_Sharing_Settings:
                         var missionShareEditEventData = JsonHelper.ToSpecifiedType<BaseSynchronizationUpdateContract<MissionShareFormInputContract>>(currentEvent.Contract);
                         await _missionShareService.Update(missionShareEditEventData.Contract, missionShareEditEventData.DateModified);
                         break;
@@ -402,7 +402,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         {
                             await _missionService.AssignMissionToCurrentUserDepartment(contract.Contract.MissionId, contract.DateModified);
                         });
-                    case SynchronizationEventType.MissionShareEdit:
+                    case SynchronizationEventType.Mission_Update_Sharing_Settings:
                         return await ResolveMissionShareUpdate(currentEvent);
                     case SynchronizationEventType.Mission_Update_Main_Department:
                         return await ResolveChangeMainDepartment(currentEvent);

@@ -42,17 +42,17 @@ namespace DomainServices.Services.Synchronization.Handlers
                 {
                     #region Add Edit Delete Resource Url
 
-                    case SynchronizationEventType.ResourceStreamUrlCreatedOnAnotherDevice:
+                    case SynchronizationEventType.Resource_ResourceStreamUrl_Add:
                         // Create is not given the trailing flag that edit and delete pass to the
                         // single-operation helper.
                         await HandleSingleOperation<BaseSynchronizationCreateContract<ResourceStreamUrlAddEditRestApiContract>>(currentEvent,
                             async (contract) => { await HandleUrlCreate(currentEvent, contract); });
                         break;
-                    case SynchronizationEventType.ResourceStreamUrlEditedOnAnotherDevice:
+                    case SynchronizationEventType.Resource_ResourceStreamUrl_Edit:
                         await HandleSingleOperation<BaseSynchronizationUpdateContract<ResourceStreamUrlAddEditRestApiContract>>(
                             currentEvent, async (contract) => { await HandleUrlEdit(currentEvent, contract); }, true);
                         break;
-                    case SynchronizationEventType.ResourceStreamUrlDeletedOnAnotherDevice:
+                    case SynchronizationEventType.Resource_ResourceStreamUrl_Delete:
                         await HandleSingleOperation<BaseSynchronizationDeleteGenericContract<ResourceStreamSynchronizationDeleteContract>>(
                             currentEvent, async (contract) => { await HandleUrlDelete(currentEvent, contract); }, true);
                         break;
@@ -72,14 +72,14 @@ namespace DomainServices.Services.Synchronization.Handlers
                 await base.ResolveEvent(currentEvent);
                 return currentEvent.EventType switch
                 {
-                    SynchronizationEventType.ResourceStreamUrlCreatedOnAnotherDevice => await
+                    SynchronizationEventType.Resource_ResourceStreamUrl_Add => await
                         ResolveSingleOperation<BaseSynchronizationCreateContract<ResourceStreamUrlAddEditRestApiContract>>(
                             currentEvent, null, async (contract) => { await HandleUrlCreate(currentEvent, contract); }),
-                    SynchronizationEventType.ResourceStreamUrlEditedOnAnotherDevice => await
+                    SynchronizationEventType.Resource_ResourceStreamUrl_Edit => await
                         ResolveSingleOperation<BaseSynchronizationUpdateContract<ResourceStreamUrlAddEditRestApiContract>>(
                             currentEvent, baseSynchronizationUpdateContract => baseSynchronizationUpdateContract.DateModified,
                             (contract) => HandleUrlEdit(currentEvent, contract), true),
-                    SynchronizationEventType.ResourceStreamUrlDeletedOnAnotherDevice => await
+                    SynchronizationEventType.Resource_ResourceStreamUrl_Delete => await
                         ResolveSingleOperation<BaseSynchronizationDeleteGenericContract<ResourceStreamSynchronizationDeleteContract>>(
                             currentEvent, null, async (contract) => { await HandleUrlDelete(currentEvent, contract); }, true),
 

@@ -68,15 +68,15 @@ namespace DomainServices.Services.Synchronization.Handlers
 
                         #region Add Edit Delete Resource
 
-                        case SynchronizationEventType.ResourceCreatedOnAnotherDevice:
+                        case SynchronizationEventType.Resource_Create:
                             await HandleCreate(currentEvent);
                             break;
 
-                        case SynchronizationEventType.ResourceModifiedOnAnotherDevice:
+                        case SynchronizationEventType.Resource_Edit:
                             await HandleEdit(currentEvent);
                             break;
 
-                        case SynchronizationEventType.ResourceDeletedOnAnotherDevice:
+                        case SynchronizationEventType.Resource_DeleteMany:
                             await HandleDelete(currentEvent);
                             break;
 
@@ -108,13 +108,13 @@ namespace DomainServices.Services.Synchronization.Handlers
                         var changeResourcesFMSContract = currentEvent.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<ChangeResourcesFMSContract>>();
                         await HandleResourceChangeFmsStatus(currentEvent, changeResourcesFMSContract);
                         break;
-                    case SynchronizationEventType.ResourceCreatedOnAnotherDevice:
+                    case SynchronizationEventType.Resource_Create:
                         await HandleCreate(currentEvent);
                         break;
-                    case SynchronizationEventType.ResourceModifiedOnAnotherDevice:
+                    case SynchronizationEventType.Resource_Edit:
                         await HandleEdit(currentEvent);
                         break;
-                    case SynchronizationEventType.ResourceDeletedOnAnotherDevice:
+                    case SynchronizationEventType.Resource_DeleteMany:
                         await HandleDelete(currentEvent);
                         break;
                 }

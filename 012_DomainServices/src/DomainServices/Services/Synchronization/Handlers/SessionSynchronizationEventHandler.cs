@@ -129,11 +129,11 @@ namespace DomainServices.Services.Synchronization.Handlers
             // Event types not listed here are ignored with no error.
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.UpdateUserSession:
+                case SynchronizationEventType.Session_UserSession_Update:
                     await HandleUserSessionUpdate(currentEvent);
 
                     break;
-                case SynchronizationEventType.SessionChange:
+                case SynchronizationEventType.Session_UserSession_Changed:
                     await HandleUserSessionChange(currentEvent);
 
                     break;
@@ -148,10 +148,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                 case SynchronizationEventType.Session_MapSession_Changed:
                     await HandleMapSessionChanged(currentEvent);
                     break;
-                case SynchronizationEventType.MapOverTakingRequestEvent:
+                case SynchronizationEventType.Session_MapOvertakingService:
                     await HandleMapOvertakingServiceEvent(currentEvent);
                     break;
-                case SynchronizationEventType.StreamingServiceEvent:
+                case SynchronizationEventType.Session_MapStreamingService:
                     await HandleMapStreamingServiceEvent(currentEvent);
                     break;
             }
@@ -239,11 +239,11 @@ namespace DomainServices.Services.Synchronization.Handlers
             await base.HandleEvent(currentEvent);
             switch (currentEvent.EventType)
             {
-                case SynchronizationEventType.UpdateUserSession:
+                case SynchronizationEventType.Session_UserSession_Update:
                     await HandleUserSessionUpdate(currentEvent);
 
                     break;
-                case SynchronizationEventType.SessionChange:
+                case SynchronizationEventType.Session_UserSession_Changed:
                     await HandleUserSessionChange(currentEvent);
 
                     break;
@@ -258,10 +258,10 @@ namespace DomainServices.Services.Synchronization.Handlers
                 case SynchronizationEventType.Session_MapSession_Changed:
                     await HandleMapSessionChanged(currentEvent);
                     break;
-                case SynchronizationEventType.MapOverTakingRequestEvent:
+                case SynchronizationEventType.Session_MapOvertakingService:
                     await HandleMapOvertakingServiceEvent(currentEvent);
                     break;
-                case SynchronizationEventType.StreamingServiceEvent:
+                case SynchronizationEventType.Session_MapStreamingService:
                     await HandleMapStreamingServiceEvent(currentEvent);
                     break;
             }

@@ -55,16 +55,16 @@ public class SynchronizationEventHandler : BaseSynchronizationEventHandler, ISyn
 		// through the base handling and then ends without an error.
 		switch (currentEvent.EventType)
 		{
-			case SynchronizationEventType.MissionShareBegin:
+			case SynchronizationEventType.Synchronization_BeginInitialMissionSynchronization:
 				await HandleMissionShareBegin(currentEvent);
 				break;
-			case SynchronizationEventType.MissionShareEnd:
+			case SynchronizationEventType.Synchronization_EndInitialMissionSynchronization:
 				await HandleMissionShareEnd(currentEvent);
 				break;
-			case SynchronizationEventType.GlobalShareBegin:
+			case SynchronizationEventType.Synchronization_BeginInitialGlobalSynchronization:
 				await HandleGlobalShareBegin(currentEvent);
 				break;
-			case SynchronizationEventType.GlobalShareEnd:
+			case SynchronizationEventType.Synchronization_EndInitialGlobalSynchronization:
 				await HandleGlobalShareEnd();
 				break;
 			case SynchronizationEventType.Synchronization_SetMissionAccess:

@@ -108,7 +108,7 @@ namespace DomainServices.Services.Synchronization.Internal
                 // ELS mission sync is granted whenever FullSynchronization is set, whatever
                 // AllowElsMissionSynchronization says.
                 SynchronizationSetClientMissionAccessContract synchronizationSetClientMissionAccessContract = new(client.Name, client.UseDepartmentMissionAccess, client.Departments.Select(d => d.DepartmentId).ToList(), client.AllowElsMissionSynchronization || client.FullSynchronization, currentSiteId, client.isAlwaysOffline, client.OnlyActiveMissionSynchronization, client.FullSynchronization);
-                var accessQueueSetDepartmentEvent = new DomainServices.Contracts.Synchronization.Events.BaseSynchronizationEvent(SynchronizationEventType.SetClientAccessQueue, SynchronizationEventCategory.Synchronization, synchronizationSetClientMissionAccessContract, Guid.NewGuid(), currentSiteId);
+                var accessQueueSetDepartmentEvent = new DomainServices.Contracts.Synchronization.Events.BaseSynchronizationEvent(SynchronizationEventType.Synchronization_SetMissionAccess, SynchronizationEventCategory.Synchronization, synchronizationSetClientMissionAccessContract, Guid.NewGuid(), currentSiteId);
                 // The client name is the only header, so the header exchange routes the event to
                 // this client alone.
                 accessQueueSetDepartmentEvent.Headers = new List<string>() { client.Name };
@@ -116,7 +116,7 @@ namespace DomainServices.Services.Synchronization.Internal
 
                 // The reset event is sent after the access event on the same exchange, and only
                 // then is the client marked current.
-                var resetDataBaseEvent = new DomainServices.Contracts.Synchronization.Events.BaseSynchronizationEvent(SynchronizationEventType.ResetClientDataBase, SynchronizationEventCategory.Synchronization, new Contracts.Synchronization.ResetClientDataBaseContract {ClientName = client.Name }, null, currentSiteId);
+                var resetDataBaseEvent = new DomainServices.Contracts.Synchronization.Events.BaseSynchronizationEvent(SynchronizationEventType.System_ResetDB, SynchronizationEventCategory.Synchronization, new Contracts.Synchronization.ResetClientDataBaseContract {ClientName = client.Name }, null, currentSiteId);
                 resetDataBaseEvent.Headers = [client.Name];
                 await eventEmitter.EmitEvent(resetDataBaseEvent, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, headers: resetDataBaseEvent.Headers);
 

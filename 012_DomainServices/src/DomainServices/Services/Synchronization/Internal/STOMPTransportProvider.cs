@@ -23,6 +23,7 @@ using Common;
 using WebSocketSharp;
 using WebSocketSharp.Net;
 using WebSocket = WebSocketSharp.WebSocket;
+using Common.Enums.EntityEnums;
 
 namespace DomainServices.Services.Synchronization.Internal
 {
@@ -105,13 +106,13 @@ namespace DomainServices.Services.Synchronization.Internal
                 using var scope = serviceProvider.CreateScope();
                 WebSocket? tempSocket = null;
 
-                if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.WSSUsingCertificate)
+                if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerAndApplicationCertificate)
                 {
                     tempSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     tempSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
                     tempSocket.SslConfiguration.ClientCertificates.Add(new X509Certificate2(settings.SslCertificatePath!, settings.SslCertificatePassword));
                 }
-                else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.WSSUsingNormalCertificate)
+                else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     tempSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     tempSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
@@ -231,13 +232,13 @@ namespace DomainServices.Services.Synchronization.Internal
             {
                 settings = scope.ServiceProvider.GetRequiredService<ISynchronizationSettingsService>().GetSynchronizationQueueBrokerConnectionSettings();
 
-                if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.WSSUsingCertificate)
+                if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerAndApplicationCertificate)
                 {
                     _webSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     _webSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
                     _webSocket.SslConfiguration.ClientCertificates.Add(new X509Certificate2(settings.SslCertificatePath!, settings.SslCertificatePassword));
                 }
-                else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.WSSUsingNormalCertificate)
+                else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     _webSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     _webSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;

@@ -166,7 +166,7 @@ namespace DomainServices.Services.Synchronization.Internal
             if (role == SynchronizationRoleEnum.Master)
             {
                 var masterState = await synchronizationMasterStateManager.GetMasterSynchronizationState();
-                return masterState == SynchronizationMasterStateEnum.NormalMode || masterState == SynchronizationMasterStateEnum.ReinitializationMode;
+                return masterState == SynchronizationMasterStateEnum.RealtimeSynchronization || masterState == SynchronizationMasterStateEnum.ResetSynchronization;
             }
             else {
                 return false;

@@ -53,7 +53,7 @@ public class SynchronizationMasterConnectivitySubservice : BaseSynchronizationCo
     protected override async Task SaveLastBrokerConnectionDateToDatabase(DateTime? lastConnectionBrokerDate)
     {
         var synchronizationMasterEntity = await synchronizationMasterRepository.GetFirstOrDefaultAsync();
-        if (synchronizationMasterEntity != null && synchronizationMasterEntity.State!= SynchronizationMasterStateEnum.Inactive)
+        if (synchronizationMasterEntity != null && synchronizationMasterEntity.State!= SynchronizationMasterStateEnum.ConnectionNotAvailable)
         {
             synchronizationMasterEntity.LastQueueBrokerDate = lastConnectionBrokerDate;
             await synchronizationMasterRepository.UpdateAsync(synchronizationMasterEntity);

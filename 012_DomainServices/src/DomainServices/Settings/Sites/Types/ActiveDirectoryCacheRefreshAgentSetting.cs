@@ -17,7 +17,7 @@ namespace DomainServices.Settings.Sites.Types
         /// </summary>
         public bool IsWorkingStatus()
         {
-            return LastExecutionStatus == ActiveDirectoryCacheRefreshStatus.Pending || LastExecutionStatus == ActiveDirectoryCacheRefreshStatus.Refreshing;
+            return LastExecutionStatus == ActiveDirectoryCacheRefreshStatus.Started || LastExecutionStatus == ActiveDirectoryCacheRefreshStatus.InProgress;
         }
     }
 }

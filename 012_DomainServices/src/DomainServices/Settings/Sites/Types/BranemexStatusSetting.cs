@@ -11,7 +11,7 @@ namespace DomainServices.Settings.Sites.Types
     /// </summary>
     public class BranemexStatusSetting
     {
-        public BranemexStatusEnum BranemexStatusEnum { get; set; } = BranemexStatusEnum.Off;
+        public BranemexStatusEnum BranemexStatusEnum { get; set; } = BranemexStatusEnum.Stopped;
 
         public DateTime Time { get; set; } = DateTime.MinValue;
 

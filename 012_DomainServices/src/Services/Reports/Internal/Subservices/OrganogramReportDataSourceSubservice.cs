@@ -346,7 +346,7 @@ namespace Services.Reports.Internal.Subservices
 
             // Only the default sector template shrinks its font with label length. All other
             // labelled symbols use a fixed 12 pt font.
-            if (symbol.SymbolRenderer == DomainModel.Enums.SymbolRendererEnum.SectorSymbolRenderer && symbol.Id == SymbolsIds.SectorSymbolTemplateId)
+            if (symbol.SymbolRenderer == DomainModel.Enums.SymbolRendererEnum.SectorSymbol && symbol.Id == SymbolsIds.SectorSymbolTemplateId)
             {
                 return new SymbolWithLabelParametersContract()
                 {

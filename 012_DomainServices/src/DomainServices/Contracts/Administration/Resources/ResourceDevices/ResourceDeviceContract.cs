@@ -48,7 +48,7 @@ namespace DomainServices.Contracts.Administration.Resources.ResourceDevices
             MonitoringId = device.MonitoringId;
             OPTA = device.OPTA;
             ResourceId = device.MissionResourceId;
-            ConnectionType = ResourceDeviceConnectionType.Exclusive;
+            ConnectionType = ResourceDeviceConnectionType.ResourceId;
         }
 
         public ResourceDeviceContract(ResourceDevice device)
@@ -58,7 +58,7 @@ namespace DomainServices.Contracts.Administration.Resources.ResourceDevices
             OPTA = device.OPTA;
             // ResourceId takes the device's own id here, not an owning resource.
             ResourceId = device.Id;
-            ConnectionType = ResourceDeviceConnectionType.Exclusive;
+            ConnectionType = ResourceDeviceConnectionType.ResourceId;
         }
     }
 }

@@ -128,7 +128,7 @@ namespace DomainServices.Contracts.Administration.Resources.ResourcesGroups
 
             // Devices taken from the template are always marked as fixed connections and carry the
             // group's id as their resource.
-            Devices = entity.ResourceGroupTemplateDevices.Select(x => new ResourceDeviceContract { Id = x.ResourceDevice.Id, ResourceId = entity.Id, OPTA = x.ResourceDevice.OPTA, MonitoringId = x.ResourceDevice.MonitoringId, ConnectionType = global::Common.Enums.EntityEnums.ResourceDeviceConnectionType.Fixed }).ToList();
+            Devices = entity.ResourceGroupTemplateDevices.Select(x => new ResourceDeviceContract { Id = x.ResourceDevice.Id, ResourceId = entity.Id, OPTA = x.ResourceDevice.OPTA, MonitoringId = x.ResourceDevice.MonitoringId, ConnectionType = global::Common.Enums.EntityEnums.ResourceDeviceConnectionType.ResourceId }).ToList();
 
             // First leading member wins; with none the leader stays null and Validate will reject
             // the form.

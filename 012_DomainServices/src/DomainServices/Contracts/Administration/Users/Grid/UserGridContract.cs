@@ -36,7 +36,7 @@ namespace DomainServices.Contracts.Administration.Users.Grid {
 			MainDepartmentName = user.UserDepartmentStations.FirstOrDefault(d => d.IsMain)?.DepartmentStation.Name;
 			// Only responders list their roles; every other user type gets an empty array rather
 			// than null.
-			Roles = user.TypeOfUser == TypeOfUserEnum.Responder
+			Roles = user.TypeOfUser == TypeOfUserEnum.Mobile
 				? user.UserRoles.Select(x => x.Role.Name).ToArray()
 				: Array.Empty<string>();
 		}

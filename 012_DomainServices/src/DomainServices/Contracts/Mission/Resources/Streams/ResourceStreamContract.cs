@@ -56,7 +56,7 @@ public class ResourceStreamUrlContract{
         Url = url;
         Type = type;
 
-        if(type == ResourceStreamTypeEnum.RtspCam && videoStreamUrl != null) {
+        if(type == ResourceStreamTypeEnum.RGB && videoStreamUrl != null) {
             ExternalId = videoStreamUrl.ExternalId;
             CanSwitchCamera = videoStreamUrl.CanSwitchCamera;
         }

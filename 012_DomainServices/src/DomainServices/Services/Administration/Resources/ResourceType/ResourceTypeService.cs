@@ -207,7 +207,7 @@ namespace DomainServices.Services.Administration.Resources.ResourceType
         /// </summary>
         public async Task<List<ResourceTypeGridContract>> GetAllAsync()
         {
-            var resourceTypes = await resourceTypeRepository.GetMany(x => !x.DeleteDate.HasValue && x.ServiceType != ResourceServicesEnum.VIRTUAL)
+            var resourceTypes = await resourceTypeRepository.GetMany(x => !x.DeleteDate.HasValue && x.ServiceType != ResourceServicesEnum.Other)
                 .Include(x => x.Symbol).OrderBy(x => x.ServiceType).ThenBy(x => x.Type)
                 .Select(resourceType => new ResourceTypeGridContract(resourceType))
                 .ToListAsync();

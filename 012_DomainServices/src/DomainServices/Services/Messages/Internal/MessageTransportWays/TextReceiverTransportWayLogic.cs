@@ -38,7 +38,7 @@ namespace DomainServices.Services.Messages.Internal.MessageTransportWays
 
             // E-mail is used only when the receiver text is an address and the message has
             // non-blank text to send.
-            if (Common.EmailHelper.IsEmail(textReceiver.Text) && !string.IsNullOrWhiteSpace(message.Text))
+            if (global::Common.EmailHelper.IsEmail(textReceiver.Text) && !string.IsNullOrWhiteSpace(message.Text))
             {
                 var result = MessageTransportWayResultConfiguration.Get(MessageTransportWayEnum.Email);
 

@@ -35,7 +35,7 @@ public class AdministratorUserSubtypeTypeChecker : ActiveDirectoryUserTypeChecke
                 AdministratorUserSubtypeEnum.Doctor,
                 true),
             new(TypeOfUserEnum.Administrator,
-                AdministratorUserSubtypeEnum.SystemAdmin,
+                AdministratorUserSubtypeEnum.SystemAdministrator,
                 true),
             new(TypeOfUserEnum.Administrator,
                 AdministratorUserSubtypeEnum.DepartmentAdministrator,

@@ -25,7 +25,7 @@ namespace DomainServices.Services.Security.UserTypeChecker.ActiveDirectory
         private readonly IRepository<DepartmentStation> departmentStationRepository;
         public override List<UserTypeInfoDto> ConfigurableUserTypes => new List<UserTypeInfoDto>();
         public UserChecker(IRepository<User> userRepository, IRepository<Role> roleRepository, IRepository<DepartmentStation> departmentStationRepository)
-            : base(TypeOfUserEnum.TypeAdministrator, null)
+            : base(TypeOfUserEnum.Administrator, null)
         {
             this.userRepository = userRepository;
             this.roleRepository = roleRepository;
@@ -47,7 +47,7 @@ namespace DomainServices.Services.Security.UserTypeChecker.ActiveDirectory
             // Departments do not affect eligibility: a user in groups mapped only to departments
             // gets canBeAssigned false.
             bool canBeAssigned = roles.Any();
-            return await Task.FromResult(new UserTypeInfoDto(TypeOfUserEnum.TypeAdministrator, null, canBeAssigned)
+            return await Task.FromResult(new UserTypeInfoDto(TypeOfUserEnum.Administrator, null, canBeAssigned)
             {
                 Roles = roles,
                 Departments = departments

@@ -67,7 +67,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
 				await synchronizationClientRepository.AddAsync(new SynchronizationClient()
 				{
 					LastSynchronizedGlobalEventId = null,
-					State = SynchronizationClientStateEnum.NeverSynchronized,
+					State = SynchronizationClientStateEnum.NoSynchronization,
 				});
 		}
 
@@ -81,10 +81,10 @@ namespace DomainServices.Services.Synchronization.Internal.Management
 
             if (syncData != null)
             {
-                return syncData.IsAlwaysOffline ? SynchronizationClientModeEnum.AlwaysOffline : SynchronizationClientModeEnum.ONLINE;
+                return syncData.IsAlwaysOffline ? SynchronizationClientModeEnum.AlwaysOffline : SynchronizationClientModeEnum.Connected;
             }
 
-            return SynchronizationClientModeEnum.ONLINE;
+            return SynchronizationClientModeEnum.Connected;
         }
 
         /// <summary>

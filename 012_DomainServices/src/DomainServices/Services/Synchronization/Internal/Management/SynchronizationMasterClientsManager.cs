@@ -215,7 +215,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
                 await _synchronizationClientMissionRepository.UpdateAsync(mission);
                 _synchronizationEventRouterService.RemoveClientFromMission(missionId, clientName);
                 var globalEvent =
-                    PrepareGlobalEvent(SynchronizationEventType.Mission_StateChange,
+                    PrepareGlobalEvent(SynchronizationEventType.Mission_Edit,
                         new BaseSynchronizationDeleteContract(now),
                         missionId,
                         mission.SiteId);
@@ -377,7 +377,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
             // The client row is saved as NotLoaded and inactive before the reset event goes out.
             await _synchronizationClientRepository.UpdateAsync(client);
 
-            var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.Client_ResetDataBase, SynchronizationEventCategory.Synchronization, new ResetClientDataBaseContract
+            var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.System_ResetDB, SynchronizationEventCategory.Synchronization, new ResetClientDataBaseContract
                 {
                     ClientName = client.Name,
                 }, siteId: client.SiteId)

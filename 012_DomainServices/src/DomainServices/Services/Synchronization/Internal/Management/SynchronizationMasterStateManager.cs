@@ -18,7 +18,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management {
         public async Task<SynchronizationMasterStateEnum> GetMasterSynchronizationState() {
             var entity = await synchronizationMasterRepository.GetFirstOrDefaultAsync();
 
-            return entity?.State ?? SynchronizationMasterStateEnum.StoppedForcefully;
+            return entity?.State ?? SynchronizationMasterStateEnum.ConnectionNotAvailable;
         }
 
         /// <summary>

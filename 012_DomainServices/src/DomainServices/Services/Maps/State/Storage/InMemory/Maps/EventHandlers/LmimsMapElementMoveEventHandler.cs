@@ -13,8 +13,8 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
         {
         }
 
-        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MapElement;
-        public override global::Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Move;
+        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => global::Common.Enums.EntityEnums.MapEventCategory.MapElement;
+        public override global::Common.Enums.EntityEnums.MapEventType EventType => global::Common.Enums.EntityEnums.MapEventType.Move;
         protected override void HandleEvent(MapElementEventDto eventDto, MapStateDto mapState)
         {
             // Single throws if the element is missing or duplicated; the base handler turns that

@@ -14,8 +14,8 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
         {
         }
 
-        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MapElement;
-        public override global::Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Remove;
+        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => global::Common.Enums.EntityEnums.MapEventCategory.MapElement;
+        public override global::Common.Enums.EntityEnums.MapEventType EventType => global::Common.Enums.EntityEnums.MapEventType.Remove;
         protected override void HandleEvent(MapElementEventDto eventDto, MapStateDto mapState)
         {
             // Throws when the element is absent, so removing twice fails the second time instead

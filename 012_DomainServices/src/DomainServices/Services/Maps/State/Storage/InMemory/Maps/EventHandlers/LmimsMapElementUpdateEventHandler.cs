@@ -13,8 +13,8 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
         {
         }
 
-        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MapElement;
-        public override global::Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Update;
+        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => global::Common.Enums.EntityEnums.MapEventCategory.MapElement;
+        public override global::Common.Enums.EntityEnums.MapEventType EventType => global::Common.Enums.EntityEnums.MapEventType.Update;
         protected override void HandleEvent(MapElementEventDto contract, MapStateDto mapState)
         {
             // Requires exactly one element with this ClientId; the whole JsonData is replaced, not

@@ -11,8 +11,8 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
         {
         }
 
-        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MapLayer;
-        public override global::Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Add;
+        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => global::Common.Enums.EntityEnums.MapEventCategory.MapLayer;
+        public override global::Common.Enums.EntityEnums.MapEventType EventType => global::Common.Enums.EntityEnums.MapEventType.Add;
         protected override void HandleEvent(MapLayerEventDto eventDto, MapStateDto mapState)
         {
             // Unlike elements, layers also carry LayerType and GroupId, and they are set only

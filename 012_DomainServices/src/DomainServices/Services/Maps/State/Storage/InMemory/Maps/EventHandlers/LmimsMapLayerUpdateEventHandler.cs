@@ -13,8 +13,8 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
         {
         }
 
-        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => Common.Enums.EntityEnums.MapEventCategory.MapLayer;
-        public override global::Common.Enums.EntityEnums.MapEventType EventType => Common.Enums.EntityEnums.MapEventType.Update;
+        public override global::Common.Enums.EntityEnums.MapEventCategory EventCategory => global::Common.Enums.EntityEnums.MapEventCategory.MapLayer;
+        public override global::Common.Enums.EntityEnums.MapEventType EventType => global::Common.Enums.EntityEnums.MapEventType.Update;
         protected override void HandleEvent(MapLayerEventDto eventDto, MapStateDto mapState)
         {
             // Only JsonData changes; LayerType and GroupId keep the values set when the layer was

@@ -11,7 +11,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
 {
     class LmimsMapLinkedMapAddEventHandler : LmimsEventHandler<MapLinkedMapEventDto>
     {
-        public override MapEventCategory EventCategory => MapEventCategory.Layers;
+        public override MapEventCategory EventCategory => MapEventCategory.MapLayer;
 
         public override MapEventType EventType => MapEventType.Add;
 

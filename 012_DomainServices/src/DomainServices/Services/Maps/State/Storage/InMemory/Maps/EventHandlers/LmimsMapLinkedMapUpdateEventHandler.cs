@@ -10,7 +10,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
 {
     class LmimsMapLinkedMapUpdateEventHandler : LmimsEventHandler<MapLinkedMapEventDto>
     {
-        public override MapEventCategory EventCategory => MapEventCategory.Layers;
+        public override MapEventCategory EventCategory => MapEventCategory.MapLayer;
 
         public override MapEventType EventType => MapEventType.Update;
 
