@@ -21,7 +21,7 @@ namespace MiviZo.AgentsApi.Contracts.Resources
         public BaseUpdateResourceFMSResponseContract(int monitoringId)
         {
             MonitoringId = monitoringId;
-            FMSResultEnum = ResourceUpdateResultEnum.Undefined;
+            FMSResultEnum = ResourceUpdateResultEnum.Unknown;
         }
     }
 }

@@ -21,7 +21,7 @@ namespace MiviZo.AgentsApi.Contracts.Resources
         public BaseUpdateResourceGPSResponseContract(int monitoringId)
         {
             MonitoringId = monitoringId;
-            GPSResultEnum = ResourceUpdateResultEnum.Undefined;
+            GPSResultEnum = ResourceUpdateResultEnum.Unknown;
         }
     }
 }

@@ -23,7 +23,7 @@ namespace MiviZo.AgentsApi.Contracts.Resources
         public ResourceUpdateResponseContract(int monitoringId)
         {
             MonitoringId = monitoringId;
-            GPSResultEnum = FMSResultEnum = ResourceUpdateResultEnum.Undefined;
+            GPSResultEnum = FMSResultEnum = ResourceUpdateResultEnum.Unknown;
         }
     }
 }

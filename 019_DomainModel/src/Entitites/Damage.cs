@@ -22,6 +22,9 @@ using System.ComponentModel.DataAnnotations.Schema;
 [Table(nameof(Damage))]
 public class Damage : SitedEntity,
                       IMapObjectEntity,
+                      IMapVisibleEntity,
+                      IGeoLocalizableEntity,
+                      IMapMarkerCustomizableEntity,
                       IExternalIdEntity
 {
     /// <summary>

@@ -17,7 +17,10 @@ using System.ComponentModel.DataAnnotations.Schema;
 /// <seealso cref="IMapMarkerCustomizableEntity" />
 [Table(nameof(DamageMarkerHistory))]
 public class DamageMarkerHistory : SitedEntity,
-                                   IMapObjectEntity
+                                   IMapObjectEntity,
+                                   IMapVisibleEntity,
+                                   IGeoLocalizableEntity,
+                                   IMapMarkerCustomizableEntity
 {
     /// <summary>
     /// Gets or sets the organogram area name.

@@ -20,7 +20,10 @@ using System.ComponentModel.DataAnnotations.Schema;
 [Table(nameof(MapMarker))]
 public class MapMarker : SitedEntity,
                          IDeletableEntity,
-                         IMapObjectEntity
+                         IMapObjectEntity,
+                         IMapVisibleEntity,
+                         IGeoLocalizableEntity,
+                         IMapMarkerCustomizableEntity
 {
     /// <inheritdoc />
     public string? Name { get; set; }

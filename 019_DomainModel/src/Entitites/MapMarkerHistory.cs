@@ -18,7 +18,10 @@ using System.ComponentModel.DataAnnotations.Schema;
 /// <seealso cref="IMapMarkerCustomizableEntity" />
 [Table(nameof(MapMarkerHistory))]
 public class MapMarkerHistory : SitedEntity,
-                                IMapObjectEntity
+                                IMapObjectEntity,
+                                IMapVisibleEntity,
+                                IGeoLocalizableEntity,
+                                IMapMarkerCustomizableEntity
 {
     /// <inheritdoc cref="MapMarker.Name" />
     public string? Name { get; set; }

@@ -16,7 +16,7 @@ namespace DomainModel.Entitites;
 /// DeleteDate.
 /// </summary>
 [Table(nameof(OrganogramArea))]
-public class OrganogramArea : SitedEntity, IDeletableEntity, IMapObjectEntity, IItemWithParent, IMissionPartEntity, IChangeableExternalIdEntity
+public class OrganogramArea : SitedEntity, IDeletableEntity, IMapObjectEntity, IMapVisibleEntity, IGeoLocalizableEntity, IMapMarkerCustomizableEntity, IItemWithParent, IMissionPartEntity, IChangeableExternalIdEntity
 {
     public OrganogramAreaTypeEnum? Type { get; set; }
     public string StagingLeadingChannel { get; set; }

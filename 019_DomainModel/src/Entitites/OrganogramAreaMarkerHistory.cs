@@ -11,7 +11,7 @@ namespace DomainModel.Entitites;
 /// Map marker snapshot for an area; the area lists these through its Markers collection.
 /// </summary>
 [Table(nameof(OrganogramAreaMarkerHistory))]
-public class OrganogramAreaMarkerHistory : SitedEntity, IMapObjectEntity
+public class OrganogramAreaMarkerHistory : SitedEntity, IMapObjectEntity, IMapVisibleEntity, IGeoLocalizableEntity, IMapMarkerCustomizableEntity
 {
 
     public string Name { get; set; }

@@ -15,7 +15,7 @@ namespace DomainModel.Entitites
     /// position, so the history keeps its values after the victim changes.
     /// </summary>
     [Table("VictimMarkerHistory")]
-    public class VictimMarkerHistory : SitedEntity, IMapObjectEntity
+    public class VictimMarkerHistory : SitedEntity, IMapObjectEntity, IMapVisibleEntity, IGeoLocalizableEntity, IMapMarkerCustomizableEntity
     {
         /// <summary>
         /// Prefix čísla oběti

@@ -25,5 +25,10 @@ namespace Common.Enums
 		/// Type of server that combines POP3 and IMAP.
 		/// </summary>
 		Other = 9,
+
+		/// <summary>
+		/// Exchange server (EWS).
+		/// </summary>
+		Exchange = 10,
 	}
 }

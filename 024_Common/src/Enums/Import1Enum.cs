@@ -21,4 +21,6 @@ public enum Import1Enum
 
     [TranslationKey("Administration_Users")]
     UserAdministration = 4,
+
+    Editor = 5,
 }

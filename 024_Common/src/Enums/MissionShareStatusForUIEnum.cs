@@ -29,5 +29,11 @@ public enum MissionShareStatusForUIEnum
     /// Shared has a translation key but no Image attribute, unlike the other members.
     /// </summary>
     [TranslationKey("MissionShareStatusEnum_Shared")]
-    Shared
+    Shared,
+
+    MainUnit,
+
+    Troop,
+
+    CompletedHistoryForCollectiveMission
 }

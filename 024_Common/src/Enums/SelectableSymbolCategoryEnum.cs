@@ -79,5 +79,15 @@ public enum SelectableSymbolCategoryEnum
     MissionResourceGroup,
     MissionResourceLandmarkObjectType,
     RittmeisterArea,
-    NavigationRoute
+    NavigationRoute,
+    ABC,
+    Rescue,
+    Logistics,
+    MappingEntity,
+    F_Symbol,
+    Medical,
+    Subsidiary,
+    Task,
+    Start,
+    None = 0
 }

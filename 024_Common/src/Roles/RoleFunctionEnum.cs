@@ -112,6 +112,8 @@ namespace Common.Roles
 		/// reuse bits kept for obsolete members.
 		/// </summary>
 		[TranslationKey("Enum_RoleFunctionEnum_FilterOwnDepartmentsActiveInResources")]
-		FilterOwnDepartmentsActiveInResources = 0x1000000
+		FilterOwnDepartmentsActiveInResources = 0x1000000,
+
+		CreatingMissions = 0x2000000
 	}
 }

@@ -72,7 +72,7 @@ namespace MiviZo.AgentsApi.Services
             }
 
             // Success is reported only after every matching resource was updated.
-            result.FMSResultEnum = ResourceUpdateResultEnum.Success;
+            result.FMSResultEnum = ResourceUpdateResultEnum.Saved;
 
             return result;
         }

@@ -51,13 +51,13 @@ namespace MiviZo.RestApi.Controllers
 
                 results.Add(result);
 
-                if (result != ResourceUpdateResultEnum.Updated)
+                if (result != ResourceUpdateResultEnum.Saved)
                 {
                     errorMassages.Add($"Resource {resourceId}: {result}");
                 }
             }
 
-            bool allSuccessful = results.All(r => r == ResourceUpdateResultEnum.Updated);
+            bool allSuccessful = results.All(r => r == ResourceUpdateResultEnum.Saved);
 
             return new OperationResultContract(
                 allSuccessful,

@@ -251,7 +251,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
             Common.Enums.EntityEnums.ResourceDataSourceEnum.External,
             false);
 
-        var success = result == ResourceUpdateResultEnum.OK;
+        var success = result == ResourceUpdateResultEnum.Saved;
         return new OperationResultContract(success, "");
     }
 
@@ -297,7 +297,7 @@ public class MissionResourceGroupRestApiService : IMissionResourceGroupRestApiSe
 
         var result = await this.missionResourceService.ChangeFMSStatus(changeContract, false);
         // Success here means ChangeFMSStatus returned any non-null result, unlike the position
-        // update, which compares its result against ResourceUpdateResultEnum.OK.
+        // update, which compares its result against ResourceUpdateResultEnum.Saved.
         var success = result != null;
         return new OperationResultContract(success, "");
     }

@@ -91,7 +91,7 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 			case ResourceUpdateResultEnum.Failed:
 				resContract.Success = false;
 				break;
-			case ResourceUpdateResultEnum.Updated:
+			case ResourceUpdateResultEnum.Saved:
 				resContract.Success = true;
 				break;
 			case ResourceUpdateResultEnum.PositionUncertainty:
@@ -101,7 +101,7 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 			case ResourceUpdateResultEnum.ResourceDevicePositionNotFound:
 				resContract.Success = false;
 				break;
-			case ResourceUpdateResultEnum.MonitoringIdNotExists:
+			case ResourceUpdateResultEnum.NoResourceWithMonitoringId:
 				resContract.Success = false;
 				resContract.Message = "Resource with monitoringId: " + monitoringId + " does not exists in system";
 				break;
@@ -109,7 +109,7 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 				resContract.Success = false;
 				resContract.Message = "Resource with resourceId: " + resourceId + " does not exists in system";
 				break;
-			case ResourceUpdateResultEnum.NotAllowedToWriteInDatabase:
+			case ResourceUpdateResultEnum.SaveToDatabaseNotAllowed:
 				resContract.Success = false;
 				resContract.Message = "Save To Data base Not Allowed";
 				break;
@@ -154,11 +154,11 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 		}
 		var monitoringId = 0;
 		// A non-numeric monitoring id is reported as not existing rather than as a format error;
-		// for example "12a" gives MonitoringIdNotExists.
+		// for example "12a" gives NoResourceWithMonitoringId.
 		if (!string.IsNullOrEmpty(contract.MonitoringId))
 		{
 			if (!int.TryParse(contract.MonitoringId, out monitoringId))
-				return ResourceUpdateResultEnum.MonitoringIdNotExists;
+				return ResourceUpdateResultEnum.NoResourceWithMonitoringId;
 		}
 
 		var res = await resourceGpsPositionSubservice.ChangeGPSPosition(new global::Contracts.Mission.Resources.ChangeGPSPositionContract

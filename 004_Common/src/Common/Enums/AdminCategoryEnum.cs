@@ -23,6 +23,8 @@ namespace Common.Enums
         [TranslationKey("Administration_LandmarkObject")]
         LandmarkObject,
         [TranslationKey("Administration_Application")]
-        Application
+        Application,
+        [TranslationKey("CxdfExportTreeContract_CategoriesAndTypes")]
+        CategoriesAndTypes
     }
 }

@@ -11,5 +11,10 @@ namespace Contracts.LogisticModule
         public int Completed { get; set; }
         public int OnReturn { get; set; }
         public int Returned { get; set; }
+        public int Pending { get; set; }
+        public int Approved { get; set; }
+        public int Handed { get; set; }
+        public int Canceled { get; set; }
+        public int Fetched { get; set; }
     }
 }

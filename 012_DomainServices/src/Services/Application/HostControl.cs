@@ -167,10 +167,10 @@ public sealed class HostControl : IHostControl
         return eventEmitter.EmitEvent(
             evnt,
             SynchronizationNamingHelper.GetToMasterSessionHeaderExchangeName(),
-            durable: true,
-            presistent: false,
-            useFanoutExchange: false,
-            routingKeyToSend: evnt.Headers);
+            true,
+            false,
+            false,
+            evnt.Headers);
     }
 
     public string StartupImportCxdfFilePath

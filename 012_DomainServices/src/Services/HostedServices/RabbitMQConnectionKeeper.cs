@@ -304,10 +304,10 @@ namespace Services.HostedServices
             return await eventEmitterService.EmitEvent(
                         changeEvent,
                         SynchronizationNamingHelper.GetSystemHeartbeatExchangeName(),
-                        immediatelyReturn: false,
-                        remoteEvent: true,
-                        isSessionEvent: false,
-                        headers: [SynchronizationNamingHelper.GetPrimaryNodeName()]);
+                        false,
+                        true,
+                        false,
+                        [SynchronizationNamingHelper.GetPrimaryNodeName()]);
         }
 
         private async Task SendNonDistributedHeartbeatAsync(bool isMaster, string nodeName, Guid siteId,
@@ -325,10 +325,10 @@ namespace Services.HostedServices
             };
             await eventEmitterService.EmitEvent(changeEvent,
                 isMaster ? SynchronizationNamingHelper.GetToClientsSessionHeaderExchangeName() : SynchronizationNamingHelper.GetToMasterSessionHeaderExchangeName(),
-                immediatelyReturn: false,
-                remoteEvent: true,
-                isSessionEvent: true,
-                headers: [nodeName]);
+                false,
+                true,
+                true,
+                [nodeName]);
         }
 
         private async Task UpsertNodeLoadAsync(

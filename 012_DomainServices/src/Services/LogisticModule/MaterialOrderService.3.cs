@@ -172,14 +172,11 @@ public partial class MaterialOrderService : IMaterialOrderService
             return AddOperationResultContract.ResFail("Order not found.");
 
         order.DateModified = DateTime.UtcNow;
-        // A null State still refreshes DateModified and saves without changing the state.
-        if (contract.State is not null)
-            order.State = contract.State.Value;
+        order.State = contract.State;
 
         await orderedMaterialsRepository.SaveChangesAsync();
 
-        // The success id is passed as a string here, whereas the add method passes a Guid.
-        return AddOperationResultContract.ResSuccess(order.Id.ToString());
+        return AddOperationResultContract.ResSuccess(order.Id);
     }
 }
 }

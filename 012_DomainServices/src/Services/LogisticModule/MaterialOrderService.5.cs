@@ -157,7 +157,7 @@ namespace Services.LogisticModule
             {
                 try
                 {
-                    var entity = await orderedMaterialRepository.GetByIdAsync(id);
+                    var entity = await orderedMaterialsRepository.GetFirstOrDefaultAsync(x => x.Id == id);
 
                     if (entity == null)
                     {
@@ -177,12 +177,12 @@ namespace Services.LogisticModule
                        // Passing the existing stock id updates that row; a null id lets
                        // CreateOrUpdateStock create a new one for this landmark and material.
                        var udpdatedStock = await CreateOrUpdateStock(stock?.Id, stock:null,
-                            new StockContract()
+                            new MaterialStockContract()
                             {
                                 LandmarkObjectId = entity.LandmarkObjectId.Value,
                                 PredefinedMaterialId = entity.PredefinedMaterialId,
                                 Quantity = stock?.Quantity ?? 0 + (double)entity.OrderedQuantity,
-                                DisplayUnit = entity.Unit
+                                UnitOfMeasure = entity.PredefinedMaterial?.UnitOfMeasure
                             });
                        
                        if (udpdatedStock != null)
@@ -203,9 +203,9 @@ namespace Services.LogisticModule
                     else if (state == MaterialOrderState.Returned)
                         await ReturnToWarehouse(entity);
 
-                    orderedMaterialRepository.Update(entity);
+                    orderedMaterialsRepository.Update(entity);
                     
-                    await orderedMaterialRepository.SaveChangesAsync();
+                    await orderedMaterialsRepository.SaveChangesAsync();
 
                     // The request is saved as well so that changes made through the shared data
                     // context scope are persisted before the commit.
@@ -220,6 +220,38 @@ namespace Services.LogisticModule
                     throw;
                 }
             }
+        }
+
+        /// <summary>
+        /// Updates the stock row with the given id (or the given stock) to the contract's quantity,
+        /// or creates a new row for the contract's landmark object and material when there is none.
+        /// </summary>
+        private async Task<Stock> CreateOrUpdateStock(Guid? stockId, Stock stock, MaterialStockContract contract)
+        {
+            stock ??= stockId.HasValue ? await stockRepository.GetFirstOrDefaultAsync(x => x.Id == stockId.Value) : null;
+
+            if (stock == null)
+            {
+                stock = new Stock
+                {
+                    Id = Guid.NewGuid(),
+                    LandmarkObjectId = contract.LandmarkObjectId,
+                    PredefinedMaterialId = contract.PredefinedMaterialId,
+                    Quantity = contract.Quantity,
+                    DateCreated = DateTime.UtcNow,
+                    DateModified = DateTime.UtcNow
+                };
+                stockRepository.Add(stock);
+            }
+            else
+            {
+                stock.Quantity = contract.Quantity;
+                stock.DateModified = DateTime.UtcNow;
+                stockRepository.Update(stock);
+            }
+
+            await stockRepository.SaveChangesAsync();
+            return stock;
         }
     }
 }

@@ -212,7 +212,7 @@ namespace Services.Resources
                 // always reports Success.
                 return positionUpdateResult;
             }
-            return ResourceUpdateResultEnum.Success;
+            return ResourceUpdateResultEnum.Saved;
         }
 
         /// <summary>
@@ -322,7 +322,7 @@ namespace Services.Resources
                     return positionUpdateResult;
                 }
             }
-            return ResourceUpdateResultEnum.Success;
+            return ResourceUpdateResultEnum.Saved;
         }
 
         /// <summary>
@@ -346,7 +346,7 @@ namespace Services.Resources
                 contract.ResourceId = resourceId;
                 await ChangeGpsPositionByResourceId(contract, source);
             }
-            return ResourceUpdateResultEnum.Success;
+            return ResourceUpdateResultEnum.Saved;
         }
 
         private Task RecordTrackPointAsync(MissionResource missionResource, ChangeGPSPositionContract contract, DateTime modified, ResourceDataSourceEnum source)

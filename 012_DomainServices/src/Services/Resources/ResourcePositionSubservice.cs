@@ -66,7 +66,7 @@ namespace Services.Resources
             {
                 await UpdateResourcePosition(resourceToUpdate, location, mapPositionSource, dateModified, monitoringId);
                 // Updated is returned even when the location was null and nothing was written.
-                return ResourceUpdateResultEnum.Updated;
+                return ResourceUpdateResultEnum.Saved;
 
 
             }

@@ -13,7 +13,7 @@ namespace DomainModel.Entitites.Messages
     /// the message changes.
     /// </summary>
     [Table("MessageMarkerHistory")]
-    public class MessageMarkerHistory : SitedEntity, IMapObjectEntity
+    public class MessageMarkerHistory : SitedEntity, IMapObjectEntity, IMapVisibleEntity, IGeoLocalizableEntity, IMapMarkerCustomizableEntity
     {
         // IMapObjectEntity
         public bool IsVisibleOnMap { get; set; }

@@ -29,5 +29,9 @@ namespace Common.Enums.EntityEnums
 
         [TranslationKey("AdministratorUserSubtype_SynchronizationAdministrator")]
         SynchronizationAdministrator = 16,
+
+        MunicipalityAdministrator = 32,
+
+        CommonHostService = 64,
     }
 }

@@ -44,6 +44,13 @@ namespace Common.Enums.EntityEnums
 		[TranslationKeyAttribute(nameof(Translation.BaseEnumeration.ResourceServices_All))]
 		[ImageAttribute("icon-ForcesAll")]
 		[HiddenAttribute]
-		All = 7
+		All = 7,
+
+		None = 0,
+		ABC = 8,
+		Rescue = 9,
+		Logistics = 10,
+		Medical = 11,
+		MissionResourceGroup = 12
 	}
 }

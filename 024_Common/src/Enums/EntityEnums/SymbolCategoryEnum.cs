@@ -56,7 +56,20 @@ namespace Common.Enums.EntityEnums
 		Active = 12,
 
 		[TranslationKeyAttribute(nameof(Translation.BaseEnumeration.Enum_SymbolCategoryEnum_ObjectManagement))]
-		ObjectManagement = 13
+		ObjectManagement = 13,
+
+		None = 0,
+		ABC_Symbol = 14,
+		Rescue_Symbol = 15,
+		Logistics_Symbol = 16,
+		Ambulancy_Symbol = 17,
+		F_Symbol = 18,
+		Medical_Alert_Symbol = 19,
+		Medical_Symbol = 20,
+		Subsidiary_Symbol = 21,
+		Additional_Symbol = 22,
+		Task_Symbol = 23,
+		Start_Symbol = 24
 
 	}
 }

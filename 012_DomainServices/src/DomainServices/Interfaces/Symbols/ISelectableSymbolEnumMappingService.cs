@@ -31,4 +31,6 @@ public interface ISelectableSymbolEnumMappingService
     /// Returns a resource service for the category, falling back when none is mapped.
     /// </summary>
     ResourceServicesEnum GetResourceServiceWithFallback(SymbolCategoryEnum symbolCategory);
+
+    SelectableSymbolCategoryEnum GetSRCategoryEnumForSelectableSymbolResourceServices(ResourceServicesEnum resourceService);
 }

@@ -76,7 +76,7 @@ internal class DamageMarkerSubservice(
                 MarkerRotationAngle = 0
             };
 
-            await UpdateMarkerAsync(updateDamageDto, dateDeleted, triggerUpdatedEvent: true);
+            await UpdateMarkerAsync(updateDamageDto, dateDeleted, updateHistory: true);
         }
     }
 

@@ -88,12 +88,12 @@ namespace DomainServices.Services.DocumentArchive
             // Mission items are closed to every department, even the main one, so this check must
             // stay ahead of the main-department shortcut.
             var isMission = await IsMissionDocumentArchive(documentArchiveId, isDirectory);
-            if (isMission) return EShareAccessType.NoAccess;
+            if (isMission) return EShareAccessType.None;
 
             var mainDepartmentId = await GetMainDepartment(documentArchiveId, isDirectory);
             // An item with no main department is fully open to everyone, as is an item whose main
             // department is the one asking.
-            if (mainDepartmentId == departmentStationId || mainDepartmentId == null) return EShareAccessType.FullAccess;
+            if (mainDepartmentId == departmentStationId || mainDepartmentId == null) return EShareAccessType.Full;
             bool? fullAccess = await _shareRepo.GetAll()
                 .Where(n => n.DocumentArchiveId == documentArchiveId && n.DepartmentStationId == departmentStationId)
                 .Select(n => n.HasFullAccess)
@@ -102,9 +102,9 @@ namespace DomainServices.Services.DocumentArchive
             // false means read, and no row means no access.
             return fullAccess switch
             {
-                true => EShareAccessType.FullAccess,
-                false => EShareAccessType.ReadAccess,
-                null => EShareAccessType.NoAccess
+                true => EShareAccessType.Full,
+                false => EShareAccessType.Read,
+                null => EShareAccessType.None
             };
         }
 
@@ -129,7 +129,7 @@ namespace DomainServices.Services.DocumentArchive
         {
             ISecurityContext securityContext = _securityContextProvider.Get();
             var isMission = await IsMissionDocumentArchive(documentArchiveId, isDirectory);
-            if (isMission) return EShareAccessType.NoAccess;
+            if (isMission) return EShareAccessType.None;
 
             if (securityContext.DepartmentStationId != null)
             {
@@ -137,7 +137,7 @@ namespace DomainServices.Services.DocumentArchive
             }
             // A session without a department (for example one not tied to any station) gets full
             // access to every non-mission item.
-            return EShareAccessType.FullAccess;
+            return EShareAccessType.Full;
         }
 
         /// <summary>
@@ -262,7 +262,7 @@ namespace DomainServices.Services.DocumentArchive
             var res = new DocumentArchiveShareFormContract() {
                 MainDepartmentStationId = mainDepartmentId,
                 Departments = departmentsContract,
-                IsReadOnly = accessLevel != EShareAccessType.FullAccess,
+                IsReadOnly = accessLevel != EShareAccessType.Full,
                 DepartmentValues = shares.Where(x => x.DepartmentStationId != null).Select(x => new DocumentArchiveDepartmentShareValueContract
                 {
                     IsInherited = x.IsInherited,
@@ -444,7 +444,7 @@ namespace DomainServices.Services.DocumentArchive
         private async Task<OperationResultContract> Update(Guid documentArchiveId, List<DocumentArchiveDepartmentShareValueContract> departmentValues, bool isDirectory, bool fromEvent)
         {
             var access = await GetAccessLevel(documentArchiveId, isDirectory);
-            if (access != EShareAccessType.FullAccess && !fromEvent) return new OperationResultContract(false, "Access denied");
+            if (access != EShareAccessType.Full && !fromEvent) return new OperationResultContract(false, "Access denied");
 
             ISecurityContext securityContext = _securityContextProvider.Get();
             Guid? departmentStationId = securityContext.DepartmentStationId;
@@ -546,7 +546,7 @@ namespace DomainServices.Services.DocumentArchive
             {
                 if (startDate != null && file.DateCreated <= startDate)
                     continue;
-                if (departmentId != null && await GetAccessLevel(file.FileId, departmentId.Value, false) == EShareAccessType.NoAccess)
+                if (departmentId != null && await GetAccessLevel(file.FileId, departmentId.Value, false) == EShareAccessType.None)
                     continue;
                 ids.Add(new DocumentArchiveShareContract
                 {
@@ -557,7 +557,7 @@ namespace DomainServices.Services.DocumentArchive
 
             foreach (var directory in directories.Directories)
             {
-                if (departmentId != null && await GetAccessLevel(new Guid(directory.DirectoryPath), departmentId.Value, false) == EShareAccessType.NoAccess)
+                if (departmentId != null && await GetAccessLevel(new Guid(directory.DirectoryPath), departmentId.Value, false) == EShareAccessType.None)
                     continue;
                 if (startDate != null && directory.DateCreated <= startDate)
                     continue;
@@ -585,7 +585,7 @@ namespace DomainServices.Services.DocumentArchive
 
             foreach (var file in directories.Files)
             {
-                if (departmentId != null && await GetAccessLevel(file.FileId, departmentId.Value, false) != EShareAccessType.NoAccess)
+                if (departmentId != null && await GetAccessLevel(file.FileId, departmentId.Value, false) != EShareAccessType.None)
                     continue;
                 ids.Add(new DocumentArchiveShareContract
                 {
@@ -596,7 +596,7 @@ namespace DomainServices.Services.DocumentArchive
 
             foreach (var directory in directories.Directories)
             {
-                if (departmentId != null && await GetAccessLevel(new Guid(directory.DirectoryPath), departmentId.Value, false) != EShareAccessType.NoAccess)
+                if (departmentId != null && await GetAccessLevel(new Guid(directory.DirectoryPath), departmentId.Value, false) != EShareAccessType.None)
                     continue;
                 ids.Add(new DocumentArchiveShareContract
                 {
@@ -798,7 +798,7 @@ namespace DomainServices.Services.DocumentArchive
         public async Task<DirectoryOperationResultContract> RenameDirectory(RenameDirectoryContract contract)
         {
             var access = await GetAccessLevel(new Guid(contract.DirectoryPath), true);
-            if (access != EShareAccessType.FullAccess) throw new UnauthorizedAccessException();
+            if (access != EShareAccessType.Full) throw new UnauthorizedAccessException();
             var res = await _documentArchiveDirectoryService.RenameDirectory(contract);
             await PublishRenameDocumentArchiveEvent(new Guid(contract.DirectoryPath), contract.NewName, isDirectory: true);
             return res;
@@ -818,7 +818,7 @@ namespace DomainServices.Services.DocumentArchive
             if (!exists)
                 return new OperationResultContract { Success = true };
             var access = await GetAccessLevel(new Guid(contract.DirectoryPath), true);
-            if (access != EShareAccessType.FullAccess) throw new UnauthorizedAccessException();
+            if (access != EShareAccessType.Full) throw new UnauthorizedAccessException();
             var res = await _documentArchiveDirectoryService.DeleteDirectory(contract);
             // Delete events go out only when the service actually removed something.
             if (res.Count > 0)
@@ -837,7 +837,7 @@ namespace DomainServices.Services.DocumentArchive
             foreach (var location in contract.DirectoryLocations)
             {
                 var access = await GetAccessLevel(new Guid(location.DirectoryPath), true);
-                if (access != EShareAccessType.FullAccess) throw new UnauthorizedAccessException();
+                if (access != EShareAccessType.Full) throw new UnauthorizedAccessException();
             }
             var res = await _documentArchiveDirectoryService.DeleteDirectories(contract.DirectoryLocations);
             if (res.Count > 0)
@@ -943,7 +943,7 @@ namespace DomainServices.Services.DocumentArchive
         {
             // Without a file id the access check is skipped. The rename event is skipped too,
             // because the publish helper returns on a null id.
-            if (contract.FileId != null && await GetAccessLevel((Guid)contract.FileId, false) != EShareAccessType.FullAccess) throw new UnauthorizedAccessException();
+            if (contract.FileId != null && await GetAccessLevel((Guid)contract.FileId, false) != EShareAccessType.Full) throw new UnauthorizedAccessException();
             var res = await _documentArchiveFileService.RenameFile(contract);
             await PublishRenameDocumentArchiveEvent(contract.FileId, contract.NewName, false);
             return res;
@@ -958,7 +958,7 @@ namespace DomainServices.Services.DocumentArchive
                 // sending an event.
                 if (file == null)
                     return new OperationResultContract();
-                if (contract.FileId != null && await GetAccessLevel((Guid)contract.FileId, false) != EShareAccessType.FullAccess) throw new UnauthorizedAccessException();
+                if (contract.FileId != null && await GetAccessLevel((Guid)contract.FileId, false) != EShareAccessType.Full) throw new UnauthorizedAccessException();
                 var res = await _documentArchiveFileService.DeleteFile(contract);
                 if (res.Success)
                     await PublishDeleteDocumentArchiveEvent(contract.FileId);
@@ -973,7 +973,7 @@ namespace DomainServices.Services.DocumentArchive
             // anything is removed.
             foreach (var location in contract.FileLocations)
             {
-                if (location.FileId != null && await GetAccessLevel((Guid)location.FileId, false) != EShareAccessType.FullAccess)
+                if (location.FileId != null && await GetAccessLevel((Guid)location.FileId, false) != EShareAccessType.Full)
                     throw new UnauthorizedAccessException();
             }
             var res = await _documentArchiveFileService.DeleteFiles(contract.FileLocations);
@@ -1028,7 +1028,7 @@ namespace DomainServices.Services.DocumentArchive
             foreach (var item in changeContract.Ids)
             {
                 var access = await GetAccessLevel(item.Id, item.IsDirectory);
-                if (access != EShareAccessType.FullAccess && !fromEvent)
+                if (access != EShareAccessType.Full && !fromEvent)
                 {
                     return new OperationResultContract(false, "Access denied");
                 }

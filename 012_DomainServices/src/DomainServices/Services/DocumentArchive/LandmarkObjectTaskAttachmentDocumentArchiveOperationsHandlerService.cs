@@ -1,5 +1,6 @@
 using Common.Enums.EntityEnums;
 using Common.Extensions;
+using DomainModel.Entitites;
 using DocumentArchive.Abstractions.Dtos;
 using DomainServices.Contracts.DocumentArchive.Files;
 using DomainServices.Contracts.Synchronization;
@@ -9,6 +10,18 @@ using Framework.DataAccess.DataContext.Repositories;
 
 namespace DomainServices.Services.DocumentArchive;
 
-public partial class LandMarkObjectTaskAttachmentDocumentArchiveOperationsHandlerService : IDocumentArchiveOperationsHandlerService
+/// <summary>
+/// Its files are archive files like any other: sent and received the way the general handler does it.
+/// </summary>
+public partial class LandMarkObjectTaskAttachmentDocumentArchiveOperationsHandlerService : GeneralDocumentArchiveOperationsHandlerService, IDocumentArchiveOperationsHandlerService
 {
+    public LandMarkObjectTaskAttachmentDocumentArchiveOperationsHandlerService(IDocumentArchiveShareService documentArchiveShareService
+        , IRepository<ReceivedDocumentArchiveSynchronizationEvent> chunksReposotory
+        , IDocumentArchiveFileService documentArchiveFileService
+        , IDocumentArchiveDirectoryService documentArchiveDirectoryService
+        , DomainServices.Security.Sessions.IUserSessionManager userSessionManager
+        , IFileCategoryMappingService fileCategoryMappingService)
+        : base(documentArchiveShareService, chunksReposotory, documentArchiveFileService, documentArchiveDirectoryService, userSessionManager, fileCategoryMappingService)
+    {
+    }
 }

@@ -10,6 +10,18 @@ using DocumentArchive.Abstractions.Dtos;
 
 namespace DomainServices.Services.DocumentArchive;
 
-public partial class SimulationMessageAttachmentDocumentArchiveOperationsHandlerService : IDocumentArchiveOperationsHandlerService
+/// <summary>
+/// Its files are archive files like any other: sent and received the way the general handler does it.
+/// </summary>
+public partial class SimulationMessageAttachmentDocumentArchiveOperationsHandlerService : GeneralDocumentArchiveOperationsHandlerService, IDocumentArchiveOperationsHandlerService
 {
+    public SimulationMessageAttachmentDocumentArchiveOperationsHandlerService(IDocumentArchiveShareService documentArchiveShareService
+        , IRepository<ReceivedDocumentArchiveSynchronizationEvent> chunksReposotory
+        , IDocumentArchiveFileService documentArchiveFileService
+        , IDocumentArchiveDirectoryService documentArchiveDirectoryService
+        , DomainServices.Security.Sessions.IUserSessionManager userSessionManager
+        , IFileCategoryMappingService fileCategoryMappingService)
+        : base(documentArchiveShareService, chunksReposotory, documentArchiveFileService, documentArchiveDirectoryService, userSessionManager, fileCategoryMappingService)
+    {
+    }
 }

@@ -75,7 +75,7 @@ namespace DomainServices.Services.Emailing
                 {
                     try
                     {
-                        if (!message.ReceiverAddress.IsEmail())
+                        if (!global::Common.EmailHelper.IsEmail(message.ReceiverAddress))
                         {
                             await _messagePropertyService.UpdateMessageStatusAsNotDelivered(message.Id);
                             return;

@@ -40,7 +40,7 @@ public class EmailMessageSender : IEmailMessageSender
         {
             // Messages without a valid email address are marked not delivered and are never passed
             // to a sender.
-            if (!message.ReceiverAddress.IsEmail())
+            if (!global::Common.EmailHelper.IsEmail(message.ReceiverAddress))
             {
                 await _messagePropertyService.UpdateMessageStatusAsNotDelivered(message.Id);
                 return;

@@ -83,7 +83,7 @@ namespace DomainServices.Services.HostedService
             catch (InternalCommunicationException) { }
             catch (Exception ex)
             {
-                logger.Error(new SynchronizationException(messages: "Error in OfflineHostedService", innerException: ex));
+                logger.Error(new SynchronizationException(message: "Error in OfflineHostedService", innerException: ex));
             }
         }
 

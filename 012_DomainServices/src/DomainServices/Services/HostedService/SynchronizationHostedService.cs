@@ -84,7 +84,7 @@ namespace DomainServices.Services.HostedService
                 // Clears the flag on failure so the next iteration can try again, and logs instead
                 // of rethrowing.
                 SynchronizationHostedServiceWorkingStatus = false;
-                logger.Error(new SynchronizationException(messages: "Error in SynchronizationHostedService", innerException: ex));
+                logger.Error(new SynchronizationException(message: "Error in SynchronizationHostedService", innerException: ex));
             }
         }
 

@@ -58,7 +58,7 @@ public class MapAlarmService : IMapAlarmService
 
         // Returns null when the session has no current mission, the type is NONE, or no date is
         // stored. Both fields must be set for an alarm to count as active.
-        return await _missionRepository.GetMany(a => a.Id == currentUser.CurrentMissionId && a.CrisisAlarmEnum != CrisisAlarmEnum.NONE && a.CrisisAlarmDate.HasValue).Select(a => new GetCrisisAlarmContract
+        return await _missionRepository.GetMany(a => a.Id == currentUser.CurrentMissionId && a.CrisisAlarmEnum != CrisisAlarmEnum.NoAlarm && a.CrisisAlarmDate.HasValue).Select(a => new GetCrisisAlarmContract
         {
             AlarmDate = a.CrisisAlarmDate!.Value,
             AlarmType = a.CrisisAlarmEnum,
@@ -154,14 +154,14 @@ public class MapAlarmService : IMapAlarmService
             throw new ObjectNotFoundException($"Mission with id {missionId} was not found");
         }
 
-        mission.CrisisAlarmEnum = CrisisAlarmEnum.NONE;
+        mission.CrisisAlarmEnum = CrisisAlarmEnum.NoAlarm;
         mission.CrisisAlarmDate = null;
         await _missionRepository.UpdateAsync(mission);
         // A null payload tells clients the crisis alarm was revoked.
         await _crisisAlarmChangedClientNotifier.Notify(new CrisisAlarmChangeEvent(missionId.Value, null));
         // The revoke note gets DateTime.Now as is, without the ToCest conversion used when
         // setting.
-        if(currentUser.CurrentMissionId is not null) await _mapNoteService.SendCrisisAlarmNote(missionId.Value, CrisisAlarmEnum.NONE, DateTime.Now);
+        if(currentUser.CurrentMissionId is not null) await _mapNoteService.SendCrisisAlarmNote(missionId.Value, CrisisAlarmEnum.NoAlarm, DateTime.Now);
         await _synchronizationEventEmitterService.EmitEvent(PrepareEvent(SynchronizationEventType.Mission_RevokeCrisisAlarm,
                 string.Empty,
                 missionId.Value,

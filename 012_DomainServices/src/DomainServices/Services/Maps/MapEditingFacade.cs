@@ -187,7 +187,7 @@ internal class MapEditingFacade : IMapEditingFacade
         var mapWriteAccessStatus = await mapWriteAccessManager.GetWriteAccessStatusAsync(mapId, true);
         if (mapWriteAccessStatus != MapWriteAccessStatus.Allowed)
         {
-            return new OperationResultContract(success: true, errorMessage: "");
+            return new OperationResultContract(success: true, message: "");
         }
 
         var success = await mapWriteAccessManager.TryReleaseWriteAccessAsync(mapId);
@@ -205,7 +205,7 @@ internal class MapEditingFacade : IMapEditingFacade
             }
         }
 
-        return new OperationResultContract(success: success, errorMessage: "");
+        return new OperationResultContract(success: success, message: "");
     }
 
     public async Task<OperationResultContract> UnloadMapAsync(Guid mapId)
@@ -220,7 +220,7 @@ internal class MapEditingFacade : IMapEditingFacade
             await missionMapClientNotifier.SendMapListChanged(mapProperties.MissionId, null);
         }
 
-        return new OperationResultContract(success: success, errorMessage: "");
+        return new OperationResultContract(success: success, message: "");
     }
 
     public async Task<OperationResultContract> RespondMapOvertakingRequestAsync(RespondMapRequestContract contract)
@@ -272,7 +272,7 @@ internal class MapEditingFacade : IMapEditingFacade
             await mapStreamClientNotifier.SendMapUpdated(mapId, commitedEventsContracts);
         }
 
-        return new OperationResultContract(success: true, errorMessage: "");
+        return new OperationResultContract(success: true, message: "");
     }
 
     public async Task<GetMapSharingOptionsContract> GetMapSharingOptionsAsync(Guid mapId)
@@ -429,7 +429,7 @@ internal class MapEditingFacade : IMapEditingFacade
         await mapSynchronizationSubservice.PublishUpdateMapPropertiesEvent(contract, mapProperties.MissionId, mapProperties.SiteId);
 
         await missionMapClientNotifier.SendMapListChanged(mapProperties.MissionId, null);
-        return new OperationResultContract(success: true, errorMessage: "");
+        return new OperationResultContract(success: true, message: "");
     }
 
     public async Task SwitchMapStreamingMode(Guid mapId, MapStreamingMode newStreamingMode)

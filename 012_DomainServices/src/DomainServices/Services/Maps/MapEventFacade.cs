@@ -396,7 +396,7 @@ internal class MapEventFacade : IMapEventFacade
             .ToList();
         var tasks = openMissions.Select(async missionId =>
         {
-            var maps = await this.mapSubservice.GetMissionMapIdsAsync(missionId);
+            var maps = await this.mapSubservice.GetMissionMapIdsAsync(missionId, null);
             var resultsInternal = new List<bool>();
             foreach (var mapId in maps)
             {

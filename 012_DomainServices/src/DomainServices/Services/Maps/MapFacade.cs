@@ -978,7 +978,7 @@ namespace DomainServices.Services.Maps
 
             var settingContract = new MapSettingContract
             {
-                SettingType = MapSettingEnum.FavouriteBasemapSettings,
+                SettingType = MapSettingEnum.FavouriteBasemap,
                 MapId = mapId,
                 JsonData = JsonConvert.SerializeObject(defaultFavouriteBasemapsIds)
             };

@@ -63,7 +63,7 @@ namespace DomainServices.Services.Maps
 				CrisisAlarmEnum.CrisisAlarm => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_CrisisAlarm") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
 				CrisisAlarmEnum.PreCrisisAlarm => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_PreCrisisAlarm") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
 				CrisisAlarmEnum.UnusualEvent => localizationProvider.GetLocalizedValue("CrisisAlarmDialog_UnusualEvent") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
-				CrisisAlarmEnum.TerminationOfAlarm => localizationProvider.GetLocalizedValue("CrisisAlarm_Revoked") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
+				CrisisAlarmEnum.NoAlarm => localizationProvider.GetLocalizedValue("CrisisAlarm_Revoked") + " " + alarmDate.ToCultureDateTimeString(uiLanguage, DateTimeFormattingOptionEnum.DateTime),
 				_ => throw new NotSupportedException(alarmEnum.ToString()),
 			};
 			return await SendMapNote(await PrepareSendMapNoteContract(missionId, text, MapNoteTypeEnum.CrisisAlarm));

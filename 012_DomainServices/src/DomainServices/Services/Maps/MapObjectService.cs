@@ -544,7 +544,7 @@ namespace DomainServices.Services.Maps
         {
             // The license features are passed to each landmark contract, so what a landmark
             // exposes depends on the licensed features.
-            Licensing.License license = await this.licenseManager.GetLicense(null);
+            Licensing.License license = await this.licenseManager.GetLicense();
 
             await this.CheckAnyPermission(mapId, this.CanEditMap, this.CanWatchStream);
             return (from m in await this.landmarkObjectMarkerSubservice.GetCurrentMarkersAsync()
@@ -712,7 +712,7 @@ namespace DomainServices.Services.Maps
                 return new List<ResourceHistoryEntryDto>();
             }
 
-            List<ResourceTrackPoint> simplified = ResourceTrackDownsampler.Simplify(points, options.DownsampleToleranceInMeters);
+            IReadOnlyList<ResourceTrackPoint> simplified = ResourceTrackDownsampler.Simplify(points, options.DownsampleToleranceInMeters);
 
             return simplified.Select(point => new ResourceHistoryEntryDto
             {

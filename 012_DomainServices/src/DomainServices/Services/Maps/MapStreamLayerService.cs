@@ -173,7 +173,7 @@ public class MapStreamLayerService : IMapStreamLayerService
     {
         // There is a single settings row. The first call inserts it, and later calls overwrite it
         // under the existing Id.
-        DaltarixLayerSettings daltarixLayerSettings = settings;
+        DaltarixLayerSettings daltarixLayerSettings = (DaltarixLayerSettings)settings;
         var existingSettings = daltarixLayerSettingsRepository.GetFirstOrDefault();
         if (existingSettings is null)
         {
@@ -403,7 +403,7 @@ public class MapStreamLayerService : IMapStreamLayerService
 
     private MapStreamLayerFeature CreateAndEnrichStreamLayerFeature(MapStreamLayerFeatureContracts feature)
     {
-        MapStreamLayerFeature element = feature;
+        MapStreamLayerFeature element = (MapStreamLayerFeature)feature;
         element.MissionId = feature.MissionId;
         element.DateCreated = DateTime.UtcNow;
         element.DateModified = DateTime.UtcNow;

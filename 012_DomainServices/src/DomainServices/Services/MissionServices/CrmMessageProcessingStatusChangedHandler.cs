@@ -53,7 +53,7 @@ namespace DomainServices.Services.MissionServices
                     return;
                 }
 
-                using DataContextScope dataContextScope = dataContextProvider.CreateSharedDataContextScope();
+                using var dataContextScope = dataContextProvider.CreateSharedDataContextScope();
                 // The transaction sits inside the shared data context scope, so the read, the
                 // status change and the update all use one context.
                 using var scope = dataContextProvider.CreateTransactionScope();

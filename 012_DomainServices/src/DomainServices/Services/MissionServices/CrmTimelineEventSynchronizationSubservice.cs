@@ -77,7 +77,7 @@ public class CrmTimelineEventSynchronizationSubservice : ICrmTimelineEventSynchr
             SynchronizationEventCategory.Mission,
             missionId,
             contract,
-            sequenceKey: id,
+            key: id,
             siteId: siteId);
     }
 }

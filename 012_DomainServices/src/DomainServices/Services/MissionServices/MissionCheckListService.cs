@@ -92,7 +92,7 @@ namespace DomainServices.Services.MissionServices
 
                 await SendCheckListAddedNote(contract);
 
-                return new AddOperationResultContract(missionCheckListEntity.Id, Success: true, ErrorMessage: "");
+                return new AddOperationResultContract(missionCheckListEntity.Id, success: true, message: "");
             }
         }
 
@@ -129,7 +129,7 @@ namespace DomainServices.Services.MissionServices
 
                 await SendCheckListAddedNote(contract);
 
-                return new AddOperationResultContract(missionCheckListEntity.Id, Success: true, ErrorMessage: "");
+                return new AddOperationResultContract(missionCheckListEntity.Id, success: true, message: "");
             }
         }
 

@@ -368,6 +368,14 @@ internal partial class OverviewService(
         return message => roleId.HasValue && (message.Sender.RoleId == roleId || message.Receiver.RoleId == roleId);
     }
 
+    private static Expression<Func<Message, bool>> CreateTypesAndCategoriesPredicate(IEnumerable<Guid> messageTypes, IEnumerable<MessageCategoryEnum> messageCategories)
+    {
+        // A message matches by its type or by its category.
+        var typeIds = messageTypes.ToList();
+        var categories = messageCategories?.ToList() ?? new List<MessageCategoryEnum>();
+        return message => (message.MessageTypeId.HasValue && typeIds.Contains(message.MessageTypeId.Value)) || categories.Contains(message.Category);
+    }
+
     private static Expression<Func<Message, bool>> CreateFilterByDepartmentPredicate(Guid departmentId)
     {
         return message => message.Sender.DepartmentStationId == departmentId ||
@@ -420,7 +428,7 @@ internal partial class OverviewService(
         if (filter.Favourite && filter.RoleId != null)
             predicate = predicate.And(message => message.FavouriteForRoles.Any(x => x.RoleId == filter.RoleId));
 
-        if (filter.CompletedTimeRange != OverviewCompletedMessageTimeRangeEnum.NoFilter)
+        if (filter.CompletedTimeRange != TimeFilterStatesEnum.All)
         {
             // The enum value is read as a number of hours. For example, a value of 24 keeps
             // completed messages from the last 24 hours. Messages that are not completed are never
@@ -518,8 +526,8 @@ internal partial class OverviewService(
         // multi-mission mode. Role requires both role and department. Any other value throws.
         var filterRoleTypePredicate = filter.FilterRoleType switch
         {
-            FilterRoleTypeEnum.Mission => sendRecPredicate.And(message => message.MissionId == filter.MissionId || (filter.isMultiMission && message.Mission.ParentMissionId == filter.MissionId)),
-            FilterRoleTypeEnum.Role => sendRecPredicate.And(CreateFilterByRolePredicate(filter.RoleId)).And(CreateFilterByDepartmentPredicate(departmentId)),
+            FilterRoleTypeEnum.All => sendRecPredicate.And(message => message.MissionId == filter.MissionId || (filter.isMultiMission && message.Mission.ParentMissionId == filter.MissionId)),
+            FilterRoleTypeEnum.Own => sendRecPredicate.And(CreateFilterByRolePredicate(filter.RoleId)).And(CreateFilterByDepartmentPredicate(departmentId)),
             FilterRoleTypeEnum.Department => sendRecPredicate.And(CreateFilterByDepartmentPredicate(departmentId)),
             _ => throw new ArgumentOutOfRangeException(nameof(filter))
         };

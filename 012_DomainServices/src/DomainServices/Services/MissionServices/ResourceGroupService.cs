@@ -6,6 +6,7 @@ using MiviZo.Controllers.Mission;
 using DomainModel;
 using DomainModel.Common;
 using DomainModel.Entitites;
+using DomainModel.Helpers;
 using DomainServices.Contracts.Administration.Resources.ResourceDevices;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Resources;
@@ -196,7 +197,7 @@ public class ResourceGroupService : IResourceGroupService
         // The duplicate check runs after hint numbering, so it sees the final generated name. A
         // clash returns a result code rather than throwing, and nothing has been written at that
         // point.
-        if (!group.AllowDuplicateName && await resourceQueryingService.IsNameAndServiceTypeAlreadyUsed(group.Name, resourceGroupLeader.ServiceType))
+        if (!group.AllowDuplicateName && await resourceQueryingService.IsNameAndServiceTypeAlreadyUsed(group.Name, resourceGroupLeader.ServiceType, null))
         {
             return new AddResourceGroupResultContract(ResourceAddEditResultEnum.DuplicatedName);
         }
@@ -412,7 +413,7 @@ public class ResourceGroupService : IResourceGroupService
             member.GroupingMissionResourceId = groupingMissionResource.Id;
             member.DateModified = modified;
             member.IsGroupLeadingResource = groupLeaderMissionResourceId != null && groupLeaderMissionResourceId == member.Id;
-            await missionResourceMarkerSubservice.ChangeMarkerVisibility(member, visible: false);
+            await missionResourceMarkerSubservice.ChangeMarkerVisibility(member, isVisible: false);
         }
 
         // Members are saved before the member query runs, so the query includes the members just
@@ -424,7 +425,7 @@ public class ResourceGroupService : IResourceGroupService
             .ToListAsync();
 
         groupingMissionResource = await UpdateMissionResourceGroupStaff(members, existingResourceMissionResources, groupingMissionResource, dateModified);
-        groupingMissionResource = await missionResourceRepository.UpdateAsync(groupingMissionResource);
+        await missionResourceRepository.UpdateAsync(groupingMissionResource);
         return groupingMissionResource;
     }
 
@@ -525,7 +526,7 @@ public class ResourceGroupService : IResourceGroupService
                 ReceiverMissionResourceIds = new[] { resourceMember.Id },
                 OrganogramAreaId = missionResourceGroup.OrganogramAreaId
             });
-            await missionResourceMarkerSubservice.ChangeMarkerVisibility(resourceMember, visible: true);
+            await missionResourceMarkerSubservice.ChangeMarkerVisibility(resourceMember, isVisible: true);
         }
 
         await missionResourceMarkerSubservice.DeleteMarkerAsync(missionResourceGroup);
@@ -560,23 +561,23 @@ public class ResourceGroupService : IResourceGroupService
         Expression<Func<ResourceGroupTemplate, bool>> condition = template => !resourceFilterContract.ExceptionResourceGroupTemplateIds.Any(id => id == template.Id);
         if (resourceFilterContract.ServiceType != null)
         {
-            condition = PredicateBuilder.CombineAndAlso(
+            condition = PredicateBuilder.And<ResourceGroupTemplate>(
                 template => template.ServiceType == resourceFilterContract.ServiceType,
                 condition);
         }
 
-        if (!string.IsNullOrWhiteSpace(resourceFilterContract.ResourceName))
+        if (!string.IsNullOrWhiteSpace(resourceFilterContract.SearchText))
         {
-            condition = PredicateBuilder.CombineAndAlso(
-                template => (template.Name ?? "").ToLower().Contains(resourceFilterContract.ResourceName.ToLower()),
+            condition = PredicateBuilder.And<ResourceGroupTemplate>(
+                template => (template.Name ?? "").ToLower().Contains(resourceFilterContract.SearchText.ToLower()),
                 condition);
         }
 
         var resourceGroupTemplatePagedMainDataContract = new ResourcesGroupTemplatePagedMainDataContract();
         var filteredResourceGroupTemplateMainDataContracts = await GetFilteredResourceGroupTemplateMainDataContracts(resourceFilterContract.MissionId, condition,
             resourceFilterContract.Skip, resourceFilterContract.Take);
-        resourceGroupTemplatePagedMainDataContract.Data = filteredResourceGroupTemplateMainDataContracts.Item1;
-        resourceGroupTemplatePagedMainDataContract.DataSetSize = filteredResourceGroupTemplateMainDataContracts.Item2;
+        resourceGroupTemplatePagedMainDataContract.Resources = filteredResourceGroupTemplateMainDataContracts.Item1;
+        resourceGroupTemplatePagedMainDataContract.TotalCount = filteredResourceGroupTemplateMainDataContracts.Item2;
 
         return resourceGroupTemplatePagedMainDataContract;
     }
@@ -598,7 +599,7 @@ public class ResourceGroupService : IResourceGroupService
         // Paging is applied without an OrderBy, so the order of the rows, and which rows land on
         // each page, depends on the database.
         var resourceGroupTemplates = (await resourceGroupTemplateQueryResult
-            .Include(r => r.Members)
+            .Include(r => r.ResourceGroupTemplateMembers)
             .Skip(skip)
             .Take(take < 0 ? int.MaxValue : take)
             .ToListAsync())
@@ -606,14 +607,14 @@ public class ResourceGroupService : IResourceGroupService
             {
                 Id = r.Id,
                 Name = r.Name,
-                SymbolId = r.SymbolId,
-                ResourceTypeId = r.ResourceTypeId,
+                Symbol = r.SymbolId,
+                ResourceType = r.ResourceTypeId,
                 ServiceType = r.ServiceType,
                 StandardAssignedVehicleCount = r.StandardAssignedVehicleCount,
                 RadioCall = r.RadioCall,
-                RadioChannelId = r.RadioChannelId,
+                RadioChannel = r.RadioChannelId,
                 IsUsedInMission = usedTemplatesIds.Contains(r.Id),
-                Members = r.Members.Select(m => new ResourceGroupTemplateMemberContract
+                Members = r.ResourceGroupTemplateMembers.Select(m => new ResourceGroupTemplateMemberContract
                 {
                     ResourceMemberId = m.ResourceMemberId,
                     ResourceGroupTemplateId = m.ResourceGroupTemplateId,

@@ -44,8 +44,8 @@ namespace DomainServices.Services.Missions
 
             // Get the list with deadlock retry policy (3 retries, 100ms base delay)
             var result = await PolicyBuilderHelper
-                .GetAsyncRetryPolicyOnSqlDeadlock(retryCount: 3, baseSleepInMs: 100)
-                .ExecuteAsync(async () => await GetMissionListHeatMapDto.CreateList(query, isEls));
+                .GetAsyncRetryPolicyOnSqlDeadlock(retryCount: 3, sleepDurationInMilliseconds: 100)
+                .ExecuteAsync(async () => await GetMissionListForHeatMap(query, missionSearchContract, isEls));
 
             return result;
         }
@@ -130,7 +130,7 @@ namespace DomainServices.Services.Missions
                 MissionIds = idsContract.Ids,
                 Filters = new()
                 {
-                    MissionState = new() { MissionStateLabelEnum.Active },
+                    MissionState = new List<MissionStateLabelEnum> { MissionStateLabelEnum.Active },
                     MissionCategory = MissionCategoryEnumHelper.CategoriesForListForSwitch
                 },
                 SortColumn = MissionFilterSortColumn.MissionState,
@@ -227,7 +227,7 @@ namespace DomainServices.Services.Missions
             var missionDto = AddEditMissionDto.FromContract(contract);
             missionDto.Id = contract.Id;
 
-            return await _missionSubservice.EditMission(missionDto, mainDepartmentStationId: contract.MainDepartmentStationId);
+            return await _missionSubservice.EditMission(missionDto, departmentStationId: contract.MainDepartmentStationId);
         }
 
         /// <summary>
@@ -323,14 +323,14 @@ namespace DomainServices.Services.Missions
                 MissionIds = new List<Guid> { id }
             });
             
-            await _synchronizationSubservice.TryRunSynchronizationForExistingMission(id);
-            await _markerSubservice.SendMarkerDeletedNotificationAsync(mission);
+            await _missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(id);
+            await _missionMarkerSubservice.SendMarkerDeletedNotificationAsync(mission);
 
-            await _synchronizationSubservice.PublishLockMissionEvent(mission.Id, modified, mission.SiteId);
+            await _missionSynchronizationSubservice.PublishLockMissionEvent(mission.Id, modified, mission.SiteId);
 
             // The handler is resolved from a factory on each call rather than held in a field, so
             // every notification gets its own handler instance.
-            var missionHandler = _missionNotificationHandler();
+            var missionHandler = _missionNotificationHandlerFactory();
             await missionHandler.Handle(new MissionNotification(mission, MissionNotificationChangeType.Locked), CancellationToken.None);
 
             //kvoli tomu ze pri performLogout vonku ešte v aplikácií ostane otvorená misia....
@@ -358,7 +358,7 @@ namespace DomainServices.Services.Missions
                 // UpdateRangeAsync call only after the simulation templates have been notified.
                 _missionLockingSubservice.SetMissionEntityLocked(mission, modified);
                 await _missionMapSubservice.ExitAllMapsInMission(mission.Id);
-                await _synchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
+                await _missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
             }
 
             await SendChangeRequestsToSimulationTemplate(missions);
@@ -374,17 +374,17 @@ namespace DomainServices.Services.Missions
                     ActionType = ActionTypeEnum.Update,
                     MissionIds = new List<Guid> { item.Id }
                 });
-                await _markerSubservice.SendMarkerDeletedNotificationAsync(item);
+                await _missionMarkerSubservice.SendMarkerDeletedNotificationAsync(item);
             }
 
             foreach (var mission in missions)
             {
-                await _synchronizationSubservice.PublishLockMissionEvent(mission.Id, modified, mission.SiteId);
+                await _missionSynchronizationSubservice.PublishLockMissionEvent(mission.Id, modified, mission.SiteId);
 
                 //kvoli tomu ze pri performLogout vonku ešte v aplikácií ostane otvorená misia....
                 await _userSessionManager.RemoveOpenedMissionForUsers(mission.Id);
 
-                var missionHandler = _missionNotificationHandler();
+                var missionHandler = _missionNotificationHandlerFactory();
                 await missionHandler.Handle(new MissionNotification(mission, MissionNotificationChangeType.Locked), CancellationToken.None);
             }
 
@@ -417,12 +417,12 @@ namespace DomainServices.Services.Missions
                 ActionType = ActionTypeEnum.Update,
                 MissionIds = new List<Guid> { id }
             });
-            await _markerSubservice.SendMarkerUpdatedNotificationAsync(mission);
+            await _missionMarkerSubservice.SendMarkerUpdatedNotificationAsync(mission);
 
-            await _synchronizationSubservice.PublishUnLockMissionEvent(mission.Id, modified, mission.SiteId);
-            await _synchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
+            await _missionSynchronizationSubservice.PublishUnLockMissionEvent(mission.Id, modified, mission.SiteId);
+            await _missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
             
-            var missionHandler = _missionNotificationHandler();
+            var missionHandler = _missionNotificationHandlerFactory();
             await missionHandler.Handle(new MissionNotification(mission, MissionNotificationChangeType.UnLocked), CancellationToken.None);
             
             return new OperationResultContract(true, "");
@@ -439,7 +439,7 @@ namespace DomainServices.Services.Missions
             foreach (var mission in missions)
             {
                 _missionLockingSubservice.SetMissionEntityUnlocked(mission, modified);
-                await _synchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
+                await _missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
             }
 
             await _missionRepository.UpdateRangeAsync(missions);
@@ -451,11 +451,11 @@ namespace DomainServices.Services.Missions
                     ActionType = ActionTypeEnum.Update,
                     MissionIds = new List<Guid> { item.Id }
                 });
-                await _markerSubservice.SendMarkerUpdatedNotificationAsync(item);
+                await _missionMarkerSubservice.SendMarkerUpdatedNotificationAsync(item);
 
-                await _synchronizationSubservice.PublishUnLockMissionEvent(item.Id, modified, item.SiteId);
+                await _missionSynchronizationSubservice.PublishUnLockMissionEvent(item.Id, modified, item.SiteId);
                 
-                var missionHandler = _missionNotificationHandler();
+                var missionHandler = _missionNotificationHandlerFactory();
                 await missionHandler.Handle(new MissionNotification(item, MissionNotificationChangeType.UnLocked), CancellationToken.None);
             }
             
@@ -478,10 +478,10 @@ namespace DomainServices.Services.Missions
             await SendChangeRequestsToSimulationTemplate(new [] { mission });
             await NotifyClientMissionDeleted(mission);
             
-            await _synchronizationSubservice.PublishDeleteMissionEvent(id, mission.SiteId, mission.DeleteDate.Value);
-            await _synchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
+            await _missionSynchronizationSubservice.PublishDeleteMissionEvent(id, mission.SiteId, mission.DeleteDate.Value);
+            await _missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
             
-            var missionHandler = _missionNotificationHandler();
+            var missionHandler = _missionNotificationHandlerFactory();
             await missionHandler.Handle(new MissionNotification(mission, MissionNotificationChangeType.Deleted), CancellationToken.None);
             
             await _userSessionManager.RemoveOpenedMissionForUsers(id);
@@ -503,12 +503,12 @@ namespace DomainServices.Services.Missions
 
             foreach (var mission in missions)
             {
-                await _synchronizationSubservice.PublishDeleteMissionEvent(mission.Id, mission.SiteId, deleteDate);
-                var missionHandler = _missionNotificationHandler();
+                await _missionSynchronizationSubservice.PublishDeleteMissionEvent(mission.Id, mission.SiteId, deleteDate);
+                var missionHandler = _missionNotificationHandlerFactory();
                 await missionHandler.Handle(new MissionNotification(mission, MissionNotificationChangeType.Deleted), CancellationToken.None);
                 await _userSessionManager.RemoveOpenedMissionForUsers(mission.Id);
                 await NotifyClientMissionDeleted(mission);
-                await _synchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
+                await _missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(mission.Id);
             }
 
             return new OperationResultContract(true, "");

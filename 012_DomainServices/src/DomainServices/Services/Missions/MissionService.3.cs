@@ -85,7 +85,7 @@ internal partial class MissionService : IMissionService,
 
         // Connected clients are told about the restore as an Update, since the mission reappears
         // rather than being newly created.
-        await _missionChangeNotifier.Notify(new MissionChangeEvent()
+        await _missionChangeClientNotifier.Notify(new MissionChangeEvent()
         {
             ActionType = ActionTypeEnum.Update,
             MissionIds = new List<Guid> { id }
@@ -111,7 +111,7 @@ internal partial class MissionService : IMissionService,
 
         var modified = dateModified ?? DateTime.UtcNow;
 
-        missions.SetDeleteDate(null);
+        SetDeleteDate(missions, null);
 
         foreach (var mission in missions)
         {
@@ -127,7 +127,7 @@ internal partial class MissionService : IMissionService,
         {
             await _missionSynchronizationSubservice.PublishUnDeleteMissionEvent(mission.Id, mission.SiteId, modified);
 
-            await _missionChangeNotifier.Notify(new MissionChangeEvent()
+            await _missionChangeClientNotifier.Notify(new MissionChangeEvent()
             {
                 ActionType = ActionTypeEnum.Update,
                 MissionIds = new List<Guid> { mission.Id }
@@ -158,7 +158,7 @@ internal partial class MissionService : IMissionService,
             // Resource-app sessions only see roles flagged for the resource app. A role lacking
             // the matching flag is left out of the list entirely, not shown as disabled.
             if (currentUserSession.ResourceId == null && !roleFunctions.HasFlag(RoleFunctionEnum.CreatingMissions)) continue;
-            if (currentUserSession.ResourceId != null && !roleFunctions.HasFlag(RoleFunctionEnum.IsAllowedForResourceApp)) continue;
+            if (currentUserSession.ResourceId != null && !roleFunctions.HasFlag(RoleFunctionEnum.ResourceRole)) continue;
 
             var isMultipleLoginRole = roleFunctions.HasFlag(RoleFunctionEnum.MultipleLogin);
             // A role counts as taken only when someone other than the current user holds it in
@@ -236,7 +236,7 @@ internal partial class MissionService : IMissionService,
 
             // int.MaxValue is passed as the limit so the single mission's related data is removed
             // in one call rather than in batches.
-            await _missionDeleteService.DeleteElsMissionData(mission, int.MaxValue);
+            await _elsMissionCleanerSubservice.DeleteElsMissionData(mission, int.MaxValue);
 
             // Commit comes before the audit log line, so the log entry is written only when the
             // delete has been persisted. On exception the using scope disposes the uncommitted
@@ -261,7 +261,7 @@ internal partial class MissionService : IMissionService,
         try
         {
             var securityContext = _securityContextProvider.Get();
-            var affectedRows = await _missionDeleteService.DeleteMultipleMissionData(missionIds.Ids);
+            var affectedRows = await _elsMissionCleanerSubservice.DeleteMultipleMissionData(missionIds.Ids);
 
             _logger.Info($"User '{securityContext.UserName}' ({securityContext.UserId}) permanently deleted missions with ids: {string.Join(", ", missionIds.Ids)} which affected {affectedRows} rows.");
 
@@ -310,7 +310,7 @@ internal partial class MissionService : IMissionService,
         {
             // Organogram areas backing these missions are published as deleted first, while their
             // rows still exist, so other sites receive the event before the data disappears.
-            var organogramAreasToDelete = await _organogramAreaRepository.GetMany(q => missionIds.Ids.Any(p => p == q.MissionAsOrganogramAreaId)).ToListAsync();
+            var organogramAreasToDelete = await _organogramAreasRepository.GetMany(q => missionIds.Ids.Any(p => p == q.MissionAsOrganogramAreaId)).ToListAsync();
 
             foreach (var organogramArea in organogramAreasToDelete)
             {
@@ -377,7 +377,7 @@ internal partial class MissionService : IMissionService,
         var mission = await _missionRepository.GetSingleByIdAsync(id);
 
         // Archive data is not consulted here because this path reads only live missions.
-        var missionResourcesInformation = await GetRelatedResources(id, isMissionArchivePresent: false);
+        var missionResourcesInformation = await GetRelatedResources(id);
 
         MissionPriorityContract priority = null;
         // Guid.Empty is treated like a missing priority. A priority id that no longer resolves

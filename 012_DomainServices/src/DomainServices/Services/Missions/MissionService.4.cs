@@ -39,7 +39,7 @@ namespace DomainServices.Services.Missions
         {
             // With special operations disabled, keywords of type SpecialOperation are filtered out
             // in the query.
-            var alarmKeywords = await kyv.GetAll().Where(a => enableSpecialOperations || a.MissionType != MissionTypeEnum.SpecialOperation).ToListAsync();
+            var alarmKeywords = await _alarmKeywordRepository.GetAll().Where(a => enableSpecialOperations || a.MissionType != MissionTypeEnum.SpecialOperation).ToListAsync();
             var result = alarmKeywords.Select(a => new AlarmKeywordContract
             {
                 Id = a.Id,
@@ -86,7 +86,7 @@ namespace DomainServices.Services.Missions
             // Els missions.
             List<string> keywords = await GetDistinctValues(x => x.AlarmKeyword, x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory == MissionCategoryEnum.Els);
             List<string> definitions = await GetDistinctValues(x => x.AlarmDefinition, x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory == MissionCategoryEnum.Els);
-            Licensing.License license = await kzn.GetLicense();
+            Licensing.License license = await _licenseManager.GetLicense();
             return new GetElsMissionListFiltersContract
             {
                 AlarmKeyword = keywords,
@@ -102,13 +102,13 @@ namespace DomainServices.Services.Missions
 
         public async Task<OperationResultContract> AssignMissionToCurrentUserDepartment(Guid missionId, DateTime? dateModified = null)
         {
-            var mission = await kyu.GetSingleOrDefaultAsync(a => a.Id == missionId);
+            var mission = await _missionRepository.GetSingleOrDefaultAsync(a => a.Id == missionId);
             if (mission != null)
             {
                 // One timestamp is shared by the entity, the published department event and the
                 // notification, so they all carry the same modification time.
                 var modified = dateModified ?? DateTime.UtcNow;
-                var currentUserSession = await kys.GetCurrentUserSession();
+                var currentUserSession = await _userSessionManager.GetCurrentUserSession();
                 if (!currentUserSession.DepartmentStationId.HasValue)
                 {
                     throw new ObjectNotFoundException($"User with id {currentUserSession.UserId} is not assigned to any department");
@@ -125,15 +125,15 @@ namespace DomainServices.Services.Missions
                 mission.MainDepartmentStationId = currentUserSession.DepartmentStationId.Value;
                 mission.DateModified = modified;
 
-                await kyu.UpdateAsync(mission);
+                await _missionRepository.UpdateAsync(mission);
 
                 // Synchronization settings and map ownership are refreshed only after the
                 // department update is saved, because they follow the mission's new department.
-                await kzq.RefreshMissionSynchronizationSettings(missionId);
-                await kze.AssignMissionMapsToMissionDepartment(missionId);
+                await _synchronizationMissionManagementService.RefreshMissionSynchronizationSettings(missionId);
+                await _missionMapSubservice.AssignMissionMapsToMissionDepartment(missionId);
 
-                await kzf.PublishUpdateDepartmentMissionEvent(missionId, modified, mission.SiteId);
-                var missionHandler = laa();
+                await _missionSynchronizationSubservice.PublishUpdateDepartmentMissionEvent(missionId, modified, mission.SiteId);
+                var missionHandler = _missionNotificationHandlerFactory();
                 await missionHandler.Handle(new DomainServices.Notifications.Grpc.MissionNotification(mission, DomainServices.Notifications.Grpc.MissionNotificationChangeType.Updated, string.Empty),
                     CancellationToken.None);
 
@@ -142,14 +142,14 @@ namespace DomainServices.Services.Missions
             else
             {
                 // An unknown mission id is not an error: it is logged and reported as success.
-                kyo.Info("Missoin Not Shared with Current Client");
+                _logger.Info("Missoin Not Shared with Current Client");
                 return new OperationResultContract(true, string.Empty);
             }
         }
 
         public async Task<OpenMissionResultContract> ReselectRoles(ReselectRolesContract reselectRolesContract)
         {
-            var userSessionContract = await kys.GetCurrentUserSession();
+            var userSessionContract = await _userSessionManager.GetCurrentUserSession();
             // Roles can only be reselected for a mission the current session already has open.
             if (!userSessionContract.IsMissionOpen(reselectRolesContract.MissionId))
             {
@@ -175,13 +175,13 @@ namespace DomainServices.Services.Missions
 
         public async Task<AddOperationResultContract> AddMultiple(AddEditMultipleMissionContract addEditMissionContract, AddMultipleMissionSynchronizationContract synchronizationContract = null)
         {
-            int resourceMaxMissionTime = await kza.GetValueAsync(x => x.ResourceMaxMissionTime);
+            int resourceMaxMissionTime = await _siteSettingsProvider.GetValueAsync(x => x.ResourceMaxMissionTime);
             Mission mission = addEditMissionContract.ToEntity(resourceMaxMissionTime);
-            var securityCtx = kyq.Get();
+            var securityCtx = _securityContextProvider.Get();
             // Synchronized missions keep the year number sent with them; local ones get a new
             // Mission year id for the current UTC time. GlobalYearId mirrors YearId in both
             // cases.
-            mission.YearId = synchronizationContract?.MissionInfo?.GlobalYearId ?? await kyy.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Mission, 0);
+            mission.YearId = synchronizationContract?.MissionInfo?.GlobalYearId ?? await _missionYearCalculator.CalculateMissionYearId(DateTime.UtcNow, MissionCategoryEnum.Mission, 0);
             mission.GlobalYearId = mission.YearId;
             mission.Id = synchronizationContract?.MissionInfo?.Id ?? Guid.NewGuid();
             mission.CreatorUserId = synchronizationContract?.MissionInfo?.CreatorUserId ?? securityCtx.UserId;
@@ -193,13 +193,13 @@ namespace DomainServices.Services.Missions
             // value is null; only local creation uses the caller's department.
             mission.MainDepartmentStationId = synchronizationContract?.MissionInfo != null ? synchronizationContract.MissionInfo.MainDepartmentId : securityCtx.DepartmentStationId;
             mission.SetMapPosition(new GeoLocation(addEditMissionContract.MapLongitude, addEditMissionContract.MapLatitude, addEditMissionContract.MapAddress));
-            var missionData = await kzm.AddNewMission(mission, synchronizationContract);
-            using (kzf.BeginSynchronizationSuspendedEventEmittingScope())
+            var missionData = await _missionSubservice.AddNewMission(mission, synchronizationContract);
+            using (_missionSynchronizationSubservice.BeginSynchronizationSuspendedEventEmittingScope())
             {
-                await kzf.AssignMissionGlobalNumber(mission);
+                await _missionSynchronizationSubservice.AssignMissionGlobalNumber(mission);
                 if (mission.MissionCategory == MissionCategoryEnum.Mission)
                 {
-                    var missionCreatedMapData = await kze.AutoGenerateOnlineMapWhenNeeded(missionData.Id, missionData.CreatedMapId, missionData.CreatedMapDateCreated, missionData.CreatedBasemapId, false);
+                    var missionCreatedMapData = await _missionMapSubservice.AutoGenerateOnlineMapWhenNeeded(missionData.Id, missionData.CreatedMapId, missionData.CreatedMapDateCreated, missionData.CreatedBasemapId, false);
                     // Returns null when no map was generated, so the map ids from AddNewMission
                     // are kept.
                     if (missionCreatedMapData != null)
@@ -211,7 +211,7 @@ namespace DomainServices.Services.Missions
                 }
             }
 
-            await kzf.SynchronizeMultipleMissionIfPossible(addEditMissionContract, missionData);
+            await _missionSynchronizationSubservice.SynchronizeMultipleMissionIfPossible(addEditMissionContract, missionData);
             return new AddOperationResultContract(missionData.Id, true, string.Empty);
         }
 
@@ -219,25 +219,25 @@ namespace DomainServices.Services.Missions
         {
 
             //test iba, ci je sesia prvy krat inicializovana na daneho klienta ale v settingoch je nastaveny openLastMission, otvori ako posledny
-            var openLastMission = await kza.GetValueAsync(x => x.OpenLastMissionSetting);
+            var openLastMission = await _siteSettingsProvider.GetValueAsync(x => x.OpenLastMissionSetting);
             // Both the global OpenLastMissionSetting and the per-user TryOpenLastMission must be
             // true; the user value is read only when the global one is set.
             if (openLastMission == true)
             {
-                openLastMission = await kzi.GetValueAsync(x => x.TryOpenLastMission);
+                openLastMission = await _userSettingsProvider.GetValueAsync(x => x.TryOpenLastMission);
             }
 
             if (openLastMission == true)
             {
                 // The flag is cleared before the mission is resolved, so auto-open is attempted
                 // once per flag, even when no mission ends up being opened.
-                await kzy.SetUserSetting(x => x.TryOpenLastMission, false);
+                await _userSettingsService.SetUserSetting(x => x.TryOpenLastMission, false);
                 Guid? missionId =
-                    await kzi.GetValueAsync(x => x.LastMissionId);
+                    await _userSettingsProvider.GetValueAsync(x => x.LastMissionId);
 
                 if (missionId.HasValue)
                 {
-                    Mission mission = await kyu.GetMany(o => o.Id == missionId).FirstOrDefaultAsync();
+                    Mission mission = await _missionRepository.GetMany(o => o.Id == missionId).FirstOrDefaultAsync();
                     // A missing mission, test missions, any multiple-mission category and
                     // informational operations are never auto-opened; the method returns null
                     // instead of falling back to another mission.
@@ -284,17 +284,17 @@ namespace DomainServices.Services.Missions
 
         public async Task<GetMultipleMissionFormContract> GetMultipleForm()
         {
-            var userSession = await kys.GetCurrentUserSession();
+            var userSession = await _userSessionManager.GetCurrentUserSession();
             // Special-operation keywords and mission types are offered only when the user's
             // department holds that permission; a session without a department is passed through
             // as null.
-            var enableSpecialOperations = await kzm.CheckDepartmentPermissions(MissionTypeEnum.SpecialOperation, userSession.DepartmentStationId);
+            var enableSpecialOperations = await _missionSubservice.CheckDepartmentPermissions(MissionTypeEnum.SpecialOperation, userSession.DepartmentStationId);
 
             // The keyword, alarm detail and priority queries are started first and awaited only
             // when the result is built.
             var alarmKeywords = GetAlarmKeywords(enableSpecialOperations);
             var alarmDetails = GetAlarmDetails();
-            var missionPriorities = kzb.GetAll().Select(p => new MissionPriorityContract(p)).ToListAsync();
+            var missionPriorities = _missionPriorityRepository.GetAll().Select(p => new MissionPriorityContract(p)).ToListAsync();
 
 
 
@@ -313,7 +313,7 @@ namespace DomainServices.Services.Missions
 
         private bool IsCurrentUserAdmin()
         {
-            var securityCtx = kyq.Get();
+            var securityCtx = _securityContextProvider.Get();
             // Plain administrators and the main, system and synchronization administrator subtypes
             // all count as admin.
             if (securityCtx.TypeOfUser != TypeOfUserEnum.Administrator && !securityCtx.TypeOfUser.IsMainAdministrator(securityCtx.AdministratorUserSubtype) &&
@@ -336,7 +336,7 @@ namespace DomainServices.Services.Missions
         {
             // Distinct and the filter run in the database, so the selector must be translatable by
             // EF Core.
-            var keywords = await kyu.GetAll().Where(filterExpression).Select(selector).Distinct().ToListAsync();
+            var keywords = await _missionRepository.GetAll().Where(filterExpression).Select(selector).Distinct().ToListAsync();
             return keywords;
         }
         

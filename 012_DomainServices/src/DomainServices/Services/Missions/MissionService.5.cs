@@ -72,7 +72,7 @@ namespace DomainServices.Services.Missions
             {
                 // An explicit share entry for this exact department takes priority over the
                 // subtree check below.
-                return new EnumImageContract<MissionShareStatusForUIEnum>(MissionShareStatusEnumHelper.GetShareStatus(missionShareConfiguration.HasFullAccess, missionShareConfiguration.OrganogramAreaId));
+                return new EnumImageContract<MissionShareStatusForUIEnum>((MissionShareStatusForUIEnum)MissionShareStatusEnumHelper.GetShareStatus(missionShareConfiguration.HasFullAccess, missionShareConfiguration.OrganogramAreaId));
             }
 
             else if ((missionMainDepartmentStationId.HasValue && idsOfCurrentDepartmentWithItsChildren.Contains(missionMainDepartmentStationId.Value)) || (missionShareConfigurations != null && missionShareConfigurations.Any(d => d.DepartmentStationId.HasValue && idsOfCurrentDepartmentWithItsChildren.Contains(d.DepartmentStationId.Value))))
@@ -97,7 +97,7 @@ namespace DomainServices.Services.Missions
                 MissionId = missionId,
                 IsMultiMission = isMultiMission
             };
-            var foundResources = await kzj.GetResourcesFMS(getResourcesFMSSearchContract, predicate);
+            var foundResources = await _resourceFmsSubservice.GetResourcesFMS(getResourcesFMSSearchContract, predicate);
 
             // A null result from the lookup is passed on as null, not as an empty list. Callers
             // must handle both.
@@ -182,7 +182,7 @@ namespace DomainServices.Services.Missions
 
         private async Task<MissionIdsForUserDto> GetMissionIdsForUser(Guid userId)
         {
-            var userSession = await kys.FindUserSession(userId);
+            var userSession = await _userSessionManager.FindUserSession(userId);
             return new MissionIdsForUserDto()
             {
                 UserType = userSession.UserType,
@@ -208,14 +208,14 @@ namespace DomainServices.Services.Missions
             // .Value, so a resource session must also carry a department.
             if (userSession.ResourceId.HasValue)
             {
-                using (kzd.CreateSharedDataContextScope())
+                using (_dataContextProvider.CreateSharedDataContextScope())
                 {
-                    var rolesInDepartment = kzo.GetMany(r => r.DepartmentStationId == userSession.DepartmentStationId.Value, "Role").Select(c => c.Role).Where(r => r.DeleteDate == null && !r.Deactivated);
+                    var rolesInDepartment = _roleDepartmentStationRepository.GetMany(r => r.DepartmentStationId == userSession.DepartmentStationId.Value, "Role").Select(c => c.Role).Where(r => r.DeleteDate == null && !r.Deactivated);
 
                     return userSession.UserType switch
                     {
                         TypeOfUserEnum.User => await rolesInDepartment.ToListAsync(),
-                        TypeOfUserEnum.Mobile => await kyk.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
+                        TypeOfUserEnum.Mobile => await _userResourceRoles.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
                         _ => await rolesInDepartment.ToListAsync()
                     };
                 }
@@ -223,14 +223,14 @@ namespace DomainServices.Services.Missions
 
             else if (userSession.DepartmentStationId.HasValue)
             {
-                using (kzd.CreateSharedDataContextScope())
+                using (_dataContextProvider.CreateSharedDataContextScope())
                 {
-                    var rolesInDepartment = kzo.GetMany(r => r.DepartmentStationId == userSession.DepartmentStationId.Value, "Role").Select(c => c.Role).Where(r => r.DeleteDate == null && !r.Deactivated);
+                    var rolesInDepartment = _roleDepartmentStationRepository.GetMany(r => r.DepartmentStationId == userSession.DepartmentStationId.Value, "Role").Select(c => c.Role).Where(r => r.DeleteDate == null && !r.Deactivated);
 
                     return userSession.UserType switch
                     {
                         TypeOfUserEnum.User => await rolesInDepartment.ToListAsync(),
-                        TypeOfUserEnum.Mobile => await kzc.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
+                        TypeOfUserEnum.Mobile => await _userRoleRepository.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).Intersect(rolesInDepartment).ToListAsync(),
                         _ => await rolesInDepartment.ToListAsync()
                     };
                 }
@@ -241,8 +241,8 @@ namespace DomainServices.Services.Missions
                 // else gets every active role.
                 return userSession.UserType switch
                 {
-                    TypeOfUserEnum.Mobile => await kzc.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).ToListAsync(),
-                    _ => await kyw.GetMany(x => x.DeleteDate == null && !x.Deactivated).ToListAsync()
+                    TypeOfUserEnum.Mobile => await _userRoleRepository.GetMany(x => x.UserId == userSession.UserId && x.Role.DeleteDate == null && !x.Role.Deactivated).Select(x => x.Role).ToListAsync(),
+                    _ => await _roleRepository.GetMany(x => x.DeleteDate == null && !x.Deactivated).ToListAsync()
                 };
             }
         }
@@ -259,7 +259,7 @@ namespace DomainServices.Services.Missions
             };
             await NotifyClient(mission, deleteEvent);
 
-            await kzl.SendMarkerDeletedNotificationAsync(mission);
+            await _missionMarkerSubservice.SendMarkerDeletedNotificationAsync(mission);
         }
 
         private async Task NotifyClient(Mission mission, MissionChangeEvent deleteEvent)
@@ -267,43 +267,43 @@ namespace DomainServices.Services.Missions
             // ELS missions are notified through a separate channel from every other category.
             if (mission.MissionCategory != MissionCategoryEnum.Els)
             {
-                await kyr.Notify(deleteEvent);
+                await _missionChangeClientNotifier.Notify(deleteEvent);
             }
 
             else
             {
-                await kzg.Notify(deleteEvent);
+                await _elsMissionChangeClientNotifier.Notify(deleteEvent);
             }
         }
 
         public async Task<bool> CheckIfMissionExist(Guid id)
         {
-            return await kyu.AnyAsync(a => a.Id == id);
+            return await _missionRepository.AnyAsync(a => a.Id == id);
         }
 
         public async Task<OperationResultContract> UpdateGlobalMissionNumber(Guid id, UpdateMissionGlobalNumberSynchronizationContract updateMissionGlobalNumberSynchronizationContract)
         {
             // GetSingleAsync is used, so a missing id is not turned into a result here.
-            var currentEntity = await kyu.GetSingleAsync(a => a.Id == id);
+            var currentEntity = await _missionRepository.GetSingleAsync(a => a.Id == id);
 
             // The master assigns the global number once, then publishes it. Non-master sites
             // simply take the number they receive.
-            if (kyp.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
+            if (_synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
                 // An existing GlobalYearId is kept. The incoming number only feeds the calculation
                 // the first time. Repeated calls then republish the same value.
                 if (currentEntity.GlobalYearId == null)
                 {
-                    currentEntity.GlobalYearId = await kyy.CalculateMissionYearId(currentEntity.StartDate, currentEntity.MissionCategory, updateMissionGlobalNumberSynchronizationContract.UpdatedGlobalNumber);
+                    currentEntity.GlobalYearId = await _missionYearCalculator.CalculateMissionYearId(currentEntity.StartDate, currentEntity.MissionCategory, updateMissionGlobalNumberSynchronizationContract.UpdatedGlobalNumber);
 
-                    kyu.Update(currentEntity);
+                    _missionRepository.Update(currentEntity);
                 }
 
                 // The published value is always the stored GlobalYearId, not the incoming number.
                 // This keeps all sites on the master's value.
                 var updateMissionYearIdSynchronizationContract = new UpdateMissionGlobalNumberSynchronizationContract() { UpdatedGlobalNumber = currentEntity.GlobalYearId.Value };
 
-                await kzf.PublishUpdateMissionGlobalNumberEvent(updateMissionYearIdSynchronizationContract, currentEntity.Id, currentEntity.SiteId);
+                await _missionSynchronizationSubservice.PublishUpdateMissionGlobalNumberEvent(updateMissionYearIdSynchronizationContract, currentEntity.Id, currentEntity.SiteId);
             }
             else
             {
@@ -311,7 +311,7 @@ namespace DomainServices.Services.Missions
                 // numbers stay the same.
                 currentEntity.YearId = updateMissionGlobalNumberSynchronizationContract.UpdatedGlobalNumber;
                 currentEntity.GlobalYearId = updateMissionGlobalNumberSynchronizationContract.UpdatedGlobalNumber;
-                await kyu.UpdateAsync(currentEntity);
+                await _missionRepository.UpdateAsync(currentEntity);
             }
 
             return new OperationResultContract();
@@ -319,13 +319,13 @@ namespace DomainServices.Services.Missions
 
         public async Task<OperationResultContract> AddOrganogramTemplateMission(AddOrganogramTemplateMissionContract addOrganogramTemplateMissionContract)
         {
-            await kzp.MarkTemplateAsUsedInMission(addOrganogramTemplateMissionContract);
+            await _organogramTemplateMissionSubservice.MarkTemplateAsUsedInMission(addOrganogramTemplateMissionContract);
             return new OperationResultContract();
         }
 
         public async Task<bool> CheckIfOrganogramTemplateMissionExists(Guid addOrganogramTemplateMissionId)
         {
-            return await kzp.CheckIfOrganogramTemplateMissionExists(addOrganogramTemplateMissionId);
+            return await _organogramTemplateMissionSubservice.CheckIfOrganogramTemplateMissionExists(addOrganogramTemplateMissionId);
         }
     }
 }

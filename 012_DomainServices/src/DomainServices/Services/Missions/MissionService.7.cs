@@ -80,7 +80,7 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
                 {
                     // Values are removed from the inner contract before the wrapper is rebuilt
                     // around it, so the new wrapper carries the stripped instance.
-                    renameDependency.Remove(removeValueContract);
+                    _removePropertyValueService.Remove(removeValueContract);
 
                     var ctor = objectType.GetConstructor(new[] { contractProp.PropertyType, typeof(DateTime) });
 
@@ -95,7 +95,7 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
         {
             if (contract is IRemovePropertyValueContract handleNoneExistsDependencyContract2)
             {
-                renameDependency.Remove(handleNoneExistsDependencyContract2);
+                _removePropertyValueService.Remove(handleNoneExistsDependencyContract2);
             }
 
             // Even when nothing is stripped, the event ends up holding the typed contract and no
@@ -111,14 +111,14 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
     private void GetEventDependencies(BaseMissionSynchronizationEvent missionEvent, Dictionary<ResolveTypeEnum, List<Guid>> dependenciesReference)
     {
         var contract = this.ConvertToSpecifiedType(missionEvent.Contract as JObject, missionEvent.ContractType);
-        resolveNoneExists.FillDependencies(contract, dependenciesReference);
+        _resolveNoneExistsDependenciesService.FillDependencies(contract, dependenciesReference);
     }
 
     public async Task<IList<UniqueValueContract>> GetUniqueValues()
     {
         // Distinct is applied to the (Id, Name) projection. Because Id is unique per mission,
         // missions that share a name still each appear once.
-        var missions = await missionRepository.GetItems().Select(x => new UniqueValueContract()
+        var missions = await _missionRepository.GetItems().Select(x => new UniqueValueContract()
         {
             Id = x.Id, ValueString = x.Name
         }).Distinct().ToListAsync();
@@ -154,12 +154,12 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
     /// </summary>
     private async Task ResolveEvent(BaseSynchronizationEvent syncEvent, Dictionary<ResolveTypeEnum, Dictionary<Guid, string>> dependenciesReference)
     {
-        var session = await sessionManager.GetCurrentUserSession();
+        var session = await _userSessionManager.GetCurrentUserSession();
 
         // Each event gets its own DI scope, so the resolver, the security context and the claims
         // provider are not shared between events. Impersonation set for one event cannot leak into
         // the next.
-        using (var scope = scopeFactory.CreateScope())
+        using (var scope = _scopeFactory.CreateScope())
         {
             var eventResolver = scope.ServiceProvider.GetRequiredService<IEventResolver>();
             var securityContext = scope.ServiceProvider.GetRequiredService<ISecurityContextProvider>();
@@ -192,7 +192,7 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
                         var value2 = contractProp.GetValue(contract);
                         if (value2 is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract2)
                         {
-                            resolveNoneExists.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
+                            _resolveNoneExistsDependenciesService.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
 
                             // A create contract is rebuilt through its (inner contract, DateTime)
                             // constructor, and the event's PublishDate is passed in as that date.
@@ -214,7 +214,7 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
                     // form, whether or not it needed resolving.
                     if (contract is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract2)
                     {
-                        resolveNoneExists.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
+                        _resolveNoneExistsDependenciesService.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
                     }
 
                     syncEvent.Contract = contract;

@@ -20,7 +20,7 @@ internal partial class MissionService
     /// Returns every mission from the query that has both map coordinates. A mission with only one
     /// of them is left out, and an empty list comes back when nothing matches.
     /// </summary>
-    public async Task<List<GetMissionListHeatMapDto>> GetMissionListForHeatMap()
+    public async Task<List<GetMissionListHeatMapDto>> GetMissionListForHeatMap(IQueryable<Mission> query, GetMissionSearchContract missionSearchContract, bool isEls)
     {
         // EF Core builds this projection into one database query, so the navigation names are read
         // without Include. With isEls set, a stored TakeoverDate also counts as taken over.

@@ -266,7 +266,7 @@ public class LandmarkObjectDataService(
             Notes = landmarkObject.Notes
         };
 
-        form.IsReadOnly = (await shareService.GetAccessLevel(id)) != EShareAccessType.FullAccess;
+        form.IsReadOnly = (await shareService.GetAccessLevel(id)) != EShareAccessType.Full;
         return form;
     }
 

@@ -119,7 +119,7 @@ namespace DomainServices.Services.ObjectManagement
             if (securityContext.DepartmentStationId != null)
                 return await GetAccessLevel(landmarkObjectId, securityContext.DepartmentStationId.Value);
             else
-                return EShareAccessType.FullAccess;
+                return EShareAccessType.Full;
         }
         /// <summary>
         /// Stamps the object with the current user's station, which makes that station its owner; a
@@ -166,7 +166,7 @@ namespace DomainServices.Services.ObjectManagement
             {
                 MainDepartmentStationId = mainDepartment,
                 Departments = departmentsContract,
-                IsReadOnly = accessLevel.Value != EShareAccessType.FullAccess,
+                IsReadOnly = accessLevel.Value != EShareAccessType.Full,
                 DepartmentValues = shares
                     .Where(x => x.DepartmentStationId != null)
                     .Select(x => new DepartmentShareValueContract
@@ -271,7 +271,7 @@ namespace DomainServices.Services.ObjectManagement
         private async Task<OperationResultContract> Update(Guid landmarkObjectId, List<DepartmentShareValueContract> departmentValues, bool fromEvent)
         {
             var access = await GetAccessLevel(landmarkObjectId);
-            if (access != EShareAccessType.FullAccess && !fromEvent)
+            if (access != EShareAccessType.Full && !fromEvent)
             {
                 return new OperationResultContract(false, "Access denied");
             }
@@ -477,7 +477,7 @@ namespace DomainServices.Services.ObjectManagement
             foreach (var objectId in changeContract.Ids)
             {
                 var access = await GetAccessLevel(objectId);
-                if (access != EShareAccessType.FullAccess)
+                if (access != EShareAccessType.Full)
                 {
                     return new OperationResultContract(false, "Access denied");
                 }
@@ -512,11 +512,11 @@ namespace DomainServices.Services.ObjectManagement
             var landmarkObject = _objectRepo.GetFirstOrDefault(l => l.Id == landmarkObjectId);
             if (landmarkObject.DepartmentStationId == departmentStationId ||
                 landmarkObject.DepartmentStationId == null)
-                return EShareAccessType.FullAccess;
+                return EShareAccessType.Full;
             // SingleOrDefaultAsync gives null when there is no share row, which is read as no
             // access. Two rows for the same station and object would throw here.
             var fullAccess = await _shareRepo.GetAll().Where(n => n.LandmarkObjectId == landmarkObjectId && n.DepartmentStationId == departmentStationId).Select(n => n.HasFullAccess).SingleOrDefaultAsync();
-            return fullAccess == null ? EShareAccessType.NoAccess : fullAccess == true ? EShareAccessType.FullAccess : EShareAccessType.ReadOnly;
+            return fullAccess == null ? EShareAccessType.None : fullAccess == true ? EShareAccessType.Full : EShareAccessType.Read;
         }
 
         /// <summary>

@@ -175,8 +175,7 @@ namespace DomainServices.Services.OrganogramAreas
                     SymbolLabel = organogramArea.SymbolLabel,
                 };
 
-                // forceDelete makes the base update treat this as a removal rather than a move.
-                await UpdateMarkerAsync(updateMarkerDto, dateDeleted, forceDelete: true);
+                await UpdateMarkerAsync(updateMarkerDto, dateDeleted);
             }
         }
     }

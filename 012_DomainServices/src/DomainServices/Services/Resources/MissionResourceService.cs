@@ -1393,7 +1393,7 @@ internal partial class MissionResourceService : IMissionResourceService
 
     public async Task<bool> ChangeGPSPosition(ChangeGPSPositionContract contract)
     {
-        if (await this.resourceGpsPositionSubservice.ChangeGPSPosition(contract, ResourceDataSourceEnum.Device) == ResourceUpdateResultEnum.Success)
+        if (await this.resourceGpsPositionSubservice.ChangeGPSPosition(contract, ResourceDataSourceEnum.Device) == ResourceUpdateResultEnum.Saved)
         {
             return true;
         }

@@ -21,7 +21,7 @@ public class SelectableSymbolEnumMappingService : ISelectableSymbolEnumMappingSe
 			SelectableSymbolCategoryEnum.ABC
 		},
 		{
-			SymbolCategoryEnum.Fire_Rescue_Symbol,
+			SymbolCategoryEnum.Fire,
 			SelectableSymbolCategoryEnum.Fire
 		},
 		{
@@ -86,7 +86,7 @@ public class SelectableSymbolEnumMappingService : ISelectableSymbolEnumMappingSe
 			ResourceServicesEnum.ABC
 		},
 		{
-			SymbolCategoryEnum.Fire_Rescue_Symbol,
+			SymbolCategoryEnum.Fire,
 			ResourceServicesEnum.Fire
 		},
 		{
@@ -187,6 +187,11 @@ public class SelectableSymbolEnumMappingService : ISelectableSymbolEnumMappingSe
 	public ResourceServicesEnum GetResourceServiceWithFallback(SymbolCategoryEnum symbolCategory)
 	{
 		return symbolCategory_To_ResourceService.TryGetValue(symbolCategory, out var value) ? value : ResourceServicesEnum.None;
+	}
+
+	public SelectableSymbolCategoryEnum GetSRCategoryEnumForSelectableSymbolResourceServices(ResourceServicesEnum resourceService)
+	{
+		return ResourceServices_To_SelectableSymbolCategory.GetValueOrDefault(resourceService)?.FirstOrDefault() ?? SelectableSymbolCategoryEnum.None;
 	}
 
 	/// <summary>

@@ -153,7 +153,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
             // The Settings scope needs a mission id and the Mission scope needs both a mission and
             // a map id. If either is missing, symbols stays null and the result is an empty list,
             // not an error.
-            case SelectableSymbolSearchScopeEnum.Settings when hasMission:
+            case SelectableSymbolSearchScopeEnum.PreconfiguredResources when hasMission:
                 symbols = await this.GetSymbolsFromPreconfiguredResources(selectableCategories, missionId.Value);
                 break;
 
@@ -241,7 +241,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
         // The cast to nullable int lets symbols without a predefined code compare as not equal
         // instead of failing the translation. Returns null when no placeholder damage symbol
         // exists.
-        var id = await symbolRepository.GetMany(s => ((int?)s.PredefinedSymbol) == (int)PredefinedSymbolEnum.PlaceholderDamage)
+        var id = await symbolRepository.GetMany(s => ((int?)s.PredefinedSymbol) == (int)PredefinedSymbolEnum.DamageDefaultSymbol)
             .Select(s => s.Id)
             .FirstOrDefaultAsync();
 
@@ -331,7 +331,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                 Id = s.Id,
                 Image = s.Image,
                 SelectableSymbolCategoryEnum = SelectableSymbolCategoryEnum.MissionResourceLandmarkObjectType,
-                SymbolName = s.SystemType.GetName(
+                SymbolName = LandmarkObjectTypeEntityExtensions.GetName(s.SystemType,
                 s.Name,
                 s.SkipInitialSynchronization,
                 this.localizationProvider),
@@ -355,8 +355,8 @@ public partial class SelectableSymbolService : ISelectableSymbolService
             .GetMany(m => m.Id == missionId)
             .Select(m => new
             {
-                m.CategoryEnum,
-                m.TypeEnum,
+                CategoryEnum = m.MissionCategory,
+                TypeEnum = m.MissionType,
             })
             .FirstAsync();
 
@@ -401,7 +401,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
             SelectableSymbolCategoryEnum = s.Category,
             SymbolName = s.Res.Name,
             ResourceServicesEnum = s.Res.ServiceType,
-            ResourceGroupId = s.Res.Id,
+            PreconfiguredResourceId = s.Res.Id,
             IsPreconfiguredResourceUsedInOtherMission = showIsUsedInOtherMission,
             TranslatedSelectableSymbolCategoryName = selectableSymbolEnumMappingService.SelectableSymbolCategory_To_TranslatedName.GetValueOrDefault(s.Category),
             IsGroupingResource = true
@@ -612,6 +612,11 @@ public partial class SelectableSymbolService : ISelectableSymbolService
         return symbols;
     }
 
+    private static System.Linq.Expressions.Expression<Func<Symbol, bool>> GetSymbolFilterPredicate(SymbolCategoryEnum[] categoryEnumValues, SelectableSymbolPurposeEnum purpose)
+    {
+        return symbol => symbol.DeleteDate == null && !symbol.IsMissionSymbol && categoryEnumValues.Contains(symbol.SymbolCategoryEnum);
+    }
+
     private SelectableSymbolCategoryEnum[] GetCategoryEnumValues(SelectableSymbolPurposeEnum purpose, SelectableSymbolSearchScopeEnum searchScope, ResourceServicesEnum? resourceServicesEnum)
     {
         // Each purpose and scope pair has its own fixed category list. ResourceType reads the
@@ -683,7 +688,7 @@ public partial class SelectableSymbolService : ISelectableSymbolService
                         SelectableSymbolCategoryEnum.Damage,
                         SelectableSymbolCategoryEnum.OrganogramArea },
 
-            SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.Settings
+            SelectableSymbolPurposeEnum.HeatMap when searchScope == SelectableSymbolSearchScopeEnum.PreconfiguredResources
                 => new[] {  SelectableSymbolCategoryEnum.EnforcementFinding,
                         SelectableSymbolCategoryEnum.EnforcementCrimeScene,
                         SelectableSymbolCategoryEnum.ExceptionalSituation,

@@ -198,7 +198,7 @@ public class SymbolService(
             var font = ResolveFont(symbolParameters.FontName, symbolParameters.FontSize);
             // The label is measured with the same font that draws it so the centring below matches
             // the rendered text.
-            var textSize = TextMeasurer.Measure(label, new TextOptions(font));
+            var textSize = TextMeasurer.MeasureSize(label, new TextOptions(font));
             var textWidth = Convert.ToInt32(textSize.Width);
             // PaddingTop is subtracted from the measured height, which shifts the text down by
             // half the padding after centring.

@@ -29,7 +29,7 @@ internal class SymbolWithLabelSubservice : ISymbolWithLabelSubservice
 
     private bool IsDefaultSectorSymbol(Symbol symbol)
     {
-        return symbol.SymbolRenderer == SymbolRendererEnum.CustomSvgElement &&
+        return symbol.SymbolRenderer == SymbolRendererEnum.SectorSymbol &&
                symbol.Id == global::Common.Consts.SymbolsIds.SectorSymbolTemplateId;
     }
 

@@ -160,9 +160,9 @@ internal class TranslationOverwriteService
 					await eventPublisher.EmitEvent(
 					   syncEvent,
 					   SynchronizationNamingHelper.GetToClientsHeaderExchangeName(),
-						   withBackup: true,
-					   useMandatoryValidation: false,
-						   skipCloudinary: false,
+						   true,
+					   false,
+						   false,
 					   syncEvent.Headers);
 
 					// Refreshed only after a successful commit and emit; an exception skips it and
@@ -199,9 +199,9 @@ internal class TranslationOverwriteService
 				await eventPublisher.EmitEvent(
 				   syncEvent,
 				   SynchronizationNamingHelper.GetToClientsHeaderExchangeName(),
-					   withBackup: true,
-				   useMandatoryValidation: false,
-					   skipCloudinary: false,
+					   true,
+				   false,
+					   false,
 				   syncEvent.Headers);
 
 				// Keyed by the new label; if an update renames a label, the old label stays in the
@@ -246,11 +246,11 @@ internal class TranslationOverwriteService
 	private BaseSynchronizationEvent PrepareEvent(SynchronizationEventType type, TranslationOverwriteContract contract, Guid id)
 	{
 		return new BaseSynchronizationEvent(
-			type: type,
-			category: SynchronizationEventCategory.Translation,
-			data: contract,
-			sourceEntityId: id,
-			sourceSiteId: SitesIds.AdminSiteId);
+			type,
+			SynchronizationEventCategory.Translation,
+			contract,
+			id,
+			SitesIds.AdminSiteId);
 	}
 
 	private void UpdateTranslationOverwriteCache(TranslationOverwriteContract contract)

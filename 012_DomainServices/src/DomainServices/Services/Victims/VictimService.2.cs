@@ -54,7 +54,7 @@ namespace DomainServices.Services.Victims
 
 			// Every victim in the batch gets the same collection point triage, the first id the
 			// query returns. It is null-equivalent (default) when none exist.
-			var triageLocationId = knr.GetAll().Select(s => s.Id).FirstOrDefault();
+			var triageLocationId = victimTriageLocationDictionary.GetAll().Select(s => s.Id).FirstOrDefault();
 			var addedVictims = new List<VictimForAddMultipleSynchronizationContract>();
 			// The logic here is to add n victims for each triage with the same parameters as base data
 			foreach (var (triage, count) in victimsToAdd)
@@ -105,12 +105,12 @@ namespace DomainServices.Services.Victims
 						{
 							// The missing mission id becomes Guid.Empty here, and the prefix is
 							// null, so batch victims are numbered without a prefix.
-							addedVictim.Number = knc.GetNextVictimNumber(null, baseData.MissionId.GetValueOrDefault());
+							addedVictim.Number = victimNumberSubservice.GetNextVictimNumber(null, baseData.MissionId.GetValueOrDefault());
 						}
 
-						var victimId = await kmt.AddAsync(addedVictim);
+						var victimId = await victimRepository.AddAsync(addedVictim);
 						addedVictim.Id = victimId;
-						await knb.AddMarkerHistoryEntryAsync(victimId, false);
+						await victimMarkerSubservice.AddMarkerHistoryEntryAsync(victimId, false);
 						addedVictims.Add(new VictimForAddMultipleSynchronizationContract
 						{
 							Id = victimId,
@@ -150,12 +150,12 @@ namespace DomainServices.Services.Victims
 
 		public Task<IEnumerable<GetSectorsContract>> GetSectors(Guid? missionId)
 		{
-			return kmy.GetSectors(missionId);
+			return victimFormSubservice.GetSectors(missionId);
 		}
 
 		public Task<Guid?> GetVictimIdByExternalId(string externalId)
 		{
-			return Task.Run(() => kmt.GetFirstOrDefault(v => v.ExternalId == externalId)?.Id);
+			return Task.Run(() => victimRepository.GetFirstOrDefault(v => v.ExternalId == externalId)?.Id);
 		}
 
 		public async Task<AddSingleVictimResultContract> AddSingleAsync(AddSingleVictimContract contract, DateTime? dateCreated = null)
@@ -165,9 +165,9 @@ namespace DomainServices.Services.Victims
 				throw new ArgumentNullException(nameof(contract));
 			}
 
-			kmz.ValidateInputContract(contract, contract.MissionId);
-			kne.ExecuteVictimInputLogic(contract);
-			using var scope = kno.CreateTransactionScope();
+			victimValidationSubservice.ValidateInputContract(contract, contract.MissionId);
+			victimInputLogicSubservice.ExecuteVictimInputLogic(contract);
+			using var scope = dataContextProvider.CreateTransactionScope();
 			Victim addedVictim;
 			SingleVictimReportDataContract? victimsReportData;
 			try
@@ -177,7 +177,7 @@ namespace DomainServices.Services.Victims
 				await semaphoreSlim.WaitAsync();
 				if (contract.Number is null)
 				{
-					contract.Number = knc.GetNextVictimNumber(contract.NumberPrefix, contract.MissionId);
+					contract.Number = victimNumberSubservice.GetNextVictimNumber(contract.NumberPrefix, contract.MissionId);
 				}
 
 				addedVictim = contract.ToEntity();
@@ -189,14 +189,14 @@ namespace DomainServices.Services.Victims
 				addedVictim.ExtendedProperties = new List<EntityExtendedProperty>();
 				foreach (var item in contract.ExtendedProperties)
 				{
-					var prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+					var prop = extendedPropertyRepository.GetFirstOrDefault(p => p.Id == item.PropertyId);
 
 					// An unknown property id is created first as a Victim property and then read
 					// again. This way the victim links to the stored property and not a detached
 					// one.
 					if (prop is null)
 					{
-						await kmr.Add(new ExtendedPropertyFormInputContract()
+						await extendedPropertyServices.Add(new ExtendedPropertyFormInputContract()
 						{
 							Id = item.PropertyId,
 							Name = item.Name,
@@ -204,9 +204,9 @@ namespace DomainServices.Services.Victims
 							Type = typeof(Victim),
 						}, null);
 
-						// The re-read relies on kmr.Add having kept the given Id. If it did not,
+						// The re-read relies on extendedPropertyServices.Add having kept the given Id. If it did not,
 						// prop stays null here.
-						prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+						prop = extendedPropertyRepository.GetFirstOrDefault(p => p.Id == item.PropertyId);
 					}
 
 					addedVictim.ExtendedProperties.Add(new EntityExtendedProperty
@@ -216,7 +216,7 @@ namespace DomainServices.Services.Victims
 					});
 				}
 
-				await kmt.AddAsync(addedVictim);
+				await victimRepository.AddAsync(addedVictim);
 			}
 			finally
 			{
@@ -224,35 +224,35 @@ namespace DomainServices.Services.Victims
 			}
 
 			// Synchronize injuries
-			knd.SynchronizeVictimInjuries(addedVictim.Id, contract.Injuries);
+			victimInjuryService.SynchronizeVictimInjuries(addedVictim.Id, contract.Injuries);
 
 			// When the victim is already deleted, it is still stored and committed, but no marker
 			// history, sync events, external notification or client notification is sent.
 			if (!addedVictim.DeleteDate.HasValue)
 			{
 				// Notify subscribers
-				var mission = await kmv.GetSingleByIdAsync(contract.MissionId, includeProperties: "MissionAsOrganogramArea");
-				await knb.AddMarkerHistoryEntryAsync(addedVictim.Id, true);
-				await knp.PublishCreateSingleVictimEvent(contract, addedVictim.Id, contract.MissionId, addedVictim.DateCreated, addedVictim.SiteId);
+				var mission = await missionRepository.GetSingleByIdAsync(contract.MissionId, includeProperties: "MissionAsOrganogramArea");
+				await victimMarkerSubservice.AddMarkerHistoryEntryAsync(addedVictim.Id, true);
+				await victimSynchronizationSubservice.PublishCreateSingleVictimEvent(contract, addedVictim.Id, contract.MissionId, addedVictim.DateCreated, addedVictim.SiteId);
 				// When the mission is an organogram area, the events are sent again for the parent
 				// mission, so that mission's subscribers also see the victim.
 				if (mission.MissionAsOrganogramArea != null)
 				{
-					await knp.PublishCreateSingleVictimEvent(contract, addedVictim.Id, mission.MissionAsOrganogramArea.MissionId!.Value, addedVictim.DateCreated, addedVictim.SiteId);
+					await victimSynchronizationSubservice.PublishCreateSingleVictimEvent(contract, addedVictim.Id, mission.MissionAsOrganogramArea.MissionId!.Value, addedVictim.DateCreated, addedVictim.SiteId);
 				}
 
 				await SendVictimToGrpcService(addedVictim);
-				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = contract.MissionId, ActionType = ActionTypeEnum.Add, VictimIds = new List<Guid>() { addedVictim.Id } });
+				await victimClientNotifier.VictimsChanged(new VictimChangedEvent() { MissionId = contract.MissionId, ActionType = ActionTypeEnum.Add, VictimIds = new List<Guid>() { addedVictim.Id } });
 				if (mission.MissionAsOrganogramArea != null)
 				{
-					await knv.VictimsChanged(new VictimChangedEvent() { MissionId = mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Add, VictimIds = new List<Guid>() { addedVictim.Id } });
+					await victimClientNotifier.VictimsChanged(new VictimChangedEvent() { MissionId = mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Add, VictimIds = new List<Guid>() { addedVictim.Id } });
 				}
 			}
 
 			// The report data is read after the commit, so it reflects the stored victim and its
 			// injuries.
 			await scope.CommitAsync();
-			victimsReportData = await knf.GetVictimsReportData(addedVictim.Id);
+			victimsReportData = await victimsReportSubservice.GetVictimsReportData(addedVictim.Id);
 
 			return new AddSingleVictimResultContract()
 			{
@@ -273,9 +273,9 @@ namespace DomainServices.Services.Victims
 				throw new ArgumentNullException(nameof(contract));
 			}
 
-			using var scope = kno.CreateTransactionScope();
+			using var scope = dataContextProvider.CreateTransactionScope();
 
-			var victim = await kmt.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
+			var victim = await victimRepository.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
 			{
 				"Parameters",
 				"ExtendedProperties.Property"
@@ -283,14 +283,14 @@ namespace DomainServices.Services.Victims
 
 			// Validation uses the stored mission, not the contract's. A victim without a mission
 			// fails here.
-			kmz.ValidateInputContract(contract, victim.MissionId!.Value);
-			kne.ExecuteVictimInputLogic(contract);
+			victimValidationSubservice.ValidateInputContract(contract, victim.MissionId!.Value);
+			victimInputLogicSubservice.ExecuteVictimInputLogic(contract);
 
 			// The snapshot is taken before FillEntity, so it records the old triage alongside the
 			// new one. It requires Triage and TriageDate whenever a collection point is given.
 			if (contract.CollectionPointTriageId != null)
 			{
-				kna.TakeTriageHistorySnapshot(victim.Id, victim.TriageEnum, (VictimTriageEnum)contract.Triage!, (Guid)contract.CollectionPointTriageId!, contract.TriageDate!.Value);
+				victimTriageHistoryService.TakeTriageHistorySnapshot(victim.Id, victim.TriageEnum, (VictimTriageEnum)contract.Triage!, (Guid)contract.CollectionPointTriageId!, contract.TriageDate!.Value);
 			}
 
 			contract.FillEntity(victim);
@@ -313,7 +313,7 @@ namespace DomainServices.Services.Victims
 				{
 					// Unlike the add path, an unknown property is not created here, so prop can be
 					// null.
-					var prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+					var prop = extendedPropertyRepository.GetFirstOrDefault(p => p.Id == item.PropertyId);
 					victim.ExtendedProperties.Add(new EntityExtendedProperty()
 					{
 						Property = prop,
@@ -322,21 +322,21 @@ namespace DomainServices.Services.Victims
 				}
 			}
 
-			await kmt.UpdateAsync(victim);
+			await victimRepository.UpdateAsync(victim);
 
 			// Sync injuries
-			knd.SynchronizeVictimInjuries(victim.Id, contract.Injuries);
+			victimInjuryService.SynchronizeVictimInjuries(victim.Id, contract.Injuries);
 
-			await knb.AddMarkerHistoryEntryAsync(victim.Id, true);
-			await knp.PublishEditSingleVictimEvent(contract, victim.Id, victim.MissionId!.Value, victim.DateModified, victim.SiteId);
+			await victimMarkerSubservice.AddMarkerHistoryEntryAsync(victim.Id, true);
+			await victimSynchronizationSubservice.PublishEditSingleVictimEvent(contract, victim.Id, victim.MissionId!.Value, victim.DateModified, victim.SiteId);
 
 			await scope.CommitAsync();
 
 			// Clients are notified only after the commit, so they never see an edit that was
 			// rolled back.
-			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
+			await victimClientNotifier.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
 
-			var victimsReportData = await knf.GetVictimsReportData(victim.Id);
+			var victimsReportData = await victimsReportSubservice.GetVictimsReportData(victim.Id);
 			return new AddSingleVictimResultContract()
 			{
 				VictimId = victim.Id,
@@ -348,7 +348,7 @@ namespace DomainServices.Services.Victims
 		{
 			// A mission without its own external id falls back to that of the main ELS takeover
 			// mission. When nothing is found, the notification carries an empty string.
-			var missionExternalId = kmv
+			var missionExternalId = missionRepository
 				.GetAll()
 				.Where(o => o.Id == victim.MissionId)
 				.Select(m => m.ExternalId != null
@@ -356,15 +356,15 @@ namespace DomainServices.Services.Victims
 					: m.ElsMissionTakeOverHistories!.Where(o => o.IsMainElsMission).Select(o => o.Mission!.ExternalId).FirstOrDefault()!)
 				.SingleOrDefault();
 
-			var transportResourceExternalId = await knt.GetAll()
+			var transportResourceExternalId = await missionResourceRepository.GetAll()
 				.Where(x => x.Id == victim.TransportResourceId)
 				.Select(o => o.Resource!.ExternalId)
 				.SingleOrDefaultAsync();
 			// LandmarkObjectId is treated as the hospital id. A missing hospital sends an empty
 			// external id and Guid.Empty.
-			var hospital = await knu.GetFirstOrDefaultAsync(x => x.Id == victim.LandmarkObjectId);
+			var hospital = await landmarkObjectRepository.GetFirstOrDefaultAsync(x => x.Id == victim.LandmarkObjectId);
 
-			await kns.Publish(new AddVictimNotification
+			await mediator.Publish(new AddVictimNotification
 			{
 				MissionId = victim.MissionId.GetValueOrDefault(),
 				MissionExternalId = missionExternalId ?? string.Empty,
@@ -384,9 +384,9 @@ namespace DomainServices.Services.Victims
 				throw new ArgumentNullException(nameof(contract));
 			}
 
-			using var scope = kno.CreateTransactionScope();
+			using var scope = dataContextProvider.CreateTransactionScope();
 
-			var victim = await kmt.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
+			var victim = await victimRepository.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
 			{
 				"Parameters",
 				"ExtendedProperties.Property",
@@ -394,12 +394,12 @@ namespace DomainServices.Services.Victims
 				"Mission.MissionAsOrganogramArea",
 			});
 
-			kmz.ValidateInputContract(contract, victim.MissionId!.Value);
-			kne.ExecuteVictimInputLogic(contract);
+			victimValidationSubservice.ValidateInputContract(contract, victim.MissionId!.Value);
+			victimInputLogicSubservice.ExecuteVictimInputLogic(contract);
 
 			if (contract.CollectionPointTriageId != null)
 			{
-				kna.TakeTriageHistorySnapshot(victim.Id, victim.TriageEnum, (VictimTriageEnum)contract.Triage!, (Guid)contract.CollectionPointTriageId!, contract.TriageDate!.Value);
+				victimTriageHistoryService.TakeTriageHistorySnapshot(victim.Id, victim.TriageEnum, (VictimTriageEnum)contract.Triage!, (Guid)contract.CollectionPointTriageId!, contract.TriageDate!.Value);
 			}
 
 			contract.FillEntity(victim);
@@ -418,7 +418,7 @@ namespace DomainServices.Services.Victims
 				}
 				else
 				{
-					var prop = kms.GetFirstOrDefault(p => p.Id == item.PropertyId);
+					var prop = extendedPropertyRepository.GetFirstOrDefault(p => p.Id == item.PropertyId);
 					victim.ExtendedProperties.Add(new EntityExtendedProperty()
 					{
 						Property = prop,
@@ -427,27 +427,27 @@ namespace DomainServices.Services.Victims
 				}
 			}
 
-			await kmt.UpdateAsync(victim);
+			await victimRepository.UpdateAsync(victim);
 
 			// Sync injuries
-			knd.SynchronizeVictimInjuries(victim.Id, contract.Injuries);
+			victimInjuryService.SynchronizeVictimInjuries(victim.Id, contract.Injuries);
 
-			await knb.AddMarkerHistoryEntryAsync(victim.Id, true);
-			await knp.PublishEditSingleVictimEvent(contract, victim.Id, victim.MissionId!.Value, victim.DateModified, victim.SiteId);
+			await victimMarkerSubservice.AddMarkerHistoryEntryAsync(victim.Id, true);
+			await victimSynchronizationSubservice.PublishEditSingleVictimEvent(contract, victim.Id, victim.MissionId!.Value, victim.DateModified, victim.SiteId);
 			// A mission that is an organogram area gets a second event for its parent mission.
 			// Mission and its area are included above so that this check can see them.
 			if (victim.Mission?.MissionAsOrganogramArea != null)
 			{
-				await knp.PublishEditSingleVictimEvent(contract, victim.Id, victim.Mission.MissionAsOrganogramArea.MissionId!.Value, victim.DateModified, victim.SiteId);
+				await victimSynchronizationSubservice.PublishEditSingleVictimEvent(contract, victim.Id, victim.Mission.MissionAsOrganogramArea.MissionId!.Value, victim.DateModified, victim.SiteId);
 			}
 
 			await scope.CommitAsync();
 
 			// Notify clients
-			await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
+			await victimClientNotifier.VictimsChanged(new VictimChangedEvent() { MissionId = victim.MissionId.GetValueOrDefault(), ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
 			if (victim.Mission?.MissionAsOrganogramArea != null)
 			{
-				await knv.VictimsChanged(new VictimChangedEvent() { MissionId = victim.Mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
+				await victimClientNotifier.VictimsChanged(new VictimChangedEvent() { MissionId = victim.Mission.MissionAsOrganogramArea.MissionId!.Value, ActionType = ActionTypeEnum.Update, VictimIds = new List<Guid>() { victim.Id } });
 			}
 
 			return new OperationResultContract()

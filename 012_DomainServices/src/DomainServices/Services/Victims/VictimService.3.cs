@@ -28,7 +28,7 @@ namespace DomainServices.Services.Victims
             // Without tracking, the returned victims and their included sectors, resources,
             // hospital, mission and favourite roles are detached snapshots, so changes to them are
             // not saved through this context.
-            var victimsQuery = kmt
+            var victimsQuery = victimRepository
                 .GetAll()
                 .AsNoTracking()
                 .Include(v => v.Sector)
@@ -67,7 +67,7 @@ namespace DomainServices.Services.Victims
                 var startDate = contract.FoundAtDateStart.Value;
                 // This is not run on its own; it stays a query and is folded into the victim
                 // filter as a correlated subquery.
-                var triageHistory = kmx
+                var triageHistory = victimTriageHistoryRepository
                     .GetAll();
 
                 victimsQuery = victimsQuery
@@ -79,7 +79,7 @@ namespace DomainServices.Services.Victims
             if (contract.FoundAtDateEnd.HasValue)
             {
                 var endDate = contract.FoundAtDateEnd.Value;
-                var triageHistory = kmx
+                var triageHistory = victimTriageHistoryRepository
                     .GetAll();
 
                 victimsQuery = victimsQuery

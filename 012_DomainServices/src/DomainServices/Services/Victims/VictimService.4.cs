@@ -128,7 +128,7 @@ namespace DomainServices.Services.Victims
                   $"TriageStates={string.Join(",", contract.TriageStates ?? Enumerable.Empty<VictimTriageEnum>())}, " +
                   $"Now={contract.CurrentDateTime:O}, ExpiredVictims={contract.ExpiredVictims}");
 
-            var session = await _userSessionService.GetCurrentUserSession();
+            var session = await userSessionManager.GetCurrentUserSession();
             var missionIds = new List<Guid>();
             // Without a MissionId the id list stays empty, so the query receives no mission ids to
             // restrict on.
@@ -139,7 +139,7 @@ namespace DomainServices.Services.Victims
                 // parent is always first. Only one level of children is included.
                 if (contract.IsMultiMission)
                 {
-                    var mission = _missionRepository.GetSingleById(contract.MissionId.Value);
+                    var mission = missionRepository.GetSingleById(contract.MissionId.Value);
                     if (mission?.ChildMissions != null)
                     {
                         missionIds.AddRange(mission.ChildMissions.Select(x => x.Id));
@@ -187,7 +187,7 @@ namespace DomainServices.Services.Victims
                 return new List<VictimHistorySummaryContract>();
             }
 
-            var victims = _victimRepository
+            var victims = victimRepository
                 .GetAll("TransportDependency", "TransportDependentResource")
                 .Where(x => contract.VictimIds.Contains(x.Id))
                 .ToList();
@@ -323,12 +323,12 @@ namespace DomainServices.Services.Victims
             if (contract.MissionId != null)
             {
                 // Blocks synchronously on async calls because this method is synchronous.
-                var session = _userSessionService.GetCurrentUserSession().GetAwaiter().GetResult();
+                var session = userSessionManager.GetCurrentUserSession().GetAwaiter().GetResult();
                 var accessibleSectorIds = GetAccessibleSectorIdsForCurrentUser(contract.MissionId.Value).GetAwaiter().GetResult();
                 var missionIds = new List<Guid> { contract.MissionId.Value };
                 if (contract.IsMultiMission)
                 {
-                    var mission = _missionRepository.GetSingleById(contract.MissionId.Value);
+                    var mission = missionRepository.GetSingleById(contract.MissionId.Value);
                     if (mission?.ChildMissions != null)
                     {
                         missionIds.AddRange(mission.ChildMissions.Select(x => x.Id));
@@ -348,10 +348,10 @@ namespace DomainServices.Services.Victims
         /// </summary>
         public async Task<VictimFormContract> GetAddForm(Guid missionId)
         {
-            var mission = _missionRepository.GetSingleById(missionId);
+            var mission = missionRepository.GetSingleById(missionId);
             var formContract = new VictimFormContract();
 
-            await _victimFormService.FillForm(formContract, mission.Id);
+            await victimFormSubservice.FillForm(formContract, mission.Id);
 
             return formContract;
         }
@@ -361,21 +361,21 @@ namespace DomainServices.Services.Victims
             // Injuries, parameters and extended properties are loaded eagerly because
             // VictimContract reads them. An unknown id causes a failure in the constructor or in
             // the following line.
-            var victim = _victimRepository.GetSingleById(id, "Injuries", "Parameters", "ExtendedProperties.Property");
+            var victim = victimRepository.GetSingleById(id, "Injuries", "Parameters", "ExtendedProperties.Property");
 
             var formContract = new VictimEditFormContract
             {
                 Victim = new VictimContract(victim)
             };
 
-            await _victimFormService.FillForm(id, formContract, victim.MissionId);
+            await victimFormSubservice.FillForm(id, formContract, victim.MissionId);
 
             return formContract;
         }
 
         public async Task<VictimTriageCountsContract> GetTriageCounts(Guid missionId)
         {
-            var triage = await _victimFormService.GetMissionTriageCounts(missionId);
+            var triage = await victimFormSubservice.GetMissionTriageCounts(missionId);
 
             return triage;
         }
@@ -385,7 +385,7 @@ namespace DomainServices.Services.Victims
         /// </summary>
         public IEnumerable<IdentifiableValueItemContract> GetTriageForm(Guid missionId)
         {
-            var triageForm = _victimFormService.GetTriageCollectionPoints();
+            var triageForm = victimFormSubservice.GetTriageCollectionPoints();
             return triageForm;
         }
 
@@ -394,20 +394,20 @@ namespace DomainServices.Services.Victims
             // Both scopes are shared and must wrap the report and the event, so that both calls
             // run within one unit of work and data context. Each scope is disposed when the method
             // exits.
-            using var _ = _unitOfWorkScope.CreateSharedScope();
-            using var __ = _dataContextScope.CreateSharedDataContextScope();
+            using var _ = messageSynchronizationContextProvider.CreateSharedScope();
+            using var __ = dataContextProvider.CreateSharedDataContextScope();
 
-            await _victimReportService.SendVictimsReport(contract);
-            await _missionEventReportingService.PublishSendVictimsReportEvent(contract);
+            await victimsReportSubservice.SendVictimsReport(contract);
+            await messageSynchronizationSubservice.PublishSendVictimsReportEvent(contract);
         }
 
         public async Task SendVictimsTransportReport(SendVictimsReportContract contract)
         {
-            using var _ = _unitOfWorkScope.CreateSharedScope();
-            using var __ = _dataContextScope.CreateSharedDataContextScope();
+            using var _ = messageSynchronizationContextProvider.CreateSharedScope();
+            using var __ = dataContextProvider.CreateSharedDataContextScope();
 
-            await _victimReportService.SendVictimsTransportReport(contract);
-            await _missionEventReportingService.PublishSendVictimsReportEvent(contract);
+            await victimsReportSubservice.SendVictimsTransportReport(contract);
+            await messageSynchronizationSubservice.PublishSendVictimsReportEvent(contract);
         }
 
         public async Task<VictimTransportReportReceiversContract> GetAvailableTransportReportReceivers(Guid missionId)
@@ -415,24 +415,24 @@ namespace DomainServices.Services.Victims
 
             // The department abbreviation prefixes role names, for example "ABC: Role", so
             // receivers from different departments can be told apart.
-            var currentUserSession = await _userSessionService.GetCurrentUserSession();
+            var currentUserSession = await userSessionManager.GetCurrentUserSession();
 
             string? currentUserDepartmentAbbreviation = null;
             if (currentUserSession.DepartmentStationId != null)
             {
                 // SingleAsync throws when the session's department station id has no matching
                 // station.
-                currentUserDepartmentAbbreviation = await _departmentStationRepository.GetAll()
+                currentUserDepartmentAbbreviation = await departmentStationRepository.GetAll()
                     .Where(d => d.Id == currentUserSession.DepartmentStationId.Value)
                     .Select(d => d.Abbreviation)
                     .SingleAsync();
             }
 
-            var roleConfigurations = await _roleService.GetRoleConfigurations();
+            var roleConfigurations = await roleConfigurationManager.GetRoleConfigurations();
 
             var defaultReceivers = new List<MessageRoleReceiverContract>();
 
-            var possibleReceivers = await _missionService.GetVictimReportPossibleReceivers(missionId, currentUserSession.DepartmentStationId);
+            var possibleReceivers = await messageReceiverSubservice.GetVictimReportPossibleReceivers(missionId, currentUserSession.DepartmentStationId);
 
 
             var possibleReceiversRoles = possibleReceivers.Where(x => x is MessageRoleReceiverContract).Cast<MessageRoleReceiverContract>();
@@ -441,7 +441,7 @@ namespace DomainServices.Services.Victims
             {
                 // The indexer throws if a possible receiver role has no cached configuration.
                 var cachedRoleData = roleConfigurations[role.Id];
-                if (cachedRoleData.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
+                if (cachedRoleData.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.DefaultVictimsReportReceiver))
                 {
                     // A role is added to the defaults only if it has the transport report function
                     // and is either available or forwards email while absent.
@@ -492,21 +492,21 @@ namespace DomainServices.Services.Victims
 
         public async Task<VictimReportReceiversContract> GetAvailableReportReceivers(Guid missionId)
         {
-            var currentUserSession = await _userSessionService.GetCurrentUserSession();
+            var currentUserSession = await userSessionManager.GetCurrentUserSession();
 
             string? currentUserDepartmentAbbreviation = null;
             if (currentUserSession.DepartmentStationId != null)
             {
-                currentUserDepartmentAbbreviation = await _departmentStationRepository.GetAll()
+                currentUserDepartmentAbbreviation = await departmentStationRepository.GetAll()
                     .Where(d => d.Id == currentUserSession.DepartmentStationId.Value)
                     .Select(d => d.Abbreviation)
                     .SingleAsync();
             }
-            var roleConfigurations = await _roleService.GetRoleConfigurations();
+            var roleConfigurations = await roleConfigurationManager.GetRoleConfigurations();
 
             var defaultReceivers = new List<MessageRoleReceiverContract>();
 
-            var possibleReceivers = await _missionService.GetVictimReportPossibleReceivers(missionId, currentUserSession.DepartmentStationId);
+            var possibleReceivers = await messageReceiverSubservice.GetVictimReportPossibleReceivers(missionId, currentUserSession.DepartmentStationId);
 
 
             var possibleReceiversRoles = possibleReceivers.Where(x => x is MessageRoleReceiverContract).Cast<MessageRoleReceiverContract>();
@@ -516,7 +516,7 @@ namespace DomainServices.Services.Victims
                 var cachedRoleData = roleConfigurations[role.Id];
                 // Also filters on the transport report function, the same as the transport
                 // receiver list.
-                if (cachedRoleData.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.RECIVE_TRANSPORT_REPORT))
+                if (cachedRoleData.Functions.HasFlag(global::Common.Roles.RoleFunctionEnum.DefaultVictimsReportReceiver))
                 {
                     if (role.Availability == MessageReceiverAvailabilityEnum.Online ||
                         role.HasEmailForwardingDuringAbsence)
@@ -563,7 +563,7 @@ namespace DomainServices.Services.Victims
         {
             // Victims that are already deleted or unknown are skipped, so repeated ids or a
             // repeated call do nothing more.
-            var victimsToRemove = await _victimRepository.GetMany(x => deleteContract.Ids.Contains(x.Id) && x.DeleteDate == null).ToListAsync();
+            var victimsToRemove = await victimRepository.GetMany(x => deleteContract.Ids.Contains(x.Id) && x.DeleteDate == null).ToListAsync();
             // All victims deleted in one call share a single timestamp, and that same value is
             // sent in the events.
             var deleteDate = DateTime.UtcNow;
@@ -571,11 +571,11 @@ namespace DomainServices.Services.Victims
             foreach (var victim in victimsToRemove)
             {
                 // The marker is removed before the deletion date is set on each victim.
-                await _deleteService.DeleteMarkerAsync(victim);
+                await victimMarkerSubservice.DeleteMarkerAsync(victim);
                 victim.DeleteDate = deleteDate;
                 removedVictims.Add(victim.Id);
             }
-            await _victimRepository.UpdateRangeAsync(victimsToRemove);
+            await victimRepository.UpdateRangeAsync(victimsToRemove);
 
             // Events are published only when something was deleted. Mission and site are taken
             // from the first victim, so all ids are assumed to belong to that mission.
@@ -583,16 +583,16 @@ namespace DomainServices.Services.Victims
             {
                 var victim = victimsToRemove.First();
                 // Throws if the first victim has no MissionId.
-                var mission = await _missionRepository.GetSingleByIdAsync(victim.MissionId!.Value, "MissionAsOrganogramArea");
-                await _victimEventReportingService.PublishDeleteVictimEvent(deleteContract, victim.MissionId!.Value, deleteDate, victim.SiteId);
+                var mission = await missionRepository.GetSingleByIdAsync(victim.MissionId!.Value, "MissionAsOrganogramArea");
+                await victimSynchronizationSubservice.PublishDeleteVictimEvent(deleteContract, victim.MissionId!.Value, deleteDate, victim.SiteId);
                 // When the mission is an organogram area of another mission, that mission gets the
                 // delete event as well.
                 if (mission?.MissionAsOrganogramArea != null)
                 {
-                    await _victimEventReportingService.PublishDeleteVictimEvent(deleteContract, mission.MissionAsOrganogramArea.MissionId!.Value, deleteDate, victim.SiteId);
+                    await victimSynchronizationSubservice.PublishDeleteVictimEvent(deleteContract, mission.MissionAsOrganogramArea.MissionId!.Value, deleteDate, victim.SiteId);
                 }
                 // Inform consumers about changes
-                await _victimsChangedPublisherAdapter.VictimsChanged(new VictimChangedEvent
+                await victimClientNotifier.VictimsChanged(new VictimChangedEvent
                 {
                     MissionId = victim.MissionId.GetValueOrDefault(),
                     ActionType = ActionTypeEnum.Delete,
@@ -600,7 +600,7 @@ namespace DomainServices.Services.Victims
                 });
                 if (mission?.MissionAsOrganogramArea != null)
                 {
-                    await _victimsChangedPublisherAdapter.VictimsChanged(new VictimChangedEvent
+                    await victimClientNotifier.VictimsChanged(new VictimChangedEvent
                     {
                         MissionId = mission.MissionAsOrganogramArea.MissionId!.Value,
                         ActionType = ActionTypeEnum.Delete,
@@ -618,7 +618,7 @@ namespace DomainServices.Services.Victims
         {
             // Returns every victim changed at or after offsetDate, deleted ones included since
             // there is no DeleteDate filter, ordered by creation time.
-            return await _victimRepository.GetMany(s => s.DateModified >= offsetDate, "Mission", "TransportResource", "Hospital")
+            return await victimRepository.GetMany(s => s.DateModified >= offsetDate, "Mission", "TransportResource", "Hospital")
             .OrderBy(d => d.DateCreated)
             .Select(s => new DorbevexVictimContract
             {

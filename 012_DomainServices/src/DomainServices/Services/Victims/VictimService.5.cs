@@ -34,7 +34,7 @@ internal partial class VictimService : IVictimService
     #region Special methods for special queries
     public async Task<List<VictimHistoryContract>> GetHistoryForVictim(Guid victimId)
     {
-        var victims = (await VictimRepository.GetMany(x => x.Id == victimId, nameof(Victim.VictimHistory), nameof(Victim.VictimMarkerHistory), nameof(Victim.VictimTriageHistory)).ToListAsync());
+        var victims = (await victimRepository.GetMany(x => x.Id == victimId, nameof(Victim.VictimHistory), nameof(Victim.VictimMarkerHistory), nameof(Victim.VictimTriageHistory)).ToListAsync());
         // Plain, marker and triage history are merged into one list, so the result has one row per
         // entry of every kind, in no particular date order.
         var histories = victims.SelectMany(ss => ss.VictimHistory.Concat(ss.VictimMarkerHistory).Concat(ss.VictimTriageHistory)).ToList();
@@ -122,12 +122,12 @@ internal partial class VictimService : IVictimService
     #region Common
     public async Task<OperationResultContract> UpdateIsFavourite(VictimIsFavouriteContract contract)
     {
-        var result = await IsFavouriteSubservice.Update(contract);
+        var result = await victimIsFavouriteSubservice.Update(contract);
         // Clients are notified only after a successful update and only when a mission is known.
         // Without a mission id there is no group to broadcast to.
         if (result?.Success == true && contract.MissionId != Guid.Empty)
         {
-            await VictimClientNotifier.VictimsChanged(new VictimChangedEvent
+            await victimClientNotifier.VictimsChanged(new VictimChangedEvent
             {
                 MissionId = contract.MissionId,
                 ActionType = ActionTypeEnum.Update,
@@ -143,7 +143,7 @@ internal partial class VictimService : IVictimService
     {
         // The three history collections are loaded first, so that assigning new collections below
         // replaces the tracked ones. FirstAsync throws if the victim id does not exist.
-        var victim = await VictimRepository.GetMany(v => v.Id == contract.VictimId, "VictimHistory", "VictimMarkerHistory", "VictimTriageHistory").FirstAsync();
+        var victim = await victimRepository.GetMany(v => v.Id == contract.VictimId, "VictimHistory", "VictimMarkerHistory", "VictimTriageHistory").FirstAsync();
 
         victim.FavouriteForRoles = contract.FavouriteForRoles;
         victim.VictimHistory = contract.VictimHistory;
@@ -152,7 +152,7 @@ internal partial class VictimService : IVictimService
 
         // The change is only marked on the repository and not saved here, so the caller's unit of
         // work must commit it.
-        VictimRepository.Update(victim);
+        victimRepository.Update(victim);
 
         return new() { Success = true };
     }
@@ -163,13 +163,13 @@ internal partial class VictimService : IVictimService
     /// </summary>
     private async Task<HashSet<Guid>?> GetAccessibleSectorIdsForCurrentUser(Guid missionId)
     {
-        var shareConfiguration = await MissionShareService.GetIsPartlySharedForCurrentUser(missionId);
+        var shareConfiguration = await missionShareService.GetIsPartlySharedForCurrentUser(missionId);
         if (shareConfiguration?.IsPartlyShared != true || !shareConfiguration.OrganogramAreaId.HasValue)
         {
             return null;
         }
 
-        var sectorIds = await ResourceOrganogramSubservice.GetOrganogramAreaChildrenList(missionId, shareConfiguration.OrganogramAreaId.Value, OrganogramAreaTypeEnum.Sector);
+        var sectorIds = await resourceOrganogramSubservice.GetOrganogramAreaChildrenList(missionId, shareConfiguration.OrganogramAreaId.Value, OrganogramAreaTypeEnum.Sector);
         sectorIds ??= [];
         // The configured area itself is included along with its child sectors, so a user limited
         // to one sector still sees that sector.

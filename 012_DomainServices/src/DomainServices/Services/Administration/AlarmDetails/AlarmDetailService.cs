@@ -57,7 +57,7 @@ namespace DomainServices.Services.Administration.AlarmDetails
             {
                 // The returned entity supplies the new Id, so the result carries the key the
                 // subservice assigned.
-                var createdEntity = await this.synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+                var createdEntity = await this.synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
 
                 return new AddOperationResultContract(createdEntity.Id);
             }
@@ -68,7 +68,7 @@ namespace DomainServices.Services.Administration.AlarmDetails
         {
             using (this.dataContextProvider.CreateSharedDataContextScope())
             {
-                await this.synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+                await this.synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
                 return new OperationResultContract(true);
             }

@@ -24,7 +24,7 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 {
 	public async Task<ArcgisFormContract> GetAsync()
 	{
-		var arcgisAccount = await siteSettingsProvider.GetValueAsync<ArcgisSetting>(c => c.ArcgisSettings, true);
+		var arcgisAccount = await siteSettingsProvider.GetValueAsync<ArcgisSetting>(c => c.ArcgisSettings);
 
 		// Returns an empty form when no setting is stored, never null.
 		return new ArcgisFormContract(arcgisAccount ?? new ArcgisSetting());
@@ -32,9 +32,9 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 
 	public async Task<IList<ArcGisImportContract>> GetEntitesToExport(List<Guid> entityIds = null)
 	{
-		var mapsSettings = await siteSettingsProvider.GetValueAsync(c => c.DefaultMapSiteSetting, true);
+		var mapsSettings = await siteSettingsProvider.GetValueAsync(c => c.DefaultMapSiteSetting);
 
-		var arcgisAccount = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings, true);
+		var arcgisAccount = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings);
 
 		List<ArcGisImportContract> result = 
 		[
@@ -150,7 +150,7 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 		{
 			// When the password is unchanged, the stored encrypted value and salt are reused; with
 			// nothing stored they stay as the constructor left them.
-			var existingSetting = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings, true);
+			var existingSetting = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings);
 
 			if (existingSetting != null)
 			{
@@ -218,7 +218,7 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 		{
 			// An unchanged app id keeps the stored encrypted value and salt, which must stay
 			// paired to decrypt.
-			var existingSetting = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings, true);
+			var existingSetting = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings);
 
 			if (existingSetting != null)
 			{
@@ -260,7 +260,7 @@ public class ArcgisAccountService(ISiteSettingsProvider siteSettingsProvider) : 
 		}
 		else
 		{
-			var existingSetting = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings, true);
+			var existingSetting = await siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings);
 
 			if (existingSetting != null)
 			{

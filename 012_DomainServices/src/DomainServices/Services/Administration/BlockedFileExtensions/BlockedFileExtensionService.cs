@@ -29,7 +29,7 @@ internal class BlockedFileExtensionService : IBlockedFileExtensionService
 
 		await siteSettingsProvider.SetValueAsync(w => w.BlockedFileExtensionsSetting, extensions);
 
-		return new OperationResultContract(isSuccess:true, errorMessage:"");
+		return new OperationResultContract(success:true, message: "");
 	}
 
 	public async Task<OperationResultContract> Edit(BlockedFileExtensionContract contract)
@@ -44,7 +44,7 @@ internal class BlockedFileExtensionService : IBlockedFileExtensionService
 
 		await siteSettingsProvider.SetValueAsync(w => w.BlockedFileExtensionsSetting, extensions);
 
-		return new OperationResultContract(isSuccess: true, errorMessage: "");
+		return new OperationResultContract(success: true, message: "");
 	}
 
 	public async Task<OperationResultContract> DeleteMany(ListIdsContract deleteContract)
@@ -57,7 +57,7 @@ internal class BlockedFileExtensionService : IBlockedFileExtensionService
 
 		await siteSettingsProvider.SetValueAsync(w => w.BlockedFileExtensionsSetting, extensions);
 
-		return new OperationResultContract(isSuccess: true, errorMessage: "");
+		return new OperationResultContract(success: true, message: "");
 	}
 
 	/// <summary>

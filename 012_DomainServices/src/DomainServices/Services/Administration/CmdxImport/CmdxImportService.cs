@@ -77,7 +77,7 @@ internal class CmdxImportService : ICmdxImportService
                 {
                     switch (group.Item1)
                     {
-                        case global::Common.Enums.Import2Enum.Symbol:
+                        case global::Common.Enums.Import2Enum.Symbols:
                             var symbols = group.Item2.Select(x => (SymbolDTO)x).ToList();
                             // Unique values are read once per group before any insert, so symbols
                             // added in this loop are not matched against each other.

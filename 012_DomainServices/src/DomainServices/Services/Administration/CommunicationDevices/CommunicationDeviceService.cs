@@ -35,7 +35,7 @@ namespace DomainServices.Services.Administration.CommunicationDevices
             using (this.dataContextProvider.CreateSharedDataContextScope())
             {
                 var convertedContract = await this.synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(
-                    syncedEntityParams));
+                    syncedEntityParams, true));
                 return new AddOperationResultContract(convertedContract.Id);
             }
         }
@@ -46,7 +46,7 @@ namespace DomainServices.Services.Administration.CommunicationDevices
         {
             using (this.dataContextProvider.CreateSharedDataContextScope())
             {
-                await this.synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+                await this.synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
                 return new OperationResultContract(true);
             }
         }

@@ -5,7 +5,11 @@ using System.Threading.Tasks;
 using Common;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
+using Contracts.LogisticModule;
 using DomainServices.Contracts.Administration.CsvImport;
+using DomainServices.Contracts.Administration.MessageAbbreviations;
+using DomainServices.Contracts.Administration.Resources.ResourceTypes;
+using DomainServices.Contracts.Administration.Victims;
 using DomainServices.Contracts.Map.Symbol;
 using DomainServices.Interfaces.Administration.CsvImport;
 using DomainServices.Interfaces.Administration.District;
@@ -124,16 +128,16 @@ namespace DomainServices.Services.Administration.CsvImport
                     var resourceFields = new List<FieldInfoContract>();
 
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.ExternalId), ResourceKeyConstants.Entities.Resource_ExternalId, isMandatory: false));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.MonitoringId), ResourceKeyConstants.Entities.ResourceDevice_MonitoringId, isMandatory: false));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.OPTA), ResourceKeyConstants.Entities.ResourceDevice_OPTA, isMandatory: false));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.MonitoringId), ResourceKeyConstants.Entities.ResourceDevice_MonitoringId, isMandatory: false));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.OPTA), ResourceKeyConstants.Entities.ResourceDevice_OPTA, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.IsOwnResource), ResourceKeyConstants.Entities.Resource_IsOwnResource, fieldType: CsvFieldTypeEnum.Bool, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.IsActive), ResourceKeyConstants.Entities.Resource_IsActive, fieldType: CsvFieldTypeEnum.Bool, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.Name), ResourceKeyConstants.Entities.Resource_Name, isMandatory: true));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.ServiceTypeNullable), ResourceKeyConstants.Entities.Resource_ServiceType, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetServiceTypes()));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.RequiredScbaCount), ResourceKeyConstants.Entities.Resources_SCBA, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.RequiredResourceLeaderCount), ResourceKeyConstants.Entities.Resource_RequiredResourceLeaderCount, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.RequiredGroupLeaderCount), ResourceKeyConstants.Entities.Resource_RequiredGroupLeaderCount, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.RequiredStaffCount), ResourceKeyConstants.Entities.Resource_RequiredStaffCount, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.ServiceTypeNullable), ResourceKeyConstants.Entities.Resource_ServiceType, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetServiceTypes()));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.RequiredScbaCount), ResourceKeyConstants.Entities.Resources_SCBA, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.RequiredResourceLeaderCount), ResourceKeyConstants.Entities.Resource_RequiredResourceLeaderCount, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.RequiredGroupLeaderCount), ResourceKeyConstants.Entities.Resource_RequiredGroupLeaderCount, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.RequiredStaffCount), ResourceKeyConstants.Entities.Resource_RequiredStaffCount, fieldType: CsvFieldTypeEnum.Number, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.RadioCall), ResourceKeyConstants.Entities.Resource_RadioCall, isMandatory: false));
                     
                     // The radio channel lookup is read synchronously, unlike the other lookups in
@@ -141,7 +145,7 @@ namespace DomainServices.Services.Administration.CsvImport
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.RadioChannelId), ResourceKeyConstants.Administration.Resource_Add_Channel, isMandatory: false, availableValues: GetRadioChannels()));
                     // Required column. Its choices can include combined entries for duplicate
                     // resource types; see GetResourceTypesForResource.
-                    resourceFields.Add(new FieldInfoContract(nameof(Resource.ResourceTypeIdAsString), ResourceKeyConstants.Entities.Resource_ResourceType, isMandatory: true, availableValues: await GetResourceTypesForResource()));
+                    resourceFields.Add(new FieldInfoContract(nameof(CsvImportAddEditResourceContract.ResourceTypeIdAsString), ResourceKeyConstants.Entities.Resource_ResourceType, isMandatory: true, availableValues: await GetResourceTypesForResource()));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.LicensePlate), ResourceKeyConstants.Entities.Resource_LicensePlate, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.Station), ResourceKeyConstants.Entities.Resource_Station, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.Information), ResourceKeyConstants.Entities.Resource_Information, isMandatory: false));
@@ -155,7 +159,7 @@ namespace DomainServices.Services.Administration.CsvImport
                     // The department column is offered only when at least one department station
                     // exists. Otherwise a null placeholder is added to keep the list shape, and it
                     // is stripped before returning.
-                    resourceFields.Add(departments.Any() ? new FieldInfoContract(nameof(Resource.DepartmentStationId), ResourceKeyConstants.Entities.Resource_DepartmentStation, isMandatory: false, availableValues: departments) : null);
+                    resourceFields.Add(departments.Any() ? new FieldInfoContract(nameof(CsvImportAddEditResourceContract.DepartmentStationId), ResourceKeyConstants.Entities.Resource_DepartmentStation, isMandatory: false, availableValues: departments) : null);
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.Abbreviation), ResourceKeyConstants.Entities.Resource_Abbreviation, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.TelemetryId), ResourceKeyConstants.Entities.Resource_TelemetryId, isMandatory: false));
                     resourceFields.Add(new FieldInfoContract(nameof(Resource.DistrictId), "Resource_Add_District", isMandatory: false, availableValues: await GetDistricts()));
@@ -181,7 +185,7 @@ namespace DomainServices.Services.Administration.CsvImport
                     return new List<FieldInfoContract>
                         {
                             new FieldInfoContract(nameof(ResourceType.Type), ResourceKeyConstants.Entities.ResourceType_TypeLabel, isMandatory: true),
-                            new FieldInfoContract(nameof(ResourceType.SymbolName), ResourceKeyConstants.Entities.ResourceType_TypeSymbol, isMandatory: false),
+                            new FieldInfoContract(nameof(FormResourceTypeInputContract.SymbolName), ResourceKeyConstants.Entities.ResourceType_TypeSymbol, isMandatory: false),
                             new FieldInfoContract(nameof(ResourceType.Description), ResourceKeyConstants.Entities.ResourceType_DescriptionLabel, isMandatory: false),
                             new FieldInfoContract(nameof(ResourceType.RequiredResourceLeaderCount), ResourceKeyConstants.Entities.ResourceType_RequiredResourceLeaderCountLabel, fieldType: CsvFieldTypeEnum.Number, isMandatory: false),
                             new FieldInfoContract(nameof(ResourceType.RequiredGroupLeaderCount), ResourceKeyConstants.Entities.ResourceType_RequiredGroupLeaderCountLabel, fieldType: CsvFieldTypeEnum.Number, isMandatory: false),
@@ -220,28 +224,28 @@ namespace DomainServices.Services.Administration.CsvImport
                         new FieldInfoContract(nameof(LandmarkObjectContact.FirstName), ResourceKeyConstants.Entities.LandmarkObject_Contact_FirstName, isMandatory: false),
                         new FieldInfoContract(nameof(LandmarkObjectContact.LastName), ResourceKeyConstants.Entities.LandmarkObject_Contact_LastName, isMandatory: true),
                         new FieldInfoContract(nameof(LandmarkObjectContact.Function), ResourceKeyConstants.Entities.LandmarkObject_Contact_Function, isMandatory: false),
-                        new FieldInfoContract(nameof(LandmarkObjectContact.PhoneBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_PhoneBusiness, isMandatory: false),
-                        new FieldInfoContract(nameof(LandmarkObjectContact.PhonePrivate), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_PhonePrivate, isMandatory: false),
-                        new FieldInfoContract(nameof(LandmarkObjectContact.EmailBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_EmailBusiness, isMandatory: false),
-                        new FieldInfoContract(nameof(LandmarkObjectContact.EmailPrivate), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_EmailPrivate, isMandatory: false),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactPersonFormContract.PhoneBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_PhoneBusiness, isMandatory: false),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactPersonFormContract.PhonePrivate), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_PhonePrivate, isMandatory: false),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactPersonFormContract.EmailBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_EmailBusiness, isMandatory: false),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactPersonFormContract.EmailPrivate), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_EmailPrivate, isMandatory: false),
                         new FieldInfoContract(nameof(LandmarkObjectContact.Notes), ResourceKeyConstants.Entities.LandmarkObject_Contact_Notes, isMandatory: false),
                     };
 
                 case CsvImportObjectTypeEnum.LandmarkObject_Contact_Department:
                     return new List<FieldInfoContract>
                     {
-                        new FieldInfoContract(nameof(LandmarkObjectContactDepartment.Name), ResourceKeyConstants.Entities.LandmarkObject_Contact_DepartmentName, isMandatory: true),
-                        new FieldInfoContract(nameof(LandmarkObjectContactDepartment.PhoneBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_PhoneBusiness, isMandatory: false),
-                        new FieldInfoContract(nameof(LandmarkObjectContactDepartment.EmailBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_EmailBusiness, isMandatory: false),
-                        new FieldInfoContract(nameof(LandmarkObjectContactDepartment.Notes), ResourceKeyConstants.Entities.LandmarkObject_Contact_Notes, isMandatory: false)
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactDepartmentFormContract.Name), ResourceKeyConstants.Entities.LandmarkObject_Contact_DepartmentName, isMandatory: true),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactDepartmentFormContract.PhoneBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_PhoneBusiness, isMandatory: false),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactDepartmentFormContract.EmailBusiness), ResourceKeyConstants.Entities.LandmarkObject_Contact_EntryType_EmailBusiness, isMandatory: false),
+                        new FieldInfoContract(nameof(CsvImportLandmarkObjectContactDepartmentFormContract.Notes), ResourceKeyConstants.Entities.LandmarkObject_Contact_Notes, isMandatory: false)
                     };
 
                 case CsvImportObjectTypeEnum.MessageAbbreviation:
                     return new List<FieldInfoContract>
                         {
-                            new FieldInfoContract(nameof(MessageAbbreviation.Name), ResourceKeyConstants.Entities.MessageAbbreviation_Name, isMandatory: true),
-                            new FieldInfoContract(nameof(MessageAbbreviation.Abbreviation), ResourceKeyConstants.Entities.MessageAbbreviation_Abbreviation, isMandatory: false),
-                            new FieldInfoContract(nameof(MessageAbbreviation.Description), ResourceKeyConstants.Entities.MessageAbbreviation_Description, isMandatory: false)
+                            new FieldInfoContract(nameof(MessageAbbreviationFormInputContract.Name), ResourceKeyConstants.Entities.MessageAbbreviation_Name, isMandatory: true),
+                            new FieldInfoContract(nameof(MessageAbbreviationFormInputContract.Abbreviation), ResourceKeyConstants.Entities.MessageAbbreviation_Abbreviation, isMandatory: false),
+                            new FieldInfoContract(nameof(MessageAbbreviationFormInputContract.Description), ResourceKeyConstants.Entities.MessageAbbreviation_Description, isMandatory: false)
                         };
 
                 // Hospitals are loaded first because an empty result drops the hospital column
@@ -258,10 +262,10 @@ namespace DomainServices.Services.Administration.CsvImport
                         new FieldInfoContract(nameof(Victim.FirstName), ResourceKeyConstants.Entities.Victims_Name, isMandatory: false),
                         new FieldInfoContract(nameof(Victim.LastName), ResourceKeyConstants.Entities.Victims_Surname, isMandatory: false),
                         new FieldInfoContract(nameof(Victim.DateOfBirth), ResourceKeyConstants.Administration.VictimPersonalData_BirthDateLabel, isMandatory: false),
-                        new FieldInfoContract(nameof(Victim.Triage), ResourceKeyConstants.EnumStrings.VictimFieldEnum_TriageEnum, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetTriageTypes()),
-                        new FieldInfoContract(nameof(Victim.Gender), ResourceKeyConstants.EnumStrings.Victims_Gender, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetGenderTypes()),
+                        new FieldInfoContract(nameof(AddEditVictimContract.Triage), ResourceKeyConstants.EnumStrings.VictimFieldEnum_TriageEnum, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetTriageTypes()),
+                        new FieldInfoContract(nameof(AddEditVictimContract.Gender), ResourceKeyConstants.EnumStrings.Victims_Gender, fieldType: CsvFieldTypeEnum.Enum, isMandatory: false, availableValues: GetGenderTypes()),
                         new FieldInfoContract(nameof(Victim.Destination), ResourceKeyConstants.Entities.Victims_Destination, isMandatory: false),
-                        hospitals.Any() ? new FieldInfoContract(nameof(Victim.HospitalId), "Administration_Victims_Hospitals", isMandatory: false, availableValues: hospitals) : null,
+                        hospitals.Any() ? new FieldInfoContract(nameof(AddEditVictimContract.HospitalId), "Administration_Victims_Hospitals", isMandatory: false, availableValues: hospitals) : null,
                         new FieldInfoContract(nameof(Victim.ContactPerson), ResourceKeyConstants.Entities.Victims_ContactPerson, isMandatory: false),
                         new FieldInfoContract(nameof(Victim.Notes), ResourceKeyConstants.Entities.Victims_Notes, isMandatory: false),
                         new FieldInfoContract(nameof(Victim.MedicalCardNumber), ResourceKeyConstants.Entities.Victims_MedicalCardNumber, isMandatory: false),
@@ -285,11 +289,11 @@ namespace DomainServices.Services.Administration.CsvImport
                 case CsvImportObjectTypeEnum.InventoryItems:
                     return new List<FieldInfoContract>
                         {
-                            new FieldInfoContract(nameof(Contracts.Administration.Logistics.Inventory.LogisticsInventoryGridContract.Name), ResourceKeyConstants.Administration.LogisticsTable_Material, isMandatory: true),
-                            new FieldInfoContract(nameof(Contracts.Administration.Logistics.Inventory.LogisticsInventoryGridContract.Quantity), ResourceKeyConstants.Administration.LogisticsInventory_Stock, fieldType: CsvFieldTypeEnum.Number, isMandatory: true),
-                            new FieldInfoContract(nameof(Contracts.Administration.Logistics.Inventory.LogisticsInventoryGridContract.TargetQuantity), ResourceKeyConstants.Administration.LogisticsInventory_TargetStock, fieldType: CsvFieldTypeEnum.Number, isMandatory: true),
-                            new FieldInfoContract(nameof(Contracts.Administration.Logistics.Inventory.LogisticsInventoryGridContract.UnitOfMeasure), ResourceKeyConstants.Administration.LogisticsTable_Measure, isMandatory: true),
-                            new FieldInfoContract(nameof(Contracts.Administration.Logistics.Inventory.LogisticsInventoryGridContract.DangerousGoods), ResourceKeyConstants.Administration.LogisticImport_DangerousGoods, fieldType: CsvFieldTypeEnum.Bool, isMandatory: false)
+                            new FieldInfoContract(nameof(StockCsvContract.Name), ResourceKeyConstants.Administration.LogisticsTable_Material, isMandatory: true),
+                            new FieldInfoContract(nameof(StockCsvContract.Quantity), ResourceKeyConstants.Administration.LogisticsInventory_Stock, fieldType: CsvFieldTypeEnum.Number, isMandatory: true),
+                            new FieldInfoContract(nameof(StockCsvContract.TargetQuantity), ResourceKeyConstants.Administration.LogisticsInventory_TargetStock, fieldType: CsvFieldTypeEnum.Number, isMandatory: true),
+                            new FieldInfoContract(nameof(StockCsvContract.UnitOfMeasure), ResourceKeyConstants.Administration.LogisticsTable_Measure, isMandatory: true),
+                            new FieldInfoContract(nameof(StockCsvContract.DangerousGoods), ResourceKeyConstants.Administration.LogisticImport_DangerousGoods, fieldType: CsvFieldTypeEnum.Bool, isMandatory: false)
                         };
 
                 // Any import kind not listed above yields no columns.
@@ -305,12 +309,12 @@ namespace DomainServices.Services.Administration.CsvImport
         /// </summary>
         private List<AvailableValueInfoContract> GetTriageTypes()
         {
-            return EnumHelper.GetVisibleEnumContractList<VictimTriageEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<VictimTriageEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
 
         private List<AvailableValueInfoContract> GetGenderTypes()
         {
-            return EnumHelper.GetVisibleEnumContractList<GenderEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<GenderEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
 
         /// <summary>
@@ -319,7 +323,7 @@ namespace DomainServices.Services.Administration.CsvImport
         /// </summary>
         private async Task<List<AvailableValueInfoContract>> GetHospitals()
         {
-            return (await this.landmarkObjectMarkerSubservice.GetAll()).Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name)).ToList();
+            return (await this.landmarkObjectMarkerSubservice.GetAll()).Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name, false)).ToList();
         }
 
         /// <summary>
@@ -335,14 +339,14 @@ namespace DomainServices.Services.Administration.CsvImport
             var resourceTypes = await this.resourceTypeService.GetAllAsync();
             
             // Order 1 places the single entries after the combined ones in the final sort.
-            var resourceTypesResult = resourceTypes.Select(x => new {Order = 1, ResourceType = new AvailableValueInfoContract(x.Id.ToString(), x.Type, description: x.Description, isTranslated: false, displayName: x.Type + " (" + localizationProvider.GetLocalizedValue(x.ServiceTypeName) + ")")}).ToList();
+            var resourceTypesResult = resourceTypes.Select(x => new {Order = 1, ResourceType = new AvailableValueInfoContract(x.Id.ToString(), x.Type, shouldTranslateName: false, alternateName: x.Description, shouldTranslateAlternateName: false, displayName: x.Type + " (" + localizationProvider.GetLocalizedValue(x.ServiceTypeName) + ")")}).ToList();
             
             // Groups are keyed on both Type and Description. Two records with the same Type but
             // different Descriptions therefore do not form a combined entry.
             var groupedResourceTypesResult = resourceTypes
                                                 .GroupBy(x => new { x.Type, x.Description })
                                                 .Where(x2 => x2.Count() > 1)
-                                                .Select(x2 => new { Order = 0, ResourceType = new AvailableValueInfoContract(string.Concat(x2.OrderBy(x3 => x3.Id).Select(x => x.Id)), x2.Key.Type, description: x2.Key.Description, isTranslated: false, displayName: x2.Key.Type ?? "") })
+                                                .Select(x2 => new { Order = 0, ResourceType = new AvailableValueInfoContract(string.Concat(x2.OrderBy(x3 => x3.Id).Select(x => x.Id)), x2.Key.Type, shouldTranslateName: false, alternateName: x2.Key.Description, shouldTranslateAlternateName: false, displayName: x2.Key.Type ?? "") })
                                                 .ToList();
             
             // Union removes entries that compare equal. The result then lists combined entries
@@ -358,7 +362,7 @@ namespace DomainServices.Services.Administration.CsvImport
         {
             var resourceTypes = await this.resourceTypeService.GetAllAsync();
 
-            return resourceTypes.Select(x => new AvailableValueInfoContract(value: x.Id.ToString(), name: x.Type, description: x.Description, isTranslated: false, displayName: x.Type + " (" + localizationProvider.GetLocalizedValue(x.ServiceTypeName) + ")")).ToList();
+            return resourceTypes.Select(x => new AvailableValueInfoContract(value: x.Id.ToString(), name: x.Type, shouldTranslateName: false, alternateName: x.Description, shouldTranslateAlternateName: false, displayName: x.Type + " (" + localizationProvider.GetLocalizedValue(x.ServiceTypeName) + ")")).ToList();
         }
 
         /// <summary>
@@ -369,7 +373,7 @@ namespace DomainServices.Services.Administration.CsvImport
         {
             var radioChannels = this.radioChannelService.GetAll();
 
-            return radioChannels.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name, description: x.Description)).ToList();
+            return radioChannels.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name, false, x.Description, false)).ToList();
         }
 
         /// <summary>
@@ -380,7 +384,7 @@ namespace DomainServices.Services.Administration.CsvImport
         {
             var departments = await this.departmentStationService.GetList();
 
-            return departments.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name, description: x.Abbreviation)).ToList();
+            return departments.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name, false, x.Abbreviation, false)).ToList();
         }
 
         /// <summary>
@@ -389,7 +393,7 @@ namespace DomainServices.Services.Administration.CsvImport
         /// </summary>
         private List<AvailableValueInfoContract> GetServiceTypes()
         {
-            return EnumHelper.GetVisibleEnumContractList<ResourceServicesEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<ResourceServicesEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
 
         /// <summary>
@@ -399,17 +403,17 @@ namespace DomainServices.Services.Administration.CsvImport
         {
             var districts = await this.districtService.GetAll();
 
-            return districts.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name)).ToList();
+            return districts.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.Name, false)).ToList();
         }
 
         private List<AvailableValueInfoContract> GetMissionTypes()
         {
-            return EnumHelper.GetVisibleEnumContractList<MissionTypeEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<MissionTypeEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
 
         private List<AvailableValueInfoContract> GetRadioChannelTypes()
         {
-            return EnumHelper.GetVisibleEnumContractList<RadioChannelTypeEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<RadioChannelTypeEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
 
         /// <summary>
@@ -420,7 +424,7 @@ namespace DomainServices.Services.Administration.CsvImport
         {
             var symbolsResult = await this.symbolService.GetSymbols();
 
-            return symbolsResult.Symbols.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.SymbolName)).ToList();
+            return symbolsResult.Symbols.Select(x => new AvailableValueInfoContract(x.Id.ToString(), x.SymbolName, false)).ToList();
         }
 
         /// <summary>
@@ -430,7 +434,7 @@ namespace DomainServices.Services.Administration.CsvImport
         private async Task<List<AvailableValueInfoContract>> GetLandmarkObjectTypes()
         {
             var landmarkObjectTypes = await this.landmarkObjectDataService.GetLandmarkObjectTypes();
-            return landmarkObjectTypes.Select(x => new AvailableValueInfoContract(value: x.Id.ToString(), name: x.Name)).ToList();
+            return landmarkObjectTypes.Select(x => new AvailableValueInfoContract(value: x.Id.ToString(), name: x.Name, shouldTranslateName: false)).ToList();
         }
 
         /// <summary>
@@ -439,12 +443,12 @@ namespace DomainServices.Services.Administration.CsvImport
         /// </summary>
         private List<AvailableValueInfoContract> GetLandmarkObjectStatuses()
         {
-            return EnumHelper.GetVisibleEnumContractList<LandmarkObjectStatusEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<LandmarkObjectStatusEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
 
         private List<AvailableValueInfoContract> GetLandmarkObjectContactTitles()
         {
-            return EnumHelper.GetVisibleEnumContractList<LandmarkObjectContactTitleEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, isTranslated: true)).ToList();
+            return EnumHelper.GetVisibleEnumContractList<LandmarkObjectContactTitleEnum>().Select(x => new AvailableValueInfoContract(x.Value.ToString(), x.TranslationKey, shouldTranslateName: true)).ToList();
         }
     }
 }

@@ -486,7 +486,7 @@ internal class CsvImportService : ICsvImportService
         foreach (var field in entityFields)
         {
             var typeText = new StringBuilder();
-            if (field.FieldType == CsvFieldTypeEnum.Dropdown)
+            if (field.FieldType == CsvFieldTypeEnum.Enum)
             {
                 foreach (var availableValue in field.AvailableValues)
                 {

@@ -103,15 +103,15 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
                     {
                         new()
                         {
-                            // isAutoClear is true only in the reset tree; the export tree passes
-                            // false for the same two user lookups. isNotDataAdmin false lists
+                            // localOnly is true only in the reset tree; the export tree passes
+                            // false for the same two user lookups. fetchAdminUsers false lists
                             // ordinary users and true lists data administrators, which splits them
                             // under the Users and DataAdministrator sections.
-                            ImportSection = ExportItemEnum.Users, ImportCategory = AdminCategoryEnum.UserAdministration, Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(isNotDataAdmin: false, isAutoClear: true)
+                            ImportSection = ExportItemEnum.Users, ImportCategory = AdminCategoryEnum.UserAdministration, Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(fetchAdminUsers: false, localOnly: true)
                         },
                         new()
                         {
-                            ImportSection = ExportItemEnum.DataAdministrator, ImportCategory = AdminCategoryEnum.UserAdministration, Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(isNotDataAdmin: true, isAutoClear: true)
+                            ImportSection = ExportItemEnum.DataAdministrator, ImportCategory = AdminCategoryEnum.UserAdministration, Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(fetchAdminUsers: true, localOnly: true)
                         }
                     }
                 },
@@ -176,13 +176,13 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
         list.Add(new CxdfExportTreeItemContract()
         {
             ImportSection = ExportItemEnum.Users,
-            Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(isNotDataAdmin: false, isAutoClear: false),
+            Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(fetchAdminUsers: false, localOnly: false),
             ImportCategory = importCategoryEnum
         });
         list.Add(new CxdfExportTreeItemContract()
         {
             ImportSection = ExportItemEnum.DataAdministrator,
-            Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(isNotDataAdmin: true, isAutoClear: false),
+            Children = await cxdfExportTreeItemService.GetUsersExportTreeNode(fetchAdminUsers: true, localOnly: false),
             ImportCategory = importCategoryEnum
         });
         list.Add(new CxdfExportTreeItemContract { ImportSection = ExportItemEnum.Roles, Children = await cxdfExportTreeItemService.GetRolesExportTreeNode(), ImportCategory = importCategoryEnum });

@@ -395,7 +395,7 @@ internal partial class CxdfImportService : ICxdfImportService
                 {
                     UniqueValues = (await activeDirectoryUserTypesService.GetUniqueValues()) ?? []
                 };
-                await ProcessExportDetailCommon(detail, ifExist, context, ProcessActiveDirectoryUserTypeGroup);
+                await ProcessExportDetailCommon(detail, ifExist, context, ProcessActiveDirectoryUserTypesMappings);
                 break;
             }
             case ExportItemEnum.SymbolBuilder:

@@ -55,7 +55,7 @@ namespace DomainServices.Services.Administration.CxdfImport
                 .Where(s => s.SystemType == SystemLandmarkObjectTypeEnum.Station)
                 .Select(s => s.Id)
                 .FirstOrDefault();
-            contract.Status = LandmarkObjectStatusEnum.Active;
+            contract.Status = LandmarkObjectStatusEnum.Operating;
             var rowUniqueValueContract = contract.GetUniqueValueContract();
             var existingItem = context.UniqueValues.FirstOrDefault(x => x.Equals(rowUniqueValueContract));
 
@@ -246,7 +246,7 @@ namespace DomainServices.Services.Administration.CxdfImport
                 {
                     Name = stationToAdd,
                     Abbreviation = stationToAdd,
-                    Status = LandmarkObjectStatusEnum.Active,
+                    Status = LandmarkObjectStatusEnum.Operating,
                     LandmarkObjectTypeId = landmarkObjectTypes
                         .Where(s => s.SystemType == SystemLandmarkObjectTypeEnum.Station)
                         .Select(s => s.Id)

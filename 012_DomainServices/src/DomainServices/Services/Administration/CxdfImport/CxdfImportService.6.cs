@@ -6,6 +6,7 @@ using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.ActiveDirectorySettings;
+using DomainServices.Contracts.Administration.CxdfExport;
 using DomainServices.Contracts.Administration.RadioChannels;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Administration.Resources.ResourcesGroups;
@@ -53,13 +54,25 @@ namespace DomainServices.Services.Administration.CxdfImport
 			UniqueValueContract rowUniqueValueContract = mappingsForm.GetUniqueValueContract();
 			// This lookup's result is not used; the mappings are saved whether or not the value is
 			// already known.
-			UniqueValueContract uniqueValueContract = context.UniqueValues.FirstOrDefault(s => s.Value == rowUniqueValueContract.Value);
+			UniqueValueContract uniqueValueContract = context.UniqueValues.FirstOrDefault(s => s.Equals(rowUniqueValueContract));
 			// The id returned by the save is written back onto the form.
 			mappingsForm.Id = (await activeDirectoryUserTypesService.ModifyUserTypesMappings(mappingsForm)).Id;
 			await IncreaseAddedCount();
 		}
 
 		private delegate Task ProcessDetailDelegate(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context);
+
+		/// <summary>
+		/// Hands every serialized row of the detail, in order, to the item kind's routine with the
+		/// shared context.
+		/// </summary>
+		private async Task ProcessExportDetailCommon(CxdfExportDetail detail, ReactionIfErrorEnum ifExist, CxdfProcessingContext context, ProcessDetailDelegate processDetail)
+		{
+			foreach (var data in detail.Data)
+			{
+				await processDetail(data, ifExist, context);
+			}
+		}
 	}
 
 	/// <summary>

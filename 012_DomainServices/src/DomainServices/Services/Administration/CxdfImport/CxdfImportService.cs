@@ -329,7 +329,7 @@ namespace DomainServices.Services.Administration.CxdfImport
             // once, before the transaction opens. The detail handlers and ConnectStations use
             // these cached values, so they reflect the state at the start of the import.
             stationSymbol = await symbolService.GetPredefinedSymbol(PredefinedSymbolEnum.StationSymbol);
-            hospitalSymbol = await symbolService.GetPredefinedSymbol(PredefinedSymbolEnum.HospitalEmergencyDepartment);
+            hospitalSymbol = await symbolService.GetPredefinedSymbol(PredefinedSymbolEnum.HospitalSymbol);
             landmarkObjectTypes = await landmarkObjectDataService.GetLandmarkObjectTypes();
             // The synchronization event transaction wraps the whole database transaction. It is
             // committed only after the database commit, so sync events are never published for

@@ -450,7 +450,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
         {
             // Clears the creator reference on maps created by the deleted departments, so the maps
             // remain but no longer point at a removed row.
-            var maps = await _mapRepository.GetMany(s => s.CreatorDepartmentId.HasValue && deleteContract.Ids.Contains(s.CreatorDepartmentId.Value), x => x.CreatorDepartment).ToListAsync();
+            var maps = await _mapRepository.GetMany(s => s.CreatorDepartmentId.HasValue && deleteContract.Ids.Contains(s.CreatorDepartmentId.Value), nameof(Map.CreatorDepartment)).ToListAsync();
 
             foreach (var map in maps)
             {
@@ -465,7 +465,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
         {
             // Clears the police organogram department reference on enforcement records that point
             // at the deleted departments.
-            var maps = await _missionEnforcementInformationRepository.GetMany(s => s.PoliceOrganogramDepartmentId.HasValue && deleteContract.Ids.Contains(s.PoliceOrganogramDepartmentId.Value), x => x.PoliceOrganogramDepartment).ToListAsync();
+            var maps = await _missionEnforcementInformationRepository.GetMany(s => s.PoliceOrganogramDepartmentId.HasValue && deleteContract.Ids.Contains(s.PoliceOrganogramDepartmentId.Value), nameof(MissionEnforcementInformation.PoliceOrganogramDepartment)).ToListAsync();
 
             foreach (var map in maps)
             {
@@ -663,7 +663,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
                         ||
                         (x.MainDepartmentStationId.HasValue && selectedDepartamentsIds.Contains(x.MainDepartmentStationId.Value)))
                         && (x.IsLocked || x.DeleteDate.HasValue || x.IsElsTakenover))
-                , x => x.CreatorDepartment, x => x.MainDepartmentStation)
+                , nameof(Mission.CreatorDepartment), nameof(Mission.MainDepartmentStation))
                 .ToListAsync();
 
             foreach (var mission in missions)

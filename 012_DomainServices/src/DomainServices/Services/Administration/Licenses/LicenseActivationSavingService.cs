@@ -63,24 +63,24 @@ internal class LicenseActivationSavingService : ILicenseActivationSavingService
     }
     
     /// <summary>
-    /// Persists the license only when verification with the supplied key returns Valid; any other
+    /// Persists the license only when verification with the supplied key returns Ok; any other
     /// result is passed back unchanged and nothing is stored.
     /// </summary>
     public async Task<LicenseVerificationResultEnum> UploadLicense(UploadLicenseContract contract)
     {
         var licenseXml = await fileContractService.GetXmlDocument(contract);
         if (licenseXml == null)
-            return LicenseVerificationResultEnum.FileMissing;
+            return LicenseVerificationResultEnum.NoLicenseFile;
 
         // The license is parsed before verification, so malformed content reaches the verifier
         // rather than failing early here.
         var license = licenseProviderService.Get(licenseXml);
 
         var licenseVerificationResult = await licenseVerificationService.Verify(license, contract.Key);
-        if (licenseVerificationResult == LicenseVerificationResultEnum.Valid)
+        if (licenseVerificationResult == LicenseVerificationResultEnum.Ok)
         {
             await AddLicenseXml(licenseXml.OuterXml);
-            return LicenseVerificationResultEnum.Valid;
+            return LicenseVerificationResultEnum.Ok;
         }
 
         return licenseVerificationResult;
@@ -94,7 +94,7 @@ internal class LicenseActivationSavingService : ILicenseActivationSavingService
     {
         var activationXml = await fileContractService.GetXmlDocument(contract);
         if (activationXml == null)
-            return ActivationVerificationResultEnum.FileMissing;
+            return ActivationVerificationResultEnum.NoActivationFile;
 
         var license = await licenseManager.GetLicense();
 
@@ -103,10 +103,10 @@ internal class LicenseActivationSavingService : ILicenseActivationSavingService
         // The null-forgiving operators pass whatever was returned straight to the verifier; a
         // missing license is not caught here.
         var activationVerificationResult = activationVerificationService.Verify(activation!, license!);
-        if (activationVerificationResult == ActivationVerificationResultEnum.Valid)
+        if (activationVerificationResult == ActivationVerificationResultEnum.Ok)
         {
             await AddActivationXml(activationXml.OuterXml);
-            return ActivationVerificationResultEnum.Valid;
+            return ActivationVerificationResultEnum.Ok;
         }
 
         return activationVerificationResult;

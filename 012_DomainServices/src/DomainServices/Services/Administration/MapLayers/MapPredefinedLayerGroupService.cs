@@ -300,7 +300,7 @@ namespace DomainServices.Services.Administration.MapLayers
                 editGroupContract.Members = null;
 
                 using var innerScope = this.dataContextProvider.CreateTransactionScope();
-                await this.synchronizationSubservice.Update(editGroupContract, new SynchronizationModificationParams(syncedEntityParams));
+                await this.synchronizationSubservice.Update(editGroupContract, new SynchronizationModificationParams(syncedEntityParams, false));
 
                 await innerScope.CommitAsync();
                 await this.synchronizationSubservice.PublishStoredEvents();
@@ -358,7 +358,7 @@ namespace DomainServices.Services.Administration.MapLayers
                     }
 
                     await this.synchronizationSubservice.Update(newGroupContract,
-                        new SynchronizationModificationParams(syncedEntityParams));
+                        new SynchronizationModificationParams(syncedEntityParams, false));
 
                     // The layer's own GroupId is updated as well, so the layer record and the
                     // group membership agree.

@@ -74,7 +74,7 @@ public class MessageTypeService : IMessageTypeService
             }
 
             var entity = await synchronizationSubservice.Add(addContract,
-                new SynchronizationCreationParams(syncedEntityParams));
+                new SynchronizationCreationParams(syncedEntityParams, false));
 
             // Stored synchronization events are published only after the commit, so other sites
             // never receive a change that was rolled back.
@@ -145,7 +145,7 @@ public class MessageTypeService : IMessageTypeService
             var receivers = messageTypeReceiverRepository.GetMany(e => e.MessageTypeId == editContract.Id);
             messageTypeReceiverRepository.DeleteRange(receivers);
 
-            var updated = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+            var updated = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, false));
 
             await transactionScope.CommitAsync();
             await synchronizationSubservice.PublishStoredEvents();

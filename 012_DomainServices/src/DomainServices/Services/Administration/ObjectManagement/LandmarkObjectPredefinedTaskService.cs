@@ -48,9 +48,9 @@ namespace DomainServices.Services.Administration.ObjectManagement
                     addContract,
                     new SynchronizationCreationParams(
                         syncedEntityParams: syncedEntityParams,
-                        isGlobal: true));
+                        publishImmediately: true));
 
-                return new AddOperationResultContract(newItemId: result.Id);
+                return new AddOperationResultContract(id: result.Id);
             }
         }
 
@@ -68,9 +68,9 @@ namespace DomainServices.Services.Administration.ObjectManagement
                     data,
                     new SynchronizationModificationParams(
                         syncedEntityParams: syncedEntityParams,
-                        isGlobal: true));
+                        publishImmediately: true));
 
-                return new OperationResultContract(isSuccess: true);
+                return new OperationResultContract(success: true);
             }
         }
 
@@ -91,11 +91,11 @@ namespace DomainServices.Services.Administration.ObjectManagement
             if (predefinedTasks.Any())
             {
                 await this.synchronizationSubservice.PublishDeleteEvent(
-                    entitiesSyncIds: deleteContract,
+                    contract: deleteContract,
                     dateDeleted: dateDeleted ?? DateTime.UtcNow,
                     siteId: predefinedTasks.First().SiteId);
             }
-            return new OperationResultContract(isSuccess: true);
+            return new OperationResultContract(success: true);
         }
 
         /// <summary>

@@ -53,9 +53,9 @@ namespace DomainServices.Services.Administration.PredefinedMessages
                     addContract,
                     new SynchronizationCreationParams(
                         syncedEntityParams: syncedEntityParams,
-                        isGlobal: true));
+                        publishImmediately: true));
 
-                return new AddOperationResultContract(newItemId: result.Id);
+                return new AddOperationResultContract(id: result.Id);
             }
         }
 
@@ -73,9 +73,9 @@ namespace DomainServices.Services.Administration.PredefinedMessages
                     data,
                     new SynchronizationModificationParams(
                         syncedEntityParams: syncedEntityParams,
-                        isGlobal: true));
+                        publishImmediately: true));
 
-                return new OperationResultContract(isSuccess: true);
+                return new OperationResultContract(success: true);
             }
         }
 
@@ -99,12 +99,12 @@ namespace DomainServices.Services.Administration.PredefinedMessages
                 // nothing, and takes the site of the first loaded message for all of them. When no
                 // date is given, the current UTC time is used.
                 await this.synchronizationSubservice.PublishDeleteEvent(
-                    entitiesSyncIds: deleteContract,
+                    contract: deleteContract,
                     dateDeleted: dateDeleted ?? DateTime.UtcNow,
                     siteId: predefinedMessages.First().SiteId);
             }
 
-            return new OperationResultContract(isSuccess: true);
+            return new OperationResultContract(success: true);
         }
 
         public async Task<GridPredefinedMessageContract> GetAll()

@@ -105,7 +105,7 @@ public class PredefinedOrganogramService : IPredefinedOrganogramService
       await radioChannelService.EditSpeedDialWhenChanged(addContract.RadioChannel);
 
       var created = await synchronizationSubservice.Add(addContract,
-        new SynchronizationCreationParams(syncedEntityParams));
+        new SynchronizationCreationParams(syncedEntityParams, true));
 
       return new AddOperationResultContract(created.Id, true, "");
     }
@@ -164,7 +164,7 @@ public class PredefinedOrganogramService : IPredefinedOrganogramService
       await radioChannelService.EditSpeedDialWhenChanged(editContract.RadioChannel);
 
       await synchronizationSubservice.Update(editContract,
-        new SynchronizationModificationParams(syncedEntityParams));
+        new SynchronizationModificationParams(syncedEntityParams, true));
 
       return new OperationResultContract(true, "");
     }

@@ -43,7 +43,7 @@ internal class RadioChannelService : IRadioChannelService
         {
             await ValidateIsUniqueAsync(addContract);
 
-            RadioChannel addedRadioChannel = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+            RadioChannel addedRadioChannel = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
             return new AddOperationResultContract(addedRadioChannel.Id);
         }
     }
@@ -59,7 +59,7 @@ internal class RadioChannelService : IRadioChannelService
     {
         await ValidateIsUniqueAsync(addContracts);
 
-        List<RadioChannel> addedRadioChannels = await synchronizationSubservice.AddRange(addContracts, new SynchronizationCreationParams(syncedEntityParams));
+        List<RadioChannel> addedRadioChannels = await synchronizationSubservice.AddRange(addContracts, new SynchronizationCreationParams(syncedEntityParams, true));
         return addedRadioChannels.Select(s => s.Id).ToList();
     }
 }
@@ -87,7 +87,7 @@ public async Task<OperationResultContract> Edit(RadioChannelFormInputContract ed
     {
         await ValidateIsUniqueAsync(editContract);
 
-        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
         return new OperationResultContract(true);
     }

@@ -155,7 +155,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
             // A contract without a creator gets the current user's creator data. Ownership checks
             // in DeleteMany later rely on this value.
             if (addContract.Creator == null) await administrativeEntityService.SetCreatorAsync(addContract);
-            var entity = await synchronizationSubservice.Add(addContract, new (syncedEntityParams));
+            var entity = await synchronizationSubservice.Add(addContract, new (syncedEntityParams, false));
             // Department stations are loaded onto the contract first and then linked to the new
             // id. The entity must already exist, which is why this runs after
             // synchronizationSubservice.Add.
@@ -205,7 +205,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
         {
             await using var scope = dataContextProvider.CreateTransactionScope();
             if (editContract.Creator == null) await administrativeEntityService.SetCreatorAsync(editContract);
-            var entity = await synchronizationSubservice.Update(editContract, new (syncedEntityParams));            
+            var entity = await synchronizationSubservice.Update(editContract, new (syncedEntityParams, false));            
             // Replaces the administrative department station links with the set in the contract.
             // Links missing from the contract are dropped.
             await HandleUpdateAdminDepartmentStations(entity.Id, editContract, resourceGroupTemplateAdministrativeDepartmentstationRepository);

@@ -244,7 +244,7 @@ namespace DomainServices.Services.Administration.Resources
 				editContract.SpecialEquipments = await AddUpdatePredefinedSpecialEquipment(editContract.SpecialEquipments);
 			}
 
-			Resource entity = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+			Resource entity = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, false));
 			// Share options are rewritten unless IgnoreShareOptions is true. A null value still
 			// rewrites them.
 			if (editContract.IgnoreShareOptions != true) await HandleAdminDepartmentStationsUpdate(entity.Id, editContract, resourceAdministrativeDepartmentStationRepository);

@@ -84,7 +84,7 @@ internal class RoleService : IRoleService, ISynchronizedAdministrativeEntityServ
         // Creation, department links, AD group mappings and resource types all share one
         // transaction. If any step throws, the role is not kept half-configured.
         await using IDbContextTransaction scope = _dataContextProvider.CreateTransactionScope();
-        Role entity = await _synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+        Role entity = await _synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
         // The new id is copied into the contract because UpdateRoleDepartmentStation returns early
         // when Id is null, and the AD mapping also reads from this contract.
         addContract.Id = entity.Id;
@@ -161,7 +161,7 @@ internal class RoleService : IRoleService, ISynchronizedAdministrativeEntityServ
     public async Task<OperationResultContract> Edit(RoleFormInputContract editContract,
         SynchronizedEntityModificationParams? syncedEntityParams = null) {
         using IDbContextTransaction scope = _dataContextProvider.CreateTransactionScope();
-        Role dbRole = await _synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+        Role dbRole = await _synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
         await UpdateRoleDepartmentStation(editContract);
         await _roleConfigurationManager.RefreshRoleConfigurations();
         await _availableMessageReceiversAndSendersRequestAdder.AddForAllActiveMissions();
@@ -259,7 +259,7 @@ internal class RoleService : IRoleService, ISynchronizedAdministrativeEntityServ
      
         // Functions the license excludes are passed in so the form does not offer them.
         var functions =
-            new RoleFunctions(entity.Functions, licenceFeatures: licence.Features.RoleFunctionEnumsToExclude);
+            new RoleFunctions(entity.Functions, roleFunctionEnumsToExclude: licence.Features.RoleFunctionEnumsToExclude);
         var roleRights = new RoleRights(entity.MissionRights, entity.MessageTasksAllowedRecipientsRights,
             entity.MissionTemplateRights, entity.MessageTasksRights, entity.OrganogramRights,
             entity.OrganogramTemplateRights, entity.ResourceManagementFireRights, entity.ResourceManagementUsarRights,
@@ -321,7 +321,7 @@ internal class RoleService : IRoleService, ISynchronizedAdministrativeEntityServ
 
         List<ResourceTypeContract> resourceTypes = await _resourceAuxiliaryDataService.GetResourcesTypes();
 
-        var input = new RoleFormContract(new RoleFunctions(licenceFeatures: licence.Features.RoleFunctionEnumsToExclude)) {
+        var input = new RoleFormContract(new RoleFunctions(roleFunctionEnumsToExclude: licence.Features.RoleFunctionEnumsToExclude)) {
             RoleRights = new RoleRightsContract(new RoleRights()),
             Departments = departmentsContract,
             DepartmentIdAll = departmentsContract.Select(department => department.Id).ToList(),

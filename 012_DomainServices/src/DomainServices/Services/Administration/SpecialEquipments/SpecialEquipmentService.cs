@@ -48,7 +48,7 @@ namespace DomainServices.Services.Administration.SpecialEquipments
                 // Creation goes through the synchronization subservice, so the new entry is also
                 // published to other sites. The returned entity supplies the Id used in the
                 // notification.
-                var equipment = await synchronizationSubservice.Add(contract, new SynchronizationCreationParams(syncedEntityParams));
+                var equipment = await synchronizationSubservice.Add(contract, new SynchronizationCreationParams(syncedEntityParams, true));
                 var id = equipment.Id;
                 await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Add, ObjectId = id});
                 return new AddOperationResultContract(id);
@@ -85,7 +85,7 @@ namespace DomainServices.Services.Administration.SpecialEquipments
             {
                 // The notification uses the Id of the entity returned by the update, not the Id in
                 // the incoming contract.
-                var res = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+                var res = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
                 await adminEquipmentClientNotifier.AdminEquipmentChanged(new ChangeEvents.EquipmentChangedEvent { ActionType = ActionTypeEnum.Update, ObjectId = res.Id });
                 return new OperationResultContract(true);
             }

@@ -193,7 +193,7 @@ namespace DomainServices.Services.Administration.Synchronization
         public async Task<OperationResultContract> TestMasterConnection(TestSynchronizationConfigurationConnectionContract contract)
         {
             var rabbitQueueSettings = await CreateQueueBrokerConnectionSettings(contract);
-            var result = await synchronizationConfigurationValidationService.ValidateConnectionToRabbit(rabbitQueueSettings, isTestMode: true);
+            var result = await synchronizationConfigurationValidationService.ValidateConnectionToRabbit(rabbitQueueSettings, ignoreExistingConnection: true);
 
             return new OperationResultContract(
                 result,
@@ -425,7 +425,7 @@ namespace DomainServices.Services.Administration.Synchronization
             if (configuration.ConfigurationType == SynchronizationRoleEnum.Master)
             {
                 return await this.synchronizationConfigurationValidationService.ValidateConnectionToRabbit(
-                    CreateQueueBrokerConnectionSettings(configuration), isTestMode: false);
+                    CreateQueueBrokerConnectionSettings(configuration), ignoreExistingConnection: false);
             }
             else if (configuration.ConfigurationType == SynchronizationRoleEnum.Client)
             {
@@ -440,7 +440,7 @@ namespace DomainServices.Services.Administration.Synchronization
                     });
 
                 return await this.synchronizationConfigurationValidationService.ValidateConnectionToRabbit(
-                    CreateQueueBrokerConnectionSettings(configuration), isTestMode: false);
+                    CreateQueueBrokerConnectionSettings(configuration), ignoreExistingConnection: false);
             }
 
             // None and any other role count as unavailable, which makes the caller stop the hosted

@@ -68,7 +68,7 @@ namespace DomainServices.Services.Administration.VictimTriageLocations
             // published event use one context and are disposed together.
             using (_dataContextProvider.CreateSharedDataContextScope())
             {
-                var entity = await _synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, publishEvent: true));
+                var entity = await _synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, publishImmediately: true));
                 return new AddOperationResultContract(entity.Id);
             }
         }
@@ -79,7 +79,7 @@ namespace DomainServices.Services.Administration.VictimTriageLocations
             // always reported once the update returns without an exception.
             using (_dataContextProvider.CreateSharedDataContextScope())
             {
-                await _synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, publishEvent: true));
+                await _synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, publishImmediately: true));
                 return new OperationResultContract(true);
             }
         }

@@ -42,7 +42,7 @@ namespace DomainServices.Services.Administration.VideoStreamUrls
             // The shared scope is kept open for the whole subservice call so that its persistence
             // steps share one data context.
             using var dataContext = dataContextProvider.CreateSharedDataContextScope();
-            var addedEntity = await this.synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+            var addedEntity = await this.synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
             return new AddOperationResultContract(addedEntity.Id);
         }
 
@@ -70,7 +70,7 @@ namespace DomainServices.Services.Administration.VideoStreamUrls
             SynchronizedEntityModificationParams? syncedEntityParams = null)
         {
             using var dataContext = dataContextProvider.CreateSharedDataContextScope();
-            await this.synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+            await this.synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
             return new OperationResultContract(true);
         }
 

@@ -272,7 +272,7 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
         }
 
         // The Deny event is published before the outcome of the removal is known.
-        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.Deny, null, mapId, null, rejectingUserId, request, "");
+        await PublishMapOvertakingEvent(MapOvertakingServiceTypeEnum.RejectRequest, null, mapId, null, rejectingUserId, request, "");
 
         if (await TryRemoveRequestAsync(mapId, request.JobItemId))
         {

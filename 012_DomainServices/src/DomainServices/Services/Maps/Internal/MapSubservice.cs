@@ -344,8 +344,8 @@ namespace DomainServices.Services.Maps.Internal
                 // layer is listed only if it is not deleted and has a Visible value or loads
                 // automatically.
                 return await this.mapPredefinedLayerRepository.GetMany(m =>
-                    m.LayerType != MapLayerType.Hydrants &&
-                    m.LayerType != MapLayerType.Grid &&
+                    m.LayerType != PredefinedMapLayerTypeEnum.Hydrants &&
+                    m.LayerType != PredefinedMapLayerTypeEnum.GridLayer &&
                     (m.Visible != null || m.LoadAutomaticallyOnMap) &&
                     m.DeleteDate == null).ToListAsync();
             }
@@ -356,8 +356,8 @@ namespace DomainServices.Services.Maps.Internal
         public async Task<IEnumerable<MapPredefinedLayer>> GetPredefinedCockpitLayersAsync()
         {
             return await this.mapPredefinedLayerRepository.GetMany(m =>
-                m.LayerType != MapLayerType.Hydrants &&
-                m.LayerType != MapLayerType.Grid &&
+                m.LayerType != PredefinedMapLayerTypeEnum.Hydrants &&
+                m.LayerType != PredefinedMapLayerTypeEnum.GridLayer &&
                 (m.Visible != null || m.LoadAutomaticallyOnMap) &&
                 m.DeleteDate == null &&
                 m.IsCockpitLayer).ToListAsync();
@@ -369,12 +369,12 @@ namespace DomainServices.Services.Maps.Internal
         /// </summary>
         public async Task<MapPredefinedLayer> GetHydrantsLayerAsync()
         {
-            return await this.mapPredefinedLayerRepository.GetFirstOrDefaultAsync(m => m.LayerType == MapLayerType.Hydrants);
+            return await this.mapPredefinedLayerRepository.GetFirstOrDefaultAsync(m => m.LayerType == PredefinedMapLayerTypeEnum.Hydrants);
         }
         
         public async Task<MapPredefinedLayer> GetGridLayerAsync()
         {
-            return await this.mapPredefinedLayerRepository.GetFirstOrDefaultAsync(m => m.LayerType == MapLayerType.Grid);
+            return await this.mapPredefinedLayerRepository.GetFirstOrDefaultAsync(m => m.LayerType == PredefinedMapLayerTypeEnum.GridLayer);
         }
 
         public async Task<List<object>> GetMapLayersDataByType(MapLayerType layerType)

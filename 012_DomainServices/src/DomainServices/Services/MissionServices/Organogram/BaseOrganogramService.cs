@@ -729,7 +729,7 @@ internal abstract class BaseOrganogramService<TEntity>
         List<TEntity> locations = await organogramAreasRepository.GetMany(
                     a => a.MissionId == addLeaderSectorOrganogramAreaContract.MissionId
                          && a.Type == OrganogramAreaTypeEnum.Sector
-                         && a.ParentAreaId is null)
+                         && a.ParentAreaId == null)
                 .ToListAsync();
         // Only one existing Command area per mission is expected. It is demoted to Sector, and
         // the top-level Sector areas found before the insert are attached beneath it.
@@ -774,7 +774,7 @@ internal abstract class BaseOrganogramService<TEntity>
             addLeaderSectorOrganogramAreaContract.MissionId,
             positionForLeaderSector.Id,
             DateTime.UtcNow,
-            siteId: positionForLeaderSector.SiteId
+            newLeaderSiteId: positionForLeaderSector.SiteId
         );
 
         return new AddOperationResultContract(positionForLeaderSector.Id, success: true);

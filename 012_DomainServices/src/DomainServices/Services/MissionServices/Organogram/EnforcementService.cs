@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using static Common.Consts;
+using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Extensions;
 using DomainModel.Common.Entities.Abstractions;
@@ -25,6 +26,13 @@ using DomainServices.Interfaces.Security;
 using DomainServices.Notifications.Grpc;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
+using DomainModel;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Resources;
+using DomainServices.Security.Sessions;
+using Framework.DataAccess.DataContext;
+using MediatR;
+using Services.CommonServices;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 
@@ -39,6 +47,54 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
     private readonly IRepository<DepartmentStation> departmentsRepository;
     private readonly IMessageReassignSubservice messageReassignSubservice;
     private readonly IRadioChannelService _radioChannelService;
+
+    public EnforcementService(
+        IDataContextProvider<DataEntitiesContext> dataContextProvider,
+        IRepository<OrganogramArea> organogramAreasRepository,
+        IRepository<Symbol> symbolsRepository,
+        IRepository<User> usersRepository,
+        IRepository<AlarmKeyword> alarmKeywordsRepository,
+        IRepository<MissionResource> missionResourcesRepository,
+        IRepository<OrganogramAbbreviation> organogramAbbreviationsRepository,
+        IStructureChangeSubservice structureChangeSubservice,
+        IResourceStaffSubservice resourceStaffSubservice,
+        IResourceQueryingService resourceQueryingService,
+        IAvailableMessageReceiversAndSendersRequestContainer availableMessageReceiversAndSendersRequestContainer,
+        IUserSessionManager userSessionManager,
+        IOrganogramSynchronizationSubservice organogramSynchronizationSubservice,
+        IOrganogramDepartmentService organogramDepartmentService,
+        IOrganogramAreaMarkerSubservice organogramAreaMarkerSubservice,
+        IOrganogramHistorySubservice organogramHistoryService,
+        IMissionOrganogramClientNotifier missionOrganogramClientNotifier,
+        IOperationContext operationContext,
+        IMediator mediator,
+        IRepository<Mission> missionRepository,
+        IMissionShareService missionShareService,
+        IRepository<MissionShareConfiguration> missionShareConfigurationRepository,
+        IOrganogramStandardService enforcementSubservice,
+        IRepository<EnforcementContact> enforcementContactsRepository,
+        IRepository<EnforcementTask> enforcementTasksRepository,
+        IRepository<Role> rolesRepository,
+        IRepository<MissionEnforcementInformation> missionEnforcementInformationRepository,
+        IRepository<DepartmentStation> departmentsRepository,
+        IMessageReassignSubservice messageReassignSubservice,
+        IRadioChannelService radioChannelService)
+        : base(dataContextProvider, organogramAreasRepository, symbolsRepository, usersRepository, alarmKeywordsRepository, missionResourcesRepository,
+            organogramAbbreviationsRepository, structureChangeSubservice, resourceStaffSubservice, resourceQueryingService,
+            availableMessageReceiversAndSendersRequestContainer, userSessionManager, organogramSynchronizationSubservice, organogramDepartmentService,
+            organogramAreaMarkerSubservice, organogramHistoryService, missionOrganogramClientNotifier, operationContext, mediator, missionRepository,
+            missionShareService, missionShareConfigurationRepository)
+    {
+        this.enforcementSubservice = enforcementSubservice;
+        this.enforcementContactsRepository = enforcementContactsRepository;
+        this.enforcementTasksRepository = enforcementTasksRepository;
+        this.rolesRepository = rolesRepository;
+        this.missionEnforcementInformationRepository = missionEnforcementInformationRepository;
+        this.missionsRepository = missionRepository;
+        this.departmentsRepository = departmentsRepository;
+        this.messageReassignSubservice = messageReassignSubservice;
+        _radioChannelService = radioChannelService;
+    }
 
     /// <summary>
     /// Adds each contact in order and publishes a sync event for each one. Ids given in the
@@ -439,7 +495,7 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
 
             var id = await organogramAreasRepository.AddAsync(entity);
 
-            await organogramAreaMarkerSubservice.AddMarkerHistoryEntryAsync(id, isDeletable: true);
+            await organogramAreaMarkerSubservice.AddMarkerHistoryEntryAsync(id);
 
             await organogramHistoryService.AddHistory(entity);
 
@@ -693,8 +749,8 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
             OrganogramStructureChangeModeEnum.Merge,
             mergeContract.RoleId);
 
-        var enforcement = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.SourceId, includes: new[] { "MissionResources", "EnforcementAreaTasks", "Childrens" });
-        var enforcementToMerge = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.DestinationId.Value, includes: new[] { "MissionResources", "EnforcementAreaTasks", "Childrens" });
+        var enforcement = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.SourceId, includePropertyPaths: new[] { "MissionResources", "EnforcementAreaTasks", "Childrens" });
+        var enforcementToMerge = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.DestinationId.Value, includePropertyPaths: new[] { "MissionResources", "EnforcementAreaTasks", "Childrens" });
 
         foreach (var task in enforcement.EnforcementAreaTasks)
         {
@@ -908,6 +964,12 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
         type == EnforcementContactTypeEnum.Medicine ||
         type == EnforcementContactTypeEnum.Construction ||
         type == EnforcementContactTypeEnum.Technical;
+
+    private static List<EnumContract<EnforcementContactTypeEnum>> GetOtherContactsTypes() =>
+        Enum.GetValues<EnforcementContactTypeEnum>()
+            .Where(IsOtherContactType)
+            .Select(type => new EnumContract<EnforcementContactTypeEnum>(type))
+            .ToList();
 
     /// <summary>
     /// Rules that only apply when adding: a top-level sector needs a leader on the mission's

@@ -1,3 +1,5 @@
+using Common.Enums;
+using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -31,5 +33,15 @@ internal static class OrganogramHelper
         }
 
         return level;
+    }
+
+    /// <summary>
+    /// The share statuses offered in the organogram of the mission, each with its image.
+    /// </summary>
+    internal static List<EnumImageContract<MissionShareStatusEnum>> GetSettableShareStatuses(Mission mission)
+    {
+        return Enum.GetValues<MissionShareStatusEnum>()
+            .Select(status => new EnumImageContract<MissionShareStatusEnum>(status))
+            .ToList();
     }
 }

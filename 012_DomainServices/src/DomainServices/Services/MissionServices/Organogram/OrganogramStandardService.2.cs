@@ -67,7 +67,7 @@ namespace DomainServices.Services.MissionServices.Organogram
 
         private List<GetOrganogramDataDamageContract> GetDamages(Guid organogramAreaId)
         {
-            return damageRepository
+            return damagesRepository
                 .GetMany(a => a.AreaId == organogramAreaId && a.DeleteDate == null)
                 .Select(a => new GetOrganogramDataDamageContract(a))
                 .ToList();
@@ -83,7 +83,7 @@ namespace DomainServices.Services.MissionServices.Organogram
             // Grouping happens in memory after loading. A null count adds zero, so counts of 3,
             // null and 2 for one symbol give 5. Short name and description come from the first
             // record of each group.
-            return (await damageRepository.GetMany(a => childAreaIds.Contains(a.AreaId) && a.DeleteDate == null).ToListAsync())
+            return (await damagesRepository.GetMany(a => childAreaIds.Contains(a.AreaId) && a.DeleteDate == null).ToListAsync())
                 .GroupBy(d => d.SymbolId)
                 .Select(g => new GetOrganogramDataDamageContract
                 {
@@ -113,15 +113,15 @@ namespace DomainServices.Services.MissionServices.Organogram
 
             // Removal is limited to resources of that mission, so ids from other missions are
             // ignored.
-            var resourcesToRemove = await this.missionResourceRepository.GetMany(a => resourceIdsToRemove.Contains(a.Id) && organogramMissionIds.Contains(a.MissionId)).ToListAsync();
+            var resourcesToRemove = await this.missionResourcesRepository.GetMany(a => resourceIdsToRemove.Contains(a.Id) && organogramMissionIds.Contains(a.MissionId)).ToListAsync();
 
-            this.missionResourceRepository.RemoveRange(resourcesToRemove);
+            this.missionResourcesRepository.RemoveRange(resourcesToRemove);
 
             var resourceIdsToAdd = item.ChangedItems
                 .Where(i => i.AffectedResources != null)
                 .SelectMany(r => r.AffectedResources.Where(a => a.ResourceType == new OrganogramDropDownItem() { Id = (int)MissionResourceTypeEnum.Standard })).Select(a => a.Id).ToList();
 
-            var resourcesToAdd = await this.missionResourceRepository.GetMany(a => resourceIdsToAdd.Contains(a.Id) && organogramMissionIds.Contains(a.MissionId)).ToListAsync();
+            var resourcesToAdd = await this.missionResourcesRepository.GetMany(a => resourceIdsToAdd.Contains(a.Id) && organogramMissionIds.Contains(a.MissionId)).ToListAsync();
 
             foreach (var resource in resourcesToAdd)
             {
@@ -134,7 +134,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                 resource.MissionAreaId = item.OrganogramAreaId;
                 resource.IsOrganogramAreaLeadingResource = affectedResourcesIds.Contains(resource.Id); ;
 
-                this.missionResourceRepository.Update(resource);
+                this.missionResourcesRepository.Update(resource);
             }
         }
     }

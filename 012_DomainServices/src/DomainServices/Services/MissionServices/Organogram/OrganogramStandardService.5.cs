@@ -61,7 +61,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
             // The share status is looked up before sharing so that an existing status for this
             // department is reused. When none is returned, WithChat is used.
             var statuses = await missionShareService.GetDepartmentShareStatuses(new GetShareStatusesContract { MissionId = (Guid)entity.MissionId, DepartmentStationIds = new [] { (Guid)addEditOrganogramItemContract.DepartmentStationId } });
-            Guid? mainMissionDepartmentId = await missionRepository.GetMany(x => x.Id == entity.MissionId.Value).Select(x => x.MainDepartmentStationId).FirstOrDefaultAsync();
+            Guid? mainMissionDepartmentId = await missionsRepository.GetMany(x => x.Id == entity.MissionId.Value).Select(x => x.MainDepartmentStationId).FirstOrDefaultAsync();
             // The mission's own main department already owns the mission, so it is never shared to
             // itself.
             if (mainMissionDepartmentId != addEditOrganogramItemContract.DepartmentStationId) {
@@ -82,7 +82,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
             addEditOrganogramItemContract.Type = (int)entity.Type;
         }
 
-        string? missionExternalId = missionRepository.GetMissionExternalId(entity.MissionId);
+        string? missionExternalId = missionsRepository.GetMissionExternalId(entity.MissionId);
         // The notification is built from the entity before the update is mapped, so it captures
         // the state before the change.
         OrganogramAreaDataChangeNotification notification = new OrganogramAreaDataChangeNotification(entity, missionExternalId);

@@ -15,16 +15,16 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         var organogramArea = await organogramAreasRepository.GetSingleByIdAsync(id, nameof(OrganogramArea.DepartmentStation), nameof(OrganogramArea.MissionAsOrganogramArea), nameof(OrganogramArea.MissionAsOrganogramArea) + "." + nameof(OrganogramArea.MissionAsOrganogramArea.MainDepartmentStation));
         // MissionId.Value throws when the area belongs to no mission. Every area reaching this
         // method must therefore have a mission.
-        var childOrganogramAreaIds = await GetChildOrganogramAreaIds(id, organogramArea.MissionId.Value);
+        var childOrganogramAreaIds = await GetAllChildAreaIds(id, organogramArea.MissionId.Value);
         var allAreaIds = childOrganogramAreaIds.Concat([id]).ToList();
 
         var resultData = new GetOrganogramStandardDataContract(organogramArea)
         {
-            Damages = GetRelevantChildDamages(id)
+            Damages = GetDamages(id)
         };
 
         resultData.Resources = await GetOrganogramDataResources(id);
-        resultData.Symbols = GetRelevantChildSymbols();
+        resultData.Symbols = GetSymbolIds();
 
         var resourceStaffMergedDataForOrganogram = await resourceStaffSubservice.GetResourceStaffContractForOrganogram([organogramArea.Id], organogramArea.MissionId.Value, true);
 
@@ -36,13 +36,13 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         resultData.ActualTotalStaff = data.Sum;
         resultData.MissionId = organogramArea.MissionId;
 
-        resultData.VictimCountDirect = await victimRepository.GetMany(v => v.SectorId == id && v.DeleteDate == null).CountAsync();
+        resultData.VictimCountDirect = await victimsRepository.GetMany(v => v.SectorId == id && v.DeleteDate == null).CountAsync();
 
         // allAreaIds holds the area itself plus its sub-areas, so this count includes the direct
         // victims counted above. Soft-deleted victims are left out of both counts.
-        resultData.VictimCountIncludingChildren = await victimRepository.GetMany(v => allAreaIds.Contains(v.SectorId.Value) && v.DeleteDate == null).CountAsync();
+        resultData.VictimCountIncludingChildren = await victimsRepository.GetMany(v => allAreaIds.Contains(v.SectorId.Value) && v.DeleteDate == null).CountAsync();
 
-        resultData.AggregatetChildDamages = await GetAggregatedChildDamages(childOrganogramAreaIds);
+        resultData.AggregatetChildDamages = await GetDamagedChildren(childOrganogramAreaIds);
 
         resultData.ChildOrganogramAreaIds = childOrganogramAreaIds;
         // Coordinates are added only for the mission-level area, and only when its mission was

@@ -32,7 +32,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
 		var orderedAbbreviations = abbreviations.OrderBy(x => x.Text).ToList();
 		var leaders = await GetOrganogramFormLeaders();
 
-		var radioChannels = radioChannelsService.GetAllCompact();
+		var radioChannels = radioChannelService.GetAllCompact();
 
 		var departments = await departmentStationsRepository.GetMany(d => d.DeleteDate == null)
 			.OrderBy(o => o.Name)

@@ -23,6 +23,15 @@ using System.Linq.Expressions;
 using System.Threading.Tasks;
 using System.Linq;
 using System.Net;
+using DomainModel;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Resources;
+using DomainServices.Interfaces.OrganogramAreas;
+using DomainServices.Interfaces.Mission;
+using DomainServices.Interfaces.Messages.RequestHandling;
+using DomainServices.Security.Sessions;
+using Framework.DataAccess.DataContext;
+using Services.CommonServices;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 
@@ -39,6 +48,57 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
     private IRepository<MissionResource> missionResourcesRepository;
     private IRepository<Victim> victimsRepository;
     private IRadioChannelService radioChannelService;
+
+    public OrganogramStandardService(
+        IDataContextProvider<DataEntitiesContext> dataContextProvider,
+        IRepository<OrganogramArea> organogramAreasRepository,
+        IRepository<Symbol> symbolsRepository,
+        IRepository<User> usersRepository,
+        IRepository<AlarmKeyword> alarmKeywordsRepository,
+        IRepository<MissionResource> missionResourcesRepository,
+        IRepository<OrganogramAbbreviation> organogramAbbreviationsRepository,
+        IStructureChangeSubservice structureChangeSubservice,
+        IResourceStaffSubservice resourceStaffSubservice,
+        IResourceQueryingService resourceQueryingService,
+        IAvailableMessageReceiversAndSendersRequestContainer availableMessageReceiversAndSendersRequestContainer,
+        IUserSessionManager userSessionManager,
+        IOrganogramSynchronizationSubservice organogramSynchronizationSubservice,
+        IOrganogramDepartmentService organogramDepartmentService,
+        IOrganogramAreaMarkerSubservice organogramAreaMarkerSubservice,
+        IOrganogramHistorySubservice organogramHistoryService,
+        IMissionOrganogramClientNotifier missionOrganogramClientNotifier,
+        IOperationContext operationContext,
+        IMediator mediator,
+        IRepository<Mission> missionRepository,
+        IMissionShareService missionShareService,
+        IRepository<MissionShareConfiguration> missionShareConfigurationRepository,
+        IRepository<Damage> damagesRepository,
+        IRepository<DepartmentStation> departmentStationsRepository,
+        IMessageReassignSubservice messageReassignSubservice,
+        IDamageMarkerSubservice damageMarkerSubservice,
+        ILicenseManager licenseManager,
+        Func<INotificationHandler<MissionNotification>> missionNotificationHandlerFactory,
+        IMissionInformationService missionInformationService,
+        IRepository<Victim> victimsRepository,
+        IRadioChannelService radioChannelService)
+        : base(dataContextProvider, organogramAreasRepository, symbolsRepository, usersRepository, alarmKeywordsRepository, missionResourcesRepository,
+            organogramAbbreviationsRepository, structureChangeSubservice, resourceStaffSubservice, resourceQueryingService,
+            availableMessageReceiversAndSendersRequestContainer, userSessionManager, organogramSynchronizationSubservice, organogramDepartmentService,
+            organogramAreaMarkerSubservice, organogramHistoryService, missionOrganogramClientNotifier, operationContext, mediator, missionRepository,
+            missionShareService, missionShareConfigurationRepository)
+    {
+        this.damagesRepository = damagesRepository;
+        this.departmentStationsRepository = departmentStationsRepository;
+        this.messageReassignSubservice = messageReassignSubservice;
+        this.damageMarkerSubservice = damageMarkerSubservice;
+        this.missionsRepository = missionRepository;
+        this.licenseManager = licenseManager;
+        this.missionNotificationHandlerFactory = missionNotificationHandlerFactory;
+        this.missionInformationService = missionInformationService;
+        this.missionResourcesRepository = missionResourcesRepository;
+        this.victimsRepository = victimsRepository;
+        this.radioChannelService = radioChannelService;
+    }
 
     public async Task<GetOrganogramDataContract> GetData(Guid id)
     {

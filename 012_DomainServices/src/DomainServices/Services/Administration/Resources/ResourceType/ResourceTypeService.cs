@@ -64,7 +64,7 @@ namespace DomainServices.Services.Administration.Resources.ResourceType
             // creating a duplicate.
             await ValidateIsUniqueAsync(new IsResourceTypeUniqueInputContract(IsUniqueCheckScopeEnum.All, addContract.Type, addContract.ServiceType, null));
 
-            var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+            var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
 
             await UpdateRoleResourceTypes(addContract, entity);
 
@@ -144,7 +144,7 @@ namespace DomainServices.Services.Administration.Resources.ResourceType
             // count as a duplicate of itself.
             await ValidateIsUniqueAsync(new IsResourceTypeUniqueInputContract(IsUniqueCheckScopeEnum.All, editContract.Type, editContract.ServiceType, editContract.Id));
 
-            var dbResourceType = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+            var dbResourceType = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
             await UpdateRoleResourceTypes(editContract, dbResourceType);
 

@@ -12,6 +12,7 @@ using DomainServices.Contracts.Security;
 using DomainServices.Dto.Mission.Enforcement;
 using DomainServices.Interfaces.Mission.Organogram.Querying;
 using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Resources;
 using DomainServices.Interfaces.Security.Internal;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext.Repositories;
@@ -32,6 +33,26 @@ internal class EnforcementQueryingService : BaseOrganogramQueryingService, IEnfo
     private readonly IRepository<OrganogramArea> organogramAreaRepository;
     private readonly IMissionShareService missionShareService;
     private readonly IRepository<Mission> missionRepository;
+
+    public EnforcementQueryingService(
+        IMissionShareService missionShareService,
+        IRepository<OrganogramArea> organogramAreaRepository,
+        IResourceStaffSubservice resourceStaffSubservice,
+        IRepository<DepartmentStation> departmentStationRepository,
+        IUsersDepartmentsSubservice usersDepartmentsSubservice,
+        IRepository<MissionEnforcementInformation> missionEnforcementInformationRepository,
+        IUserSessionManager userSessionManager,
+        IRepository<Mission> missionRepository)
+        : base(missionShareService, organogramAreaRepository, resourceStaffSubservice)
+    {
+        this.departmentStationRepository = departmentStationRepository;
+        this.usersDepartmentsSubservice = usersDepartmentsSubservice;
+        this.missionEnforcementInformationRepository = missionEnforcementInformationRepository;
+        this.userSessionManager = userSessionManager;
+        this.organogramAreaRepository = organogramAreaRepository;
+        this.missionShareService = missionShareService;
+        this.missionRepository = missionRepository;
+    }
 
     public async Task<GetEnforcementContract> Get(GetOrganogramSearchContract getOrganogramSearchContract)
     {

@@ -11,6 +11,7 @@ using DomainServices.Dto.Mission.Resources;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Mission.Organogram.Querying;
 using DomainServices.Interfaces.Missions;
+using DomainServices.Interfaces.Resources;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
@@ -23,8 +24,9 @@ internal class OrganogramQueryingService(
 	IMissionShareService missionShareService,
 	IRepository<Mission> missionRepository,
 	IMissionResourceService missionResourceService,
-	IRepository<MissionShareConfiguration> missionShareConfigurationRepository)
-	: BaseOrganogramQueryingService, IOrganogramQueryingService
+	IRepository<MissionShareConfiguration> missionShareConfigurationRepository,
+	IResourceStaffSubservice resourceStaffSubservice)
+	: BaseOrganogramQueryingService(missionShareService, organogramAreaRepository, resourceStaffSubservice), IOrganogramQueryingService
 {
 	/// <summary>
 	/// Returns one chart level: the root areas when no parent is given and nothing is shared with

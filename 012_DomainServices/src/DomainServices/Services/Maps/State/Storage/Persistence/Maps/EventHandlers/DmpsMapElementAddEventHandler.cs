@@ -40,10 +40,10 @@ internal class DmpsMapElementAddEventHandler(ILogger logger, IRepository<MapElem
 
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapElementAddEvent(
-            mapId: eventDto.MapId,
-            contract: eventDto.ToMapEventContract() as MapElementEventContract,
-            exceptCurrentClient: true,
-            modifiedMapElementId: element.Id,
-            modifyDate: element.DateCreated);
+            eventDto.MapId,
+            eventDto.ToMapEventContract() as MapElementEventContract,
+            true,
+            element.Id,
+            element.DateCreated);
     }
 }

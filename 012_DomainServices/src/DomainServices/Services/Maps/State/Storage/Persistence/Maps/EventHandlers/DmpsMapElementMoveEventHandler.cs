@@ -34,10 +34,10 @@ internal class DmpsMapElementMoveEventHandler(ILogger logger, IRepository<MapEle
 
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapElementUpdateEvent(
-            mapId: eventDto.MapId,
-            contract: (MapElementEventContract)eventDto.ToMapEventContract(),
-            exceptCurrentClient: true,
-            modifiedMapElementId: mapElement.Id,
-            modifyDate: mapElement.DateModified);
+            eventDto.MapId,
+            (MapElementEventContract)eventDto.ToMapEventContract(),
+            true,
+            mapElement.Id,
+            mapElement.DateModified);
     }
 }

@@ -28,10 +28,10 @@ internal class DmpsMapElementRemoveEventHandler(ILogger logger, IRepository<MapE
         this.mapElementRepository.Delete(mapElement);
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapElementRemoveEvent(
-            mapId: eventDto.MapId,
-            contract: (MapElementEventContract)eventDto.ToMapEventContract(),
-            exceptCurrentClient: true,
-            modifiedMapElementId: mapElement.Id,
-            deleteDate: DateTime.UtcNow);
+            eventDto.MapId,
+            (MapElementEventContract)eventDto.ToMapEventContract(),
+            true,
+            mapElement.Id,
+            DateTime.UtcNow);
     }
 }

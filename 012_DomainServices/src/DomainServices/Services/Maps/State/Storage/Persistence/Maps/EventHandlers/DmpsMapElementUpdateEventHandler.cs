@@ -32,10 +32,10 @@ internal class DmpsMapElementUpdateEventHandler(ILogger logger, IRepository<MapE
 
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapElementUpdateEvent(
-            mapId: eventDto.MapId,
-            contract: (MapElementEventContract)eventDto.ToMapEventContract(),
-            exceptCurrentClient: true,
-            modifiedMapElementId: mapElement.Id,
-            modifyDate: mapElement.DateModified);
+            eventDto.MapId,
+            (MapElementEventContract)eventDto.ToMapEventContract(),
+            true,
+            mapElement.Id,
+            mapElement.DateModified);
     }
 }

@@ -45,10 +45,10 @@ internal class DmpsMapLayerAddEventHandler(ILogger logger, IRepository<MapLayer>
 
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapLayerAddEvent(
-            mapId: eventDto.MapId,
-            contract: (MapLayerEventContract)eventDto.ToMapEventContract(),
-            exceptCurrentClient: true,
-            modifiedMapElementId: layer.Id,
-            modifyDate: layer.DateCreated);
+            eventDto.MapId,
+            (MapLayerEventContract)eventDto.ToMapEventContract(),
+            true,
+            layer.Id,
+            layer.DateCreated);
     }
 }

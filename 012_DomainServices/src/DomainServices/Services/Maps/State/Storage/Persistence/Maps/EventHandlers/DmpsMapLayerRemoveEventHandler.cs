@@ -28,10 +28,10 @@ internal class DmpsMapLayerRemoveEventHandler(ILogger logger, IRepository<MapLay
 
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapLayerRemoveEvent(
-            mapId: eventDto.MapId,
-            contract: (MapLayerEventContract)eventDto.ToMapEventContract(),
-            exceptCurrentClient: true,
-            modifiedMapElementId: layer.Id,
-            deleteDate: DateTime.UtcNow);
+            eventDto.MapId,
+            (MapLayerEventContract)eventDto.ToMapEventContract(),
+            true,
+            layer.Id,
+            DateTime.UtcNow);
     }
 }

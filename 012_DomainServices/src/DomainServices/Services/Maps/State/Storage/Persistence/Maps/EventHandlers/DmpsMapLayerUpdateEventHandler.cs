@@ -35,10 +35,10 @@ internal class DmpsMapLayerUpdateEventHandler(ILogger logger, IRepository<MapLay
 
         // Send events to clients
         await this.mapElementSynchronizationSubservice.PublishMapLayerUpdateEvent(
-            mapId: eventDto.MapId,
-            contract: (MapLayerEventContract)eventDto.ToMapEventContract(),
-            exceptCurrentClient: true,
-            modifiedMapElementId: layer.Id,
-            modifyDate: layer.DateModified);
+            eventDto.MapId,
+            (MapLayerEventContract)eventDto.ToMapEventContract(),
+            true,
+            layer.Id,
+            layer.DateModified);
     }
 }

@@ -55,9 +55,9 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             await mapElementSynchronizationSubservice.PublishMapLinkedMapAddEvent(
                 contract.MapId,
                 contract.ToMapEventContract(),
-                makeBroadcast: true,
-                mapLinkedMapId: linkedMap.Id,
-                sourceEventDateTime: linkedMap.DateCreated);
+                true,
+                linkedMap.Id,
+                linkedMap.DateCreated);
         }
     }
 }

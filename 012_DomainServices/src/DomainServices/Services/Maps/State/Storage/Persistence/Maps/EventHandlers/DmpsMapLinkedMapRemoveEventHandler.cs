@@ -42,9 +42,9 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             await mapElementSynchronizationSubservice.PublishMapLinkedMapRemoveEvent(
                 contract.MapId,
                 contract.ToMapEventContract(),
-                makeBroadcast: true,
-                mapLinkedMapId: mapLinkedMap.Id,
-                sourceEventDateTime: DateTime.UtcNow);   
+                true,
+                mapLinkedMap.Id,
+                DateTime.UtcNow);   
         }
     }
 }

@@ -48,9 +48,9 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             await mapElementSynchronizationSubservice.PublishMapLinkedMapUpdateEvent(
                 eventDto.MapId,
                 eventDto.ToMapEventContract(),
-                makeBroadcast: true,
-                mapLinkedMapId: mapLinkedMap.Id,
-                sourceEventDateTime: DateTime.UtcNow);
+                true,
+                mapLinkedMap.Id,
+                DateTime.UtcNow);
         }
     }
 }

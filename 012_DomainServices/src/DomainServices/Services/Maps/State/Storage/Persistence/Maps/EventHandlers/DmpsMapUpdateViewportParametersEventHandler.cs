@@ -47,8 +47,8 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             await mapElementSynchronizationSubservice.PublishMapUpdateViewportParametersEvent(
                 eventDto.MapId,
                 eventDto.ToMapEventContract(),
-                makeBroadcast: true,
-                sourceEventDateTime: map.DateModified);
+                true,
+                map.DateModified);
         }
     }
 }

@@ -46,9 +46,9 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             await mapElementSynchronizationSubservice.PublishMapWeatherInfoEvent(
                 eventDto.MapId,
                 eventDto.ToMapEventContract(),
-                makeBroadcast: true,
-                mapLinkedMapId: map.Id,
-                sourceEventDateTime: map.DateModified);
+                true,
+                map.Id,
+                map.DateModified);
         }
     }
 }
