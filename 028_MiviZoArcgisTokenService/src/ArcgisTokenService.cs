@@ -22,6 +22,7 @@ namespace MiviZo.ArcgisTokenService
     using DomainServices.Settings.Users;
     using Esri.ArcGISRuntime.Http;
     using Esri.ArcGISRuntime.Security;
+    using AuthenticationManager = Esri.ArcGISRuntime.Security.AuthenticationManager;
     using Microsoft.AspNetCore.Http;
     using Microsoft.Extensions.Configuration;
 
@@ -695,7 +696,7 @@ namespace MiviZo.ArcgisTokenService
         {
             var result = await this.siteSettingsProvider.GetValueAsync(c => c.ArcgisSettings);
 
-            if (type is null or SettingAssignedToEntityTypeEnum.Company)
+            if (type is null or SettingAssignedToEntityTypeEnum.Site)
             {
                 return result;
             }

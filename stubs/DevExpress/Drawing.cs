@@ -31,17 +31,6 @@ namespace DevExpress.Drawing
         public DXFontStyle Style { get; }
         public bool Bold => Style.HasFlag(DXFontStyle.Bold);
     }
-}
-
-namespace DevExpress.Drawing.Printing
-{
-    public enum DXPaperKind
-    {
-        Custom = 0,
-        Letter = 1,
-        A4 = 9,
-        A5 = 11
-    }
 
     public class DXMargins
     {
@@ -61,6 +50,19 @@ namespace DevExpress.Drawing.Printing
         public float Right { get; set; }
         public float Top { get; set; }
         public float Bottom { get; set; }
+    }
+
+}
+
+namespace DevExpress.Drawing.Printing
+{
+    public enum DXPaperKind
+    {
+        Custom = 0,
+        Letter = 1,
+        A4 = 9,
+        A5 = 11,
+        A4Rotated = 55
     }
 }
 
@@ -158,6 +160,10 @@ namespace DevExpress.XtraPrinting
         Bottom = 8,
         All = Left | Top | Right | Bottom
     }
+
+    public enum ImageSizeMode { Normal, StretchImage, AutoSize, CenterImage, ZoomImage, Squeeze, Cover }
+
+    public enum PageInfo { None, Number, NumberOfTotal, RomanLowNumber, RomanHiNumber, DateTime, UserName, Total }
 
     public enum TextAlignment
     {

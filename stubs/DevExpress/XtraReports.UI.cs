@@ -15,13 +15,16 @@ using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraPrinting.Shape;
 using DevExpress.XtraReports.Parameters;
 
+namespace DevExpress.XtraPrinting
+{
+    public enum ColumnLayout { DownThenAcross, AcrossThenDown }
+}
+
 namespace DevExpress.XtraReports.UI
 {
     public enum MultiColumnMode { None, UseColumnCount, UseColumnWidth }
-    public enum ColumnLayout { DownThenAcross, AcrossThenDown }
     public enum LineDirection { Horizontal, Vertical, Slant, BackSlant }
-    public enum ImageSizeMode { Normal, StretchImage, AutoSize, CenterImage, ZoomImage, Squeeze, Cover }
-    public enum GroupUnion { None, WholePage, WithFirstRow }
+    public enum GroupUnion { None, WholePage, WithFirstRow, WithFirstDetail }
     public enum ReportUnit { HundredthsOfAnInch, TenthsOfAMillimeter, Pixels }
     public enum XRColumnSortOrder { None, Ascending, Descending }
 
@@ -141,7 +144,7 @@ namespace DevExpress.XtraReports.UI
 
     public class XRPageInfo : XRLabel
     {
-        public string PageInfo { get; set; }
+        public PageInfo PageInfo { get; set; }
     }
 
     public class XRLine : XRControl
@@ -154,6 +157,7 @@ namespace DevExpress.XtraReports.UI
     {
         public ShapeBase Shape { get; set; }
         public Color FillColor { get; set; }
+        public bool Stretch { get; set; }
     }
 
     public class XRPictureBox : XRControl

@@ -323,7 +323,7 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
         var resList = mapper.Map<List<SymbolDefinitionContract>>(entities);
         foreach (var selectedSymbol in resList)
         {
-            await syncService.PublishAddEvent(selectedSymbol, selectedSymbol.Id.GetValueOrDefault());
+            await syncService.PublishAddEvent(selectedSymbol, selectedSymbol.Id.GetValueOrDefault(), entities.First(e => e.Id == selectedSymbol.Id).DateCreated);
         }
 
         return res;
@@ -352,16 +352,16 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
 
         var def = sb.GetSymbolDefinitionForm(symbolType);
         // A form with no header means no interpreter is loaded for this symbol type.
-        if (def.Header == null)
+        if (def.headerDefinition == null)
             throw SymbolInterpreterNotLoaded.NoInterpreter(symbolType);
 
-        var headerDefinition = def.Header;
+        var headerDefinition = def.headerDefinition;
         var symbolForm = new SymbolDefinitionForm
         {
             Name = headerDefinition.Name,
             Fields = headerDefinition.ToFormFields(),
             SymbolType = symbolType,
-            Recommendations = def.Recommendations
+            Recommendations = def.groupValues
         };
 
         return symbolForm;

@@ -18,7 +18,7 @@ public static class ElsMissionTypeEnumHelper
     {
         // Police licenses always get All and Police; otherwise the Els variant drops All, giving
         // Alarm and FireBrigade only.
-        var elsMissionTypes = license.IsForPolice
+        ElsMissionTypeEnum[] elsMissionTypes = license.IsForPolice
             ? isEls
                 ? [ ElsMissionTypeEnum.Default, ElsMissionTypeEnum.POL_BAO ]
                 : [ElsMissionTypeEnum.Default, ElsMissionTypeEnum.POL_BAO]

@@ -15,7 +15,7 @@ namespace DomainServices
         {
             if (!missionId.HasValue) return string.Empty;
 
-            var mission = missionRepository.GetFirstOrDefault(o => o.Id == missionId, includes: nameof(Mission.ElsMissionTakeOverHistories));
+            var mission = missionRepository.GetFirstOrDefault(o => o.Id == missionId, includePropertyPaths: nameof(Mission.ElsMissionTakeOverHistories));
 
             // The mission's own ExternalId wins when it is not empty.
             if (!string.IsNullOrEmpty(mission?.ExternalId)) return mission.ExternalId;

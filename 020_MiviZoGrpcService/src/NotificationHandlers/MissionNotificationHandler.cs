@@ -65,7 +65,7 @@ public class MissionNotificationHandler : INotificationHandler<MissionNotificati
             IsLocked = e.IsLocked,
             DeleteDate = e.DeleteDate.HasValue ? Timestamp.FromDateTime(DateTime.SpecifyKind(e.DeleteDate.Value, DateTimeKind.Utc)) : null,
             IsActive = e.IsActive ?? default,
-            MissionState = (MissionStateEnum)(Enum.TryParse(e.MissionState.ToString(), out MissionStateEnum missionState)
+            MissionState = (MissionStateEnum)(System.Enum.TryParse(e.MissionState.ToString(), out MissionStateEnum missionState)
                 ? (int)missionState
                 : default),
             ReporterContactPerson = e.ReporterContactPerson ?? "",
@@ -88,10 +88,10 @@ public class MissionNotificationHandler : INotificationHandler<MissionNotificati
             PostCode = e.PostCode ?? "",
             City = e.City ?? "",
             ObjectType = e.ObjectType ?? "",
-            MissionType = (MissionTypeEnum)(Enum.TryParse(e.MissionType.ToString(), out MissionTypeEnum missionType)
+            MissionType = (MissionTypeEnum)(System.Enum.TryParse(e.MissionType.ToString(), out MissionTypeEnum missionType)
                 ? (int)missionType
                 : default),
-            MissionCategory = (MissionCategoryEnum)(Enum.TryParse(e.MissionCategory.ToString(), out MissionCategoryEnum missionCategory)
+            MissionCategory = (MissionCategoryEnum)(System.Enum.TryParse(e.MissionCategory.ToString(), out MissionCategoryEnum missionCategory)
                 ? (int)missionCategory
                 : default),
             IsVisibleOnMap = e.IsVisibleOnMap,
@@ -128,7 +128,7 @@ public class MissionNotificationHandler : INotificationHandler<MissionNotificati
                 ? Timestamp.FromDateTime(DateTime.SpecifyKind(e.LockDate.Value, DateTimeKind.Utc))
                 : null,
             CanShare = e.CanShare,
-            ChangeType = (GrpcMissionRequestChangeType)(Enum.TryParse(notification.ChangeType.ToString(),
+            ChangeType = (GrpcMissionRequestChangeType)(System.Enum.TryParse(notification.ChangeType.ToString(),
                 out GrpcMissionRequestChangeType changeType)
                 ? (int)changeType
                 : default),
@@ -140,12 +140,12 @@ public class MissionNotificationHandler : INotificationHandler<MissionNotificati
         // field unset instead of sending a default.
         if (e.AgentType != null)
         {
-            notificationResult.AgentType = e.AgentType.Value;
+            notificationResult.AgentType = (AgentType)e.AgentType.Value;
         }
 
         if (e.ElsMissionType != null)
         {
-            notificationResult.ElsMissionType = e.ElsMissionType.Value;
+            notificationResult.ElsMissionType = (ElsMissionTypeEnum)e.ElsMissionType.Value;
         }
 
 

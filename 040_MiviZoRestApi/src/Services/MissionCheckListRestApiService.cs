@@ -9,6 +9,7 @@ using DomainServices.Contracts.Mission.CheckLists;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Security.Sessions;
+using DomainServices.Contracts.Security;
 using DomainServices.Services.Administration.CheckLists;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;

@@ -371,12 +371,12 @@ namespace MiviZo.RestApi.Services
             if (restContract.HospitalObjectId.HasValue)
             {
                 hospitalObject = await landmarkObjectReposiotry.GetAll()
-                    .Where(o => o.Id == restContract.HospitalObjectId.Value && o.LandmarkObjectType.SystemType == DomainModel.Common.Enums.LandmarkHelperTypeEnum.SickBay).SingleOrDefaultAsync();
+                    .Where(o => o.Id == restContract.HospitalObjectId.Value && o.LandmarkObjectType.SystemType == global::Common.Enums.EntityEnums.SystemLandmarkObjectTypeEnum.Hospital).SingleOrDefaultAsync();
             }
             else
             {
                 hospitalObject = await landmarkObjectReposiotry.GetAll()
-                                   .Where(o => o.ExternalId == restContract.HospitalObjectExternalId && o.LandmarkObjectType.SystemType == DomainModel.Common.Enums.LandmarkHelperTypeEnum.SickBay).SingleOrDefaultAsync();
+                                   .Where(o => o.ExternalId == restContract.HospitalObjectExternalId && o.LandmarkObjectType.SystemType == global::Common.Enums.EntityEnums.SystemLandmarkObjectTypeEnum.Hospital).SingleOrDefaultAsync();
             }
 
             if (hospitalObject is null)

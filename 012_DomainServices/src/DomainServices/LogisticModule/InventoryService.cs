@@ -427,7 +427,7 @@ public class InventoryService : global::Interfaces.LogisticModule.IInventoryServ
 
         // The removed entity is passed along because its row no longer exists after the commit, so
         // the listener cannot load it again.
-        await materialNotificationService.NotifyStock(existing.Id, ActionTypeEnum.Delete, entity: existing);
+        await materialNotificationService.NotifyStock(existing.Id, ActionTypeEnum.Delete, existing: existing);
 
         return new OperationResultContract(true, "Stock entry deleted.");
     }

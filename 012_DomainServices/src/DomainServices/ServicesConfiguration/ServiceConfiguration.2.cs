@@ -771,7 +771,7 @@ namespace DomainServices.ServicesConfiguration
 
             services.AddScoped<IMANVService, MANVService>();
 
-            services.AddScoped<IInventoryService, InventoryService>();
+            services.AddScoped<IInventoryService, global::DomainServices.LogisticModule.InventoryService>();
             services.AddScoped<IMaterialRequestService, MaterialRequestService>();
             services.AddScoped<IMaterialOrderService, MaterialOrderService>();
             services.AddScoped<IMaterialNotificationService, MaterialNotificationService>();

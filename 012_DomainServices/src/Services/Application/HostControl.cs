@@ -338,12 +338,12 @@ public sealed class HostControl : IHostControl
     private async Task<ClaimsWithSiteIdContract> GetClaims(IServiceScope scope)
     {
         var userRepository = scope.ServiceProvider.GetRequiredService<ISecurityEntitiesRepository<User>>();
-        var user = await userRepository.GetMany(x => x.TypeOfUser == TypeOfUser.DbAdminWeb).SingleAsync();
+        var user = await userRepository.GetMany(x => x.TypeOfUser == TypeOfUserEnum.HostedServiceExecutor).SingleAsync();
 
         return new ClaimsWithSiteIdContract
         {
             SiteId = SitesIds.CommandxSiteId,
-            TypeOfUser = (int)TypeOfUser.DbAdminWeb,
+            TypeOfUser = (int)TypeOfUserEnum.HostedServiceExecutor,
             UserId = user.Id,
         };
     }

@@ -60,14 +60,14 @@ namespace Services.CommonServices
             using var scope = serviceProvider.CreateScope();
 
             var userRepository = scope.ServiceProvider.GetRequiredService<ISecurityEntitiesRepository<DomainModel.Entitites.User>>();
-            var user = await userRepository.GetMany(x => x.TypeOfUser == TypeOfUser.Admin).SingleAsync();
+            var user = await userRepository.GetMany(x => x.TypeOfUser == global::Common.Enums.EntityEnums.TypeOfUserEnum.LastLoginDateServiceExecutor).SingleAsync();
 
             // The claims always target the admin site, whatever site the current request belongs
             // to.
             return new ClaimsWithSiteIdContract()
             {
                 SiteId = SitesIds.AdminSiteId,
-                TypeOfUser = TypeOfUser.Admin,
+                TypeOfUser = (int)global::Common.Enums.EntityEnums.TypeOfUserEnum.LastLoginDateServiceExecutor,
                 CreateDate = dateTimeProvider.GetUtcNow(),
                 UserId = user.Id,
             };

@@ -32,7 +32,7 @@ public partial class TreeBuilderService<From, To> : ITreeBuilderService<From, To
         IRepository<TEntity> repository, List<To> currentNodeTree, int newOrder = 0, DateTime? dateModified = null)
         where TEntity : class, IEntity, IOrderedEntity, IItemWithParent
     {
-        var currentParent = existingEntities.FirstOrDefault(q => q.Id == nodeIdToSwap);
+        var currentParent = existingEntities.FirstOrDefault(q => ((IEntity)q).Id == nodeIdToSwap);
         if (currentParent == null)
         {
             throw new InvalidOperationException("node not found");
@@ -53,7 +53,7 @@ public partial class TreeBuilderService<From, To> : ITreeBuilderService<From, To
         {
             foreach (var child in node.Children)
             {
-                var childToGetCorrectParent = existingEntities.First(q => q.Id == child.Id);
+                var childToGetCorrectParent = existingEntities.First(q => ((IEntity)q).Id == child.Id);
                 childToGetCorrectParent.ParentId = previousParentId;
                 nodesToUpdate.Add(childToGetCorrectParent);
             }
@@ -126,12 +126,53 @@ public partial class TreeBuilderService<From, To> : ITreeBuilderService<From, To
         
         // Drops the node from the list if it is already there, so the insert does not place it
         // twice.
-        if(newSubNodeParentNode.Any(d => d.Id == contract.NodeId))
+        if(newSubNodeParentNode.Any(d => ((IEntity)d).Id == contract.NodeId))
             newSubNodeParentNode.Remove(nodeWithNewOrder);
         
         newSubNodeParentNode.Insert(contract.NewOrder, nodeWithNewOrder);
         Reorder(newSubNodeParentNode);
 
         await repository.UpdateRangeAsync(newSubNodeParentNode);
+    }
+
+    /// <summary>
+    /// Builds the nodes under parentId, each with its own subtree, in Order. On the top level an item
+    /// whose parent is not among the items counts as a top-level node too.
+    /// </summary>
+    private List<To> GetChildren(List<From> items, bool isTopLevel, Guid? parentId)
+    {
+        var ids = items.Select(i => i.Id).ToHashSet();
+        return items
+            .Where(i => i.ParentId == parentId || (isTopLevel && i.ParentId.HasValue && !ids.Contains(i.ParentId.Value)))
+            .Select(i =>
+            {
+                var node = objectCreatorService.Create(i);
+                node.Children = GetChildren(items, false, i.Id);
+                return node;
+            })
+            .OrderBy(n => n.Order)
+            .ToList();
+    }
+
+    /// <summary>
+    /// Finds the node with the given id anywhere in the tree; default when there is none.
+    /// </summary>
+    private static To GetNodeFromTree(List<To> tree, Guid id)
+    {
+        foreach (var node in tree ?? new List<To>())
+        {
+            if (node.Id == id)
+            {
+                return node;
+            }
+
+            var found = GetNodeFromTree(node.Children, id);
+            if (found != null)
+            {
+                return found;
+            }
+        }
+
+        return default;
     }
 }

@@ -98,7 +98,7 @@ public class DistributedSystemHostedService : IHostedService
                                     {
                                         var roleConfigManager = scope.ServiceProvider.GetRequiredService<IRoleConfigurationManager>();
                                         // Only role configurations are reloaded, not settings.
-                                        await roleConfigManager.RefreshRoleConfigurations(reloadSettings: false);
+                                        await roleConfigManager.RefreshRoleConfigurations(notifyClients: false);
                                     }
                                     else if (message.CacheKey == nameof(ICacheService))
                                     {

@@ -42,6 +42,12 @@ namespace Services.HostedServices
         private TimeSpan _nodeDeactivationTime;
         #endregion
 
+        public RabbitMQConnectionKeeper(IServiceProvider serviceProvider, IConfiguration configuration, ILogger logger)
+            : base(serviceProvider, configuration, logger)
+        {
+            _configuration = configuration;
+        }
+
         protected override async Task ExecuteAction()
         {
             using IServiceScope scope = serviceProvider.CreateScope();

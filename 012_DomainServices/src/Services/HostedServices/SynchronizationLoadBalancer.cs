@@ -18,6 +18,12 @@ namespace Services.HostedServices
 
         private TimeSpan NodeDeactivationTime;
 
+        public SynchronizationLoadBalancer(IServiceProvider serviceProvider, IConfiguration configuration, global::Common.Logging.ILogger logger)
+            : base(serviceProvider, configuration, logger)
+        {
+            this.configuration = configuration;
+        }
+
         protected override async Task ExecuteAction()
         {
             using var scope = serviceProvider.CreateScope();

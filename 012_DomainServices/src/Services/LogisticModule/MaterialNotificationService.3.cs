@@ -86,7 +86,7 @@ namespace Services.LogisticModule
                     // departments receives three separate copies of the same text.
                     foreach (var dept in receivers.Dss)
                     {
-                        var receiver = new RoleMessageReceiverDto(receivers.Role.Id, dept.DepartmentStationId, receivers.Role.Name, isGroup: false)
+                        var receiver = new RoleMessageReceiverDto(receivers.Role.Id, dept.DepartmentStationId, receivers.Role.Name, isCC: false)
                         {
                             MissionId = entity.MissionId
                         };
@@ -100,8 +100,8 @@ namespace Services.LogisticModule
             {
                 // Empfänger bestimmen (als Group um alle Funktionsträger zu benachrichtigen)
                 var receiver = entity.DepartmentStationId == null ?
-                    new RoleMessageReceiverDto(entity.RequesterRoleId, entity.RequesterRole.Name, isGroup: false) :
-                    new RoleMessageReceiverDto(entity.RequesterRoleId, entity.DepartmentStationId.Value, entity.RequesterRole.Name, isGroup: false)
+                    new RoleMessageReceiverDto(entity.RequesterRoleId, entity.RequesterRole.Name, isCC: false) :
+                    new RoleMessageReceiverDto(entity.RequesterRoleId, entity.DepartmentStationId.Value, entity.RequesterRole.Name, isCC: false)
                     {
                         MissionId = entity.MissionId
                     };

@@ -371,7 +371,7 @@ public class MaterialRequestService : IMaterialRequestService
                 MapLatitude = x.MapLatitude,
                 MapLongitude = x.MapLongitude,
                 ReceiverName = x.Leader,
-                ReceiverPhoneNumber = !string.IsNullOrWhiteSpace(x.PhoneNumber) ? x.PhoneNumber : !string.IsNullOrWhiteSpace(x.Mobile) ? x.Mobile : (x.ContactType1 == PoliceOrganogramAreaContactTypeEnum.Mobile) ? x.Contact1 : (x.ContactType2 == PoliceOrganogramAreaContactTypeEnum.Mobile) ? x.Contact2 : string.Empty,
+                ReceiverPhoneNumber = !string.IsNullOrWhiteSpace(x.PhoneNumber) ? x.PhoneNumber : !string.IsNullOrWhiteSpace(x.Mobile) ? x.Mobile : (x.ContactType1 == PoliceOrganogramAreaContactTypeEnum.Phone) ? x.Contact1 : (x.ContactType2 == PoliceOrganogramAreaContactTypeEnum.Phone) ? x.Contact2 : string.Empty,
             });
 
         return await organogramAreaQuery.ToListAsync();

@@ -93,12 +93,7 @@ namespace Services.Resources
             // current UTC time.
             var modified = contract.DateModified ?? DateTime.UtcNow;
 
-            DomainModel.Common.GeoLocation location = new()
-            {
-                MapAddress = string.Empty,
-                MapLatitude = contract.Latitude,
-                MapLongitude = contract.Longitude
-            };
+            DomainModel.Common.GeoLocation location = new(contract.Longitude, contract.Latitude, string.Empty);
 
             var missionResourceResult = await missionResourceRepository.GetMany(r =>
                     r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Defect &&
@@ -223,12 +218,7 @@ namespace Services.Resources
         {
             var modified = contract.DateModified ?? DateTime.UtcNow;
 
-            DomainModel.Common.GeoLocation location = new()
-            {
-                MapAddress = string.Empty,
-                MapLatitude = contract.Latitude,
-                MapLongitude = contract.Longitude
-            };
+            DomainModel.Common.GeoLocation location = new(contract.Longitude, contract.Latitude, string.Empty);
 
             var missionResourceResult = await missionResourceRepository.GetMany(r =>
                     r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Defect &&

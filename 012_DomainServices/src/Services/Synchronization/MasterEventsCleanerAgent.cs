@@ -1,7 +1,9 @@
 using System.Threading.Tasks;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Internal;
+using DomainServices.Interfaces.HostedService;
 using DomainServices.Services.HostedServices;
+using Common.Logging;
 using Microsoft.Extensions.Configuration;
 using Microsoft.Extensions.DependencyInjection;
 
@@ -15,6 +17,13 @@ public class MasterEventsCleanerAgent : BaseAgent
 {
     private readonly ISynchronizationSettingsService _settingsService;
     private readonly IConfiguration _configuration;
+
+    public MasterEventsCleanerAgent(IHostedServiceSiteClaimsProvider claimsProvider, IServiceProvider serviceProvider, IConfiguration configuration, ILogger logger, ISynchronizationSettingsService settingsService)
+        : base(claimsProvider, serviceProvider, configuration, logger)
+    {
+        _settingsService = settingsService;
+        _configuration = configuration;
+    }
 
     protected override string ExecutionIntervalKey => "Jobs:MasterEventsCleanerAgent:ExecutionIntervalInMilliseconds";
 

@@ -106,10 +106,10 @@ namespace DomainModel.Entitites.Maps
 
 
         /// <summary>
-        /// Identifies if the Map has a geo-locatable map (such as Map or Daltarix).
+        /// Identifies if the Map has a geo-locatable map (Esri, offline or GeoPortal; not a static image or whiteboard).
         /// </summary>
         [JsonIgnore]
         [NotMapped]
-        public bool IsMapSupportingGeolocation => MapType == MapType.Map || MapType == MapType.Daltarix;
+        public bool IsMapSupportingGeolocation => MapType == MapType.Esri || MapType == MapType.Offline || MapType == MapType.GeoPortal;
     }
 }

@@ -47,13 +47,13 @@ namespace DomainModel.Entitites.Messages
         public static MessageReceiverTypeFilter? FromRights(RoleRights.EMessageTasksAllowedRecipients rights) =>
                                                                                                            new MessageReceiverTypeFilter()
                                                                                                            {
-                                                                                                               Roles = rights.HasFlag(EMessageTasksAllowedRecipients.SelectRoles),
+                                                                                                               Roles = rights.HasFlag(EMessageTasksAllowedRecipients.Functions),
                                                                                                                Departments = rights.HasFlag(EMessageTasksAllowedRecipients.Departments),
-                                                                                                               ExternalRoles = rights.HasFlag(EMessageTasksAllowedRecipients.SelectExternalRoles),
+                                                                                                               ExternalRoles = rights.HasFlag(EMessageTasksAllowedRecipients.ExternalFunctions),
                                                                                                                Resources = rights.HasFlag(EMessageTasksAllowedRecipients.Resources),
-                                                                                                               OrganogramAreas = rights.HasFlag(EMessageTasksAllowedRecipients.SelectOrganogramAreas),
+                                                                                                               OrganogramAreas = rights.HasFlag(EMessageTasksAllowedRecipients.Organogram),
                                                                                                                ReceiverGroups = rights.HasFlag(EMessageTasksAllowedRecipients.ReceiverGroups),
-                                                                                                               MissionReceivers = rights.HasFlag(EMessageTasksAllowedRecipients.SelectMissionPersonsAndResources),
+                                                                                                               MissionReceivers = rights.HasFlag(EMessageTasksAllowedRecipients.MissionReceivers),
                                                                                                                DorbevexRoles = true,
                                                                                                                MissionStatuses = true
                                                                                                            };

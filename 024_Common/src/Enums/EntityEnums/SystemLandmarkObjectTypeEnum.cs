@@ -18,6 +18,10 @@ namespace Common.Enums.EntityEnums
         /// Used for anything that is neither a hospital nor a station.
         /// </summary>
         [TranslationKey("SystemLandmarkObjectTypeEnum_Other")]
-        Other = 3
+        Other = 3,
+
+        Resource = 4,
+
+        AidWarehouse = 5
     }
 }

@@ -38,5 +38,12 @@ namespace Common.Enums.EntityEnums
 		/// never stored on a user.
 		/// </summary>
 		StationCockpitShare = 16,
+
+		SystemAdministrator = 17,
+		IntegrationUser = 18,
+		EndUserAdministrator = 19,
+		SystemUser = 20,
+		ExternalUser = 21,
+		SmartSenseUser = 22,
 	}
 }

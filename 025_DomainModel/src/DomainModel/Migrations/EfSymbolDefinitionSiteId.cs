@@ -23,7 +23,7 @@ namespace DomainModel.Migrations
                 table: "SymbolDefinitions",
                 type: "uniqueidentifier",
                 nullable: false,
-                defaultValue: SitesIds.MivizoSiteId);
+                defaultValue: SitesIds.CommandxSiteId);
 
             migrationBuilder.CreateIndex(
                 name: "IX_SymbolDefinitions_SiteId",

@@ -8,6 +8,10 @@ namespace Contracts.LogisticModule.signalR
     /// </summary>
     public class LogisticsChangeNotification<T>
     {
+        public LogisticsChangeNotification(LogisticsChangeNotificationDataType dataType)
+        {
+            DataType = dataType;
+        }
 
         public global::Common.Enums.EntityEnums.ActionTypeEnum ActionType { get; set; }
         public LogisticsChangeNotificationDataType DataType { get; set; }

@@ -20,9 +20,9 @@ namespace DomainServices.Contracts.Maps
         public Guid? MissionId { get; set; }
 
         /// <summary>
-        /// Satellite imagery with labels is used unless another type is given.
+        /// An Esri (ArcGIS) map is used unless another type is given.
         /// </summary>
-        public MapType MapType { get; set; } = MapType.ArcGIS_SatelliteImageryWithLabels;
+        public MapType MapType { get; set; } = MapType.Esri;
 
         public IList<CreateMapMapLayerContract> LayersContracts { get; set; }
 

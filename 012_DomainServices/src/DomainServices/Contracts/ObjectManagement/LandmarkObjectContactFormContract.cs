@@ -60,7 +60,7 @@ namespace DomainServices.Contracts.ObjectManagement
                 entity.Name = Name;
 
                 landmarkObjectContactEntries = landmarkObjectContactEntries?
-                    .Where(x => x.ContactEntryType != LandmarkObjectContactEntryTypeEnum.Email
+                    .Where(x => x.ContactEntryType != LandmarkObjectContactEntryTypeEnum.EmailBusiness
                      && x.ContactEntryType != LandmarkObjectContactEntryTypeEnum.PhoneBusiness);
 
 

@@ -9,4 +9,10 @@ namespace DomainServices.Dto.Reports;
 public class MessageReportDto : BaseReportDto
 {
     public List<MessageEntityReportDto> Message { get; set; }
+
+    /// <summary>
+    /// The same messages split by direction; filled only when every message is incoming or outgoing.
+    /// </summary>
+    public List<MessageEntityReportDto> OutgoingMessage { get; set; }
+    public List<MessageEntityReportDto> IncomingMessage { get; set; }
 }

@@ -12,5 +12,5 @@ public interface ILandmarkObjectNotificationService
     /// <summary>
     /// actionTypeEnum tells clients what kind of change happened to the object.
     /// </summary>
-    Task SendNotificationToClients(Guid landmarkObjectId, EntityEnums.ActionTypeEnum actionTypeEnum, LandmarkObjectNotificationValidationContract validationContract);
+    Task SendNotificationToClients(Guid landmarkObjectId, EntityEnums.ActionTypeEnum actionTypeEnum, LandmarkObjectNotificationValidationContract validationContract = null);
 }

@@ -9,6 +9,6 @@ namespace DomainServices.Notifications.Markers
     public class ResourceTelemetryDataUpdated : TelemetryDataUpdated
     {
         public Guid ResourceId { get; set; }
-        public override MapMarkerTypeEnum MapMarkerType => MapMarkerTypeEnum.LiveMapResource;
+        public override MapMarkerTypeEnum MapMarkerType => MapMarkerTypeEnum.Resource;
     }
 }

@@ -8,6 +8,6 @@ namespace DomainServices.Notifications.Markers
     public class VictimTelemetryDataUpdated : TelemetryDataUpdated
     {
         public Guid VictimId { get; set; }
-        public override MapMarkerTypeEnum MapMarkerType => MapMarkerTypeEnum.LiveMapVictim;
+        public override MapMarkerTypeEnum MapMarkerType => MapMarkerTypeEnum.Victim;
     }
 }

@@ -69,7 +69,7 @@ namespace DomainServices.Services.HostedService
             catch (Exception ex)
             {
                 // Other failures are marked failed and logged but not rethrown.
-                await cmdxImportService.FinishImport(ImportStatusResultEnum.Error);
+                await cmdxImportService.FinishImport(ImportStatusResultEnum.Error, null);
                 logger.Error(ex);
             }
             finally

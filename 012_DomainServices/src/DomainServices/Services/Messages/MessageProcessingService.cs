@@ -157,7 +157,7 @@ public class MessageProcessingService(
                 messageStatusProcessingContract.MissionId);
             message = assignMessageToMissionResult.Message;
             messageStatusProcessingContract.AssignMessageToMissionSynchronizationData =
-                assignMessageToMissionResult.SynchronizationContract;
+                assignMessageToMissionResult.Contract;
         }
 
         message.Status = (MessageStatusEnum)messageStatusProcessingContract.MessageProcessingStatus;

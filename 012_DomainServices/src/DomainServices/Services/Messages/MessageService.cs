@@ -755,7 +755,7 @@ namespace DomainServices.Services.Messages
             // synchronizing).
             if (addMessageContract.SimulationMessageDeployment == null) return null;
 
-            var messageHandlingContext = messageSynchronizationContextProvider.GetContext(throwExceptionIfMissing: false);
+            var messageHandlingContext = messageSynchronizationContextProvider.GetContext(createIfNecessary: false);
             var isHandlingSynchronizationEvent = messageHandlingContext?.IsHandlingSynchronizationEvent ?? false;
             if (isHandlingSynchronizationEvent)
             {
@@ -776,7 +776,7 @@ namespace DomainServices.Services.Messages
         {
             // Replayed synchronization events skip scheduler validation, because the sending side
             // has already validated the date.
-            var messageHandlingContext = messageSynchronizationContextProvider.GetContext(throwExceptionIfMissing: false);
+            var messageHandlingContext = messageSynchronizationContextProvider.GetContext(createIfNecessary: false);
             var isHandlingSynchronizationEvent = messageHandlingContext?.IsHandlingSynchronizationEvent ?? false;
 
             if (isHandlingSynchronizationEvent)

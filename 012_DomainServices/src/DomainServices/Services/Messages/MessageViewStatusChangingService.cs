@@ -72,13 +72,13 @@ internal class MessageViewStatusChangingService : IMessageViewStatusChangingServ
         var messageCategory = x!.Category;
         var strategy = this.GetStrategy(messageCategory);
 
-        if (strategy.CanChange(contract.IsExecutedAsResultOfReceivingEmail, isUserQualityManager, isUserAssistant, isUserRadio, contract.RoleId, receiverRoleId: x.ReceiverRoleId))
+        if (strategy.CanChange(contract.IsExecutedAsResultOfReceivingEmail, isUserQualityManager, isUserAssistant, isUserRadio, contract.RoleId, messageReceiverRoleId: x.ReceiverRoleId))
         {
             await using IDbContextTransaction? transaction = this.dataContextProvider.CreateTransactionScope();
 
             var message = await this.messageRepository.GetSingleByIdAsync(contract.MessageId);
             message.ViewStatus = strategy.GetViewStatus(contract.IsExecutedAsResultOfReceivingEmail, isUserQualityManager, isUserAssistant,
-                isUserRadio, contract.RoleId, receiverRoleId: x.ReceiverRoleId, message.ViewStatus);
+                isUserRadio, contract.RoleId, messageReceiverRoleId: x.ReceiverRoleId, message.ViewStatus);
             message = this.messageSynchronizationContextProvider.GetContext(true).ApplyTemplateIfNecessary(message);
 
             var operatingUser = await this.messageOperatingUserProvider.Get();
@@ -92,10 +92,10 @@ internal class MessageViewStatusChangingService : IMessageViewStatusChangingServ
             await this.messageOperationContext.Add(contract.MessageId, ActionTypeEnum.Update, MessageChangeTypeEnum.MarkedAsViewed);
             await this.messageSynchronizationSubservice.PublishMessageViewedEvent(contract);
 
-            return new OperationResultContract(successfully: true, "");
+            return new OperationResultContract(success: true, "");
         }
 
-        return new OperationResultContract(successfully: false, "");
+        return new OperationResultContract(success: false, "");
     }
 
     private IMessageViewStatusChangingStrategy GetStrategy(MessageCategoryEnum messageCategory)

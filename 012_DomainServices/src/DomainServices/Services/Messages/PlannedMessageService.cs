@@ -89,7 +89,7 @@ internal class PlannedMessageService : IPlannedMessageService
 				// replaying an event from another node; with no context at all the ?. yields null,
 				// null == false is false, and the check is skipped too. RoleId must have a value,
 				// or .Value throws InvalidOperationException.
-				if (messageSynchronizationContextProvider.GetContext(isReadOnly: false)?.IsHandlingSynchronizationEvent == false && !currentUserSession.HasActiveRole(sendPlannedMessageContract.RoleId.Value))
+				if (messageSynchronizationContextProvider.GetContext(createIfNecessary: false)?.IsHandlingSynchronizationEvent == false && !currentUserSession.HasActiveRole(sendPlannedMessageContract.RoleId.Value))
 				{
 					throw new global::Common.Exceptions.ForbiddenOperationException();
 				}
@@ -100,7 +100,7 @@ internal class PlannedMessageService : IPlannedMessageService
 				// Same skip rule as the role check above. When no planned message matches both id
 				// and mission, null is passed to CanAccessMessage; while replaying an event, a
 				// null here fails later when its fields are read.
-				if (messageSynchronizationContextProvider.GetContext(isReadOnly: false)?.IsHandlingSynchronizationEvent == false && !(await plannedMessageAccessingSubservice.CanAccessMessage(sendPlannedMessageContract.RoleId.Value, plannedMessage)))
+				if (messageSynchronizationContextProvider.GetContext(createIfNecessary: false)?.IsHandlingSynchronizationEvent == false && !(await plannedMessageAccessingSubservice.CanAccessMessage(sendPlannedMessageContract.RoleId.Value, plannedMessage)))
 				{
 					throw new global::Common.Exceptions.ForbiddenOperationException();
 				}

@@ -35,7 +35,7 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
 
     public async Task<CrmShiftScheduleDto> GetShiftSchedule(Guid missionId)
     {
-        var session = await _userSessionManager.GetUserSession();
+        var session = await _userSessionManager.GetCurrentUserSession();
         bool isSysSp;
 
         if (session == null)
@@ -44,12 +44,12 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
         }
         else
         {
-            isSysSp = (await _usersDepartmentsSubservice.GetLoginDepartments(session!.User.Id, missionId)).Any();
+            isSysSp = (await _usersDepartmentsSubservice.GetLoginDepartments(session!.UserId, missionId)).Any();
         }
 
         var departments = isSysSp 
             ? await GetDepartmentIdsForMission(missionId)
-            : (await _usersDepartmentsSubservice.GetLoginDepartments(session!.User.Id, missionId)).Select(n => n.Id).ToList();
+            : (await _usersDepartmentsSubservice.GetLoginDepartments(session!.UserId, missionId)).Select(n => n.Id).ToList();
 
         await using var dbContext = _dataContextProvider.Get();
 
@@ -136,7 +136,7 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
                     Info = x.Info
                 })
                 .ToList(),
-            ShiftScheduleRoles = shiftScheduleRoles
+            AvailableRoles = shiftScheduleRoles
                 .Select(n => new CrmShiftScheduleRoleDto
                 {
                     Id = n.RoleId,
@@ -145,7 +145,7 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
                 })
                 .ToList(),
             Roles = roles,
-            AllPersonel = allPersonel
+            AvailablePersonels = allPersonel
         };
 
         return result;

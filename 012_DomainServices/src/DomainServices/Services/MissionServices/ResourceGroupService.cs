@@ -616,7 +616,7 @@ public class ResourceGroupService : IResourceGroupService
                 IsUsedInMission = usedTemplatesIds.Contains(r.Id),
                 Members = r.ResourceGroupTemplateMembers.Select(m => new ResourceGroupTemplateMemberContract
                 {
-                    ResourceMemberId = m.ResourceMemberId,
+                    ResourceId = m.ResourceId,
                     ResourceGroupTemplateId = m.ResourceGroupTemplateId,
                     IsGroupLeadingResource = m.IsGroupLeadingResource
                 }).ToHashSet()

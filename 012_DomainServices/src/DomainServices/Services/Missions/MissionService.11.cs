@@ -22,107 +22,6 @@ internal partial class MissionService : IMissionService,
     IAddableEntityService<MissionFormImportInputContract>,
     IEditableEntityService<MissionFormImportInputContract>
 {
-    #region Import
-
-    public async Task<IList<MissionFormImportInputContract>> GetExportMissionFormImportInputContractsAsync(List<Guid> entityIds)
-    {
-        // Deleted missions are always left out, whatever ids are passed.
-        Expression<Func<Mission, bool>> predicate = m => m.DeleteDate == null;
-
-        if (entityIds != null && entityIds.Any())
-        {
-            // The id and DiaverSimulation filters apply only when ids are given, so an empty or
-            // null list can still include simulation missions.
-            predicate = predicate.And(s => entityIds.Contains(s.Id) && s.MissionType != MissionTypeEnum.Training);
-        }
-
-        var query = _missionRepository
-            .GetMany(predicate, "OrganogramAreas", "District")
-            .Include(m => m.MissionEnforcementInformation)
-            .Include(m => m.ElsMissionTakeOverHistories)
-            .Include(m => m.MissionShareConfigurations);
-
-        // A null list returns only Id and the "year - YearId" label for every undeleted mission,
-        // with no events or dependencies; an empty list instead takes the full export path over
-        // all undeleted missions.
-        if (entityIds == null)
-        {
-            return await query.Select(m =>
-                new MissionFormImportInputContract()
-                {
-                    Id = m.Id,
-                    GlobaYearId = string.Format("{0} - {1}", m.StartDate.Year, m.YearId),
-                }).ToListAsync();
-        }
-
-        var missions = new List<MissionFormImportInputContract>();
-        // Each mission gets its own dependency map, so the resolved references never mix between
-        // missions in one export.
-        foreach (var entity in await query.Select(m => m).ToListAsync())
-        {
-            // GlobaYearId stays empty on the full export path; only the null-list path fills it.
-            var reference = new MissionFormImportInputContract()
-            {
-                Id = entity.Id,
-                GlobaYearId = ""
-            };
-
-            var dependenciesReference =
-                new Dictionary<ResolveTypeEnum, List<Guid>>();
-            // GetMissionEvents fills dependenciesReference as it goes, so it must run before the
-            // map is read below.
-            reference.MissionEvents = await GetMissionEvents(entity, dependenciesReference);
-
-            var kv = new Dictionary<ResolveTypeEnum, Dictionary<Guid, string>>();
-            foreach (var keyValuePair in dependenciesReference)
-            {
-                if (!kv.ContainsKey(keyValuePair.Key))
-                    kv.Add(keyValuePair.Key, new Dictionary<Guid, string>());
-                // This replaces the empty dictionary added just above, so the ContainsKey check
-                // only guards the first insert for a key.
-                kv[keyValuePair.Key] = GetDictionary(keyValuePair);
-            }
-
-            reference.DependenciesReference = kv;
-            missions.Add(reference);
-        }
-
-        return missions;
-    }
-
-    #endregion
-
-    public async Task<GetMissionListFiltersContract> GetFilters()
-    {
-        // Els missions are kept out of the keyword and definition choices.
-        var alarmKeywords = await GetDistinctValues<string>(x => x.AlarmKeyword,
-            x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory != MissionCategoryEnum.Els);
-        var alarmDefinitions = await GetDistinctValues<string>(x => x.AlarmDefinition,
-            x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory != MissionCategoryEnum.Els);
-        // Missions with an empty creator id are skipped so the creator filter holds only real
-        // users.
-        var creators = await GetDistinctValues<string>(x => x.CreatorUser.Name,
-            x => x.CreatorUserId != Guid.Empty);
-        var license = await _licenseService.GetLicense();
-
-        var filter = new GetMissionListFiltersContract
-        {
-            AlarmKeyword = alarmKeywords,
-            MissionTypes = EnumHelper.GetEnumContractList<MissionTypeEnum>(MissionTypeEnumHelper.GetMissionTypesForFilter()),
-            ElsMissionTypes = ElsMissionTypeEnumHelper.GetElsMissionTypesForFilter(license, false),
-            MissionCategories = EnumHelper.GetEnumContractList<MissionCategoryEnum>(
-                MissionCategoryEnumHelper.GetMissionCategories(license.Features.TrainingSimulationEnabled)),
-            MissionState = MissionStateLabelHelper.GetMissionStates(IsCurrentUserAdmin()),
-            MultiMissionState = EnumHelper.GetEnumContractList<MissionStateEnum>(MissionStateEnumHelper.AllMissionStatesMultiMissionList),
-            AlarmDefinition = alarmDefinitions,
-            Creator = creators,
-            ExpandedCategory = MissionCategoryEnum.Mission,
-            DepartmentStations = new List<Guid>()
-        };
-
-        return filter;
-    }
-
     public async Task<GetInformationAndMissionListContract> CreateInformationAndMissionList(GetMissionSearchContract missionSearchContract, bool isEls)
     {
         var getInformationAndLocationList = new GetInformationAndMissionListContract();
@@ -200,5 +99,83 @@ internal partial class MissionService : IMissionService,
         }
 
         return missionToOpen;
+    }
+
+    #region Mission State history
+
+    public async Task<List<MissionStateHistoryContract>> GetMissionStateHistory(Guid id, int count)
+    {
+        var states = new List<MissionStateHistoryContract>();
+        var mission = await _missionRepository.
+            GetMany(x => x.Id == id).
+            Include(x => x.MissionStateHistory).
+                ThenInclude(x => x.UpdatedByNavigation).
+                ThenInclude(x => x!.Person).
+            FirstOrDefaultAsync();
+
+        if (mission == null)
+        {
+            return states;
+        }
+
+        // Each history entry is mapped, then ordered newest first by UpdateDate and cut to
+        // count entries; a count of zero returns an empty list.
+        states = (from h in mission.MissionStateHistory
+                  let missionStateHistory = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(mission.MissionState?.Type.ToString())
+                  let missionStateAction = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(h.State?.Type.ToString())
+                  let missionStateReason = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(h.StateChangeReason?.Type.ToString())
+                  select new MissionStateHistoryContract(h)
+                  {
+                      MissionId = mission.Id,
+                      CurrentState = mission.MissionState is not null ? missionStateHistory.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
+                      NewState = h.MissionState is not null ? missionStateReason.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
+                      UpdatedByFirstname = h.UpdatedByNavigation?.Person.FirstName ?? "",
+                      UpdatedByLastname = h.UpdatedByNavigation?.Person.LastName ?? "",
+                      ChangeReason = h.StateChangeReason is not null ? missionStateAction.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
+                  }).
+                  OrderByDescending(x => x.UpdateDate).
+                  Take(count).
+                  ToList();
+        states = Post(states);
+        return states;
+    }
+    #endregion
+
+    public async Task<IList<MissionFormImportInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
+    {
+        var dependenciesReferenceId = new Dictionary<Enums.ResolveTypeEnum, List<Guid>>();
+        // Progress is created and reset before loading so clients see the export start even
+        // while the query runs.
+        var progressId = await _progressHandlerService.CreateProgressAndPublishInfo(new CreateProgressForWorkerDto("missionExport"));
+        await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportProgress", reset: true));
+        
+        // With entityIds null every non-deleted mission is exported; a DeleteDate equal to the
+        // default value is treated as not deleted.
+        var missions = await _missionRepository.GetMany(x => (entityIds == null || entityIds.Contains(x.Id)) && (x.DeleteDate == null || x.DeleteDate == default))
+            .Include(x => x.Priority)
+            .Include(x => x.DepartmentStation)
+            .Include(x => x.MissionSmokeDiverDepartmentStation)
+            .Include(x => x.MissionCategoryRelation)
+            .Include(x => x.MissionState)
+            .Include(x => x.MissionType)
+            .Include(x => x.MissionDepartmentStation)
+            .Include(x => x.Documents)
+            .ThenInclude(x => x.DocumentTypeRelation).ToListAsync();
+
+        // Building each contract also fills dependenciesReferenceId with the ids of referenced
+        // records, which must be complete before dependencies are resolved below.
+        var contracts = await missions.SelectAsync(async m => await CreateMissionContract(m, dependenciesReferenceId));
+        await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportLoadComplete"));
+        
+        // Referenced ids collected during contract creation are resolved to readable names,
+        // reporting progress under the same progress id.
+        await MissionEventDependencyHelper.PrepareDependencies(dependenciesReferenceId, this.GetDictionary, async (p) => { await _progressHandlerService.UpdateProgressAndPublishInfo(p); }, progressId);
+
+
+        // The final update resets and marks the progress complete before the contracts are
+        // returned.
+        await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportComplete", reset: true, isCompleted: true));
+      
+        return contracts;
     }
 }

@@ -208,30 +208,5 @@ namespace DomainServices.Services.Missions
 
             return result;
         }
-
-        /// <summary>
-        /// Returns state-change history entries, newest first, with each stored value parsed into
-        /// MissionStateEnum and its icon.
-        /// </summary>
-        public async Task<List<MissionStateHistoryContract>> GetMissionStateHistory(Guid id, int count)
-        {
-            // Only history rows for the State field are read, and at most two of them, ordered by
-            // DateModified descending.
-            var stateHistory = await _missionHistory
-                .GetMany(h => h.MissionField == MissionField.State)
-                .OrderByDescending(h => h.DateModified)
-                .Take(2)
-                .Select(m => new MissionStateHistoryContract
-                {
-                    MissionState = (MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value),
-                    StateIcon = EnumImageContract<MissionStateEnum>.Get((MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value)),
-                    User = m.User,
-                    Role = m.Role,
-                    DateModified = m.DateModified
-                })
-                .ToListAsync();
-
-            return stateHistory;
-        }
     }
 }

@@ -29,6 +29,9 @@ using System.Linq.Expressions;
 using System.Net.Http;
 using System.Threading;
 using System.Threading.Tasks;
+using DomainModel.Helpers;
+using Licensing.Helpers;
+using Enums;
 
 namespace DomainServices.Services.Missions
 {
@@ -98,6 +101,107 @@ namespace DomainServices.Services.Missions
                 AlarmDefinition = definitions,
                 ExpandedCategory = MissionCategoryEnum.Els
             };
+        }
+
+        #region Import
+
+        public async Task<IList<MissionFormImportInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
+        {
+            // Deleted missions are always left out, whatever ids are passed.
+            Expression<Func<Mission, bool>> predicate = m => m.DeleteDate == null;
+
+            if (entityIds != null && entityIds.Any())
+            {
+                // The id and DiaverSimulation filters apply only when ids are given, so an empty or
+                // null list can still include simulation missions.
+                predicate = predicate.And(s => entityIds.Contains(s.Id) && s.MissionType != MissionTypeEnum.Training);
+            }
+
+            var query = _missionRepository
+                .GetMany(predicate, "OrganogramAreas", "District")
+                .Include(m => m.MissionEnforcementInformation)
+                .Include(m => m.ElsMissionTakeOverHistories)
+                .Include(m => m.MissionShareConfigurations);
+
+            // A null list returns only Id and the "year - YearId" label for every undeleted mission,
+            // with no events or dependencies; an empty list instead takes the full export path over
+            // all undeleted missions.
+            if (entityIds == null)
+            {
+                return await query.Select(m =>
+                    new MissionFormImportInputContract()
+                    {
+                        Id = m.Id,
+                        GlobaYearId = string.Format("{0} - {1}", m.StartDate.Year, m.YearId),
+                    }).ToListAsync();
+            }
+
+            var missions = new List<MissionFormImportInputContract>();
+            // Each mission gets its own dependency map, so the resolved references never mix between
+            // missions in one export.
+            foreach (var entity in await query.Select(m => m).ToListAsync())
+            {
+                // GlobaYearId stays empty on the full export path; only the null-list path fills it.
+                var reference = new MissionFormImportInputContract()
+                {
+                    Id = entity.Id,
+                    GlobaYearId = ""
+                };
+
+                var dependenciesReference =
+                    new Dictionary<ResolveTypeEnum, List<Guid>>();
+                // GetMissionEvents fills dependenciesReference as it goes, so it must run before the
+                // map is read below.
+                reference.MissionEvents = await GetMissionEvents(entity, dependenciesReference);
+
+                var kv = new Dictionary<ResolveTypeEnum, Dictionary<Guid, string>>();
+                foreach (var keyValuePair in dependenciesReference)
+                {
+                    if (!kv.ContainsKey(keyValuePair.Key))
+                        kv.Add(keyValuePair.Key, new Dictionary<Guid, string>());
+                    // This replaces the empty dictionary added just above, so the ContainsKey check
+                    // only guards the first insert for a key.
+                    kv[keyValuePair.Key] = GetDictionary(keyValuePair);
+                }
+
+                reference.DependenciesReference = kv;
+                missions.Add(reference);
+            }
+
+            return missions;
+        }
+
+        #endregion
+
+        public async Task<GetMissionListFiltersContract> GetFilters()
+        {
+            // Els missions are kept out of the keyword and definition choices.
+            var alarmKeywords = await GetDistinctValues<string>(x => x.AlarmKeyword,
+                x => !string.IsNullOrEmpty(x.AlarmKeyword) && x.MissionCategory != MissionCategoryEnum.Els);
+            var alarmDefinitions = await GetDistinctValues<string>(x => x.AlarmDefinition,
+                x => !string.IsNullOrEmpty(x.AlarmDefinition) && x.MissionCategory != MissionCategoryEnum.Els);
+            // Missions with an empty creator id are skipped so the creator filter holds only real
+            // users.
+            var creators = await GetDistinctValues<string>(x => x.CreatorUser.Name,
+                x => x.CreatorUserId != Guid.Empty);
+            var license = await _licenseManager.GetLicense();
+
+            var filter = new GetMissionListFiltersContract
+            {
+                AlarmKeyword = alarmKeywords,
+                MissionTypes = EnumHelper.GetEnumContractList<MissionTypeEnum>(MissionTypeEnumHelper.GetMissionTypesForFilter()),
+                ElsMissionTypes = ElsMissionTypeEnumHelper.GetElsMissionTypesForFilter(license, false),
+                MissionCategories = EnumHelper.GetEnumContractList<MissionCategoryEnum>(
+                    MissionCategoryEnumHelper.GetMissionCategories(license.Features.TrainingSimulationEnabled)),
+                MissionState = MissionStateLabelHelper.GetMissionStates(IsCurrentUserAdmin()),
+                MultiMissionState = EnumHelper.GetEnumContractList<MissionStateEnum>(MissionStateEnumHelper.AllMissionStatesMultiMissionList),
+                AlarmDefinition = alarmDefinitions,
+                Creator = creators,
+                ExpandedCategory = MissionCategoryEnum.Mission,
+                DepartmentStations = new List<Guid>()
+            };
+
+            return filter;
         }
 
         public async Task<OperationResultContract> AssignMissionToCurrentUserDepartment(Guid missionId, DateTime? dateModified = null)

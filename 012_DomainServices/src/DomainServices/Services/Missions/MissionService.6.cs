@@ -144,11 +144,11 @@ namespace DomainServices.Services.Missions
             // Equipment of the mission itself is grouped first; the flag passed here says whether
             // the mission has children, so top-level entries can be marked accordingly.
             // Soft-deleted entries (DeleteDate set) are skipped.
-            GroupMissionEquipmentByEquipment(mission.MissionEquipment.Where(q => !q.DeleteDate.HasValue).ToList(), mission.ChildMissions.Any(), ref groupedResult);
+            AddMissionEquipments(mission.MissionEquipment.Where(q => !q.DeleteDate.HasValue).ToList(), mission.ChildMissions.Any(), groupedResult);
 
             // Child missions' equipment is then merged into the same list with the flag false;
             // grouping runs after the parent pass so both share one result.
-            GroupMissionEquipmentByEquipment(mission.ChildMissions.SelectMany(q => q.MissionEquipment).Where(q => !q.DeleteDate.HasValue).ToList(), false, ref groupedResult);
+            AddMissionEquipments(mission.ChildMissions.SelectMany(q => q.MissionEquipment).Where(q => !q.DeleteDate.HasValue).ToList(), false, groupedResult);
 
             return groupedResult;
         }
@@ -182,7 +182,7 @@ namespace DomainServices.Services.Missions
         {
             // The user's display name is resolved once and shared by both notification passes; it
             // may be null, in which case a null name is forwarded.
-            var currentUserSession = await _userHelperService.GetCurrentUserSession();
+            var currentUserSession = await _userSessionManager.GetCurrentUserSession();
             var userName = (await _userService.GetNames([currentUserSession.UserId])).FirstOrDefault();
 
 
@@ -208,8 +208,8 @@ namespace DomainServices.Services.Missions
                 {
                     // Each running simulation mission sends its changes through both the map
                     // service and the smart category service, one after the other.
-                    await _simulationTemplateMapService.SendChangeRequestsToTemplate(mission.Id, userName?.Name);
-                    await _smartMissionCategoryService.SendChangeRequestToTemplate(mission.Id, userName?.Name);
+                    await _storybookService.SendChangeRequestsToTemplate(mission.Id, userName?.Name);
+                    await _simulationWeatherService.SendChangeRequestToTemplate(mission.Id, userName?.Name);
                 }
             }
         }
@@ -228,13 +228,13 @@ namespace DomainServices.Services.Missions
                 {
                     // One notification is sent per matching mission, all with the same
                     // NewTemplateMissionCreated event and no mission id.
-                    await _simulationTemplateChangeClientNotifier.Notify(new SimulationChangeEvent { ActionType = ActionTypeEnum.Add });
+                    await _simulationChangeClientNotifier.Notify(new SimulationChangeEvent { ActionType = ActionTypeEnum.Add });
                 }
             }
         }
         public async Task<bool> CanEditMission(Guid missionId)
         {
-            var userSession = await _userHelperService.GetCurrentUserSession();
+            var userSession = await _userSessionManager.GetCurrentUserSession();
 
             // Only a station-bound session is checked; sessions with no DepartmentStationId fall
             // through to true without loading the mission.
@@ -262,81 +262,31 @@ namespace DomainServices.Services.Missions
 
         #region Mission State history
 
+        /// <summary>
+        /// Returns state-change history entries, newest first, with each stored value parsed into
+        /// MissionStateEnum and its icon.
+        /// </summary>
         public async Task<List<MissionStateHistoryContract>> GetMissionStateHistory(Guid id, int count)
         {
-            var states = new List<MissionStateHistoryContract>();
-            var mission = await _missionRepository.
-                GetMany(x => x.Id == id).
-                Include(x => x.MissionStateHistory).
-                    ThenInclude(x => x.UpdatedByNavigation).
-                    ThenInclude(x => x!.Person).
-                FirstOrDefaultAsync();
+            // Only history rows for the State field are read, and at most two of them, ordered by
+            // DateModified descending.
+            var stateHistory = await _missionHistoriesRepository
+                .GetMany(h => h.MissionField == MissionFieldEnum.MissionState)
+                .OrderByDescending(h => h.DateModified)
+                .Take(2)
+                .Select(m => new MissionStateHistoryContract
+                {
+                    MissionState = (MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value),
+                    StateIcon = EnumImageContract<MissionStateEnum>.Get((MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value)),
+                    User = m.User,
+                    Role = m.Role,
+                    DateModified = m.DateModified
+                })
+                .ToListAsync();
 
-            if (mission == null)
-            {
-                return states;
-            }
-
-            // Each history entry is mapped, then ordered newest first by UpdateDate and cut to
-            // count entries; a count of zero returns an empty list.
-            states = (from h in mission.MissionStateHistory
-                      let missionStateHistory = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(mission.MissionState?.Type.ToString())
-                      let missionStateAction = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(h.State?.Type.ToString())
-                      let missionStateReason = _applicationMapsContainer.MissionMap.GetMapFor<MissionStateHistoryContract>().From(h.StateChangeReason?.Type.ToString())
-                      select new MissionStateHistoryContract(h)
-                      {
-                          MissionId = mission.Id,
-                          CurrentState = mission.MissionState is not null ? missionStateHistory.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
-                          NewState = h.MissionState is not null ? missionStateReason.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
-                          UpdatedByFirstname = h.UpdatedByNavigation?.Person.FirstName ?? "",
-                          UpdatedByLastname = h.UpdatedByNavigation?.Person.LastName ?? "",
-                          ChangeReason = h.StateChangeReason is not null ? missionStateAction.CloneTo<MissionStateHistoryContract>() : new MissionStateHistoryContract(),
-                      }).
-                      OrderByDescending(x => x.UpdateDate).
-                      Take(count).
-                      ToList();
-            states = Post(states);
-            return states;
+            return stateHistory;
         }
         #endregion
-
-        public async Task<IList<MissionFormImportInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
-        {
-            var dependenciesReferenceId = new Dictionary<Enums.ResolveTypeEnum, List<Guid>>();
-            // Progress is created and reset before loading so clients see the export start even
-            // while the query runs.
-            var progressId = await _progressHandlerService.CreateProgressAndPublishInfo(new CreateProgressForWorkerDto("missionExport"));
-            await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportProgress", reset: true));
-            
-            // With entityIds null every non-deleted mission is exported; a DeleteDate equal to the
-            // default value is treated as not deleted.
-            var missions = await _missionRepository.GetMany(x => (entityIds == null || entityIds.Contains(x.Id)) && (x.DeleteDate == null || x.DeleteDate == default))
-                .Include(x => x.Priority)
-                .Include(x => x.DepartmentStation)
-                .Include(x => x.MissionSmokeDiverDepartmentStation)
-                .Include(x => x.MissionCategoryRelation)
-                .Include(x => x.MissionState)
-                .Include(x => x.MissionType)
-                .Include(x => x.MissionDepartmentStation)
-                .Include(x => x.Documents)
-                .ThenInclude(x => x.DocumentTypeRelation).ToListAsync();
-
-            // Building each contract also fills dependenciesReferenceId with the ids of referenced
-            // records, which must be complete before dependencies are resolved below.
-            var contracts = await missions.SelectAsync(async m => await CreateMissionContract(m, dependenciesReferenceId));
-            await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportLoadComplete"));
-            
-            // Referenced ids collected during contract creation are resolved to readable names,
-            // reporting progress under the same progress id.
-            await MissionEventDependencyHelper.PrepareDependencies(dependenciesReferenceId, this.GetDictionary, async (p) => { await _progressHandlerService.UpdateProgressAndPublishInfo(p); }, progressId);
-
-
-            // The final update resets and marks the progress complete before the contracts are
-            // returned.
-            await _progressHandlerService.UpdateProgressAndPublishInfo(new UpdateProgressForWorkerDto(progressId, "missionExportComplete", reset: true, isCompleted: true));
-          
-            return contracts;
-        }
 
         private Dictionary<Guid, string> GetDictionary(KeyValuePair<Enums.ResolveTypeEnum, List<Guid>> dependenciesReferenceId)
         {
@@ -393,13 +343,13 @@ namespace DomainServices.Services.Missions
         {
             var items = new List<BaseMissionSynchronizationEvent>();
             // Creators run in ascending Order, so events appear in that order in the result.
-            var orderedCreators = _synchronizationMissionEventCreators.OrderBy(a => a.Order);
+            var orderedCreators = _missionEventsCreators.OrderBy(a => a.Order);
             foreach (var creator in orderedCreators)
             {
                 // Events are created in export mode for every category except simulation
                 // templates.
                 bool forExport = mission.MissionCategory != MissionCategoryEnum.SimulationTemplate;
-                var events = await creator.CreateEvents(mission.Id, forExport: forExport);
+                var events = await creator.CreateEvents(mission.Id, null, forExport: forExport);
 
                 foreach (var s in events)
                 {

@@ -116,12 +116,9 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
 
     public async Task<IList<UniqueValueContract>> GetUniqueValues()
     {
-        // Distinct is applied to the (Id, Name) projection. Because Id is unique per mission,
-        // missions that share a name still each appear once.
-        var missions = await _missionRepository.GetItems().Select(x => new UniqueValueContract()
-        {
-            Id = x.Id, ValueString = x.Name
-        }).Distinct().ToListAsync();
+        // Each mission is compared by its id, as MissionFormImportInputContract does.
+        var missions = (await _missionRepository.GetAll().Select(x => x.Id).Distinct().ToListAsync())
+            .Select(id => new UniqueValueContract(id, new List<string> { id.ToString() }));
 
         return new List<UniqueValueContract>(missions);
     }

@@ -197,7 +197,7 @@ public class MissionShareService(
     public async Task<OperationResultContract> RemoveDepartmentShares(List<Guid> departmentIds)
     {
         var departmentShares = await missionShareRepository
-            .GetMany(x => x.DepartmentStationId.HasValue && departmentIds.Contains(x.DepartmentStationId.Value), nameof(DepartmentShareValue.Site))
+            .GetMany(x => x.DepartmentStationId.HasValue && departmentIds.Contains(x.DepartmentStationId.Value), nameof(MissionShareConfiguration.Site))
             .ToListAsync();
 
         if (departmentShares.Any())
@@ -233,7 +233,7 @@ public class MissionShareService(
                 // force-exits that department's users.
                 await NotifyClient(missionSchareFormInput, changes.Where(s => s.DepartmentStationId == departmentShare.DepartmentStationId).ToList());
 
-                await missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(mission: departmentShare.MissionId);
+                await missionSynchronizationSubservice.TryRunSynchronizationForExistingMission(missionId: departmentShare.MissionId);
 
                 await departmentMarkerSubservice.SendMarkerDeletedNotificationAsync(new List<Guid?>() { departmentShare.DepartmentStationId }, departmentShare.MissionId, departmentShare.SiteId);
             }
@@ -268,7 +268,7 @@ public class MissionShareService(
         mission.DateModified = modified;
         await missionRepository.UpdateAsync(mission);
 
-        var maps = await mapSubservice.GetMissionMapIdsAsync(mission.Id);
+        var maps = await mapSubservice.GetMissionMapIdsAsync(mission.Id, null);
 
         foreach (var mapId in maps)
         {
@@ -758,7 +758,7 @@ public class MissionShareService(
 
         foreach (var userId in involvedUsers)
         {
-            await userSessionManager.RemoveUserFromMission(missionId, userId, exitReason: "ExitMissionDialog_SharingChanged");
+            await userSessionManager.RemoveUserFromMission(missionId, userId, exitMessage: "ExitMissionDialog_SharingChanged");
         }
     }
 

@@ -103,7 +103,7 @@ namespace DomainServices.Services.Missions
 
         /// <summary>
         /// Only special operations need a right: the department id must be given, must resolve, and its
-        /// rights must include AddRealMissions. Any other mission type is always allowed.
+        /// rights must include SpecialOperations. Any other mission type is always allowed.
         /// </summary>
         public async Task<bool> CheckDepartmentPermissions(MissionTypeEnum missionType, Guid? departmentstationId)
         {
@@ -120,7 +120,7 @@ namespace DomainServices.Services.Missions
                     return false;
                 }
 
-                if (department.DepartmentRights.HasFlag(DepartmentRightsEnum.AddRealMissions) == false)
+                if (((global::Common.Departments.DepartmentRights.EDepartmentRights)department.DepartmentRights).HasFlag(global::Common.Departments.DepartmentRights.EDepartmentRights.SpecialOperations) == false)
                 {
                     return false;
                 }

@@ -289,7 +289,7 @@ public class MissionSynchronizationSubservice(
             if (regenerateEvents)
             {
                 // Events are emitted one at a time in the order the generator returns them.
-                var events = await synchronizationMasterMissionEventsGenerator.GenerateEvents(missionId);
+                var events = await synchronizationMasterMissionEventsGenerator.GenerateEvents(missionId, null);
                 foreach (var e in events)
                 {
                     await synchronizationEventEmitterService.EmitEvent(e);

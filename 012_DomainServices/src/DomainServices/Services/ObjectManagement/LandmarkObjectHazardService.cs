@@ -142,7 +142,7 @@ public class LandmarkObjectHazardService : ILandmarkObjectHazardService
 
         await landmarkObjectCardReportSubservice.CreateOrUpdateCard(contract.LandmarkObjectId);
 
-        return new AddOperationResultContract(entity.Id, successful: true);
+        return new AddOperationResultContract(entity.Id, success: true);
     }
 
     /// <summary>
@@ -167,7 +167,7 @@ public class LandmarkObjectHazardService : ILandmarkObjectHazardService
         // deleteDate.
         await landmarkObjectSynchronizationSubservice.PublishDeleteHazardEvent(entity.Id, entity.DeleteDate.Value, entity.SiteId);
 
-        return new AddOperationResultContract(id, successful: true);
+        return new AddOperationResultContract(id, success: true);
     }
 
     /// <summary>
@@ -193,7 +193,7 @@ public class LandmarkObjectHazardService : ILandmarkObjectHazardService
 
         await landmarkObjectSynchronizationSubservice.PublishUpdateHazardEvent(contract, entity.Id, entity.DateModified, entity.SiteId);
 
-        return new OperationResultContract(successful: true);
+        return new OperationResultContract(success: true);
     }
 
     private async Task<LandmarkObjectHazard> AddLandmarkObjectHazard(LandmarkObjectHazardContract contract, SynchronizedEntityCreationParams syncedEntityParams = null)

@@ -23,7 +23,7 @@ public class LandmarkObjectNotificationService : ILandmarkObjectNotificationServ
         this.hospitalClientNotifier = hospitalClientNotifier;
     }
 
-    public async Task SendNotificationToClients(Guid landmarkObjectId, ActionTypeEnum actionTypeEnum, LandmarkObjectNotificationValidationContract validationContract)
+    public async Task SendNotificationToClients(Guid landmarkObjectId, ActionTypeEnum actionTypeEnum, LandmarkObjectNotificationValidationContract validationContract = null)
     {
         // A delete is always sent without loading the object, since after a delete there may be
         // nothing left to load.

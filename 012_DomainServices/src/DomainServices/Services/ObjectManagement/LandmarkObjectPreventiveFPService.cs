@@ -215,7 +215,7 @@ public class LandmarkObjectPreventiveFPService : ILandmarkObjectPreventiveFPServ
         // and then last name.
         var personIncident = await landmarkObjectContactService.GetLandmarkObjectContacts(landmarkObjectId);
 
-        IList<LandmarkObjectContactContract> contacts = personIncident.OrderBy(o => o.FirstName)
+        List<LandmarkObjectContactContract> contacts = personIncident.OrderBy(o => o.FirstName)
             .ThenBy(o => o.LastName)
             .ToList();
 

@@ -230,7 +230,7 @@ namespace DomainServices.Services.ObjectManagement
                     {
                         // Events are created again for each client because each copy is addressed
                         // to one client through CustomClientName.
-                        var eventgoo = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, false);
+                        var eventgoo = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, false, null);
                         foreach (var e in eventgoo)
                         {
                             e.CustomClientName = clientname;
@@ -241,7 +241,7 @@ namespace DomainServices.Services.ObjectManagement
                     var clients2 = await GetClientWithNoAccess(item);
                     foreach (var clientname in clients2)
                     {
-                        var eventgoo = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, true);
+                        var eventgoo = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, true, null);
                         foreach (var e in eventgoo)
                         {
                             e.CustomClientName = clientname;

@@ -96,19 +96,19 @@ namespace DomainServices.Services.Resources
                 // event) must come from a role the user still holds; a replayed event from another
                 // site skips this check, and so does a call with no synchronization context at
                 // all, since null == false is false.
-                if (messageSynchronizationContextProvider.GetContext(throwIfNotExists: false)?.IsHandlingSynchronizationEvent == false
-                    && !currentUserSession.HasActiveRole((int)contract.SenderRoleId!))
+                if (messageSynchronizationContextProvider.GetContext(createIfNecessary: false)?.IsHandlingSynchronizationEvent == false
+                    && !currentUserSession.HasActiveRole(contract.SenderRoleId!.Value))
                 {
                     throw new ValidationErrorException(new ValidationError
                     {
                         MemberName = nameof(contract.SenderRoleId),
-                        ClientMessage = new TranslatedClientMessage(TranslationKeys.Common_UserIsNoLongerInSelectedRole)
+                        ClientMessage = new TranslatedClientMessage("Common_UserIsNoLongerInSelectedRole")
                     });
                 }
 
-                var senderRole = (await roleConfigurationManager.GetRoleConfigurations())[(int)contract.SenderRoleId!];
+                var senderRole = (await roleConfigurationManager.GetRoleConfigurations())[contract.SenderRoleId!.Value];
 
-                if (messageSynchronizationContextProvider.GetContext(throwIfNotExists: false)?.IsHandlingSynchronizationEvent == false
+                if (messageSynchronizationContextProvider.GetContext(createIfNecessary: false)?.IsHandlingSynchronizationEvent == false
                     && senderRole.IsRadio)
                 {
                     // A radio sender role sends nothing on a local call, so nothing is cancelled,

@@ -201,7 +201,7 @@ internal class MissionResourceStaticMapMarkerSubservice : IMissionResourceStatic
         var telemetryData = await resourceTelemetryDataService.GetResourceTelemetryData(missionResource.Resource.TelemetryId);
         var telemetry = resourceTelemetryContractCreator.Create(
                 telemetryId: missionResource.Resource.TelemetryId,
-                alarmState: telemetryData?.AlarmState ?? false,
+                hasAlarmState: telemetryData?.AlarmState ?? false,
                 roll: telemetryData?.Roll,
                 pitch: telemetryData?.Pitch,
                 yaw: telemetryData?.Yaw,

@@ -75,11 +75,11 @@ namespace DomainServices.Services.Resources
                 if (mr.Resource?.StreamInformation?.Urls == null)
                     continue;
 
-                // A stream counts only when its type is MACS and its linked video stream name
+                // A stream counts only when its type is BraneMexLive and its linked video stream name
                 // starts with "MACS" in any letter case; both checks must match the ones in
                 // GetMacsBranemexBaseUrlAndSourceAsync.
                 var hasMacsStream = mr.Resource.StreamInformation.Urls
-                    .Any(u => u.Type == ResourceStreamTypeEnum.MACS
+                    .Any(u => u.Type == ResourceStreamTypeEnum.BraneMexLive
                         && u.VideoStreamUrl != null
                         && u.VideoStreamUrl.Name?.StartsWith("MACS", StringComparison.InvariantCultureIgnoreCase) == true);
                 if (hasMacsStream)
@@ -112,7 +112,7 @@ namespace DomainServices.Services.Resources
                 return (null, null);
 
             var videoStreamUrl = resource.Resource.StreamInformation.Urls
-                .FirstOrDefault(u => u.Type == ResourceStreamTypeEnum.MACS
+                .FirstOrDefault(u => u.Type == ResourceStreamTypeEnum.BraneMexLive
                     && u.VideoStreamUrl != null
                     && u.VideoStreamUrl.Name?.StartsWith("MACS", StringComparison.InvariantCultureIgnoreCase) == true);
             

@@ -117,7 +117,7 @@ public class ResourceMissionActivitySubservice : IResourceMissionActivitySubserv
     public async Task<ResetMissionTimeResourceContract> ResetMissionTime(Guid missionResourceId,
         DateTime? dateModified = null, bool ignorePermissions = false)
     {
-        var missionResource = await missionResourceRepository.GetSingleAsync(a => a.Id == missionResourceId, "Mission", "Resource");
+        var missionResource = await missionResourceRepository.GetSingleAsync(a => a.Id == missionResourceId, new[] { "Mission", "Resource" });
 
         // Callers acting on the system's own behalf pass ignorePermissions to skip the Modify
         // rights check on the resource's service type.

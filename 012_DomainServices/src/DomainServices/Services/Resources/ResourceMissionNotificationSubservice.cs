@@ -180,7 +180,7 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
     {
         var request =
             await CreateResourceFatigueRequest(await missionResourceRepository.GetSingleAsync(
-                a => a.Id == missionResourceId, "Mission", "Resource"));
+                a => a.Id == missionResourceId, new[] { "Mission", "Resource" }));
         // TryAdd does not replace an existing entry, so callers remove the old alerts first.
         return resourceMissionActivityContainer.TryAdd(missionResourceId, request);
     }
@@ -188,7 +188,7 @@ public class ResourceMissionNotificationSubservice : IResourceMissionNotificatio
     private async Task<bool> CreateResourceRegenerationNotification(Guid missionResourceId)
     {
         var request = await CreateResourceRegenerationRequest(
-            await missionResourceRepository.GetSingleAsync(a => a.Id == missionResourceId, "Mission", "Resource"));
+            await missionResourceRepository.GetSingleAsync(a => a.Id == missionResourceId, new[] { "Mission", "Resource" }));
         return resourceMissionActivityContainer.TryAdd(missionResourceId, request);
     }
 

@@ -220,10 +220,9 @@ public class ResourceQueryingService : IResourceQueryingService
 
         if (userSessionContract.CurrentRoleId.HasValue)
         {
-            var userRole = await roleRepository.GetFirstOrDefaultAsync(
-                s => s.Id == userSessionContract.CurrentRoleId,
-                    q => q.OrderByDescending(x => x.AddDate)
-            );
+            var userRole = await roleRepository.GetMany(
+                s => s.Id == userSessionContract.CurrentRoleId)
+                    .FirstOrDefaultAsync();
             // The role's default is used only if the user can read that service. After that comes
             // the organization's service, and then the first readable service.
             if (userRole?.DefaultResourceService != null && resourceServices.Contains(userRole.DefaultResourceService.Value))
@@ -234,7 +233,7 @@ public class ResourceQueryingService : IResourceQueryingService
 
         if (license.Organization.HasValue)
         {
-            var defaultResourceService = license.Organization.Value.GetResourceServiceByOrganization();
+            var defaultResourceService = Licensing.Helpers.OrganizationEnumHelper.GetResourceServiceByOrganization(license.Organization.Value);
             if (resourceServices.Contains(defaultResourceService))
             {
                 return defaultResourceService;
@@ -418,7 +417,7 @@ public class ResourceQueryingService : IResourceQueryingService
             .Select(a => new Mission
             {
                 Id = a.MissionId,
-                Resources = new List<MissionResource>
+                MissionResources = new List<MissionResource>
                 {
                     new()
                     {
@@ -434,7 +433,7 @@ public class ResourceQueryingService : IResourceQueryingService
         // This list holds only missions that have not ended. It has the same shape as the list
         // above.
         List<Mission> notActiveMissions = await this.missionResourceRepository.GetMany(predicate)
-            .Where(r => r.Mission.EndedDateTime == null)
+            .Where(r => r.Mission.EndDate == null)
             .Select(s => new
             {
                 s.MissionId,
@@ -444,7 +443,7 @@ public class ResourceQueryingService : IResourceQueryingService
             .Select(a => new Mission
             {
                 Id = a.MissionId,
-                Resources = new List<MissionResource>
+                MissionResources = new List<MissionResource>
                 {
                     new()
                     {
@@ -651,7 +650,7 @@ public class ResourceQueryingService : IResourceQueryingService
             // If the area id is null, Guid.Empty is used for the children lookup. The equality
             // check below then compares against null and matches no rows.
             var organogramAreaIds = await this.resourceOrganogramSubservice.GetOrganogramAreaChildrenList(resourceFilterContract.MissionId, shareConfiguration.OrganogramAreaId.GetValueOrDefault());
-            resources = resources.Where(r => r.OrganogramAreaId is not null
+            resources = resources.Where(r => r.OrganogramAreaId != null
                 && (organogramAreaIds.Contains(r.OrganogramAreaId.Value) || r.OrganogramAreaId == shareConfiguration.OrganogramAreaId));
         }
         return resources;
@@ -1039,7 +1038,7 @@ public class ResourceQueryingService : IResourceQueryingService
 
         if (showIsUsedInOtherMission)
         {
-            missionResources = missionResources.Where(t => t.DeleteDate == null && t.Mission.EndedDateTime == null);
+            missionResources = missionResources.Where(t => t.DeleteDate == null && t.Mission.EndDate == null);
         }
 
         var symbols = await this.selectableSymbolService.GetDefaultResourceSymbolsDict(true);
@@ -1241,9 +1240,9 @@ public class ResourceQueryingService : IResourceQueryingService
         // AllResources is a filter value, not a real service, so resources that carry it are never
         // listed.
         predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.ServiceType != ResourceServicesEnum.All);
-        if (!string.IsNullOrEmpty(resourceFilterContract.Query))
+        if (!string.IsNullOrEmpty(resourceFilterContract.SearchText))
         {
-            predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.Name.ToLower().Contains(resourceFilterContract.Query.ToLower()));
+            predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.Name.ToLower().Contains(resourceFilterContract.SearchText.ToLower()));
         }
 
         if (resourceFilterContract.ServiceType != ResourceServicesEnum.All)
@@ -1251,11 +1250,11 @@ public class ResourceQueryingService : IResourceQueryingService
             predicate = PredicateBuilder.And<Resource>(predicate, (Resource r) => r.ServiceType == resourceFilterContract.ServiceType);
         }
 
-        var result = await this.GetResources(predicate, !MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionTypes.Contains(mission.MissionType) && !MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionCategories.Contains(mission.MissionCategory) && !MissionCategoryAndTypeHelper.IgnoresResourceUsageELSMissionTypes.Contains(mission.ElsMissionType), resourceFilterContract.Offset, resourceFilterContract.Limit);
+        var result = await this.GetResources(predicate, !MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionTypes.Contains(mission.MissionType) && !MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionCategories.Contains(mission.MissionCategory) && !MissionCategoryAndTypeHelper.IgnoresResourceUsageELSMissionTypes.Contains(mission.ElsMissionType), resourceFilterContract.Skip, resourceFilterContract.Take);
         return new ResourcesPagedMainDataContract
         {
             DefaultResourceMainInfoId = session.DepartmentStationDefaultResourceMainInfoId,
-            MainData = result.Resources,
+            Resources = result.Resources,
             TotalCount = result.Count,
             IsWritePermited = true
         };

@@ -33,7 +33,7 @@ public class ResourceStaffSubservice : IResourceStaffSubservice
                                              && x.GroupingMissionResourceId == null
                                              && x.DeleteDate == null, "Resource", "OrganogramArea", "Mission.MissionAsOrganogramArea")
                                .ToListAsync();
-        var organogramAreaFlatStructure = await resourceOrganogramSubservice.GetMissionOrganogramAreaFlatStructure(missionId);
+        var organogramAreaFlatStructure = await resourceOrganogramSubservice.GetMissionOrganogramAreaFlatStructure(missionId, null);
         foreach (var organogramItemId in organogramItemIds) {
            if (withChildren) { 
                 var organogramAreaChildren = GetOrganogramAreaChildren(organogramAreaFlatStructure, organogramItemId);

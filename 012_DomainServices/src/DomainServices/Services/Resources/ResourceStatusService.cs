@@ -202,10 +202,10 @@ internal partial class ResourceStatusService(
 				MessageReceiverDto receiverDto;
 				// Receiver precedence is area first, then role (with or without a department),
 				// then department, then free text.
-				if (receiver.OrganogramAreaId.HasValue) receiverDto = new OrganogramAreaMessageReceiverDto(receiver.OrganogramAreaId.Value, receiver.Text);
-				else if (receiver.RoleId.HasValue) receiverDto = receiver.DepartmentId != null ? new RoleMessageReceiverDto(receiver.RoleId.Value, receiver.DepartmentId.Value, receiver.Text) : new RoleMessageReceiverDto(receiver.RoleId.Value, receiver.Text);
-				else if (receiver.DepartmentId != null) receiverDto = new DepartmentMessageReceiverDto(receiver.DepartmentId.Value, receiver.Text);
-				else receiverDto = new TextMessageReceiverDto(receiver.Text);
+				if (receiver.OrganogramAreaId.HasValue) receiverDto = new OrganogramAreaMessageReceiverDto(receiver.OrganogramAreaId.Value, receiver.Text, false);
+				else if (receiver.RoleId.HasValue) receiverDto = receiver.DepartmentId != null ? new RoleMessageReceiverDto(receiver.RoleId.Value, receiver.DepartmentId.Value, receiver.Text, false) : new RoleMessageReceiverDto(receiver.RoleId.Value, receiver.Text, false);
+				else if (receiver.DepartmentId != null) receiverDto = new DepartmentMessageReceiverDto(receiver.DepartmentId.Value, receiver.Text, false);
+				else receiverDto = new TextMessageReceiverDto(receiver.Text, false);
 				
 				messageIds.Add(await SendVideoDokumentationAsync(contract, receiverDto, groupKey));
 			}
@@ -363,6 +363,25 @@ internal partial class ResourceStatusService(
 		// Nothing is committed until all changes and publishes have succeeded. An exception
 		// disposes the scope uncommitted.
 		await transactionScope.CommitAsync();
+	}
+
+	private async Task ChangeMissionStatusForResource(OrganogramArea? organogramArea, ChangeResourcesMissionStatusContract contract, MissionResource missionResource, DateTime modified, bool ignorePermission)
+	{
+		if (!ignorePermission)
+		{
+			await resourcePermissionService.CheckPermissions(missionResource.Resource.ServiceType, global::Common.Roles.RoleRights.EResourceManagementRights.Write);
+		}
+
+		missionResource.ResourceMissionStatusEnum = contract.MissionStatus;
+		missionResource.ResourceMissionStatusEnumDate = modified;
+		missionResource.ResourceWorkingStatusEnum = contract.WorkingStatus;
+		missionResource.ResourceWorkingStatusEnumDate = modified;
+		missionResource.MaxMissionTimeInMinutes = contract.MaxMissionTimeInMinutes;
+		missionResource.OrganogramAreaId = organogramArea?.Id;
+		missionResource.IsOrganogramAreaLeadingResource = contract.IsLeader;
+		missionResource.PlannedArrivalTime = contract.ArrivalTime?.TimeOfDay;
+
+		await missionResourceRepository.UpdateAsync(missionResource);
 	}
 
 	private async Task<OrganogramArea?> ValidateOrganogramArea(ChangeResourcesMissionStatusContract contract)

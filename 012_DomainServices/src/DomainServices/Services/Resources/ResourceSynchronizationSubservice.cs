@@ -127,7 +127,7 @@ namespace DomainServices.Services.Resources
                     MissionId = missionId,
                     SiteId = siteId
                 },
-                updatedDateUtc: DateTime.UtcNow
+                dateModified: DateTime.UtcNow
             );
             // If the add event throws, this second event is never emitted.
             await synchronizationEventEmitterService.EmitEvent(PrepareMissionResourceEvent(SynchronizationEventType.Mission_Resource_ChangeGPSPosition, missionId, gpscontract, missionResource.Id, siteId));

@@ -51,19 +51,19 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
                                      )
                                       select new CheckResourceIdUniquenessInMissionResult.ResourceAlreadyUsedInMission
                                       {
-                                          // Id is the ResourceUsageId of the existing assignment,
+                                          // MissionResourceId is the id of the existing assignment,
                                           // not the resource id.
-                                          Id = missionResource.ResourceUsageId,
-                                          Name = missionResource.Name,
+                                          MissionResourceId = missionResource.Id,
                                           ResourceId = missionResource.ResourceId,
-                                          ServiceType = missionResource.ServiceType,
+                                          IsGroupingResource = missionResource.IsGroupingResource,
+                                          GroupingMissionResourceId = missionResource.GroupingMissionResourceId,
                                       }
                          ).ToListAsync();
 
 
         return new CheckResourceIdUniquenessInMissionResult()
         {
-            UsedIdsInMission = usedIdsInMission
+            ResourcesAlreadyUsedInMission = usedIdsInMission
         };
     }
 
@@ -102,7 +102,7 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
 
         return new CheckResourceIdUsageInOtherMissionsResult()
         {
-            IdsOfResourcesUsedInOtherMission = usedOtherMissions
+            IdsOfAlreadyUsedResources = usedOtherMissions
         };
     }
 

@@ -118,7 +118,7 @@ internal class LoginService : ILoginService
                     eventType != TypeOfUserEnum.FederalGovernmentOperationsCenter &&
                     eventType != TypeOfUserEnum.OperationCenterAdministrator)
                 {
-                    await _userSessionManager.PublishMissionAktionEvent(missionAktionEventContract, canGenerateDependentEvents: true);
+                    await _userSessionManager.PublishMissionAktionEvent(missionAktionEventContract);
                 }
             }
 

@@ -163,9 +163,9 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
                     new BaseSynchronizationEvent(
                         SynchronizationEventType.Mission_SimulationEntity_Add,
                         SynchronizationEventCategory.Mission_SimulationEntity,
-                        data: attachmentsContract,
-                        missionId: simulationMessageId,
-                        siteId: siteId);
+                        attachmentsContract,
+                        simulationMessageId,
+                        siteId);
                 events.Add(attachmentsEvent);
 
                 return new DomainModel.Entitites.Messages.SimulationMessageAttachment

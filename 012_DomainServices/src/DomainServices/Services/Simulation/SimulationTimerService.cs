@@ -267,12 +267,12 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerStart,
-            synchronizationCategory: global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
-            missionId: missionId.Value,
-            eventContract: eventContract,
-            injectsFolderId: null,
-            siteGuid: simulationTimer.SiteId);
+            global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerStart,
+            global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
+            missionId.Value,
+            eventContract,
+            null,
+            simulationTimer.SiteId);
         
         await _synchronizationEventEmitterService.EmitEvent(syncEvent, false);
 
@@ -338,12 +338,12 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerPause,
-            synchronizationCategory: global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
-            missionId: missionId.Value,
-            eventContract: eventContract,
-            injectsFolderId: null,
-            siteGuid: simulationTimer.SiteId);
+            global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerPause,
+            global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
+            missionId.Value,
+            eventContract,
+            null,
+            simulationTimer.SiteId);
         
         await _synchronizationEventEmitterService.EmitEvent(syncEvent, false);
 
@@ -412,12 +412,12 @@ class SimulationTimerService : ISimulationTimerService
         };
         
         var syncEvent = new BaseMissionSynchronizationEvent(
-            eventType: global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerJump,
-            synchronizationCategory: global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
-            missionId: missionId.Value,
-            eventContract: eventContract,
-            injectsFolderId: null,
-            siteGuid: simulationTimer.SiteId);
+            global::Common.Enums.EntityEnums.SynchronizationEventType.Mission_Simulation_TimerJump,
+            global::Common.Enums.EntityEnums.SynchronizationEventCategory.Mission_SimulationEntity,
+            missionId.Value,
+            eventContract,
+            null,
+            simulationTimer.SiteId);
         
         await _synchronizationEventEmitterService.EmitEvent(syncEvent, false);
 

@@ -131,7 +131,7 @@ namespace DomainServices.Services.Simulation
                 // null.
                 throw new ValidationErrorException(new ValidationError()
                 {
-                    MemberName = nameof(SimulationMessageDeploymentDto.Message),
+                    MemberName = nameof(SimulationMessageDeploymentDto.Date),
                     ClientMessage = new TranslatedClientMessage(
                         changeDateResult.ValidationResults?
                             .OrderByDescending(x => x.IsError)
@@ -550,7 +550,7 @@ namespace DomainServices.Services.Simulation
         /// </summary>
         public string GetChangeRequestTextToSendToTemplate(string userName, string changeRequest)
         {
-            return $"{userName}: {DateTime.UtcNow.ToString(DateTimeCommon.DateTimeConsts.DATE_FORMAT)} {DateTime.UtcNow.ToString(DateTimeCommon.DateTimeConsts.TIME_FORMAT)} (UTC)\n{changeRequest}";
+            return $"{userName}: {DateTime.UtcNow.ToString(global::Common.DateTimeCommon.DateTimeConsts.DATE_FORMAT)} {DateTime.UtcNow.ToString(global::Common.DateTimeCommon.DateTimeConsts.TIME_FORMAT)} (UTC)\n{changeRequest}";
         }
     }
 }

@@ -358,6 +358,21 @@ namespace DomainServices.Services.Templates
         }
 
         /// <summary>
+        /// Templates of the given categories that are not deleted; the search text, when given, is
+        /// matched against keyword, detail and description.
+        /// </summary>
+        private IQueryable<DomainModel.Entitites.Mission> GetTemplatesQuery(MissionCategoryEnum[] categories, GetMissionSearchContract missionSearchContract)
+        {
+            var query = missionRepository.GetMany(x => categories.Contains(x.MissionCategory) && x.DeleteDate == null, nameof(DomainModel.Entitites.Mission.CreatorUser));
+            var searchText = missionSearchContract?.SearchText;
+            if (!string.IsNullOrEmpty(searchText))
+            {
+                query = query.Where(x => x.AlarmKeyword.Contains(searchText) || x.AlarmDetail.Contains(searchText) || x.Description.Contains(searchText));
+            }
+            return query;
+        }
+
+        /// <summary>
         /// This joins whichever of keyword, detail and description are non-empty with ", ". For
         /// example, "A", empty and "C" give "A, C". If all are empty, the result is "".
         /// </summary>

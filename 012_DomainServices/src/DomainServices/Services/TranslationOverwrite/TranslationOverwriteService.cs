@@ -342,12 +342,12 @@ internal class TranslationOverwriteService
 		var userRepository = scope.ServiceProvider.GetRequiredService<ISecurityEntitiesRepository<User>>();
 		// SingleAsync throws unless exactly one system user exists, and every save and read
 		// depends on it.
-		var user = await userRepository.GetMany(x => (int)x.TypeOfUser == (int)TypeOfQdrantUser.System).SingleAsync();
+		var user = await userRepository.GetMany(x => x.TypeOfUser == TypeOfUserEnum.HostedServiceExecutor).SingleAsync();
 
 		return new ClaimsWithSiteIdContract
 		{
 			SiteId = SitesIds.AdminSiteId,
-			TypeOfUser = (int)TypeOfQdrantUser.System,
+			TypeOfUser = (int)TypeOfUserEnum.HostedServiceExecutor,
 			CreateDate = DateTime.UtcNow,
 			UserId = user.Id
 		};

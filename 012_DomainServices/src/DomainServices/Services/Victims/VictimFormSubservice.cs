@@ -42,19 +42,19 @@ internal class VictimFormSubservice(
 
         // The distinct values already entered for this mission are offered as suggestions for the
         // free-text fields.
-        formContract.NationalityNames = victimDictionary.GetDistinctValues<ValueItemContract>(v => new ValueItemContract {Value = v.LanguagesSpoken}, v => v.MissionId == missionId);
-        formContract.NumberPrefixes = victimDictionary.GetDistinctValues<ValueItemContract>(v => new ValueItemContract {Value = v.NumberPrefix}, v => v.MissionId == missionId);
-        formContract.CurrentMapAddresses = victimDictionary.GetDistinctValues<ValueItemContract>(v => new ValueItemContract {Value = v.CurrentMapAddress}, v => v.MissionId == missionId);
-        formContract.FoundAtMapAddresses = victimDictionary.GetDistinctValues<ValueItemContract>(v => new ValueItemContract {Value = v.FoundAtMapAddress}, v => v.MissionId == missionId);
+        formContract.NationalityNames = victimDictionary.GetDistinctValues(v => new ValueItemContract {Value = v.LanguagesSpoken}, v => v.MissionId == missionId);
+        formContract.NumberPrefixes = victimDictionary.GetDistinctValues(v => new ValueItemContract {Value = v.NumberPrefix}, v => v.MissionId == missionId);
+        formContract.CurrentMapAddresses = victimDictionary.GetDistinctValues(v => new ValueItemContract {Value = v.CurrentMapAddress}, v => v.MissionId == missionId);
+        formContract.FoundAtMapAddresses = victimDictionary.GetDistinctValues(v => new ValueItemContract {Value = v.FoundAtMapAddress}, v => v.MissionId == missionId);
         formContract.TriageCounts = await GetMissionTriageCounts(missionId);
-        formContract.Diagnoses = victimDiagnoseHintDictionary.GetValues<ValueItemContract>(d => new ValueItemContract {Value = d.Text});
-        formContract.OtherObservations = victimObservationHintDictionary.GetValues<ValueItemContract>(d => new ValueItemContract {Value = d.Text});
+        formContract.Diagnoses = victimDiagnoseHintDictionary.GetValues(d => new ValueItemContract {Value = d.Text});
+        formContract.OtherObservations = victimObservationHintDictionary.GetValues(d => new ValueItemContract {Value = d.Text});
         // Lists only active users that are not system or extended-system accounts. This list, the
         // hints and the collection points are not limited to the mission.
-        formContract.AssignedUsers = userDictionary.GetIdentifiableValues<IdentifiableValueItemContract>(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => (u.AccountDeactivated == false && u.TypeOfUser != UserTypeEnum.System && u.TypeOfUser != UserTypeEnum.ExtendedSystem));
-        formContract.DoctorResources = missionResourceDictionary.GetIdentifiableValues<IdentifiableValueItemContract>(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => u.IsDoctorResource && u.DeleteDate == null && u.MissionId == missionId);
-        formContract.TransportResources = missionResourceDictionary.GetIdentifiableValues<IdentifiableValueItemContract>(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => u.IsTransportResource && u.DeleteDate == null && u.MissionId == missionId);
-        formContract.TriageCollectionPoints = victimTriageLocationDictionary.GetOrderedIdentifiableValues<IdentifiableValueItemContract>(p => new IdentifiableValueItemContract { Id = p.Id, Value = p.Name }, p => p.Order);
+        formContract.AssignedUsers = userDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => (u.AccountDeactivated == false && u.TypeOfUser != UserTypeEnum.System && u.TypeOfUser != UserTypeEnum.ExtendedSystem));
+        formContract.DoctorResources = missionResourceDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => u.IsDoctorResource && u.DeleteDate == null && u.MissionId == missionId);
+        formContract.TransportResources = missionResourceDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => u.IsTransportResource && u.DeleteDate == null && u.MissionId == missionId);
+        formContract.TriageCollectionPoints = victimTriageLocationDictionary.GetOrderedIdentifiableValues(p => new IdentifiableValueItemContract { Id = p.Id, Value = p.Name }, p => p.Order);
 
         // Hospitals are landmarks of the hospital system type from every mission.
         formContract.Hospitals = await landmarkObjectRepository.GetMany(x => x.LandmarkObjectType.SystemType == SystemLandmarkObjectTypeEnum.Hospital)
@@ -181,6 +181,6 @@ internal class VictimFormSubservice(
 
     public IEnumerable<IdentifiableValueItemContract> GetTriageCollectionPoints()
     {
-        return victimTriageLocationDictionary.GetOrderedIdentifiableValues<IdentifiableValueItemContract>(p => new IdentifiableValueItemContract { Id = p.Id, Value = p.Name }, p => p.Order);
+        return victimTriageLocationDictionary.GetOrderedIdentifiableValues(p => new IdentifiableValueItemContract { Id = p.Id, Value = p.Name }, p => p.Order);
     }
 }

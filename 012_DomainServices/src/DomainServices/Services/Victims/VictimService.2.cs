@@ -231,7 +231,7 @@ namespace DomainServices.Services.Victims
 			if (!addedVictim.DeleteDate.HasValue)
 			{
 				// Notify subscribers
-				var mission = await missionRepository.GetSingleByIdAsync(contract.MissionId, includeProperties: "MissionAsOrganogramArea");
+				var mission = await missionRepository.GetSingleByIdAsync(contract.MissionId, includePropertyPaths: "MissionAsOrganogramArea");
 				await victimMarkerSubservice.AddMarkerHistoryEntryAsync(addedVictim.Id, true);
 				await victimSynchronizationSubservice.PublishCreateSingleVictimEvent(contract, addedVictim.Id, contract.MissionId, addedVictim.DateCreated, addedVictim.SiteId);
 				// When the mission is an organogram area, the events are sent again for the parent
@@ -275,7 +275,7 @@ namespace DomainServices.Services.Victims
 
 			using var scope = dataContextProvider.CreateTransactionScope();
 
-			var victim = await victimRepository.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
+			var victim = await victimRepository.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includePropertyPaths: new[]
 			{
 				"Parameters",
 				"ExtendedProperties.Property"
@@ -386,7 +386,7 @@ namespace DomainServices.Services.Victims
 
 			using var scope = dataContextProvider.CreateTransactionScope();
 
-			var victim = await victimRepository.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includeProperties: new[]
+			var victim = await victimRepository.GetSingleByIdAsync(contract.Id.GetValueOrDefault(), includePropertyPaths: new[]
 			{
 				"Parameters",
 				"ExtendedProperties.Property",

@@ -140,7 +140,7 @@ namespace DomainServices.Services.Victims
             var categoryQueries = QueryBuilders.ToDictionary(kvp => kvp.Key, kvp => kvp.Value(victimsQuery, contract));
 
             var filter = RequestedFilter(contract);
-            switch (filter.FilterType)
+            switch (filter.filterType)
             {
                 case FilterType.Reset:
                     return victimsQuery.ToList();
@@ -148,7 +148,7 @@ namespace DomainServices.Services.Victims
                 case FilterType.CategoryFilter:
                     // Only the first selected category is used here, and a category with no
                     // registered builder gives an empty list instead of an error.
-                    var category = filter.Filters.FirstOrDefault();
+                    var category = filter.categories.FirstOrDefault();
                     return categoryQueries.TryGetValue(category, out var catQuery)
                         ? catQuery.ToList()
                         : new List<Victim>();
@@ -156,7 +156,7 @@ namespace DomainServices.Services.Victims
                 case FilterType.CombinedFilter:
                     // Only the ids of each selected category are projected, and selected
                     // categories without a builder are ignored.
-                    var selectedQueries = filter.Filters
+                    var selectedQueries = filter.categories
                         .Where(categoryQueries.ContainsKey)
                         .Select(f => categoryQueries[f]
                             .Select(v => v.Id))

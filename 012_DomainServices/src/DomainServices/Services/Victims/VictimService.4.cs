@@ -121,12 +121,11 @@ namespace DomainServices.Services.Victims
         [DebuggerStepThrough]
         public async Task<PagedContract<GetVictimsContract, VictimOrderOptions>> GetAll(VictimFilterContract contract)
         {
-            // Null GenderAges or TriageStates are logged as empty rather than throwing inside
+            // Null GenderAges or Triage are logged as empty rather than throwing inside
             // string.Join.
-            Debug.WriteLine($"[GetAll] MissionId={contract.MissionId}, SearchPhrase={contract.SearchPhrase}, " +
+            Debug.WriteLine($"[GetAll] MissionId={contract.MissionId}, SearchPhrase={contract.SearchText}, " +
                   $"GenderAges={string.Join(",", contract.GenderAges ?? Enumerable.Empty<VictimGenderAgeEnum>())}, " +
-                  $"TriageStates={string.Join(",", contract.TriageStates ?? Enumerable.Empty<VictimTriageEnum>())}, " +
-                  $"Now={contract.CurrentDateTime:O}, ExpiredVictims={contract.ExpiredVictims}");
+                  $"TriageStates={string.Join(",", contract.Triage ?? Enumerable.Empty<VictimTriageEnum>())}");
 
             var session = await userSessionManager.GetCurrentUserSession();
             var missionIds = new List<Guid>();
@@ -149,7 +148,7 @@ namespace DomainServices.Services.Victims
 
             // Sector access is resolved per user so that victims in sectors the user cannot see
             // are left out of both the page and the counts.
-            var accessibleSectorIds = await GetAccessibleSectorIdsForCurrentUser(contract.MissionId);
+            var accessibleSectorIds = await GetAccessibleSectorIdsForCurrentUser(contract.MissionId.GetValueOrDefault());
 
             var victims = BuildFilteredVictimsQuery(contract, session, missionIds, accessibleSectorIds);
 
@@ -182,7 +181,7 @@ namespace DomainServices.Services.Victims
         public async Task<List<VictimHistorySummaryContract>> GetHistorySummaryForVictims(VictimHistorySummaryRequestContract contract)
         {
             // Null or empty id lists return an empty result without touching the database.
-            if (contract.VictimIds is not { Count: > 0 })
+            if (contract.VictimIds?.Any() != true)
             {
                 return new List<VictimHistorySummaryContract>();
             }

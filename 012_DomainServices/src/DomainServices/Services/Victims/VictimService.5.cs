@@ -1,5 +1,6 @@
 using Common;
 using Common.Constants;
+using Common.Enums;
 using Common.Enums.EntityEnums;
 using DocumentArchive.Abstractions;
 using DomainModel.ChangeEvents;
@@ -34,33 +35,34 @@ internal partial class VictimService : IVictimService
     #region Special methods for special queries
     public async Task<List<VictimHistoryContract>> GetHistoryForVictim(Guid victimId)
     {
-        var victims = (await victimRepository.GetMany(x => x.Id == victimId, nameof(Victim.VictimHistory), nameof(Victim.VictimMarkerHistory), nameof(Victim.VictimTriageHistory)).ToListAsync());
-        // Plain, marker and triage history are merged into one list, so the result has one row per
-        // entry of every kind, in no particular date order.
-        var histories = victims.SelectMany(ss => ss.VictimHistory.Concat(ss.VictimMarkerHistory).Concat(ss.VictimTriageHistory)).ToList();
+        // Rows are sorted by creation date so that Index and the value lookups against earlier
+        // rows follow the order the changes were made in.
+        var victimHistory = await victimHistoryRepository.GetMany(s => s.VictimId == victimId, new[] { "User" }).OrderBy(d => d.DateCreated).ToListAsync();
 
-        var result = histories.Select(s => new VictimHistoryContract
+        // Only history rows for the rehabilitation-area sector field carry a sector id in
+        // ValueId, so only those are looked up for symbols.
+        var sectorIds = victimHistory.Where(s => s.VictimField == VictimFieldEnum.SectorId).Select(s => s.ValueId).ToList();
+
+        // One query loads the symbol of every referenced sector, keyed by sector id. A sector
+        // that no longer exists is simply absent, and its row then gets a null SymbolId and an
+        // empty SymbolLabel.
+        var sectorSymbols = await organogramAreaRepository.GetAll().Where(s => sectorIds.Contains(s.Id)).Select(s => new { SymbolId = s.SymbolId, SymbolLabel = s.SymbolLabel, Id = s.Id }).ToDictionaryAsync(x => x.Id, y => y);
+
+        // Index is the 1-based position in creation order. IndexOf makes this quadratic in the
+        // number of history rows, and every row needs a loaded User.
+        return victimHistory.Select(s => new VictimHistoryContract()
         {
-            VictimId = s.VictimId,
-            Id = s.Id,
-            Date = s.DateCreated,
-            Time = s.DateCreated.ToIntergasString(),
-            StaffName = Includes.SpecialVictimHistoryField3.Contains(s.VictimField) ? victims.FirstOrDefault(f => f.Id == s.ForeignId)?.Name : s.VictimHistoryForeign?.Name,
-            VictimName = s.Victim?.Name,
-            ChangeText = s.VictimField.GetDescription(),
-            Value = s.Value,
-            NewValue = s.NewValue,
-            NewValueText = LoadValueInformation(s, victims.SelectMany(ss => ss.VictimHistory.Concat(ss.VictimMarkerHistory).Concat(ss.VictimTriageHistory)).ToList()),
-            ValueText = LoadValueInformation(s, victims.SelectMany(ss => ss.VictimHistory.Concat(ss.VictimMarkerHistory).Concat(ss.VictimTriageHistory)).ToList()),
-            LocationDetail = LoadAdditionalInformation(s, victims.SelectMany(ss => ss.VictimHistory.Concat(ss.VictimMarkerHistory).Concat(ss.VictimTriageHistory)).ToList()),
-            RadioCall = s.Mission?.RadioCallName,
-            IconClass = LoadVitimHistoryContractIcon(s),
-            MissionId = s.Mission?.Id,
-            MissionName = s.Mission?.Name,
-            VictimPriority = (int)s.Priority,
+            Index = victimHistory.IndexOf(s) + 1,
+            DateCreated = s.DateCreated,
+            UserName = s.User.Name,
+            UserPhone = s.User.Phone,
+            Value = LoadValueInformation(s, victimHistory),
+            AdditionalInformation = LoadAdditionalInformation(s, victimHistory),
+            VictimFieldEnum = new EnumContract<VictimFieldEnum>(s.VictimField),
+            SymbolId = s.ValueId.HasValue && sectorSymbols.ContainsKey(s.ValueId.Value) ? sectorSymbols[s.ValueId.Value]?.SymbolId : null,
+            SymbolLabel = s.ValueId.HasValue && sectorSymbols.ContainsKey(s.ValueId.Value) ? sectorSymbols[s.ValueId.Value]?.SymbolLabel : string.Empty,
+            Icon = LoadVitimHistoryContractIcon(s)
         }).ToList();
-
-        return result;
     }
 
     private string LoadAdditionalInformation(VictimHistory currentHistoryItem, List<VictimHistory> victimHistories)
@@ -225,8 +227,18 @@ internal partial class VictimService : IVictimService
                             || (contract.IsStatePSNV && v.IsPSNV))
             : query.Where(v => false),
 
-        [FilterCategory.Transport] = DevExpressSqlFilterCommand.CreateTransportFilter,
-        [FilterCategory.Position] = DevExpressSqlFilterCommand.CreatePositionFilter,
+        [FilterCategory.Transport] = (query, contract) => HasTransportFilter(contract)
+            ? query.Where(v => (contract.TransportType != null && contract.TransportType == v.TransportTypeEnum)
+                            || (contract.IsTransportPriority && v.TransportTypeEnum == VictimTransportTypeEnum.TopPriority)
+                            || (contract.IsTransportReady && v.IsTransportReady))
+            : query.Where(v => false),
+
+        [FilterCategory.Position] = (query, contract) => HasPositionFilter(contract)
+            ? query.Where(v => (contract.IsWhellchairPosition && v.BodyPositionEnum == VictimBodyPositionEnum.Wheelchair)
+                            || (contract.IsWalkingPosition && v.BodyPositionEnum == VictimBodyPositionEnum.Walking)
+                            || (contract.IsLayingPosition && v.BodyPositionEnum == VictimBodyPositionEnum.Laying)
+                            || (contract.IsSittingPosition && v.BodyPositionEnum == VictimBodyPositionEnum.Sitting))
+            : query.Where(v => false),
 
         [FilterCategory.TransportRequest] = (query, contract) => HasTransportRequestFilter(contract)
             ? query.Where(v => (contract.IsDoctorNeeded && v.IsDoctorNeeded)

@@ -173,7 +173,7 @@ namespace DomainServices.Services.Victims
             // MissionAsOrganogramArea is loaded eagerly because it is read twice below to decide
             // whether the parent mission also gets the event and the notification; without the
             // include it would be null and the parent would be skipped.
-            var mission = await missionRepository.GetSingleByIdAsync(missionId, include: new[] { nameof(Mission.MissionAsOrganogramArea) });
+            var mission = await missionRepository.GetSingleByIdAsync(missionId, includePropertyPaths: new[] { nameof(Mission.MissionAsOrganogramArea) });
 
             // A null synchronization list marks a locally originated request; only then is the
             // add-multiple event published to other sites. When the call replays an incoming

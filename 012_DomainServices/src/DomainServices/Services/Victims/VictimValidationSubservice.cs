@@ -1,5 +1,6 @@
 using Common;
 using Common.Exceptions;
+using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Victims;
 using Framework.DataAccess.DataContext.Repositories;
@@ -82,7 +83,7 @@ namespace DomainServices.Services.Victims
 
             // A sector is accepted only if it is a live sector of this operation and the operation
             // also has a root area; missing either one rejects it with the same message.
-            if (inputContract.SectorId != null && (null == organogramAreaRepository.GetFirstOrDefault(a => a.Id == inputContract.SectorId.Value && a.Type == OrganogramAreaType.Sector && a.DeleteDate == null && a.MissionId == missionId) || null == organogramAreaRepository.GetFirstOrDefault(a => a.Type == OrganogramAreaType.Root && a.MissionId == missionId)))
+            if (inputContract.SectorId != null && (null == organogramAreaRepository.GetFirstOrDefault(a => a.Id == inputContract.SectorId.Value && a.Type == OrganogramAreaTypeEnum.Sector && a.DeleteDate == null && a.MissionId == missionId) || null == organogramAreaRepository.GetFirstOrDefault(a => a.Type == OrganogramAreaTypeEnum.Command && a.MissionId == missionId)))
             {
                 throw new ValidationErrorException(new ValidationError
                 {

@@ -134,7 +134,7 @@ internal class VictimsReportSubservice : IVictimsReportSubservice
             TriageDate = entity.TriageDate,
             Gender = global::Common.Enums.EnumContract<global::Common.Enums.EntityEnums.GenderEnum>.Get(entity.GenderEnum),
             IsChild = VictimGenderEnumHelper.GetIsChild(entity.AgeEnum),
-            IsTransportUrgent = (entity.TransportTypeEnum == global::Common.Enums.EntityEnums.VictimTransportTypeEnum.UrgentMedicalTransport),
+            IsTransportUrgent = (entity.TransportTypeEnum == global::Common.Enums.EntityEnums.VictimTransportTypeEnum.TopPriority),
             SectorName = entity.Sector?.Name,
             TransportResource = entity.TransportResource?.Name,
             TransportDestination = entity.Destination,

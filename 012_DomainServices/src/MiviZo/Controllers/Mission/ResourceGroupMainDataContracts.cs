@@ -19,5 +19,7 @@ namespace MiviZo.Controllers.Mission
         public int TotalCount { get; set; }
         public List<DomainServices.Contracts.Mission.Resources.ResourceMainDataContract> Resources { get; set; } = 
             new List<DomainServices.Contracts.Mission.Resources.ResourceMainDataContract>();
+
+        public bool IsWritePermited { get; set; }
     }
 }

@@ -38,7 +38,7 @@ public class CitiesService : ICitiesService
         // Keeping the shared scope open until return means the subservice's add runs inside that
         // data context.
         using var scope = dataContextProvider.CreateSharedDataContextScope();
-        var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+        var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
 
         return new AddOperationResultContract(entity.Id);
     }
@@ -46,7 +46,7 @@ public class CitiesService : ICitiesService
     public async Task<OperationResultContract> Edit(CityFormInputContract editContract, SynchronizedEntityModificationParams? syncedEntityParams = null)
     {
         using var scope = dataContextProvider.CreateSharedDataContextScope();
-        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
         return new OperationResultContract(true);
     }

@@ -35,7 +35,7 @@ public class CountiesService : ICountiesService
         // The shared data context scope stays open until the method returns, so the subservice's
         // work runs inside it.
         using var scope = dataContextProvider.CreateSharedDataContextScope();
-        var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+        var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
 
         return new AddOperationResultContract(entity.Id);
     }
@@ -43,7 +43,7 @@ public class CountiesService : ICountiesService
     public async Task<OperationResultContract> Edit(CountyFormInputContract editContract, SynchronizedEntityModificationParams? syncedEntityParams = null)
     {
         using var scope = dataContextProvider.CreateSharedDataContextScope();
-        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
         return new OperationResultContract(true);
     }

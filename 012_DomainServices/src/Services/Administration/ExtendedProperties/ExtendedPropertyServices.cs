@@ -38,7 +38,7 @@ public class ExtendedPropertyServices : IExtendedPropertyServices
     {
         using var dataScope = dataContextProvider.CreateSharedDataContextScope();
 
-        var extendedProperty = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+        var extendedProperty = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
         return new AddOperationResultContract(extendedProperty.Id);
     }
 
@@ -60,7 +60,7 @@ public class ExtendedPropertyServices : IExtendedPropertyServices
     {
         using var dataScope = dataContextProvider.CreateSharedDataContextScope();
 
-        var ep = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+        var ep = await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
         // The id of the updated property comes back in an add result, which is also an operation
         // result.

@@ -1,7 +1,6 @@
 using DomainServices.Services.Reports.Predefined;
 
 using Services.Reports.Predefined;
-using DomainModel.Entitites.Messages;
 
 namespace Services.Reports.Internal
 {
@@ -18,7 +17,7 @@ namespace Services.Reports.Internal
         public static Dictionary<string, Type> Reports = new Dictionary<string, Type>()
         {
             //Publicated Reports
-           { "Report_MainReport_Message", typeof(Message) },
+           { "Report_MainReport_Message", typeof(global::DomainServices.Services.Reports.Predefined.Message) },
            { "Report_MainReport_MessageList", typeof(MessageList) },
            { "Report_MainReport_Overview", typeof(Overview) },
            { "Report_MainReport_Area", typeof(Area) },

@@ -26,10 +26,10 @@ public class AddressSynchronizationSubservice : AdministrativeEntityBaseSynchron
                repository,
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
-               EventCategory: SynchronizationEventCategory.Address,
-               CreateGeneratedEventType: SynchronizationEventType.Addresse_Create,
-               UpdateGeneratedEventType: SynchronizationEventType.Addresse_Edit,
-               DeleteGeneratedEventType: SynchronizationEventType.Address_DeleteMany)
+               eventCategory: SynchronizationEventCategory.Address,
+               eventTypeWhenCreate: SynchronizationEventType.Addresse_Create,
+               eventTypeWhenUpdate: SynchronizationEventType.Addresse_Edit,
+               eventTypeWhenDelete: SynchronizationEventType.Address_DeleteMany)
     {
     }
 }

@@ -26,10 +26,10 @@ public class CitiesSynchronizationSubservice : AdministrativeEntityBaseSynchroni
                repository,
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
-               EventCategory: SynchronizationEventCategory.City,
-               CreateGeneratedEventType: SynchronizationEventType.City_Create,
-               UpdateGeneratedEventType: SynchronizationEventType.City_Edit,
-               DeleteGeneratedEventType: SynchronizationEventType.City_DeleteMany)
+               eventCategory: SynchronizationEventCategory.City,
+               eventTypeWhenCreate: SynchronizationEventType.City_Create,
+               eventTypeWhenUpdate: SynchronizationEventType.City_Edit,
+               eventTypeWhenDelete: SynchronizationEventType.City_DeleteMany)
     {
     }
 }

@@ -26,10 +26,10 @@ public class CountiesSynchronizationSubservice : AdministrativeEntityBaseSynchro
                repository,
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
-               EventCategory: SynchronizationEventCategory.County,
-               CreateGeneratedEventType: SynchronizationEventType.County_Create,
-               UpdateGeneratedEventType: SynchronizationEventType.County_Edit,
-               DeleteGeneratedEventType: SynchronizationEventType.County_DeleteMany)
+               eventCategory: SynchronizationEventCategory.County,
+               eventTypeWhenCreate: SynchronizationEventType.County_Create,
+               eventTypeWhenUpdate: SynchronizationEventType.County_Edit,
+               eventTypeWhenDelete: SynchronizationEventType.County_DeleteMany)
     {
     }
 }

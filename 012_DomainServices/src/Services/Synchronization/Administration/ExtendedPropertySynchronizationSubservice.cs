@@ -27,10 +27,10 @@ public class ExtendedPropertySynchronizationSubservice : AdministrativeEntityBas
                repository,
                synchronizationEventEmitterService,
                entityPropertiesSetterService,
-               EventCategory: SynchronizationEventCategory.ExtendedProperty,
-               CreateGeneratedEventType: SynchronizationEventType.ExtendedProperty_Create,
-               UpdateGeneratedEventType: SynchronizationEventType.ExtendedProperty_Edit,
-               DeleteGeneratedEventType: SynchronizationEventType.ExtendedProperty_DeleteMany)
+               eventCategory: SynchronizationEventCategory.ExtendedProperty,
+               eventTypeWhenCreate: SynchronizationEventType.ExtendedProperty_Create,
+               eventTypeWhenUpdate: SynchronizationEventType.ExtendedProperty_Edit,
+               eventTypeWhenDelete: SynchronizationEventType.ExtendedProperty_DeleteMany)
     {
     }
 }

@@ -159,7 +159,7 @@ public class SystemSynchronizationEventHandler(
         // failOnNoReceiver is false so the emit does not fail when no master is listening; the
         // reconnect strategy lets it recover from a dropped channel.
         return eventEmitter.EmitEvent(@event,SynchronizationNamingHelper.GetToMasterSessionHeaderExchangeName(),
-            false, useReconnectChannelStrategy: true, failOnNoReceiver: false, @event.Headers);
+            false, publish: true, internalQueue: false, @event.Headers);
     }
 
     private async Task<bool> HandleHeartbeat(BaseSynchronizationEvent currentEvent)

@@ -28,7 +28,7 @@ namespace DomainServices.Contracts.Mission.Resources
             Value = value;
             Name = value.GetDescription();
             ImageSource = value.GetClassImage();
-            ActionImageSource = value.GetActionImageClassImage();
+            ActionImageSource = EnumHelper.GetActionImageClassImage(value);
         }
     }
 }

@@ -32,4 +32,6 @@ public class GetResourceSearchContract
     public List<FMSResourceStatusEnum> FMSStatuses { get; set; }
 
     public bool IsMultiMission { get; set; } = false;
+
+    public ResourceServicesEnum ServiceType { get; set; } = ResourceServicesEnum.All;
 }

@@ -11,4 +11,6 @@ namespace DomainServices.Contracts.Mission.Resources;
 public class GetResourceUsageContract
 {
     public List<Tuple<DomainModel.Entitites.Mission, DepartmentStation>> Missions { get; set; }
+
+    public List<Tuple<DomainModel.Entitites.Mission, DepartmentStation>> NotActiveDepartments { get; set; }
 }

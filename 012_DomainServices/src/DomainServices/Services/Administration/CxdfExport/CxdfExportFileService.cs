@@ -11,8 +11,8 @@ namespace DomainServices.Services.Administration.CxdfExport
 		{
 			// The order is serialize, compress, then encrypt. Compressing after encryption would
 			// gain little, since encrypted bytes barely compress.
-			byte[] data = cxdf.ObjectToByteArray();
-			byte[] compressed = data.CompressData();
+			byte[] data = ByteArrayHelper.ObjectToByteArray(cxdf);
+			byte[] compressed = ByteArrayHelper.CompressData(data);
 			byte[] encrypted = Encryptor.EncryptFile(compressed);
 			return encrypted;
 		}

@@ -336,7 +336,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 			// Clearing the stored status and the pending data marks the import as no longer
 			// running in the container.
 			await importCxdfContainer.SetImportStatus((ImportStatusChangedEvent)null);
-			await importCxdfContainer.SetDataToImport((ImportCxdfContract)null);
+			await importCxdfContainer.SetDataToImport(null, null);
 			await hospitalClientNotifier.ImportStatusChanged(finishRes);
 		}
 

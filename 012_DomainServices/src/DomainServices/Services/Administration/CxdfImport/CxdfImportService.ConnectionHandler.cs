@@ -134,7 +134,7 @@ namespace DomainServices.Services.Administration.CxdfImport
                 });
             }
 
-            var matchingMembers = await GetMatchingResourceMembers(contract);
+            var matchingMembers = await GetResourceWithSameName(contract);
             // Fewer matches than input members means at least one name and service pair has no
             // resource; listing each unmatched pair tells the user which ones.
             if (contract.InputMembers.Count != matchingMembers.Count)

@@ -404,7 +404,7 @@ namespace DomainServices.Services.Administration.CxdfImport
                     await ConnectMessageType(messageTypesContract);
                     await ConnectMessageSubType(messageSubTypesContract);
                     await ConnectPredefinedMessage(predefinedMessagesContract);
-                    await ConnectAlarmKeyword(alarmKeywordsContract);
+                    await LoadAlarmKeywordsAsync(alarmKeywordsContract);
                     await ConnectStations(resourcesContract, resourcesGroupContract, stationSymbol, landmarkObjectTypes);
                     await ConnectSectionAbbreviation(predefinedOrganogramsContract, symbols, radioChannels, departmentStationsEntity);
 

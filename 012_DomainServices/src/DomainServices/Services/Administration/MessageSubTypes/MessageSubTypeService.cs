@@ -1,5 +1,6 @@
 using System.Linq.Expressions;
 using Common;
+using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Administration.MessageSubTypes;
@@ -119,9 +120,9 @@ public class MessageSubTypeService : IMessageSubTypeService
 
     private List<MessageTypeContract> GetMessageTypeContract()
     {
-        // Only message types that are not soft-deleted and whose TransportWay is not 9 are offered
+        // Only message types that are not soft-deleted and whose TransportWay is not Dorbevex (9) are offered
         // alongside the subtypes.
-        return messageTypeRepository.GetAll().Where(x => x.DeleteDate == null && x.TransportWay != 9).Select(x => new MessageTypeContract()
+        return messageTypeRepository.GetAll().Where(x => x.DeleteDate == null && x.TransportWay != MessageTransportWayEnum.Dorbevex).Select(x => new MessageTypeContract()
         {
             Value = x.Id,
             Name = x.Name

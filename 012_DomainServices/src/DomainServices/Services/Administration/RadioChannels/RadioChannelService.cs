@@ -59,7 +59,7 @@ internal class RadioChannelService : IRadioChannelService
     {
         await ValidateIsUniqueAsync(addContracts);
 
-        List<RadioChannel> addedRadioChannels = await synchronizationSubservice.AddRange(addContracts, new SynchronizationCreationParams(syncedEntityParams, true));
+        IList<RadioChannel> addedRadioChannels = await synchronizationSubservice.AddRange(addContracts, new SynchronizationCreationParams(syncedEntityParams, true));
         return addedRadioChannels.Select(s => s.Id).ToList();
     }
 }

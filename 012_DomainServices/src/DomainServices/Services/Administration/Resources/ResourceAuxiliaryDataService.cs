@@ -100,7 +100,7 @@ public class ResourceAuxiliaryDataService : IResourceAuxiliaryDataService
     {
         // Only landmark objects whose type has the Station system type count as stations here.
         List<AbbreviatedNamedItemContract> stations = await landmarkObjectRepository.GetAll()
-            .Where(b => b.LandmarkObjectType.SystemType == (int)SystemLandmarkObjectTypeEnum.Station)
+            .Where(b => b.LandmarkObjectType.SystemType == SystemLandmarkObjectTypeEnum.Station)
             .OrderBy(b => b.Name)
             .Select(x => new AbbreviatedNamedItemContract(x))
             .ToListAsync();

@@ -395,7 +395,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
         var toUpdate = groups.Where(gr => gr.Symbol == null && gr.ServiceType != null).ToList();
         if (toUpdate.Any())
         {
-            var symbolsDict = await selectableSymbolService.GetDefaultResourceSymbolsDict(withImages: true);
+            var symbolsDict = await selectableSymbolService.GetDefaultResourceSymbolsDict(includeImage: true);
             foreach (var group in toUpdate.Where(gr => gr.Symbol == null && gr.ServiceType != null))
             {
                 var defaultSymbol = symbolsDict.GetValueOrDefault(group.ServiceType!.Value);

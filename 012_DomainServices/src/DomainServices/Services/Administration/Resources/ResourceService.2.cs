@@ -179,7 +179,7 @@ namespace DomainServices.Services.Administration.Resources
 				resource.StreamInformation,
 				resourceUpdateInformation,
 
-				createInformation: new AdministrativeEntityCreateInformationContract()
+				administrativeEntityCreateInformationContract: new AdministrativeEntityCreateInformationContract()
 				{
 					CreatorDepartmentId = resource?.Creator?.CreatorDepartmentStationId,
 					CreatorDepartment = await administrativeEntityService.GetCreatorDepartment(resource?.Creator?.CreatorDepartmentStationId, resource?.Creator?.SynchronizationRole),

@@ -88,7 +88,7 @@ public partial class ResourceService : IResourceService
                 MemberName = nameof(AddEditResourceContract.TelemetryId),
                 ClientMessage = new TranslatedClientMessage(
                     "Resource_TelemetryIdAlreadyExists",
-                    new()
+                    new Dictionary<string, string>()
                     {
                         { "Name", telemetryIdCheckResult.ResourceWithSameTelemetryId!.Name },
                         { "ServiceType", this.localizationProvider.GetLocalizedValue(telemetryIdCheckResult.ResourceWithSameTelemetryId!.ServiceType.Name) },
@@ -106,6 +106,20 @@ public partial class ResourceService : IResourceService
         {
             resource => resource.ExternalId,
         });
+    }
+
+    /// <summary>
+    /// Reads the given string fields of every resource as its unique values, keyed by the resource
+    /// id and its external id.
+    /// </summary>
+    private async Task<IList<UniqueValueContract>> GetUniqueValueFields(List<Expression<Func<Resource, string>>> fields)
+    {
+        var getters = fields.Select(field => field.Compile()).ToList();
+        var resources = await CreateGetAllQuery().AsNoTracking().ToListAsync();
+
+        return resources
+            .Select(resource => new UniqueValueContract(resource.Id, resource.ExternalId, getters.Select(getter => getter(resource)).ToList()))
+            .ToList();
     }
 
     /// <inheritdoc/>
@@ -183,6 +197,33 @@ public partial class ResourceService : IResourceService
         missionresources.AddRange(await this.resourceRepository.GetMany(resourcePredicate).Select(r => new MissionResourceContract(r)).ToListAsync());
 
         return missionresources;
+    }
+
+    /// <summary>
+    /// Mission resource counterpart of GetResourcePredicate: soft-deleted mission resources are left
+    /// out, the service filter applies to the resource behind each row, and with
+    /// onlyActiveMissions the rows of locked or deleted missions are left out as well.
+    /// </summary>
+    public Expression<Func<MissionResource, bool>> GetMissionResourcePredicate(GetResourcesForResourceViewContract contract, List<Guid> departmentIds, bool onlyActiveMissions)
+    {
+        Expression<Func<MissionResource, bool>> missionResourcePredicate = r => r.DeleteDate == null;
+
+        if (onlyActiveMissions)
+        {
+            missionResourcePredicate = missionResourcePredicate.And(r => !r.Mission.IsLocked && r.Mission.DeleteDate == null);
+        }
+
+        if (contract.Service != ResourceServicesEnum.All)
+        {
+            missionResourcePredicate = missionResourcePredicate.And(r => r.Resource.ServiceType == contract.Service);
+        }
+
+        if (departmentIds.Any())
+        {
+            missionResourcePredicate = missionResourcePredicate.And(r => r.Resource.DepartmentId.HasValue && departmentIds.Contains(r.Resource.DepartmentId ?? Guid.Empty));
+        }
+
+        return missionResourcePredicate;
     }
 
     public Expression<Func<Resource, bool>> GetResourcePredicate(GetResourcesForResourceViewContract contract, List<Guid> departmentIds)

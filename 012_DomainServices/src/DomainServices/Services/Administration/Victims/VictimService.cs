@@ -144,7 +144,7 @@ namespace DomainServices.Services.Administration.Victims
             await using var transactionScope = dataContextProvider.CreateTransactionScope();
 
             var victim = await victimRepository
-                .GetSingleByIdAsync(contract.Id.GetValueOrDefault(), nameof(DomainModel.Entitites.Victim.ExtendedProperties) + "." + nameof(DomainModel.Entitites.VictimExtendedProperty.Property));
+                .GetSingleByIdAsync(contract.Id.GetValueOrDefault(), nameof(DomainModel.Entitites.Victim.ExtendedProperties) + "." + nameof(global::Entitites.EntityExtendedProperty.Property));
 
             contract.GetEntity(victim);
 

@@ -78,8 +78,8 @@ namespace DomainServices.Services.Messages.Internal
             // A department id selects a department receiver, which keeps the receiver text as
             // well. Without one the receiver is plain text only.
             MessageReceiverDto receiver = contract.DepartmentReceiverId == null
-                ? new TextMessageReceiverDto(contract.Receiver)
-                : new DepartmentMessageReceiverDto(contract.DepartmentReceiverId.Value, contract.Receiver);
+                ? new TextMessageReceiverDto(contract.Receiver, false)
+                : new DepartmentMessageReceiverDto(contract.DepartmentReceiverId.Value, contract.Receiver, false);
             var messageDto = new MessageDto
             {
                 MessageGroupKey = messageGroupKey,

@@ -134,7 +134,7 @@ internal class MessageForwardingReceiverValidationSubservice(
                 throw new ValidationErrorException(
                     new ValidationError()
                     {
-                        MemberName = nameof(receivers), ClientMessage = new TranslatedClientMessage(nameof(Lng.MessageForm_InvalidReceiver))
+                        MemberName = nameof(receivers), ClientMessage = new TranslatedClientMessage(nameof(DomainServices.Contracts.TranslationSource.MessageForm_InvalidReceiver))
                     });
             }
         }

@@ -163,7 +163,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         // One notifier request per site and mission pair carries every event recorded for that
         // pair. Events with a null MissionId share a group per site.
         var requests = items.GroupBy(x => new { x.SiteId, x.MissionId })
-            .Select(x => new MessageChangeNotifierRequestDto(activeMissionId: x.Key.MissionId, siteId: x.Key.SiteId, new MissionMessageChangeEvent()
+            .Select(x => new MessageChangeNotifierRequestDto(missionId: x.Key.MissionId, siteId: x.Key.SiteId, new MissionMessageChangeEvent()
             {
                 ActionType = global::Common.Enums.EntityEnums.ActionTypeEnum.Update,
                 Messages = x.ToList(),
@@ -190,7 +190,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         foreach (var missionMessageGroup in missionMessageGroups)
         {
             var message = new MessageExistenceRequestDto(missionId: missionMessageGroup.Key.MissionId,
-                siteId: missionMessageGroup.Key.SiteId, lastMessageNumber: null);
+                siteId: missionMessageGroup.Key.SiteId);
             messageExistenceRequestContainer.TryAdd(message.GetKeyId(), message);
         }
     }
@@ -203,7 +203,7 @@ internal class MessageOperationContext : IMessageOperationContext, IDisposable
         var changedSiteIds = items.Where(x => x.ChangeType.GetValueOrDefault() == global::Common.Enums.EntityEnums.MessageChangeTypeEnum.Mission).Select(x => x.SiteId).Distinct();
         foreach (var siteId in changedSiteIds)
         {
-            var message = new MessageExistenceRequestDto(missionId: null, siteId: siteId, lastMessageNumber: null);
+            var message = new MessageExistenceRequestDto(missionId: null, siteId: siteId);
             messageExistenceRequestContainer.TryAdd(message.GetKeyId(), message);
         }
     }

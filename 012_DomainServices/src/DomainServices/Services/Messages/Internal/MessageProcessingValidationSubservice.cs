@@ -23,7 +23,7 @@ public class MessageProcessingValidationSubservice : IMessageProcessingValidatio
     public OperationResultContract ValidateMessageCategory(MessageCategoryEnum messageCategory) {
         var isValid = validator.IsMessageCategoryValid(messageCategory);
         if (!isValid) {
-            return new OperationResultContract(isValid: false, errorMessage: $"Cannot process a message of category '{messageCategory}'.");
+            return new OperationResultContract(success: false, message: $"Cannot process a message of category '{messageCategory}'.");
         }
         return new OperationResultContract();
     }
@@ -37,17 +37,17 @@ public class MessageProcessingValidationSubservice : IMessageProcessingValidatio
         MessageProcessingStatusEnum targetStatus) {
         var isDefined = validator.IsStatusDefined(sourceStatus);
         if (!isDefined) {
-            return new OperationResultContract(isValid: false, errorMessage: $"Message status '{sourceStatus}' is not valid for message processing.");
+            return new OperationResultContract(success: false, message: $"Message status '{sourceStatus}' is not valid for message processing.");
         }
 
         var sourceStatusIsValid = validator.IsSourceStatusValid(sourceStatus);
         if (!sourceStatusIsValid) {
-            return new OperationResultContract(isValid: false, errorMessage: $"Cannot process a message in '{sourceStatus}' status.");
+            return new OperationResultContract(success: false, message: $"Cannot process a message in '{sourceStatus}' status.");
         }
 
         var targetStatusIsValid = validator.IsTargetStatusValid(targetStatus);
         if (!targetStatusIsValid) {
-            return new OperationResultContract(isValid: false, errorMessage: $"Cannot move a message into '{targetStatus}' status.");
+            return new OperationResultContract(success: false, message: $"Cannot move a message into '{targetStatus}' status.");
         }
 
         return new OperationResultContract();

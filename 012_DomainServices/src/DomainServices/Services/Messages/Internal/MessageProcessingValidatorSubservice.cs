@@ -97,7 +97,7 @@ public class MessageProcessingValidatorSubservice : IMessageProcessingValidatorS
     /// context (isRequired: false), the result falls back to the allowed set.
     /// </summary>
     public bool IsSourceStatusValid(MessageProcessingStatusEnum status) {
-        var context = messageSynchronizationContextProvider.GetContext(isRequired: false);
+        var context = messageSynchronizationContextProvider.GetContext(createIfNecessary: false);
         return context?.IsHandlingSynchronizationEvent == true
             || allowedSourceStatuses.Contains(status);
     }

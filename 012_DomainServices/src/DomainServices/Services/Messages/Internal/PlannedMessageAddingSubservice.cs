@@ -49,7 +49,7 @@ internal class PlannedMessageAddingSubservice : IPlannedMessageAddingSubservice
 
         // The context is requested with isSynchronizationContext set to true, and the same
         // instance later applies templates and records creation or modification.
-        var synchronizationContext = messageSynchronizationContextProvider.GetContext(isSynchronizationContext: true);
+        var synchronizationContext = messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
         using var transactionScope = this.dataContextProvider.CreateTransactionScope();
         var attachments = plannedMessageDto.Attachments.Select(a => a.ToEntity<PlannedMessageAttachment>()).ToList();
         var originalSender = plannedMessageDto.OriginalSender.ToEntity<PlannedMessageSender>();
@@ -119,7 +119,7 @@ internal class PlannedMessageAddingSubservice : IPlannedMessageAddingSubservice
 
 
         var actionType = isAddCausedByEditOfExistingMessage ? ActionTypeEnum.Update : ActionTypeEnum.Add;
-        var changeEventArgs = new MissionMessageChangeInfoEvent(messageId, plannedMessage, actionType);
+        var changeEventArgs = new MissionMessageChangeInfoEvent(messageId, plannedMessage, actionType, null);
 
         this.messageOperationContext.Add(changeEventArgs);
         return messageId;

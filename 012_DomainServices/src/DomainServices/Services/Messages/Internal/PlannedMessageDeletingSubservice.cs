@@ -192,7 +192,7 @@ namespace DomainServices.Services.Messages.Internal
                 new MissionMessageChangeInfoEvent(
                     plannedMessage.Id,
                     plannedMessage,
-                    ActionTypeEnum.Delete));
+                    ActionTypeEnum.Delete, null));
 
             this.messageSynchronizationContextProvider.GetContext(true).AddModificationInformation(
                 plannedMessage.Id,

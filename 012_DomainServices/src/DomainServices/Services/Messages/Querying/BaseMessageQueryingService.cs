@@ -209,10 +209,10 @@ public abstract class BaseMessageQueryingService : BaseMessageExistenceQueryingS
                 canUpdateNewsMessageFlag,
                 canComplete: messageProcessingValidatorSubservice.CanComplete(message, isQualityManager, isIncomingMailMonitoring),
                 canProcess: messageProcessingValidatorSubservice.CanProcess(message, isQualityManager, isIncomingMailMonitoring),
-                canForwardMessage: canForwardMessage,
-                canDeleteMessage: canDeleteMessage,
+                canForward: canForwardMessage,
+                canDelete: canDeleteMessage,
                 canMarkAsNoted: messageMarkAsNotedValidatorSubservice.CanMarkAsNoted(message.Entity.Category),
-                isViewedByRole: isViewedByRole
+                isViewed: isViewedByRole
             );
 
             messageContracts.Add(messageContract);

@@ -165,7 +165,7 @@ internal class ExternalMessageQueryingService : BaseMessageQueryingService, IExt
 	{
 		Expression<Func<Message, bool>> resultPredicate = message => true;
 		return resultPredicate.And(message => message.Category == MessageCategoryEnum.ExternalMessage
-		                                      && ((message.Receiver.DepartmentStationId is null) || (message.Receiver.DepartmentStationId == departmentStationId))
+		                                      && ((message.Receiver.DepartmentStationId == null) || (message.Receiver.DepartmentStationId == departmentStationId))
 		                                      && message.MissionId == null);
 	}
 

@@ -159,9 +159,8 @@ internal class MessageExistenceRequestHandler(
     {
         using var dataContext = dataContextProvider.CreateSharedDataContextScope();
         var roleConfigurations = await roleConfigurationManager.GetRoleConfigurations();
-        // fallbackToFirstSessionIfNoCurrent is false, so no session is picked as a fallback when
-        // there is no current one.
-        var activeRoles = await userSessionManager.GetAnyDepartmentActiveRolesInMission(missionId, fallbackToFirstSessionIfNoCurrent: false);
+        // allowResources is false, so resource roles are left out.
+        var activeRoles = await userSessionManager.GetAnyDepartmentActiveRolesInMission(missionId, allowResources: false);
 
         // Получаем ID активных ролей
         var idsOfActiveRoles = activeRoles

@@ -28,7 +28,7 @@ namespace DomainServices.Services.MissionServices.Organogram
             if (!mergeContract.DestinationId.HasValue)
             {
                 return await this.organogramAreasRepository.GetSingleAsync(a =>
-                    a.Type == 1 &&
+                    a.Type == OrganogramAreaTypeEnum.Command &&
                     a.DeleteDate == null &&
                     a.MissionId == missionId, new[] { nameof(OrganogramArea.MissionResources), nameof(OrganogramArea.Damages), nameof(OrganogramArea.Childrens) }
                 );
@@ -50,7 +50,7 @@ namespace DomainServices.Services.MissionServices.Organogram
         {
             var result = new List<Guid>();
             var directChildren = await organogramAreasRepository
-                .GetMany(a => a.OrganogramAreaParentId == areaId && a.DeleteDate == null)
+                .GetMany(a => a.ParentAreaId == areaId && a.DeleteDate == null)
                 .Select(a => a.Id)
                 .ToListAsync();
 

@@ -167,7 +167,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
     /// Only Mission-type areas notify; the first child mission linked to an organogram area is told
     /// to refresh.
     /// </summary>
-    protected override async Task InitialUpdateProcessAsync(OrganogramArea entity)
+    protected async Task InitialUpdateProcessAsync(OrganogramArea entity)
     {
         if (entity.Type == OrganogramAreaTypeEnum.Mission)
         {
@@ -189,7 +189,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
     /// Clears descriptive and contact fields while keeping Id, Type, MissionId and ParentAreaId, so
     /// the area stays in its place in the tree.
     /// </summary>
-    protected override async Task OnUpdateClearProcessAsync(OrganogramArea organogramArea)
+    protected async Task OnUpdateClearProcessAsync(OrganogramArea organogramArea)
     {
         organogramArea.StagingLeadingChannel = null;
         organogramArea.SectorLeadingChannel = null;

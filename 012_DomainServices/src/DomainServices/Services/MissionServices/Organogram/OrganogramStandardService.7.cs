@@ -63,7 +63,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
 					nameof(OrganogramArea.Symbol),
 					nameof(OrganogramArea.Mission),
 					$"{nameof(OrganogramArea.Mission)}.{nameof(Mission.MissionAsOrganogramArea)}",
-					$"{nameof(Mission.MissionAsOrganogramArea)}.{nameof(Mission.MissionAsOrganogramArea.OrganogramAreas)}"
+					$"{nameof(Mission.MissionAsOrganogramArea)}.{nameof(Mission.OrganogramAreas)}"
 				});
 
 			// An unset actual count falls back to the resource's nominal count, e.g.

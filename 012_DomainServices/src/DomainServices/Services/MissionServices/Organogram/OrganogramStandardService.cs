@@ -142,7 +142,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
             Name = setting.Name
         }).ToList());
         // Counts all areas the repository returns, not only those of one mission.
-        contract.OrgansCount = await GetOrganogramAreasRepository().GetAll().CountAsync();
+        contract.OrgansCount = await organogramAreasRepository.GetAll().CountAsync();
 
         // Organogram stays null when the id was given but no area matched.
         if (contract.Organogram != null)
@@ -194,6 +194,33 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
     public Task<int> GetSortingIndexAsync(AddEditOrganogramItemContract addEditOrganogramItemContract)
     {
         return GetSortingIndex(addEditOrganogramItemContract);
+    }
+
+    /// <summary>
+    /// An item that already stands under the same parent keeps its index; any other item goes
+    /// after the last live sibling of its mission, or to 0 when it has none.
+    /// </summary>
+    private async Task<int> GetSortingIndex(AddEditOrganogramItemContract addEditOrganogramItemContract)
+    {
+        var siblings = organogramAreasRepository.GetMany(x => x.MissionId == addEditOrganogramItemContract.MissionId
+            && x.ParentAreaId == addEditOrganogramItemContract.ParentId && x.DeleteDate == null);
+
+        if (addEditOrganogramItemContract.Id.HasValue)
+        {
+            var currentIndex = await siblings.Where(x => x.Id == addEditOrganogramItemContract.Id.Value).Select(x => x.SortingIndex).FirstOrDefaultAsync();
+            if (currentIndex.HasValue)
+            {
+                return currentIndex.Value;
+            }
+        }
+
+        var lastIndex = await siblings.MaxAsync(x => x.SortingIndex);
+        return lastIndex.HasValue ? lastIndex.Value + 1 : 0;
+    }
+
+    private IQueryable<OrganogramArea> GetDataByPredicate(Expression<Func<OrganogramArea, bool>> predicate)
+    {
+        return organogramAreasRepository.GetMany(predicate);
     }
 
     public async Task<OperationResultContract> Edit(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateModified = null, bool isFontendLogic = true)
@@ -362,7 +389,7 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
     {
         return ((DataContextRepository<OrganogramArea>)organogramAreasRepository).DeleteItem(id, async (organogramAreaEntity, dateDeleted) =>
         {
-            var organogramService = GetOrganogramAreasRepository();
+            var organogramService = organogramAreasRepository;
 
             using var transaction = await organogramAreasRepository.BeginTransactionAsync();
 

@@ -246,8 +246,8 @@ namespace DomainServices.Services.Missions.Querying
         {
             // Filtriranje da se doda operacija na svoj odjel
             return missions
-                .Where(m => m.MissionType == MissionTypes.SpecialOperation && currentDepartment == m.MainDepartmentStationId
-                            || m.MissionType != MissionTypes.SpecialOperation);
+                .Where(m => m.MissionType == MissionTypeEnum.SpecialOperation && currentDepartment == m.MainDepartmentStationId
+                            || m.MissionType != MissionTypeEnum.SpecialOperation);
         }
 
         /// <summary>

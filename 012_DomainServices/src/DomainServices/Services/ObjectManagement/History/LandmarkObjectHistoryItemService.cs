@@ -21,7 +21,7 @@ namespace DomainServices.Services.ObjectManagement.History
         /// every other type or field the result is null.
         /// </summary>
         public Guid? GetSymbolId(LoggableHistoryEntityEnum landmarkObjectTypeEnum, int landmarkObjectField, Guid? symbolId)
-            => landmarkObjectTypeEnum == LoggableHistoryEntityEnum.Basic && (LandmarkObjectFieldEnum)landmarkObjectField == LandmarkObjectFieldEnum.Symbol ? symbolId : null;
+            => landmarkObjectTypeEnum == LoggableHistoryEntityEnum.Basic && (LandmarkObjectFieldEnum)landmarkObjectField == LandmarkObjectFieldEnum.SymbolId ? symbolId : null;
 
         /// <summary>
         /// The int field is read in the field enum that belongs to the entity type. A type not
@@ -86,7 +86,7 @@ namespace DomainServices.Services.ObjectManagement.History
         }
 
         public bool CheckIfShouldTranslate(Guid? valueIdAfter, LoggableHistoryEntityEnum landmarkObjectType, int landmarkObjectField)
-            => valueIdAfter.HasValue && landmarkObjectType == LoggableHistoryEntityEnum.Basic || (landmarkObjectType == LoggableHistoryEntityEnum.ContactEntry && (LandmarkObjectContactEntryFieldEnum)landmarkObjectField == LandmarkObjectContactEntryFieldEnum.Type);
+            => valueIdAfter.HasValue && landmarkObjectType == LoggableHistoryEntityEnum.Basic || (landmarkObjectType == LoggableHistoryEntityEnum.ContactEntry && (LandmarkObjectContactEntryFieldEnum)landmarkObjectField == LandmarkObjectContactEntryFieldEnum.ContactEntryType);
 
         /// <summary>
         /// Rescue and ward changes saved together share one timestamp, but only one row should be
@@ -120,10 +120,10 @@ namespace DomainServices.Services.ObjectManagement.History
                 var filteredHistory = historyList
                     .OrderBy(x => x.DateModified)
                     .Where(s => s.DateModified <= historyItem.DateModified && s.LandmarkObjectType == historyItem.LandmarkObjectType);
-                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueTemporaryFieldEnum.CapacityFirstLevel, before), out int capacityFirstLevel);
-                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueTemporaryFieldEnum.CapacitySecondLevel, before), out int capacitySecondLevel);
-                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueTemporaryFieldEnum.CapacityThirdLevel, before), out int capacityThirdLevel);
-                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueTemporaryFieldEnum.CapacityInvolvedLevel, before), out int capacityInvolvedLevel);
+                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeFirstLevel, before), out int capacityFirstLevel);
+                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeSecondLevel, before), out int capacitySecondLevel);
+                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeThirdLevel, before), out int capacityThirdLevel);
+                _ = int.TryParse(GetValue(filteredHistory, (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeInvolvedLevel, before), out int capacityInvolvedLevel);
                 return new LandmarkObjectRescueTemporaryDto
                 {
                     TemporaryCapacityChangeFirstLevel = capacityFirstLevel,
@@ -188,7 +188,7 @@ namespace DomainServices.Services.ObjectManagement.History
                 // The latest contact type up to dateCreated decides the format.
                 string type = historyList
                      .OrderByDescending(d => d.DateCreated)
-                     .Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Type)
+                     .Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.ContactType)
                      .Select(s => s.ValueAfter).FirstOrDefault();
                 if (type == EnumHelper.GetTranslationKey(LandmarkObjectContactTypeEnum.Person))
                 {

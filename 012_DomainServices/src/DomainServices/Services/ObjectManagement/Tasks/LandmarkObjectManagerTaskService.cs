@@ -83,7 +83,7 @@ namespace DomainServices.Services.ObjectManagement.Tasks
         {
             var query = landmarkObjectId.HasValue ? taskRepository.GetMany(x => x.LandmarkObjectId == landmarkObjectId.Value) : taskRepository.GetAll();
             var tasks = await query
-                .Select(t => new { t.Section, t.SubSection, t.SubSectionCustomName, t.SubSectionItemNumber, t.RecipientName, t.SenderName })
+                .Select(t => new { t.Section, t.SubSection, t.SubSectionCustomName, t.SubSectionItemNumber, RecipientName = t.Recipient.Name, SenderName = t.Sender.Name })
                 .ToListAsync();
             var taskContracts = tasks
                 .Select(t => new
@@ -389,9 +389,9 @@ namespace DomainServices.Services.ObjectManagement.Tasks
                         return objects.OrderBy(x => x.Status, sortDirection);
                     case LandmarkObjectManagerTaskFilterSortColumnEnum.Number:
                         return objects.OrderBy(x => x.Number, sortDirection);
-                    case LandmarkObjectManagerTaskFilterSortColumnEnum.RecordSourceType:
+                    case LandmarkObjectManagerTaskFilterSortColumnEnum.Tab:
                         return objects.OrderBy(x => x.Tab, sortDirection);
-                    case LandmarkObjectManagerTaskFilterSortColumnEnum.TopicAndItemNumber:
+                    case LandmarkObjectManagerTaskFilterSortColumnEnum.SectionSubsection:
                         return sortDirection == ListSortDirection.Ascending ?
                             objects.OrderBy(x => x.Section).ThenBy(x => x.SubSection).ThenBy(x => x.SubSectionItemNumber) :
                             objects.OrderByDescending(x => x.Section).ThenByDescending(x => x.SubSection).ThenByDescending(x => x.SubSectionItemNumber);

@@ -48,11 +48,11 @@ namespace DomainServices.Services.Resources.ResourceTracking
                 }
 
                 var status = await dataLakeStatusProvider.GetStatusAsync();
-                // Any data lake state other than Ready or Unavailable maps to Unknown.
+                // Any data lake state other than Ready or Unreachable maps to Unknown.
                 return status.Availability switch
                 {
                     DataLakeAvailability.Ready => ResourceTrackingAvailabilityEnum.Available,
-                    DataLakeAvailability.Unavailable => ResourceTrackingAvailabilityEnum.Unreachable,
+                    DataLakeAvailability.Unreachable => ResourceTrackingAvailabilityEnum.Unreachable,
                     _ => ResourceTrackingAvailabilityEnum.NotConfigured
                 };
             }

@@ -33,7 +33,7 @@ internal class ActiveDirectoryLoginParser : IActiveDirectoryLoginParser
     private async Task<string> GetActiveDirectoryDomainName(string siteCode)
     {
         var siteId = await siteRepository.GetMany(x => x.Code == siteCode)
-            .Select(x => x.Id)
+            .Select(x => (Guid?)x.Id)
             .FirstOrDefaultAsync();
         if (siteId != null)
         {

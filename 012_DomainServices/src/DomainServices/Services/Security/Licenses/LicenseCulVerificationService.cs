@@ -124,7 +124,7 @@ namespace DomainServices.Services.Security.Licenses
 
             return result.IsCulEntirelyUsed
                 ? new TranslatedOperationResultContract(
-                    isSuccess: false,
+                    success: false,
                     new TranslatedClientMessage(
                         "Error_LicenseGeomapCulExceeded",
                         new Dictionary<string, string> { { "licenseGeomapCul", result.Cul?.ToString() } }))
@@ -210,7 +210,7 @@ namespace DomainServices.Services.Security.Licenses
 
             // Deleted maps are left out. Their rows still appear in the result, with the map name
             // and mission display fields empty and the mission id set to Guid.Empty.
-            var mapList = await this.mapRepository.GetMany(m => mapIds.Contains(m.Id) && m.DeleteDate is null)
+            var mapList = await this.mapRepository.GetMany(m => mapIds.Contains(m.Id) && m.DeleteDate == null)
                 .Select(m => new { m.Id, m.Name, m.MissionId, m.Mission.StartDate, m.Mission.GlobalYearId })
                 .ToListAsync();
             var userList = await this.userRepository.GetMany(u => userIds.Contains(u.Id))

@@ -221,7 +221,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
                 && !(contract.StartDate <= message.Date
                 && message.Date <= contract.EndDate))
             {
-                result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventSendingMessagesInProcess, idOfInvalidObject: message.Id));
+                result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventMessageDateIsNotInDurationOfEvent, idOfInvalidObject: message.Id));
             }
         }
 
@@ -266,7 +266,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
 
         // The clock is trimmed by TrimTime before comparing, and only messages earlier than the
         // trimmed value are flagged. This is a question, not an error.
-        if (currentSimulationTimerDate.HasValue && contract.Date < DateTimeHelper.TrimTime(currentSimulationTimerDate.Value))
+        if (currentSimulationTimerDate.HasValue && contract.Date < DateTimeHelper.TrimTime(currentSimulationTimerDate.Value, global::Common.DateTimeCommon.TimeFragment.Minute))
         {
             result.Add(creator.CreateQuestion(SimulationSchedulerValidationResultEnum.MessageDateIsEarlierThanCurrentSimulationTimerDate));
         }

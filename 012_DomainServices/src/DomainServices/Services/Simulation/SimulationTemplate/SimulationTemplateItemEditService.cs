@@ -226,7 +226,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                 {
                     // Receiver and Sender are loaded with the message so UpdateSender and
                     // UpdateReceiver replace tracked navigations.
-                    var messageItem = await simulationMessageRepository.GetSingleByIdAsync(contract.Id, includeProperties: new string[] { "Receiver", "Sender" });
+                    var messageItem = await simulationMessageRepository.GetSingleByIdAsync(contract.Id, includePropertyPaths: new string[] { "Receiver", "Sender" });
                     // Attachments are left untouched unless the caller asks for an update, so a
                     // partial edit cannot wipe them.
                     if (contract.ShouldUpdateAttachments)

@@ -151,7 +151,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
         {
             if (runSimulationContract.Resources)
             {
-                await resourceTemplateSubservice.CloneResources(clonedEntityDto, cloneConfiguration);
+                await resourceTemplateSubservice.CloneResources(clonedEntityDto, cloneConfiguration, false);
             }
         }
 

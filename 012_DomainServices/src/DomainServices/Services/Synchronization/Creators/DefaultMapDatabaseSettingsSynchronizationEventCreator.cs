@@ -64,6 +64,6 @@ public class DefaultMapDatabaseSettingsSynchronizationEventCreator : ISynchroniz
 		// present.
 		var siteId = siteContext.SiteId;
 		return new BaseSynchronizationEvent(this.EventTypeWhenCreate, this.EventCategory, contract,
-			siteId: siteId);
+			key: null, siteId: siteId);
 	}
 }

@@ -17,7 +17,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// MapPredefinedLayerGroupSynchronizationEventCreator constructor
         /// </summary>
         public MapPredefinedLayerGroupSynchronizationEventCreator(IRepository<MapPredefinedLayerGroup> repository)
-            : base(repository, SynchronizationCreatorOrderEnum.Administration_MapPredefinedLayerGroup, SynchronizationEventCategory.MapPredefinedLayerGroup, SynchronizationEventType.MapPredefinedLayerGroup_Create, ignoreIncludeProperties: new[] { "Layers" })
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_MapPredefinedLayerGroup, SynchronizationEventCategory.MapPredefinedLayerGroup, SynchronizationEventType.MapPredefinedLayerGroup_Create, getEntitiesIncludePropertyPaths: new[] { "Layers" })
         { }
     }
 }

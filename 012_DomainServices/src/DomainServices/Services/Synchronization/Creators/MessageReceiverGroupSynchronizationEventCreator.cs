@@ -16,7 +16,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// MessageReceiverGroupSynchronizationEventCreator constructor
         /// </summary>
         public MessageReceiverGroupSynchronizationEventCreator(IRepository<MessageReceiverGroup> repository)
-            : base(repository, SynchronizationCreatorOrderEnum.Administration_MessageReceiverGroup, SynchronizationEventCategory.MessageReceiverGroup, SynchronizationEventType.MessageReceiverGroup_Create, ignoreIncludeProperties: new[] { "Members" })
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_MessageReceiverGroup, SynchronizationEventCategory.MessageReceiverGroup, SynchronizationEventType.MessageReceiverGroup_Create, getEntitiesIncludePropertyPaths: new[] { "Members" })
         { }
     }
 }

@@ -17,7 +17,7 @@ namespace DomainServices.Services.Synchronization.Creators
         /// MessageTypeSynchronizationEventCreator constructor
         /// </summary>
         public MessageTypeSynchronizationEventCreator(IRepository<MessageType> repository)
-            : base(repository, SynchronizationCreatorOrderEnum.Administration_MessageType, SynchronizationEventCategory.MessageType, SynchronizationEventType.MessageType_Create, ignoreIncludeProperties: new[] { "Receivers" })
+            : base(repository, SynchronizationCreatorOrderEnum.Administration_MessageType, SynchronizationEventCategory.MessageType, SynchronizationEventType.MessageType_Create, getEntitiesIncludePropertyPaths: new[] { "Receivers" })
         { }
     }
 }

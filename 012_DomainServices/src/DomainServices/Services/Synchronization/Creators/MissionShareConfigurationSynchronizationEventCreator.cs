@@ -34,7 +34,7 @@ public class MissionShareConfigurationSynchronizationEventCreator : ISynchroniza
 
         MissionShareFormInputContract contract = new()
         {
-            DepartmentValues = new(),
+            DepartmentValues = new List<MissionShareDepartmentValueContract>(),
             MissionId = missionId,
         };
 

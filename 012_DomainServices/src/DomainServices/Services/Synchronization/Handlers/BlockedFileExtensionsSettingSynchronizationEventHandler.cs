@@ -57,7 +57,7 @@ public class BlockedFileExtensionsSettingSynchronizationEventHandler(
     {
         // The payload must deserialize as a settings set-value contract holding a list of blocked
         // file extension contracts.
-        var contract = currentEvent.Contract.ToSpecifiedType<BaseSynchronizationDatabaseSiteSettingsSetValueContract<List<DomainServices.Contracts.Administration.BlockedFileExtensions.BlockedFileExtensionContract>>>();
+        var contract = global::Common.JsonHelper.ToSpecifiedType<BaseSynchronizationDatabaseSiteSettingsSetValueContract<List<DomainServices.Contracts.Administration.BlockedFileExtensions.BlockedFileExtensionContract>>>(currentEvent.Contract);
         // The event date is passed through with the value, carried as SynchronizedSettingParams.
         await blockedFileExtensionsSetting.SetValueAsync(contract.SettingName, contract.Contract, new SynchronizedSettingParams(contract.Date));
     }

@@ -57,7 +57,7 @@ public class DefaultMapDatabaseSettingsSynchronizationEventHandler(
     private async Task HandleSetValue(BaseSynchronizationEvent currentEvent)
     {
         // The payload must deserialize as a set-value contract holding a DefaultMapSiteSetting.
-        var contract = currentEvent.Contract.ToSpecifiedType<BaseSynchronizationDatabaseSiteSettingsSetValueContract<DefaultMapSiteSetting>>();
+        var contract = global::Common.JsonHelper.ToSpecifiedType<BaseSynchronizationDatabaseSiteSettingsSetValueContract<DefaultMapSiteSetting>>(currentEvent.Contract);
         // The event date is handed to the setting along with the value as
         // SynchronizedSettingParams.
         await mapDatabaseSettings.SetValueAsync(contract.SettingName, contract.Contract, new SynchronizedSettingParams(contract.Date));

@@ -43,16 +43,16 @@ namespace DomainServices.Services.Synchronization.Handlers
                 {
                     switch (currentEvent.EventType)
                     {
-                        case EntityEnum.SynchronizationEventType.ChangeOrderOfDepartmentStationsEvent:
+                        case EntityEnum.SynchronizationEventType.DepartmentStation_ChangeOrder:
                             await HandleChangeOrder(currentEvent);
                             break;
-                        case EntityEnum.SynchronizationEventType.ChangeParentOfDepartmentStationsEvent:
+                        case EntityEnum.SynchronizationEventType.DepartmentStation_ChangeParent:
                             await HandleChangeParent(currentEvent);
                             break;
                         // Delete reaches both the base (same delete type passed to it) and this
                         // switch, so a delete event is processed twice. Keep both paths able to
                         // run one after the other.
-                        case EntityEnum.SynchronizationEventType.DeleteDepartmentStationEvent:
+                        case EntityEnum.SynchronizationEventType.DepartmentStation_DeleteMany:
                             await HandleDeleteMany(currentEvent);
                             break;
                     }

@@ -42,7 +42,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         {
           case SynchronizationEventType.LandmarkObjectDocument_Create:
             // Creation passes isModification: false, unlike edit and delete.
-            await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false);
+            await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, shouldCheckExistence: false);
             break;
           case SynchronizationEventType.LandmarkObjectDocument_Edit:
             await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectDocumentEditContract>>(currentEvent, async contract => { await HandleEdit(contract); });
@@ -63,7 +63,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Unknown event types resolve to false instead of throwing.
         return currentEvent.EventType switch
         {
-          SynchronizationEventType.LandmarkObjectDocument_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
+          SynchronizationEventType.LandmarkObjectDocument_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectDocumentAddContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, shouldCheckExistence: false),
           SynchronizationEventType.LandmarkObjectDocument_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectDocumentEditContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
           SynchronizationEventType.LandmarkObjectDocument_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
           _ => false
@@ -75,7 +75,7 @@ namespace DomainServices.Services.Synchronization.Handlers
     {
       // Creation is skipped when the id already exists, which makes a repeated create event
       // harmless.
-      var exsist = await CheckExistence(currentEvent.Key.Value, entityVisibility: true);
+      var exsist = await CheckExistence(currentEvent.Key.Value, shouldCheckExistence: true);
 
       if (!exsist)
         await service.Add(contract.Contract, new SynchronizedEntityCreationParams(currentEvent.Key.Value, contract.DateCreated));

@@ -42,7 +42,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         {
           case SynchronizationEventType.LandmarkObjectFireDepartment_Create:
             // Creation is handled with isModification: false; edit and delete keep the default.
-            await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false);
+            await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, shouldCheckExistence: false);
             break;
           case SynchronizationEventType.LandmarkObjectFireDepartment_Edit:
             await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, async contract => { await HandleEdit(contract); });
@@ -63,7 +63,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Unknown event types give false rather than an exception.
         return currentEvent.EventType switch
         {
-          SynchronizationEventType.LandmarkObjectFireDepartment_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
+          SynchronizationEventType.LandmarkObjectFireDepartment_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, shouldCheckExistence: false),
           SynchronizationEventType.LandmarkObjectFireDepartment_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectFireDepartmentContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
           SynchronizationEventType.LandmarkObjectFireDepartment_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
           _ => false
@@ -75,7 +75,7 @@ namespace DomainServices.Services.Synchronization.Handlers
     {
       // An existing id, including a visible one, skips the add, so a repeated create event does
       // nothing.
-      var exsist = await CheckExistence(currentEvent.Key.Value, entityVisibility: true);
+      var exsist = await CheckExistence(currentEvent.Key.Value, shouldCheckExistence: true);
 
       if (!exsist)
         await service.Add(contract.Contract, new SynchronizedEntityCreationParams(currentEvent.Key.Value, contract.DateCreated));

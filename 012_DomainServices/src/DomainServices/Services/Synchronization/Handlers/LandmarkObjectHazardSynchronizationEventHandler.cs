@@ -41,7 +41,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         {
           case SynchronizationEventType.LandmarkObjectHazard_Create:
             // Creation is flagged isModification: false; edit and delete use the default.
-            await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false);
+            await HandleSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, async contract => { await HandleCreate(currentEvent, contract); }, shouldCheckExistence: false);
             break;
           case SynchronizationEventType.LandmarkObjectHazard_Edit:
             await HandleSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectHazardContract>>(currentEvent, async contract => { await HandleEdit(contract); });
@@ -62,7 +62,7 @@ namespace DomainServices.Services.Synchronization.Handlers
         // Any other event type resolves to false.
         return currentEvent.EventType switch
         {
-          SynchronizationEventType.LandmarkObjectHazard_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, isModification: false),
+          SynchronizationEventType.LandmarkObjectHazard_Create => await ResolveSingleOperation<BaseSynchronizationCreateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateCreated, async contract => { await HandleCreate(currentEvent, contract); }, shouldCheckExistence: false),
           SynchronizationEventType.LandmarkObjectHazard_Edit => await ResolveSingleOperation<BaseSynchronizationUpdateContract<LandmarkObjectHazardContract>>(currentEvent, a => a.DateModified, async contract => { await HandleEdit(contract); }),
           SynchronizationEventType.LandmarkObjectHazard_Delete => await ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent, null, async contract => { await HandleDelete(currentEvent, contract); }),
           _ => false
@@ -73,7 +73,7 @@ namespace DomainServices.Services.Synchronization.Handlers
     private async Task HandleCreate(BaseSynchronizationEvent currentEvent, BaseSynchronizationCreateContract<LandmarkObjectHazardContract> contract)
     {
       // The add is skipped if the id already exists, so a duplicate create event has no effect.
-      var exsist = await CheckExistence(currentEvent.Key.Value, entityVisibility: true);
+      var exsist = await CheckExistence(currentEvent.Key.Value, shouldCheckExistence: true);
 
       if (!exsist)
         await service.Add(contract.Contract, new SynchronizedEntityCreationParams(currentEvent.Key.Value, contract.DateCreated));

@@ -363,7 +363,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
         {
             var contract = JsonHelper.ToSpecifiedType<BaseSynchronizationCreateContract<CreateMapContract>>(missionEvent.Contract);
             // The event key becomes the map id, so every node creates the map under the same id.
-            await mapFacade.CreateMapAsync(contract.Contract, useForInitialMap: true, addInMissionMaps: true, mapId: missionEvent.Key, dateCreated: contract.DateCreated);
+            await mapFacade.CreateMapAsync(contract.Contract, shouldEmitEvent: true, isFromSynchronization: true, mapId: missionEvent.Key, dateCreated: contract.DateCreated);
             return true;
         }
 
@@ -399,7 +399,7 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
             
             if (mapExists && missionExists)
             {
-                await mapEditingFacade.ExitEditingAsync(id, useForInitialMap: true);
+                await mapEditingFacade.ExitEditingAsync(id, sendNotication: true);
                 return true;
             }
         }
@@ -1147,11 +1147,11 @@ public class MissionMapSynchronizationEventHandler : BaseSynchronizationEventHan
     /// </summary>
     private async Task<bool> CheckEntityExistence<T>(IQueryable<T> queryBase, Guid id, DateTime? dateModified = null) where T : SitedEntity
     {
-        // WhereIf adds the date filter only when a date was passed, so the Handle paths, which
+        // The date filter applies only when a date was passed, so the Handle paths, which
         // pass none, apply a change whatever its age.
         var eventExist = await queryBase
             .Where(a => a.Id == id)
-            .WhereIf(dateModified.HasValue, x => x.DateModified <= dateModified.Value)
+            .Where(x => !dateModified.HasValue || x.DateModified <= dateModified.Value)
             .AnyAsync();
             
         return eventExist ;

@@ -63,19 +63,19 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Organogram_Delete:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            _ => this.HandleOrganogramDelete(currentEvent), isIntermediate: true);
+                            _ => this.HandleOrganogramDelete(currentEvent), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_Edit:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
-                            contract => this.HandleOrganogramEdit(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleOrganogramEdit(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_Merge:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<MergeContract>>(currentEvent,
-                            contract => this.HandleMergeSectors(contract), isIntermediate: true);
+                            contract => this.HandleMergeSectors(contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_Subsector:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddSubsectorContract>>(currentEvent,
-                            contract => this.HandleAddSubsector(contract), isIntermediate: true);
+                            contract => this.HandleAddSubsector(contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_AddLeaderSector:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
@@ -83,27 +83,27 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Organogram_Substaging:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddSubstagingContract>>(currentEvent,
-                            contract => this.HandleAddSubstaging(contract), isIntermediate: true);
+                            contract => this.HandleAddSubstaging(contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_AssignAreaLeader:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract>>(currentEvent,
-                            contract => this.HandleAsssignAreaLeader(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleAsssignAreaLeader(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_UnassignAreaLeader:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent,
-                            contract => this.HandleUnassignAreaLeader(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleUnassignAreaLeader(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_AssignResource:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
-                            contract => this.HandleAsssignResourceToOrganogram(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleAsssignResourceToOrganogram(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_UnassignResource:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
-                            contract => this.HandleUnasssignResourceToOrganogram(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleUnasssignResourceToOrganogram(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Organogram_UpdateDescription:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EditOrganogramDataContract>>(currentEvent,
-                            contract => this.HandleUpdateDescription(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleUpdateDescription(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_Create:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditEnforcementAreaContract>>(currentEvent,
@@ -111,11 +111,11 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Enforcement_Edit:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddEditEnforcementAreaContract>>(currentEvent,
-                            contract => this.HandleEditEnforcementArea(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleEditEnforcementArea(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_Delete:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            _ => this.HandleDeleteEnforcementArea(currentEvent), isIntermediate: true);
+                            _ => this.HandleDeleteEnforcementArea(currentEvent), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_AddContact:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEnforcementContactContract>>(currentEvent,
@@ -123,11 +123,11 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Enforcement_UpdateContact:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>(currentEvent,
-                            contract => this.HandleEditEnforcementContact(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleEditEnforcementContact(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_RemoveContact:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            contract => this.HandleDeleteEnforcementContact(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleDeleteEnforcementContact(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_AddEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
@@ -135,11 +135,11 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contract => this.HandleUpdateEnforcementTask(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleUpdateEnforcementTask(currentEvent, contract), shouldCheckExistence: true);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contract => this.HandleDeleteEnforcementTask(currentEvent, contract), isIntermediate: true);
+                            contract => this.HandleDeleteEnforcementTask(currentEvent, contract), shouldCheckExistence: true);
                         break;
                 }
             }
@@ -167,7 +167,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                             contract => this.HandleOrganogramAdd(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Organogram_Delete:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleOrganogramDelete(currentEvent), true);
                     case SynchronizationEventType.Mission_Organogram_AddLeaderSector:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
@@ -219,32 +219,32 @@ namespace DomainServices.Services.Synchronization.Handlers
                             contract => this.HandleEditEnforcementArea(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Enforcement_Delete:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleDeleteEnforcementArea(currentEvent), true);
                     case SynchronizationEventType.Mission_Enforcement_AddContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEnforcementContactContract>>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleAddEnforcementContact(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Enforcement_UpdateContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleEditEnforcementContact(currentEvent, contract),
                             true);
                     case SynchronizationEventType.Mission_Enforcement_RemoveContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleDeleteEnforcementContact(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Enforcement_AddEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleAddEnforcementTask(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleUpdateEnforcementTask(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contractDateExtractor: null,
+                            dateModifiedPicker: null,
                             contract => this.HandleDeleteEnforcementTask(currentEvent, contract), true);
                     default:
                         // Event types this handler does not know are reported as not resolved.
@@ -265,7 +265,7 @@ namespace DomainServices.Services.Synchronization.Handlers
             contract.Contract.Id = currentEvent.Key;
             // Key.Value throws InvalidOperationException when the event has no key. Every handler
             // that reads Key.Value therefore requires a keyed event.
-            if (await this.CheckExistence(currentEvent.Key.Value))
+            if (await this.CheckExistence(currentEvent.Key.Value, true))
             {
                 await this.organogramService.Edit(contract.Contract, contract.DateCreated);
             }

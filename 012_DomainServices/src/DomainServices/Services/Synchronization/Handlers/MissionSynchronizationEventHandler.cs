@@ -221,19 +221,19 @@ namespace DomainServices.Services.Synchronization.Handlers
                         await HandleSingleOperation<BaseSynchronizationCreateContract<AddInitialMissionEquipmentContract>>(
                             currentEvent,
                             async contract => await _missionEquipmentService.AddEquipmentWithResources(contract.Contract),
-                            createMissionEvent: false);
+                            shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_SpecialEquipment_Edit:
                         await HandleSingleOperation<AddEditMissionEquipmentContract>(
                             currentEvent,
                             async contract => await _missionEquipmentService.Edit(contract, currentEvent.Key!.Value),
-                            createMissionEvent: false);
+                            shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_SpecialEquipment_Delete:
                         await HandleSingleOperation<BaseSynchronizationDeleteContract>(
                             currentEvent,
                             async contract => await _missionEquipmentService.Delete(currentEvent.Key!.Value),
-                            createMissionEvent: false);
+                            shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_SimulationEntity_Add:
                         await HandleSimulationEntityAdd(currentEvent.Contract, currentEvent.Key);
@@ -413,21 +413,21 @@ namespace DomainServices.Services.Synchronization.Handlers
                             currentEvent,
                             a => a.DateCreated,
                             async contract => await _missionEquipmentService.AddEquipmentWithResources(contract.Contract),
-                            createMissionEvent: false);
+                            shouldCheckExistence: false);
 
                     case SynchronizationEventType.Mission_SpecialEquipment_Edit:
                         return await ResolveSingleOperation<AddEditMissionEquipmentContract>(
                             currentEvent,
                             a => DateTime.UtcNow,
                             async contract => await _missionEquipmentService.Edit(contract, currentEvent.Key!.Value),
-                            createMissionEvent: false);
+                            shouldCheckExistence: false);
 
                     case SynchronizationEventType.Mission_SpecialEquipment_Delete:
                         return await ResolveSingleOperation<BaseSynchronizationDeleteContract>(
                             currentEvent,
                             a => DateTime.UtcNow,
                             async contract => await _missionEquipmentService.Delete(currentEvent.Key!.Value),
-                            createMissionEvent: false);
+                            shouldCheckExistence: false);
 
                     case SynchronizationEventType.Mission_SimulationEntity_Add:
                         return await HandleSimulationEntityAdd(currentEvent.Contract, currentEvent.Key);

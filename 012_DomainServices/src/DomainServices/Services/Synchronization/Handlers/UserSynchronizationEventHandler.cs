@@ -70,7 +70,7 @@ public class UserSynchronizationEventHandler : BaseSynchronizationEventHandler, 
 		// key the event was sent under.
 		contract.Contract.Id = currentEvent.Key;
 
-		await userService.UpdateState(contract.Contract, isSynchronizationEvent: true, dateModified: contract.DateModified);
+		await userService.UpdateState(contract.Contract, fromEvent: true, dateModified: contract.DateModified);
 	}
 
 	/// <summary>
@@ -118,7 +118,7 @@ public class UserSynchronizationEventHandler : BaseSynchronizationEventHandler, 
 		if (!userExist)
 		{
 			contract.Contract.Id = currentEvent.Key;
-			await userService.Add(contract.Contract, isSynchronizationEvent: true, dateCreated: contract.DateCreated);
+			await userService.Add(contract.Contract, fromEvent: true, dateAdded: contract.DateCreated);
 		}
 		else
 		{
@@ -141,7 +141,7 @@ public class UserSynchronizationEventHandler : BaseSynchronizationEventHandler, 
 			currentEvent.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<UserFormInputContract>>();
 		contract.Contract.Id = currentEvent.Key;
 
-		await userService.Edit(contract.Contract, isSynchronizationEvent: true,
+		await userService.Edit(contract.Contract, fromEvent: true,
 			dateModified: contract.DateModified);
 	}
 

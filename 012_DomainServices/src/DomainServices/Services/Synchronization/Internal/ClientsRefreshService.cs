@@ -112,13 +112,13 @@ namespace DomainServices.Services.Synchronization.Internal
                 // The client name is the only header, so the header exchange routes the event to
                 // this client alone.
                 accessQueueSetDepartmentEvent.Headers = new List<string>() { client.Name };
-                await eventEmitter.EmitEvent(accessQueueSetDepartmentEvent, headerExchangeName, true, headers: accessQueueSetDepartmentEvent.Headers);
+                await eventEmitter.EmitEvent(accessQueueSetDepartmentEvent, headerExchangeName, true, false, false, headers: accessQueueSetDepartmentEvent.Headers);
 
                 // The reset event is sent after the access event on the same exchange, and only
                 // then is the client marked current.
                 var resetDataBaseEvent = new DomainServices.Contracts.Synchronization.Events.BaseSynchronizationEvent(SynchronizationEventType.System_ResetDB, SynchronizationEventCategory.Synchronization, new Contracts.Synchronization.ResetClientDataBaseContract {ClientName = client.Name }, null, currentSiteId);
                 resetDataBaseEvent.Headers = [client.Name];
-                await eventEmitter.EmitEvent(resetDataBaseEvent, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, headers: resetDataBaseEvent.Headers);
+                await eventEmitter.EmitEvent(resetDataBaseEvent, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, false, false, headers: resetDataBaseEvent.Headers);
 
                 await synchronizationMasterClientsManager.SetClientUpToDate(client.Name);
             }
@@ -139,7 +139,7 @@ namespace DomainServices.Services.Synchronization.Internal
             // List<Guid>()" fallbacks never apply, because the pattern has already ruled out null.
             if (departmentChangeLog?.RemovedDepartments is { Count: > 0 })
             {
-                events.AddRange(await landmarkObjectSyncronizationEventCreator.CreateEvents(departmentChangeLog.RemovedDepartments ?? new List<Guid>(), forDelete: true));
+                events.AddRange(await landmarkObjectSyncronizationEventCreator.CreateEvents(departmentChangeLog.RemovedDepartments ?? new List<Guid>(), encrypted: true, startDate: null));
                 docevents.AddRange(await generalDocumentArchiveSyncronizationEventCreator.CreateDeleteEvents(departmentChangeLog.RemovedDepartments ?? new List<Guid>(), clientName));
             }
 
@@ -148,13 +148,13 @@ namespace DomainServices.Services.Synchronization.Internal
             foreach (var ev in docevents)
             {
                 ev.Headers = headers;
-                await eventEmitter.EmitEvent(ev, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, headers: headers);
+                await eventEmitter.EmitEvent(ev, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, false, false, headers: headers);
             }
 
             foreach (var synchronizationEvent in events)
             {
                 synchronizationEvent.Headers = headers;
-                await eventEmitter.EmitEvent(synchronizationEvent, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, headers: headers);
+                await eventEmitter.EmitEvent(synchronizationEvent, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, false, false, headers: headers);
             }
 
             var client = await synchronizationMasterClientsManager.GetClientByName(clientName);
@@ -165,20 +165,20 @@ namespace DomainServices.Services.Synchronization.Internal
             foreach (var landMarkObject in landMarkEvents)
             {
                 landMarkObject.Headers = headers;
-                await eventEmitter.EmitEvent(landMarkObject, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, headers: headers);
+                await eventEmitter.EmitEvent(landMarkObject, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, false, false, headers: headers);
             }
 
             var docEvents = await generalDocumentArchiveSyncronizationEventCreator.CreateEvents(clientName, lastPublishedClientEventId);
             foreach (var generalDocument in docEvents)
             {
                 generalDocument.Headers = headers;
-                await eventEmitter.EmitEvent(generalDocument, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, headers: headers);
+                await eventEmitter.EmitEvent(generalDocument, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(), true, false, false, headers: headers);
             }
 
             // Now is taken after every event is emitted. If any emit throws, the date stays where
             // it was and the same range is generated again next time.
             var eventdate = DateTime.UtcNow;
-            await synchronizationMasterClientsManager.UpdateLastPublishedEventDate(clientName, eventDate: eventdate);
+            await synchronizationMasterClientsManager.UpdateLastPublishedEventDate(clientName, missionId: null, date: eventdate);
         }
 
         /// <summary>

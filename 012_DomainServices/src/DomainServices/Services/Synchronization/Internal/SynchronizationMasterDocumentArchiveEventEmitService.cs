@@ -103,7 +103,7 @@ public class SynchronizationMasterDocumentArchiveEventEmitService : ISynchroniza
         {
             // A null header list becomes an empty one, so the emitter always gets a list.
             var headers = ev.Headers ?? new List<string>();
-            var ok = await eventEmitter.EmitEvent(ev, exchange, false, true, headers: headers);
+            var ok = await eventEmitter.EmitEvent(ev, exchange, false, true, false, headers: headers);
             if (!ok)
             {
                 break;

@@ -72,12 +72,12 @@ public class SynchronizationRabbitProvider : ISynchronizationRabbitProvider
     /// </summary>
     public async Task CreateLimitedQueue(string queueName, int numberOfMessages = 250)
     {
-        await transportProvider.CreateQueueAsync(queueName, isLimited: true, numberOfMessages: numberOfMessages);
+        await transportProvider.CreateQueueAsync(queueName, limited: true, numberOfMessages: numberOfMessages);
     }
 
     public async Task CreateSingelConsumerLimitedQueue(string queueName, int numberOfMessages = 250)
     {
-        await transportProvider.CreateQueueAsync(queueName, isLimited: true, isSingelConsumer: true, numberOfMessages: numberOfMessages);
+        await transportProvider.CreateQueueAsync(queueName, limited: true, singleConsumer: true, numberOfMessages: numberOfMessages);
     }
 
     public void DeleteConnection()

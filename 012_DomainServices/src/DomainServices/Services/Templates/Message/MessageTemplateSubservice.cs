@@ -163,7 +163,7 @@ public class MessageTemplateSubservice : IMessageTemplateSubservice
     {
         // The related collections are loaded eagerly because the clone helpers iterate over them
         // without a null check.
-        return await messageRepository.GetMany(m => m.MissionId == clonedEntityDto.ClonedMission.SourceId, includes: new string[] { "Sender", "Receiver", "MessageHistory", "MessageMarkerHistory" }).ToListAsync();
+        return await messageRepository.GetMany(m => m.MissionId == clonedEntityDto.ClonedMission.SourceId, includePropertyPaths: new string[] { "Sender", "Receiver", "MessageHistory", "MessageMarkerHistory" }).ToListAsync();
     }
 
     private async Task<List<MessageNumber>> GetMessageNumbersEntitesToClone(ClonedEntityDto clonedEntityDto)

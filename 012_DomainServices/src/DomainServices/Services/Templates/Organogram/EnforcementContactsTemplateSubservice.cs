@@ -51,7 +51,7 @@ internal sealed class EnforcementContactsTemplateSubservice
         // ones with no area.
         List<EnforcementContact> entities = await repository
             .GetMany(x => clonedEntityDto.ClonedOrganogramAreas.Keys.Contains(x.OrganogramAreaId.Value)
-                          || clonedEntityDto.ClonedMissionId == x.MissionId)
+                          || clonedEntityDto.ClonedMission.SourceId == x.MissionId)
             .ToListAsync();
 
         // Contacts are grouped per area into Contact, Command and everything else; the Where drops
@@ -85,7 +85,7 @@ internal sealed class EnforcementContactsTemplateSubservice
                         : clonedEntityDto.ClonedOrganogramAreas[missionContactToClone.OrganogramAreaId.Value].CloneId;
 
                     EnforcementContact clonedEntity = CreateEntityCopy(missionContactToClone, clonedParentId,
-                        clonedEntityDto.NewMissionId.Value,
+                        clonedEntityDto.ClonedMission.CloneId.Value,
                         cloneType);
 
                     FixPartnerRelationship(clonedEntity, cloneType);
@@ -113,7 +113,7 @@ internal sealed class EnforcementContactsTemplateSubservice
             // Template contacts are those not already in the new mission; they get free order
             // slots first.
             List<EnforcementContact> orgTemplateContacts = mtdContactsToClone
-                .Where(x => x.MissionId != clonedEntityDto.NewMissionId)
+                .Where(x => x.MissionId != clonedEntityDto.ClonedMission.CloneId)
                 .ToList();
 
             // Free order slots for the area; the first ones go to template contacts, the rest to
@@ -130,7 +130,7 @@ internal sealed class EnforcementContactsTemplateSubservice
 
             // sources
             List<EnforcementContact> missionContactsToClone = mtdContactsToClone
-                .Where(x => x.MissionId == clonedEntityDto.ClonedMissionId)
+                .Where(x => x.MissionId == clonedEntityDto.ClonedMission.SourceId)
                 .ToList();
 
             // Skipping keeps mission contacts from reusing a slot already given to a template
@@ -149,7 +149,7 @@ internal sealed class EnforcementContactsTemplateSubservice
 
                 // The copy takes the contract's id as its area id and moves into the new mission.
                 EnforcementContact clonedEntity = CreateEntityCopy(missionContactToClone, existingContactContract.Id,
-                    clonedEntityDto.NewMissionId.Value,
+                    clonedEntityDto.ClonedMission.CloneId.Value,
                     cloneType);
 
                 clonedEntities.Add(clonedEntity);
@@ -163,7 +163,7 @@ internal sealed class EnforcementContactsTemplateSubservice
                 // The first main contact serves as the shape for each extra copy.
                 EnforcementContact clonedEntity = CreateEntityCopy(mtdContactsToClone.First(),
                     existingContactContract.Id,
-                    clonedEntityDto.NewMissionId.Value,
+                    clonedEntityDto.ClonedMission.CloneId.Value,
                     cloneType);
 
                 FixPartnerRelationship(clonedEntity, cloneType);

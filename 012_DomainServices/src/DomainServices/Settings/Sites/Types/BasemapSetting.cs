@@ -9,7 +9,7 @@ public class BasemapSetting
     /// </summary>
     public string Id { get; set; } = "588f0e0acc514c11bc7c898fed9fc651";
 
-    public BaseMapType BasemapType { get; set; } = BaseMapType.TiledMap;
+    public BaseMapType BasemapType { get; set; } = BaseMapType.ArcgisPortalItem;
 
     public string? FileName { get; set; }
 

@@ -11,7 +11,7 @@ namespace DomainServices.Settings.Sites.Types
         public BasemapSetting DefaultGeoPortalBasemap { get; set; } = null;
         public ViewportSetting ViewportSettings { get; set; } = new ViewportSetting();
         public bool UsePortalSettings { get; set; } = true;
-        public Enums.EntityEnums.DefaultBasemapType DefaultBasemapType { get; set; } = Enums.EntityEnums.DefaultBasemapType.RoadMap;
+        public Enums.EntityEnums.DefaultBasemapType DefaultBasemapType { get; set; } = Enums.EntityEnums.DefaultBasemapType.ArcGIS;
         public bool UseAnonymousPortalSettingsIfPossible { get; set; } = false;
     }
 }

@@ -16,6 +16,6 @@ namespace DomainServices.Settings.Sites.Types
         /// </summary>
         public Int32 ConstraintsMinZoom { get; set; } = -1;
         public Int32 ConstraintsMaxZoom { get; set; } = -1;
-        public global::Common.Enums.EntityEnums.DefaultMapStartPointEnum DefaultMapStartPoint { get; set; } = global::Common.Enums.EntityEnums.DefaultMapStartPointEnum.GoToAddressLocationPointAndZoom1;
+        public global::Common.Enums.EntityEnums.DefaultMapStartPointEnum DefaultMapStartPoint { get; set; } = global::Common.Enums.EntityEnums.DefaultMapStartPointEnum.PredefinedSetting;
     }
 }

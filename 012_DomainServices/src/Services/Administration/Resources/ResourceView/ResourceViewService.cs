@@ -33,7 +33,7 @@ IResourceViewSynchronizationSubservice synchronizationSubservice, IDataContextPr
         // whole add; it is disposed when the method returns.
         using var dataScope = dataContextProvider.CreateSharedDataContextScope();
 
-        var resourceView = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+        var resourceView = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
 
         return new AddOperationResultContract(resourceView.Id);
     }
@@ -56,7 +56,7 @@ IResourceViewSynchronizationSubservice synchronizationSubservice, IDataContextPr
 
         using var dataScope = dataContextProvider.CreateSharedDataContextScope();
 
-        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+        await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
 
         return new OperationResultContract(true);
     }
@@ -79,6 +79,6 @@ IResourceViewSynchronizationSubservice synchronizationSubservice, IDataContextPr
     {
         // The status list starts empty rather than null, so a blank form can be filled without a
         // null check.
-        return new AddEditResourceViewFormInputContract() { FMSStatuses = new() };
+        return new AddEditResourceViewFormInputContract() { FMSStatuses = new List<Common.Enums.EntityEnums.FMSResourceStatusEnum>() };
     }
 }

@@ -74,7 +74,7 @@ namespace Services.Reports.Internal.Subservices
         {
             // The include path strings are given as written; each one names a navigation to load
             // with the area.
-            var entity = await organogramAreaRepository.GetSingleByIdAsync(organogramAreaId, includePaths: new[] { "MissionResources", "Mission", "Damages", "Damages.Symbol", "Damages", "Symbol", "MissionResources.Symbol", "MissionResources.Resource" });
+            var entity = await organogramAreaRepository.GetSingleByIdAsync(organogramAreaId, includePropertyPaths: new[] { "MissionResources", "Mission", "Damages", "Damages.Symbol", "Damages", "Symbol", "MissionResources.Symbol", "MissionResources.Resource" });
 
             // The area's mission is exposed to the report through the base class.
             Mission = entity.Mission;

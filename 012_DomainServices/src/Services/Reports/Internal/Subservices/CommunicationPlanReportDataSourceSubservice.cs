@@ -7,7 +7,9 @@ using Common.Exceptions;
 using Common.Reports;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using DomainServices.Dto.Reports;
+using Dto.Reports;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -98,11 +100,11 @@ namespace Services.Reports.Internal.Subservices
 					data.EnforcementInformations
 						?.PoliceOrganogramDate?.ToString(DateTimeHelper.ReportDateTimeFormat)),
 				new("LeadingSectorFirstRow",
-					localizationProvider.GetLocalizedValue($"{nameof(EnforcementReportSubservice)}_PoliceChief")
+					localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_PoliceChief))
 				),
 				new("LeadingSectorSecondRow",
 					parentId.HasValue
-						? localizationProvider.GetLocalizedValue($"{nameof(EnforcementReportSubservice)}_Leader")
+						? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_Leader))
 						: string.Empty),
 				new("LeaderNameValue", data.Leader?.LeaderNameValue)
 			}.ForEach(c =>
@@ -154,11 +156,11 @@ namespace Services.Reports.Internal.Subservices
 					enforcemenentInformations.PoliceOrganogramDate?.ToString(DateTimeHelper
 						.ReportDateTimeFormat)),
 				new("LeadingSectorFirstRow",
-					localizationProvider.GetLocalizedValue($"{nameof(EnforcementReportSubservice)}_PoliceChief")
+					localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_PoliceChief))
 				),
 				new("LeadingSectorSecondRow",
 					parentId.HasValue
-						? localizationProvider.GetLocalizedValue($"{nameof(EnforcementReportSubservice)}_Leader")
+						? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_Leader))
 						: string.Empty),
 				new("LeaderNameValue", leader.LeaderNameValue)
 			}.ForEach(c =>
@@ -213,9 +215,9 @@ namespace Services.Reports.Internal.Subservices
 					CallSign = a.RadioCall,
 					RadioGroups = a.RadioChannel,
 					Role = a.Leader,
-					Phone = a.ContactType1 == PoliceOrganogramAreaContactTypeEnum.Do
+					Phone = a.ContactType1 == PoliceOrganogramAreaContactTypeEnum.Phone
 						? a.Contact1
-						: a.ContactType2 == PoliceOrganogramAreaContactTypeEnum.Do
+						: a.ContactType2 == PoliceOrganogramAreaContactTypeEnum.Phone
 							? a.Contact2
 							: null,
 					Fax = a.Fax,
@@ -225,13 +227,13 @@ namespace Services.Reports.Internal.Subservices
 				})
 				.ToListAsync();
 
-			// Contacts of the Do or Command type sort first (key 0), then every other type (key
+			// Contacts of the Contact or Command type sort first (key 0), then every other type (key
 			// 1), and Order breaks ties within each group. A null parentId matches only contacts
 			// with no OrganogramAreaId.
 			var commands = await enforcementContactRepository
 				.GetMany(a => a.MissionId == missionId && a.OrganogramAreaId == parentId)
-				.OrderBy(a => (int)a.Type == (int)OrganogramAreaContactTypeEnum.Do
-				              || (int)a.Type == (int)OrganogramAreaContactTypeEnum.Command
+				.OrderBy(a => (int)a.Type == (int)EnforcementContactTypeEnum.Contact
+				              || (int)a.Type == (int)EnforcementContactTypeEnum.Command
 					? 0
 					: 1)
 				.ThenBy(a => a.Order)
@@ -307,9 +309,9 @@ namespace Services.Reports.Internal.Subservices
 					: leader?.Name,
 				CallSign = leader?.RadioCall,
 				RadioGroups = leader?.RadioChannel,
-				Phone = leader?.ContactType1 == PoliceOrganogramAreaContactTypeEnum.Do
+				Phone = leader?.ContactType1 == PoliceOrganogramAreaContactTypeEnum.Phone
 					? leader?.Contact1
-					: leader?.ContactType2 == PoliceOrganogramAreaContactTypeEnum.Do
+					: leader?.ContactType2 == PoliceOrganogramAreaContactTypeEnum.Phone
 						? leader?.Contact2
 						: null
 			};

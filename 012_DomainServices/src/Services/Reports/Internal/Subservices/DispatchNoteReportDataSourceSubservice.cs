@@ -5,6 +5,7 @@ using Common.Enums;
 using Common.Enums.EntityEnums;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
@@ -103,7 +104,7 @@ namespace Services.Reports.Internal.Subservices
                     new Tuple<String, String>("ObjectId", $"{localizationProvider.GetLocalizedValue("DispatchNoteReportSubservice_ObjectId")}: {reportData.MissionEntity?.ObjectId}"),
                     new Tuple<String, String>("MissionNo", localizationProvider.GetLocalizedValue("DispatchNoteReportSubservice_MissionNo")),
                     new Tuple<String, String>("AdditionalInformation", localizationProvider.GetLocalizedValue("DispatchNoteReportSubservice_AdditionalInformation")),
-                    new Tuple<String, String>("YearIdHeader", localizationProvider.GetLocalizedValue($"{nameof(MissionsTable)}_{nameof(MissionsTable.YearId)}")),
+                    new Tuple<String, String>("YearIdHeader", localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.MissionsTable_YearId))),
                     new Tuple<String, String>("LastSituationReport", reportData.DispatchNote?.Text),
                     new Tuple<String, String>("LastSituationReportDateTime",  DateTimeHelper.FormatDateTime(reportData.DispatchNote?.DateCreated,localizationProvider.GetUiCulture())),
                     new Tuple<String, String>("LastSituationReportDate",  DateTimeHelper.FormatDate(reportData.DispatchNote?.DateCreated,localizationProvider.GetUiCulture())),
@@ -284,7 +285,7 @@ namespace Services.Reports.Internal.Subservices
                 new Tuple<String, String>("ObjectId", $"{localizationProvider.GetLocalizedValue("DispatchNoteReportSubservice_ObjectId")}: {reportData.MissionEntity?.ObjectId}"),
                 new Tuple<String, String>("MissionNo", localizationProvider.GetLocalizedValue("DispatchNoteReportSubservice_MissionNo")),
                 new Tuple<String, String>("AdditionalInformation", localizationProvider.GetLocalizedValue("DispatchNoteReportSubservice_AdditionalInformation")),
-                new Tuple<string, string>("YearIdHeader", localizationProvider.GetLocalizedValue($"{nameof(MissionsTable)}_{nameof(MissionsTable.YearId)}")),
+                new Tuple<string, string>("YearIdHeader", localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.MissionsTable_YearId))),
                 new Tuple<String, String>("LastSituationReport", reportData.DispatchNote?.Text),
                 new Tuple<String, String>("LastSituationReportDate",  DateTimeHelper.ToCultureDateString(reportData.DispatchNote?.DateCreated.ToLocalTime(),localizationProvider.GetUiCulture())),
                 new Tuple<String, String>("LastSituationReportTime",  DateTimeHelper.ToCultureTimeString(reportData.DispatchNote?.DateCreated.ToLocalTime(),localizationProvider.GetUiCulture())),

@@ -4,6 +4,7 @@ using Common;
 using Common.Attributes;
 using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraReports.Parameters;
+using Parameter = DevExpress.XtraReports.Parameters.Parameter;
 using DomainModel.Entitites;
 using DomainServices.Dto.Reports;
 using DomainServices.Interfaces.Localization;
@@ -78,12 +79,12 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
                 new Tuple<string, string>("LastEditDateValue", result.EnforcementInformations?.PoliceOrganogramLastEditDate?.ToString(DateTimeHelper.ReportDateTimeFormat)),
                 new Tuple<string, string>("MissionCreationUserValue", result.EnforcementInformations?.PoliceOrganogramCreatedUserName),
                 new Tuple<string, string>("MissionCreationDateValue", result.EnforcementInformations?.PoliceOrganogramDate?.ToString(DateTimeHelper.ReportDateTimeFormat)),
-                new Tuple<string, string>("LeadingSectorFirstRow", localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.EnforcementReportSubservice_PoliceChief))),
-                new Tuple<string, string>("LeadingSectorSecondRow", this.parentId.HasValue ? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.EnforcementReportSubservice_Leader)) : string.Empty),
+                new Tuple<string, string>("LeadingSectorFirstRow", localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_PoliceChief))),
+                new Tuple<string, string>("LeadingSectorSecondRow", this.parentId.HasValue ? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_Leader)) : string.Empty),
                 new Tuple<string, string>("LeaderNameValue", result.Leader?.LeaderNameValue),
-                new Tuple<string, string>(nameof(result.Leader.LeaderContactType1), result.Leader?.LeaderContactType1 ?? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Phone))),
+                new Tuple<string, string>(nameof(result.Leader.LeaderContactType1), result.Leader?.LeaderContactType1 ?? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Phone))),
                 new Tuple<string, string>("LeaderContactValue1", result.Leader?.LeaderContact1),
-                new Tuple<string, string>(nameof(result.Leader.LeaderContactType2), result.Leader?.LeaderContactType2 ?? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Fax))),
+                new Tuple<string, string>(nameof(result.Leader.LeaderContactType2), result.Leader?.LeaderContactType2 ?? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Fax))),
                 new Tuple<string, string>("LeaderContactValue2", result.Leader?.LeaderContact2)
             };
 
@@ -132,8 +133,8 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
         
         EnforcementReportLeaderDto leader = new EnforcementReportLeaderDto
         {
-            LeaderContactType1 = leaderArea?.ContactType1 == null ? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Phone)):  localizationProvider.GetLocalizedValue(leaderArea?.ContactType1.Value.GetTranslationKey()),
-            LeaderContactType2 =  leaderArea?.ContactType2 == null ? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Fax)) : localizationProvider.GetLocalizedValue(leaderArea?.ContactType2.Value.GetTranslationKey()),
+            LeaderContactType1 = leaderArea?.ContactType1 == null ? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Phone)):  localizationProvider.GetLocalizedValue(leaderArea?.ContactType1.Value.GetTranslationKey()),
+            LeaderContactType2 =  leaderArea?.ContactType2 == null ? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Fax)) : localizationProvider.GetLocalizedValue(leaderArea?.ContactType2.Value.GetTranslationKey()),
             LeaderNameValue =  (leaderArea != null && leaderArea.Type == OrganogramAreaTypeEnum.Enforcement) ? leaderArea?.Leader : leaderArea?.Name,
             LeaderSectorFirstRow = leaderArea?.Name,
             LeaderSectorSecondRow = leaderArea?.Name,
@@ -169,8 +170,8 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
                 Name = a.Name,
                 Contact1 = a.Contact1,
                 Contact2 = a.Contact2,
-                ContactTypeString1 = a.ContactType1.HasValue ? localizationProvider.GetLocalizedValue(a.ContactType1.Value.GetTranslationKey()) : localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Phone)),
-                ContactTypeString2 = a.ContactType2.HasValue ? localizationProvider.GetLocalizedValue(a.ContactType2.Value.GetTranslationKey()) : localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Fax)),
+                ContactTypeString1 = a.ContactType1.HasValue ? localizationProvider.GetLocalizedValue(a.ContactType1.Value.GetTranslationKey()) : localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Phone)),
+                ContactTypeString2 = a.ContactType2.HasValue ? localizationProvider.GetLocalizedValue(a.ContactType2.Value.GetTranslationKey()) : localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Fax)),
                 Leader = a.Leader,
                 MainTask = a.MainTask,
                 MarkerLocation = $"{a.MapLatitude}, {a.MapLongitude}",
@@ -192,7 +193,7 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
             a =>  new EnforcementReportContactDto
             {
                 ContactType = ((int)a.Type),
-                SelectedContact = !string.IsNullOrEmpty(a.Phone) ? $"{localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Phone))}: {a.Phone}" : "",
+                SelectedContact = !string.IsNullOrEmpty(a.Phone) ? $"{localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Phone))}: {a.Phone}" : "",
                 SelectedRole = a.RoleName == null ?  localizationProvider.GetLocalizedValue(a.Type.GetTranslationKey()) : a.RoleName,
                 SelectedUser = string.IsNullOrEmpty(a.Name) ? a.ExternalContact : a.Name
             }).ToListAsync();
@@ -262,12 +263,12 @@ public class EnforcementReportDataSourceSubservice : ReportDataSourceSubservice<
                 new Tuple<string, string>("LastEditDateValue", enforcementInformation.PoliceOrganogramLastEditDate?.ToString(DateTimeHelper.ReportDateTimeFormat)),
                 new Tuple<string, string>("MissionCreationUserValue", enforcementInformation.PoliceOrganogramCreatedUserName),
                 new Tuple<string, string>("MissionCreationDateValue", enforcementInformation.PoliceOrganogramDate?.ToString(DateTimeHelper.ReportDateTimeFormat)),
-                new Tuple<string, string>("LeadingSectorFirstRow", localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.EnforcementReportSubservice_PoliceChief))),
-                new Tuple<string, string>("LeadingSectorSecondRow", this.parentId.HasValue ? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.EnforcementReportSubservice_Leader)) : string.Empty),
+                new Tuple<string, string>("LeadingSectorFirstRow", localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_PoliceChief))),
+                new Tuple<string, string>("LeadingSectorSecondRow", this.parentId.HasValue ? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.EnforcementReportSubservice_Leader)) : string.Empty),
                 new Tuple<string, string>("LeaderNameValue", leader.LeaderNameValue),
-                new Tuple<string, string>(nameof(leader.LeaderContactType1), leader.LeaderContactType1 ?? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Phone))),
+                new Tuple<string, string>(nameof(leader.LeaderContactType1), leader.LeaderContactType1 ?? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Phone))),
                 new Tuple<string, string>("LeaderContactValue1", leader.LeaderContact1),
-                new Tuple<string, string>(nameof(leader.LeaderContactType2), leader.LeaderContactType2 ?? localizationProvider.GetLocalizedValue(nameof(ResourcesTexts.PoliceOrganogramAreaContactTypeEnum_Fax))),
+                new Tuple<string, string>(nameof(leader.LeaderContactType2), leader.LeaderContactType2 ?? localizationProvider.GetLocalizedValue(nameof(global::Common.Resources.Resource.PoliceOrganogramAreaContactTypeEnum_Fax))),
                 new Tuple<string, string>("LeaderContactValue2", leader.LeaderContact2)
             };
 

@@ -10,6 +10,7 @@ using DevExpress.DataAccess.ObjectBinding;
 using DocumentArchive.Abstractions.Dtos;
 using DomainModel.Entitites;
 using DomainServices.Dto.Reports;
+using Dto.Reports;
 using DomainServices.Interfaces.Localization;
 using DomainServices.Services.ObjectManagement;
 using DomainServices.Settings.Sites;

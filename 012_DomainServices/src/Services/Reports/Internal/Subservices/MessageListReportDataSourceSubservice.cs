@@ -186,7 +186,7 @@ namespace Services.Reports.Internal.Subservices
             {
                 MessageListDirectionEnum.Incoming => await incomingMessageQueryingService.Get(filter),
                 MessageListDirectionEnum.Outgoing => await outgoingMessageQueryingService.Get(filter),
-                MessageListDirectionEnum.Note => await noteMessageQueryingService.Get(filter),
+                MessageListDirectionEnum.Notes => await noteMessageQueryingService.Get(filter),
                 MessageListDirectionEnum.Planned => await plannedMessageQueryingService.Get(filter),
                 _ => throw new ArgumentOutOfRangeException("MessageListDirectionEnum value not provided"),
             };

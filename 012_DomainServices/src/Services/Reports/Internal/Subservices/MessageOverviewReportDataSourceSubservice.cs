@@ -7,6 +7,7 @@ using Bogus;
 using DevExpress.DataAccess.ObjectBinding;
 using DomainModel.Entitites.Messages;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Common.Exceptions;
 using DomainModel.Entitites;
 using Common;
@@ -53,7 +54,7 @@ namespace Services.Reports.Internal.Subservices
                 // The JSON is read from the key "filterscontract", which is the lower-cased name
                 // of the local variable. A missing key throws KeyNotFoundException and invalid
                 // JSON throws from Newtonsoft.
-                var filtersContract = Newtonsoft.Json.JsonConvert.DeserializeObject<OverviewFilterContract>(parameters[nameof(filtersContract).ToLower()]);
+                var filtersContract = Newtonsoft.Json.JsonConvert.DeserializeObject<OverviewFilterContract>(parameters["filterscontract"]);
                 // Paging is reset so the report covers every matching message rather than one
                 // page, and attachments are requested because the report lists their names.
                 filtersContract.StartIndex = 0;
@@ -129,9 +130,9 @@ namespace Services.Reports.Internal.Subservices
         {
             return new OverviewReportItemDto()
             {
-                DateTimeAsString = message.DateSent.FormatDateTime(localizationProvider.GetUiCulture()),
-                DateAsString = message.DateSent.FormatDate(localizationProvider.GetUiCulture()),
-                TimeAsString = message.DateSent.FormatTime(localizationProvider.GetUiCulture()),
+                DateTimeAsString = DateTimeHelper.FormatDateTime(message.DateSent, localizationProvider.GetUiCulture()),
+                DateAsString = DateTimeHelper.FormatDate(message.DateSent, localizationProvider.GetUiCulture()),
+                TimeAsString = DateTimeHelper.FormatTime(message.DateSent, localizationProvider.GetUiCulture()),
                 From = message.SenderName,
                 Id = GetIds(message.GroupDetails),
                 MessageTypeName = messageTypeTextFormatterService.GetText(message.CategoryContract.Value, message.MessageTypeName, message.MessageSubTypeName),

@@ -140,9 +140,9 @@ namespace Services.Reports.Internal.Subservices
         {
             return new OverviewReportItemDto()
             {
-                DateTimeAsString = message.DateSent.FormatDateTime(localizationProvider.GetUiCulture()),
-                DateAsString = message.DateSent.FormatDate(localizationProvider.GetUiCulture()),
-                TimeAsString = message.DateSent.FormatTime(localizationProvider.GetUiCulture()),
+                DateTimeAsString = DateTimeHelper.FormatDateTime(message.DateSent, localizationProvider.GetUiCulture()),
+                DateAsString = DateTimeHelper.FormatDate(message.DateSent, localizationProvider.GetUiCulture()),
+                TimeAsString = DateTimeHelper.FormatTime(message.DateSent, localizationProvider.GetUiCulture()),
                 From = message.SenderName,
                 Id = GetIds(message.GroupDetails),
                 MessageTypeName = messageTypeTextFormatterService.GetText(message.CategoryContract.Value, message.MessageTypeName, message.MessageSubTypeName),

@@ -83,11 +83,11 @@ namespace Services.Reports.Internal.Subservices
                         FMSStatusFinished = resourceFMS.FormatTimestamp(resourceFMS.FMSStatusFinished),
                         FMSStatusMarch = resourceFMS.FormatTimestamp(resourceFMS.FMSStatusMarch),
                         FMSStatusStation = resourceFMS.FormatTimestamp(resourceFMS.FMSStatusStation),
-                        FMSStatusAlarmedDateTime = resourceFMS.FMSStatusAlarmed.FormatDateTime(this.localizationProvider.GetUiCulture()),
-                        FMSStatusArrivedDateTime = resourceFMS.FMSStatusArrived.FormatDateTime(this.localizationProvider.GetUiCulture()),
-                        FMSStatusFinishedDateTime = resourceFMS.FMSStatusFinished.FormatDateTime(this.localizationProvider.GetUiCulture()),
-                        FMSStatusMarchDateTime = resourceFMS.FMSStatusMarch.FormatDateTime(this.localizationProvider.GetUiCulture()),
-                        FMSStatusStationDateTime = resourceFMS.FMSStatusStation.FormatDateTime(this.localizationProvider.GetUiCulture())
+                        FMSStatusAlarmedDateTime = DateTimeHelper.FormatDateTime(resourceFMS.FMSStatusAlarmed, this.localizationProvider.GetUiCulture()),
+                        FMSStatusArrivedDateTime = DateTimeHelper.FormatDateTime(resourceFMS.FMSStatusArrived, this.localizationProvider.GetUiCulture()),
+                        FMSStatusFinishedDateTime = DateTimeHelper.FormatDateTime(resourceFMS.FMSStatusFinished, this.localizationProvider.GetUiCulture()),
+                        FMSStatusMarchDateTime = DateTimeHelper.FormatDateTime(resourceFMS.FMSStatusMarch, this.localizationProvider.GetUiCulture()),
+                        FMSStatusStationDateTime = DateTimeHelper.FormatDateTime(resourceFMS.FMSStatusStation, this.localizationProvider.GetUiCulture())
                     };
                     return item;
                 }).ToList()

@@ -57,7 +57,7 @@ public class ResourceManagementReportDataSourceSubservice : ReportDataSourceSubs
                 // Parameter keys are the lower-cased field names, so the caller must send
                 // "missionid" and "searchcontract".
                 missionId = new Guid(parameters[nameof(missionId).ToLower()]);
-                var searchContract = JsonConvert.DeserializeObject<GetResourceListSearchContract>(parameters[nameof(searchContract).ToLower()])!;
+                var searchContract = JsonConvert.DeserializeObject<GetResourceListSearchContract>(parameters["searchcontract"])!;
 
                 // The details view with no service chosen is treated as all services, so the
                 // service filter in GetResources is skipped.

@@ -6,6 +6,7 @@ using DevExpress.DataAccess.ObjectBinding;
 using DevExpress.XtraPrinting;
 using DomainModel.Entitites;
 using DomainServices.Dto.Reports;
+using Dto.Reports;
 using DomainServices.Interfaces.Localization;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.Extensions.DependencyInjection;
@@ -63,7 +64,7 @@ namespace Services.Reports.Internal.Subservices
                 nameof(Victim.Injuries),
                 nameof(Victim.Parameters),
                 nameof(Victim.TransportResource),
-                $"{nameof(Victim.ExtendedProperties)}.{nameof(VictimExtendedProperty.Property)}"
+                $"{nameof(Victim.ExtendedProperties)}.{nameof(global::Entitites.EntityExtendedProperty.Property)}"
             );
 
             var victimReportData = new VictimDetailsReportDto(victim);

@@ -81,7 +81,7 @@ namespace Services.Reports.Internal.Subservices
             // translated to SQL.
             var victims = dataForReport.Select(v => new VictimItemReportDto
             {
-                DateStringToReport = v.Victim.DateCreated.FormatDateTime(localizationProvider.GetUiCulture()),
+                DateStringToReport = DateTimeHelper.FormatDateTime(v.Victim.DateCreated, localizationProvider.GetUiCulture()),
                 Destination = victimDestinationNameFormatterService.GetDestinationName(v.Destination, v.LandmarkObjectHospitalName),
                 Prefix = v.Victim.NumberPrefix,
                 Sector = v.Victim.Sector?.Name,

@@ -1,6 +1,7 @@
 using Common;
 using Common.Enums;
 using Common.Enums.EntityEnums;
+using Common.Roles;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Resources.ResourceTypes;
@@ -215,7 +216,7 @@ namespace DomainServices.Services.Administration.Resources.ResourceType
             // The default symbol lookup runs only when at least one type needs it.
             if (resourceTypes.Any(rt => !rt.SymbolId.HasValue))
             {
-                var defaultSymbols = await selectableSymbolService.GetDefaultResourceSymbolsDict();
+                var defaultSymbols = await selectableSymbolService.GetDefaultResourceSymbolsDict(includeImage: true);
 
                 foreach (var resourceType in resourceTypes.Where(rt => !rt.SymbolId.HasValue))
                 {
@@ -300,7 +301,7 @@ namespace DomainServices.Services.Administration.Resources.ResourceType
 
         public async Task<ResourceTypeFormContract> GetForm()
         {
-            var roles = await roleRepository.GetMany(r => r.Functions == RoleFunctionsEnum.Resource)
+            var roles = await roleRepository.GetMany(r => r.Functions == RoleFunctionEnum.ResourceRole)
                 .Select(x => new ResourceTypeRoleContract
                 {
                     Id = x.Id,

@@ -56,7 +56,7 @@ internal class NoteMessageAddingStrategy(
         var utcNow = await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId);
         if (messageDto.PlannedAt > utcNow)
         {
-            throw new ValidationErrorException(new()
+            throw new ValidationErrorException(new ValidationError()
             {
                 ClientMessage = new TranslatedClientMessage("MessageForm_NotePlannedDateCannotBeInTheFuture")
             });

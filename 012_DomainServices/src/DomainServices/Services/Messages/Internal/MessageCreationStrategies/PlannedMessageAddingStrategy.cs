@@ -46,7 +46,7 @@ internal class PlannedMessageAddingStrategy(
       // Synchronization events bypass the role check. They are not tied to the acting role of the
       // current session, so only a call outside such an event must prove the user holds
       // activeRoleId.
-      if (messageSynchronizationContextProvider.GetContext(throwOnNotFound: false)?.IsHandlingSynchronizationEvent != true &&
+      if (messageSynchronizationContextProvider.GetContext(createIfNecessary: false)?.IsHandlingSynchronizationEvent != true &&
           !currentUserSession.HasActiveRole(activeRoleId))
          throw new ForbiddenOperationException();
 

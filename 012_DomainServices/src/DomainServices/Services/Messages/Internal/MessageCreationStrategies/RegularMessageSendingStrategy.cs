@@ -93,7 +93,7 @@ internal class RegularMessageSendingStrategy : IMessageAddingStrategy
         // The role check runs only when a synchronization context exists and is not handling a
         // synchronization event; with no context the null-conditional yields null, the comparison
         // is false and no check is made.
-        if ((_messageSynchronizationContextProvider.GetContext(throwExceptionIfNull: false)?.IsHandlingSynchronizationEvent == false) && (!currentUserSession.HasActiveRole(activeRoleId)))
+        if ((_messageSynchronizationContextProvider.GetContext(createIfNecessary: false)?.IsHandlingSynchronizationEvent == false) && (!currentUserSession.HasActiveRole(activeRoleId)))
         {
             throw new ForbiddenOperationException();
         }
@@ -214,7 +214,7 @@ internal class RegularMessageSendingStrategy : IMessageAddingStrategy
             
             Guid newMessageId = await _messageCreationSubservice.CreateMessage(MessageCategoryEnum.Message, messageDto);
 
-            await _messageMarkerSubservice.AddMarkerHistoryEntryAsync(newMessageId, isMessageSent: true);
+            await _messageMarkerSubservice.AddMarkerHistoryEntryAsync(newMessageId, sendNotification: true);
 
             createdMessagesIds.Add(newMessageId);
         }
@@ -301,7 +301,7 @@ internal class RegularMessageSendingStrategy : IMessageAddingStrategy
         {
             // Example: message mission A, a receiver in mission B, sender text "Dispatch" becomes
             // "<name of A> - Dispatch".
-            string missionText = await _multiMissionService.GetMissionName(missionId: messageDto.MissionId, isAutoGenMission: false, language: null);
+            string missionText = await _multiMissionService.GetMissionName(missionId: messageDto.MissionId, showAlarmKeyword: false);
             sender.Text = $"{missionText} - {sender.Text}";
 
             sender.MissionId = messageDto.MissionId;

@@ -120,10 +120,10 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(
                 messageId,
                 message,
-                operationType: ActionTypeEnum.Add,
-                messageChangeType: null,
-                newSenders: newSenderAndReceivers.Senders,
-                newReceivers: newSenderAndReceivers.Receivers));
+                actionType: ActionTypeEnum.Add,
+                changeType: null,
+                newMessageSenders: newSenderAndReceivers.Senders,
+                newMessageReceivers: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

@@ -113,8 +113,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 messageId: messageId,
                 message: message,
                 actionType: ActionTypeEnum.Add,
-                newSenderNames: newSenderAndReceivers.Senders,
-                newReceiverNames: newSenderAndReceivers.Receivers));
+                changeType: null,
+                newMessageSenders: newSenderAndReceivers.Senders,
+                newMessageReceivers: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
             await messageHistoryAddingSubservice.Add(messageId, message.Status, message.ViewStatus, messageOperatingUser);

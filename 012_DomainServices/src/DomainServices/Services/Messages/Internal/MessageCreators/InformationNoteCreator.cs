@@ -134,7 +134,7 @@ internal class InformationNoteCreator : BaseMessageCreator, IMessageCreator
         // reflect it. Without a receiver, the note counts as sent synchronously.
         messageBuilder.AddStatusAndDate(
             messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
-            isSentAsynchronously: transportWayResult?.IsSentAsynchronously ?? false, messageDto.IsStorybookMessagePrint);
+            isMessageSentAsynchronously: transportWayResult?.IsSentAsynchronously ?? false, messageDto.IsStorybookMessagePrint);
 
         // The mission is optional for information notes. It is added only when present, whereas
         // the logistic creators always require it.

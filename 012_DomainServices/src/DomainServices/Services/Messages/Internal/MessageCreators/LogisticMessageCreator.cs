@@ -107,7 +107,7 @@ internal class LogisticMessageCreator : BaseMessageCreator, IMessageCreator
                     messageDto, MessageCategoryEnum.Logistic);
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
-                isSentAsynchronously: transportWayResult.IsSentAsynchronously, messageDto.IsStorybookMessagePrint);
+                isMessageSentAsynchronously: transportWayResult.IsSentAsynchronously, messageDto.IsStorybookMessagePrint);
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult.MessageTransportWay));
         }
         else
@@ -116,7 +116,7 @@ internal class LogisticMessageCreator : BaseMessageCreator, IMessageCreator
             // given the NoSend transport way.
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
-                isSentAsynchronously: false, messageDto.IsStorybookMessagePrint);
+                isMessageSentAsynchronously: false, messageDto.IsStorybookMessagePrint);
             messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
         }
 

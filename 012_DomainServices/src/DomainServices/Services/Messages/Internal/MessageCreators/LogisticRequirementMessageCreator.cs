@@ -103,7 +103,7 @@ internal class LogisticRequirementMessageCreator : BaseMessageCreator, IMessageC
 
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
-                isSentAsynchronously: transportWayResult.IsSentAsynchronously, messageDto.IsStorybookMessagePrint);
+                isMessageSentAsynchronously: transportWayResult.IsSentAsynchronously, messageDto.IsStorybookMessagePrint);
             messageBuilder.Add(new MessageTransportWayDefinition(transportWayResult.MessageTransportWay));
         }
         else
@@ -111,7 +111,7 @@ internal class LogisticRequirementMessageCreator : BaseMessageCreator, IMessageC
             // With no receiver, the message is synchronous and marked NoSend.
             messageBuilder.AddStatusAndDate(
                 messageDto.Status, await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId),
-                isSentAsynchronously: false, messageDto.IsStorybookMessagePrint);
+                isMessageSentAsynchronously: false, messageDto.IsStorybookMessagePrint);
             messageBuilder.Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System));
         }
 

@@ -64,7 +64,7 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
 
         // Session filters are ignored when the synchronization context is fetched, so creation
         // does not depend on what the current session can see.
-        var synchronizationContext = this.messageSynchronizationContextProvider.GetContext(ignoreSessionFilters: true);
+        var synchronizationContext = this.messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
         var messageOperatingUser = await this.messageOperatingUserProvider.Get();
 
         // The status date comes from the mission-specific calculated time, not the local clock.
@@ -81,10 +81,10 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
             .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
             .Add(new MessageMissionIdDefinition(messageDto))
             .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
-            .Add(new MessageTransportWayDefinition())
+            .Add(new MessageTransportWayDefinition(messageDto.TransportWay))
             .AddIfNotNull(new MessageReceiverDefinition(messageDto.Receiver))
             .Add(new MessageSenderDefinition(messageDto.Sender))
-            .AddStatusAndDate(MessageStatusEnum.Sent, date, isSentAsynchronously: false, isStorybookMessage: messageDto.IsStorybookMessagePrint)
+            .AddStatusAndDate(MessageStatusEnum.Sent, date, isMessageSentAsynchronously: false, isStorybookMessagePrint: messageDto.IsStorybookMessagePrint)
             .Create();
 
         // The result is assigned back because the template step may return a different instance,
@@ -99,9 +99,9 @@ internal class MapNoteCreator : BaseMessageCreator, IMessageCreator
             messageId,
             message,
             actionType: ActionTypeEnum.Add,
-            messageChangeType: null,
-            senderIdentifications: newSenderAndReceivers.Senders,
-            receiverIdentifications: newSenderAndReceivers.Receivers));
+            changeType: null,
+            newMessageSenders: newSenderAndReceivers.Senders,
+            newMessageReceivers: newSenderAndReceivers.Receivers));
 
         // Synchronization information is recorded only after the message has been stored and
         // announced.

@@ -63,7 +63,7 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
 
         // Session filters are ignored so that synchronization is not limited to records visible in
         // the current session.
-        var synchronizationContext = this.messageSynchronizationContextProvider.GetContext(ignoreSessionFilters: true);
+        var synchronizationContext = this.messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
         var messageOperatingUser = await this.messageOperatingUserProvider.Get();
 
         var date = await this.messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId);
@@ -79,11 +79,11 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
             .Add(new MessageDirectionDefinition(MessageDirectionEnum.Outgoing))
             .Add(new MessageMissionIdDefinition(messageDto))
             .Add(new MessagePriorityDefinition(MessagePriorityEnum.Normal))
-            .Add(new MessageTransportWayDefinition())
+            .Add(new MessageTransportWayDefinition(messageDto.TransportWay))
             .Add(new MessageStatusDefinition(MessageStatusEnum.Sent, DateTime.UtcNow))
             .AddIfNotNull(new MessageReceiverDefinition(messageDto.Receiver))
             .Add(new MessageSenderDefinition(messageDto.Sender))
-            .AddStatusAndDate(MessageStatusEnum.Sent, date, isSentAsynchronously: false, isStorybookMessage: messageDto.IsStorybookMessagePrint)
+            .AddStatusAndDate(MessageStatusEnum.Sent, date, isMessageSentAsynchronously: false, isStorybookMessagePrint: messageDto.IsStorybookMessagePrint)
             .Create();
 
         // The template step may return a replacement message, so the variable is reassigned before
@@ -98,9 +98,9 @@ internal class MissionNoteCreator : BaseMessageCreator, IMessageCreator
             messageId,
             message,
             actionType: ActionTypeEnum.Add,
-            messageChangeType: null,
-            senderIdentifications: newSenderAndReceivers.Senders,
-            receiverIdentifications: newSenderAndReceivers.Receivers));
+            changeType: null,
+            newMessageSenders: newSenderAndReceivers.Senders,
+            newMessageReceivers: newSenderAndReceivers.Receivers));
 
         // Called after the change event is queued, so synchronization sees the stored message.
         synchronizationContext.AddMessageCreationInformation(message);

@@ -63,7 +63,7 @@ internal class NoteMessageCreator : BaseMessageCreator, IMessageCreator
     {
         CheckForNulls(messageDto);
 
-        var synchronizationContext = this.messageSynchronizationContextProvider.GetContext(ignoreSessionFilters: true);
+        var synchronizationContext = this.messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
 
         // Builds the map position from the DTO longitude, latitude and address, and attaches it to
         // every note even when those values are unset.
@@ -145,9 +145,9 @@ internal class NoteMessageCreator : BaseMessageCreator, IMessageCreator
             messageId,
             message,
             actionType: ActionTypeEnum.Add,
-            messageChangeType: null,
-            senderIdentifications: newSenderAndReceivers.Senders,
-            receiverIdentifications: newSenderAndReceivers.Receivers));
+            changeType: null,
+            newMessageSenders: newSenderAndReceivers.Senders,
+            newMessageReceivers: newSenderAndReceivers.Receivers));
 
         synchronizationContext.AddMessageCreationInformation(message);
         await this.messageHistoryAddingSubservice.Add(

@@ -75,7 +75,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         {
             CheckForNulls(messageDto);
 
-            var synchronizationContext = messageSynchronizationContextProvider.GetContext(calculateProperties: true);
+            var synchronizationContext = messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
             var transportWayResult = await messageTransportWaySubservice.CalculateTransportWayForReceiver(messageDto, MessageCategory);
 
             var messageOperatingUser = await this.messageOperatingUserProvider.Get();
@@ -150,7 +150,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             var newSenderAndReceivers = await AddNewSendersAndReceiversIfAnyExist(createdMessage);
 
             var messageId = await this.messageRepository.AddAsync(createdMessage);
-            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, createdMessage, ActionTypeEnum.Add, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
+            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, createdMessage, ActionTypeEnum.Add, changeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(createdMessage);
 

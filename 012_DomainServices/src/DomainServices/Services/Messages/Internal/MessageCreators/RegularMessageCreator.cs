@@ -57,7 +57,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             // Taken before anything is built, so the templates and the creation information both
             // come from the same context.
-            var synchronizationContext = messageSynchronizationContextProvider.GetContext(calculateProperties: true);
+            var synchronizationContext = messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
 
             // The map position is always set, even when the DTO holds no coordinates or address.
             var mapPosition = new GeoLocation(messageDto.MapLongitude, messageDto.MapLatitude, messageDto.MapAddress);
@@ -126,7 +126,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             var newSenderAndReceivers = await AddNewSendersAndReceiversIfAnyExist(newlyCreatedMessage);
 
             var messageId = await this.messageRepository.AddAsync(newlyCreatedMessage);
-            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, newlyCreatedMessage, ActionTypeEnum.Add, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
+            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, newlyCreatedMessage, ActionTypeEnum.Add, changeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(newlyCreatedMessage);
 

@@ -55,7 +55,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
         {
             CheckForNulls(messageDto);
 
-            var synchronizationContext = messageSynchronizationContextProvider.GetContext(calculateProperties: true);
+            var synchronizationContext = messageSynchronizationContextProvider.GetContext(createIfNecessary: true);
 
             var messageOperatingUser = await this.messageOperatingUserProvider.Get();
             var date = await messageDateTimeProvider.GetCalculatedUtcNow(messageDto.MissionId);
@@ -78,7 +78,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageViewStatusDefinition(MessageViewStatusEnum.None));
             // The status is always NotDistributed, whatever the DTO holds. The date is the
             // calculated mission time.
-            messageBuilder.AddStatusAndDate(MessageStatusEnum.Sent, date, transportWayIsAsynchronous: false, isStorybookMessagePrint: false);
+            messageBuilder.AddStatusAndDate(MessageStatusEnum.Sent, date, isMessageSentAsynchronously: false, isStorybookMessagePrint: false);
 
             var message = messageBuilder.Create();
 
@@ -88,7 +88,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
 
             // Must run before the change event and history, since both need the stored id.
             var messageId = await this.messageRepository.AddAsync(message);
-            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, message, ActionTypeEnum.Add, messageChangeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
+            this.messageOperationContext.Add(new MissionMessageChangeInfoEvent(messageId, message, ActionTypeEnum.Add, changeType: null, newSenderAndReceivers.Senders, newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

@@ -105,8 +105,8 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                                                                           message,
                                                                           ActionTypeEnum.Add,
                                                                           changeType: null,
-                                                                          chainNewSenders: newSenders,
-                                                                          chainNewReceivers: newReceivers));
+                                                                          newMessageSenders: newSenders,
+                                                                          newMessageReceivers: newReceivers));
 
             // Called only after the save, so the synchronization context records the message that
             // was stored.

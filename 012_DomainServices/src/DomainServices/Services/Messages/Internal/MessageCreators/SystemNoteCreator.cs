@@ -74,12 +74,12 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                 .Add(new MessageMissionIdDefinition(messageDto))
                 .Add(new MessagePriorityDefinition(MessagePriorityEnum.Low))
                 .Add(new MessageTransportWayDefinition(MessageTransportWayEnum.System))
-                .Add(new MessageStatusDefinition(MessageStatusEnum.Completed, readDate: DateTime.UtcNow))
+                .Add(new MessageStatusDefinition(MessageStatusEnum.Completed, date: DateTime.UtcNow))
                 .AddIfNotNull(new MessageReceiverDefinition(messageDto.Receiver))
                 .Add(new MessageSenderDefinition(messageDto.Sender))
                 .AddStatusAndDate(MessageStatusEnum.Completed,
                                   date,
-                                  isSynchronized: false,
+                                  isMessageSentAsynchronously: false,
                                   messageDto.IsStorybookMessagePrint)
                 .Create();
             // Templates are applied to the built message and the result replaces it, so everything
@@ -97,8 +97,8 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                                                                           message,
                                                                           ActionTypeEnum.Add,
                                                                           changeType: null,
-                                                                          chainNewSenders: newSenders,
-                                                                          chainNewReceivers: newReceivers));
+                                                                          newMessageSenders: newSenders,
+                                                                          newMessageReceivers: newReceivers));
 
             // Called only after the save, so the synchronization context records the stored
             // message.

@@ -130,8 +130,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                     messageId,
                     message,
                     ActionTypeEnum.Add,
-                    newSenders: newSenderAndReceivers.Senders,
-                    newReceivers: newSenderAndReceivers.Receivers));
+                    changeType: null,
+                    newMessageSenders: newSenderAndReceivers.Senders,
+                    newMessageReceivers: newSenderAndReceivers.Receivers));
 
             // Creation information is recorded only after the message has been added and the
             // change event queued.

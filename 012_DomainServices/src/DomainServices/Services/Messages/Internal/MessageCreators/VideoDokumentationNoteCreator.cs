@@ -161,8 +161,9 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
                     messageId,
                     message,
                     ActionTypeEnum.Add,
-                    newSenders: newSenderAndReceivers.Senders,
-                    newReceivers: newSenderAndReceivers.Receivers));
+                    changeType: null,
+                    newMessageSenders: newSenderAndReceivers.Senders,
+                    newMessageReceivers: newSenderAndReceivers.Receivers));
 
             synchronizationContext.AddMessageCreationInformation(message);
 

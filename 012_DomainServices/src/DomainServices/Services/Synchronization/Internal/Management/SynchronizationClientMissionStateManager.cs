@@ -162,7 +162,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
         public async Task<bool> IsMessageProcessingEnabledInSynchronizationMission(Guid missionId)
         {
             var isMessageSynchronizationEnabled = await synchronizationClientMissionRepository.GetMany(a => a.MissionId == missionId)
-                .Select(a => a.IsMessageSynchronizationEnabled)
+                .Select(a => (bool?)a.IsMessageSynchronizationEnabled)
                 .FirstOrDefaultAsync();
 
             if (isMessageSynchronizationEnabled == null)

@@ -131,7 +131,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
         public async Task EnableMissionSynchronization(string clientName, Guid missionId)
         {
             _logger.WorkflowInfo($"Generating mission events. MissionId: {missionId}, ClientName: {clientName}.");
-            var events = await _missionEventGenerator.GenerateEvents(missionId);
+            var events = await _missionEventGenerator.GenerateEvents(missionId, null);
 
             // One header list is shared by all events so that routing delivers them only to this
             // client.
@@ -141,7 +141,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
             {
                 e.Headers = headers;
                 await _eventPublisher.EmitEvent(e, SynchronizationNamingHelper.GetToClientsHeaderExchangeName(),
-                    isConfirmable: true, needsStorage: false, isGuaranteed: false, headers: headers);
+                    store: true, publish: false, internalQueue: false, headers: headers);
             }
 
             // The router learns about the client-mission link after the events are published,
@@ -223,9 +223,9 @@ namespace DomainServices.Services.Synchronization.Internal.Management
                 globalEvent.Headers = headers;
                 await _eventPublisher.EmitEvent(globalEvent,
                         SynchronizationNamingHelper.GetToClientsHeaderExchangeName(),
-                        isConfirmable: true,
-                        needsStorage: false,
-                        isGuaranteed: false,
+                        store: true,
+                        publish: false,
+                        internalQueue: false,
                         headers: headers);
             }
             catch (DbUpdateConcurrencyException ex)
@@ -380,12 +380,12 @@ namespace DomainServices.Services.Synchronization.Internal.Management
             var changeEvent = new BaseSynchronizationEvent(SynchronizationEventType.System_ResetDB, SynchronizationEventCategory.Synchronization, new ResetClientDataBaseContract
                 {
                     ClientName = client.Name,
-                }, siteId: client.SiteId)
+                }, key: null, siteId: client.SiteId)
                 { Headers = new List<string> { client.Name } };
             // This event uses the session exchange and is stored and guaranteed, unlike mission
             // events, which are confirmable only. The client name header sends it to that one
             // client.
-            await _eventPublisher.EmitEvent(changeEvent, SynchronizationNamingHelper.GetToClientsSessionHeaderExchangeName(), isConfirmable: false, needsStorage: true, isGuaranteed: true, changeEvent.Headers);
+            await _eventPublisher.EmitEvent(changeEvent, SynchronizationNamingHelper.GetToClientsSessionHeaderExchangeName(), store: false, publish: true, internalQueue: true, changeEvent.Headers);
         }
 
         public async Task StartInitialSync(ResetClientDataBaseContract contract)

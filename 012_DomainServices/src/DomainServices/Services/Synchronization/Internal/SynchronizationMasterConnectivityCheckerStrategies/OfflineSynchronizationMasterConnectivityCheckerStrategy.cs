@@ -29,13 +29,13 @@ public class OfflineSynchronizationMasterConnectivityCheckerStrategy : BaseSynch
         if (isConnectedToRabbit)
         {
             await synchronizationConnectivitySubservice.TryUpdateLastBrokerConnectionDate();
-            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnected: true);
+            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnectedToMaster: true);
         }
         else
         {
             // Any broker failure marks the master as disconnected. The last connection date is
             // left unchanged.
-            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnected: false);
+            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnectedToMaster: false);
         }
     }
 }

@@ -29,13 +29,13 @@ public class OnlineSynchronizationMasterConnectivityCheckerStrategy : BaseSynchr
         if (isConnectedToRabbit)
         {
             await synchronizationConnectivitySubservice.TryUpdateLastBrokerConnectionDate();
-            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnected: true);
+            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnectedToMaster: true);
         }
         else
         {
             // When the broker cannot be reached, the state is set to disconnected without touching
             // the last connection date.
-            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnected: false);
+            await synchronizationMasterConnectionStateService.UpdateConnectionState(isConnectedToMaster: false);
         }
     }
 }

@@ -23,7 +23,7 @@ namespace DomainServices.Services.Reports.Internal.Subservices.Formatting
                 throw new ArgumentException("T must be an enumerated type");
             }
 
-            return localizationProvider.GetLocalizedValue(value.GetTranslationKey());
+            return localizationProvider.GetLocalizedValue(((Enum)(object)value).GetTranslationKey());
         }
 
         public string GetEnumAsString<T>(T? nullableValue) where T : struct, IConvertible

@@ -54,7 +54,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             // identity as the row even when the event had none.
             await mapElementSynchronizationSubservice.PublishMapLinkedMapAddEvent(
                 contract.MapId,
-                contract.ToMapEventContract(),
+                (MapLinkedMapEventContract)contract.ToMapEventContract(),
                 true,
                 linkedMap.Id,
                 linkedMap.DateCreated);

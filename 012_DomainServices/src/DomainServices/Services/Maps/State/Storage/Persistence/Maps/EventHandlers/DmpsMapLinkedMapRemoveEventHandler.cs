@@ -41,7 +41,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             // that is used here.
             await mapElementSynchronizationSubservice.PublishMapLinkedMapRemoveEvent(
                 contract.MapId,
-                contract.ToMapEventContract(),
+                (MapLinkedMapEventContract)contract.ToMapEventContract(),
                 true,
                 mapLinkedMap.Id,
                 DateTime.UtcNow);   

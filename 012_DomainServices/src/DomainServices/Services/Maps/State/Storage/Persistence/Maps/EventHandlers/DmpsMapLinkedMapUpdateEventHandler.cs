@@ -47,7 +47,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             // differ when the event supplied a date.
             await mapElementSynchronizationSubservice.PublishMapLinkedMapUpdateEvent(
                 eventDto.MapId,
-                eventDto.ToMapEventContract(),
+                (MapLinkedMapEventContract)eventDto.ToMapEventContract(),
                 true,
                 mapLinkedMap.Id,
                 DateTime.UtcNow);

@@ -46,7 +46,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             // the persisted value.
             await mapElementSynchronizationSubservice.PublishMapUpdateViewportParametersEvent(
                 eventDto.MapId,
-                eventDto.ToMapEventContract(),
+                (MapEventContract)eventDto.ToMapEventContract(),
                 true,
                 map.DateModified);
         }

@@ -45,7 +45,7 @@ namespace DomainServices.Services.Maps.State.Storage.Persistence.Maps.EventHandl
             // a link id. The broadcast time equals the stored DateModified.
             await mapElementSynchronizationSubservice.PublishMapWeatherInfoEvent(
                 eventDto.MapId,
-                eventDto.ToMapEventContract(),
+                (MapEventContract)eventDto.ToMapEventContract(),
                 true,
                 map.Id,
                 map.DateModified);
