@@ -33,4 +33,19 @@ public enum ResourceUpdateResultEnum
 
   [Description("No resources with MonitoringId")]
   NoResourceWithMonitoringId,
+
+  [Description("No devices updated")]
+  NoDevicesUpdated,
+
+  [Description("Failed")]
+  Failed,
+
+  [Description("Resource device position not found")]
+  ResourceDevicePositionNotFound,
+
+  [Description("Resource with ResourceId does not exist")]
+  ResourceIdNotExists,
+
+  [Description("Resource and MonitoringId mismatch")]
+  ResourceAndMonitoringMissmatch,
 }

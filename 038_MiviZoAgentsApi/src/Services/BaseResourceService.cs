@@ -49,10 +49,10 @@ namespace MiviZo.AgentsApi.Services
             // A monitoring id may map to several resources, so every match gets the same status.
             ResourcesByMonitoringIdContract resourceIds = await resourceDeviceReadingSubservice.GetResourceIdByMonitoringId(updateResourceFMSContract.MonitoringId!.ToString());
 
-            // No matching resource yields NotFound without touching any status.
+            // No matching resource yields NoResourceWithMonitoringId without touching any status.
             if (resourceIds.All.Count == 0)
             {
-                result.FMSResultEnum = ResourceUpdateResultEnum.NotFound;
+                result.FMSResultEnum = ResourceUpdateResultEnum.NoResourceWithMonitoringId;
                 return result;
             }
 

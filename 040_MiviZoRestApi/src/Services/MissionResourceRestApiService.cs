@@ -635,7 +635,7 @@ namespace MiviZo.RestApi.Services
                 logger.WorkflowInfo($"Starting mission takeover. MissionId: {missionId}.");
 
                 License license = await licenseManager.GetLicense();
-                if (license.Organization != OrganizationEnum.Police)
+                if (license.Organization != OrganizationEnum.POLICE)
                 {
                     await elsMissionService.Takeover(missionId, null, null, null);
                 }

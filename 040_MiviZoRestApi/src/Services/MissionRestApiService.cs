@@ -190,7 +190,7 @@ public class MissionRestApiService(IAppSettingsProvider appSettingsProvider,
 
         var license = await licenseManager.GetLicense();
 
-        if (license.Organization == OrganizationEnum.Police)
+        if (license.Organization == OrganizationEnum.POLICE)
         {
             return;
         }
@@ -630,7 +630,7 @@ public class MissionRestApiService(IAppSettingsProvider appSettingsProvider,
             {
                 var license = await licenseManager.GetLicense();
                 
-                if (license.Organization != OrganizationEnum.Police)
+                if (license.Organization != OrganizationEnum.POLICE)
                 {
                     if (alarmKeyword.ImportAsRegularMission)
                         missionContract.IsElsTakenover = true;

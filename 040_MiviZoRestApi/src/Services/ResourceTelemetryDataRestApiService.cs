@@ -161,7 +161,7 @@ namespace MiviZo.RestApi.Services
 
                         // Only downgrades success. A telemetry failure from above is never
                         // overwritten by a successful GPS change.
-                        if (sucess && res is not (ResourceUpdateResultEnum.Saved or ResourceUpdateResultEnum.ContractIsDeprecated))
+                        if (sucess && res is not (ResourceUpdateResultEnum.Saved or ResourceUpdateResultEnum.TimeOfPositionIsOlder))
                         {
                             sucess = false;
                         }

@@ -34,6 +34,8 @@ namespace Interfaces.Notifiers
         /// </summary>
         Task NotifyOrganogramOrder(Guid organogramAreaId, MaterialOrderState state, LogisticsChangeNotification<MaterialInventoryContract> dto);
 
+        Task NotifyAvailableMaterialsForDepartment(Guid organogramAreaId, LogisticsChangeNotification<MaterialInventoryContract> dto);
+
         /// <summary>
         /// Landmark and department variants send the same stats to different audiences.
         /// </summary>

@@ -66,7 +66,7 @@ namespace Services.LogisticModule
                 // Hierarchiestufe entspricht der einer Einheit bzw. Station (Landeinheit nicht mit inkludiert)
                 receiverRoles = await this.GetAllRolesWithLogisticRights(
                     entity.DepartmentStationId ?? Guid.Empty,
-                    requiredRight: ELogisticsRights.DispositionMaterialrequests,
+                    requiredRight: ELogisticsRights.Dispatch,
                     entity.MissionId,
                     entity.SiteId);
 

@@ -321,10 +321,10 @@ namespace Services.Resources
         private async Task<ResourceUpdateResultEnum> ChangeGpsPositionByMonitoringId(ChangeGPSPositionContract contract, ResourceDataSourceEnum source)
         {
             var resourceIds = await resourceDeviceReadingSubservice.GetResourceIdByMonitoringId(contract.MonitoringId.ToString());
-            // Returns InvalidContract when no resource is linked to the id.
+            // Returns NoResourceWithMonitoringId when no resource is linked to the id.
             if (resourceIds.All.Count == 0)
             {
-                return ResourceUpdateResultEnum.InvalidContract;
+                return ResourceUpdateResultEnum.NoResourceWithMonitoringId;
             }
 
             // The results of the individual updates are discarded, so the result is Success once
@@ -383,7 +383,7 @@ namespace Services.Resources
 
             // Returned when the contract carries no usable id, including a telemetry id that is
             // only whitespace.
-            return ResourceUpdateResultEnum.InvalidContract;
+            return ResourceUpdateResultEnum.NoMonitoringIdValue;
         }
     }
 }

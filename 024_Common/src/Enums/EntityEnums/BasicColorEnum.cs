@@ -30,6 +30,15 @@ namespace Common.Enums.EntityEnums
 
         [Color(255, 0, 255)]
         Pink = 8,
+
+        [Color(128, 0, 128)]
+        Purple = 9,
+
+        [Color(128, 128, 128)]
+        Gray = 10,
+
+        [Color(255, 255, 255)]
+        White = 11,
     }
 
 }

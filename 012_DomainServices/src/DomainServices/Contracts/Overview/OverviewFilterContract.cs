@@ -31,10 +31,10 @@ namespace DomainServices.Contracts.Overview
         public Guid? RoleId { get; set; }
 
         /// <summary>
-        /// RoleId counts only when FilterRoleType is ActiveRoleIds; otherwise, or when RoleId is
+        /// RoleId counts only when FilterRoleType is Own; otherwise, or when RoleId is
         /// null, it adds an empty string, so filters that differ only by RoleId share a key.
         /// </summary>
-        private string GetRoleIdCacheKeyValue() => FilterRoleType == FilterRoleTypeEnum.ActiveRoleIds ? RoleId?.ToString() ?? "" : "";
+        private string GetRoleIdCacheKeyValue() => FilterRoleType == FilterRoleTypeEnum.Own ? RoleId?.ToString() ?? "" : "";
 
         [ICacheKeyEntity.CacheKey(false, nameof(GetActiveRoleIdsCacheKeyValue))]
         public List<Guid> ActiveRoleIds { get; set; } = new List<Guid>();

@@ -308,7 +308,7 @@ namespace DomainServices.Services.Messages
             var roleMessageRights = (EMessageTasksRights)roleConfigurations[roleId].MessageRights;
             // Incoming and outgoing read rights are separate flags. A role with neither still gets
             // message types without a direction and no direction choices.
-            var hasAccessToIncomingMessages = roleMessageRights.HasFlag(EMessageTasksRights.ReadIncoming);
+            var hasAccessToIncomingMessages = roleMessageRights.HasFlag(EMessageTasksRights.In);
             var hasAccessToOutgoingMessages = roleMessageRights.HasFlag(EMessageTasksRights.Read);
             var messageTypes = await GetMessageTypesContract(
                 missionId,

@@ -240,8 +240,8 @@ internal partial class MissionResourceService : IMissionResourceService
     {
         try
         {
-            using CheckResourceIdUsageInOtherMissionsResult checkOtherResourcesUsage =
-                await this.resourceUsageSubservice.ResourceIdUsageInOtherMissions(addResourceContract.Resources);
+            CheckResourceIdUsageInOtherMissionsResult checkOtherResourcesUsage =
+                await this.resourceUsageSubservice.CheckResourceIdUsageInOtherMissions(addResourceContract.MissionId, addResourceContract.Resources);
 
             var missionId = addResourceContract.MissionId;
 
@@ -256,18 +256,12 @@ internal partial class MissionResourceService : IMissionResourceService
 
             if (mission == null)
             {
-                return new AddResourcesResultContract
-                {
-                    Result = ResourceAddEditResultEnum.MissionNotFound
-                };
+                return new AddResourcesResultContract(ResourceAddEditResultEnum.MissionNotFound, null);
             }
 
             if (mission.IsClosed())
             {
-                return new AddResourcesResultContract
-                {
-                    Result = ResourceAddEditResultEnum.MissionCannotBeChangedBecauseClosed
-                };
+                return new AddResourcesResultContract(ResourceAddEditResultEnum.MissionCannotBeChangedBecauseClosed, null);
             }
 
             var authorizationResult = await this.resourcePermissionService.AuthorizeAddMissionResource(addResourceContract.Resources);
@@ -284,11 +278,11 @@ internal partial class MissionResourceService : IMissionResourceService
                 }
             }
 
-            using CheckResourceIdUniquenessInMissionResult
+            CheckResourceIdUniquenessInMissionResult
                 checkResourceIdUniquenessInMissionResult = this.ResourceIdUniquenessInList(addResourceContract.Resources) ??
-                                                           await CheckIdentifierUniqueness(
-                                                               addResourceContract.Resources,
-                                                               missionId);
+                                                           await this.resourceUsageSubservice.CheckResourceIdUniquenessInMission(
+                                                               missionId,
+                                                               addResourceContract.Resources);
 
             // The filter keeps entries that are not grouping entries with a template. It therefore
             // collects the template ids of plain resources, and these may be null.
@@ -331,9 +325,8 @@ internal partial class MissionResourceService : IMissionResourceService
             var canAddResource = await this.resourceUsageSubservice.CheckCanAddResource(saveMissionResourceInputContract);
             if (!canAddResource)
             {
-                return new AddResourcesResultContract
+                return new AddResourcesResultContract(ResourceAddEditResultEnum.CreateResourceNotPossible, null)
                 {
-                    Result = ResourceAddEditResultEnum.CreateResourceNotPossible,
                     Message = this.localizationProvider.GetLocalizedValue("Resource_UpsertForResourcesNotAllowed")
                 };
             }
@@ -361,10 +354,7 @@ internal partial class MissionResourceService : IMissionResourceService
             // GetAddResult returns FailedDueToExistingResourceId.
             if (resourceToAddToMission == null)
             {
-                return new AddResourcesResultContract
-                {
-                    Result = this.GetAddResult(succesfullyAddedResources, addResourceContract)
-                };
+                return new AddResourcesResultContract(this.GetAddResult(succesfullyAddedResources, addResourceContract), null);
             }
 
             using var addResourceCheckLicenseResult = await this.operationContext.ServiceMonitor.MeasureAsync(() =>
@@ -442,9 +432,8 @@ internal partial class MissionResourceService : IMissionResourceService
             }
             else
             {
-                return new AddResourcesResultContract
+                return new AddResourcesResultContract(ResourceAddEditResultEnum.CreateResourceNotPossible, null)
                 {
-                    Result = ResourceAddEditResultEnum.CreateResourceNotPossible,
                     Message = this.localizationProvider.GetLocalizedValue("Resource_UpsertForResourcesNotAllowed")
                 };
             }
@@ -460,9 +449,8 @@ internal partial class MissionResourceService : IMissionResourceService
             using var checkResourceAndResourceTypeActiveStatusResult = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
                 await this.checkResourceAndResourceTypeActiveStatus(mission, resourcesToCreateOrDuplicateToNewOnFlight, checkNameUniquenessResult), nameof(this.checkResourceAndResourceTypeActiveStatus)).ConfigureAwait(false);
 
-            return new AddResourcesResultContract
+            return new AddResourcesResultContract(this.GetAddResult(succesfullyAddedResources, addResourceContract), null)
             {
-                Result = this.GetAddResult(succesfullyAddedResources, addResourceContract),
                 PersonnelServiceType = this.resourcePersonnelSubservice.GetPersonnelService(serviceTypes)
             };
         }
@@ -475,7 +463,7 @@ internal partial class MissionResourceService : IMissionResourceService
             this.messageReceiversAndSendersRequestContainer.TryAdd(addResourceContract.MissionId, new AvailableMessageReceiversAndSendersRequestDto(addResourceContract.MissionId, await this.userSessionManager.GetCurrentSiteIdAuthorized()));
         }
 
-        return new AddResourcesResultContract { Result = ResourceAddEditResultEnum.MissionCannotBeChangedBecauseClosed };
+        return new AddResourcesResultContract(ResourceAddEditResultEnum.MissionCannotBeChangedBecauseClosed, null);
     }
 
     /// <summary>

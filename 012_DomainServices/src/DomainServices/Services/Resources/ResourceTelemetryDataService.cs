@@ -58,7 +58,7 @@ namespace DomainServices.Services.Resources
             {
                 // The subservice wraps the optional params, so a null syncedEntityParams is passed
                 // on inside the wrapper.
-                var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams));
+                var entity = await synchronizationSubservice.Add(addContract, new SynchronizationCreationParams(syncedEntityParams, true));
                 return new AddOperationResultContract(entity.Id);
             }
         }
@@ -70,7 +70,7 @@ namespace DomainServices.Services.Resources
         {
             using (dataContextProvider.CreateSharedDataContextScope())
             {
-                await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams));
+                await synchronizationSubservice.Update(editContract, new SynchronizationModificationParams(syncedEntityParams, true));
                 return new OperationResultContract(true, string.Empty);
             }
         }
@@ -135,22 +135,22 @@ namespace DomainServices.Services.Resources
                 Name = x.Resource.Name,
                 RadioCall = x.Resource.RadioCall,
                 FMSStatusEnum = x.Resource.FMSStatusEnum,
-                ActualResourceLeaderCount = x.Resource.ActualResourceLeaderCount,
-                NominalResourceLeaderCount = x.Resource.ResourceLeaderCount,
-                ActualGroupLeaderCount = x.Resource.ActualGroupLeaderCount,
-                NominalGroupLeaderCount = x.Resource.GroupLeaderCount,
-                ActualStaffCount = x.Resource.ActualStaffCount,
-                NominalStaffCount = x.Resource.StaffCount,
-                ActualScbaCount = x.Resource.ActualScbaCount,
-                NominalScbaCount = x.Resource.ScbaCount,
-                OrganogramAreaId = x.Resource.OrganogramArea.Id,
+                ActualResourceLeaderCount = x.ActualResourceLeaderCount,
+                NominalResourceLeaderCount = x.Resource.NominalResourceLeaderCount,
+                ActualGroupLeaderCount = x.ActualGroupLeaderCount,
+                NominalGroupLeaderCount = x.Resource.NominalGroupLeaderCount,
+                ActualStaffCount = x.ActualStaffCount,
+                NominalStaffCount = x.Resource.NominalStaffCount,
+                ActualScbaCount = x.ActualScbaCount,
+                NominalScbaCount = x.Resource.NominalScbaCount,
+                OrganogramAreaId = x.OrganogramAreaId,
                 IsStreamSSR = (x.Resource.SessionStreams.Any(s => s.IsEnabled && s.IsSSR)) ? true : false,
                 IsStreamStarted = (x.Resource.SessionStreams.Any(s => s.IsEnabled && s.IsStarted)) ? true : false,
                 HasAnyStreamUrl = (x.Resource.SessionStreams.Any(s => s.IsEnabled && s.StreamWebUrl != null)) ? true : false,
-                SymbolLabel = x.OverridenSymbol.SymbolLabel,
-                SymbolBrush = x.OverridenSymbol.SymbolBrush,
+                SymbolLabel = x.SymbolLabel,
+                SymbolBrush = x.SymbolBrush,
                 TelemetryId = x.Resource.TelemetryId,
-                ResourceMissionStatus = x.Resource.ResourceMissionStatus,
+                ResourceMissionStatus = x.ResourceMissionStatusEnum,
                 MissionEndDate = x.Mission.EndDate,
                 ResourceType = x.Resource.ResourceType,
                 TelemetryDataAlarmState = x.Resource.AwareMapping.ResourceTelemetryData.AlarmState,
@@ -158,24 +158,24 @@ namespace DomainServices.Services.Resources
                 TelemetryDataPitch = x.Resource.AwareMapping.ResourceTelemetryData.Pitch,
                 TelemetryDataYaw = x.Resource.AwareMapping.ResourceTelemetryData.Yaw,
                 TelemetryDataRoll = x.Resource.AwareMapping.ResourceTelemetryData.Roll,
-                StaticMapPositionsMapLongitude = x.Resource.StaticMapPositions.Where(p => p.MapId == mapId).Select(p => (double?)p.MapLongitude).FirstOrDefault(),
-                StaticMapPositionsMapLatitude = x.Resource.StaticMapPositions.Where(p => p.MapId == mapId).Select(p => (double?)p.MapLatitude).FirstOrDefault(),
-                StaticMapPositionsMapAddress = x.Resource.StaticMapPositions.Where(p => p.MapId == mapId).Select(p => p.MapAddress).FirstOrDefault(),
-                StaticMapPositionsMapLinks = x.Resource.StaticMapPositions.Where(p => p.MapId == mapId).Select(p => p.MapLinks).FirstOrDefault(),
-                StaticMapPositionsMarkerRotationAngle = x.Resource.StaticMapPositions.Where(p => p.MapId == mapId).Select(p => p.MarkerRotationAngle).FirstOrDefault(),
-                StaticMapPositionsIsVisibleOnMap = x.Resource.StaticMapPositions.Where(p => p.MapId == mapId).Select(p => p.IsVisibleOnMap).FirstOrDefault(),
-                MissionResourceMapLongitude = x.MapPosition.MapLongitude,
-                MissionResourceMapLatitude = x.MapPosition.MapLatitude,
-                MissionResourceMapAddress = x.MapPosition.MapAddress,
-                MissionResourceMapLinks = x.MapPosition.MapLinks,
-                MissionResourceMarkerRotationAngle = x.MapPosition.MarkerRotationAngle,
-                MissionResourceIsVisibleOnMap = x.MapPosition.IsVisibleOnMap,
-                MissionResourceMapPositionDate = x.MapPosition.Date,
-                MissionResourceMapPositionSource = x.MapPosition.PositionSource,
-                MissionResourceTargetMapLongitude = x.MartMissionResourceMapPosition.MartLongitude,
-                MissionResourceTargetMapLatitude = x.MartMissionResourceMapPosition.MartLatitude,
+                StaticMapPositionsMapLongitude = x.MissionResourceStaticMapMarkerPositions.Where(p => p.MapId == mapId).Select(p => (double?)p.MapLongitude).FirstOrDefault(),
+                StaticMapPositionsMapLatitude = x.MissionResourceStaticMapMarkerPositions.Where(p => p.MapId == mapId).Select(p => (double?)p.MapLatitude).FirstOrDefault(),
+                StaticMapPositionsMapAddress = x.MissionResourceStaticMapMarkerPositions.Where(p => p.MapId == mapId).Select(p => p.MapAddress).FirstOrDefault(),
+                StaticMapPositionsMapLinks = x.MissionResourceStaticMapMarkerPositions.Where(p => p.MapId == mapId).Select(p => p.MapLinks).FirstOrDefault(),
+                StaticMapPositionsMarkerRotationAngle = x.MissionResourceStaticMapMarkerPositions.Where(p => p.MapId == mapId).Select(p => p.MarkerRotationAngle).FirstOrDefault(),
+                StaticMapPositionsIsVisibleOnMap = x.MissionResourceStaticMapMarkerPositions.Where(p => p.MapId == mapId).Select(p => p.IsVisibleOnMap).FirstOrDefault(),
+                MissionResourceMapLongitude = x.MapLongitude,
+                MissionResourceMapLatitude = x.MapLatitude,
+                MissionResourceMapAddress = x.MapAddress,
+                MissionResourceMapLinks = x.MapLinks,
+                MissionResourceMarkerRotationAngle = x.MarkerRotationAngle,
+                MissionResourceIsVisibleOnMap = x.IsVisibleOnMap,
+                MissionResourceMapPositionDate = x.MapPositionDate,
+                MissionResourceMapPositionSource = x.MapPositionSource,
+                MissionResourceTargetMapLongitude = x.TargetMapLongitude,
+                MissionResourceTargetMapLatitude = x.TargetMapLatitude,
                 ServiceType = x.Resource.ServiceType,
-                Station = x.Resource.OrganogramArea.Name,
+                Station = x.OrganogramArea.Name,
                 DateModified = x.Resource.DateModified,
             })
             .AsEnumerable()
@@ -247,13 +247,13 @@ namespace DomainServices.Services.Resources
                                                                ResourceId = r.Id,
                                                                RadioCall = r.RadioCall,
                                                                ActualResourceLeaderCount = r.ActualResourceLeaderCount,
-                                                               NominalResourceLeaderCount = r.ResourceLeaderCount,
+                                                               NominalResourceLeaderCount = r.NominalResourceLeaderCount,
                                                                ActualGroupLeaderCount = r.ActualGroupLeaderCount,
-                                                               NominalGroupLeaderCount = r.GroupLeaderCount,
+                                                               NominalGroupLeaderCount = r.NominalGroupLeaderCount,
                                                                ActualStaffCount = r.ActualStaffCount,
-                                                               NominalStaffCount = r.StaffCount,
+                                                               NominalStaffCount = r.NominalStaffCount,
                                                                ActualScbaCount = r.ActualScbaCount,
-                                                               NominalScbaCount = r.ScbaCount,
+                                                               NominalScbaCount = r.NominalScbaCount,
                                                                OrganogramAreaName = r.OrganogramArea.Name,
                                                                OrganogramAreaAbbreviation = r.OrganogramArea.Abbreviation,
                                                                FMSStatusEnum = r.FMSStatusEnum.ToCommonType(),

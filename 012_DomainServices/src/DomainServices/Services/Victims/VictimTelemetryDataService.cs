@@ -31,13 +31,13 @@ public class VictimTelemetryDataService : IVictimTelemetryDataService, ISynchron
         // as this call.
         using var scope = dataContextProvider.CreateSharedDataContextScope();
         // The returned object is cast to Entity only to read the new Id.
-        return new DomainServices.Contracts.Common.AddOperationResultContract(((DomainModel.Common.Entities.Abstractions.Entity)await synchronizationSubservice.Add(addContract, new DomainServices.Contracts.Synchronization.Common.SynchronizationCreationParams(syncedEntityParams))).Id);
+        return new DomainServices.Contracts.Common.AddOperationResultContract(((DomainModel.Common.Entities.Abstractions.Entity)await synchronizationSubservice.Add(addContract, new DomainServices.Contracts.Synchronization.Common.SynchronizationCreationParams(syncedEntityParams, true))).Id);
     }
 
     public async System.Threading.Tasks.Task<DomainServices.Contracts.Common.OperationResultContract> Edit(DomainServices.Contracts.Victims.VictimTelemetryDataContract editContract, DomainServices.Contracts.Synchronization.Common.SynchronizedEntityModificationParams syncedEntityParams = null)
     {
         using var scope = dataContextProvider.CreateSharedDataContextScope();
-        await synchronizationSubservice.Update(editContract, new DomainServices.Contracts.Synchronization.Common.SynchronizationModificationParams(syncedEntityParams));
+        await synchronizationSubservice.Update(editContract, new DomainServices.Contracts.Synchronization.Common.SynchronizationModificationParams(syncedEntityParams, true));
         return new DomainServices.Contracts.Common.OperationResultContract(success: true);
     }
 

@@ -73,7 +73,7 @@ public class EmailFormInputContract
     {
         // A delete is signalled only for the custom SMTP/IMAP type and only when every address,
         // server, user and password field is empty. Ports and footer are ignored.
-        return EmailConfigurationType == EEmailConfigurationType.CustomSmtpOrImap &&
+        return EmailConfigurationType == EEmailConfigurationType.MailServer &&
                string.IsNullOrEmpty(EmailAddress) && string.IsNullOrEmpty(SenderIdentification) &&
                      string.IsNullOrEmpty(InboxServer) && string.IsNullOrEmpty(InboxUser) && string.IsNullOrEmpty(InboxPassword) &&
                      string.IsNullOrEmpty(SMTPServer) && string.IsNullOrEmpty(SMTPUser) && string.IsNullOrEmpty(SMTPPassword);

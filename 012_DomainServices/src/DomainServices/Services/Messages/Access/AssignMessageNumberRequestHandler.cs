@@ -25,7 +25,7 @@ internal class AssignMessageNumberRequestHandler(
         {
             // Only the global number setter issues global numbers; any other site accepts a global
             // number only when the request brings one from another site.
-            var isGlobalNumberSetter = synchronizationSettingsService.GetSynchronizationRole().IsGlobalNumberSetter();
+            var isGlobalNumberSetter = SynchronizationRoleEnumHelper.IsGlobalNumberSetter(synchronizationSettingsService.GetSynchronizationRole());
             // True only when this site is not the setter and the request carries a global number,
             // so a non-empty request number is ignored on the setter site.
             var isFromSynchronizationEvent = !isGlobalNumberSetter && !string.IsNullOrEmpty(request.GlobalNumber);

@@ -67,14 +67,14 @@ internal class AssignMessageNumberStartupJob : IStartupJob
 		{
 			loopingMessagesQuery = messageRepository
 				.GetAll()
-				.Where(x => x.MessageStatus == MessageStatusEnum.LoopingMaster);
+				.Where(x => x.Status == MessageStatusEnum.LoopingMaster);
 		}
 		else
 		{
 			loopingMessagesQuery = messageRepository
 				.GetAll()
 				.Where(x =>
-					x.MessageStatus == MessageStatusEnum.LoopingSent || x.MessageStatus == MessageStatusEnum.LoopingSend);
+					x.Status == MessageStatusEnum.LoopingSent || x.Status == MessageStatusEnum.LoopingSend);
 		}
 
 		// Only ids are loaded, so the whole message entities are never materialised at startup.

@@ -4,6 +4,7 @@ using DomainModel.ChangeEvents;
 using DomainModel.Common.Entities.Abstractions;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Messages;
+using DomainServices.Contracts.Security;
 using DomainServices.Contracts.Messages.Receivers;
 using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Process;

@@ -29,7 +29,7 @@ internal class OverviewMessageContractCreatorService : IOverviewMessageContractC
         // Representative is the message with the highest number, so its date, text, type and
         // sender describe the group.
         var representative = messagesInGroup.FirstOrDefault();
-        var isSameAddressForAllMessagesInGroup = messagesInGroup.Select(x => x.Entity).AreAllPositionsEqual();
+        var isSameAddressForAllMessagesInGroup = GeoLocalizableEntityExtension.AreAllPositionsEqual(messagesInGroup.Select(x => x.Entity));
         // Only a message with both coordinates counts. The first one in number order supplies the
         // address, both coordinates and the numbers shown for it.
         var messageWithPosition = messagesInGroup.FirstOrDefault(x => x.Entity.MapLatitude is not null && x.Entity.MapLongitude is not null);

@@ -179,7 +179,7 @@ internal class MessageQueryingService : IMessageQueryingService
         // fetched.
         return (await messageRepository.GetMany(m => 
                 m.DateCreated > offsetDate &&
-                m.TransportWay == TransportWayEnum.Tetra &&  
+                m.TransportWay == MessageTransportWayEnum.TetraSds &&  
                 m.Receiver.MissionResourceId != null)
                 .OrderBy(m => m.DateCreated)
                 .Select(m => new AddMessageTetraNotification

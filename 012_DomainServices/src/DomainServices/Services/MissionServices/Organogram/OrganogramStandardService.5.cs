@@ -21,7 +21,7 @@ namespace DomainServices.Services.MissionServices.Organogram;
 
 internal partial class OrganogramStandardService : BaseOrganogramService<OrganogramArea>, IOrganogramStandardService
 {
-    public async Task<OperationResultContract> Add(AddEditOrganogramItemContract addEditOrganogramItemContract)
+    private async Task<OperationResultContract> EditItemAsync(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateModified, bool isFontendLogic)
     {
         if (addEditOrganogramItemContract == null)
             throw new ArgumentNullException(nameof(addEditOrganogramItemContract));

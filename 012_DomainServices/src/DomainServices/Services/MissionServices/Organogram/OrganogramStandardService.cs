@@ -107,50 +107,9 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         return new GetOrganogramDataContract(data);
     }
 
-    public async Task<GetOrganogramFormContract> GetForm(Guid? id, OrganogramAreaTypeEnum? organogramAreaType = null)
+    public Task<GetOrganogramFormContract> GetForm(Guid? id, OrganogramAreaTypeEnum? organogramAreaType = null)
     {
-        var newContract = new AddEditOrganogramItemContract();
-        var operationKeyEditingUnlocked = await operationKeyContextAccessor.IsRequested<OperationKeyEditingUnlocked>();
-        GetOrganogramFormContract contract;
-        if (id.HasValue)
-        {
-            var form = await GetForm(x => x.Id == id).SingleOrDefaultAsync();
-            contract = new GetOrganogramFormContract(form, operationKeyEditingUnlocked);
-        }
-        else if (organogramAreaType == OrganogramAreaTypeEnum.Mission)
-        {
-            var missionNumberFromMissionAsOrganogramArea = await missionAsOrganogramService.GetMissionNumberFromMissionAsOrganogramAreaOrGenerate();
-
-            newContract = new AddEditOrganogramItemContract()
-            {
-                Name = missionNumberFromMissionAsOrganogramArea
-            };
-            contract = new GetOrganogramFormContract(newContract, operationKeyEditingUnlocked);
-        }
-        else
-        {
-            contract = new GetOrganogramFormContract(newContract, operationKeyEditingUnlocked);
-        }
-
-        // Unlocked editing shows all default fields; otherwise only the fields allowed for a
-        // mission organ.
-        var settingsToUse = operationKeyEditingUnlocked.IsValid ? OrganogramSetting.DefaultSettings : OrganogramSetting.OrganForMissionSettings;
-
-        // Each setting is listed twice: once as is and once as a contract carrying only its name.
-        contract.Settings = settingsToUse.ToList().Concat(settingsToUse.Select(setting => new FieldSettingsContract
-        {
-            Name = setting.Name
-        }).ToList());
-        // Counts all areas the repository returns, not only those of one mission.
-        contract.OrgansCount = await organogramAreasRepository.GetAll().CountAsync();
-
-        // Organogram stays null when the id was given but no area matched.
-        if (contract.Organogram != null)
-        {
-            contract.Organogram.ResourceLeader = GetResourceLeader();
-        }
-
-        return contract;
+        return GetOrganogramStandardForm(id, organogramAreaType);
     }
 
     public async Task<AddOrganogramResultContract> Add(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateCreated = null)
@@ -223,88 +182,9 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         return organogramAreasRepository.GetMany(predicate);
     }
 
-    public async Task<OperationResultContract> Edit(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateModified = null, bool isFontendLogic = true)
+    public Task<OperationResultContract> Edit(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateModified = null, bool isFontendLogic = true)
     {
-        var validationResult = await Validate(addEditOrganogramItemContract);
-
-        if (validationResult is not null)
-        {
-            return validationResult;
-        }
-
-        var oldItem = await GetDataByPredicate(x => x.Id == addEditOrganogramItemContract.Id).SingleOrDefaultAsync();
-        var newData = await CalculateSortingNumberOnUpdate(oldItem, addEditOrganogramItemContract);
-        // A move counts as a change when the calculated sorting index differs from the one the
-        // caller sent, or, if none was sent, from the stored index. For example stored 3,
-        // calculated 5, nothing sent gives hasChanges true.
-        var hasChanges = newData.OriginalContractResult.HasValue
-            ? newData.CalculatedResult != newData.OriginalContractResult.Value
-            : newData.CalculatedResult != oldItem!.SortingIndex;
-
-        // The index handed to EditItemAsync prefers the caller's original value over the
-        // calculated one.
-        return newData.OriginalContractResult.HasValue
-            ? await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).EditItemAsync(newData.OriginalContractResult.Value, UpdateOrganogramAreaEntityAndHistoryAsync)
-            : await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).EditItemAsync(newData.CalculatedResult, UpdateOrganogramAreaEntityAndHistoryAsync);
-
-        // Local function run by EditItemAsync; it captures oldItem, newData and hasChanges from
-        // the enclosing method.
-        async Task<StructureChangeMessageDataContract> UpdateOrganogramAreaEntityAndHistoryAsync(OrganogramArea organogramAreaEntity, DateTime dateModified)
-        {
-            // A default DateTime from the repository is replaced by the current UTC time.
-            dateModified = dateModified == default ? DateTime.UtcNow : dateModified;
-            if (hasChanges)
-            {
-                organogramAreaEntity.ChangeOrder(newData.CalculatedResult, addEditOrganogramItemContract.ParentId);
-            }
-            // Responsibility is only moved when a mission id is set, the flag actually changes,
-            // and the mission's responsible area is not already another area than this one.
-            if (!(addEditOrganogramItemContract.MissionId == Guid.Empty || addEditOrganogramItemContract.MissionId == null)
-                && addEditOrganogramItemContract.IsMissionResponsibility != organogramAreaEntity.IsMissionResponsibility
-                && !(await CheckExistingMissionArea((Guid)addEditOrganogramItemContract.MissionId) is Guid checkExistingMissionArea
-                && checkExistingMissionArea != organogramAreaEntity.Id))
-            {
-                CheckChildMissionIsAlreadyResponsibleInMission(addEditOrganogramItemContract, organogramAreaEntity);
-                UpdateMissionRepsonsibleArea(organogramAreaEntity, addEditOrganogramItemContract.Id.GetValueOrDefault(Guid.Empty), dateModified);
-            }
-
-            await UpdateChildMissionDispatchAreaOnEdit(addEditOrganogramItemContract);
-
-            UpdateMissionDispatchAreaIfCurrent(organogramAreaEntity, addEditOrganogramItemContract, isFontendLogic);
-
-            // Contract values are copied onto the entity only after the dispatch and
-            // responsibility checks above, which compare against the entity's stored flags.
-            organogramAreaEntity = EditOrganogramAreaEntity(organogramAreaEntity, addEditOrganogramItemContract);
-
-            organogramAreaEntity.DateModified = dateModified;
-
-            await HandleSynchronizationOnAreaChangeAsync(organogramAreaEntity, dateModified);
-            // The responsibility and dispatch-area flags are compared with oldItem, loaded before
-            // editing, because the entity itself has already been overwritten.
-            HandleSynchronizationOnResponsibilityChange(organogramAreaEntity, dateModified, oldItem is not null && oldItem.IsMissionResponsibility != organogramAreaEntity.IsMissionResponsibility);
-            await HandleSynchronizationOnDispatchAreaChangeAsync(organogramAreaEntity, dateModified, oldItem is not null && oldItem.IsMissionDispatchArea != organogramAreaEntity.IsMissionDispatchArea);
-
-            // Synchronization, notification and history all see the fully edited entity with its
-            // new DateModified.
-            await organogramSynchronizationSubservice.PublishUpdateEvent(organogramAreaEntity, dateModified);
-            
-            await TrySetChangedOrganogramBehaviourAsync(organogramAreaEntity);
-
-            string missionExternalId = missionsRepository.GetMissionExternalId(organogramAreaEntity.MissionId);
-
-            await mediator.Publish(new OrganogramAreaUpdateNotification(organogramAreaEntity, missionExternalId));
-
-            await organogramHistoryService.AddHistory(organogramAreaEntity);
-
-            // Missing parent or previous ids are sent as Guid.Empty in the structure change
-            // message.
-            var parentId = addEditOrganogramItemContract.ParentId ?? Guid.Empty;
-            var previousId = addEditOrganogramItemContract.PreviousId ?? Guid.Empty;
-            var message = new StructureChangeMessageDataContract(parentId, organogramAreaEntity.Id, organogramAreaEntity.SortingIndex,
-                previousId, "CommandUpdated", addEditOrganogramItemContract.MissionNumber);
-
-            return message;
-        }
+        return EditItemAsync(addEditOrganogramItemContract, dateModified, isFontendLogic);
     }
 
     private async Task UpdateChildMissionDispatchAreaOnEdit(AddEditOrganogramItemContract addEditOrganogramItemContract)
@@ -690,29 +570,8 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         }
     }
 
-    public async Task<SortSectorsResultContract> SortAsync(SortContract sortContract, DateTime? dateModified = null)
+    public Task<SortSectorsResultContract> SortAsync(SortContract sortContract, DateTime? dateModified = null)
     {
-        var dateModifiedTime = dateModified ?? DateTime.UtcNow;
-
-        // GetSorted reorders first; only the last sort contract's values are then applied to the
-        // returned area.
-        OrganogramArea origin = await GetSorted(sortContract, dateModifiedTime);
-
-        using (var transaction = await organogramAreasRepository.BeginTransactionAsync())
-        {
-            origin = EditOrganogramAreaEntity(origin, sortContract.OrganogramAreaSortContracts.Last());
-            await organogramAreasRepository.UpdateAsync(origin);
-
-            await organogramHistoryService.AddHistory(origin);
-
-            string missionExternalId = missionsRepository.GetMissionExternalId(origin.MissionId);
-
-            await mediator.Publish(new OrganogramAreaUpdateNotification(origin, missionExternalId));
-
-            await transaction.CommitAsync();
-        }
-
-        // The result is the last sort contract, the same one applied to the area.
-        return sortContract.OrganogramAreaSortContracts.Last();
+        return Sort(sortContract, dateModified);
     }
 }

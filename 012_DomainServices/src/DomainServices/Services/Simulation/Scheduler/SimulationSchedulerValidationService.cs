@@ -221,7 +221,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
                 && !(contract.StartDate <= message.Date
                 && message.Date <= contract.EndDate))
             {
-                result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventMessageDateIsNotInDurationOfEvent, idOfInvalidObject: message.Id));
+                result.Add(creator.CreateError(SimulationSchedulerValidationResultEnum.EventMessageDateIsNotInDurationOfEvent, messageId: message.Id));
             }
         }
 

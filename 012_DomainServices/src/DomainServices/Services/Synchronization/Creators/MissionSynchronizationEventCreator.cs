@@ -20,6 +20,8 @@ public class MissionSynchronizationEventCreator : BaseMissionSynchronizationEven
     private readonly IRepository<MissionEquipment> missionEquipmentRepository;
 
     public int Order => (int)DomainModel.Enums.SynchronizationCreatorOrderEnum.Mission;
+    public SynchronizationEventCategory EventCategory => SynchronizationEventCategory.Mission;
+    public SynchronizationEventType EventTypeWhenCreate => SynchronizationEventType.Mission_Create;
 
     public MissionSynchronizationEventCreator(
         IRepository<MissionEquipment> missionEquipmentRepository,
@@ -50,7 +52,7 @@ public class MissionSynchronizationEventCreator : BaseMissionSynchronizationEven
             }
         }
 
-        var contract = Dto.Missions.AddEditIntialMissionContract.FromEntity(missionEntity);
+        var contract = global::Dto.Missions.AddEditIntialMissionContract.FromEntity(missionEntity);
         // Exports are turned into standard missions, and the year is kept as the external year.
         if (forExport)
         {

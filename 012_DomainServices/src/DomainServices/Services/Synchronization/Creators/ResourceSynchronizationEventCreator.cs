@@ -23,7 +23,7 @@ class ResourceSynchronizationEventCreator : AdministrativeEntityGenericSynchroni
                   nameof(Resource.ResourceSpecialEquipment),
                   nameof(Resource.ResourceDevices),
                   nameof(Resource.StreamInformation),
-                  $"{nameof(Resource.StreamInformation)}.{nameof(Resource.StreamInformation.Urls)}.{nameof(Resource.StreamInformation.Urls.VideoStreamUrl)}",
+                  $"{nameof(Resource.StreamInformation)}.{nameof(Resource.StreamInformation.Urls)}.{nameof(ResourceStreamUrl.VideoStreamUrl)}",
                   nameof(Resource.AdministrativeDepartmentStations)
               })
     { }

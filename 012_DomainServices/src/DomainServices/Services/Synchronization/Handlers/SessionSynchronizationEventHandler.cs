@@ -172,7 +172,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 case MapStreamingServiceTypeEnum.AcceptRequest:
                     await mapStreamingRequestService.TryAcceptRequestFromEventAsync(contract);
                     break;
-                case MapStreamingServiceTypeEnum.Reject:
+                case MapStreamingServiceTypeEnum.DeclineRequest:
                     await mapStreamingRequestService.TryDeclineRequestFromEventAsync(contract);
                     break;
                 case MapStreamingServiceTypeEnum.CancelRequest:

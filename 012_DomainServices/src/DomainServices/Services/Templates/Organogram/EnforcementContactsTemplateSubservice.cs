@@ -85,7 +85,7 @@ internal sealed class EnforcementContactsTemplateSubservice
                         : clonedEntityDto.ClonedOrganogramAreas[missionContactToClone.OrganogramAreaId.Value].CloneId;
 
                     EnforcementContact clonedEntity = CreateEntityCopy(missionContactToClone, clonedParentId,
-                        clonedEntityDto.ClonedMission.CloneId.Value,
+                        clonedEntityDto.ClonedMission.CloneId,
                         cloneType);
 
                     FixPartnerRelationship(clonedEntity, cloneType);
@@ -107,7 +107,7 @@ internal sealed class EnforcementContactsTemplateSubservice
 
             // Coordination, Supporting and Other contacts are not copied through this path.
             List<EnforcementContact> mtdContactsToClone = contactGroup
-                .Where(x => !otherContactTypes.Contains(x.Type.Value))
+                .Where(x => !otherContactTypes.Contains(x.Type))
                 .ToList();
 
             // Template contacts are those not already in the new mission; they get free order
@@ -149,7 +149,7 @@ internal sealed class EnforcementContactsTemplateSubservice
 
                 // The copy takes the contract's id as its area id and moves into the new mission.
                 EnforcementContact clonedEntity = CreateEntityCopy(missionContactToClone, existingContactContract.Id,
-                    clonedEntityDto.ClonedMission.CloneId.Value,
+                    clonedEntityDto.ClonedMission.CloneId,
                     cloneType);
 
                 clonedEntities.Add(clonedEntity);
@@ -163,7 +163,7 @@ internal sealed class EnforcementContactsTemplateSubservice
                 // The first main contact serves as the shape for each extra copy.
                 EnforcementContact clonedEntity = CreateEntityCopy(mtdContactsToClone.First(),
                     existingContactContract.Id,
-                    clonedEntityDto.ClonedMission.CloneId.Value,
+                    clonedEntityDto.ClonedMission.CloneId,
                     cloneType);
 
                 FixPartnerRelationship(clonedEntity, cloneType);

@@ -327,7 +327,7 @@ namespace Services.Reports.Internal.Subservices
                 using var image = Image.Load<Rgba32>(symbol.Image);
                 using MemoryStream ms = new MemoryStream();
                 var font = SystemFonts.CreateFont(parameters.FontName, parameters.FontSize);
-                var textSize = TextMeasurer.Measure(label, new TextOptions(font));
+                var textSize = TextMeasurer.MeasureSize(label, new TextOptions(font));
                 // The text height is reduced by PaddingTop, which moves the centred text lower in
                 // the image.
                 var padding = new Size(Convert.ToInt32(textSize.Width), Convert.ToInt32(textSize.Height) - parameters.PaddingTop);

@@ -77,7 +77,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
         {
             var synchronizationMissionEntity =
                 await synchronizationClientMissionRepository.GetFirstOrDefaultAsync(a => a.MissionId == missionId);
-            return synchronizationMissionEntity?.State ?? SynchronizationMissionStateEnum.NotSynchronized;
+            return synchronizationMissionEntity?.State ?? SynchronizationMissionStateEnum.NoSynchronization;
         }
 
         /// <summary>
