@@ -14,5 +14,9 @@ namespace DomainModel.Enums
 
         [TranslationKey("LandmarkObjectContactEntryFieldEnum_EntryValue")]
         EntryValue = 2,
+        [TranslationKey("LandmarkObjectContactEntryFieldEnum_Vysilacka")]
+        Vysilacka = 3,
+        [TranslationKey("LandmarkObjectContactEntryFieldEnum_Name")]
+        Name = 4,
     }
 }

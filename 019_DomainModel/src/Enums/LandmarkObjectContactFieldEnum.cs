@@ -40,5 +40,11 @@ namespace DomainModel.Enums
 
         [TranslationKeyAttribute("LandmarkObjectContactFieldEnum_ContactStatus")]
         ContactStatus = 10,
+        [TranslationKeyAttribute("LandmarkObjectContactFieldEnum_CountryCode")]
+        CountryCode = 11,
+        [TranslationKeyAttribute("LandmarkObjectContactFieldEnum_CladService")]
+        CladService = 12,
+        [TranslationKeyAttribute("LandmarkObjectContactFieldEnum_Number")]
+        Number = 13,
     }
 }

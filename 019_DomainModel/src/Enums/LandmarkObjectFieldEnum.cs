@@ -79,6 +79,10 @@ namespace DomainModel.Enums
         MapLongitude = 21,
 
         [TranslationKeyAttribute("LandmarkObjectFieldEnum_LegalStatusOwner")]
-        LegalStatusOwner = 22
+        LegalStatusOwner = 22,
+        [TranslationKeyAttribute("LandmarkObjectFieldEnum_DocumentCreated")]
+        DocumentCreated = 23,
+        [TranslationKeyAttribute("LandmarkObjectFieldEnum_CPX")]
+        CPX = 24
     }
 }

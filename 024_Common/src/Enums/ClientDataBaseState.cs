@@ -29,6 +29,30 @@ namespace Enums
 		ErrorResettingDataBase,
 
 		[TranslationKey("ClientDataBaseState_GeneratingEvents")]
-		GeneratingEvents
+		GeneratingEvents,
+
+		[TranslationKey("ClientDataBaseState_New")]
+		New,
+
+		[TranslationKey("ClientDataBaseState_Clean")]
+		Clean,
+
+		[TranslationKey("ClientDataBaseState_Updating")]
+		Updating,
+
+		[TranslationKey("ClientDataBaseState_NotLoaded")]
+		NotLoaded,
+
+		[TranslationKey("ClientDataBaseState_Cancelled")]
+		Cancelled,
+
+		[TranslationKey("ClientDataBaseState_Uninstalled")]
+		Uninstalled,
+
+		[TranslationKey("ClientDataBaseState_Update")]
+		Update,
+
+		[TranslationKey("ClientDataBaseState_NotDatabaseClient")]
+		NotDatabaseClient
 	}
 }

@@ -14,5 +14,10 @@ namespace Common.Enums
 		/// Event generating of all global events.
 		/// </summary>
 		GlobalEventGenerating = 3,
+
+		/// <summary>
+		/// No event generating.
+		/// </summary>
+		None = 4,
 	}
 }

@@ -6,6 +6,8 @@ namespace Common.Enums
     public enum NoteMessageStatusFilterEnum
     {
         NotViewed = 1,
-        Any = 2
+        Any = 2,
+        NotArchivated = 3,
+        Delivered = 4
     }
 }

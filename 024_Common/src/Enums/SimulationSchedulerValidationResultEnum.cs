@@ -49,5 +49,9 @@ public enum SimulationSchedulerValidationResultEnum
     MessageDateIsEarlierThanCurrentSimulationTimerDate,
     
     [TranslationKey("SimulationSchedulerValidationResultEnum_InformationDateIsNotInDurationOfMission")]
-    InformationDateIsNotInDurationOfMission
+    InformationDateIsNotInDurationOfMission,
+    [TranslationKey("SimulationSchedulerValidationResultEnum_DeployToEventNotConfirmed")]
+    DeployToEventNotConfirmed,
+    [TranslationKey("SimulationSchedulerValidationResultEnum_JokerMessages")]
+    JokerMessages
 }

@@ -8,6 +8,7 @@ namespace Common.Enums
     {
         NoSynchronization = 1,
         EventPublishing = 2,
-        RealtimeSynchronization = 3
+        RealtimeSynchronization = 3,
+        Started = 4
     }
 }

@@ -225,7 +225,7 @@ public sealed class HostControl : IHostControl
             var client = synchronizationClientRepository.GetFirstOrDefault();
             if (client is not null)
             {
-                client.ClientState = ClientDataBaseState.Ready;
+                client.ClientState = ClientDataBaseState.Active;
                 await synchronizationClientRepository.UpdateAsync(client);
             }
             else
@@ -233,7 +233,7 @@ public sealed class HostControl : IHostControl
                 await synchronizationClientRepository.AddAsync(new SynchronizationClient
                 {
                     LastSynchronizedGlobalEventId = null,
-                    ClientState = ClientDataBaseState.Ready,
+                    ClientState = ClientDataBaseState.Active,
                     State = SynchronizationClientStateEnum.ReadyToSync,
                 });
             }
@@ -241,7 +241,7 @@ public sealed class HostControl : IHostControl
             var contract = new ResetClientDataBaseContract
             {
                 ClientName = clientInfo.ClientName,
-                State = ClientDataBaseState.Ready
+                State = ClientDataBaseState.Active
             };
 
             await EmitStartInitialSyncAsync(eventEmitter, SitesIds.CommandxSiteId, clientInfo.ClientName, contract);

@@ -45,5 +45,7 @@ namespace Common.Enums.EntityEnums
 		SystemUser = 20,
 		ExternalUser = 21,
 		SmartSenseUser = 22,
+		Viewer = 23,
+		ObjectManager = 24,
 	}
 }

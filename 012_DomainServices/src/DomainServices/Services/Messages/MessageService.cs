@@ -303,7 +303,7 @@ namespace DomainServices.Services.Messages
             // roleId is looked up in the role configurations four times. The role must be present
             // there.
             var isRadio = roleConfigurations[roleId].IsRadio;
-            var isForceQM = roleConfigurations[roleId].Functions.HasFlag(RoleFunctionEnum.ForceQuality);
+            var isForceQM = roleConfigurations[roleId].Functions.HasFlag(RoleFunctionEnum.NotByPassQualityManager);
             var isQualityManager = roleConfigurations[roleId].IsQualityManager;
             var roleMessageRights = (EMessageTasksRights)roleConfigurations[roleId].MessageRights;
             // Incoming and outgoing read rights are separate flags. A role with neither still gets

@@ -331,10 +331,10 @@ namespace DomainServices.Services.Missions
             // null parameter to IS NULL.
             Guid? departmentStationId = null;
 
-            if (isDepartmentsUsageEnabled && _userSessionManager.LogonUser?.DepartmentStationId != null)
+            if (isDepartmentsUsageEnabled && (await _userSessionManager.GetCurrentUserSession())?.DepartmentStationId != null)
             {
                 // The cast only unwraps the nullable. The check above has already ruled out null.
-                departmentStationId = (Guid)_userSessionManager.LogonUser?.DepartmentStationId;
+                departmentStationId = (Guid)(await _userSessionManager.GetCurrentUserSession())?.DepartmentStationId;
             }
 
             Expression<Func<Mission, bool>> predicate = GetStationCockpitMissionFilter();
@@ -350,7 +350,7 @@ namespace DomainServices.Services.Missions
 
             // Every sort option orders descending. Unknown options fall back to mission start
             // date, which is the same order as CreateTime.
-            queryable = pagedSortContract.SortOptions switch
+            queryable = pagedSortContract.OrderBy switch
             {
                 MissionOrderOptions.Name => queryable.OrderByDescending(x => x.Name),
                 MissionOrderOptions.SiteAddress => queryable.OrderByDescending(x => x.Site),
@@ -365,14 +365,13 @@ namespace DomainServices.Services.Missions
             var query = await queryable.Select(
                     x => new StationCockpitMissionContract(_missionQueryingService, x,
                     isDepartmentsUsageEnabled))
-                    .Skip(pagedSortContract.PageSize * (pagedSortContract.PageNumber - 1))
-                    .Take(pagedSortContract.PageSize)
+                    .Skip(pagedSortContract.Skip)
+                    .Take(pagedSortContract.Take)
                     .ToListAsync();
 
-            // The page number and size are echoed back unchanged, together with the total count
+            // The sort settings are echoed back unchanged, together with the total count
             // from before paging.
-            return new PagedContract<StationCockpitMissionContract, MissionOrderOptions>(query, pagedSortContract.PageSize,
-                pagedSortContract.PageNumber, totalItemSize);
+            return new PagedContract<StationCockpitMissionContract, MissionOrderOptions>(pagedSortContract, totalItemSize, query);
         }
 
         /// <summary>

@@ -69,7 +69,7 @@ public class SynchronizationStrategyService : ISynchronizationStrategyService
             SynchronizationTypeEnum.Disabled => (ISynchronizationStrategy)new DisabledSynchronizationStrategy(),
             SynchronizationTypeEnum.Full => new FullSynchronizationStrategy(missionsRepository, synchronizationServerClientRepository),
             SynchronizationTypeEnum.Selective => new SelectiveSynchronizationStrategy(synchronizationMasterMissionsManager, synchronizationSettingsService),
-            SynchronizationTypeEnum.InstallationDepartment => new CustomizableSynchronizationStrategy(treeBuilderService, departmentStationRepository, missionsRepository, dataContextProvider, missionShareConfigurationRepository, synchronizationMasterClientDepartmentStationRepository, synchronizationMasterClientsManager, synchronizationMasterMissionsManager),
+            SynchronizationTypeEnum.Customizable => new CustomizableSynchronizationStrategy(treeBuilderService, departmentStationRepository, missionsRepository, dataContextProvider, missionShareConfigurationRepository, synchronizationMasterClientDepartmentStationRepository, synchronizationMasterClientsManager, synchronizationMasterMissionsManager),
             _ => throw new NotImplementedException()
         };
 

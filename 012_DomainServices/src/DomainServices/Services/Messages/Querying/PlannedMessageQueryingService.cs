@@ -60,11 +60,11 @@ internal class PlannedMessageQueryingService : BaseMessageExistenceQueryingServi
         // Both lookups index the configurations by role id, so the requested role must have a
         // configuration entry.
         var isRadioRole = roleConfigurations[filter.RoleId].IsRadio;
-        var isQualityManagerRole = roleConfigurations[filter.RoleId].Functions.HasFlag(RoleFunctionEnum.RolePresent);
+        var isQualityManagerRole = roleConfigurations[filter.RoleId].Functions.HasFlag(RoleFunctionEnum.QualityManager);
         // This is true when the requesting role is itself a quality manager or any active role in
         // the current department has the RolePresent function. It decides whether a radio role
         // takes over offline senders' messages.
-        var isQualityManagerRoleOnline = isQualityManagerRole || activeRolesIds.Any(r => roleConfigurations[r].Functions.HasFlag(RoleFunctionEnum.RolePresent));
+        var isQualityManagerRoleOnline = isQualityManagerRole || activeRolesIds.Any(r => roleConfigurations[r].Functions.HasFlag(RoleFunctionEnum.QualityManager));
         var currentUserSession = await userSessionManager.GetCurrentUserSession();
 
         var predicate = CreateBasePlannedMessageFilterPredicate(filter.MissionId, filter.SearchText, filter.MessageIds);
@@ -153,7 +153,7 @@ internal class PlannedMessageQueryingService : BaseMessageExistenceQueryingServi
             // to tell which senders are offline.
             var activeRolesToCheck = GetActiveRolesToCheck(activeRoles, filter);
             var isRadioRoleOnline = activeRoles.Any(x => roleConfigurations[x.RoleId].IsRadio);
-            var isQualityManagerRoleOnline = activeRoles.Any(x => roleConfigurations[x.RoleId].Functions.HasFlag(RoleFunctionEnum.RolePresent));
+            var isQualityManagerRoleOnline = activeRoles.Any(x => roleConfigurations[x.RoleId].Functions.HasFlag(RoleFunctionEnum.QualityManager));
             // When any radio or quality-manager role is online, messages from all roles are
             // loaded, not only the requested ones. The offline-sender checks below need rows for
             // roles that were not asked about.
@@ -164,7 +164,7 @@ internal class PlannedMessageQueryingService : BaseMessageExistenceQueryingServi
             foreach (var activeRole in activeRolesToCheck)
             {
                 var isRadioRole = roleConfigurations[activeRole.RoleId].IsRadio;
-                var isQualityManagerRole = roleConfigurations[activeRole.RoleId].Functions.HasFlag(RoleFunctionEnum.RolePresent);
+                var isQualityManagerRole = roleConfigurations[activeRole.RoleId].Functions.HasFlag(RoleFunctionEnum.QualityManager);
 
                 // A role has a message when it is the current sender at its own department, or the
                 // original sender of a message with no current sender. Department ids are compared

@@ -52,7 +52,7 @@ namespace DomainServices.Services.Security.ActiveDirectory
                 IsActiveDirectoryEnabled = isEnabled,
                 IsCacheRefreshEnabled = agentSetting.IsCacheRefreshEnabled,
                 DomainName = activeDirectorySetting.DomainName,
-                UserPathFilter = activeDirectorySetting.UserPathFilter ?? ActiveDirectoryUserPathFilterEnum.Any,
+                UserPathFilter = activeDirectorySetting.UserPathFilter ?? ActiveDirectoryUserPathFilterEnum.ContainsGroup,
                 LastExecutionDate = agentSetting.LastExecutionDate,
                 RefreshIntervalInHours = agentSetting.RefreshIntervalInHours,
                 RefreshScheduleTime = agentSetting.RefreshScheduleTime,

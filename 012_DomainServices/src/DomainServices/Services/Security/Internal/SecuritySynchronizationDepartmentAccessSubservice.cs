@@ -38,9 +38,9 @@ public class SecuritySynchronizationDepartmentAccessSubservice : ISecuritySynchr
         // mode.
         return synchronizationMode switch
         {
-            SynchronizationModeEnum.SynchronizationClient => await securitySynchronizationClientAvailableDepartmentStationSubservice.HasAccessToDepartment(
+            SynchronizationModeEnum.ClientViaLocalApi_WithDepartmentAcess => await securitySynchronizationClientAvailableDepartmentStationSubservice.HasAccessToDepartment(
                 departmentStationId),
-            SynchronizationModeEnum.Master => await securitySynchronizationMasterClientDepartmentStationSubservice.HasAccessToDepartment(clientName,
+            SynchronizationModeEnum.ClientViaMasterApi_WithDepartmentAcess => await securitySynchronizationMasterClientDepartmentStationSubservice.HasAccessToDepartment(clientName,
                                                   departmentStationId),
             _ => true
         };
@@ -55,9 +55,9 @@ public class SecuritySynchronizationDepartmentAccessSubservice : ISecuritySynchr
         var synchronizationMode = await synchronizationModeProviderService.Get(clientName);
         return synchronizationMode switch
         {
-            SynchronizationModeEnum.SynchronizationClient =>
+            SynchronizationModeEnum.ClientViaLocalApi_WithDepartmentAcess =>
                 await securitySynchronizationClientAvailableDepartmentStationSubservice.FilterByAvailability(departmentStations),
-            SynchronizationModeEnum.Master =>
+            SynchronizationModeEnum.ClientViaMasterApi_WithDepartmentAcess =>
                 await securitySynchronizationMasterClientDepartmentStationSubservice.FilterByAvailability(clientName, departmentStations),
             _ => departmentStations
         };

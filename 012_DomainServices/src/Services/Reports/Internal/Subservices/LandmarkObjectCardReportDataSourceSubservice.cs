@@ -179,8 +179,8 @@ public class LandmarkObjectCardReportDataSourceSubservice(IServiceProvider servi
   {
     // Only the first mobile number and the first e-mail are used. Any further entries of the same
     // type are ignored.
-    LandmarkObjectContactEntry? mobileNumber = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.MobileNumber);
-    LandmarkObjectContactEntry? eMail = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.Email);
+    LandmarkObjectContactEntry? mobileNumber = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.PhonePrivate || x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.PhoneBusiness);
+    LandmarkObjectContactEntry? eMail = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.EmailPrivate || x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.EmailBusiness);
     // The mobile number is always followed by a space. A contact with only a mobile number
     // therefore ends in a trailing space.
     return (mobileNumber != null ? mobileNumber.EntryValue + " " : "") + (eMail != null ? eMail.EntryValue : "");

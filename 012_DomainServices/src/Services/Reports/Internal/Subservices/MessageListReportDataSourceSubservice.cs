@@ -111,8 +111,7 @@ namespace Services.Reports.Internal.Subservices
             var messageIds = await GetMessageIds(missionId, roleId, direction, filter);
 
             List<Message> messagesFiltered = await messagesRepository.GetMany(a => messageIds.Contains(a.Id))
-                    .Include(a => a.Blob)
-                    .Include(a => a.Sender).ThenInclude(a => a.Role.OrganizationUnitType)
+                    .Include(a => a.Sender).ThenInclude(a => a.Role)
                     .Include(a => a.Sender).ThenInclude(a => a.OrganizationUnit).ThenInclude(a => a.OrganizationUnitType)
                     .Include(a => a.Sender).ThenInclude(a => a.Vessel)
                     .Include(a => a.Sender).ThenInclude(a => a.SpecialContact)

@@ -26,7 +26,7 @@ internal class MessageUpdatePressReleaseFlagSubservice : MessageUpdateFlagSubser
     /// <summary>
     /// Only roles that have the press release function unlocked may set or clear the flag.
     /// </summary>
-    public override async Task<bool> CanUpdateFlag(Guid? roleId) => await IsFeatureUnlocked(roleId, RoleFunctionEnum.PressReleaseMessages);
+    public override async Task<bool> CanUpdateFlag(Guid? roleId) => await IsFeatureUnlocked(roleId, RoleFunctionEnum.SetFilterStatusPressRelease);
 
     protected override bool UpdateFlagValue(ref Message message, bool flagValue)
     {

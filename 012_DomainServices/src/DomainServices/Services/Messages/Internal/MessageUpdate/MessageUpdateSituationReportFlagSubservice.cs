@@ -26,7 +26,7 @@ internal class MessageUpdateSituationReportFlagSubservice : MessageUpdateFlagSub
     /// <summary>
     /// Only roles that have the situation report function unlocked may set or clear the flag.
     /// </summary>
-    public override async Task<bool> CanUpdateFlag(Guid? roleId) => await IsFeatureUnlocked(roleId, RoleFunctionEnum.SituationReportMessages);
+    public override async Task<bool> CanUpdateFlag(Guid? roleId) => await IsFeatureUnlocked(roleId, RoleFunctionEnum.SetFilterStatusSituationReport);
 
     protected override bool UpdateFlagValue(ref Message message, bool flagValue)
     {

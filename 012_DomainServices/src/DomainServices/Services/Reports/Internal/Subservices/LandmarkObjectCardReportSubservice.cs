@@ -327,7 +327,7 @@ namespace DomainServices.Services.Reports.Internal.Subservices
             // Only the first company and first phone entry are used; further entries of the same
             // type are ignored.
             var company = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.CompanyName);
-            var phone = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.PhoneNumber);
+            var phone = landmarkObjectContactEntries?.FirstOrDefault(x => x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.PhonePrivate || x.ContactEntryType == LandmarkObjectContactEntryTypeEnum.PhoneBusiness);
             return (company != null ? company.EntryValue + " " : "") + (phone != null ? phone.EntryValue : "");
         }
 
