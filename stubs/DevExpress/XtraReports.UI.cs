@@ -402,12 +402,6 @@ namespace DevExpress.XtraReports.UI
         /// </summary>
         public void ExportToPdf(Stream stream) => SimplePdfWriter.Write(stream, RenderLines());
 
-        public void ExportToPdf(string path)
-        {
-            using var stream = File.Create(path);
-            ExportToPdf(stream);
-        }
-
         private void RenderBand(Band band, object row, List<string> lines)
         {
             if (!band.Visible)

@@ -452,26 +452,8 @@ namespace DomainServices.Services.Administration.CxdfImport
 				.Where(s => s.SystemType == SystemLandmarkObjectTypeEnum.Hospital)
 				.Select(s => s.Id)
 				.FirstOrDefault();
-			var rowUniqueValueContract = contract.GetUniqueValueContract();
-			var existingItem = context.UniqueValues.FirstOrDefault(x => x.Equals(rowUniqueValueContract));
 
-			if (existingItem != null)
-			{
-				if (ifExist != ReactionIfErrorEnum.Overwrite)
-				{
-					await IncreaseSkippedCount();
-					return;
-				}
-
-				contract.Id = existingItem.Id;
-				await landmarkObjectDataService.Edit(contract);
-				await IncreaseUpdatedCount();
-			}
-			else
-			{
-				await landmarkObjectDataService.Add(contract);
-				await IncreaseAddedCount();
-			}
+			await AddOrEditImportedEntity(contract, ifExist, context, landmarkObjectDataService, landmarkObjectDataService);
 		}
 	}
 
