@@ -13,6 +13,8 @@ namespace Licensing.Enums
         Advanced = 4,
         Bundle = 5,
         Enterprise = 6,
-        Platinum = 7
+        Platinum = 7,
+        TATICIAN = 8,
+        STRATEGIST = 9
     }
 }

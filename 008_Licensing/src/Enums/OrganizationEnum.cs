@@ -28,4 +28,6 @@ public enum OrganizationEnum
 
     [TranslationKey("OrganizationEnum_USAR")]
     USAR = 6,
+
+    Administration = 7,
 }

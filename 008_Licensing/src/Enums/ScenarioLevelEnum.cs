@@ -14,6 +14,12 @@ namespace Licensing.Enums
         /// <summary>
         /// Free is numbered last, though it is the lowest tier.
         /// </summary>
-        Free = 8
+        Free = 8,
+        Admin = 9,
+        CADInvestigator = 10,
+        Controller = 11,
+        MSTR = 12,
+        NonCADInvestigator = 13,
+        Supervisor = 14
     }
 }

@@ -11,6 +11,8 @@ using Newtonsoft.Json;
 namespace DomainModel.Migrations
 {
     /// <inheritdoc />
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20250827143353_AddInitData")]
     public partial class AddInitData : Migration
     {
         /// <summary>

@@ -11,6 +11,18 @@ namespace DomainModel.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            // The seeded users belong to these two sites, so the sites go in first.
+            migrationBuilder.InsertData(
+                table: "Site",
+                columns: new[] { "Id", "Code", "DateCreated", "DateModified", "IsActive", "Name", "IsTemplate", "IsSystem" },
+                columnTypes: new[] { "uuid", "text", "timestamp with time zone", "timestamp with time zone", "boolean", "text", "boolean", "boolean" },
+                values: new object[,]
+                {
+                    { SiteId, "CX", new DateTime(2019, 6, 6, 15, 20, 27, 453, DateTimeKind.Local).ToUniversalTime(), new DateTime(2019, 6, 6, 15, 20, 27, 453, DateTimeKind.Local).ToUniversalTime(), true, "CommandX", true, false },
+                    { SiteAdminId, "AD", new DateTime(2019, 6, 6, 15, 20, 27, 453, DateTimeKind.Local).ToUniversalTime(), new DateTime(2019, 6, 6, 15, 20, 27, 453, DateTimeKind.Local).ToUniversalTime(), true, "Admin", false, true }
+                });
+
+            CreateUsers(migrationBuilder);
         }
 
         /// <summary>
@@ -35,6 +47,7 @@ namespace DomainModel.Migrations
             migrationBuilder.InsertData(
                 table: "User",
                 columns: new[] { "Id", "DateCreated", "DateModified", "SiteId", "Phone", "Name", "Initials", "TransponderId", "BarcodeId", "Password", "Salt", "AccountDeactivated", "CannotChangePassword", "LoginBypassActiveDirectory", "ChangePasswordByQuestion", "Question", "Answer", "Culture", "Image", "Rank", "BusinessId", "MustChangePassword", "ActiveDirectoryLogin", "ActiveDirectorySid", "ActiveDirectoryGuid", "LicenseOrganization", "TypeOfUser", "NewElsView", "LicenseGeomapsLevel", "LicenseScenarioLevel", "DateInsertedInDatabase", "DateUpdatedInDatabase", "SkipInitialSynchronization", "IsAccountDeactivatedAutomatically", "AdministratorUserSubtype", "InvalidLoginAttempts" },
+                columnTypes: new[] { "uuid", "timestamp with time zone", "timestamp with time zone", "uuid", "character varying(450)", "character varying(450)", "character varying(450)", "character varying(450)", "character varying(450)", "text", "text", "boolean", "boolean", "boolean", "boolean", "text", "text", "text", "bytea", "text", "text", "boolean", "text", "text", "uuid", "integer", "integer", "boolean", "integer", "integer", "timestamp with time zone", "timestamp with time zone", "boolean", "boolean", "integer", "integer" },
                 values: new object[,]
                 {
                     { global::Common.Consts.UsersIds.HostedServiceExecutorId, new DateTime(2019, 6, 6, 15, 20, 27, 538, DateTimeKind.Local).ToUniversalTime(), new DateTime(2019, 6, 6, 15, 20, 27, 538, DateTimeKind.Local).ToUniversalTime(), SiteAdminId, null, "HostedServiceExecutor", "hse", null, null, "SERVICE_USER_PASSWORD_HASH_PLACEHOLDER", "SERVICE_USER_PASSWORD_SALT_PLACEHOLDER", false, false, false, false, null, null, null, null, null, null, false, null, null, null, 0, 11, false, 0, 0, new DateTime(2019, 6, 6, 15, 20, 27, 538, DateTimeKind.Local).ToUniversalTime(), new DateTime(2019, 6, 6, 15, 20, 27, 538, DateTimeKind.Local).ToUniversalTime(), false, false, null, 0 },

@@ -29,5 +29,7 @@ namespace Common.Enums
 		/// The platinum.
 		/// </summary>
 		Platinum = 4,
+
+		Lite = 5,
 	}
 }

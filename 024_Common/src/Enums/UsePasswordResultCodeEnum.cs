@@ -5,6 +5,7 @@ namespace Common.Enums
     /// </summary>
     public enum UsePasswordResultCodeEnum
     {
-        Code0 = 0, Code1 = 1, Code2 = 2
+        Code0 = 0, Code1 = 1, Code2 = 2,
+        Correct = 3
     }
 }

@@ -4,7 +4,7 @@ using Common.Attributes;
 namespace Common.Roles
 {
 	[Flags]
-	public enum RoleFunctionEnum
+	public enum RoleFunctionEnum : long
 	{
 		/// <summary>
 		/// None is zero, so it cannot be tested with HasFlag: every value contains it. Compare for
@@ -92,9 +92,8 @@ namespace Common.Roles
 		[TranslationKey("Enum_RoleFunctionEnum_IsTemplate")]
 		IsTemplate = 0x40000,
 
-		/// <summary>
-		/// This jumps to 0x100000, leaving 0x80000 unused after IsTemplate.
-		/// </summary>
+		AvailableWithoutMission = 0x80000,
+
 		[TranslationKey("Enum_RoleFunctionEnum_StartInDiaryMode")]
 		StartInDiaryMode = 0x100000,
 
@@ -108,12 +107,30 @@ namespace Common.Roles
 		ObjectManagementManager = 0x800000,
 
 		/// <summary>
-		/// This is the highest bit in use, 0x1000000. A new flag needs an unused bit, and must not
-		/// reuse bits kept for obsolete members.
+		/// A new flag needs an unused bit, and must not reuse bits kept for obsolete members. The
+		/// int bits ran out at 0x40000000, so the enum is a long and later flags go above it.
 		/// </summary>
 		[TranslationKey("Enum_RoleFunctionEnum_FilterOwnDepartmentsActiveInResources")]
 		FilterOwnDepartmentsActiveInResources = 0x1000000,
 
-		CreatingMissions = 0x2000000
+		CreatingMissions = 0x2000000,
+
+		MobileAppSupport = 0x4000000,
+
+		ReceiveMessagesInActionCapsule = 0x8000000,
+
+		ProcessTopics = 0x10000000,
+
+		NewsFeaturesEditingNews = 0x20000000,
+
+		ReceiveStructureChangeMessages = 0x40000000,
+
+		Can_sign_files_with_signing_user_even_if_not_loggedin = 0x80000000,
+
+		ELW = 0x100000000,
+
+		FEZ = 0x200000000,
+
+		EL_Rettungsdienst = 0x400000000
 	}
 }

@@ -173,7 +173,8 @@ public class RoleRights
         /// one enum, a new bit here applies to all seven resource properties.
         /// </summary>
         ViewStream = 0x10,
-        ViewTelemetry = 0x20
+        ViewTelemetry = 0x20,
+        CoordinationHead = 0x40
     }
 
     [Flags]

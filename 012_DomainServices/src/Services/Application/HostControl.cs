@@ -234,7 +234,7 @@ public sealed class HostControl : IHostControl
                 {
                     LastSynchronizedGlobalEventId = null,
                     ClientState = ClientDataBaseState.Active,
-                    State = SynchronizationClientStateEnum.ReadyToSync,
+                    State = SynchronizationClientStateEnum.NoSynchronization,
                 });
             }
 

@@ -354,5 +354,27 @@ namespace Services.LogisticModule
                 await this.NotifyMaterialOrderStatsForDepartment(department);
             }
         }
-    }
+    
+
+        /// <summary>
+        /// Roles of the site whose logistics rights share a bit with requiredRight and that are attached
+        /// to the department or one of its parent departments, each with its matching department links.
+        /// </summary>
+        private async Task<List<(Role Role, List<RoleDepartmentStation> Dss)>> GetAllRolesWithLogisticRights(
+            Guid departmentId, ELogisticsRights requiredRight, Guid missionId, Guid siteId)
+        {
+            var validDepartmentIds = await departmentStationService.GetAllParentDepartments(departmentId);
+
+            var rolesWithMatchingDepartments = await roleRepository.GetAll()
+                .Include(r => r.RoleDepartmentStations)
+                .Where(role => role.SiteId == siteId &&
+                               (role.LogisticsRights & (int)requiredRight) != 0 &&
+                               role.RoleDepartmentStations.Any(rds => validDepartmentIds.Contains(rds.DepartmentStationId)))
+                .ToListAsync();
+
+            return rolesWithMatchingDepartments
+                .Select(role => (role, role.RoleDepartmentStations.Where(rds => validDepartmentIds.Contains(rds.DepartmentStationId)).ToList()))
+                .ToList();
+        }
+}
 }

@@ -18,11 +18,34 @@ public partial class MaterialNotificationService : IMaterialNotificationService
 	Guid predefinedMaterialId,
 	MaterialOrderState state)
 	{
-		// Rows match when either the request's area or the row's own area equals organogramAreaId.
-		// The grouping key is one material, so at most one contract results. Warehouses are
-		// counted by distinct LandmarkObjectId, so two deliveries to one warehouse count once.
-		// WarehouseToDisplay takes the first named warehouse, in no set order.
-		var changedData = await orderedMaterialsRepository.GetAll()
+		var changedData = await GetAvailableMaterialsByStateForDepartment(organogramAreaId, predefinedMaterialId, state);
+
+
+        // A null result means no row matched with delivered quantity above zero, so a Delete is
+        // sent with null Data and clients drop the material for that area.
+        LogisticsChangeNotification<MaterialInventoryContract> notification = new(
+            LogisticsChangeNotificationDataType.Stock)
+        {
+            ActionType = (changedData != null) ? ActionTypeEnum.Update : ActionTypeEnum.Delete,
+            Data = changedData
+        };
+
+        // The notification is sent even on Delete, keyed by area and state.
+        await logisticsClientNotifier.NotifyOrganogramOrder(organogramAreaId, state, notification);
+	}
+
+	/// <summary>
+	/// Rows match when either the request's area or the row's own area equals organogramAreaId.
+	/// The grouping key is one material, so at most one contract results. Warehouses are
+	/// counted by distinct LandmarkObjectId, so two deliveries to one warehouse count once.
+	/// WarehouseToDisplay takes the first named warehouse, in no set order.
+	/// </summary>
+	private async Task<MaterialInventoryContract> GetAvailableMaterialsByStateForDepartment(
+	Guid organogramAreaId,
+	Guid predefinedMaterialId,
+	MaterialOrderState state)
+	{
+		return await orderedMaterialsRepository.GetAll()
 			.Include(x => x.PredefinedMaterial)
 			.Include(x => x.MaterialRequest)
 			.Include(x => x.LandmarkObject)
@@ -57,18 +80,5 @@ public partial class MaterialNotificationService : IMaterialNotificationService
 			})
 			.AsNoTracking()
 			.FirstOrDefaultAsync();
-
-
-        // A null result means no row matched with delivered quantity above zero, so a Delete is
-        // sent with null Data and clients drop the material for that area.
-        LogisticsChangeNotification<MaterialInventoryContract> notification = new(
-            LogisticsChangeNotificationDataType.Stock)
-        {
-            ActionType = (changedData != null) ? ActionTypeEnum.Update : ActionTypeEnum.Delete,
-            Data = changedData
-        };
-
-        // The notification is sent even on Delete, keyed by area and state.
-        await logisticsClientNotifier.NotifyOrganogramOrder(organogramAreaId, state, notification);
 	}
 }

@@ -1175,7 +1175,7 @@ namespace DomainModel.PostgresMigrations.Migrations
                 columns: table => new
                 {
                     Id = table.Column<Guid>(type: "uuid", nullable: false, defaultValueSql: "gen_random_uuid()"),
-                    ResourceId = table.Column<string>(type: "text", nullable: true),
+                    ResourceId = table.Column<Guid>(type: "uuid", nullable: true),
                     SiteId = table.Column<Guid>(type: "uuid", nullable: true),
                     TelemetryId = table.Column<string>(type: "text", nullable: true),
                     CreatedAt = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "now() at time zone 'utc'"),
@@ -1190,7 +1190,7 @@ namespace DomainModel.PostgresMigrations.Migrations
                     // built into PostgreSQL 13 and later; older servers need the pgcrypto
                     // extension, or this CREATE TABLE fails.
                     table.PrimaryKey("PK_AwareMappings", x => x.Id);
-                    // ResourceId is text so its type matches Resource.Id; a foreign key requires
+                    // ResourceId is uuid so its type matches Resource.Id; a foreign key requires
                     // both columns to have the same type. When a Resource is deleted, its mapping
                     // row is kept and ResourceId becomes NULL, so the TelemetryId and SiteId on
                     // that row survive.

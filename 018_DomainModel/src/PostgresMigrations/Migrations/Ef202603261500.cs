@@ -17,6 +17,396 @@ namespace DomainModel.PostgresMigrations.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.DropForeignKey(
+                name: "FK_OrderedMaterials_LandmarkObject_LandmarkObjectId",
+                schema: "public",
+                table: "OrderedMaterials");
+
+            migrationBuilder.DropColumn(
+                name: "Priority",
+                schema: "public",
+                table: "MaterialRequests");
+
+            migrationBuilder.AddColumn<double>(
+                name: "TargetQuantity",
+                schema: "public",
+                table: "StockItems",
+                type: "double precision",
+                nullable: false,
+                defaultValue: 0.0);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "DeleteDate",
+                schema: "public",
+                table: "PredefinedMaterials",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "MissionAsOrganogramAreaId",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "uuid",
+                nullable: true);
+
+            migrationBuilder.AlterColumn<Guid>(
+                name: "MaterialRequestId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "uuid",
+                nullable: true,
+                oldClrType: typeof(Guid),
+                oldType: "uuid",
+                oldDefaultValueSql: "'00000000-0000-0000-0000-000000000000'::uuid");
+
+            migrationBuilder.AlterColumn<Guid>(
+                name: "LandmarkObjectId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "uuid",
+                nullable: true,
+                oldClrType: typeof(Guid),
+                oldType: "uuid",
+                oldDefaultValueSql: "'00000000-0000-0000-0000-000000000000'::uuid");
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "OrganogramAreaId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "uuid",
+                nullable: true);
+
+            migrationBuilder.AddColumn<double>(
+                name: "OrganogramStockQuantity",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "double precision",
+                nullable: true);
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "OrganogramAreaId",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "uuid",
+                nullable: true);
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "PriorityId",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "uuid",
+                nullable: true);
+
+            migrationBuilder.CreateTable(
+                name: "MaterialRequestDocument",
+                schema: "public",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false, defaultValueSql: "gen_random_uuid()"),
+                    DocumentArchiveFileId = table.Column<Guid>(type: "uuid", nullable: false),
+                    Name = table.Column<string>(type: "text", nullable: true),
+                    Extension = table.Column<string>(type: "text", nullable: true),
+                    MaterialRequestId = table.Column<Guid>(type: "uuid", nullable: false),
+                    DateCreated = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateModified = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateInsertedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateUpdatedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_MaterialRequestDocument", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_MaterialRequestDocument_MaterialRequests_MaterialRequestId",
+                        column: x => x.MaterialRequestId,
+                        principalSchema: "public",
+                        principalTable: "MaterialRequests",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_MaterialRequestDocument_Site_SiteId",
+                        column: x => x.SiteId,
+                        principalSchema: "public",
+                        principalTable: "Site",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "Supplier",
+                schema: "public",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false, defaultValueSql: "gen_random_uuid()"),
+                    Name = table.Column<string>(type: "text", nullable: true),
+                    Street = table.Column<string>(type: "text", nullable: true),
+                    StreetNumber = table.Column<string>(type: "text", nullable: true),
+                    ZipCode = table.Column<string>(type: "text", nullable: true),
+                    City = table.Column<string>(type: "text", nullable: true),
+                    Email = table.Column<string>(type: "text", nullable: true),
+                    ContactPerson = table.Column<string>(type: "text", nullable: true),
+                    PhoneNumber = table.Column<string>(type: "text", nullable: true),
+                    Notes = table.Column<string>(type: "text", nullable: true),
+                    DeleteDate = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    DateCreated = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateModified = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateInsertedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateUpdatedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_Supplier", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_Supplier_Site_SiteId",
+                        column: x => x.SiteId,
+                        principalSchema: "public",
+                        principalTable: "Site",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "ExternalOrder",
+                schema: "public",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false, defaultValueSql: "gen_random_uuid()"),
+                    SupplierId = table.Column<Guid>(type: "uuid", nullable: false),
+                    Street = table.Column<string>(type: "text", nullable: false),
+                    StreetNumber = table.Column<string>(type: "text", nullable: false),
+                    ZipCode = table.Column<string>(type: "text", nullable: false),
+                    City = table.Column<string>(type: "text", nullable: false),
+                    LandmarkObjectId = table.Column<Guid>(type: "uuid", nullable: false),
+                    Status = table.Column<int>(type: "integer", nullable: false),
+                    DateCreated = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateModified = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateInsertedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateUpdatedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ExternalOrder", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrder_LandmarkObject_LandmarkObjectId",
+                        column: x => x.LandmarkObjectId,
+                        principalSchema: "public",
+                        principalTable: "LandmarkObject",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrder_Site_SiteId",
+                        column: x => x.SiteId,
+                        principalSchema: "public",
+                        principalTable: "Site",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrder_Supplier_SupplierId",
+                        column: x => x.SupplierId,
+                        principalSchema: "public",
+                        principalTable: "Supplier",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "ExternalOrderDocument",
+                schema: "public",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false, defaultValueSql: "gen_random_uuid()"),
+                    DocumentArchiveFileId = table.Column<Guid>(type: "uuid", nullable: false),
+                    Name = table.Column<string>(type: "text", nullable: true),
+                    Extension = table.Column<string>(type: "text", nullable: true),
+                    ExternalOrderId = table.Column<Guid>(type: "uuid", nullable: false),
+                    DateCreated = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateModified = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateInsertedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateUpdatedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ExternalOrderDocument", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrderDocument_ExternalOrder_ExternalOrderId",
+                        column: x => x.ExternalOrderId,
+                        principalSchema: "public",
+                        principalTable: "ExternalOrder",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrderDocument_Site_SiteId",
+                        column: x => x.SiteId,
+                        principalSchema: "public",
+                        principalTable: "Site",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "ExternalOrderItem",
+                schema: "public",
+                columns: table => new
+                {
+                    Id = table.Column<Guid>(type: "uuid", nullable: false, defaultValueSql: "gen_random_uuid()"),
+                    ExternalOrderId = table.Column<Guid>(type: "uuid", nullable: false),
+                    PredefinedMaterialId = table.Column<Guid>(type: "uuid", nullable: false),
+                    Quantity = table.Column<double>(type: "double precision", nullable: false),
+                    DateCreated = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateModified = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateInsertedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    DateUpdatedInDatabase = table.Column<DateTime>(type: "timestamp with time zone", nullable: false, defaultValueSql: "(now() AT TIME ZONE 'utc'::text)"),
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: false)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("PK_ExternalOrderItem", x => x.Id);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrderItem_ExternalOrder_ExternalOrderId",
+                        column: x => x.ExternalOrderId,
+                        principalSchema: "public",
+                        principalTable: "ExternalOrder",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrderItem_PredefinedMaterials_PredefinedMaterialId",
+                        column: x => x.PredefinedMaterialId,
+                        principalSchema: "public",
+                        principalTable: "PredefinedMaterials",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Restrict);
+                    table.ForeignKey(
+                        name: "FK_ExternalOrderItem_Site_SiteId",
+                        column: x => x.SiteId,
+                        principalSchema: "public",
+                        principalTable: "Site",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "IX_OrganogramArea_MissionAsOrganogramAreaId",
+                schema: "public",
+                table: "OrganogramArea",
+                column: "MissionAsOrganogramAreaId",
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MaterialRequests_OrganogramAreaId",
+                schema: "public",
+                table: "MaterialRequests",
+                column: "OrganogramAreaId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MaterialRequests_PriorityId",
+                schema: "public",
+                table: "MaterialRequests",
+                column: "PriorityId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrder_LandmarkObjectId",
+                schema: "public",
+                table: "ExternalOrder",
+                column: "LandmarkObjectId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrder_SiteId",
+                schema: "public",
+                table: "ExternalOrder",
+                column: "SiteId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrder_SupplierId",
+                schema: "public",
+                table: "ExternalOrder",
+                column: "SupplierId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrderDocument_ExternalOrderId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                column: "ExternalOrderId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrderDocument_SiteId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                column: "SiteId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrderItem_ExternalOrderId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                column: "ExternalOrderId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrderItem_PredefinedMaterialId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                column: "PredefinedMaterialId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_ExternalOrderItem_SiteId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                column: "SiteId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MaterialRequestDocument_MaterialRequestId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                column: "MaterialRequestId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_MaterialRequestDocument_SiteId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                column: "SiteId");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Supplier_SiteId",
+                schema: "public",
+                table: "Supplier",
+                column: "SiteId");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_MaterialRequests_MissionPriority_PriorityId",
+                schema: "public",
+                table: "MaterialRequests",
+                column: "PriorityId",
+                principalSchema: "public",
+                principalTable: "MissionPriority",
+                principalColumn: "Id");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_MaterialRequests_OrganogramArea_OrganogramAreaId",
+                schema: "public",
+                table: "MaterialRequests",
+                column: "OrganogramAreaId",
+                principalSchema: "public",
+                principalTable: "OrganogramArea",
+                principalColumn: "Id");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_OrderedMaterials_LandmarkObject_LandmarkObjectId",
+                schema: "public",
+                table: "OrderedMaterials",
+                column: "LandmarkObjectId",
+                principalSchema: "public",
+                principalTable: "LandmarkObject",
+                principalColumn: "Id");
+
+            migrationBuilder.AddForeignKey(
+                name: "FK_OrganogramArea_Mission_MissionAsOrganogramAreaId",
+                schema: "public",
+                table: "OrganogramArea",
+                column: "MissionAsOrganogramAreaId",
+                principalSchema: "public",
+                principalTable: "Mission",
+                principalColumn: "Id");
         }
 
         /// <inheridoc />

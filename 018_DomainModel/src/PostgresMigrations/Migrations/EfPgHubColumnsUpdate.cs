@@ -8,6 +8,6981 @@ namespace DomainModel.PostgresMigrations.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimParameters",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimParameters",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimParameters",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimParameters",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Victim",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Victim",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Victim",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Victim",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "User",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "User",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "User",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "User",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Symbol",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Symbol",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Symbol",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Symbol",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Supplier",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Supplier",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Supplier",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Supplier",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "StockItems",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "StockItems",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "StockItems",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "StockItems",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SiteSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SiteSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SiteSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SiteSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SecurityToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "SecurityToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "SecurityToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "SecurityToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Role",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Role",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Role",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Role",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceView",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceView",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceView",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceView",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceStream",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceStream",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceStream",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceStream",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Resource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Resource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Resource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Resource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Report",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Report",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Report",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Report",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RadioChannel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "RadioChannel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "RadioChannel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "RadioChannel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Picture",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Picture",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Picture",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Picture",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Personnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Personnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Personnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Personnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MobileDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MobileDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MobileDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MobileDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionPriority",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionPriority",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionPriority",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionPriority",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Mission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Mission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Mission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Mission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageSubType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageSubType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageSubType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageSubType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageRelation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageRelation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageRelation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageRelation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageNumber",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageNumber",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageNumber",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageNumber",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Message",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Message",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Message",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Message",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapMarker",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapMarker",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapMarker",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapMarker",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapElement",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "MapElement",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "MapElement",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "MapElement",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Map",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Map",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Map",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Map",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Logo",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Logo",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Logo",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Logo",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Filter",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Filter",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Filter",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Filter",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EventDispatches",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "EventDispatches",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "EventDispatches",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "EventDispatches",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Email",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Email",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Email",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Email",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "District",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "District",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "District",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "District",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Damage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Damage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Damage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Damage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CrmTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CrmTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CrmTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Counties",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Counties",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Counties",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Counties",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ColorEntity",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ColorEntity",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ColorEntity",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ColorEntity",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "City",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "City",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "City",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "City",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Checklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Checklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Checklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Checklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Blacklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Blacklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Blacklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Blacklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AwareMappings",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "AwareMappings",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "AwareMappings",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "AwareMappings",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ApplicationState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ApplicationState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ApplicationState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ApplicationState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Address",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "Address",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "Address",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "Address",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubId",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubOwnerNode",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubShareId",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
         }
 
         /// <summary>

@@ -16,15 +16,75 @@ namespace DomainModel.PostgresMigrations.Migrations
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            // The creator and editability columns that Down removes from ResourceGroupTemplate and
+            // Resource.
+            migrationBuilder.AddColumn<string>(
+                name: "Creator_ClientName",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "text",
+                nullable: true);
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "Creator_CreatorDepartmentStationId",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "uuid",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "Creator_SynchronizationRole",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "integer",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsEditable",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "boolean",
+                nullable: false,
+                defaultValue: false);
+
+            migrationBuilder.AddColumn<string>(
+                name: "Creator_ClientName",
+                schema: "public",
+                table: "Resource",
+                type: "text",
+                nullable: true);
+
+            migrationBuilder.AddColumn<Guid>(
+                name: "Creator_CreatorDepartmentStationId",
+                schema: "public",
+                table: "Resource",
+                type: "uuid",
+                nullable: true);
+
+            migrationBuilder.AddColumn<int>(
+                name: "Creator_SynchronizationRole",
+                schema: "public",
+                table: "Resource",
+                type: "integer",
+                nullable: true);
+
+            migrationBuilder.AddColumn<bool>(
+                name: "IsEditable",
+                schema: "public",
+                table: "Resource",
+                type: "boolean",
+                nullable: false,
+                defaultValue: false);
+
             // The table holds no data of its own beyond the links, so nothing else is lost when
             // cascades remove rows.
             migrationBuilder.CreateTable(
                 name: "ResourceAdministrativeDepartmentStation",
                 columns: table => new
                 {
-                    ResourceId = table.Column<long>(type: "bigint", nullable: false),
-                    AdministrativeDepartmentStationId = table.Column<long>(type: "bigint", nullable: false),
-                    SiteId = table.Column<long>(type: "bigint", nullable: true)
+                    ResourceId = table.Column<Guid>(type: "uuid", nullable: false),
+                    AdministrativeDepartmentStationId = table.Column<Guid>(type: "uuid", nullable: false),
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: true)
                 },
                 constraints: table =>
                 {
@@ -67,9 +127,9 @@ namespace DomainModel.PostgresMigrations.Migrations
                 name: "ResourceGroupTemplateAdministrativeDepartmentStation",
                 columns: table => new
                 {
-                    ResourceGroupTemplateId = table.Column<int>(type: "integer", nullable: false),
+                    ResourceGroupTemplateId = table.Column<Guid>(type: "uuid", nullable: false),
                     AdministrativeDepartmentStationId = table.Column<Guid>(type: "uuid", nullable: false),
-                    SiteId = table.Column<int>(type: "integer", nullable: false)
+                    SiteId = table.Column<Guid>(type: "uuid", nullable: false)
                 },
                 constraints: table =>
                 {

@@ -9,6 +9,8 @@ using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
 
 namespace DomainModel.PostgresMigrations.Migrations {
     /// <inheritdoc />
+    [DbContext(typeof(DataEntitiesContext))]
+    [Migration("20260512000000_PgUpdateHubColumns")]
     public partial class PgUpdateHubColumns : Migration {
     }
 }

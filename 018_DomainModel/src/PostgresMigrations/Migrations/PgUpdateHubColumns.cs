@@ -10,6 +10,7635 @@ namespace DomainModel.PostgresMigrations.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VideoStreamUrl",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VideoStreamUrl",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimTriageLocation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimTriageLocation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimTriageHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimTriageHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimTelemetryData",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimTelemetryData",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimParameters",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimParameters",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimObservationHint",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimObservationHint",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Victim",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Victim",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserSetting",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserSetting",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserRole",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserRole",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserResourceType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserResourceType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserResourceRole",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserResourceRole",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserRefreshToken",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserRefreshToken",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "UserDepartmentStation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "UserDepartmentStation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "User",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "User",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "TranslationOverwrites",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "TranslationOverwrites",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationMaster",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationMaster",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SynchronizationClient",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SynchronizationClient",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SymbolDefinitions",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SymbolDefinitions",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Symbol",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Symbol",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Supplier",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Supplier",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "StockItems",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "StockItems",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SpecialEquipment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SpecialEquipment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SiteSetting",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SiteSetting",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationWeather",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationWeather",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationTimer",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationTimer",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessageSender",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessageSender",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationMessage",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationMessage",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationInformation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationInformation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SimulationEvent",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SimulationEvent",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "SecurityToken",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "SecurityToken",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "RoleResourceType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RoleResourceType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Role",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Role",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceView",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceView",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceStream",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceStream",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ResourceDevice",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ResourceDevice",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Resource",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Resource",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "RequestedMaterials",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RequestedMaterials",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Report",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Report",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "RadioChannel",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "RadioChannel",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PredefinedMessage",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PredefinedMessage",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessageSender",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessageSender",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "PlannedMessage",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "PlannedMessage",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Picture",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Picture",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Personnel",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Personnel",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "OrganogramArea",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrganogramArea",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "OrderedMaterials",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "OrderedMaterials",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MobileDeviceResource",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MobileDeviceResource",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MobileDevice",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MobileDevice",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceDevice",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceDevice",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionResource",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionResource",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionPriority",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionPriority",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionEquipment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionEquipment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionDepartmentData",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionDepartmentData",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MissionChecklistState",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MissionChecklistState",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Mission",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Mission",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageSubType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageSubType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageSender",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageSender",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageRelation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageRelation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageReceiver",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageReceiver",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageNumber",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageNumber",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MessageAttachment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MessageAttachment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Message",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Message",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MaterialRequests",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MaterialRequests",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapUserSetting",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapUserSetting",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapSetting",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapSetting",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapMarkerHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapMarkerHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapMarker",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapMarker",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapLinkedMap",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapLinkedMap",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapLayer",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapLayer",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapEventBuffer",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapEventBuffer",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapEvent",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapEvent",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "MapElement",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "MapElement",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Map",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Map",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Logo",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Logo",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LardisConfiguration",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LardisConfiguration",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "LandmarkObject",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "LandmarkObject",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Filter",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Filter",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExternalOrderItem",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ExternalOrder",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExternalOrder",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ExtendedProperty",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ExtendedProperty",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "EventDispatches",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EventDispatches",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "EnforcementTask",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EnforcementTask",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "EnforcementContact",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "EnforcementContact",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Email",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Email",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DistrictDistance",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DistrictDistance",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "District",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "District",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DepartmentStation",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DepartmentStation",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DepartmentSetting",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DepartmentSetting",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DatabaseEventLog",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DatabaseEventLog",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Damage",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Damage",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CrmTask",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmTask",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Counties",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Counties",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "CommunicationDevice",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "CommunicationDevice",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ColorEntity",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ColorEntity",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "City",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "City",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Checklist",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Checklist",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Blacklist",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Blacklist",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "AwareMappings",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AwareMappings",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ApplicationState",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ApplicationState",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ApplicationEventLog",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ApplicationEventLog",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "AlarmKeyword",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AlarmKeyword",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "AlarmDetail",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AlarmDetail",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "Address",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "Address",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                newName: "HubPropagationId");
+
+            migrationBuilder.RenameColumn(
+                name: "HubId",
+                schema: "public",
+                table: "AbbreviationDescription",
+                newName: "HubSourceNode");
+
+            migrationBuilder.RenameColumn(
+                name: "HubChangedByNode",
+                schema: "public",
+                table: "AbbreviationDescription",
+                newName: "HubPropagationId");
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VideoStreamUrl",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimTriageLocation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimTriageHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimTelemetryData",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimParameters",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimParameters",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimParameters",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimObservationHint",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimMarkerHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimInjuryPoint",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimFavouriteForRole",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "VictimDiagnoseHint",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Victim",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Victim",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Victim",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserTypeActiveDirectoryGroup",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserSetting",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserRole",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserResourceType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserResourceRole",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserRefreshToken",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "UserDepartmentStation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "User",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "User",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "User",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "TranslationOverwrites",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "TrainingSimulatorTimer",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationSystemAssignments",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationNodeLoads",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationMasterEvents",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationMasterClients",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationMasterClientMissions",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationMasterClientDepartmentStation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationMaster",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationClientMissions",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationClientEvents",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationClientAvailableDepartmentStation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SynchronizationClient",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SymbolDefinitions",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Symbol",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Symbol",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Symbol",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Supplier",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Supplier",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Supplier",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "StockItems",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "StockItems",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "StockItems",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SpecialEquipment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SiteSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SiteSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SiteSetting",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationWeather",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationTimer",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationMessageSender",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationMessageReceiver",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationMessageAttachment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationMessage",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationInformation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SimulationEvent",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SentDocumentArchiveSynchronizationEvent",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "SecurityToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "SecurityToken",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "SecurityToken",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "RoleResourceType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "RoleDepartmentStation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "RoleActiveDirectoryGroup",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Role",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Role",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Role",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceView",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceView",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceView",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceTypeDepartmentStation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceTelemetryData",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceStreamUrl",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceStream",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceStream",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceStream",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceSpecialEquipment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourcesFmsColors",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourcePositionHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceGroupTemplateMember",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceGroupTemplateDevice",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceGroupTemplate",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceGroupNameHint",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceFMSHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceDeviceHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ResourceDevice",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Resource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Resource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Resource",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "RequestedMaterials",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Report",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Report",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Report",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ReceivedDocumentArchiveSynchronizationEvent",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "RadioChannel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "RadioChannel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "RadioChannel",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PredefinedResourceImportTypeMapping",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PredefinedMessage",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PredefinedEnforcementContact",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PlannedMessageSender",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PlannedMessageReceiver",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PlannedMessageAttachment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "PlannedMessage",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Picture",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Picture",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Picture",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Personnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Personnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Personnel",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "OrganogramTemplateMission",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "OrganogramAreaPredefinedData",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "OrganogramAreaMarkerHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "OrganogramAreaHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "OrganogramArea",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "OrderedMaterials",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MobileDeviceResource",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MobileDeviceDepartment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MobileDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MobileDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MobileDevice",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionShareConfiguration",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceTargetPositionHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceStatusHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceStaticMapPositionHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceStaticMapPosition",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceSSRResult",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceSSRData",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourcePersonnel",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceMarkerHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceHistoryV2",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceExternalDataHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceExternalData",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceDevice",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResourceAlarmDateHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionResource",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionPriority",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionPriority",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionPriority",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionEquipmentResource",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionEquipment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionEnforcementInformation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionDepartmentData",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MissionChecklistState",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Mission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Mission",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Mission",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageTypeReceiver",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageSubType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageSubType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageSubType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageSender",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageSender",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageRelation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageRelation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageRelation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageReceiverGroupMember",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageReceiverGroup",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageReceiver",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageNumber",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageNumber",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageNumber",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageMarkerHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageForTrainingSimulatorConnection",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageForTrainingSimulator",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageFavouriteForRole",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MessageAttachment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Message",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Message",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Message",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MaterialRequests",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MaterialRequestHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MaterialRequestDocument",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapUserSetting",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapSetting",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapPredefinedLayerGroupLayer",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapPredefinedLayerGroup",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapPredefinedLayer",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapMarkerHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapMarker",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapMarker",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapMarker",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapLinkedMap",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapLayer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapLayer",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapHistoricalVersion",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapEventBuffer",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapEvent",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "MapElement",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "MapElement",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "MapElement",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Map",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Map",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Map",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Logo",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Logo",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Logo",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LardisConfiguration",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectShareConfiguration",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectRescueWard",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectRescue",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFPDistributor",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectPreventiveFP",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskNoteHint",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectManagerTaskAttachment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectManagerTask",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectHazardInnerItem",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectHazard",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectFireDepartmentOtherItem",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectFireDepartment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectEquipmentHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectEquipment",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectDocumentType",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectDocument",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectContactIncidentPerson",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectContactEntry",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectContact",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObjectCategory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "LandmarkObject",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Filter",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Filter",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Filter",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ExternalOrderItem",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ExternalOrderDocument",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ExternalOrder",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ExtendedProperty",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "EventDispatches",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "EventDispatches",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "EventDispatches",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "EntityExtendedProperty",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "EnforcementTask",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "EnforcementContact",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Email",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Email",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Email",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ElsMissionTakeOverHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DocumentArchiveShare",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DocumentArchiveProcessingQueue",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DistrictDistance",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "District",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "District",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "District",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DepartmentStationActiveDirectoryGroup",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DepartmentStation",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DepartmentSetting",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DatabaseEventLog",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "DamageMarkerHistory",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Damage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Damage",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Damage",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CrmTimelineEvent",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CrmTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CrmTask",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CrmTask",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CrmShiftScheduleRole",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CrmShiftScheduleEntry",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CrmShiftSchedule",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CrmShiftDefinition",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Counties",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Counties",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Counties",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "CommunicationDevice",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ColorEntity",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ColorEntity",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ColorEntity",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "City",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "City",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "City",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Checklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Checklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Checklist",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "BranemexAgentStatus",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Blacklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Blacklist",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Blacklist",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "AwareMappings",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "AwareMappings",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "AwareMappings",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ApplicationState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ApplicationState",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ApplicationState",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ApplicationEventLog",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "AlarmKeyword",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "AlarmDetail",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "Address",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "Address",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "Address",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ActiveDirectoryUserCache",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ActiveDirectoryGroupCache",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "ActiveDirectoryGroup",
+                type: "timestamp with time zone",
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubClusterId",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<string>(
+                name: "HubEntityId",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "character varying(255)",
+                maxLength: 255,
+                nullable: true);
+
+            migrationBuilder.AddColumn<DateTime>(
+                name: "HubTimestamp",
+                schema: "public",
+                table: "AbbreviationDescription",
+                type: "timestamp with time zone",
+                nullable: true);
         }
 
         /// <summary>

@@ -72,11 +72,11 @@ public static class GrpcMissionResourceMappers
             FMSStatusFinished = entity.FMSStatusFinished?.ToTimestamp(),
             FMSStatusStation = entity.FMSStatusStation?.ToTimestamp(),
             MapPositionDate = entity.MapPositionDate?.ToTimestamp(),
-            ExternalId = entity.ExternalId.ToString(),
+            ExternalId = entity.Resource?.ExternalId,
             TelemetryId = entity.TelemetryId.ToString(),
-            UpdatedAt = entity.UpdatedAt?.ToTimestamp(),
-            UpdatedAtRes = entity.UpdatedAtRes?.ToTimestamp(),
-            ConnectIdentifier = entity.ConnectIdentifier
+            UpdatedAt = entity.DateUpdatedInDatabase.ToTimestamp(),
+            UpdatedAtRes = entity.Resource?.DateUpdatedInDatabase.ToTimestamp(),
+            ConnectIdentifier = entity.Mission?.ConnectIdentifier
         };
 
         return grpcMissionResource;

@@ -22,6 +22,7 @@ namespace DomainModel.Enums
 
 		SectorSymbol = 6,
 
-		MarkerSymbol = 7
+		MarkerSymbol = 7,
+		Rfc2525 = 8
 	}
 }

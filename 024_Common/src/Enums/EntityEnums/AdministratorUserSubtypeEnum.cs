@@ -33,5 +33,15 @@ namespace Common.Enums.EntityEnums
         MunicipalityAdministrator = 32,
 
         CommonHostService = 64,
+
+        Doctor = 128,
+
+        DepartmentAdministrator = 256,
+
+        SecurityAdmin = 512,
+
+        ServiceAdmin = 1024,
+
+        TechnicalUser = 2048,
     }
 }

@@ -24,5 +24,6 @@ namespace Common.Enums.EntityEnums
         /// GeoPortalBasemap
         /// </summary>
         GeoPortalBasemap = 4,
+        Document = 5,
     }
 }

@@ -36,5 +36,8 @@ namespace Common.Enums.EntityEnums
 
         [TranslationKey("SE_Fire")]
         Fire = 10,
+        MEDICAL_VEHICLE = 11,
+        RECREATION_SERVICE = 12,
+        AMBULANCE = 13,
     }
 }

@@ -15,5 +15,6 @@ public enum DefaultBasemapType
     ArcGIS = 1,
 
     [TranslationKey("DefaultMapStartPointEnum_GeoPortal")]
-    GeoPortal = 2
+    GeoPortal = 2,
+    CustomBasemap = 3
 }

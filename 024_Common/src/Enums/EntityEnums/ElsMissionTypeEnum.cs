@@ -19,5 +19,7 @@ namespace Common.Enums.EntityEnums
 
         [TranslationKey("ElsMissionTypeEnum_POL_BAO")]
         POL_BAO = 3,
+        Test = 4,
+        Information = 5,
     }
 }

@@ -20,5 +20,8 @@ namespace Common.Enums.EntityEnums
 
         [TranslationKey("LandmarkObject_Contact_EntryType_EmailBusiness")]
         EmailBusiness = 4,
+
+        [TranslationKey("LandmarkObject_Contact_EntryType_CompanyName")]
+        CompanyName = 5,
     }
 }

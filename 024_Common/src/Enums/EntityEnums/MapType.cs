@@ -12,5 +12,6 @@ public enum MapType
     Offline = 2,
     Static = 3,
     Whiteboard = 4,
-    GeoPortal = 5
+    GeoPortal = 5,
+    DesktopMap = 6
 }

@@ -51,6 +51,10 @@ namespace Common.Enums.EntityEnums
 		Rescue = 9,
 		Logistics = 10,
 		Medical = 11,
-		MissionResourceGroup = 12
+		MissionResourceGroup = 12,
+		Pogotovje = 13,
+		War = 14,
+		CivilProtection = 15,
+		Ambulance = 16
 	}
 }

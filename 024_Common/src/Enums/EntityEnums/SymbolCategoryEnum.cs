@@ -69,7 +69,8 @@ namespace Common.Enums.EntityEnums
 		Subsidiary_Symbol = 21,
 		Additional_Symbol = 22,
 		Task_Symbol = 23,
-		Start_Symbol = 24
+		Start_Symbol = 24,
+		CUSTOM = 25
 
 	}
 }

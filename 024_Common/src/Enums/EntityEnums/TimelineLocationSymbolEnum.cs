@@ -30,6 +30,11 @@ namespace Common.Enums.EntityEnums
 
         [TranslationKey("VictimLocationEnum_HelpOnThePlace")]
         [Image("icon-VictimsTimelineOnSite")]
-        HelpOnThePlace = 6
+        HelpOnThePlace = 6,
+        New = 7,
+        E = 8,
+        MobileBranch = 9,
+        StationaryBranch = 10,
+        TreatmenientCenter = 11
 	}
 }

@@ -394,9 +394,9 @@ internal class OpenRolesAndMissionsManager(
         Guid roleIdToAdd)
     {
         var roleConfiguration = roleConfigurations[roleIdToAdd];
-        // Roles flagged SingleUserInMission are never checked for conflicts here and so are never
+        // Roles flagged MultipleLogin are never checked for conflicts here and so are never
         // skipped or taken over; any number of users may hold them.
-        var isSingleUserRole = roleConfiguration.Functions.HasFlag(RoleFunctionEnum.SingleUserInMission);
+        var isSingleUserRole = roleConfiguration.Functions.HasFlag(RoleFunctionEnum.MultipleLogin);
         var hasBeenSkipped = false;
         if (!isSingleUserRole)
         {

@@ -13,5 +13,9 @@ namespace DomainServices.Interfaces.Mission
         /// </summary>
         Task<CheckResourceIdUsageInOtherMissionsResult> CheckResourceIdUsageInOtherMissions(Guid missionId, IEnumerable<AddResourceInputContract> resources);
         Task<CheckNameUniquenessResult> CheckNameUniqueness(Guid missionId, IEnumerable<AddResourceInputContract> resources);
+        bool IsTrainingOrSimulation(DomainModel.Entitites.Mission mission);
+        Task ModifyResourceUsages(Guid missionId, SaveResourceInputContract resource);
+        List<AddResourceInputContract> GetResourcesToCreateOrDuplicateToNewOnFlight(DomainModel.Entitites.Mission mission, IEnumerable<AddResourceInputContract> resources);
+        Task<bool> CheckCanAddResource(IEnumerable<AddResourceInputContract> resources);
     }
 }

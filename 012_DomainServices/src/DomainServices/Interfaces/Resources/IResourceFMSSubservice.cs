@@ -12,9 +12,9 @@ public interface IResourceFMSSubservice
 {
     /// <summary>
     /// Setting ignorePermissions to true bypasses permission checks, so reserve it for internal or
-    /// system calls.
+    /// system calls. writeHistory false changes the status without a history entry.
     /// </summary>
-    Task<MissionResource> ChangeFMSStatus(ChangeResourcesFMSContract contract, bool ignorePermissions = false);
+    Task<MissionResource> ChangeFMSStatus(ChangeResourcesFMSContract contract, bool ignorePermissions = false, bool writeHistory = true);
     List<EnumImageContract<global::Common.Enums.EntityEnums.FMSResourceStatusEnum>> FMSStatusesShouldChangeToPreviusValue();
     /// <summary>
     /// The optional predicate narrows the mission resources beyond the search contract. Null

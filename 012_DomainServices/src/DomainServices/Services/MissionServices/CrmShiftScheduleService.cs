@@ -44,12 +44,12 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
         }
         else
         {
-            isSysSp = (await _usersDepartmentsSubservice.GetLoginDepartments(session!.UserId, missionId)).Any();
+            isSysSp = (await _usersDepartmentsSubservice.GetUserDepartmentsByUserId(session!.UserId)).Any();
         }
 
         var departments = isSysSp 
             ? await GetDepartmentIdsForMission(missionId)
-            : (await _usersDepartmentsSubservice.GetLoginDepartments(session!.UserId, missionId)).Select(n => n.Id).ToList();
+            : (await _usersDepartmentsSubservice.GetUserDepartmentsByUserId(session!.UserId)).Select(n => n.Id).ToList();
 
         await using var dbContext = _dataContextProvider.Get();
 
@@ -89,7 +89,7 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
             .Where(x => x.CrmShiftScheduleId == schedules[0].Id)
             .ToListAsync();
 
-        var names = await dbContext.Users.Select(n => $"{n.LastName} {n.FirstName}").ToListAsync();
+        var names = await dbContext.User.Select(n => n.Name).ToListAsync();
             
         var blockedShiftScheduleEntries = await dbContext.ShiftPersonelHandlings
             .Where(n => n.ContractId == schedules[0].DepartmentId 
@@ -429,9 +429,9 @@ public class CrmShiftScheduleService : ICrmShiftScheduleService
     private async Task<List<Guid>> GetDepartmentIdsForMission(Guid missionId)
     {
         await using var dbContext = _dataContextProvider.Get();
-        return await dbContext.DepartmentStations
+        return await dbContext.CrmShiftSchedules
             .Where(x => x.MissionId == missionId)
-            .Select(x => x.Id)
+            .Select(x => x.DepartmentId)
             .ToListAsync();
     }
 }

@@ -203,7 +203,7 @@ internal class CrmTaskService : ICrmTaskService
 
         if (contract.Status.Value != MessageProcessingStatusEnum.Open && contract.Status.Value != MessageProcessingStatusEnum.Canceled)
         {
-            bool isHighPriority = contract.Priority.GetValueOrDefault() != CrmMessagePriorityEnum.Normal;
+            bool isHighPriority = contract.Priority.GetValueOrDefault() != CrmMessagePriorityEnum.Empty;
             await crmTaskOrderSubservice.UpdateTaskOrder(crmTaskId, isHighPriority, null);
         }
 

@@ -610,16 +610,15 @@ public class ResourceGroupService : IResourceGroupService
                 Symbol = r.SymbolId,
                 ResourceType = r.ResourceTypeId,
                 ServiceType = r.ServiceType,
-                StandardAssignedVehicleCount = r.StandardAssignedVehicleCount,
                 RadioCall = r.RadioCall,
                 RadioChannel = r.RadioChannelId,
                 IsUsedInMission = usedTemplatesIds.Contains(r.Id),
-                Members = r.ResourceGroupTemplateMembers.Select(m => new ResourceGroupTemplateMemberContract
+                ResourceGroupTemplateId = r.Id,
+                Members = r.ResourceGroupTemplateMembers.Select(m => new ResourceGroupMemberContract
                 {
                     ResourceId = m.ResourceId,
-                    ResourceGroupTemplateId = m.ResourceGroupTemplateId,
                     IsGroupLeadingResource = m.IsGroupLeadingResource
-                }).ToHashSet()
+                }).ToList()
             });
 
         return (resourceGroupTemplates.ToList(), resourceGroupTemplateQueryResult.Count());
@@ -908,14 +907,14 @@ public class ResourceGroupService : IResourceGroupService
             return;
         }
 
-        // Copied devices start as DisconnectedFromDevice and carry no Id or ResourceId, so the
+        // Copied devices start linked by ResourceId and carry no Id or ResourceId, so the
         // upsert treats them as new entries.
         await resourceDeviceModificationService.UpsertMissionResourceDevices(missionResourceId,
             devices.Select(x => new MissionResourceDeviceContract()
             {
                 MonitoringId = x.MonitoringId,
                 OPTA = x.OPTA,
-                ConnectionType = ResourceDeviceConnectionType.DisconnectedFromDevice
+                ConnectionType = ResourceDeviceConnectionType.ResourceId
             }).ToList());
     }
 

@@ -53,33 +53,33 @@ namespace DomainServices.Services.Missions
         IEditableEntityService<MissionFormImportInputContract>
     {
         [SecurityCheckDisabled]
-        public async Task<GetInformationAndMissionListContract> GetMissionPaginatedResults(GetMissionSearchContract missionSearchContract, bool isEls)
+        public async Task<GetInformationAndMissionListContract> GetList(GetMissionSearchContract missionSearchContract, bool isEls)
         {
             // The search contract is required. Its Filters are read below when isEls is true.
             ArgumentNullException.ThrowIfNull(missionSearchContract, nameof(missionSearchContract));
 
             GetInformationAndMissionListContract result;
 
-            ISecurityContext securityContext = _authenticatedUserInfo.Get();
+            var securityContext = _securityContextProvider.Get();
 
             // All queries below run in one shared data context scope, which ends before the result
             // is returned.
-            using (_dataContextFactory.CreateSharedDataContextScope())
+            using (_dataContextProvider.CreateSharedDataContextScope())
             {
-                var isDepartmentsUsageEnabled = await _siteSettingsService.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
+                var isDepartmentsUsageEnabled = await _siteSettingsProvider.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
 
                 var departmentStationId = securityContext.DepartmentStationId;
 
-                var userSession = await _sessionService.FindUserSession(securityContext.UserId);
+                var userSession = await _userSessionManager.FindUserSession(securityContext.UserId);
 
                 // These ids are the missions the user currently has open in the session.
                 var idsOfMissionsOpenedByUser = userSession.OpenedMissions.Select(x => x.MissionId).ToList();
 
                 // The third argument is passed as true. The query contract combines the search
                 // filters with the user's session.
-                var missionQueryContract = await _missionQueryLogic.Create(missionSearchContract, userSession, true);
+                var missionQueryContract = await _getMissionQueryContractCreator.Create(missionSearchContract, userSession, true);
 
-                var filteredQuery = await _missionLogicQueries.GetFilteredQuery(missionQueryContract, false);
+                var filteredQuery = await _missionQueryingService.GetFilteredQuery(missionQueryContract, false);
 
                 if (isEls)
                 {
@@ -107,11 +107,6 @@ namespace DomainServices.Services.Missions
 
                 var childMissionQuery = filteredQuery.Include(m => m.MainDepartmentStation);
 
-                var license = await _licensingProvider.GetLicense();
-
-                // The license is read once per call and captured in the projection as a constant.
-                var isCriticalIncidentActive = license.Features.CriticalIncidentSituation;
-
                 if (missionSearchContract.IsMultiMissionActive)
                 {
                     // Top-level missions are always listed. A sub-mission is listed on its own
@@ -129,34 +124,12 @@ namespace DomainServices.Services.Missions
 
                     // Sorting is applied after the union so that parents and orphaned sub-missions
                     // share one ordering.
-                    var listingQuery = _missionLogicQueries.GetSortedQuery(missionQuery, missionQueryContract);
+                    var listingQuery = _missionQueryingService.GetSortedQuery(missionQuery, missionQueryContract);
 
-                    var missionStateEnumType = typeof(MissionStateEnum);
-
-                    // The whole listing query is re-run on a SQL deadlock, using the helper with
-                    // arguments 3 and 100. The lambda must build a fresh enumeration each time,
-                    // which ToListAsync inside it does.
-                    var missions = await PolicyBuilderHelper.GetAsyncRetryPolicyOnSqlDeadlock(3,100).ExecuteAsync(async () => await listingQuery
-                        .Select(m => new GetMissionListContract
-                        {
-                            Id = m.Id,
-                            MissionState = (MissionStateEnum)Enum.Parse(missionStateEnumType,
-                                m.MissionStates.FirstOrDefault(s => s.DeleteDate == null).Value),
-                            DateCreated = m.DateCreated,
-                            TabsOpen = m.MissionResources.Count(r => r.DeleteDate == null),
-                            VirtualResources = m.MissionVirtualResources.Count,
-                            OutsideContracts = m.MissionContracts.Count(r => r.DeleteDate == null),
-                            Location = new GeoJsonLocation
-                            {
-                                GeoJsonLocationCoordinates = m.GeoJsonLocation.GeoJsonLocationCoordinates
-                            },
-
-                            HasCritical = isCriticalIncidentActive && m.HasCritical,
-                        }
-                    ).ToListAsync());
+                    var missions = await LoadMissionListPage(listingQuery, missionSearchContract, isDepartmentsUsageEnabled, idsOfMissionsOpenedByUser);
 
                     // The total counts the union, not the sorted listing query, so it is the
-                    // number of rows before any paging that GetSortedQuery may apply. This count
+                    // number of rows before LoadMissionListPage cuts the page. This count
                     // runs outside the deadlock retry policy.
                     result = new GetInformationAndMissionListContract()
                     {
@@ -168,27 +141,9 @@ namespace DomainServices.Services.Missions
                 {
                     // Without multi-mission mode, parents and sub-missions are listed side by side
                     // with no grouping.
-                    var listingQuery = _missionLogicQueries.GetSortedQuery(filteredQuery, missionQueryContract);
+                    var listingQuery = _missionQueryingService.GetSortedQuery(filteredQuery, missionQueryContract);
 
-                    var missionStateEnumType = typeof(MissionStateEnum);
-                    //You need this wrapper so you can control the number of retries and what time to wait between here
-                    var missions = await PolicyBuilderHelper.GetAsyncRetryPolicyOnSqlDeadlock(3,100).ExecuteAsync(async () => await listingQuery
-                        .Select(m => new GetMissionListContract
-                        {
-                            Id = m.Id,
-                            MissionState = (MissionStateEnum)Enum.Parse(missionStateEnumType,
-                                m.MissionStates.FirstOrDefault(s => s.DeleteDate == null).Value),
-                            DateCreated = m.DateCreated,
-                            TabsOpen = m.MissionResources.Count(r => r.DeleteDate == null),
-                            VirtualResources = m.MissionVirtualResources.Count,
-                            OutsideContracts = m.MissionContracts.Count(r => r.DeleteDate == null),
-                            Location = new GeoJsonLocation
-                            {
-                                GeoJsonLocationCoordinates = m.GeoJsonLocation.GeoJsonLocationCoordinates
-                            },
-                            HasCritical = isCriticalIncidentActive && m.HasCritical,
-                        }
-                    ).ToListAsync());
+                    var missions = await LoadMissionListPage(listingQuery, missionSearchContract, isDepartmentsUsageEnabled, idsOfMissionsOpenedByUser);
 
                     result = new GetInformationAndMissionListContract()
                     {
@@ -207,6 +162,36 @@ namespace DomainServices.Services.Missions
             }
 
             return result;
+        }
+
+        /// <summary>
+        /// Runs one page of the listing query under the deadlock retry policy (3 retries, 100 ms)
+        /// and builds the list contracts, each with its two latest state changes, newest first.
+        /// </summary>
+        private async Task<List<GetMissionListContract>> LoadMissionListPage(IQueryable<Mission> listingQuery, GetMissionSearchContract missionSearchContract, bool isDepartmentsUsageEnabled, List<Guid> idsOfMissionsOpenedByUser)
+        {
+            var missionStateEnumType = typeof(MissionStateEnum);
+            var missions = await PolicyBuilderHelper.GetAsyncRetryPolicyOnSqlDeadlock(3, 100).ExecuteAsync(async () => await listingQuery
+                .Skip(missionSearchContract.Filters.Skip)
+                .Take(missionSearchContract.Filters.Take)
+                .Select(m => GetMissionDTO(
+                    m,
+                    m.MissionHistories
+                        .Where(h => h.MissionField == MissionFieldEnum.MissionState)
+                        .OrderByDescending(h => h.DateModified)
+                        .Take(2)
+                        .Select(h => new MissionStateHistoryContract
+                        {
+                            MissionState = (MissionStateEnum)Enum.Parse(missionStateEnumType, h.Value),
+                            StateIcon = EnumImageContract<MissionStateEnum>.Get((MissionStateEnum?)Enum.Parse(missionStateEnumType, h.Value)),
+                            User = h.User,
+                            Role = h.Role,
+                            DateModified = h.DateModified
+                        }),
+                    isDepartmentsUsageEnabled && m.MainDepartmentStationId.HasValue ? m.MainDepartmentStation.Name : null))
+                .ToListAsync());
+
+            return missions.Select(dto => new GetMissionListContract(dto, idsOfMissionsOpenedByUser)).ToList();
         }
     }
 }

@@ -30,11 +30,11 @@ namespace DomainServices.Services.Missions
         /// Returns one page of station cockpit missions led by a placeholder of the department's
         /// ready resources.
         /// </summary>
-        public async Task<PagedContract<StationCockpitMissionContract, MissionOrderOptions>> GetFilteredStationCockpitMissions(PagedSortContract<MissionOrderOptions> pagedSortContract)
+        public async Task<PagedContract<StationCockpitMissionContract, MissionOrderOptions>> GetStationCockpitList(PagedSortContract<MissionOrderOptions> pagedSortContract)
         {
-            var departmentsUsageEnabled = await _siteSettings.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
+            var departmentsUsageEnabled = await _siteSettingsProvider.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
 
-            var sessionInfo = _identitySessionProvider.Get();
+            var sessionInfo = _securityContextProvider.Get();
             var departmentStationId = sessionInfo.DepartmentStationId;
 
             // Only keywords flagged true are selected; a null dictionary yields an empty list.
@@ -69,7 +69,7 @@ namespace DomainServices.Services.Missions
                 {
                     Mission = m,
                     History = m.MissionHistories
-                    .Where(h => h.MissionField == MissionHistoryFieldEnum.MissionState)
+                    .Where(h => h.MissionField == MissionFieldEnum.MissionState)
                     .OrderByDescending(h => h.DateModified)
                     .Take(2)
                     .Select(h => new MissionStateHistoryContract

@@ -16,16 +16,16 @@ namespace DomainServices.Services.Missions;
 
 internal partial class MissionService : IMissionService, IExportableEntityService<MissionFormImportInputContract>, IImportableEntityService<MissionFormImportInputContract>, IUniqueEntityService, IAddableEntityService<MissionFormImportInputContract>, IEditableEntityService<MissionFormImportInputContract>
 {
-    public async Task<List<StationCockpitMissionContract>> GetListOfStationCockpitDataByMissionsIds(List<Guid> missionIds)
+    public async Task<List<StationCockpitMissionContract>> GetStationCockpitListDetails(List<Guid> missionIds)
     {
-        var securityContext = _userContextServiceField.Get();
+        var securityContext = _securityContextProvider.Get();
         var departmentsUsageEnabled = await _siteSettingsProvider.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
         var departmentStation = securityContext.DepartmentStationId;
 
         // The three Where filters are ANDed, so a mission must pass the cockpit filter, the
         // department filter and be in missionIds to be returned; an empty missionIds list yields
         // an empty result.
-        var missions = _missionsField
+        var missions = _missionRepository
             .GetAll()
             .AsNoTracking()
             .Include(m => m.MissionResources)
@@ -60,19 +60,4 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
         return await missionHistories.ToListAsync();
     }
 
-    public async Task<IList<UniqueValueContract>> GetUniqueValues()
-    {
-        // Every mission is listed with its own id as its single unique value, with no filter
-        // applied.
-        var uniqueValues = await _missionsField
-            .GetAll()
-            .Select(m => new UniqueValueContract(m.Id,
-                new List<string>
-                {
-                    m.Id.ToString()
-                }))
-            .ToListAsync();
-
-        return uniqueValues;
-    }
 }

@@ -179,6 +179,26 @@ namespace DomainServices.Services.Missions
         }
 
         /// <summary>
+        /// A mission that is not active opens read-only. A user of another department works
+        /// through that department's share: read-only unless the share grants full access, and
+        /// partly shared when the share is limited to an organogram area.
+        /// </summary>
+        private async Task<(bool IsReadonly, bool IsPartlyShared)> IsReadonly(Guid missionId, Guid? userDepartmentStationId, Guid? missionDepartmentStationId, MissionStateLabelEnum missionState)
+        {
+            var isReadonly = missionState != MissionStateLabelEnum.Active;
+
+            if (userDepartmentStationId == null || userDepartmentStationId == missionDepartmentStationId)
+            {
+                return (isReadonly, false);
+            }
+
+            var share = await _missionShareConfigurationRepository.GetFirstOrDefaultAsync(s =>
+                s.MissionId == missionId && s.DepartmentStationId == userDepartmentStationId);
+
+            return (isReadonly || share?.HasFullAccess != true, share?.OrganogramAreaId != null);
+        }
+
+        /// <summary>
         /// Opens the mission for the current user with the requested roles
         /// </summary>
         public async Task<OpenMissionResultContract> Open(OpenMissionContract openMissionContract)
@@ -206,7 +226,7 @@ namespace DomainServices.Services.Missions
 
             // Read-only and partly shared are worked out from the user's department station,
             // compared with the mission's station and state.
-            var (isReadonly, isPartlyShared) = await IsReadonly(securityContext.DepartmentStationId, canOpenResult.MissionDepartmentStationId, canOpenResult.MissionState);
+            var (isReadonly, isPartlyShared) = await IsReadonly(openMissionContract.MissionId, securityContext.DepartmentStationId, canOpenResult.MissionDepartmentStationId, canOpenResult.MissionState);
 
             var openMissionResult = await _userSessionManager.OpenMission(openMissionContract.MissionId, canOpenResult.MissionCategory, openMissionContract.RolesIds, openMissionContract.RolesIdsToTakeover, isReadonly, isPartlyShared);   
             var messageUserConfiguration  = await _messageService.GetConfiguration();

@@ -154,12 +154,13 @@ namespace DomainServices.Services.Resources
             else
             {
                 // Collects the login department and every department below it with a depth-first
-                // walk over the session's hierarchy. For example, with login A, children B and C,
+                // walk over the user's department hierarchy. For example, with login A, children B and C,
                 // and D under B, the result is A, B, C, D. Only entries that are present in
-                // DepartmentHierarchyContract are returned. The caller must guarantee that
+                // the user's department hierarchy are returned. The caller must guarantee that
                 // DepartmentStationId has a value and must pass an empty stack.
                 static async Task<List<LoginDepartmentContract>> GetDepartmentsUnderLoginDepartments(UserSessionContract loginInformation,IUsersDepartmentsSubservice usersDepartmentsSubservice, Stack<Guid> stack)
                 {
+                    var departmentHierarchyContract = await usersDepartmentsSubservice.GetUserDepartmentsByUserId(loginInformation.UserId);
                     return await Task.Run(() =>
                     {
                         var loggedinDepartment = new List<Guid>{loginInformation.DepartmentStationId!.Value };
@@ -168,7 +169,7 @@ namespace DomainServices.Services.Resources
                         {
                             var currentParent = stack.Pop();
                             var list
-                                = loginInformation.DepartmentHierarchyContract
+                                = departmentHierarchyContract
                                     .Where(c => c.ParentId == currentParent).ToList();
                             if (list.Any())
                             {
@@ -176,7 +177,7 @@ namespace DomainServices.Services.Resources
                                 list.ForEach(c=>stack.Push(c.Id));
                             }
                         }
-                        return loginInformation.DepartmentHierarchyContract.Where(c => loggedinDepartment.Contains(c.Id)).ToList(); ;
+                        return departmentHierarchyContract.Where(c => loggedinDepartment.Contains(c.Id)).ToList(); ;
                     }
                     );
                 }

@@ -22,6 +22,7 @@ using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Mission.Resources.ResourceDevices;
 using DomainServices.Contracts.Settings;
+using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Resources;
 using DomainServices.Dto.Messages.RequestHandling;
 using DomainServices.Dto.Mission.Resources;
@@ -249,8 +250,6 @@ internal partial class MissionResourceService : IMissionResourceService
                 .Include(q => q.MissionResources)
                 .ThenInclude(q => q.Resource)
                 .ThenInclude(q => q.ResourceType)
-                .Include(q => q.TimeExtensions)
-                .Include(q => q.Document)
                 .FirstOrDefaultAsync(q => q.Id == missionId)
                 .ConfigureAwait(false);
 
@@ -259,16 +258,12 @@ internal partial class MissionResourceService : IMissionResourceService
                 return new AddResourcesResultContract(ResourceAddEditResultEnum.MissionNotFound, null);
             }
 
-            if (mission.IsClosed())
+            if (mission.IsLocked)
             {
                 return new AddResourcesResultContract(ResourceAddEditResultEnum.MissionCannotBeChangedBecauseClosed, null);
             }
 
-            var authorizationResult = await this.resourcePermissionService.AuthorizeAddMissionResource(addResourceContract.Resources);
-            if (authorizationResult != null)
-            {
-                return authorizationResult;
-            }
+            await this.resourcePermissionService.CheckPermissions(this.GetInvolvedServiceTypes(addResourceContract.Resources), EResourceManagementRights.Write);
 
             if (this.resourceUsageSubservice.IsTrainingOrSimulation(mission))
             {
@@ -284,45 +279,17 @@ internal partial class MissionResourceService : IMissionResourceService
                                                                missionId,
                                                                addResourceContract.Resources);
 
-            // The filter keeps entries that are not grouping entries with a template. It therefore
-            // collects the template ids of plain resources, and these may be null.
-            var passedResourceGroupIds = addResourceContract.Resources.Where(q => q is not { IsGroupingResource: true, ResourceGroupTemplateId: not null })
-                .Select(q => q.ResourceGroupTemplateId).ToArray();
+            var checkNameUniquenessResult = await this.resourceUsageSubservice.CheckNameUniqueness(missionId, addResourceContract.Resources);
 
-            // When no ids are collected, an empty query is used, which skips the database round
-            // trip for the name check.
-            var resources = passedResourceGroupIds.Length > 0
-                ?
-                (await this.resourceRepository.GetManyAsync(q => q.ResourceGroupTemplateId != null && passedResourceGroupIds.Contains(q.ResourceGroupTemplateId)))
-                .AsQueryable()
-                : Enumerable.Empty<Resource>().AsQueryable();
-            using var checkNameUniquenessResult = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
-                await this.resourcePermissionService.CheckNameUniquenessInList(resources, addResourceContract.Resources), nameof(this.resourcePermissionService.CheckNameUniquenessInList)).ConfigureAwait(false);
-
-            var onlyActiveSettings = new OnlyActiveMissionsSettings(false);
-            var bySiteAndCurrentScopeSettings = new BySiteIdAndCurrentScopeIdSettings(false);
-            var byRootSiteAndCurrentScopeSettings = new ByRootSiteIdAndCurrentScopeIdSettings(false);
-
-            SaveMissionResourceInputContract saveMissionResourceInputContract = new SaveMissionResourceInputContract
-            {
-                MissionId = mission.Id,
-                Settings = new SaveMissionResourceInputContractSettings
-                {
-                    OnlyActiveMissionsSettings = onlyActiveSettings,
-                    BySiteIdAndCurrentScopeIdSettings = bySiteAndCurrentScopeSettings,
-                    ByRootSiteIdAndCurrentScopeIdSettings = byRootSiteAndCurrentScopeSettings
-                },
-                Resources = checkResourceIdUniquenessInMissionResult.ResourcesNotAlreadyInMission.ToArray()
-            };
+            var resourcesNotAlreadyInMission = addResourceContract.Resources.Where(r => !checkResourceIdUniquenessInMissionResult.IsAlreadyUsed(r.Id)).ToArray();
 
             // Resources that must be created or duplicated onto a new on-flight mission are taken
-            // out of the save set here. They are handled only through the active-status check near
-            // the end.
-            List<AddResourceInputContract> resourcesToCreateOrDuplicateToNewOnFlight = this.resourceUsageSubservice.GetResourcesToCreateOrDuplicateToNewOnFlight(mission, saveMissionResourceInputContract.Resources);
+            // out of the save set here.
+            List<AddResourceInputContract> resourcesToCreateOrDuplicateToNewOnFlight = this.resourceUsageSubservice.GetResourcesToCreateOrDuplicateToNewOnFlight(mission, resourcesNotAlreadyInMission);
 
-            saveMissionResourceInputContract.Resources = saveMissionResourceInputContract.Resources.Except(resourcesToCreateOrDuplicateToNewOnFlight).ToArray();
+            var resourcesToSave = resourcesNotAlreadyInMission.Except(resourcesToCreateOrDuplicateToNewOnFlight).ToArray();
 
-            var canAddResource = await this.resourceUsageSubservice.CheckCanAddResource(saveMissionResourceInputContract);
+            var canAddResource = await this.resourceUsageSubservice.CheckCanAddResource(resourcesToSave);
             if (!canAddResource)
             {
                 return new AddResourcesResultContract(ResourceAddEditResultEnum.CreateResourceNotPossible, null)
@@ -334,9 +301,7 @@ internal partial class MissionResourceService : IMissionResourceService
             List<Tuple<Resource, MissionResource>> addedResources = [];
             List<AddResourceInputContract> succesfullyAddedResources = [];
 
-            using var addResourceContractCheckLicenseResult = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
-                await this.licenseManager.CheckLicenseLimitForAddMissionResourceResult(saveMissionResourceInputContract.MissionId, addResourceContract), nameof(this.licenseManager
-                .CheckLicenseLimitForAddMissionResourceResult)).ConfigureAwait(false);
+            var addResourceContractCheckLicenseResult = await this.licenseManager.CheckLicenseLimitForAddMissionResourceResult(missionId, addResourceContract);
             if (!addResourceContractCheckLicenseResult.IsValid)
             {
                 throw new ValidationErrorException(new ValidationError
@@ -349,7 +314,7 @@ internal partial class MissionResourceService : IMissionResourceService
             // Only the first resource that is not already in the mission goes through the add path
             // below. The rest of the request counts toward GetAddResult, so a request for several
             // resources reports FailedDueToExistingResourceId.
-            var resourceToAddToMission = checkResourceIdUniquenessInMissionResult.ResourcesNotAlreadyInMission.FirstOrDefault();
+            var resourceToAddToMission = resourcesNotAlreadyInMission.FirstOrDefault();
             // If every requested resource is already in the mission, the add list is empty and
             // GetAddResult returns FailedDueToExistingResourceId.
             if (resourceToAddToMission == null)
@@ -357,8 +322,7 @@ internal partial class MissionResourceService : IMissionResourceService
                 return new AddResourcesResultContract(this.GetAddResult(succesfullyAddedResources, addResourceContract), null);
             }
 
-            using var addResourceCheckLicenseResult = await this.operationContext.ServiceMonitor.MeasureAsync(() =>
-                this.licenseManager.CheckLicenseLimitForAddMissionResourceResult(missionId, resourceToAddToMission), nameof(this.licenseManager.CheckLicenseLimitForAddMissionResourceResult)).ConfigureAwait(false);
+            var addResourceCheckLicenseResult = await this.licenseManager.CheckLicenseLimitForAddMissionResourceResult(missionId, resourceToAddToMission);
 
             // This call rewrites ChildMissionTobeAddedTo and OrganogramArea on the input contract,
             // so it has to run before AddResource reads them.
@@ -386,49 +350,9 @@ internal partial class MissionResourceService : IMissionResourceService
                     AddResourceInputContract addResourceInput = resourceToAddToMission;
 
                     var isFromAPI = false;
-                    missionResourceEntity = await this.CreateOrCopyResourceToNewOnFlightMission(missionResourceEntity, addResourceInput, missionResourceEntity.InMissionId, isFromAPI);
+                    missionResourceEntity = await this.CreateOrCopyResourceToNewOnFlightMission(missionResourceEntity, addResourceInput, isFromAPI);
+                    addedResources[^1] = new Tuple<Resource, MissionResource>(resourceEntity, missionResourceEntity);
                 }
-
-                string backLocationAddress = this.ExtractLocation(missionResourceEntity.TargetMapAddress);
-
-                DispatchNoteDataContract dispatchNote = new DispatchNoteDataContract(
-                    missionResourceEntity.ResourceMissionNumber,
-                    missionResourceEntity.Form?.Name,
-                    missionResourceEntity.Mission?.MissionNumber,
-                    missionResourceEntity.MapLatitude?.ToString(),
-                    missionResourceEntity.MapLongitude?.ToString(),
-                    missionResourceEntity.MapAddress,
-                    backLocationAddress,
-                    missionResourceEntity.TargetMapLatitude?.ToString(),
-                    missionResourceEntity.TargetMapLongitude?.ToString(),
-                    missionResourceEntity.NextResourceMissionNumber);
-                // The main note comes first, followed by one note per additional dispatch note, in
-                // their stored order.
-                IEnumerable<DispatchNoteDataContract> liveDispatchNotes = new List<DispatchNoteDataContract> { dispatchNote };
-
-                if (missionResourceEntity.AdditionalDispatchNotes != null)
-                {
-                    foreach (MissionResource additionalDispatchNote in missionResourceEntity.AdditionalDispatchNotes)
-                    {
-                        string addBackLocationAddress = this.ExtractLocation(additionalDispatchNote.TargetMapAddress);
-
-                        DispatchNoteDataContract additionalDispatchNoteContract = new DispatchNoteDataContract(
-                            additionalDispatchNote.ResourceMissionNumber,
-                            additionalDispatchNote.Form?.Name,
-                            additionalDispatchNote.Mission?.MissionNumber,
-                            additionalDispatchNote.MapLatitude?.ToString(),
-                            additionalDispatchNote.MapLongitude?.ToString(),
-                            additionalDispatchNote.MapAddress,
-                            addBackLocationAddress,
-                            additionalDispatchNote.TargetMapLatitude?.ToString(),
-                            additionalDispatchNote.TargetMapLongitude?.ToString(),
-                            additionalDispatchNote.NextResourceMissionNumber);
-
-                        liveDispatchNotes = liveDispatchNotes.Concat(new List<DispatchNoteDataContract> { additionalDispatchNoteContract });
-                    }
-                }
-
-                await this.dispatchNoteSubservice.Publicate(liveDispatchNotes);
             }
             else
             {
@@ -438,20 +362,26 @@ internal partial class MissionResourceService : IMissionResourceService
                 };
             }
 
-            // The sites are taken from the usage check made at the start of the method, before
-            // anything was added.
-            var sites = this.resourceUsageSubservice.GetAllResourceSianIds(checkOtherResourcesUsage);
-
-            this.resourceUsageSubservice.PublishAddedResourcesUsages(missionId, succesfullyAddedResources, addedResources, sites);
-
-            var serviceTypes = this.GetInvolvedServiceTypes(addResourceContract.Resources);
-
-            using var checkResourceAndResourceTypeActiveStatusResult = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
-                await this.checkResourceAndResourceTypeActiveStatus(mission, resourcesToCreateOrDuplicateToNewOnFlight, checkNameUniquenessResult), nameof(this.checkResourceAndResourceTypeActiveStatus)).ConfigureAwait(false);
+            // Each added resource is published to the other sites and announced to the clients.
+            for (var i = 0; i < addedResources.Count; i++)
+            {
+                (Resource addedResource, MissionResource addedMissionResource) = (addedResources[i].Item1, addedResources[i].Item2);
+                await this.resourceSynchronizationSubservice.PublishCreateMissionResourceEvent(succesfullyAddedResources[i],
+                    new BaseSynchronizationDependentItemCreateContract(addedResource.Id, addedResource.DateCreated),
+                    new BaseSynchronizationDependentItemCreateContract(addedMissionResource.Id, addedMissionResource.DateCreated, addedMissionResource.DeleteDate),
+                    addedMissionResource.MissionId, addedMissionResource.SiteId);
+                await this.resourceMissionNotificationSubservice.SendMissionResourceChangedNotification(new MissionResourceChangedNotificationContract
+                {
+                    ActionType = ActionTypeEnum.Add,
+                    MissionId = addedMissionResource.MissionId,
+                    MissionResourceId = addedMissionResource.Id,
+                    ResourceMissionStatus = addedMissionResource.ResourceMissionStatusEnum
+                });
+            }
 
             return new AddResourcesResultContract(this.GetAddResult(succesfullyAddedResources, addResourceContract), null)
             {
-                PersonnelServiceType = this.resourcePersonnelSubservice.GetPersonnelService(serviceTypes)
+                DispatchNotesData = await this.dispatchNoteSubservice.GetDispatchNotesData(addedResources.Select(r => r.Item2.Id))
             };
         }
         catch (Exception exception)
@@ -731,19 +661,15 @@ internal partial class MissionResourceService : IMissionResourceService
     {
         try
         {
-            // A non-null authorization result is itself the failure response and is returned
-            // unchanged.
-            using var editResourceAuthorizationResult = await this.operationContext.ServiceMonitor.MeasureAsync(() =>
-                this.resourcePermissionService.CheckEditMissionResourceAuthorization(missionId, data, ignorePermissions, this.missionResourceRepository), nameof(this.resourcePermissionService.CheckEditMissionResourceAuthorization)).ConfigureAwait(false);
-            if (editResourceAuthorizationResult != null)
+            if (!ignorePermissions)
             {
-                return editResourceAuthorizationResult;
+                await this.resourcePermissionService.CheckPermissions(data.ServiceType, EResourceManagementRights.Write);
             }
 
-            var missionResourceEntity = await this.missionResourceRepository.GetSingleByIdAsync(data.Id,
-                this.resourcePermissionService.GetMissionResourceIncludeList());
+            var missionResourceEntity = await this.missionResourceRepository.GetSingleByIdAsync(data.Id.Value,
+                "Resource", "MissionResourceDevices");
 
-            using var missionFeatureLicenseCheck = await this.operationContext.ServiceMonitor.MeasureAsync(async () => await this.licenseManager.CheckLicenseLimitForAddMissionResource(missionResourceEntity, data), nameof(this.licenseManager.CheckLicenseLimitForAddMissionResource));
+            var missionFeatureLicenseCheck = await this.licenseManager.CheckLicenseLimitForAddMissionResource(missionResourceEntity, data);
             if (!missionFeatureLicenseCheck.Item1)
             {
                 return missionFeatureLicenseCheck.Item2;
@@ -751,10 +677,9 @@ internal partial class MissionResourceService : IMissionResourceService
 
             var shouldNotAssignMissionAreaAsOrganogram = await this.CheckAssignMissionResourceToNewMission(data.OrganogramArea, missionResourceEntity);
 
-            var mission = await this.missionRepository.GetSingleByIdAsync(missionResourceEntity.MissionId,
-                "MissionTimeConfiguration");
+            var mission = await this.missionRepository.GetSingleByIdAsync(missionResourceEntity.MissionId);
 
-            if (mission.IsClosed())
+            if (mission.IsLocked)
             {
                 return new EditResourceResultContract
                 {
@@ -762,26 +687,18 @@ internal partial class MissionResourceService : IMissionResourceService
                 };
             }
 
-            if (this.resourceUsageSubservice.IsMissionResourceTrainingOrSimulation(mission, missionResourceEntity.Resource.ArchivedInId))
+            if (this.resourceUsageSubservice.IsTrainingOrSimulation(mission))
             {
                 await this.resourceUsageSubservice.ModifyResourceUsages(missionId, data).ConfigureAwait(false);
             }
 
-            using var editMissionResourceIdUsageInOtherMissionsResult = await this.operationContext.ServiceMonitor.MeasureAsync(() =>
-                this.resourceUsageSubservice.ResourceIdUsageInOtherMissions(missionId, data.ResourceId, true)
-                , nameof(this.resourceUsageSubservice.ResourceIdUsageInOtherMissions)).ConfigureAwait(false);
-            if (editMissionResourceIdUsageInOtherMissionsResult is { IsAlreadyUsed: true })
-            {
-                return new EditResourceResultContract
-                {
-                    Result = ResourceAddEditResultEnum.FailedDueToExistingResourceId
-                };
-            }
+            var editMissionResourceIdUsageInOtherMissionsResult = await this.resourceQueryingService.GetUsageInformation(missionResourceEntity.ResourceId, missionResourceEntity.ResourceGroupTemplateId, missionId);
 
-            using var editMissionResourceIdUniquenessInMissionResult = await this.operationContext.ServiceMonitor.MeasureAsync(() =>
-                this.resourceUsageSubservice.ResourceIdUniquenessInMissions(missionId, data.ResourceId)
-                , nameof(this.resourceUsageSubservice.ResourceIdUniquenessInMissions)).ConfigureAwait(false);
-            if (editMissionResourceIdUniquenessInMissionResult is { IsAlreadyUsed: true })
+            var isResourceAlreadyInMission = await this.missionResourceRepository.AnyAsync(mr => mr.MissionId == missionId
+                                                                                                 && mr.ResourceId == missionResourceEntity.ResourceId
+                                                                                                 && mr.Id != missionResourceEntity.Id
+                                                                                                 && mr.DeleteDate == null);
+            if (isResourceAlreadyInMission)
             {
                 return new EditResourceResultContract
                 {
@@ -789,10 +706,8 @@ internal partial class MissionResourceService : IMissionResourceService
                 };
             }
 
-            using var editMissionResourceNameUniquenessResult = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
-                await this.resourcePermissionService.CheckEditNameUniquenessResult(missionId, data)
-                , nameof(this.resourcePermissionService.CheckEditNameUniquenessResult)).ConfigureAwait(false);
-            if (editMissionResourceNameUniquenessResult != null)
+            var isNameAlreadyUsed = await this.resourceQueryingService.IsNameAndServiceTypeAlreadyUsed(data.Name, data.ServiceType, missionResourceEntity.ResourceId);
+            if (isNameAlreadyUsed)
             {
                 return new EditResourceResultContract
                 {
@@ -800,10 +715,8 @@ internal partial class MissionResourceService : IMissionResourceService
                 };
             }
 
-            // This may replace the entity. A result that now belongs to another mission means the
-            // resource exists elsewhere, so the edit stops.
-            missionResourceEntity = await this.resourceUsageSubservice.IsOnPoolCheckAndRestore((AddResourceInputContract)data, missionResourceEntity, missionId);
-
+            // A mission resource that now belongs to another mission means the resource exists
+            // elsewhere, so the edit stops.
             if (missionResourceEntity.MissionId != missionId)
             {
                 return new EditResourceResultContract
@@ -816,7 +729,7 @@ internal partial class MissionResourceService : IMissionResourceService
             // persisted by the UpdateAsync call inside it.
             var missionResource = this.UpdateMissionResourceDevices(data, missionResourceEntity, dateModified ?? DateTime.UtcNow);
 
-            using var scope = this.operationContext.ServiceMonitor.Measure(this.dataContextProvider.CreateTransactionScope, nameof(this.dataContextProvider.CreateTransactionScope));
+            using var scope = this.dataContextProvider.CreateTransactionScope();
 
             // Inside this branch AlarmDate is known to be null, so the current time is always what
             // gets assigned.
@@ -827,87 +740,54 @@ internal partial class MissionResourceService : IMissionResourceService
             }
 
             MissionResource updatedMissionResourceEntity = missionResourceEntity;
-            if (data is EditResourceGroupInputContract editResourceGroupInputContract)
+            if (data.IsGroupingResource && data.Members != null)
             {
-                using var updateGroupMembersAndGroupResult = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
-                    await this.resourceGroupService.UpdateGroupMembersAndGroup(editResourceGroupInputContract, missionResourceEntity, dateModified)
-                , nameof(this.resourceGroupService.UpdateGroupMembersAndGroup)).ConfigureAwait(false);
-                if (!updateGroupMembersAndGroupResult.Item1)
-                {
-                    return new EditResourceResultContract
-                    {
-                        Result = ResourceAddEditResultEnum.ResourceExists
-                    };
-                }
-
-                updatedMissionResourceEntity = updateGroupMembersAndGroupResult.Item2;
+                await this.resourceGroupService.UpdateGroupMembers(missionResourceEntity, data.Members, dateModified);
             }
 
-            // The second item of the measured result carries the training or simulation flag.
-            using var isMissionResourceTrainingOrSimulation = await this.operationContext.ServiceMonitor.MeasureAsync(async () =>
-                this.resourceUsageSubservice.IsMissionResourceTrainingOrSimulation(mission, missionResourceEntity.Resource.ArchivedInId)
-                , nameof(this.resourceUsageSubservice.IsMissionResourceTrainingOrSimulation)).ConfigureAwait(false);
-            if (isMissionResourceTrainingOrSimulation.Item2)
+            var isMissionResourceTrainingOrSimulation = this.resourceUsageSubservice.IsTrainingOrSimulation(mission);
+            if (isMissionResourceTrainingOrSimulation)
             {
                 // The record is looked up by ResourceId, passed as a mission resource id, and its
                 // ResourceId is copied onto the edited entity.
-                MissionResource resource = await this.missionResourceRepository.GetSingleByIdAsync(updatedMissionResourceEntity.ResourceId, this.resourcePermissionService.GetMissionResourceIncludeList());
+                MissionResource resource = await this.missionResourceRepository.GetSingleByIdAsync(updatedMissionResourceEntity.ResourceId);
                 missionResource.ResourceId = resource.ResourceId;
                 await this.organogramStandardService.CreateMissionAreaAsOrganogramFromTemplate(new CreateMissionAreaAsOrganogramFromTemplateContract(missionId, missionId, ignoreValidation: true, isSAR: true));
             }
 
+            SetMissionResourceFmsTimeStamps(data.FMSStatus, data.FMSStatusTimestamp, missionResource);
             await this.missionResourceRepository.UpdateAsync(missionResource);
 
-            if (data is EditResourceGroupInputContract editResourceGroupInput)
-            {
-                await this.resourceGroupService.AssignStaffToMissionResourceGroup(missionResource, editResourceGroupInput.MissionId, dateModified);
-            }
+            await this.roleConfigurationManager.RefreshRoleConfigurations();
 
-            await this.resourceFmsSubservice.UpdateFMSStatusHistory(data);
-            await this.roleConfigurationManager.ResetConfigurationIds();
-
-            var addMarkerHistoryEntityContract = new AddMarkerHistoryEntityContract
-            {
-                ResourceId = data.ResourceId,
-                MissionId = missionResource.MissionId,
-                IsVisible = true,
-                MapPositionDate = missionResource.MapPositionDate
-            };
-            // Coordinates are attached to the marker history entry only when the position actually
-            // changed, the input provides a calling address and a position date is given.
-            // Otherwise only visibility is recorded.
-            if ((missionResourceEntity.MapLatitude != data.MapLatitude || missionResourceEntity.MapLongitude != data.MapLongitude) && data.ProvidesCallingAddress && data.MapPositionDate != null)
-            {
-                addMarkerHistoryEntityContract.MapLatitude = missionResource.MapLatitude;
-                addMarkerHistoryEntityContract.MapLongitude = missionResource.MapLongitude;
-                addMarkerHistoryEntityContract.TargetLatitude = missionResource.TargetMapLatitude;
-                addMarkerHistoryEntityContract.TargetLongitude = missionResource.TargetMapLongitude;
-            }
-
-            using var addMarkerHistoryEntryAsyncResutl = await this.operationContext.ServiceMonitor.MeasureAsync(() =>
-                this.missionResourceMarkerSubservice.AddMarkerHistoryEntryAsync(addMarkerHistoryEntityContract), nameof(this.missionResourceMarkerSubservice.AddMarkerHistoryEntryAsync))
-            .ConfigureAwait(false);
-            // FMS entries that come later in order are removed based on the marker history result,
-            // inside the same transaction.
-            await this.resourceFmsLogicSubservice.DeleteLaterInOrderFms(addMarkerHistoryEntryAsyncResutl);
+            await this.missionResourceMarkerSubservice.AddMarkerHistoryEntryAsync(missionResource.ResourceId, missionResource.MissionId, true);
 
             await scope.CommitAsync().ConfigureAwait(false);
 
-            var sites = new List<string>(editMissionResourceIdUsageInOtherMissionsResult.MissionUsages.Select(m => m.SianId));
-            this.resourceUsageSubservice.PublishEditedResourceUsage(missionId, data, mission, missionResource, sites);
+            await this.resourceSynchronizationSubservice.PublishEditMissionResourceEvent(data, missionResource.ResourceId, missionId, missionResource.SiteId, dateModified ?? DateTime.UtcNow);
 
-            // Status dynamics are published for every other mission that uses the resource. The
-            // resource's own mission is published only when there are no such usages.
-            if (editMissionResourceIdUsageInOtherMissionsResult.MissionUsages.Any())
+            // The change is announced for every other mission that uses the resource. The
+            // resource's own mission is announced only when there are no such usages.
+            if (editMissionResourceIdUsageInOtherMissionsResult.Missions.Any())
             {
-                foreach (var missionUsage in editMissionResourceIdUsageInOtherMissionsResult.MissionUsages)
+                foreach (var missionUsage in editMissionResourceIdUsageInOtherMissionsResult.Missions)
                 {
-                    await this.resourceQueryingService.PublishResourceMissionStatusDynamics(data.ResourceId, missionUsage.MissionId);
+                    await this.resourceMissionNotificationSubservice.SendMissionResourceChangedNotification(new MissionResourceChangedNotificationContract
+                    {
+                        ActionType = ActionTypeEnum.Update,
+                        MissionId = missionUsage.Item1.Id,
+                        MissionResourceId = missionResource.Id
+                    });
                 }
             }
             else
             {
-                await this.resourceQueryingService.PublishResourceMissionStatusDynamics(data.ResourceId, missionResource.MissionId);
+                await this.resourceMissionNotificationSubservice.SendMissionResourceChangedNotification(new MissionResourceChangedNotificationContract
+                {
+                    ActionType = ActionTypeEnum.Update,
+                    MissionId = missionResource.MissionId,
+                    MissionResourceId = missionResource.Id
+                });
             }
 
             // Only one leading resource per organogram area and status is kept. The first other
@@ -926,20 +806,10 @@ internal partial class MissionResourceService : IMissionResourceService
                 }
             }
 
-            var dispatchNote = new DispatchNoteDataContract(
-                data.MissionResourceDispatchNumber,
-                data.Form,
-                data.MissionDispatchNumber,
-                data.MapLatitude.ToString(),
-                data.MapLongitude.ToString(),
-                data.MapAddress,
-                data.BackLocation,
-                data.TargetMapLatitude.ToString(),
-                data.TargetMapLongitude.ToString(),
-                data.NextResourceMissionNumber);
-
-            await this.dispatchNoteSubservice.Publicate(new List<DispatchNoteDataContract> { dispatchNote });
-            return new EditResourceResultContract();
+            return new EditResourceResultContract
+            {
+                DispatchNotesData = await this.dispatchNoteSubservice.GetDispatchNotesData(new[] { missionResource.Id })
+            };
         }
         catch (Exception exception)
         {
@@ -1294,6 +1164,42 @@ internal partial class MissionResourceService : IMissionResourceService
         }
 
         return ResourceAddEditResultEnum.Success;
+    }
+
+    /// <summary>
+    /// A resource id listed more than once in the request is reported as already used, so none of
+    /// its entries is added. Null when every id in the list is unique.
+    /// </summary>
+    private CheckResourceIdUniquenessInMissionResult ResourceIdUniquenessInList(List<AddResourceInputContract> resources)
+    {
+        var repeatedResources = resources.Where(r => r.Id != null)
+            .GroupBy(r => r.Id.Value)
+            .Where(g => g.Count() > 1)
+            .Select(g => new CheckResourceIdUniquenessInMissionResult.ResourceAlreadyUsedInMission { ResourceId = g.Key })
+            .ToList();
+
+        return repeatedResources.Any()
+            ? new CheckResourceIdUniquenessInMissionResult { ResourcesAlreadyUsedInMission = repeatedResources }
+            : null;
+    }
+
+    /// <summary>
+    /// Resources can be added only while the mission exists and is not closed.
+    /// </summary>
+    private async Task<bool> CanAddMissionResource(Guid missionId)
+    {
+        var mission = await this.missionRepository.GetSingleByIdAsync(missionId);
+        return mission != null && !mission.IsLocked;
+    }
+
+    /// <summary>
+    /// Adds the resource again to the mission the mission resource was moved to, and returns the
+    /// mission resource created there.
+    /// </summary>
+    private async Task<MissionResource> CreateOrCopyResourceToNewOnFlightMission(MissionResource missionResourceEntity, AddResourceInputContract addResourceInput, bool isFromAPI)
+    {
+        (_, MissionResource copiedMissionResource) = await this.AddResource(missionResourceEntity.MissionId, addResourceInput, null, isFromAPI);
+        return copiedMissionResource;
     }
 
     public Task<ResourceDeviceUsagesContract> GetDeviceUsagesByMonitoringId(Guid missionId, string monitoringId, Guid? excludeId)

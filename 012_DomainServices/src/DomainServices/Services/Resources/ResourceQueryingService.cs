@@ -1028,8 +1028,8 @@ public class ResourceQueryingService : IResourceQueryingService
         return dtoResources;
     }
     /// <summary>
-    /// When showIsUsedInOtherMission is false, IsUsed, MissionResourceIds and OrganogramAreaNames
-    /// consider every mission resource, including deleted ones and those in ended missions.
+    /// When showIsUsedInOtherMission is false, MissionResourcesIdsUsedInOtherMission considers
+    /// every mission resource, including deleted ones and those in ended missions.
     /// </summary>
     async Task<(List<ResourceMainDataContract> Resources, int Count)> GetResources(Expression<Func<Resource, bool>> condition, bool showIsUsedInOtherMission, int skip = 0, int take = -1)
     {
@@ -1056,49 +1056,22 @@ public class ResourceQueryingService : IResourceQueryingService
                         ResourceId = s.Id,
                         MissionResourceIds = missionResources.Where(m => m.ResourceId == s.Id).Select(m => m.Id),
                         ResourceName = s.Name,
-                        ResourceStationId = s.DepartmentStationId,
-                        s.IsArchived,
+                        ResourceStationId = s.DepartmentId,
                         s.RadioChannelId,
                         s.ServiceType,
                         s.ResourceTypeId,
                         SymbolId = s.ResourceType.SymbolId,
-                        RadioChannelName = s.RadioChannel.Name,
-                        ResourceTypeName = s.ResourceType.Name,
-                        MapInformationDepartmentStationId = s.MapInformationDepartmentStationId,
-                        IsActive = s.IsActive,
-                        SubordinateResources = s.SubordinateResources.Select(sr => new  { sr.SubordinateResource.Id, sr.SubordinateResource.Name }),
-                        IsUsed = missionResources.Any(m => m.ResourceId == s.Id),
-                        AreUsed = s.MissionResource.Any(m => m.DeleteDate == null && missionResources.Any(x => x.ResourceId == s.Id)),
-                        OrganizationName = s.DepartmentStation.Organization.Name,
-                        OrganogramAreaNames = missionResources
-                                .Where(m => m.ResourceId == s.Id && m.OrganogramAreaId != null)
-                                .OrderByDescending(m => m.AddDate)
-                                .Select(m=>m.OrganogramArea.Name).ToList(),
-                        HasStream = s.StreamInformation != null && (s.StreamInformation.IpCamUrl != null || s.StreamInformation.RtspUrl != null || s.StreamInformation.Urls.Any(url => url.VideoStreamUrl != null && !url.VideoStreamUrl.Name.StartsWith("MACS")))
                     }).ToListAsync();
         var results = data.Select(a => new ResourceMainDataContract
         {
             Id = a.ResourceId,
-            MissionResourceIds = a.MissionResourceIds,
+            MissionResourcesIdsUsedInOtherMission = a.MissionResourceIds.ToList(),
             Name = a.ResourceName,
-            ResourceStationId = a.ResourceStationId,
-            Archived = a.IsArchived,
-            RadioChannelId = a.RadioChannelId,
+            DepartmentStationId = a.ResourceStationId,
+            RadioChannel = a.RadioChannelId,
             ServiceType = a.ServiceType,
-            ResourceTypeId = a.ResourceTypeId,
-            Symbol = symbols.GetValueOrDefault(a.ServiceType),
-            RadioChannel = a.RadioChannelName,
-            ResourceType = a.ResourceTypeName,
-            SymbolId = a.SymbolId,
-            MapInformationDepartmentStationId = a.MapInformationDepartmentStationId,
-            BelongsToInMissionResourceId = a.MissionResourceIds.FirstOrDefault(),
-            ResourceActive = a.IsActive,
-            Subordinates = a.SubordinateResources.Select(sr => new SubordinateResourceContract { Id = sr.Id, Name = sr.Name }).ToList(),
-            IsUsed = a.IsUsed,
-            AreUsed = a.AreUsed,
-            OrganizationName = a.OrganizationName,
-            OrganogramAreaNames = a.OrganogramAreaNames.ToList(),
-            HasStream = a.HasStream
+            ResourceType = a.ResourceTypeId,
+            Symbol = a.SymbolId ?? symbols.GetValueOrDefault(a.ServiceType)?.Id,
         }).ToList();
         return (results, count);
     }
@@ -1253,7 +1226,6 @@ public class ResourceQueryingService : IResourceQueryingService
         var result = await this.GetResources(predicate, !MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionTypes.Contains(mission.MissionType) && !MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionCategories.Contains(mission.MissionCategory) && !MissionCategoryAndTypeHelper.IgnoresResourceUsageELSMissionTypes.Contains(mission.ElsMissionType), resourceFilterContract.Skip, resourceFilterContract.Take);
         return new ResourcesPagedMainDataContract
         {
-            DefaultResourceMainInfoId = session.DepartmentStationDefaultResourceMainInfoId,
             Resources = result.Resources,
             TotalCount = result.Count,
             IsWritePermited = true

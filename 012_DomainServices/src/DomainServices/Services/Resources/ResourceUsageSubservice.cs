@@ -20,16 +20,58 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
 
     private readonly IRepository<MissionResource> missionResourceRepository;
     private readonly IRepository<Mission> missionRepository;
+    private readonly IRepository<Resource> resourceRepository;
 
-    public ResourceUsageSubservice(IRepository<MissionResource> missionResourceRepository, IRepository<Mission> missionRepository)
+    public ResourceUsageSubservice(IRepository<MissionResource> missionResourceRepository, IRepository<Mission> missionRepository, IRepository<Resource> resourceRepository)
     {
         this.missionResourceRepository = missionResourceRepository;
         this.missionRepository = missionRepository;
+        this.resourceRepository = resourceRepository;
     }
 
     #endregion
 
     #region Validations
+
+    /// <summary>
+    /// A mission counts as training or simulation when its type, category or ELS type is in one of
+    /// the lists that ignore resource usage.
+    /// </summary>
+    public bool IsTrainingOrSimulation(Mission mission)
+    {
+        return MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionTypes.Contains(mission.MissionType)
+               || MissionCategoryAndTypeHelper.IgnoresResourceUsageMissionCategories.Contains(mission.MissionCategory)
+               || MissionCategoryAndTypeHelper.IgnoresResourceUsageELSMissionTypes.Contains(mission.ElsMissionType);
+    }
+
+    /// <summary>
+    /// In a training or simulation mission the resource's use in other missions does not count, so
+    /// the ids of those uses are cleared on the input.
+    /// </summary>
+    public Task ModifyResourceUsages(Guid missionId, SaveResourceInputContract resource)
+    {
+        resource.MissionResourcesIdsUsedInOtherMission = null;
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// Inputs routed to a mission other than the given one (through ChildMissionTobeAddedTo) are
+    /// created in that mission instead.
+    /// </summary>
+    public List<AddResourceInputContract> GetResourcesToCreateOrDuplicateToNewOnFlight(Mission mission, IEnumerable<AddResourceInputContract> resources)
+    {
+        return resources.Where(r => r.ChildMissionTobeAddedTo != null && r.ChildMissionTobeAddedTo != mission.Id).ToList();
+    }
+
+    /// <summary>
+    /// New inputs (without an id) can always be added; an existing resource only while it is active.
+    /// </summary>
+    public async Task<bool> CheckCanAddResource(IEnumerable<AddResourceInputContract> resources)
+    {
+        var idsOfResources = GetIdsOfResourcesToAdd(resources, false);
+
+        return !await resourceRepository.AnyAsync(r => idsOfResources.Contains(r.Id) && !r.IsActive);
+    }
 
 
 

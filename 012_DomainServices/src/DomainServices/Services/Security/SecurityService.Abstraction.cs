@@ -968,7 +968,7 @@ public partial class SecurityService : ISecurityService
         var synchronizationConfiguration = await _synchronizationConfigurationRetrievingService.GetLatestConfiguration();
 
         var isConfigurationInProgress = await IsConfigurationInProgress(user.SiteId, synchronizationConfiguration);
-        if (user.TypeOfUser.Is(TypeOfUserEnum.UserWithReadonlyPermissions))
+        if (user.TypeOfUser.Is(TypeOfUserEnum.Viewer))
         {
             isConfigurationInProgress = false;
         }

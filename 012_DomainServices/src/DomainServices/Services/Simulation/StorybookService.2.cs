@@ -189,30 +189,4 @@ public partial class StorybookService : IStorybookService
             Date = x.PlannedDate
         }).ToList();
     }
-
-    /// <summary>
-    /// Sort key for the storybook: events rank 0, messages 1 and information files 2, so ascending
-    /// order puts events first and information last.
-    /// </summary>
-    private int OrderByStorybookType(IStorybookItemContract storybookItemContract)
-    {
-        if (storybookItemContract is StorybookEventContract)
-        {
-            return 0;
-        }
-
-        if (storybookItemContract is StorybookMessageContract)
-        {
-            return 1;
-        }
-
-        if (storybookItemContract is StorybookInformationContract)
-        {
-            return 2;
-        }
-
-        // Any item type other than event, message or information throws here, so a new storybook
-        // item kind needs its own rank before it can be sorted.
-        throw new NotImplementedException();
-    }
 }

@@ -60,9 +60,9 @@ namespace DomainServices.Services.Simulation
             // instead of opening one per query.
             using (_dataContextProvider.CreateSharedDataContextScope())
             {
-                var messageItems = await GetMessageItems(filter);
-                var eventItems = await GetEventItems(filter);
-                var informationItems = await GetInformationItems(filter);
+                var messageItems = await GetItems(filter, CancellationToken.None);
+                var eventItems = await GetEventsAsync(filter);
+                var informationItems = await GetInformationsAsync(filter);
 
                 // Union removes duplicates using each contract's own equality, so two items that
                 // compare equal appear only once. Sort order: dated items first, then by date
@@ -104,6 +104,33 @@ namespace DomainServices.Services.Simulation
                 };
             }
         }
+
+        /// <summary>
+        /// Sort key for the storybook: events rank 0, messages 1 and information files 2, so ascending
+        /// order puts events first and information last.
+        /// </summary>
+        private int OrderByStorybookType(IStorybookItemContract storybookItemContract)
+        {
+            if (storybookItemContract is StorybookEventContract)
+            {
+                return 0;
+            }
+
+            if (storybookItemContract is StorybookMessageContract)
+            {
+                return 1;
+            }
+
+            if (storybookItemContract is StorybookInformationContract)
+            {
+                return 2;
+            }
+
+            // Any item type other than event, message or information throws here, so a new storybook
+            // item kind needs its own rank before it can be sorted.
+            throw new NotImplementedException();
+        }
+
 
         public async Task<SetSimulationMessageDateResultContract> DeployMessage(SimulationMessageDeploymentDto simulationMessageDeployment, Guid messageId)
         {
@@ -466,11 +493,11 @@ namespace DomainServices.Services.Simulation
         /// </summary>
         public async Task SendChangeRequestsToTemplate(Guid missionId, string userName)
         {
-            using DataEntitiesContext1 context = new DataEntitiesContext1();
-            var messages = context.SimulationMessage
+            using DataEntitiesContext context = _dataContextProvider.Get();
+            var messages = context.SimulationMessages
                 .Where(x => x.MissionId == missionId && !string.IsNullOrEmpty(x.ChangeRequest))
                 .ToList();
-            var events = context.SimulationEvent
+            var events = context.SimulationEvents
                .Where(x => x.MissionId == missionId && !string.IsNullOrEmpty(x.ChangeRequest))
                .ToList();
             var informations = context.SimulationInformation
@@ -491,7 +518,7 @@ namespace DomainServices.Services.Simulation
                 }
 
                 // This looks up each template row by itself, one query per item.
-                var templateMessage = context.TemplateMessage
+                var templateMessage = context.SimulationMessages
                     .FirstOrDefault(x => x.Id == message.TemplateMessageId.Value);
 
                 if (templateMessage == null)
@@ -511,7 +538,7 @@ namespace DomainServices.Services.Simulation
                     continue;
                 }
 
-                var templateMessage = context.TemplateEvent
+                var templateMessage = context.SimulationEvents
                     .FirstOrDefault(x => x.Id == @event.TemplateEventId.Value);
 
                 if (templateMessage == null)
@@ -529,7 +556,7 @@ namespace DomainServices.Services.Simulation
                     continue;
                 }
 
-                var templateInformation = context.TemplateInformation
+                var templateInformation = context.SimulationInformation
                     .FirstOrDefault(x => x.Id == information.TemplateInformationId.Value);
 
                 if (templateInformation == null)

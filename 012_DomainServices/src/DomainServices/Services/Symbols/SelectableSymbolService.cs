@@ -360,13 +360,13 @@ public partial class SelectableSymbolService : ISelectableSymbolService
             })
             .FirstAsync();
 
-        // These ids belong to resource group templates matching the mission's category and type.
-        // They are not used further here.
-        var existingGrpsInCurrentMission = await this.resourceGroupRepository.GetMany(c => c.MissionCategory == missionCategoryAndTypeValues.CategoryEnum && c.MissionType == missionCategoryAndTypeValues.TypeEnum).Select(c => c.Id).ToArrayAsync();
+        // Resource group templates carry no mission category or type, so every template is taken.
+        // These ids are not used further here.
+        var existingGrpsInCurrentMission = await this.resourceGroupRepository.GetAll().Select(c => c.Id).ToArrayAsync();
 
-        // Only templates for this mission's category and type that have a symbol are included, and
-        // only when groups, or the template's service category, were requested.
-        var resournceGroups = await this.resourceGroupRepository.GetMany(c => c.MissionCategory == missionCategoryAndTypeValues.CategoryEnum && c.MissionType == missionCategoryAndTypeValues.TypeEnum && c.Symbol != null && (selectableCategories.Contains(SelectableSymbolCategoryEnum.MissionResourceGroup)|| selectableCategories.Contains(selectableSymbolEnumMappingService.GetSRCategoryEnumForSelectableSymbolResourceServices(c.ServiceType)))).Select(r => new 
+        // Only templates that have a symbol are included, and only when groups, or the template's
+        // service category, were requested.
+        var resournceGroups = await this.resourceGroupRepository.GetMany(c => c.Symbol != null && (selectableCategories.Contains(SelectableSymbolCategoryEnum.MissionResourceGroup)|| selectableCategories.Contains(selectableSymbolEnumMappingService.GetSRCategoryEnumForSelectableSymbolResourceServices(c.ServiceType)))).Select(r => new 
         { 
             r.Id, 
             SymbolId = r.Symbol == null?((Guid?)null):r.Symbol.Id, 

@@ -51,7 +51,7 @@ internal class VictimFormSubservice(
         formContract.OtherObservations = victimObservationHintDictionary.GetValues(d => new ValueItemContract {Value = d.Text});
         // Lists only active users that are not system or extended-system accounts. This list, the
         // hints and the collection points are not limited to the mission.
-        formContract.AssignedUsers = userDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => (u.AccountDeactivated == false && u.TypeOfUser != UserTypeEnum.System && u.TypeOfUser != UserTypeEnum.ExtendedSystem));
+        formContract.AssignedUsers = userDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => (u.AccountDeactivated == false && u.TypeOfUser != TypeOfUserEnum.SystemUser && u.TypeOfUser != TypeOfUserEnum.ExtendedSystem));
         formContract.DoctorResources = missionResourceDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => u.IsDoctorResource && u.DeleteDate == null && u.MissionId == missionId);
         formContract.TransportResources = missionResourceDictionary.GetIdentifiableValues(u => new IdentifiableValueItemContract { Id = u.Id, Value = u.Name }, u => u.IsTransportResource && u.DeleteDate == null && u.MissionId == missionId);
         formContract.TriageCollectionPoints = victimTriageLocationDictionary.GetOrderedIdentifiableValues(p => new IdentifiableValueItemContract { Id = p.Id, Value = p.Name }, p => p.Order);

@@ -19,8 +19,8 @@ internal partial class VictimService : IVictimService
     /// Returns one summary per distinct non-empty id, in first-seen order. Ids with no history
     /// still get a row, with empty strings and null values.
     /// </summary>
-    public async Task<List<VictimHistorySummaryContract>> GetHistorySummariesAsync(
-        VictimHistoryMassFetchContract contract)
+    public async Task<List<VictimHistorySummaryContract>> GetHistorySummaryForVictims(
+        VictimHistorySummaryRequestContract contract)
     {
         // A null contract or null id list returns an empty list without querying.
         if (contract?.VictimIds is null)
@@ -38,35 +38,35 @@ internal partial class VictimService : IVictimService
 
         // Each history field is fetched in its own query. Contains over the id list becomes an IN
         // filter, so the query size grows with the batch.
-        var triageAfterHistory = await _victimHistoryRepository.GetAll()
-            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == (int)VictimFieldEnum.TriageAfterEvaluation)
+        var triageAfterHistory = await victimHistoryRepository.GetAll()
+            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == VictimFieldEnum.TriageAfterEvaluation)
             .OrderByDescending(h => h.DateCreated)
             .Select(h => new { h.VictimId, h.Value, h.DateCreated })
             .ToListAsync();
 
-        var transferHistory = await _victimHistoryRepository.GetAll()
-            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == (int)VictimFieldEnum.TransferredDestination)
+        var transferHistory = await victimHistoryRepository.GetAll()
+            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == VictimFieldEnum.TransferredDestination)
             .OrderByDescending(h => h.DateCreated)
             .Select(h => new { h.VictimId, h.Value, h.DateCreated })
             .ToListAsync();
 
-        var triageDuringHistory = await _victimHistoryRepository.GetAll()
-            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == (int)VictimFieldEnum.TriageDuringEvaluation)
+        var triageDuringHistory = await victimHistoryRepository.GetAll()
+            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == VictimFieldEnum.TriageDuringEvaluation)
             .OrderByDescending(h => h.DateCreated)
             .Select(h => new { h.VictimId, h.Value, h.DateCreated })
             .ToListAsync();
 
         // The user name is read through the User navigation inside the projection, so no separate
         // user lookup is needed.
-        var lastModifiedHistory = await _victimHistoryRepository.GetAll()
-            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == (int)VictimFieldEnum.ModifyTriageInfo)
+        var lastModifiedHistory = await victimHistoryRepository.GetAll()
+            .Where(h => victimIds.Contains(h.VictimId) && h.VictimField == VictimFieldEnum.ModifyTriageInfo)
             .OrderByDescending(h => h.DateCreated)
             .Select(h => new { h.VictimId, UserName = h.User.Name, h.DateCreated })
             .ToListAsync();
 
         // Rows with a null VictimId are filtered out. The grouping key stays Guid?, and a Guid
         // lookup converts to it implicitly.
-        var victimTriageHistory = await _victimTriageHistoryRepository.GetAll()
+        var victimTriageHistory = await victimTriageHistoryRepository.GetAll()
             .Where(t => t.VictimId != null && victimIds.Contains(t.VictimId.Value))
             .Select(t => new
             {

@@ -22,7 +22,7 @@ public class UploadActivationContract : IValidatableObject, IFileContract
         {
             var translation = new ValidationErrorTranslation
             {
-                TranslationKey = EnumHelper.GetTranslationKey(ActivationVerificationResultEnum.Missing)
+                TranslationKey = EnumHelper.GetTranslationKey(ActivationVerificationResultEnum.NoActivationFile)
             };
             yield return new ValidationResult(translation.ToString());
         }

@@ -22,7 +22,7 @@ public class UploadLicenseContract : IValidatableObject, IFileContract
         {
             var translation = new ValidationErrorTranslation
             {
-                TranslationKey = EnumHelper.GetTranslationKey(LicenseVerificationResultEnum.Missing)
+                TranslationKey = EnumHelper.GetTranslationKey(LicenseVerificationResultEnum.NoLicenseFile)
             };
             yield return new ValidationResult(translation.ToString());
         }

@@ -43,6 +43,36 @@ namespace DomainServices.Contracts.Administration.SynchronizationClients
     /// </summary>  
     public bool AllowElsMissionSynchronization { get; set; }
 
+    /// <summary>
+    /// Events generation mode of client
+    /// </summary>
+    public ClientGenerateEventsModeEnum EventsGenerationMode { get; set; }
+
+    /// <summary>
+    /// Events generation mode as text
+    /// </summary>
+    public string EventsGenerationModeString { get; set; }
+
+    /// <summary>
+    /// Date of the last published global event
+    /// </summary>
+    public DateTime? LastPublishedGlobalEventDate { get; set; }
+
+    /// <summary>
+    /// Date of the last client notification
+    /// </summary>
+    public DateTime? LastClientNotificationDate { get; set; }
+
+    /// <summary>
+    /// Whole days since the last published global event
+    /// </summary>
+    public int? DaysSinceLastPublishedEvent { get; set; }
+
+    /// <summary>
+    /// Whole days since the last client notification
+    /// </summary>
+    public int? DaysSinceLastClientNotification { get; set; }
+
     /// <summary>  
     /// List of departments  
     /// </summary>  

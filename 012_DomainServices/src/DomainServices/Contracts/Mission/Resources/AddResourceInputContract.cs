@@ -18,6 +18,9 @@ namespace DomainServices.Contracts.Mission.Resources
         public List<ResourceGroupMemberInputContract> Members { get; set; }
         public Guid? GroupingMissionResourceId { get; set; }
         public bool IsSingleMissionResource { get; set; }
+        public MissionTypeEnum MissionType { get; set; }
+        public MissionTypeEnum ResourceDataMissionType { get; set; }
+        public bool IsMissionElsTakenover { get; set; }
 
         /// <summary>
         /// Adds up the nominal crew counts of all members, and a member without

@@ -14,6 +14,7 @@ namespace DomainServices.Contracts.Mission.Resources
         public ResourceAddEditResultEnum AddResult { get; set; } 
         public ResourceUsageCheckResult NotAdded { get; set; }
         public  List<Guid> Guids { get; set; }
+        public string Message { get; set; }
         /// <summary>
         /// Starts empty, so callers can enumerate it without a null check when no dispatch notes
         /// were produced.

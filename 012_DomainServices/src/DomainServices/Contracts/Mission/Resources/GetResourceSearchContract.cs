@@ -19,6 +19,8 @@ public class GetResourceSearchContract
     
     public List<Guid> EquipmentIds { get; set; } = new();
 
+    public List<Guid> ExceptionResourceGroupTemplateIds { get; set; } = new();
+
     public bool OwnResourcesOnly { get; set; } = false;
 
     public bool OwnDepartmentOnly { get; set; } = false;

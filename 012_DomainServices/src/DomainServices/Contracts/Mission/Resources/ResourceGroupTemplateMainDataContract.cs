@@ -10,4 +10,5 @@ public class ResourceGroupTemplateMainDataContract : ResourceMainDataContract
 {
     public List<ResourceGroupMemberContract> Members { get; set; }
     public Guid ResourceGroupTemplateId { get; set; }
+    public bool IsUsedInMission { get; set; }
 }

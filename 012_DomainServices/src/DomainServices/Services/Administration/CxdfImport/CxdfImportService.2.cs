@@ -469,4 +469,55 @@ internal partial class CxdfImportService : ICxdfImportService
             await IncreaseAddedCount();
         }
     }
+    /// <summary>
+    /// Missions go through the mission service like the other kinds; matching is on the mission id.
+    /// </summary>
+    private Task ProcessMission(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context)
+        => AddOrEditImportedEntity(JsonConvert.DeserializeObject<global::Contracts.Import.MissionFormImportInputContract>(data), ifExist, context, missionService, missionService);
+
+    /// <summary>
+    /// A row is a landmark object type when it carries a symbol, otherwise an object category. The
+    /// context holds no unique values for this kind, so every row is added; parents are linked by
+    /// name in ConnectCategoryAndTypeWithParent.
+    /// </summary>
+    private async Task ProcessCategoriesAndTypes(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context)
+    {
+        var typeContract = JsonConvert.DeserializeObject<global::Contracts.Administration.ObjectManagement.LandmarkObjectTypImportContract>(data);
+
+        if (typeContract.SymbolId == Guid.Empty)
+        {
+            var categoryContract = JsonConvert.DeserializeObject<global::Contracts.Administration.ObjectManagement.ObjectCategoryImportContract>(data);
+            categoryContract.ParentId = null;
+            categoryContract.Id = (await objectCategoryService.Add(categoryContract)).Id;
+            await IncreaseAddedCount();
+
+            if (!string.IsNullOrEmpty(categoryContract.ParentCategoryName))
+                parentObjectCategory.Add(Tuple.Create(categoryContract, categoryContract.ParentCategoryName));
+            return;
+        }
+
+        typeContract.CategoryId = null;
+        typeContract.Id = (await landmarkObjectTypeService.Add(typeContract)).Id;
+        await IncreaseAddedCount();
+
+        if (!string.IsNullOrEmpty(typeContract.ParentCategoryName))
+            parentObjectForTypeContract.Add(Tuple.Create(typeContract, typeContract.ParentCategoryName));
+    }
+
+    /// <summary>
+    /// Staging area abbreviations, group leaders of predefined groups, folders, telematics, map
+    /// templates and on-map objects have no import routine in this version: each row is counted as
+    /// skipped. These kinds get no context.
+    /// </summary>
+    private Task ProcessStagingAreaAbreviation(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context) => IncreaseSkippedCount();
+
+    private Task ProcessPredefinedGroupsGroupLeaders(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context) => IncreaseSkippedCount();
+
+    private Task ProcessFolders(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context) => IncreaseSkippedCount();
+
+    private Task ProcessTelematics(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context) => IncreaseSkippedCount();
+
+    private Task ProcessMapTemplates(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context) => IncreaseSkippedCount();
+
+    private Task ProcessOnMaps(string data, ReactionIfErrorEnum ifExist, CxdfProcessingContext context) => IncreaseSkippedCount();
 }

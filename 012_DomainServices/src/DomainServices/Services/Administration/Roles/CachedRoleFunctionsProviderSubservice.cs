@@ -57,7 +57,7 @@ namespace DomainServices.Services.Administration.Roles
             {
                 // The flags are stored as the decimal text of their integer value, for example "5"
                 // for the flags with the values 1 and 4.
-                if (int.TryParse(Encoding.UTF8.GetString(cachedValue, 0, cachedValue.Length), out var functions))
+                if (long.TryParse(Encoding.UTF8.GetString(cachedValue, 0, cachedValue.Length), out var functions))
                 {
                     return (RoleFunctionEnum)functions;
                 }
@@ -75,7 +75,7 @@ namespace DomainServices.Services.Administration.Roles
                                                                   .SingleAsync();
 
             // The expiry is absolute, so reading the entry again does not extend its lifetime.
-            await cache.SetAsync(cacheKey, Encoding.UTF8.GetBytes(((int)roleFunctions).ToString()), new DistributedCacheEntryOptions { AbsoluteExpirationRelativeToNow = TimeSpan.FromSeconds(CacheExpirationInSeconds)});
+            await cache.SetAsync(cacheKey, Encoding.UTF8.GetBytes(((long)roleFunctions).ToString()), new DistributedCacheEntryOptions { AbsoluteExpirationRelativeToNow = TimeSpan.FromSeconds(CacheExpirationInSeconds)});
 
             return roleFunctions;
         }

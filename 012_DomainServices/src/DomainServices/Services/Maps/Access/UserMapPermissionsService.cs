@@ -8,6 +8,7 @@ using DomainServices.Interfaces.Synchronization.Handlers;
 using DomainServices.Security;
 using DomainServices.Security.Sessions;
 using Licensing;
+using Licensing.Enums;
 using Services.CommonServices;
 using Common.Exceptions;
 namespace DomainServices.Services.Maps.Access;

@@ -917,10 +917,10 @@ internal abstract class BaseOrganogramService<TEntity>
         if (bizUserSession.DepartmentStationId.HasValue) departmentIds.Add(bizUserSession.DepartmentStationId.Value);
 
         var leaders = await usersRepository.GetAll().Where(user =>
-                        (user.TypeOfUser == UserTypeEnum.DisponentGboLeitung || user.TypeOfUser == UserTypeEnum.SKGBOFuehrungKomponenten) &&
+                        (user.TypeOfUser == TypeOfUserEnum.DisponentGboLeitung || user.TypeOfUser == TypeOfUserEnum.SKGBOFuehrungKomponenten) &&
                         !user.AccountDeactivated &&
                         (user.UserDepartmentStations.Any(uds => departmentIds.Contains(uds.DepartmentStationId))
-                         || user.TypeOfUser == UserTypeEnum.SKGBOFuehrungKomponenten))
+                         || user.TypeOfUser == TypeOfUserEnum.SKGBOFuehrungKomponenten))
                     .Select(user => new GetOrganogramFormLeaderContract() { Text = user.Name })
                     .ToListAsync();
 
@@ -929,7 +929,7 @@ internal abstract class BaseOrganogramService<TEntity>
 
     private async Task<List<GetOrganogramFormLeaderContract>> GetLeadersForDepartment(Guid? departmentId)
     {
-        var leaders = await usersRepository.GetAll().Where(user => (user.TypeOfUser == UserTypeEnum.DisponentGboLeitung || user.TypeOfUser == UserTypeEnum.SKGBOFuehrungKomponenten) && !user.AccountDeactivated && user.UserDepartmentStations.Any(uds => uds.DepartmentStationId == departmentId))
+        var leaders = await usersRepository.GetAll().Where(user => (user.TypeOfUser == TypeOfUserEnum.DisponentGboLeitung || user.TypeOfUser == TypeOfUserEnum.SKGBOFuehrungKomponenten) && !user.AccountDeactivated && user.UserDepartmentStations.Any(uds => uds.DepartmentStationId == departmentId))
             .Select(user => new GetOrganogramFormLeaderContract() { Text = user.Name }).ToListAsync();
         return leaders.OrderBy(x => x.Text).ToList();
     }

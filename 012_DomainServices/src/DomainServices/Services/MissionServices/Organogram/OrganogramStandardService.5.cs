@@ -150,8 +150,6 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
             await CreateRefreshNotification(missionIdOfMainMission.Value);
         }
 
-        await BuildAndCacheStationResultsAsync(entity);
-
         await SendNotificationGrpc(notification, entity);
 
         return new OperationResultContract();

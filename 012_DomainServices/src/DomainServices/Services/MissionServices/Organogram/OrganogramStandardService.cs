@@ -32,6 +32,9 @@ using DomainServices.Interfaces.Messages.RequestHandling;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext;
 using Services.CommonServices;
+using Common.Exceptions;
+using DomainServices.Contracts.Missions;
+using DomainServices.Dto.Messages.RequestHandling;
 
 namespace DomainServices.Services.MissionServices.Organogram;
 
@@ -120,26 +123,38 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         {
             return validationContract;
         }
-        // An empty ResourceId skips this check; otherwise a mission resource may sit in only one
-        // area.
-        if (!Equals(Guid.Empty, addEditOrganogramItemContract.ResourceId) && await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).AnyAsync(x => x.ResourceId == addEditOrganogramItemContract.ResourceId))
+
+        await using var transactionScope = dataContextProvider.CreateTransactionScope();
+
+        await ClearDepartmentUsage(addEditOrganogramItemContract.DepartmentStationId, addEditOrganogramItemContract.MissionId);
+
+        var entity = addEditOrganogramItemContract.ToEntity();
+        if (dateCreated is not null)
         {
-            return new AddOrganogramResultContract(Guid.Empty, false, new StructureChangeMessageDataContract(), "Die Einsatzressource ist bereits in einem anderen Führungskanal vorhanden.");
+            entity.DateCreated = dateCreated.Value;
         }
 
-        // The sorting index is computed before the entity is created so the new area lands at its
+        // The sorting index is computed before the entity is stored so the new area lands at its
         // intended position.
-        await CalculateSortingNumber(addEditOrganogramItemContract);
-        // IsDepartment is derived from the type and overrides whatever the caller sent.
-        addEditOrganogramItemContract.IsDepartment = addEditOrganogramItemContract.Type == (int)OrganogramAreaTypeEnum.Group;
-        return await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).AddNewItem(() => CreateOrganogramAreaEntity(addEditOrganogramItemContract, dateCreated: dateCreated), async (entity, _) =>
-        {
-            await organogramHistoryService.AddHistory(entity);
-            UpdateMissionDispatchAreaIfCurrent(entity, addEditOrganogramItemContract, true);
-            // Inside the add callback so the message carries the id and sorting index of the saved
-            // entity.
-            return new StructureChangeMessageDataContract(entity.ParentAreaId, entity.Id, entity.SortingIndex, addEditOrganogramItemContract.PreviousId, "CommandCreated", addEditOrganogramItemContract.MissionNumber);
-        });
+        entity.SortingIndex = await GetSortingIndex(addEditOrganogramItemContract);
+
+        var id = await organogramAreasRepository.AddAsync(entity);
+
+        await organogramAreaMarkerSubservice.AddMarkerHistoryEntryAsync(id);
+
+        await organogramHistoryService.AddHistory(entity);
+
+        var structureChangeMessageData = await structureChangeSubservice.GetStructureChangeMessageDataWhenAdd(id, addEditOrganogramItemContract);
+
+        availableMessageReceiversAndSendersRequestContainer.TryAdd(addEditOrganogramItemContract.MissionId, new AvailableMessageReceiversAndSendersRequestDto(addEditOrganogramItemContract.MissionId, entity.SiteId));
+
+        await transactionScope.CommitAsync();
+
+        await CreateRefreshNotification(addEditOrganogramItemContract.MissionId);
+
+        await organogramSynchronizationSubservice.PublishCreateOrganogramAreaEvent((AddEditOrganogramStandardItemContract)addEditOrganogramItemContract, id, addEditOrganogramItemContract.MissionId, entity.DateCreated, entity.SiteId);
+
+        return new AddOrganogramResultContract(id, true, structureChangeMessageData);
     }
 
     private async Task<Guid?> CheckExistingMissionArea(Guid missionId)
@@ -189,22 +204,16 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
 
     private async Task UpdateChildMissionDispatchAreaOnEdit(AddEditOrganogramItemContract addEditOrganogramItemContract)
     {
-        if (addEditOrganogramItemContract.ChildMissionId is null)
-        {
-            return;
-        }
-        // ChildMissionId is used as an area id; an unknown id is ignored.
-        OrganogramArea? organogramArea = await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).GetByIdOrDefaultAsync(addEditOrganogramItemContract.ChildMissionId.Value);
+        // The dispatch areas of the child missions take the edited values; their own id, mission
+        // and parent stay as stored.
+        var childDispatchAreas = await organogramAreasRepository.GetMany(x => x.Mission.ParentMissionId == addEditOrganogramItemContract.MissionId
+            && x.Type == OrganogramAreaTypeEnum.Dispatch && x.DeleteDate == null).ToListAsync();
 
-        if (organogramArea is null)
+        foreach (var organogramArea in childDispatchAreas)
         {
-            return;
+            addEditOrganogramItemContract.ToUpdatedEntity(organogramArea, true);
+            await organogramAreasRepository.UpdateAsync(organogramArea);
         }
-        organogramArea.IsMissionDispatchArea = addEditOrganogramItemContract.IsMissionDispatchArea;
-        await organogramAreasRepository.UpdateAsync(organogramArea);
-        // Records old and new parent so synchronization can follow the move of the child mission
-        // area.
-        VirtualSynchronizationPath.Add(addEditOrganogramItemContract.ChildMissionId.Value, (addEditOrganogramItemContract.OldParentId, addEditOrganogramItemContract.ParentId));
     }
 
     private async Task<AddOrganogramResultContract?> Validate(AddEditOrganogramItemContract contract)
@@ -265,188 +274,249 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         return new GetOrganogramAreasForMapContract { OrganogramAreas = organograms };
     }
 
-    public Task<OperationResultContract> Delete(Guid id, bool deleteChildMissionForMissionArea = false)
+    /// <summary>
+    /// Deletes an area only when it has no live children and no mission resources, with mission
+    /// resources on a MissionArea not counting. Mission and enforcement areas are soft-deleted
+    /// recursively. Other types are soft-deleted, their damages with them, and any linked mission is
+    /// detached.
+    /// </summary>
+    public async Task<OperationResultContract> Delete(Guid id, bool deleteChildMissionForMissionArea = false)
     {
-        return ((DataContextRepository<OrganogramArea>)organogramAreasRepository).DeleteItem(id, async (organogramAreaEntity, dateDeleted) =>
+        // Repositories used during this call share one data context, so the loaded area and
+        // its includes are tracked by the same context that saves them.
+        using var _ = dataContextProvider.CreateSharedDataContextScope();
+
+        // har underavdelningar
+        var hasChildren = await organogramAreasRepository.GetMany(x => x.ParentAreaId == id && x.DeleteDate == null).AnyAsync();
+
+        // Children that are already soft-deleted, meaning they have a DeleteDate, do not block
+        // the delete.
+        if (hasChildren)
+            throw new ValidationErrorException(new ValidationError()
+            {
+                MemberName = "OrganogramArea",
+                ClientMessage = new TranslatedClientMessage("OrganogramValidation_OrganogramAreaWithChildrenCanNotBeDeleted")
+            });
+
+        //har uppdrag
+        var hasMissionResources = await missionResourcesRepository.GetMany(x => x.OrganogramAreaId == id && x.OrganogramArea.Type != OrganogramAreaTypeEnum.Mission).AnyAsync();
+
+        // A MissionArea may be deleted while it still holds mission resources. Every other
+        // type must be empty first.
+        if (hasMissionResources)
+            throw new ValidationErrorException(new ValidationError()
+            {
+                MemberName = "OrganogramArea",
+                ClientMessage = new TranslatedClientMessage("OrganogramValidation_OrganogramAreaWithMissionResourcesCanNotBeDeleted")
+            });
+
+        var deleteSectorResultContract = new DeleteSectorResultContract();
+
+        //pga vi kollar på uppdrag för att radera så måste vi lägga in InclutdeMulipple
+        var organogramArea =
+            await organogramAreasRepository.GetSingleByIdAsync(id, "ParentArea", "Damages", "MissionResources", "Childrens", nameof(OrganogramArea.MissionAsOrganogramArea));
+
+        // The linked mission is captured before the link is cleared further down. The update
+        // notification at the end still needs it after MissionAsOrganogramArea has been set to
+        // null.
+        var mission = organogramArea.MissionAsOrganogramArea;
+        if (organogramArea.Type is OrganogramAreaTypeEnum.Mission or OrganogramAreaTypeEnum.Enforcement)
         {
-            var organogramService = organogramAreasRepository;
+            // för att ta bort rätt intervall
+            await RecursiveSoftDeleteOrO(organogramArea);
+            // History is written only for these types. The other branch records none here.
+            await organogramHistoryService.AddHistory(organogramArea);
+        }
+        else
+        {
+            var userSession = await userSessionManager.GetCurrentUserSession();
 
-            using var transaction = await organogramAreasRepository.BeginTransactionAsync();
+            // The structure-change data is built before the delete, while the area and its
+            // parent link are still intact.
+            deleteSectorResultContract.StructureChangeMessageData = await structureChangeSubservice.GetStructureChangeMessageDataWhenDelete(organogramArea.Id, organogramArea.ParentAreaId, organogramArea.Type, userSession.CurrentRoleId);
 
-            // Children are written to history before they are deleted so their last state is kept.
-            var children = organogramService.GetMany(x => x.ParentAreaId == organogramAreaEntity.Id);
-            await AddChildrenToHistory(dateDeleted, children);
-            await DeleteChildren(children);
+            await organogramAreaMarkerSubservice.DeleteMarkerAsync(organogramArea);
 
-            await RemoveAllAssignedMessagesFromAreaAndFromSubGroupsAndDamagesAsync(organogramAreaEntity);
-
-            await organogramHistoryService.AddHistoryWithDateDeleted(organogramAreaEntity);
-
-            missionResourceStatusRepository.DeleteResourceStatusesByAreaId(id);
-
-            await DeleteInformations(id);
-            await organogramSynchronizationSubservice.PublishDeleteEvent(organogramAreaEntity, dateDeleted);
-            await DeleteMissionDispatchAreaIfCurrent(organogramAreaEntity);
-
-            await fileService.DeleteFilesAsync<OrganogramArea>(organogramAreaEntity.Id);
-
-            var organogramArea = await ((DataContextRepository<OrganogramArea>)organogramAreasRepository).GetSingleByIdAsync(id);
-
-            if (!organogramArea.IsMissionResponsibility)
-            {
-                var isMissionResponsible = await checkIsMissionResponsibleService.Check(new CheckIsMissionResponsibleForAreaContract(organogramArea.Id, organogramArea.MissionId.GetValueOrDefault()));
-
-                if (isMissionResponsible.IsMissionResponsible)
-                {
-                    // Runs after children, messages, history, resource statuses, informations and
-                    // files were already processed, but inside the transaction that is only
-                    // committed at the end, so an exception here leaves the delete uncommitted.
-                    throw new HttpException("Ein anderer Einsatzführer ist den Einsatz ausgerückt. Sie bitten diesen Einsatzbereich zu entsperren: ", HttpStatusCode.Locked);
-                }
-            }
-
-            var missionAsOrganogramArea = await missionAsOrganogramService.IsMissionAsOrganogramArea(organogramAreaEntity.Id);
-
-            // Deleting an area that stands for a mission always throws Locked; the message is null
-            // unless deleteChildMissionForMissionArea is set, in which case it carries the mission
-            // number followed by the token built from the mission id.
-            if (missionAsOrganogramArea != null)
-            {
-                HttpException httpException;
-
-                var  deleteToken = $"Alarmierung{organogramAreaEntity.MissionId}";
-
-                if (!deleteChildMissionForMissionArea)
-                {
-                    httpException = new HttpException(null, HttpStatusCode.Locked);
-                }
-                else
-                {
-                    httpException = new HttpException($"{missionAsOrganogramArea.MissionNumber}{deleteToken}", HttpStatusCode.Locked);
-                }
-              
-                throw httpException;
-            }
-
-            // Only reachable when the area is not a mission area, since that case threw above.
+            // Only when the caller asks for it, a MissionArea's own mission loses its parent
+            // mission. The change is saved through the mission edit path, not through a direct
+            // update.
             if (deleteChildMissionForMissionArea)
             {
-                await missionAsOrganogramService.DeleteMissionAsOrganogramArea(id);
+                if (organogramArea != null && organogramArea.Type == OrganogramAreaTypeEnum.Mission && organogramArea.MissionAsOrganogramArea != null)
+                {
+                    organogramArea.MissionAsOrganogramArea.ParentMissionId = null; //Child mission should be detacheted from parent mission int the databse.
+                    // här behöver vi göra edit på uppdraget
+                    var missionInformationFormInputContract = new MissionInformationFormInputContract();
+                    missionInformationFormInputContract.FillMissionInformationFormInputContract(organogramArea.MissionAsOrganogramArea);
+
+                    await missionInformationService.Edit(missionInformationFormInputContract);
+                }
             }
 
-            // The area is soft-deleted by setting DeleteDate; the row stays and map queries filter
-            // on DeleteDate == null.
-            organogramAreaEntity.DeleteDate = dateDeleted;
+            //ta bort skada som representerar staber
+            var deleteTime = DateTime.UtcNow;
+            // One timestamp is used for the area and all of its damages, so they share the
+            // same DeleteDate.
+            organogramArea.DeleteDate = deleteTime;
+            // The mission link is cleared on the soft-deleted row, so the mission no longer
+            // points to a deleted area.
+            organogramArea.MissionAsOrganogramAreaId = null;
+            organogramArea.MissionAsOrganogramArea = null;
+            organogramArea.ExternalId = null;//store organizations use this ExternalId to deside if an organogramarea have been added from another store organization 
+            await organogramAreasRepository.UpdateAsync(organogramArea);
 
-            await organogramAreasRepository.UpdateAsync(organogramAreaEntity);
+            var damages = organogramArea.Damages.ToList();
+            // Each damage is given the shared timestamp and loses its marker. The damages
+            // are then saved together in one range update.
+            foreach (var damage in damages)
+            {
+                damage.DeleteDate = deleteTime;
+                await damageMarkerSubservice.DeleteMarkerAsync(damage);
+            }
 
-            await transaction.CommitAsync();
+            await damagesRepository.UpdateRangeAsync(damages);
+        }
 
-            // Index 0 is passed in the previous-id slot of the delete message.
-            return new StructureChangeMessageDataContract(organogramAreaEntity.ParentAreaId, organogramAreaEntity.Id,
-                organogramAreaEntity.SortingIndex, 0, "CommandDeleted", organogramAreaEntity?.Mission?.MissionNumber);
-        });
+        // The delete event is published for both branches.
+        await organogramSynchronizationSubservice.PublishDeleteOrganogramAreaEvent(id, organogramArea);
+
+        // This uses the owning MissionId, which is separate from the MissionAsOrganogramArea
+        // link cleared above. The owning mission and any mission found by
+        // CheckExistingMissionArea get their caches and views refreshed.
+        if (organogramArea?.MissionId is not null)
+        {
+            var hasParent = await CheckExistingMissionArea(organogramArea.MissionId!.Value);
+
+            availableMessageReceiversAndSendersRequestContainer.TryAdd(organogramArea.MissionId!.Value, new AvailableMessageReceiversAndSendersRequestDto(organogramArea.MissionId!.Value, organogramArea.SiteId));
+            await CreateRefreshNotification(organogramArea.MissionId);
+            if (hasParent is not null)
+                await CreateRefreshNotification(hasParent);
+        }
+
+        // The notification goes out only when the area represented a mission, using the
+        // instance captured before the link was cleared.
+        if (mission != null)
+        {
+            var notification = missionNotificationHandlerFactory();
+            await notification.Handle(new MissionNotification(mission,
+                    MissionNotificationChangeType.Updated), CancellationToken.None);
+        }
+
+        deleteSectorResultContract.Success = true;
+        return deleteSectorResultContract;
+    }
+
+    /// <summary>
+    /// Soft-deletes the area and, level by level, its live sub-areas with the same timestamp.
+    /// </summary>
+    private async Task RecursiveSoftDeleteOrO(OrganogramArea organogramArea, DateTime? deleteTime = null)
+    {
+        var deleteDate = deleteTime ?? DateTime.UtcNow;
+        var children = await organogramAreasRepository.GetMany(x => x.ParentAreaId == organogramArea.Id && x.DeleteDate == null).ToListAsync();
+
+        foreach (var child in children)
+        {
+            await RecursiveSoftDeleteOrO(child, deleteDate);
+        }
+
+        organogramArea.DeleteDate = deleteDate;
+        organogramArea.ExternalId = null;
+        await organogramAreasRepository.UpdateAsync(organogramArea);
     }
 
     public async Task<MergeSectorsResultContract> Merge(MergeContract mergeContract, DateTime? dateModified = null)
     {
-        bool isMissionRepsonsibilityChange = false;
-
-        var dateModifiedTime = dateModified ?? DateTime.UtcNow;
-        OrganogramArea data;
-        if (Equals(mergeContract.OrganogramForm.Id, Guid.Empty) || mergeContract.OrganogramForm.Id is null)
+        // Everything up to CommitAsync runs inside one transaction scope, so if any step before it
+        // throws, the method never reaches the commit and nothing is committed. The scope is
+        // disposed when the using block ends.
+        await using (var transactionScope = dataContextProvider.CreateTransactionScope())
         {
-            var tempContractAddOrgano = new AddEditOrganogramItemContract();
-            AddEditOrganogramItemContractExtension.FillObject(tempContractAddOrgano, mergeContract.OrganogramForm);
+            // One timestamp is used for every change in this merge: the modified date, the soft
+            // delete and the published event. A replayed merge that passes dateModified keeps the
+            // caller's time rather than the local clock. For example, passing 10:00 stamps all
+            // three with 10:00.
+            var curentTime = dateModified ?? DateTime.UtcNow;
 
-            var result = await Add(tempContractAddOrgano, dateModifiedTime);
-            // After Add the id was empty, so the new area id from the result is used.
-            data = await organogramAreasRepository.GetSingleByIdAsync(Equals(mergeContract.OrganogramForm.Id, Guid.Empty) || mergeContract.OrganogramForm.Id is null ? result.AreaId : (Guid)mergeContract.OrganogramForm.Id);
+            // The structure change data is read before any entity is touched, so it describes the
+            // tree as it was before the merge. If this call moved below the updates, it would see
+            // the merged state instead.
+            var structureChangeMessageData = await structureChangeSubservice.GetStructureChangeMessageDataWhenMergeOrSubItem(mergeContract.SourceId, mergeContract.DestinationId, OrganogramStructureChangeModeEnum.Merge, mergeContract.RoleId);
+
+            // The named navigations are loaded with the source because the merge reads them.
+            // Removing one would hand the merge helpers an unloaded collection.
+            var source = await organogramAreasRepository.GetSingleByIdAsync(mergeContract.SourceId, "MissionResources", "Damages", "Childrens", "Markers");
+
+            // The destination is resolved within the source's mission. MissionId.Value throws if
+            // the source has no mission.
+            var destination = await GetOrganogramAreaRecordAsync(source.MissionId.Value, mergeContract);
+
+            // Damages, resources, children and markers are moved before the staff counts are added. Both run before
+            // DateModified is set, so the destination carries the merge time and not a time set by
+            // either helper.
+            MergeProperties(source, destination, curentTime);
+            MergeValues(source, destination);
+            destination.DateModified = curentTime;
+
+            await organogramAreasRepository.UpdateAsync(destination);
+            // Messages are moved to the destination while the source still exists and before it is
+            // marked deleted. This keeps the reassignment working on live areas.
+            await messageReassignSubservice.ReassignMessageBetweenOrganogramAreas(source.Id, destination.Id);
+            await organogramAreaMarkerSubservice.DeleteMarkerAsync(source);
+            // The source is soft deleted by setting DeleteDate, not removed. Its row, and the
+            // history written below, stay in place.
+            source.DeleteDate = curentTime;
+
+            // The source and destination are saved together, so the soft delete and the last
+            // destination state go out in one call.
+            await organogramAreasRepository.UpdateRangeAsync(new List<OrganogramArea> { source, destination });
+
+            // History is written after both updates, so both entries record the merged state.
+            await organogramHistoryService.AddHistory(destination);
+            await organogramHistoryService.AddHistory(source);
+
+            // TryAdd keeps at most one pending request per mission. If a request for this mission
+            // is already queued, the existing one stays and this one is dropped.
+            if (destination?.MissionId != null)
+                availableMessageReceiversAndSendersRequestContainer.TryAdd(destination.MissionId.Value, new AvailableMessageReceiversAndSendersRequestDto(destination.MissionId.Value, destination.SiteId));
+
+            // The commit comes before the refresh notification and the sync event. This way
+            // clients and other sites only hear about a merge that has been stored. A failure in
+            // either call below happens after the commit, so it cannot undo the merge.
+            await transactionScope.CommitAsync();
+
+            await CreateRefreshNotification(destination?.MissionId);
+
+            // The source id and mission go out with the event, so other sites can apply the same
+            // merge. The source keeps its Id and MissionId after the soft delete.
+            await organogramSynchronizationSubservice.PublishMergeOrganogramAreaEvent(mergeContract, source.Id, source.MissionId.Value, curentTime, source.SiteId);
+
+            return new MergeSectorsResultContract { Success = true, StructureChangeMessageData = structureChangeMessageData };
+        }
+    }
+
+    /// <summary>
+    /// Loads one area with its resources, damages and children eagerly included. With no
+    /// destination id it picks the mission's area of type 1; with one it takes that area by id
+    /// in any mission. Deleted areas are never returned.
+    /// </summary>
+    private async Task<OrganogramArea> GetOrganogramAreaRecordAsync(Guid missionId, MergeContract mergeContract)
+    {
+
+        if (!mergeContract.DestinationId.HasValue)
+        {
+            return await this.organogramAreasRepository.GetSingleAsync(a =>
+                a.Type == OrganogramAreaTypeEnum.Command &&
+                a.DeleteDate == null &&
+                a.MissionId == missionId, new[] { nameof(OrganogramArea.MissionResources), nameof(OrganogramArea.Damages), nameof(OrganogramArea.Childrens) }
+            );
         }
         else
         {
-            data = await organogramAreasRepository.GetSingleByIdAsync((Guid)mergeContract.OrganogramForm.Id);
-            AddEditOrganogramItemContractExtension.FillObject(data, mergeContract.OrganogramForm);
-            data.Id = (Guid)mergeContract.OrganogramForm.Id;
-            data.DateModified = dateModifiedTime;
+            return await this.organogramAreasRepository.GetSingleAsync(a =>
+                a.Id == mergeContract.DestinationId.Value &&
+                a.DeleteDate == null, new[] { nameof(OrganogramArea.MissionResources), nameof(OrganogramArea.Damages), nameof(OrganogramArea.Childrens) }
+            );
         }
-
-        // Loaded after the add or fill above, so for an existing area this reads the state at that
-        // point, not the request.
-        var oldItem = await GetDataByPredicate(x => x.Id == mergeContract.OrganogramForm.Id).SingleOrDefaultAsync();
-
-        isMissionRepsonsibilityChange = oldItem?.IsMissionResponsibility != data.IsMissionResponsibility;
-        await organogramAreasRepository.UpdateAsync(data);
-
-        // When the merged area takes responsibility, the previously responsible area of the
-        // mission loses it. GetSingleAsync expects exactly one such area.
-        if (mergeContract.OrganogramForm.MissionId.HasValue  && mergeContract.OrganogramForm.IsMissionResponsibility)
-        {
-            var previousResponsibility = await organogramAreasRepository.GetSingleAsync(x => x.MissionId == mergeContract.OrganogramForm.MissionId && x.IsMissionResponsibility == true && x.DeleteDate == null);
-            previousResponsibility.IsMissionResponsibility = false;
-            await organogramAreasRepository.UpdateAsync(previousResponsibility);
-            VirtualSynchronizationPath.Add(previousResponsibility.Id, (previousResponsibility.ParentAreaId, previousResponsibility.ParentAreaId));
-        }
-
-        // Damages, markers, children and resources are loaded because merging moves them to the
-        // target.
-        var sourceEntity = await organogramAreasRepository.GetManyAsync(x => mergeContract.SourceGuids.Contains(x.Id), "Damages", "OrganogramAreaMarkerHistory", "Childrens", "MissionResources");
-
-        await organogramSynchronizationSubservice.PublishUpdateEvent(data, dateModifiedTime);
-
-        string missionExternalId = missionsRepository.GetMissionExternalId(data.MissionId);
-
-        // Radio channels of all sources are copied to the target before the sources are removed.
-        var radioChannelContractResult = await radioChannelService.Copy(new RadioChannelsCopyContract
-        {
-            FromGuid = sourceEntity.Select(_ => _.Id).ToList(),
-            ToGuid = data.Id,
-            DepartmentStationId = data.DepartmentStationId,
-            MissionId = data.MissionId,
-            SourceType = RadioChannelSourceTypeEnum.Organogram
-        });
-
-        var radioChannelToExpando = MapRadioChannels(radioChannelContractResult.RadioChannels);
-        await MergeSectorHierarchy(sourceEntity, data, dateModifiedTime);
-        await CopyRelationships(sourceEntity, data, dateModifiedTime, data.Id);
-
-        await MergeData(sourceEntity, data, dateModifiedTime);
-
-        await AddAndDeleteHistory(mergeContract, data);
-
-        using (var transaction = await organogramAreasRepository.BeginTransactionAsync())
-        {
-            if (sourceEntity.Count > 0)
-            {
-                // The last source id is left out of the permanent deletion of areas, children and
-                // history; all loaded sources are still removed by RemoveRange.
-                var lastIndx = mergeContract.SourceGuids.Count - 1;
-
-                var organogramIds = mergeContract.SourceGuids.Where((_, idx) => idx != lastIndx).ToArray();
-                await organogramHistoryService.DeleteOrganogramsAndChildrenForeverAsync(organogramIds);
-                await organogramHistoryService.DeleteHistoryForeverByIds(organogramIds);
-                RemoveRange(sourceEntity);
-                foreach (var oldEntity in sourceEntity)
-                {
-                    await organogramSynchronizationSubservice.PublishDeleteEvent(oldEntity, dateModifiedTime);
-                }
-                await organogramAreasRepository.UpdateAsync(data);
-            }
-
-            await transaction.CommitAsync();
-        }
-
-        // Channels are ordered by id for the sortable list.
-        Func<RadioChannelContract, dynamic> map = mapper.Map<RadioChannelContract, dynamic>;
-
-        var mapContractToDynamic = new MergeSectorsResultContract
-        {
-            OrganogramForm = data,
-            RadioChannels = radioChannelToExpando,
-            IsMissionResponsibilityChange = isMissionRepsonsibilityChange,
-            RadioChannelsSortable = radioChannelContractResult.RadioChannels.OrderBy(_ => _.Id).Select(map).ToList()
-        };
-        return mapContractToDynamic;
     }
 
     private void MergeProperties(OrganogramArea sourceEntity, OrganogramArea destinationEntity, DateTime dateModified)

@@ -1,4 +1,5 @@
 using System.Data;
+using AspNetCore.Reporting;
 using Common.Extensions;
 using DomainServices.Interfaces.Reports.Internal;
 

@@ -20,4 +20,19 @@ public class SynchronizationEventHelper
         SynchronizationEventCategory.System,
         SynchronizationEventCategory.Session,
     };
+
+    /// <summary>
+    /// Events of these categories are resolved on the master but not published again to the clients:
+    /// unknown events and the synchronization protocol events between one client and the master.
+    /// </summary>
+    public static SynchronizationEventCategory[] UnresolvableEventCategories => new[]
+    {
+        SynchronizationEventCategory.Unknown,
+        SynchronizationEventCategory.Synchronization,
+    };
+
+    /// <summary>
+    /// Event types that are not published again, whatever their category.
+    /// </summary>
+    public static SynchronizationEventType[] UnresolvableEventTypes => Array.Empty<SynchronizationEventType>();
 }

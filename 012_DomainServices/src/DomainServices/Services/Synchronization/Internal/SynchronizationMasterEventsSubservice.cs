@@ -113,7 +113,7 @@ public class SynchronizationMasterEventsSubservice : ISynchronizationMasterEvent
                                                       FROM MinLastPublishedDate 
                                                       WHERE MinLastPublishedDate.MissionId = SynchronizationMasterEvents.MissionId )";
 
-        await using DataEntitiesContext dataEntitiesContext = dataContextProvider.CreateDbContext();
+        await using DataEntitiesContext dataEntitiesContext = dataContextProvider.Get();
         Exception exceptionHolder = null;
         try
         {

@@ -61,7 +61,7 @@ public class SynchronizationSiteClaimsProvider : ISynchronizationSiteClaimsProvi
         var claims = new ClaimsWithSiteIdContract
         {
             CreateDate = DateTime.Now,
-            TypeOfUser = (int)SecurityConstants.UserTypeEnums.Agent,
+            TypeOfUser = (int)global::Common.Enums.EntityEnums.TypeOfUserEnum.SynchronizationUser,
             SiteId = siteId,
             UserId = userId
         };

@@ -275,7 +275,7 @@ namespace Services.Messages.Internal.Reskriver
                 var document = new PdfSharp.Pdf.PdfDocument();
                 var page = document.AddPage();
                 var gfx = PdfSharp.Drawing.XGraphics.FromPdfPage(page);
-                var font = new PdfSharp.Drawing.XFont("Arial", 11, PdfSharp.Drawing.XFontStyle.Regular);
+                var font = new PdfSharp.Drawing.XFont("Arial", 11, PdfSharp.Drawing.XFontStyleEx.Regular);
                 var tf = new PdfSharp.Drawing.Layout.XTextFormatter(gfx);
 
                 string allFields = string.Join("\n\n", fields);
