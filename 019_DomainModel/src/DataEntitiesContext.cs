@@ -303,6 +303,8 @@ namespace DomainModel
 
         public virtual DbSet<CrmShiftScheduleRole> CrmShiftScheduleRoles { get; set; }
 
+        public virtual DbSet<ShiftPersonelHandling> ShiftPersonelHandlings { get; set; }
+
         // Resource group templates
 
         public virtual DbSet<ResourceGroupTemplate> ResourceGroupTemplates { get; set; }

@@ -1,12 +1,13 @@
+extern alias settings;
 using HtmlAgilityPack;
 using Microsoft.Extensions.Configuration;
-using MiviZo.Configurator.AppSettings;
-using MiviZo.Configurator.Services;
-using MiviZo.Configurator.Services.ConfigFileHandlers;
-using MiviZo.SettingsProcessor.Dto;
-using MiviZo.SettingsProcessor.Exceptions;
-using MiviZo.SettingsProcessor.Services;
-using MiviZo.SettingsProcessor.Services.ConfigFilesProcessors;
+using settings::MiviZo.Configurator.AppSettings;
+using settings::MiviZo.Configurator.Services;
+using settings::MiviZo.Configurator.Services.ConfigFileHandlers;
+using settings::MiviZo.SettingsProcessor.Dto;
+using settings::MiviZo.SettingsProcessor.Exceptions;
+using settings::MiviZo.SettingsProcessor.Services;
+using settings::MiviZo.SettingsProcessor.Services.ConfigFilesProcessors;
 using Newtonsoft.Json.Linq;
 
 namespace Backend.Tests.Configurator;

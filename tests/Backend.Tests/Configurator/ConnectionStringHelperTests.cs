@@ -1,6 +1,7 @@
-using MiviZo.Configurator.Dto;
-using MiviZo.Configurator.Helpers;
-using MiviZo.SettingsProcessor.Enums;
+extern alias settings;
+using settings::MiviZo.Configurator.Dto;
+using settings::MiviZo.Configurator.Helpers;
+using settings::MiviZo.SettingsProcessor.Enums;
 
 namespace Backend.Tests.Configurator;
 

@@ -1,11 +1,12 @@
-using MiviZo.SettingsProcessor.Abstracts;
-using MiviZo.SettingsProcessor.Dto;
-using MiviZo.SettingsProcessor.Exceptions;
-using MiviZo.SettingsProcessor.Helpers;
-using MiviZo.SettingsProcessor.Interfaces;
-using MiviZo.SettingsProcessor.Services;
-using MiviZo.SettingsProcessor.Services.ConfigProcessors;
-using MiviZo.SettingsProcessor.Validators;
+extern alias settings;
+using settings::MiviZo.SettingsProcessor.Abstracts;
+using settings::MiviZo.SettingsProcessor.Dto;
+using settings::MiviZo.SettingsProcessor.Exceptions;
+using settings::MiviZo.SettingsProcessor.Helpers;
+using settings::MiviZo.SettingsProcessor.Interfaces;
+using settings::MiviZo.SettingsProcessor.Services;
+using settings::MiviZo.SettingsProcessor.Services.ConfigProcessors;
+using settings::MiviZo.SettingsProcessor.Validators;
 
 namespace Backend.Tests.Configurator;
 

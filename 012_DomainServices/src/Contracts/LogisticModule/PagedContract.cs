@@ -33,5 +33,7 @@ namespace Contracts.LogisticModule
         public List<T> Items { get; set; } = null!;
         public PagedOrderDirection OrderDirection { get; init; }
         public TSortEnum OrderBy { get; init; }
+        public string? FilterType { get; set; }
+        public List<string>? FilterCategories { get; set; }
     }
 }

@@ -22,8 +22,8 @@ namespace DomainModel.PostgresMigrations.Migrations
                         schema: "public",
                         columns: table => new
                         {
-                                    ChecklistId = table.Column<Guid>(type: "uuid", nullable: false),
-                                    DepartmentStationId = table.Column<Guid>(type: "uuid", nullable: false)
+                                    ChecklistId = table.Column<long>(type: "bigint", nullable: false),
+                                    DepartmentStationId = table.Column<long>(type: "bigint", nullable: false)
                         },
                         constraints: table =>
                         {
@@ -64,8 +64,8 @@ namespace DomainModel.PostgresMigrations.Migrations
                         schema: "public",
                         columns: table => new
                         {
-                                    ChecklistId = table.Column<Guid>(type: "uuid", nullable: false),
-                                    RoleId = table.Column<Guid>(type: "uuid", nullable: false)
+                                    ChecklistId = table.Column<long>(type: "bigint", nullable: false),
+                                    RoleId = table.Column<long>(type: "bigint", nullable: false)
                         },
                         constraints: table =>
                         {
@@ -105,8 +105,8 @@ namespace DomainModel.PostgresMigrations.Migrations
                         schema: "public",
                         columns: table => new
                         {
-                                    MissionChecklistStateId = table.Column<Guid>(type: "uuid", nullable: false),
-                                    RoleId = table.Column<Guid>(type: "uuid", nullable: false)
+                                    MissionChecklistStateId = table.Column<long>(type: "bigint", nullable: false),
+                                    RoleId = table.Column<long>(type: "bigint", nullable: false)
                         },
                         constraints: table =>
                         {

@@ -706,7 +706,7 @@ internal partial class MissionResourceService : IMissionResourceService
                 };
             }
 
-            var isNameAlreadyUsed = await this.resourceQueryingService.IsNameAndServiceTypeAlreadyUsed(data.Name, data.ServiceType, missionResourceEntity.ResourceId);
+            var isNameAlreadyUsed = await this.resourceQueryingService.IsNameAndServiceTypeAlreadyUsed(data.Name, data.ServiceType, missionResourceEntity.Id);
             if (isNameAlreadyUsed)
             {
                 return new EditResourceResultContract

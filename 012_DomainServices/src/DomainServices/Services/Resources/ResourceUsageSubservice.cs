@@ -110,8 +110,7 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
     }
 
     /// <summary>
-    /// Lists ids of resources that are in active, not deleted assignments of other missions and
-    /// whose resource does not allow use in other missions.
+    /// Lists ids of resources that are in active, not deleted assignments of other missions.
     /// </summary>
     public async Task<CheckResourceIdUsageInOtherMissionsResult> CheckResourceIdUsageInOtherMissions(Guid missionId, IEnumerable<AddResourceInputContract> resources)
     {
@@ -139,7 +138,7 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
             involvedMissionResources = involvedMissionResources.Where(mr => mr.Mission.MissionType == missionIsELS.MissionType && mr.Mission.IsElsTakenover == missionIsELS.IsElsTakenover);
 
         var usedOtherMissions = await involvedMissionResources
-            .Where(mr => missionData.idsOfResources.Contains(mr.ResourceId) && mr.MissionId != missionData.missionId && mr.Resource.IsUsableInOtherMissions == false)
+            .Where(mr => missionData.idsOfResources.Contains(mr.ResourceId) && mr.MissionId != missionData.missionId)
             .Select(mr => mr.ResourceId).Distinct().ToListAsync();
 
         return new CheckResourceIdUsageInOtherMissionsResult()

@@ -512,14 +512,14 @@ namespace DomainServices.Services.Simulation
 
             foreach (var message in messages)
             {
-                if (message.TemplateMessageId == null)
+                if (message.SourceSimulationMessageIdValue == null)
                 {
                     continue;
                 }
 
                 // This looks up each template row by itself, one query per item.
                 var templateMessage = context.SimulationMessages
-                    .FirstOrDefault(x => x.Id == message.TemplateMessageId.Value);
+                    .FirstOrDefault(x => x.Id == message.SourceSimulationMessageIdValue.Value);
 
                 if (templateMessage == null)
                 {
@@ -533,13 +533,13 @@ namespace DomainServices.Services.Simulation
 
             foreach (var @event in events)
             {
-                if (@event.TemplateEventId == null)
+                if (@event.SourceSimulationEventIdValue == null)
                 {
                     continue;
                 }
 
                 var templateMessage = context.SimulationEvents
-                    .FirstOrDefault(x => x.Id == @event.TemplateEventId.Value);
+                    .FirstOrDefault(x => x.Id == @event.SourceSimulationEventIdValue.Value);
 
                 if (templateMessage == null)
                 {
@@ -551,13 +551,13 @@ namespace DomainServices.Services.Simulation
 
             foreach (var information in informations)
             {
-                if (information.TemplateInformationId == null)
+                if (information.SourceSimulationInformationIdValue == null)
                 {
                     continue;
                 }
 
                 var templateInformation = context.SimulationInformation
-                    .FirstOrDefault(x => x.Id == information.TemplateInformationId.Value);
+                    .FirstOrDefault(x => x.Id == information.SourceSimulationInformationIdValue.Value);
 
                 if (templateInformation == null)
                 {

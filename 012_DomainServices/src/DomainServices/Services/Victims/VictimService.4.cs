@@ -1,4 +1,5 @@
 using System.Diagnostics;
+using Common.Enums;
 using Common.Enums.EntityEnums;
 using Contracts.LogisticModule;
 using DomainModel.Entitites;
@@ -162,20 +163,91 @@ namespace DomainServices.Services.Victims
 
             Debug.WriteLine($"[GetAll] FilterType={filterType}, Categories={string.Join(",", categoryNames)}");
 
-            var result = victims.ToLogisticPageContract<Victim, VictimOrderOptions, GetVictimsContract>(contract);
-
-            // A null page is passed straight through, because a with-expression on null would
-            // throw.
-            if (result is null)
+            var result = new PagedContract<GetVictimsContract, VictimOrderOptions>(contract, victims.Count, victims
+            .Skip(contract.Skip).Take(contract.Take)
+            .Select(x => new
             {
-                return result!;
-            }
-
-            return result with
+                Id = x.Id,
+                Number = x.Number,
+                NumberPrefix = x.NumberPrefix,
+                IsFavourite = contract.IsFavourite || (x.FavouriteForRoles ?? Enumerable.Empty<VictimFavouriteForRole>()).Any(f => f.VictimId == x.Id && f.RoleId == session?.CurrentRoleId),
+                TransportTypeEnum = x.TransportTypeEnum,
+                FirstName = x.FirstName,
+                LastName = x.LastName,
+                TriageDate = x.TriageDate,
+                TriageEnum = x.TriageEnum,
+                CollectionPointTriageName = x.CollectionPointTriage?.Name,
+                TimelineLocationSymbolEnum = x.TimelineLocationSymbolEnum,
+                GenderAgeEnum = x.GenderAgeEnum, AgeEnum = x.AgeEnum, GenderEnum = x.GenderEnum,
+                CurrentMapAddress = x.CurrentMapAddress,
+                FoundAtMapAddress = x.FoundAtMapAddress,
+                TransportResourceName = x.TransportResource?.Name,
+                DoctorResourceName = x.DoctorResource?.Name,
+                SectorName = x.Sector?.Name,
+                SectorId = x.Mission?.MissionAsOrganogramArea != null && !contract.IsChildMissionView ? x.Mission.MissionAsOrganogramArea?.Id : x.SectorId,
+                LandmarkObjectHospitalName = x.Hospital?.Name,
+                Destination = x.Destination,
+                IsIcuNeeded = x.IsICUNeeded,
+                TransortResourceFmsStatusEnum = x.TransportResource?.InMissionFMSStatusEnum,
+                Diagnose = x.Diagnose,
+                HospitalEntryDate = x.HospitalEntryDate,
+                RescueProtocolUrl = x.RescueProtocolUrl,
+                MissionId = x.MissionId,
+                MissionYearId = x.Mission?.YearId,
+                MissionStartDate = x.Mission?.StartDate,
+                IsParentMission = x.Mission?.ChildMissions != null && x.Mission?.ChildMissions.Count > 0,
+                TelemetryId = x.TelemetryId,
+                MissionDispatchNumber = x.Mission?.DispatchNumber,
+                IsTransportReady = x.IsTransportReady,
+            })
+            .Select(x => new GetVictimsContract
             {
-                FilterType = filterType.ToString(),
-                FilterCategories = categoryNames
-            };
+                Id = x.Id,
+                Number = x.Number,
+                NumberPrefix = x.NumberPrefix,
+                IsFavourite = x.IsFavourite,
+                TransportType = EnumImageContract<VictimTransportTypeEnum>.Get(x.TransportTypeEnum),
+                FirstName = x.FirstName,
+                LastName = x.LastName,
+                TriageModifiedByUser = string.Empty,
+                TriageDate = x.TriageDate,
+                TriageEnum = x.TriageEnum,
+                CollectionPointTriageName = x.CollectionPointTriageName,
+                PreviousTriageEnum = null,
+                PreviousCollectionPointTriageName = string.Empty,
+                TimelineLocationSymbol = EnumImageContract<TimelineLocationSymbolEnum>.Get(x.TimelineLocationSymbolEnum),
+                GenderAge = EnumImageContract<VictimGenderAgeEnum>.Get(x.GenderAgeEnum),
+                Age = EnumImageContract<VictimAgeEnum>.Get(x.AgeEnum),
+                Gender = EnumImageContract<GenderEnum>.Get(x.GenderEnum),
+                CurrentMapAddress = x.CurrentMapAddress,
+                FoundAtDate = x.TriageDate,
+                FoundAtMapAddress = x.FoundAtMapAddress,
+                TransportResourceName = x.TransportResourceName,
+                DoctorResourceName = x.DoctorResourceName,
+                PreviousTransportResourceName = string.Empty,
+                PreviousDoctorResourceName = string.Empty,
+                SectorName = x.SectorName,
+                SectorId = x.SectorId,
+                Destination = victimDestinationNameFormatterService.GetDestinationName(x.Destination, x.LandmarkObjectHospitalName),
+                IsIcuNeeded = x.IsIcuNeeded,
+                PreviousDestination = string.Empty,
+                Diagnose = x.Diagnose,
+                TreatmenStateEnum = VictimTreatmenStateEnumHelper.Get(x.TransortResourceFmsStatusEnum, x.HospitalEntryDate, x.TriageEnum),
+                TreatmentDate = null,
+                RescueProtocolUrl = x.RescueProtocolUrl,
+                MissionId = x.MissionId,
+                MissionYearId = x.MissionYearId,
+                MissionStartDate = x.MissionStartDate,
+                IsParentMission = x.IsParentMission,
+                TelemetryId = x.TelemetryId,
+                MissionDispatchNumber = x.MissionDispatchNumber,
+                IsTransportReady = x.IsTransportReady,
+            })
+            .ToList());
+
+            result.FilterType = filterType.ToString();
+            result.FilterCategories = categoryNames;
+            return result;
         }
         /// <summary>
         /// Each triage count returns null when the request carries no MissionId, and zero when the

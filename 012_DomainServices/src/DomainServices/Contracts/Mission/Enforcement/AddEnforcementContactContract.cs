@@ -11,6 +11,11 @@ namespace DomainServices.Contracts.Mission.Enforcement
     public class AddEnforcementContactContract
     {
         public Guid? Id { get; set; }
+        /// <summary>
+        /// Id of the contact this one was copied from, when it is a clone; FromEntity leaves it
+        /// unset.
+        /// </summary>
+        public Guid? SourceId { get; set; }
         public DateTime? DateCreated { get; set; }
         [Required]
         public Guid MissionId { get; set; }

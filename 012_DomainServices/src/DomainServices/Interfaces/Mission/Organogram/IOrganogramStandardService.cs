@@ -17,5 +17,10 @@ namespace DomainServices.Interfaces.Mission.Organogram
         /// Gives the sorting index a new or edited item takes among its siblings.
         /// </summary>
         Task<int> GetSortingIndexAsync(AddEditOrganogramItemContract addEditOrganogramItemContract);
+        /// <summary>
+        /// Adds the Mission-type area for contract.MissionAsOrganogramAreaId to the organogram of
+        /// contract.MissionId when it is not there yet.
+        /// </summary>
+        Task CreateMissionAreaAsOrganogramFromTemplate(CreateMissionAreaAsOrganogramFromTemplateContract contract);
     }
 }

@@ -1,4 +1,7 @@
+using DomainModel.Entitites;
 using DomainServices.Contracts.Licensing;
+using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Contracts.Security.Licenses;
 using Licensing;
 
 namespace DomainServices.Interfaces.Security.Licenses;
@@ -32,4 +35,16 @@ public interface ILicenseManager
     Task<LicenseActivationVerificationResult> GetLicenseActivationVerificationResult(bool forceNewVerification = false, Guid? userId = default);
 
     Task<LicenseGeneralInformationContract> GetLicenseGeneralInformation();
+
+    /// <summary>
+    /// Checks the licence features for adding the resources (Resources; ResourcesGroups for groups with members).
+    /// </summary>
+    Task<LicenseLimitCheckResultContract> CheckLicenseLimitForAddMissionResourceResult(Guid missionId, AddResourcesContract addResourcesContract);
+
+    Task<LicenseLimitCheckResultContract> CheckLicenseLimitForAddMissionResourceResult(Guid missionId, AddResourceInputContract addResourceInputContract);
+
+    /// <summary>
+    /// Same check for an edit; when not allowed, Item2 is the edit result to return.
+    /// </summary>
+    Task<(bool, EditResourceResultContract)> CheckLicenseLimitForAddMissionResource(MissionResource missionResource, EditResourceInputContract editResourceInputContract);
 }

@@ -27,7 +27,7 @@ using DomainServices.Settings.Sites;
 
 namespace DomainServices.Services.Messages.Internal
 {
-    internal class MessageReceiverSubservice : IMessageReceiverSubservice
+    internal partial class MessageReceiverSubservice : IMessageReceiverSubservice
     {
         private readonly IEnumerable<IMessageReceiverCreationStrategy> _messageReceiverCreationStrategies;
         private readonly IUserSessionManager _userSessionManager;
@@ -124,37 +124,14 @@ namespace DomainServices.Services.Messages.Internal
             return await GetPossibleReceivers(missionId, currentUserDepartmentId, RoleFilterEnum.All, RoleFilterEnum.None, MessageReceiverTypeFilter.All);
         }
 
-        public async Task<IEnumerable<OfflineRoleWithEmailForwardingDuringAbsenceContract>> GetOfflineRolesWithEmailForwardingDuringAbsence(IEnumerable<UserActiveRoleContract> allActiveRoles, IEnumerable<Guid> idsOfRolesToExclude = null, Guid? currentUserDepartmentId = null)
+        /// <summary>
+        /// Offline roles that forward their messages by e-mail during an absence. This data model keeps
+        /// no workplace absences for roles, so there is none; the query written against absences stands
+        /// in MessageReceiverSubservice.2.cs, outside the build.
+        /// </summary>
+        public Task<IEnumerable<OfflineRoleWithEmailForwardingDuringAbsenceContract>> GetOfflineRolesWithEmailForwardingDuringAbsence(IEnumerable<UserActiveRoleContract> allActiveRoles, IEnumerable<Guid> idsOfRolesToExclude = null, Guid? currentUserDepartmentId = null)
         {
-            var idsOfAllActiveRoles = allActiveRoles.Select(ar => ar.RoleId).ToArray();
-            // Only roles that are not marked as offline roles, are not active in the mission, and
-            // have an undeleted absence with email forwarding are considered.
-            var rolesWithEmailForwardingDuringAbsence = await _roleRepository.GetAll().Where(r => !r.IsOfflineRole).Where(r => !idsOfAllActiveRoles.Contains(r.Id)).Where(r => r.WorkplaceAbsences.Any(wa => !wa.IsDeleted && wa.IsEmailForwarding && (((wa.From.Value.Date == DateTime.Now.Date || wa.From.Value.Date <= DateTime.Now.Date) && !wa.To.HasValue || wa.To.Value <= DateTime.Now.Date))))
-                .Select(r => new
-                {
-                    r.Id,
-                    r.OutboxEmail,
-                    r.MultiMissions.FirstOrDefault().MissionId,
-                    Workplace = r.Department != null ? r.Department.Name : string.Empty,
-                    r.DepartmentId,
-                    r.Department.Organization,
-                    WorkplaceAbsences = r.WorkplaceAbsences.Select(wa => new { wa.From, wa.To, wa.IsEmailForwarding, wa.IsDeleted })
-                })
-                .ToListAsync();
-
-            var result = rolesWithEmailForwardingDuringAbsence.Select(r => new OfflineRoleWithEmailForwardingDuringAbsenceContract
-            {
-                RoleId = r.Id,
-                OutboxEmail = r.OutboxEmail,
-                Workplace = r.Workplace,
-                Organization = r.Organization,
-                DepartmentId = r.DepartmentId,
-                MissionId = r.MissionId
-            })
-            .Where(r => EmailHelper.IsEmail(r.OutboxEmail))
-            .ToList();
-
-            return result;
+            return Task.FromResult(Enumerable.Empty<OfflineRoleWithEmailForwardingDuringAbsenceContract>());
         }
 
         private async Task<IEnumerable<IMessageReceiver>> GetPossibleReceivers(Guid missionId, Guid? currentUserDepartmentId, RoleFilterEnum defaultRoleFilter, RoleFilterEnum roleFilterForOtherDepartments, MessageReceiverTypeFilter messageReceiverTypeFilter, IEnumerable<Guid> idsOfRequiredRoles = null)

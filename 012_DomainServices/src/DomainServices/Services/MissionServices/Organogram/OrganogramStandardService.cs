@@ -115,9 +115,36 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
         return GetOrganogramStandardForm(id, organogramAreaType);
     }
 
-    public async Task<AddOrganogramResultContract> Add(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateCreated = null)
+    public Task<AddOrganogramResultContract> Add(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateCreated = null)
     {
-        var validationContract = await Validate(addEditOrganogramItemContract);
+        return Add(addEditOrganogramItemContract, dateCreated, ignoreValidation: false);
+    }
+
+    /// <summary>
+    /// Adds a Mission-type area standing for MissionAsOrganogramAreaId to the organogram of
+    /// MissionId, unless a live one is already there.
+    /// </summary>
+    public async Task CreateMissionAreaAsOrganogramFromTemplate(CreateMissionAreaAsOrganogramFromTemplateContract contract)
+    {
+        if (await organogramAreasRepository.AnyAsync(x => x.MissionId == contract.MissionId && x.Type == OrganogramAreaTypeEnum.Mission
+            && x.MissionAsOrganogramAreaId == contract.MissionAsOrganogramAreaId && x.DeleteDate == null))
+        {
+            return;
+        }
+
+        await Add(new AddEditOrganogramStandardItemContract
+        {
+            MissionId = contract.MissionId,
+            MissionAsOrganogramAreaId = contract.MissionAsOrganogramAreaId,
+            Type = (int)OrganogramAreaTypeEnum.Mission,
+            IsHiddenExternally = false,
+            IsPlanned = false
+        }, null, contract.IgnoreValidation);
+    }
+
+    private async Task<AddOrganogramResultContract> Add(AddEditOrganogramItemContract addEditOrganogramItemContract, DateTime? dateCreated, bool ignoreValidation)
+    {
+        var validationContract = ignoreValidation ? null : await Validate(addEditOrganogramItemContract);
 
         if (validationContract is not null)
         {

@@ -3,8 +3,11 @@ using System.Collections.Concurrent;
 using System.Linq;
 using System.Threading.Tasks;
 using Common.Enums;
+using Common.Enums.EntityEnums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Licensing;
+using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Contracts.Security.Licenses;
 using DomainServices.Contracts.Security;
 using DomainServices.Interfaces.Administration.Licenses;
 using DomainServices.Interfaces.Security.Licenses;
@@ -213,6 +216,49 @@ namespace DomainServices.Services.Security.Licenses
                 ExpirationDate = license?.ExpirationDate,
                 Organization = license?.Organization
             };
+        }
+
+        /// <inheritdoc />
+        public Task<LicenseLimitCheckResultContract> CheckLicenseLimitForAddMissionResourceResult(Guid missionId, AddResourcesContract addResourcesContract)
+        {
+            return CheckResourcesLicenseFeatures(addResourcesContract.Resources.Any(r => r.IsGroupingResource && r.Members?.Any() == true));
+        }
+
+        /// <inheritdoc />
+        public Task<LicenseLimitCheckResultContract> CheckLicenseLimitForAddMissionResourceResult(Guid missionId, AddResourceInputContract addResourceInputContract)
+        {
+            return CheckResourcesLicenseFeatures(addResourceInputContract.IsGroupingResource && addResourceInputContract.Members?.Any() == true);
+        }
+
+        /// <inheritdoc />
+        public async Task<(bool, EditResourceResultContract)> CheckLicenseLimitForAddMissionResource(MissionResource missionResource, EditResourceInputContract editResourceInputContract)
+        {
+            var result = await CheckResourcesLicenseFeatures(editResourceInputContract.IsGroupingResource && editResourceInputContract.Members?.Any() == true);
+
+            return result.IsValid
+                ? (true, null)
+                : (false, new EditResourceResultContract { Result = ResourceAddEditResultEnum.CreateResourceNotPossible });
+        }
+
+        /// <summary>
+        /// Resources need the Resources feature, and groups with members also ResourcesGroups. No
+        /// licence means no feature. The missing feature is passed as the "feature" parameter.
+        /// </summary>
+        private async Task<LicenseLimitCheckResultContract> CheckResourcesLicenseFeatures(bool isGroupWithMembers)
+        {
+            var features = (await GetLicense())?.Features;
+            var missingFeature = features?.Resources != true
+                ? nameof(LicenseFeatures.Resources)
+                : isGroupWithMembers && !features.ResourcesGroups ? nameof(LicenseFeatures.ResourcesGroups) : null;
+
+            return missingFeature == null
+                ? new LicenseLimitCheckResultContract { IsValid = true }
+                : new LicenseLimitCheckResultContract
+                {
+                    IsValid = false,
+                    Message = "Resource_UpsertForResourcesNotAllowed",
+                    Parameters = new Dictionary<string, string> { { "feature", missingFeature } }
+                };
         }
     }
 }

@@ -183,6 +183,58 @@ internal sealed class EnforcementContactsTemplateSubservice
             .ToList();
     }
 
+    /// <summary>
+    /// Returns the order values that no contact of the area uses yet, lowest first, out of the
+    /// slots the area has once <paramref name="count" /> more contacts are added; so there are at
+    /// least <paramref name="count" /> of them, plus any gaps left between the used ones.
+    /// </summary>
+    private async Task<List<int>> GetFreeOrderSpaces(Guid organogramAreaId, int count)
+    {
+        List<int> usedOrderValues = await repository
+            .GetMany(x => x.OrganogramAreaId == organogramAreaId)
+            .Select(x => x.Order)
+            .ToListAsync();
+
+        return Enumerable.Range(1, usedOrderValues.Count + count)
+            .Except(usedOrderValues)
+            .ToList();
+    }
+
+    /// <summary>
+    /// Gives each contact the next free order value and records old -> new in
+    /// <paramref name="orderLinking" />. Contacts that shared an old order value, in this call or
+    /// an earlier one with the same map, get the same new value, so they stay linked. When the
+    /// queue runs out, the remaining contacts keep their order value.
+    /// </summary>
+    private static Task ReassignOrderValuesAndFixLinking(List<EnforcementContact> contacts, Queue<int> freeOrderValues,
+        Dictionary<int, int> orderLinking)
+    {
+        foreach (EnforcementContact contact in contacts)
+        {
+            if (!orderLinking.TryGetValue(contact.Order, out int newOrder))
+            {
+                if (!freeOrderValues.TryDequeue(out newOrder))
+                {
+                    continue;
+                }
+
+                orderLinking[contact.Order] = newOrder;
+            }
+
+            contact.Order = newOrder;
+        }
+
+        return Task.CompletedTask;
+    }
+
+    /// <summary>
+    /// EnforcementContact has no partner or linked-contact member, so a copy has no partner link
+    /// to re-point and is left as it is.
+    /// </summary>
+    private static void FixPartnerRelationship(EnforcementContact clonedEntity, CloneTypeEnum cloneType)
+    {
+    }
+
     private static EnforcementContact CreateEntityCopy(EnforcementContact source, Guid? organogramId, Guid missionId,
         CloneTypeEnum cloneType)
     {
