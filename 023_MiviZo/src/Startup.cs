@@ -120,6 +120,8 @@ namespace MiviZo
 
             services.AddLocalization();
             services.AddMemoryCache();
+            // The file and role-name services cache through IDistributedCache; one server keeps it in memory.
+            services.AddDistributedMemoryCache();
             services.AddResponseCaching();
 
             // Origins come from the "CorsOrigins" setting; credentials are allowed, so SignalR
@@ -224,7 +226,8 @@ namespace MiviZo
                     options.AddStoragePolicy(new SqlServerStoragePolicy(ConnectionStringConfiguration.DocumentArchiveContext));
             });
 
-            services.AddDataLake(Configuration);
+            services.AddDataLake(Configuration)
+                .AddDataset(new DomainServices.Services.Resources.ResourceTracking.ResourceTrackDataset());
             // Called after AddDataLake, so the database-backed monitors replace the appsettings ones.
             services.AddDatabaseBackedDataLakeConfiguration();
 

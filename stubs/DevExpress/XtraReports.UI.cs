@@ -480,7 +480,10 @@ namespace DevExpress.XtraReports.UI
     {
         public static IEnumerable<object> ResolveRows(object dataSource, string dataMember)
         {
-            var value = dataSource is ObjectDataSource objectDataSource ? objectDataSource.DataSource : dataSource;
+            // An object data source yields its own data member of the object it holds (e.g. a subservice's "Value").
+            var value = dataSource is ObjectDataSource objectDataSource
+                ? objectDataSource.DataSource is Type type ? type : ReadPath(objectDataSource.DataSource, objectDataSource.DataMember)
+                : dataSource;
             if (value is Type)
             {
                 return Array.Empty<object>();

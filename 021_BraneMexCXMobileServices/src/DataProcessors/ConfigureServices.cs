@@ -18,7 +18,7 @@ public static class ConfigureServices
     /// </summary>
     public static IServiceCollection AddDataProcessorServices(this IServiceCollection services, IConfiguration configuration, bool fromAssembly = true)
     {
-        if (IsAdded) return services;
+        if (services.Any(s => s.ServiceType == typeof(ProcessorFactory))) return services;
         IsAdded = true;
 
         services.AddScoped<ColumnValueConverter>();

@@ -2,11 +2,21 @@ using System.IdentityModel.Tokens.Jwt;
 using System.Security.Claims;
 using Common.Exceptions;
 using Common.Logging;
+using DomainServices.Contracts.Messages;
+using DomainServices.Contracts.Victims;
+using DomainServices.Interfaces.Messages.Querying;
+using DomainServices.Interfaces.Victims;
+using DomainServices.Notifications;
+using DomainServices.Notifications.Grpc;
 using Grpc.Core;
 using Microsoft.AspNetCore.Http;
 using MiviZo.GrpcService;
+using MiviZo.GrpcService.Interfaces;
+using MiviZo.GrpcService.NotificationHandlers;
 using MiviZo.GrpcService.Providers;
 using MiviZo.GrpcService.Services;
+using Moq;
+using Notifications.Grpc;
 
 namespace Backend.Tests.Grpc;
 
@@ -115,5 +125,103 @@ public class GrpcStreamTests
         await Disconnect(connection, stream);
 
         Assert.Equal(user.ToString(), Assert.Single(client.Written).UserId);
+    }
+
+    private static readonly GrpcInvoker Invoker = new() { UserId = Guid.NewGuid().ToString(), UserName = "dispatcher" };
+    private static readonly IGrpcInvokerAccessor InvokerAccessor = Mock.Of<IGrpcInvokerAccessor>(a => a.Invoker == Invoker);
+
+    [Fact]
+    public async Task Mission_resource_change_reaches_the_resource_stream_with_its_change_type_and_invoker()
+    {
+        var service = new GrpcMissionResourceService(new GrpcStreamProvider<GrpcMissionResourceNotification>(), new NullLogger());
+        var client = new RecordingStream<GrpcMissionResourceNotification>();
+        using var connection = new CancellationTokenSource();
+        var resource = new global::DomainModel.Entitites.MissionResource { Name = "HLF 1", ResourceId = Guid.NewGuid(), MissionId = Guid.NewGuid() };
+
+        var stream = service.MissionResourceStream(new Google.Protobuf.WellKnownTypes.Empty(), client, new TestCallContext([], connection.Token));
+        await new MissionResourceNotificationHandler(service, InvokerAccessor)
+            .Handle(new MissionResourceNotification(resource, MissionResourceNotificationChangeType.PositionChanged), CancellationToken.None);
+        await Disconnect(connection, stream);
+
+        var sent = Assert.Single(client.Written);
+        Assert.Equal(GrpcMissionResourceChangeType.PositionChanged, sent.ChangeType);
+        Assert.Equal(("HLF 1", resource.ResourceId.ToString(), resource.MissionId.ToString()), (sent.MissionResource.Name, sent.MissionResource.ResourceId, sent.MissionResource.MissionId));
+        Assert.Equal(Invoker, sent.Invoker);
+    }
+
+    [Fact]
+    public async Task Organogram_area_position_and_data_changes_each_reach_only_their_own_stream()
+    {
+        var service = new GrpcOrganogramAreaService(new NullLogger(), new GrpcStreamProvider<GrpcOrganogramAreaStructureRequest>(),
+            new GrpcStreamProvider<GrpcOrganogramAreaModificationRequest>(), new GrpcStreamProvider<GrpcOrganogramAreaPositionRequest>());
+        var positions = new RecordingStream<GrpcOrganogramAreaPositionRequest>();
+        var modifications = new RecordingStream<GrpcOrganogramAreaModificationRequest>();
+        using var connection = new CancellationTokenSource();
+        var area = Guid.NewGuid();
+
+        var positionStream = service.OrganogramAreaPositionStream(new Google.Protobuf.WellKnownTypes.Empty(), positions, new TestCallContext([], connection.Token));
+        var modificationStream = service.OrganogramAreaModificationStream(new Google.Protobuf.WellKnownTypes.Empty(), modifications, new TestCallContext([], connection.Token));
+        await new OrganogramAreaPositionNotificationHandler(service, InvokerAccessor).Handle(
+            new OrganogramAreaMarkerUpdated { OrganogramAreaId = area, MapLatitude = 48.2, MapLongitude = 16.4, MissionExternalId = "E-1" }, CancellationToken.None);
+        await new OrganogramAreaDataChangeNotificationHandler(service, InvokerAccessor).Handle(
+            new OrganogramAreaDataChangeNotification(new global::DomainModel.Entitites.OrganogramArea { Name = "Sector A", IsHiddenExternally = true }, "E-1") { Id = area }, CancellationToken.None);
+        await Disconnect(connection, positionStream);
+        await Disconnect(connection, modificationStream);
+
+        var position = Assert.Single(positions.Written);
+        Assert.Equal((area.ToString(), 48.2, 16.4, "E-1"), (position.Id, position.Coord.MapLatitude, position.Coord.MapLongitude, position.MissionExternalId));
+        var modification = Assert.Single(modifications.Written);
+        Assert.Equal((area.ToString(), "Sector A", true), (modification.OrganogramArea.Id, modification.OrganogramArea.Name, modification.OrganogramArea.IsHidden));
+        Assert.Equal(Invoker, modification.Invoker);
+    }
+
+    [Fact]
+    public async Task Victim_stream_replays_victims_since_the_offset_and_then_receives_added_victims()
+    {
+        var victims = new Mock<IVictimService>();
+        victims.Setup(v => v.GetDorbevexVictims(new DateTime(2024, 5, 1, 8, 30, 0)))
+            .ReturnsAsync([new DorbevexVictimContract { Number = "1", MissionExternalId = "E-1", HospitalObjectExternalId = "H-1", TransportResourceExternalId = "R-1" }]);
+        var service = new GrpcVictimService(new NullLogger(), new GrpcStreamProvider<GrpcVictimRequest>(), victims.Object);
+        var client = new RecordingStream<GrpcVictimRequest>();
+        using var connection = new CancellationTokenSource();
+
+        var stream = service.VictimStream(new Google.Protobuf.WellKnownTypes.Empty(), client,
+            new TestCallContext([new Metadata.Entry("DateTimeOffset", "01.05.2024 08:30:00")], connection.Token));
+        await new VictimNotificationHandler(service, InvokerAccessor).Handle(
+            new AddVictimNotification { Number = "2", MissionExternalId = "E-1", HospitalObjectExternalId = "H-2", TransportResourceExternalId = "R-2" }, CancellationToken.None);
+        await Disconnect(connection, stream);
+
+        Assert.Equal(["1", "2"], client.Written.Select(v => v.Number));
+        Assert.Equal(("H-2", "R-2"), (client.Written[1].HospitalObjectExternalId, client.Written[1].TransportResourceExternalId));
+        Assert.Equal(Invoker, client.Written[1].Invoker);
+    }
+
+    [Fact]
+    public async Task Added_messages_reach_the_message_stream_and_tetra_messages_the_tetra_stream()
+    {
+        var messages = new Mock<IMessageQueryingService>();
+        messages.Setup(m => m.GetDorbevexMessages(DateTime.MinValue)).ReturnsAsync([]);
+        messages.Setup(m => m.GetTetraMessages(DateTime.MinValue)).ReturnsAsync([]);
+        var service = new GrpcMessageService(new NullLogger(), new GrpcStreamProvider<GrpcMessageRequest>(), new GrpcStreamProvider<GrpcMessageTetraRequest>(), messages.Object);
+        var dorbevex = new RecordingStream<GrpcMessageRequest>();
+        var tetra = new RecordingStream<GrpcMessageTetraRequest>();
+        using var connection = new CancellationTokenSource();
+        var message = Guid.NewGuid();
+
+        var dorbevexStream = service.MessageStream(new Google.Protobuf.WellKnownTypes.Empty(), dorbevex, new TestCallContext([], connection.Token));
+        var tetraStream = service.MessageTetraStream(new Google.Protobuf.WellKnownTypes.Empty(), tetra, new TestCallContext([], connection.Token));
+        await new MessageNotificationHandler(service, InvokerAccessor).Handle(new AddMessageNotification
+        {
+            Id = message, Text = "Fire out", Sender = "Command", Receiver = "Sector A", MessageTypeName = string.Empty, MissionExternalId = "E-1"
+        }, CancellationToken.None);
+        await new MessageTetraNotificationHandler(service, InvokerAccessor).Handle(
+            new AddMessageTetraNotification { Id = message, Text = "Fire out", MonitoringId = "T-7" }, CancellationToken.None);
+        await Disconnect(connection, dorbevexStream);
+        await Disconnect(connection, tetraStream);
+
+        var sent = Assert.Single(dorbevex.Written);
+        Assert.Equal((message.ToString(), "Fire out", "Command", "Sector A", 1, 1), (sent.Id, sent.Text, sent.SenderName, sent.ReceiverName, sent.Priority, sent.Direction));
+        Assert.Equal(Invoker, sent.Invoker);
+        Assert.Equal((message.ToString(), "T-7"), (Assert.Single(tetra.Written).Id, tetra.Written[0].MonitoringId));
     }
 }

@@ -212,6 +212,14 @@ using Services.Reports.Predefined;
 using Services.Resources;
 using Services.Synchronization.Administration;
 using Services.Synchronization.RabbitMqManagement;
+using DomainServices.Security.Sessions;
+using MiviZo.Infrastructure.UserSession.Interfaces;
+using MiviZo.Infrastructure.UserSession.Interfaces.Synchronization.Session;
+using MiviZo.Infrastructure.UserSession.Security.Sessions;
+using MiviZo.Infrastructure.UserSession.Services;
+using MiviZo.Infrastructure.UserSession.Services.Status;
+using MiviZo.Infrastructure.UserSession.Synchronization.Session;
+using MiviZo.Infrastructure.UserSession.Synchronization.Session.Storages;
 using Mission = DomainModel.Entitites.Mission;
 using DepartmentStation = DomainModel.Entitites.DepartmentStation;
 using MapPredefinedLayerGroup = DomainModel.Entitites.MapPredefinedLayerGroup;
@@ -366,6 +374,30 @@ namespace DomainServices.ServicesConfiguration
             services.AddScoped<ISecurityRolesSubservice, SecurityRolesSubservice>();
             
             services.AddScoped<IMapSessionManager, MapSessionManager>();
+
+            // The security context and the user sessions are per scope; the session data itself
+            // lives in the core database (DbSessionManager), and the static caches of
+            // UserSessionDbCache and ActiveRoleInMissionHistoryProvider are shared by the process.
+            services.AddScoped<ISecurityContextProvider, SecurityContextProvider>();
+            services.AddScoped<ISiteContext, CurrentSiteContext>();
+            services.AddScoped<IUserSessionManager, UserSessionManager>();
+            services.AddScoped<IUserSessionProvider, UserSessionProvider>();
+            services.AddScoped<IOpenRolesAndMissionsManager, OpenRolesAndMissionsManager>();
+            services.AddScoped<ICurrentUserSessionDataProvider, CurrentUserSessionDataProvider>();
+            services.AddScoped<IAccessTokenCurrentUserSessionDataProvider, AccessTokenCurrentUserSessionDataProvider>();
+            services.AddScoped<ISynchronizationCurrentUserSessionDataProvider, SynchronizationCurrentUserSessionDataProvider>();
+            services.AddScoped<ICreateUserSessionDataSubservice, CreateUserSessionDataSubservice>();
+            services.AddScoped<IJwtSecurityTokenHandlerUtility, JwtSecurityTokenHandlerUtility>();
+            services.AddScoped<IHttpContextEndpointMetadataUtilityService, HttpContextEndpointMetadataUtilityService>();
+            services.AddScoped<IUserSessionDataContextOperationStore, UserSessionDataContextOperationStore>();
+            services.AddScoped<IActiveRoleInMissionChangeOperationContext, ActiveRoleInMissionChangeOperationContext>();
+            services.AddScoped<IActiveRoleInMissionHistoryProvider, ActiveRoleInMissionHistoryProvider>();
+            services.AddScoped<ISecurityValidationService, SecurityValidationService>();
+            services.AddScoped<ISynchronizationSessionDataFactory, SynchronizationSessionDataFactory>();
+            services.AddScoped<ISynchronizationSessionDataStorage, RabbitSessionDataStorage>();
+            services.AddScoped<IDbSessionManager, DbSessionManager>();
+            services.AddSingleton<UserSessionDbCache>();
+            services.AddSingleton<IUserSessionCacheInvalidator>(sp => sp.GetRequiredService<UserSessionDbCache>());
 
             // The cache service is a singleton, so entries are shared by all users and requests
             // for the life of the process.

@@ -626,6 +626,7 @@ public partial class SecurityService : ISecurityService
         return await _dbContext.User
             .Include(a => a.UserRoles)
             .Include(a => a.Site)
+            .Include(a => a.UserResourceRoles)
             .Where(predicate)
             .FirstOrDefaultAsync();
     }
@@ -676,6 +677,7 @@ public partial class SecurityService : ISecurityService
 
             var superUser = await _dbContext.User.Include(a => a.UserRoles)
                 .Include(a => a.Site)
+                .Include(a => a.UserResourceRoles)
                 .FirstOrDefaultAsync(user => user.TypeOfUser == TypeOfUserEnum.Administrator && !user.AccountDeactivated && user.Site.Code == site && user.AdministratorUserSubtype == null);
 
             return superUser;

@@ -19,8 +19,10 @@ public class ReportViewerProvider : IReportViewerProvider
         foreach (var property in properties)
         {
             // GetInputData is called again for each property; a property whose value is not an
-            // IList yields null here and is still passed on to ToDatatable.
+            // IList (such as the TrainingType text of every report input) is no data set: skipped.
             var list = property.GetValue(report.GetInputData()) as System.Collections.IList;
+            if (list == null)
+                continue;
 
             // Converte la lista in DataTable
             var dataTable = list.ToDatatable(property.Name);

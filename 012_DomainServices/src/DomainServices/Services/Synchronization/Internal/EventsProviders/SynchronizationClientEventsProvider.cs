@@ -12,7 +12,7 @@ namespace DomainServices.Services.Synchronization.Internal.EventsProviders;
 /// Client-side view of the event storage. Every call is passed straight to the injected
 /// IEventStorage.
 /// </summary>
-public class SynchronizationClientEventsProvider(IEventStorage eventStorage) : ISynchronizationClientEventsProvider
+public class SynchronizationClientEventsProvider(IClientEventStorage eventStorage) : ISynchronizationClientEventsProvider
 {
     public async Task<List<BaseSynchronizationEvent>> GetGlobalEvents(DateTime? dateFrom = default,
         int? numberOfEventsInBatch = default, int? numberOfBatch = default)
