@@ -9,7 +9,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using Services.CommonServices;
 
-namespace Backend.Tests.DomainServices;
+namespace Backend.Tests.DomainServicesRules;
 
 /// <summary>
 /// CSV import of radio channels: the configuration service maps the file's columns onto the form

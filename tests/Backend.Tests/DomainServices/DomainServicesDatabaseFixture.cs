@@ -10,7 +10,7 @@ using DomainServices.Security;
 using Microsoft.AspNetCore.Http;
 using Moq;
 
-namespace Backend.Tests.DomainServices;
+namespace Backend.Tests.DomainServicesRules;
 
 /// <summary>
 /// One PostgreSQL database with the data model's tables and one site, reached as the program reaches

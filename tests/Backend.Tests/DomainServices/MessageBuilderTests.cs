@@ -4,7 +4,7 @@ using DomainServices.Dto.Messages.Receivers;
 using DomainServices.Services.Messages.Internal.MessageBuilding;
 using DomainServices.Services.Messages.Internal.MessageBuilding.Definitions;
 
-namespace Backend.Tests.DomainServices;
+namespace Backend.Tests.DomainServicesRules;
 
 public class MessageBuilderTests
 {

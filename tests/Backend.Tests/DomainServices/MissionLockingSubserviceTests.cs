@@ -5,7 +5,7 @@ using DomainModel.Security;
 using DomainServices.Services.Missions;
 using Microsoft.AspNetCore.Http;
 
-namespace Backend.Tests.DomainServices;
+namespace Backend.Tests.DomainServicesRules;
 
 public class MissionLockingSubserviceTests
 {

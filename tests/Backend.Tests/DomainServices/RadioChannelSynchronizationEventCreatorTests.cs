@@ -4,7 +4,7 @@ using DomainServices.Contracts.Administration.RadioChannels;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Services.Synchronization.Creators;
 
-namespace Backend.Tests.DomainServices;
+namespace Backend.Tests.DomainServicesRules;
 
 [Collection(nameof(DomainServicesDatabaseFixture))]
 public class RadioChannelSynchronizationEventCreatorTests(DomainServicesDatabaseFixture fixture)

@@ -8,7 +8,7 @@ using DomainServices.Security.Roles;
 using DomainServices.Services.MissionServices.Organogram;
 using Moq;
 
-namespace Backend.Tests.DomainServices;
+namespace Backend.Tests.DomainServicesRules;
 
 /// <summary>
 /// The structure change message data of the organogram, read from the stored areas and roles. The

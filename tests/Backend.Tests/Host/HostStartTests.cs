@@ -13,6 +13,22 @@ using Npgsql;
 namespace Backend.Tests.Host;
 
 /// <summary>
+/// The program keeps its documents under APP_DOCUMENTS_PATH where the platform has no shared documents
+/// folder (Linux); it is read once per process, so it is set before any test runs.
+/// </summary>
+internal static class DocumentsPath
+{
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void Set()
+    {
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("APP_DOCUMENTS_PATH")))
+        {
+            Environment.SetEnvironmentVariable("APP_DOCUMENTS_PATH", Path.Combine(Path.GetTempPath(), "backend-tests", "Documents"));
+        }
+    }
+}
+
+/// <summary>
 /// Starts the web host as Program does, on a real Kestrel on 127.0.0.1 and on three fresh
 /// PostgreSQL databases (server on 127.0.0.1:5432, role postgres, trust), and drops them afterwards.
 /// </summary>

@@ -1,0 +1,51 @@
+using Common.Enums.EntityEnums;
+using DomainModel;
+using DomainModel.Entitites;
+using Framework.DataAccess.DataContext;
+using Microsoft.Extensions.DependencyInjection;
+using MiviZo.RestApi.Contracts.Resource;
+using MiviZo.RestApi.Interfaces;
+
+namespace Backend.Tests.RestApi;
+
+[Collection(RestApiHostCollection.Name)]
+public class ResourceFmsAndPositionRestApiServiceTests(RestApiHostFixture host)
+{
+    /// <summary>
+    /// A resource of the administrator's site, stored through the site's own data context.
+    /// </summary>
+    private static async Task<Guid> StoreResource(IServiceScope scope, string radioCall)
+    {
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var resource = new Resource { Id = Guid.NewGuid(), Name = "Engine " + radioCall, RadioCall = radioCall, ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
+        context.Resources.Add(resource);
+        await context.SaveChangesAsync();
+        return resource.Id;
+    }
+
+    [Fact]
+    public async Task Fms_status_for_an_unknown_resource_is_refused()
+    {
+        using var scope = await host.NewSignedInRequest();
+
+        var result = await scope.ServiceProvider.GetRequiredService<IResourceFMSRestApiService>()
+            .AddByResourceExternalId(new ResourceFMSRestApiContract { FMSStatus = FMSResourceStatusEnum.Status2 }, "no-such-resource");
+
+        Assert.False(result.Success);
+    }
+
+    [Fact]
+    public async Task Posted_position_is_stored_for_the_resource()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var id = await StoreResource(scope, "Florian GPS");
+        var service = scope.ServiceProvider.GetRequiredService<IResourceDevicePositionRestApiService>();
+
+        var result = await service.AddByResourceId(new ResourceDevicePositionRestApiContract { MapLatitude = 48.137m, MapLongitude = 11.575m }, id);
+
+        Assert.True(result.Success, result.Message);
+        var position = await service.GetByResourceId(id);
+        Assert.Equal(48.137m, position.MapLatitude);
+        Assert.Equal(11.575m, position.MapLongitude);
+    }
+}
