@@ -18,11 +18,16 @@ namespace Backend.Tests.DomainServicesRules;
 [Collection(nameof(DomainServicesDatabaseFixture))]
 public class StructureChangeSubserviceTests(DomainServicesDatabaseFixture fixture)
 {
-    private static StructureChangeSubservice CreateService(DomainServicesDatabaseFixture fixture, global::DomainModel.DataEntitiesContextProvider provider)
+    /// <summary>
+    /// Role configurations are cached per site for the process, so they are reloaded here as a role
+    /// change does in the program.
+    /// </summary>
+    private static async Task<StructureChangeSubservice> CreateService(DomainServicesDatabaseFixture fixture, global::DomainModel.DataEntitiesContextProvider provider)
     {
         var receivers = new StructureChangeReceiversSubservice(fixture.Repository<Role>(provider));
         var roleConfigurationManager = new RoleConfigurationManager(fixture.Repository<Role>(provider), fixture.SecurityContextProvider,
             Mock.Of<IChangeClientNotifier<CacheReloadEvent>>());
+        await roleConfigurationManager.RefreshRoleConfigurations(notifyClients: false);
 
         return new StructureChangeSubservice(provider, null, null, null, null, fixture.Repository<OrganogramArea>(provider),
             receivers, roleConfigurationManager, null, null, null);
@@ -37,7 +42,7 @@ public class StructureChangeSubserviceTests(DomainServicesDatabaseFixture fixtur
         var areaId = await fixture.Repository<OrganogramArea>(provider).AddAsync(new OrganogramArea { MissionId = missionId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector A" });
         var roleId = await fixture.Repository<Role>(provider).AddAsync(new Role { Name = "Radio operator", Functions = RoleFunctionEnum.Radio | RoleFunctionEnum.ReceiveStructureChangeMessages });
 
-        var data = await CreateService(fixture, provider).GetStructureChangeMessageDataWhenDelete(areaId, null, OrganogramAreaTypeEnum.Sector, roleId);
+        var data = await (await CreateService(fixture, provider)).GetStructureChangeMessageDataWhenDelete(areaId, null, OrganogramAreaTypeEnum.Sector, roleId);
 
         Assert.Equal(OrganogramStructureChangeModeEnum.DeleteSector, data.Mode.Value);
         Assert.Equal("Sector A", data.Name);
@@ -54,7 +59,7 @@ public class StructureChangeSubserviceTests(DomainServicesDatabaseFixture fixtur
         var missionId = await fixture.Repository<Mission>(provider).AddAsync(new Mission { AlarmKeyword = "Flood", CreatorUserId = fixture.UserId });
         var areaId = await fixture.Repository<OrganogramArea>(provider).AddAsync(new OrganogramArea { MissionId = missionId, Type = OrganogramAreaTypeEnum.Dispatch, Name = "Dispatch" });
 
-        await Assert.ThrowsAsync<Exception>(() => CreateService(fixture, provider).GetStructureChangeMessageDataWhenDelete(areaId, null, OrganogramAreaTypeEnum.Dispatch, null));
+        await Assert.ThrowsAsync<Exception>(async () => await (await CreateService(fixture, provider)).GetStructureChangeMessageDataWhenDelete(areaId, null, OrganogramAreaTypeEnum.Dispatch, null));
     }
 
     [Fact]
@@ -62,7 +67,7 @@ public class StructureChangeSubserviceTests(DomainServicesDatabaseFixture fixtur
     {
         using var signIn = fixture.SignIn();
         using var provider = fixture.CreateContextProvider();
-        var service = CreateService(fixture, provider);
+        var service = await CreateService(fixture, provider);
         var missionId = Guid.NewGuid();
 
         AddEditOrganogramStandardItemContract Item(OrganogramAreaTypeEnum type) =>

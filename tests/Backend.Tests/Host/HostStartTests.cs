@@ -47,6 +47,7 @@ public sealed class HostFixture : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
+        HostCollection.ForgetCachedConnectionStrings();
         WebHost = Program.CreateWebHostBuilder(
         [
             "--urls=http://127.0.0.1:0",
@@ -102,7 +103,23 @@ public sealed class HostFixture : IAsyncLifetime
     }
 }
 
-public class HostStartTests(HostFixture host) : IClassFixture<HostFixture>
+/// <summary>
+/// The test classes that start the program run here, one host at a time after the parallel tests: the program
+/// caches its connection strings once per process, so each host forgets the previous host's before it is built.
+/// </summary>
+[CollectionDefinition(Name, DisableParallelization = true)]
+public sealed class HostCollection : ICollectionFixture<HostFixture>
+{
+    public const string Name = "Host";
+
+    public static void ForgetCachedConnectionStrings() =>
+        ((System.Collections.IDictionary)typeof(Common.ConnectionStringConfiguration)
+            .GetField("cachedValues", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)!
+            .GetValue(null)!).Clear();
+}
+
+[Collection(HostCollection.Name)]
+public class HostStartTests(HostFixture host)
 {
     private HttpClient Client() => new() { BaseAddress = host.BaseAddress };
 

@@ -1,7 +1,10 @@
 using static Common.Consts;
 using System.IdentityModel.Tokens.Jwt;
 using DomainServices.Interfaces.Security;
+using Common;
+using Common.Interfaces;
 using Common.Security;
+using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.DependencyInjection;
@@ -36,8 +39,15 @@ public sealed class RestApiHostFixture : IAsyncLifetime
 
     private string Database(string name) => $"{Server};Database=resttest_{name}_{suffix}";
 
+    /// <summary>
+    /// The connection strings the host really uses: the server caches them once per process, so a
+    /// host built earlier in this process (the Host tests) decides them.
+    /// </summary>
+    private IConnectionStringConfiguration connectionStrings;
+
     public async Task InitializeAsync()
     {
+        Backend.Tests.Host.HostCollection.ForgetCachedConnectionStrings();
         WebHost = Program.CreateWebHostBuilder(
         [
             "--DatabaseProvider=postgresql",
@@ -47,10 +57,11 @@ public sealed class RestApiHostFixture : IAsyncLifetime
             "--ConnectionStrings:DocumentArchiveContext=" + Database("documents"),
             "--ConnectionStrings:LogEntitiesContext=" + Database("logs"),
         ]).Build();
+        connectionStrings = new ConnectionStringConfiguration(WebHost.Services.GetRequiredService<IConfiguration>(), null);
         DatabaseMigrationService.RunDatabaseMigrations(WebHost);
 
         var password = SecurityHelper.CreateUserHashAndSalt(AdministratorPassword);
-        await using var connection = new NpgsqlConnection(Database("core"));
+        await using var connection = new NpgsqlConnection(connectionStrings.CoreEntitiesContext);
         await connection.OpenAsync();
         await using var update = new NpgsqlCommand(
             "UPDATE \"User\" SET \"Password\" = @hash, \"Salt\" = @salt, \"MustChangePassword\" = false WHERE \"Id\" = @id", connection);
@@ -105,18 +116,19 @@ public sealed class RestApiHostFixture : IAsyncLifetime
         NpgsqlConnection.ClearAllPools();
         await using var connection = new NpgsqlConnection($"{Server};Database=postgres");
         await connection.OpenAsync();
-        foreach (var name in new[] { "core", "documents", "logs" })
+        foreach (var database in new[] { connectionStrings?.CoreEntitiesContext, connectionStrings?.DocumentArchiveContext, connectionStrings?.LogEntitiesContext }.Where(c => c != null))
         {
-            await using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS resttest_{name}_{suffix} WITH (FORCE)", connection);
+            await using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS \"{new NpgsqlConnectionStringBuilder(database).Database}\" WITH (FORCE)", connection);
             await drop.ExecuteNonQueryAsync();
         }
     }
 }
 
 /// <summary>
-/// One host for all REST API test classes: the host's connection settings are process-wide.
+/// One host for all REST API test classes, run alone after the parallel tests: the host's
+/// connection settings are process-wide, so it must not migrate beside another host.
 /// </summary>
-[CollectionDefinition(Name)]
+[CollectionDefinition(Name, DisableParallelization = true)]
 public sealed class RestApiHostCollection : ICollectionFixture<RestApiHostFixture>
 {
     public const string Name = "REST API host";

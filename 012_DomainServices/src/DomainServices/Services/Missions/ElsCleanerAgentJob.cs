@@ -122,9 +122,7 @@ namespace DomainServices.Services.Missions
                 var numberOfHoursTilDelete = elsCleanerSettings.DeleteAfterTimeInHours ?? defaultDeleteAfterTimeInHours;
                 DateTime filterDate = DateTime.UtcNow.AddHours(-numberOfHoursTilDelete);
 
-                // LastModifyDateTime is read as a shadow property, so it must exist in the model
-                // mapping or the query fails at translation.
-                query = query.Where(m => EF.Property<DateTime>(m, "LastModifyDateTime") < filterDate && (int)m.MissionCategory == (int)MissionCategoryEnum.Els && !m.IsElsTakenover);
+                query = query.Where(m => m.DateModified < filterDate && (int)m.MissionCategory == (int)MissionCategoryEnum.Els && !m.IsElsTakenover);
             } 
             else
             {
