@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.Sockets;
 using System.Net.Http.Json;
 using static Common.Consts;
 using Common.Security;
@@ -41,6 +42,7 @@ public sealed class HostFixture : IAsyncLifetime
 
     public IWebHost WebHost { get; private set; }
     public Uri BaseAddress { get; private set; }
+    public Uri GrpcAddress { get; private set; }
     public string SiteCode { get; private set; }
 
     private string Database(string name) => $"{Server};Database=hosttest_{name}_{suffix}";
@@ -48,9 +50,20 @@ public sealed class HostFixture : IAsyncLifetime
     public async Task InitializeAsync()
     {
         HostCollection.ForgetCachedConnectionStrings();
+        // Kestrel serves gRPC (HTTP/2) without TLS only on an HTTP/2-only endpoint, so the streams get
+        // a second endpoint, on a free port, beside the HTTP/1.1 one.
+        using (var probe = new TcpListener(IPAddress.Loopback, 0))
+        {
+            probe.Start();
+            GrpcAddress = new Uri($"http://127.0.0.1:{((IPEndPoint)probe.LocalEndpoint).Port}");
+            probe.Stop();
+        }
+
         WebHost = Program.CreateWebHostBuilder(
         [
-            "--urls=http://127.0.0.1:0",
+            "--Kestrel:Endpoints:Http:Url=http://127.0.0.1:0",
+            "--Kestrel:Endpoints:Grpc:Url=" + GrpcAddress,
+            "--Kestrel:Endpoints:Grpc:Protocols=Http2",
             "--DatabaseProvider=postgresql",
             "--ConnectionStrings:CoreEntitiesContext=" + Database("core"),
             "--ConnectionStrings:DocumentArchiveContext=" + Database("documents"),
@@ -80,8 +93,7 @@ public sealed class HostFixture : IAsyncLifetime
         }
 
         await WebHost.StartAsync();
-        var address = WebHost.ServerFeatures.Get<IServerAddressesFeature>().Addresses.First();
-        BaseAddress = new Uri(address);
+        BaseAddress = WebHost.ServerFeatures.Get<IServerAddressesFeature>().Addresses.Select(a => new Uri(a)).First(a => a.Port != GrpcAddress.Port);
     }
 
     public async Task DisposeAsync()

@@ -2,9 +2,11 @@ using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using Framework.DataAccess.DataContext;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.RestApi.Contracts.Resource;
 using MiviZo.RestApi.Interfaces;
+using static Common.Consts;
 
 namespace Backend.Tests.RestApi;
 
@@ -32,6 +34,27 @@ public class ResourceFmsAndPositionRestApiServiceTests(RestApiHostFixture host)
             .AddByResourceExternalId(new ResourceFMSRestApiContract { FMSStatus = FMSResourceStatusEnum.Status2 }, "no-such-resource");
 
         Assert.False(result.Success);
+    }
+
+    [Fact]
+    public async Task Fms_status_posted_for_a_resource_of_a_mission_is_stored_on_the_resource_and_its_mission_resource()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var id = await StoreResource(scope, "Florian FMS");
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow };
+        var missionResource = new MissionResource { Id = Guid.NewGuid(), Mission = mission, ResourceId = id, Name = "Engine Florian FMS", ResourceMissionStatusEnum = ResourceMissionStatusEnum.Staging };
+        context.AddRange(mission, missionResource);
+        await context.SaveChangesAsync();
+        var service = scope.ServiceProvider.GetRequiredService<IResourceFMSRestApiService>();
+        var sent = new DateTime(2026, 5, 1, 10, 0, 0, DateTimeKind.Utc);
+
+        var result = await service.AddByResourceId(new ResourceFMSRestApiContract { FMSStatus = FMSResourceStatusEnum.Status3, ExternalTimestamp = sent }, id);
+
+        Assert.True(result.Success, result.Message);
+        Assert.Equal(FMSResourceStatusEnum.Status3, (await service.GetByResourceId(id)).FMSStatus);
+        var stored = await context.Set<MissionResource>().AsNoTracking().SingleAsync(mr => mr.Id == missionResource.Id);
+        Assert.Equal(sent, stored.FMSStatusMarch);
     }
 
     [Fact]

@@ -34,7 +34,7 @@ internal class MissionYearCalculationSubservice(ISynchronizationSettingsService 
 			try
 			{
 				int processingYear = missionStartDate.Year;
-				DateTime startYear = new DateTime(processingYear, 1, 1);
+				DateTime startYear = new DateTime(processingYear, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
 				DateTime endYear = startYear
 					.AddYears(1)
@@ -69,7 +69,7 @@ internal class MissionYearCalculationSubservice(ISynchronizationSettingsService 
 			// numbering relies on the cache, not on the table.
 			if (!globalnumbers.ContainsKey(processingYear))
 			{
-				DateTime startYear = new DateTime(processingYear, 1, 1);
+				DateTime startYear = new DateTime(processingYear, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
 				DateTime endYear = startYear
 					.AddYears(1)

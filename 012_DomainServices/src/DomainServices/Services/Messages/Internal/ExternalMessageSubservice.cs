@@ -118,6 +118,8 @@ namespace DomainServices.Services.Messages.Internal
                     Attachments = attachments,
                     ExternalId = contract.Metadata?.MessageId,
                 };
+                result.Add(await messageCreationSubservice.CreateMessage(
+                    global::Common.Enums.EntityEnums.MessageCategoryEnum.ExternalMessage, messageDto));
             }
 
             return result;

@@ -1,0 +1,177 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using Backend.Tests.Proxy;
+using Common.Enums.EntityEnums;
+using DomainModel.Entitites.Messages;
+using Common.Enums;
+using DomainServices.Services.Emailing;
+using Emailing.Dto;
+using Framework.DataAccess.DataContext.Repositories;
+using MailKit;
+using MailKit.Net.Imap;
+using MailKit.Security;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using MimeKit;
+
+namespace Backend.Tests.Mail;
+
+/// <summary>
+/// Debian's dovecot (package dovecot-imapd) on 127.0.0.1 with a throwaway configuration, one mailbox
+/// and plain-text logins; stopped and removed on dispose.
+/// </summary>
+public sealed class DovecotServer : IDisposable
+{
+    private readonly string directory = Path.Combine(Path.GetTempPath(), "dovecot-" + Guid.NewGuid().ToString("N"));
+    private readonly Process process;
+
+    public const string User = "inbox@test.local";
+    public const string Password = "inbox-secret";
+    public int Port { get; }
+
+    public DovecotServer()
+    {
+        if (!File.Exists("/usr/sbin/dovecot"))
+            throw new InvalidOperationException("dovecot is not installed: apt-get install -y dovecot-imapd");
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        Port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+
+        Directory.CreateDirectory(Path.Combine(directory, "run"));
+        var mail = Directory.CreateDirectory(Path.Combine(directory, "mail"));
+        // Root may not read mail as uid 0: the mail is then kept as nobody in a world-writable folder.
+        var root = Environment.UserName == "root";
+        if (root)
+            mail.UnixFileMode = (UnixFileMode)0b1_111_111_111;
+        File.WriteAllText(Path.Combine(directory, "users"), $"{User}:{{PLAIN}}{Password}\n");
+        File.WriteAllText(Path.Combine(directory, "dovecot.conf"), $$"""
+            base_dir = {{directory}}/run
+            log_path = {{directory}}/log
+            protocols = imap
+            listen = 127.0.0.1
+            ssl = no
+            disable_plaintext_auth = no
+            mail_location = maildir:{{directory}}/mail/%u
+            passdb {
+              driver = passwd-file
+              args = {{directory}}/users
+            }
+            userdb {
+              driver = static
+              args = uid={{(root ? "nobody" : Environment.UserName)}} gid={{(root ? "nogroup" : Environment.UserName)}} home={{directory}}/mail/%u
+            }
+            service imap-login {
+              inet_listener imap {
+                address = 127.0.0.1
+                port = {{Port}}
+              }
+              inet_listener imaps {
+                port = 0
+              }
+            }
+            service anvil {
+              chroot =
+            }
+            """);
+
+        process = Process.Start(new ProcessStartInfo("/usr/sbin/dovecot", ["-F", "-c", Path.Combine(directory, "dovecot.conf")]))!;
+        for (var i = 0; i < 100; i++)
+        {
+            try { using var probe = new TcpClient("127.0.0.1", Port); return; }
+            catch (SocketException) { Thread.Sleep(100); }
+        }
+        throw new InvalidOperationException("dovecot does not listen: " + File.ReadAllText(Path.Combine(directory, "log")));
+    }
+
+    public ImapClient Connect()
+    {
+        var client = new ImapClient();
+        client.Connect("127.0.0.1", Port, SecureSocketOptions.None);
+        client.Authenticate(User, Password);
+        client.Inbox.Open(FolderAccess.ReadWrite);
+        return client;
+    }
+
+    public void Dispose()
+    {
+        process.Kill();
+        process.WaitForExit();
+        Directory.Delete(directory, true);
+    }
+}
+
+[Collection(ServerCollection.Name)]
+public class ImapMailReceiveTests(ServerFixture server) : IDisposable
+{
+    private readonly DovecotServer dovecot = new();
+
+    private EmailInboxSettings Inbox() => new()
+    {
+        Server = "127.0.0.1",
+        Port = dovecot.Port,
+        SecureSocketOption = EmailSecureSocketOptionEnum.None,
+        User = DovecotServer.User,
+        Password = DovecotServer.Password,
+        ServerType = EmailInServerTypeEnum.IMAP,
+    };
+
+    private static MimeMessage Mail(string messageId, string text, params string[] cc)
+    {
+        var mail = new MimeMessage { MessageId = messageId, Subject = "Report", Body = new TextPart("plain") { Text = text } };
+        mail.From.Add(new MailboxAddress("Alice", "alice@example.org"));
+        mail.To.Add(new MailboxAddress("Inbox", DovecotServer.User));
+        foreach (var address in cc)
+            mail.Cc.Add(MailboxAddress.Parse(address));
+        return mail;
+    }
+
+    // The message keeps the Message-Id header as the mail carries it, in angle brackets.
+    private Task<List<Message>> StoredMessages(string messageId) =>
+        server.InSite(services => services.GetRequiredService<IRepository<Message>>()
+            .GetMany(m => m.ExternalId == "<" + messageId + ">").Include(m => m.Sender).ToListAsync());
+
+    [Fact]
+    public async Task Unseen_mail_becomes_an_external_message_and_leaves_the_mailbox()
+    {
+        var messageId = Guid.NewGuid().ToString("N") + "@example.org";
+        using (var client = dovecot.Connect())
+            client.Inbox.Append(new AppendRequest(Mail(messageId, "Smoke over the harbour")));
+
+        await server.InSite(async services =>
+        {
+            await services.GetRequiredService<IEmailAgentMailServer>().Receive(Inbox(), null);
+            return true;
+        });
+
+        var message = Assert.Single(await StoredMessages(messageId));
+        Assert.Equal("Report\nSmoke over the harbour", message.Text);
+        Assert.Equal(MessageCategoryEnum.ExternalMessage, message.Category);
+        Assert.Equal("alice@example.org", message.Sender.Text);
+        using (var client = dovecot.Connect())
+            Assert.Equal(0, client.Inbox.Count);
+    }
+
+    [Fact]
+    public async Task Each_cc_receiver_gets_a_copy_in_the_message_group()
+    {
+        var messageId = Guid.NewGuid().ToString("N") + "@example.org";
+        using (var client = dovecot.Connect())
+            client.Inbox.Append(new AppendRequest(Mail(messageId, "Road closed", "bob@example.org")));
+
+        await server.InSite(async services =>
+        {
+            await services.GetRequiredService<IEmailAgentMailServer>().Receive(Inbox(), null);
+            return true;
+        });
+
+        var messages = await StoredMessages(messageId);
+        Assert.Equal(2, messages.Count);
+        Assert.Single(messages.Select(m => m.MessageGroupKey).Distinct());
+        var copy = Assert.Single(messages, m => m.ParentMessageId != null);
+        Assert.Equal(messages.Single(m => m.ParentMessageId == null).Id, copy.ParentMessageId);
+    }
+
+    public void Dispose() => dovecot.Dispose();
+}
