@@ -39,12 +39,6 @@ public sealed class RestApiHostFixture : IAsyncLifetime
 
     private string Database(string name) => $"{Server};Database=resttest_{name}_{suffix}";
 
-    /// <summary>
-    /// The connection strings the host really uses: the server caches them once per process, so a
-    /// host built earlier in this process (the Host tests) decides them.
-    /// </summary>
-    private IConnectionStringConfiguration connectionStrings;
-
     public async Task InitializeAsync()
     {
         Backend.Tests.Host.HostCollection.ForgetCachedConnectionStrings();
@@ -57,11 +51,10 @@ public sealed class RestApiHostFixture : IAsyncLifetime
             "--ConnectionStrings:DocumentArchiveContext=" + Database("documents"),
             "--ConnectionStrings:LogEntitiesContext=" + Database("logs"),
         ]).Build();
-        connectionStrings = new ConnectionStringConfiguration(WebHost.Services.GetRequiredService<IConfiguration>(), null);
         DatabaseMigrationService.RunDatabaseMigrations(WebHost);
 
         var password = SecurityHelper.CreateUserHashAndSalt(AdministratorPassword);
-        await using var connection = new NpgsqlConnection(connectionStrings.CoreEntitiesContext);
+        await using var connection = new NpgsqlConnection(Database("core"));
         await connection.OpenAsync();
         await using var update = new NpgsqlCommand(
             "UPDATE \"User\" SET \"Password\" = @hash, \"Salt\" = @salt, \"MustChangePassword\" = false WHERE \"Id\" = @id", connection);
@@ -116,9 +109,9 @@ public sealed class RestApiHostFixture : IAsyncLifetime
         NpgsqlConnection.ClearAllPools();
         await using var connection = new NpgsqlConnection($"{Server};Database=postgres");
         await connection.OpenAsync();
-        foreach (var database in new[] { connectionStrings?.CoreEntitiesContext, connectionStrings?.DocumentArchiveContext, connectionStrings?.LogEntitiesContext }.Where(c => c != null))
+        foreach (var name in new[] { "core", "documents", "logs" })
         {
-            await using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS \"{new NpgsqlConnectionStringBuilder(database).Database}\" WITH (FORCE)", connection);
+            await using var drop = new NpgsqlCommand($"DROP DATABASE IF EXISTS resttest_{name}_{suffix} WITH (FORCE)", connection);
             await drop.ExecuteNonQueryAsync();
         }
     }
