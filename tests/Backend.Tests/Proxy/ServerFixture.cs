@@ -29,10 +29,6 @@ public sealed class ServerFixture : IAsyncLifetime
 
     public async Task InitializeAsync()
     {
-        // Where the platform names no shared documents folder, the server keeps its documents here.
-        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("APP_DOCUMENTS_PATH")))
-            Environment.SetEnvironmentVariable("APP_DOCUMENTS_PATH", Directory.CreateTempSubdirectory("srvtest-documents").FullName);
-
         Backend.Tests.Host.HostCollection.ForgetCachedConnectionStrings();
         WebHost = Program.CreateWebHostBuilder(
         [
