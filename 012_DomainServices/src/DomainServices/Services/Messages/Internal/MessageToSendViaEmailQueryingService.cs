@@ -58,7 +58,7 @@ namespace DomainServices.Services.Messages.Internal
                                                       MessageTypeName = x.MessageType.Name ?? string.Empty,
                                                       JobTypeName = x.MessageSubType.Name ?? string.Empty,
                                                       ReceiverRoleOutboxEmail = x.Receiver.Role.OutboxEmail ?? string.Empty,
-                                                      ReceiverRoleFunctions = (int?)x.Receiver.Role.Functions,
+                                                      ReceiverRoleFunctions = (long?)x.Receiver.Role.Functions,
                                                       ReceiverMissionResourceEmail = x.Receiver.MissionResource.Email ?? string.Empty,
                                                       ReceiverOrganogramAreaEmail = x.Receiver.OrganogramArea.Email ?? string.Empty,
                                                       ReceiverText = x.Receiver.Text ?? string.Empty,
