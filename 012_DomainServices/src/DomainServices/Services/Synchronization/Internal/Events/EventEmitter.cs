@@ -53,9 +53,9 @@ namespace DomainServices.Services.Synchronization.Internal.Events
                 throw new ArgumentNullException(nameof(currentEvent));
             }
 
-            // On the server role nothing is emitted and false is returned, even inside a
-            // transaction, so the server never re-emits events.
-            if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master) {
+            // Without synchronization nothing is emitted and false is returned, even inside a
+            // transaction, as that role has no event storage.
+            if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.NoSynchronization) {
                 return success;
             }
 
