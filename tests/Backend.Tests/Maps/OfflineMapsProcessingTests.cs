@@ -43,7 +43,7 @@ public class OfflineMapsProcessingTests : IDisposable
     public async Task Tile_package_reports_its_extent_and_serves_tiles_from_its_bundle()
     {
         var tile = Encoding.ASCII.GetBytes("tile-0-2-1");
-        var path = WriteTilePackage(wkid: 102100, tile, row: 1, column: 2);
+        var path = WriteTilePackage(dir, wkid: 102100, tile, row: 1, column: 2);
         var provider = new OfflineMapProviderTpk(Configuration);
 
         var item = await provider.CreateItemInstanceAsync("site", "map.tpk", path, new OfflineMapsServerProcessingResultDto());
@@ -58,7 +58,7 @@ public class OfflineMapsProcessingTests : IDisposable
     [Fact]
     public async Task Tile_package_without_spatial_reference_is_refused()
     {
-        var path = WriteTilePackage(wkid: 0, Encoding.ASCII.GetBytes("tile"), row: 0, column: 0);
+        var path = WriteTilePackage(dir, wkid: 0, Encoding.ASCII.GetBytes("tile"), row: 0, column: 0);
         var provider = new OfflineMapProviderTpk(Configuration);
 
         await Assert.ThrowsAsync<OfflineMapsServerException>(
@@ -126,7 +126,7 @@ public class OfflineMapsProcessingTests : IDisposable
     }
 
     /// <summary> A tile package with one level-0 compact cache bundle (bundlx index + bundle) holding one tile. </summary>
-    private string WriteTilePackage(int wkid, byte[] tile, int row, int column)
+    internal static string WriteTilePackage(string dir, int wkid, byte[] tile, int row, int column)
     {
         var spatialReference = wkid == 0 ? string.Empty : $"<SpatialReference><WKID>{wkid}</WKID></SpatialReference>";
         var conf = $"<CacheInfo><TileCacheInfo>{spatialReference}</TileCacheInfo><CacheStorageInfo><PacketSize>128</PacketSize></CacheStorageInfo></CacheInfo>";

@@ -39,6 +39,9 @@ public sealed class RestApiHostFixture : IAsyncLifetime
 
     private string Database(string name) => $"{Server};Database=resttest_{name}_{suffix}";
 
+    /// <summary> The offline maps server's folders of this host (its sites' maps and its temporary files). </summary>
+    public string OfflineMapsPath => Path.Combine(Path.GetTempPath(), "resttest_offlinemaps_" + suffix);
+
     public async Task InitializeAsync()
     {
         Backend.Tests.Host.HostCollection.ForgetCachedConnectionStrings();
@@ -50,6 +53,12 @@ public sealed class RestApiHostFixture : IAsyncLifetime
             "--ConnectionStrings:CoreEntitiesContext=" + Database("core"),
             "--ConnectionStrings:DocumentArchiveContext=" + Database("documents"),
             "--ConnectionStrings:LogEntitiesContext=" + Database("logs"),
+            "--OfflineMapsServer:BasePath=" + Path.Combine(OfflineMapsPath, "sites"),
+            "--OfflineMapsServer:BaseTempPath=" + Path.Combine(OfflineMapsPath, "temp"),
+            "--OfflineMapsServer:MapsSubDirectory=Maps",
+            "--OfflineMapsServer:MapsProcessedSubDirectory=Processed",
+            "--OfflineMapsServer:MapLayersSubDirectory=MapLayers",
+            "--OfflineMapsServer:MapLayersProcessedSubDirectory=Processed",
         ]).Build();
         DatabaseMigrationService.RunDatabaseMigrations(WebHost);
 
@@ -84,28 +93,34 @@ public sealed class RestApiHostFixture : IAsyncLifetime
         return scope;
     }
 
-    public Task<AuthenticationResultRestApiContract> SignIn(IServiceScope scope, string password = AdministratorPassword) =>
+    public Task<AuthenticationResultRestApiContract> SignIn(IServiceScope scope, string password = AdministratorPassword, string login = "AD") =>
         scope.ServiceProvider.GetRequiredService<IAuthenticationRestApiService>()
-            .AuthenticateAsync(new AuthenticationRestApiContract { Login = "AD", Password = password, Site = SiteCode });
+            .AuthenticateAsync(new AuthenticationRestApiContract { Login = login, Password = password, Site = SiteCode });
 
     /// <summary>
-    /// A request of the signed-in administrator: the user of the HTTP context carries the claims of
-    /// the access token, as the JWT bearer handler sets them.
+    /// A request of the signed-in administrator (or of another sign-in): the user of the HTTP context carries the
+    /// claims of the access token, as the JWT bearer handler sets them.
     /// </summary>
-    public Task<IServiceScope> NewSignedInRequest()
+    public Task<IServiceScope> NewSignedInRequest(AuthenticationResultRestApiContract login = null)
     {
-        Assert.True(Login.IsAuthenticated, Login.ErrorID);
+        login ??= Login;
+        Assert.True(login.IsAuthenticated, login.ErrorID);
         var scope = NewRequest();
         var parameters = scope.ServiceProvider.GetRequiredService<IJwtConfigurationProvider>().GetTokenValidationParameters();
         var httpContext = scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext;
-        httpContext.User = new JwtSecurityTokenHandler().ValidateToken(Login.Token, parameters, out _);
-        httpContext.Request.Headers.Authorization = "Bearer " + Login.Token;
+        httpContext.User = new JwtSecurityTokenHandler().ValidateToken(login.Token, parameters, out _);
+        httpContext.Request.Headers.Authorization = "Bearer " + login.Token;
         return Task.FromResult(scope);
     }
 
     public async Task DisposeAsync()
     {
         WebHost?.Dispose();
+        if (Directory.Exists(OfflineMapsPath))
+        {
+            Directory.Delete(OfflineMapsPath, true);
+        }
+
         NpgsqlConnection.ClearAllPools();
         await using var connection = new NpgsqlConnection($"{Server};Database=postgres");
         await connection.OpenAsync();

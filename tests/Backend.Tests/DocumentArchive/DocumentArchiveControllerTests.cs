@@ -1,0 +1,84 @@
+using System.IO.Compression;
+using Backend.Tests.RestApi;
+using Common.Enums.EntityEnums;
+using DomainServices.Contracts.DocumentArchive.Directories;
+using DomainServices.Contracts.DocumentArchive.Download;
+using DomainServices.Contracts.DocumentArchive.Files;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
+using MiviZo.Controllers.DocumentArchive;
+using MiviZo.Controllers.Maps;
+using SixLabors.ImageSharp;
+using SixLabors.ImageSharp.PixelFormats;
+
+namespace Backend.Tests.DocumentArchive;
+
+/// <summary>
+/// The document archive's controllers of the program's container, behind the licence filter, for the signed-in
+/// administrator: each file category maps to the identifier the shipped settings give it.
+/// </summary>
+[Collection(RestApiHostCollection.Name)]
+public class DocumentArchiveControllerTests(RestApiHostFixture host)
+{
+    private static IFormFile Png(string fileName)
+    {
+        var stream = new MemoryStream();
+        using (var image = new Image<Rgba32>(64, 48, new Rgba32(200, 30, 30)))
+        {
+            image.SaveAsPng(stream);
+        }
+
+        stream.Position = 0;
+        return new FormFile(stream, 0, stream.Length, "File", fileName) { Headers = new HeaderDictionary(), ContentType = "image/png" };
+    }
+
+    private static T Ok<T>(ActionResult<T> result) => (T)Assert.IsType<OkObjectResult>(result.Result).Value;
+
+    [Fact]
+    public async Task Two_images_uploaded_into_a_new_directory_are_listed_downloaded_and_thumbnailed()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var directories = ActivatorUtilities.CreateInstance<DirectoryController>(scope.ServiceProvider);
+        var files = ActivatorUtilities.CreateInstance<FileController>(scope.ServiceProvider);
+
+        var directory = Ok(await directories.CreateDirectory(new CreateDirectoryContract { DirectoryName = "Plans " + Guid.NewGuid().ToString("N")[..8] }));
+        foreach (var name in new[] { "north.png", "south.png" })
+        {
+            Ok(await files.UploadFile(new UploadFileContract { ParentDirectoryPath = directory.CreatedDirectoryPath, File = Png(name) }));
+        }
+
+        var listing = Ok(await directories.List(new DirectoryLocationContract { DirectoryPath = directory.CreatedDirectoryPath }));
+        Assert.Equal(["north.png", "south.png"], listing.Files.Select(f => f.NameWithExtension).Order());
+        var selected = listing.Files.Select(f => new FileLocationContract { FileId = f.FileId, ParentDirectoryPath = directory.CreatedDirectoryPath }).ToList();
+
+        var download = await ActivatorUtilities.CreateInstance<DownloadController>(scope.ServiceProvider).DownloadDirectory(
+            new DownloadSelectedContract { DirectoryPath = directory.CreatedDirectoryPath, SelectedDirectories = [], SelectedFiles = selected });
+        using (var zip = new ZipArchive(new MemoryStream(Assert.IsType<FileContentResult>(download).FileContents)))
+        {
+            Assert.Equal(["north.png", "south.png"], zip.Entries.Select(e => e.Name).Order());
+        }
+
+        var thumbnails = ActivatorUtilities.CreateInstance<ThumbnailController>(scope.ServiceProvider);
+        foreach (var file in selected)
+        {
+            var thumbnail = await thumbnails.DownloadImageThumbnail(new FileLocationWithCategoryContract { FileId = file.FileId, ParentDirectoryPath = file.ParentDirectoryPath, FileCategory = FileCategoryEnum.DocumentArchive });
+            Assert.NotEmpty(Assert.IsType<FileContentResult>(thumbnail).FileContents);
+        }
+
+        var shareForm = await ActivatorUtilities.CreateInstance<DocumentArchiveShareController>(scope.ServiceProvider).GetShareForm(true, Guid.Parse(directory.CreatedDirectoryPath));
+        Assert.NotNull(shareForm);
+    }
+
+    [Fact]
+    public async Task Map_image_is_uploaded_and_downloaded_again()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mapImages = ActivatorUtilities.CreateInstance<MapImageController>(scope.ServiceProvider);
+
+        var uploaded = Ok(await mapImages.UploadMapImage(new UploadFileContract { File = Png("overlay.png") }));
+        var downloaded = await mapImages.DownloadImage(new FileLocationContract { FileId = uploaded.CreatedFileId });
+
+        Assert.Equal("image/png", Assert.IsType<FileContentResult>(downloaded).ContentType);
+    }
+}
