@@ -1,6 +1,7 @@
 using Common.Logging;
 using Microsoft.AspNetCore;
 using Microsoft.AspNetCore.Hosting;
+using Microsoft.Extensions.Configuration;
 using MiviZo.Services.Application;
 
 namespace MiviZo
@@ -25,6 +26,12 @@ namespace MiviZo
         /// </summary>
         public static IWebHostBuilder CreateWebHostBuilder(string[] args) =>
             WebHost.CreateDefaultBuilder(args)
+                // The configurator's settings, CommandXSettings.json in the installation folder (the
+                // content root), over the shipped appsettings.json; environment and command line stay on top.
+                .ConfigureAppConfiguration(config => config
+                    .AddJsonFile("CommandXSettings.json", optional: true)
+                    .AddEnvironmentVariables()
+                    .AddCommandLine(args))
                 .UseNLogLogging()
                 .UseStartup<Startup>();
     }

@@ -1,8 +1,9 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Net.Http.Json;
+using System.Text.Json;
 using static Common.Consts;
-using Common.Security;
+using Common;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http.Connections;
@@ -47,6 +48,11 @@ public sealed class HostFixture : IAsyncLifetime
 
     private string Database(string name) => $"{Server};Database=hosttest_{name}_{suffix}";
 
+    /// <summary>
+    /// The server's installation folder (its content root): the shipped settings and the configurator's.
+    /// </summary>
+    private string InstallationFolder => Path.Combine(Path.GetTempPath(), $"hosttest_{suffix}");
+
     public async Task InitializeAsync()
     {
         HostCollection.ForgetCachedConnectionStrings();
@@ -59,8 +65,16 @@ public sealed class HostFixture : IAsyncLifetime
             probe.Stop();
         }
 
+        // The administrator's password as the configurator saves it, encrypted in CommandXSettings.json beside
+        // the shipped settings; the start-up sets it on the seeded administrator.
+        Directory.CreateDirectory(InstallationFolder);
+        File.Copy(Path.Combine(AppContext.BaseDirectory, "appsettings.json"), Path.Combine(InstallationFolder, "appsettings.json"));
+        await File.WriteAllTextAsync(Path.Combine(InstallationFolder, "CommandXSettings.json"),
+            JsonSerializer.Serialize(new { PasswordForAdministratorUser = EncryptionSettingsHelper.Encrypt(AdministratorPassword) }));
+
         WebHost = Program.CreateWebHostBuilder(
         [
+            "--contentRoot=" + InstallationFolder,
             "--Kestrel:Endpoints:Http:Url=http://127.0.0.1:0",
             "--Kestrel:Endpoints:Grpc:Url=" + GrpcAddress,
             "--Kestrel:Endpoints:Grpc:Protocols=Http2",
@@ -73,19 +87,9 @@ public sealed class HostFixture : IAsyncLifetime
         // As Program.Main: migrations and seed data first, then the server.
         DatabaseMigrationService.RunDatabaseMigrations(WebHost);
 
-        // The seeded administrator ships without a usable password; give it one with the project's
-        // own hashing, as setting a password does.
-        var password = SecurityHelper.CreateUserHashAndSalt(AdministratorPassword);
         await using (var connection = new NpgsqlConnection(Database("core")))
         {
             await connection.OpenAsync();
-            await using var update = new NpgsqlCommand(
-                "UPDATE \"User\" SET \"Password\" = @hash, \"Salt\" = @salt, \"MustChangePassword\" = false WHERE \"Id\" = @id", connection);
-            update.Parameters.AddWithValue("hash", password.PasswordHash);
-            update.Parameters.AddWithValue("salt", password.PasswordSalt);
-            update.Parameters.AddWithValue("id", UsersIds.AdministratorId);
-            Assert.Equal(1, await update.ExecuteNonQueryAsync());
-
             await using var site = new NpgsqlCommand(
                 "SELECT s.\"Code\" FROM \"Site\" s JOIN \"User\" u ON u.\"SiteId\" = s.\"Id\" WHERE u.\"Id\" = @id", connection);
             site.Parameters.AddWithValue("id", UsersIds.AdministratorId);
@@ -104,6 +108,7 @@ public sealed class HostFixture : IAsyncLifetime
             WebHost.Dispose();
         }
 
+        Directory.Delete(InstallationFolder, true);
         NpgsqlConnection.ClearAllPools();
         await using var connection = new NpgsqlConnection($"{Server};Database=postgres");
         await connection.OpenAsync();

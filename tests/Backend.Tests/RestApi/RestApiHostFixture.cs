@@ -3,7 +3,6 @@ using System.IdentityModel.Tokens.Jwt;
 using DomainServices.Interfaces.Security;
 using Common;
 using Common.Interfaces;
-using Common.Security;
 using Microsoft.Extensions.Configuration;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
@@ -18,7 +17,7 @@ namespace Backend.Tests.RestApi;
 
 /// <summary>
 /// The web host's service container as Program builds it (not started), over three fresh PostgreSQL
-/// databases migrated and seeded as at start; the seeded administrator gets a password. The REST API
+/// databases migrated and seeded as at start; the seeded administrator gets the configured password. The REST API
 /// services are resolved from it as the controllers get them, behind the licence filter.
 /// </summary>
 public sealed class RestApiHostFixture : IAsyncLifetime
@@ -48,6 +47,8 @@ public sealed class RestApiHostFixture : IAsyncLifetime
         WebHost = Program.CreateWebHostBuilder(
         [
             "--DatabaseProvider=postgresql",
+            // The administrator's password as the configurator saves it (encrypted); the start-up sets it.
+            "--PasswordForAdministratorUser=" + EncryptionSettingsHelper.Encrypt(AdministratorPassword),
             // A single server: no synchronization (SynchronizationTypeEnum.Disabled).
             "--SynchronizationSettings:SynchronizationType=1",
             "--ConnectionStrings:CoreEntitiesContext=" + Database("core"),
@@ -62,15 +63,8 @@ public sealed class RestApiHostFixture : IAsyncLifetime
         ]).Build();
         DatabaseMigrationService.RunDatabaseMigrations(WebHost);
 
-        var password = SecurityHelper.CreateUserHashAndSalt(AdministratorPassword);
         await using var connection = new NpgsqlConnection(Database("core"));
         await connection.OpenAsync();
-        await using var update = new NpgsqlCommand(
-            "UPDATE \"User\" SET \"Password\" = @hash, \"Salt\" = @salt, \"MustChangePassword\" = false WHERE \"Id\" = @id", connection);
-        update.Parameters.AddWithValue("hash", password.PasswordHash);
-        update.Parameters.AddWithValue("salt", password.PasswordSalt);
-        update.Parameters.AddWithValue("id", UsersIds.AdministratorId);
-        await update.ExecuteNonQueryAsync();
         await using var site = new NpgsqlCommand(
             "SELECT s.\"Code\", s.\"Id\" FROM \"Site\" s JOIN \"User\" u ON u.\"SiteId\" = s.\"Id\" WHERE u.\"Id\" = @id", connection);
         site.Parameters.AddWithValue("id", UsersIds.AdministratorId);
