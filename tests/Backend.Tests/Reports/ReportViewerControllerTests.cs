@@ -58,6 +58,7 @@ public class ReportViewerControllerTests(RestApiHostFixture host)
 
             var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
             context.Mission.Add(new Mission { Id = missionId, CreatorUserId = UsersIds.AdministratorId, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow });
+            context.Add(new Victim { Id = Guid.NewGuid(), MissionId = missionId, Number = 7, FirstName = "Anna", LastName = "Kovalska", TriageEnum = VictimTriageEnum.First });
             await context.SaveChangesAsync();
 
             var refused = Assert.ThrowsAny<Exception>(() => ExportVictims(admin, missionId));
@@ -74,5 +75,6 @@ public class ReportViewerControllerTests(RestApiHostFixture host)
         var pdf = Encoding.Latin1.GetString(Assert.IsType<FileContentResult>(ExportVictims(printer, missionId)).FileContents);
 
         Assert.StartsWith("%PDF-", pdf);
+        Assert.Contains("(Kovalska)", pdf);
     }
 }
