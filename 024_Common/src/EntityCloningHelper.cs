@@ -46,11 +46,13 @@ namespace Common
         public static TEntity Clone<TEntity>(CloneTypeEnum cloneType, TEntity source, TEntity target = null)
             where TEntity : class, IEntity
         {
+            // Copies into new rows (a template, a mission or simulation from one, their items) skip
+            // what a template skips; Copy onto an existing row keeps its identity as a takeover does.
             // Unknown clone types return null rather than throwing.
             return cloneType switch
             {
-                CloneTypeEnum.Template => Clone<TEntity, TemplateIgnoreCloneAttribute>(source, target),
-                CloneTypeEnum.Takeover => Clone<TEntity, TakeoverIgnoreCloneAttribute>(source, target),
+                CloneTypeEnum.Template or CloneTypeEnum.Total or CloneTypeEnum.Mission or CloneTypeEnum.Simulation or CloneTypeEnum.Deep => Clone<TEntity, TemplateIgnoreCloneAttribute>(source, target),
+                CloneTypeEnum.Takeover or CloneTypeEnum.Copy => Clone<TEntity, TakeoverIgnoreCloneAttribute>(source, target),
                 _ => null
             };
         }

@@ -45,14 +45,14 @@ public class EmailController : ControllerBase
     [HttpPost]
     public async Task<IActionResult> Post([FromBody] EmailFormInputContract addOrEditContract)
     {
-        var response = await emailService.AddAsync(addOrEditContract);
+        var response = await emailService.AddAsync(addOrEditContract, oldFooterSetting: true);
         return Ok(response);
     }
 
     [HttpPut]
     public async Task<IActionResult> Put([FromBody] EmailFormInputContract putEmailConfigContract)
     {
-        var response = await emailService.EditAsync(putEmailConfigContract);
+        var response = await emailService.EditAsync(putEmailConfigContract, oldFooterSetting: true);
         return Ok(response);
     }
 
@@ -73,7 +73,7 @@ public class EmailController : ControllerBase
     [HttpDelete("{id}")]
     public async Task<IActionResult> Delete(Guid id)
     {
-        var response = await emailService.DeleteAsync(id);
+        var response = await emailService.DeleteAsync(id, oldFooterSetting: true);
         return Ok(response);
     }
 

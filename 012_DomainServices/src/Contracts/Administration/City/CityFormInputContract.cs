@@ -11,7 +11,7 @@ namespace Contracts.Administration.City
         public Guid? Id { get; set; }
         public string Name { get; set; }
         public string ZipCode { get; set; }
-        public Guid CountyId { get; set; }
+        public Guid? CountyId { get; set; }
 
         public CityFormInputContract()
         {
@@ -29,25 +29,28 @@ namespace Contracts.Administration.City
         }
 
         /// <summary>
-        /// A null entity creates a new City. Only Name is written to the entity.
+        /// A null entity creates a new City. Name, ZipCode and CountyId are written to the entity.
         /// </summary>
         public Entitites.City GetEntity(Entitites.City? entity = null)
         {
             entity ??= new Entitites.City();
 
             entity.Name = Name;
+            entity.ZipCode = ZipCode;
+            entity.CountyId = CountyId;
 
             return entity;
         }
 
         /// <summary>
-        /// Id, Name and ZipCode are read. CountyId is left as it is.
+        /// Id, Name, ZipCode and CountyId are read.
         /// </summary>
         public void FillFromEntity(Entitites.City entity)
         {
             Id = entity.Id;
             Name = entity.Name;
             ZipCode = entity.ZipCode;
+            CountyId = entity.CountyId;
         }
     }
 }

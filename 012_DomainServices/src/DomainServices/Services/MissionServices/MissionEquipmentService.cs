@@ -130,10 +130,10 @@ namespace DomainServices.Services.MissionServices
 				var createdMissionEquipment = new MissionEquipment
 				{
 					Id = Guid.NewGuid(),
-					DateCreated = DateTime.Now,
-					DateInsertedInDatabase = DateTime.Now,
-					DateUpdatedInDatabase = DateTime.Now,
-					DateModified = DateTime.Now,
+					DateCreated = DateTime.UtcNow,
+					DateInsertedInDatabase = DateTime.UtcNow,
+					DateUpdatedInDatabase = DateTime.UtcNow,
+					DateModified = DateTime.UtcNow,
 					MissionId = missionId,
 					EquipmentId = addMissionEquipmentContract.EquipmentId
 				};
@@ -154,8 +154,7 @@ namespace DomainServices.Services.MissionServices
                     MissionEquipmentResources = createdMissionEquipment.MissionEquipmentResources?.Select(s => new Tuple<Guid, Guid, bool>(s.Id, s.MissionResourceId, s.IsSelected)).ToList() ?? new()
                 };
 
-				// The event carries the record's DateCreated, which is local time from
-				// DateTime.Now. Other methods here stamp sync contracts with UtcNow.
+				// The event carries the record's DateCreated.
 				var contract = new BaseSynchronizationCreateContract<AddInitialMissionEquipmentContract>(addContract, createdMissionEquipment.DateCreated);
 				
 				var eqEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SpecialEquipment_Add, SynchronizationEventCategory.Mission, missionId, contract, createdMissionEquipment.Id, createdMissionEquipment.SiteId);
@@ -196,10 +195,10 @@ namespace DomainServices.Services.MissionServices
 				var createdMissionEquipment = new MissionEquipment
 				{
 					Id = addMissionEquipmentContract.Id,
-					DateCreated = DateTime.Now,
-					DateInsertedInDatabase = DateTime.Now,
-					DateUpdatedInDatabase = DateTime.Now,
-					DateModified = DateTime.Now,
+					DateCreated = DateTime.UtcNow,
+					DateInsertedInDatabase = DateTime.UtcNow,
+					DateUpdatedInDatabase = DateTime.UtcNow,
+					DateModified = DateTime.UtcNow,
 					MissionId = addMissionEquipmentContract.MissionId,
 					EquipmentId = addMissionEquipmentContract.EquipmentId.Value
 				};

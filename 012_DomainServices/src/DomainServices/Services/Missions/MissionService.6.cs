@@ -268,12 +268,13 @@ namespace DomainServices.Services.Missions
         /// </summary>
         public async Task<List<MissionStateHistoryContract>> GetMissionStateHistory(Guid id, int count)
         {
-            // Only history rows for the State field are read, and at most two of them, ordered by
-            // DateModified descending.
-            var stateHistory = await _missionHistoriesRepository
-                .GetMany(h => h.MissionField == MissionFieldEnum.MissionState)
+            // Only the mission's history rows for the State field are read, at most count of them,
+            // ordered by DateModified descending; the stored values are parsed once loaded.
+            var stateHistory = (await _missionHistoriesRepository
+                .GetMany(h => h.MissionId == id && h.MissionField == MissionFieldEnum.MissionState, nameof(MissionHistory.User), nameof(MissionHistory.Role))
                 .OrderByDescending(h => h.DateModified)
-                .Take(2)
+                .Take(count)
+                .ToListAsync())
                 .Select(m => new MissionStateHistoryContract
                 {
                     MissionState = (MissionStateEnum)Enum.Parse(typeof(MissionStateEnum), m.Value),
@@ -282,7 +283,7 @@ namespace DomainServices.Services.Missions
                     Role = m.Role,
                     DateModified = m.DateModified
                 })
-                .ToListAsync();
+                .ToList();
 
             return stateHistory;
         }

@@ -437,15 +437,14 @@ namespace DomainServices.Services.Missions
             if (lastOrganogramAreaCenterItem != null)
             {
                 EntityCloningHelper.Clone(CloneTypeEnum.Copy, lastOrganogramAreaCenterItem, organogramArea);
-                // The clone copies the source mission id too, so it is set back to the new
-                // mission.
+                // The copy leaves the mission id as it was; it is set to the new mission.
                 organogramArea.MissionId = missionId;
             }
         }
 
         /// <summary>
-        /// Builds a fresh area with only the name and type of the given area and a local creation
-        /// time, then clones it over the given one. The department and ELS arguments are not used
+        /// Builds a fresh area with only the name and type of the given area and a creation time,
+        /// then clones it over the given one. The department and ELS arguments are not used
         /// here.
         /// </summary>
         private async Task CopyDefaultOrganogramArea(Guid missionId,
@@ -455,7 +454,7 @@ namespace DomainServices.Services.Missions
             {
                 Name = organogramArea.Name,
                 Type = organogramArea.Type,
-                DateCreated = DateTime.Now
+                DateCreated = DateTime.UtcNow
             };
 
             if (lastOrganogramAreaCenterItem != null)

@@ -213,7 +213,7 @@ public class LandmarkObjectDataService(
             await transaction.CommitAsync();
 
             await landmarkObjectNotificationService.SendNotificationToClients(id, ActionTypeEnum.Delete);
-            await landmarkObjectSynchronizationSubservice.PublishDeleteBaseDataEvent(id, DateTime.Now, Guid.Empty);
+            await landmarkObjectSynchronizationSubservice.PublishDeleteBaseDataEvent(id, DateTime.UtcNow, Guid.Empty);
         }
         catch (Exception exception)
         {

@@ -148,7 +148,7 @@ namespace DomainServices.Services.ObjectManagement
 
             var history = new LandmarkObjectEquipmentHistory()
             {
-                DateChanged = DateTime.Now,
+                DateChanged = DateTime.UtcNow,
                 LandmarkObjectEquipmentId = contract.LandmarkObjectEquipmentId!.Value,
                 SiteId = landmarkObjectEquipment.SiteId,
                 Note = contract.AdditionalInfo,

@@ -146,8 +146,8 @@ internal class TranslationOverwriteService
 						TranslationLabel = contract.TranslationLabel,
 						TranslationDescription = contract.TranslationDescription,
 						TranslationValue = contract.TranslationValue,
-						DateCreated = DateTime.Now,
-						DateModified = DateTime.Now,
+						DateCreated = DateTime.UtcNow,
+						DateModified = DateTime.UtcNow,
 					});
 
 					// The event and cache update follow the commit, so clients are never told of a
@@ -185,7 +185,7 @@ internal class TranslationOverwriteService
 				translationOverwrite.TranslationLabel = contract.TranslationLabel;
 				translationOverwrite.TranslationDescription = contract.TranslationDescription;
 				translationOverwrite.TranslationValue = contract.TranslationValue;
-				translationOverwrite.DateModified = DateTime.Now;
+				translationOverwrite.DateModified = DateTime.UtcNow;
 
 				await tanslationOverwritesRepository.UpdateAsync(translationOverwrite);
 

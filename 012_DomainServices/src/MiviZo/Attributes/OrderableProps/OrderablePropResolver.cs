@@ -12,24 +12,36 @@ namespace MiviZo.Attributes.OrderableProps
     {
         /// <summary>
         /// Returns x => (object)x.Property for the property whose [OrderableProp] names orderEnum, or
-        /// null when T has no such property.
+        /// x => (object)x.Reference.Property when it sits on an entity T references (the stock's
+        /// material name), or null when there is no such property.
         /// </summary>
         public static Expression<Func<T, object>> GetOrderExpression<T, TOrderEnum>(TOrderEnum orderEnum)
             where TOrderEnum : struct, Enum
         {
-            var property = typeof(T)
+            var parameter = Expression.Parameter(typeof(T), "x");
+            var member = FindMember(parameter, orderEnum) ?? typeof(T)
                 .GetProperties(BindingFlags.Public | BindingFlags.Instance)
-                .FirstOrDefault(p => p.GetCustomAttributes(typeof(global::Attributes.OrderablePropAttribute), true)
-                    .Cast<global::Attributes.OrderablePropAttribute>()
-                    .Any(a => a.OrderOption.Equals(orderEnum)));
-            if (property == null)
+                .Where(p => p.PropertyType.IsClass && !typeof(System.Collections.IEnumerable).IsAssignableFrom(p.PropertyType))
+                .Select(p => FindMember(Expression.Property(parameter, p), orderEnum))
+                .FirstOrDefault(m => m != null);
+            if (member == null)
             {
                 return null;
             }
 
-            var parameter = Expression.Parameter(typeof(T), "x");
-            var body = Expression.Convert(Expression.Property(parameter, property), typeof(object));
+            var body = Expression.Convert(member, typeof(object));
             return Expression.Lambda<Func<T, object>>(body, parameter);
+        }
+
+        private static Expression FindMember<TOrderEnum>(Expression owner, TOrderEnum orderEnum)
+            where TOrderEnum : struct, Enum
+        {
+            var property = owner.Type
+                .GetProperties(BindingFlags.Public | BindingFlags.Instance)
+                .FirstOrDefault(p => p.GetCustomAttributes(typeof(global::Attributes.OrderablePropAttribute), true)
+                    .Cast<global::Attributes.OrderablePropAttribute>()
+                    .Any(a => a.OrderOption.Equals(orderEnum)));
+            return property == null ? null : Expression.Property(owner, property);
         }
     }
 }

@@ -33,7 +33,7 @@ namespace DomainServices.Services.Administration.BranemexLive
                 existingUser.HostName = contract.HostName;
                 existingUser.Username = contract.Username;
                 existingUser.Password = contract.Password;
-                existingUser.DateModified = DateTime.Now;
+                existingUser.DateModified = DateTime.UtcNow;
                 repository.Update(existingUser);
                 return existingUser;
             }
@@ -44,8 +44,8 @@ namespace DomainServices.Services.Administration.BranemexLive
                 HostName = contract.HostName,
                 Username = contract.Username,
                 Password = contract.Password,
-                DateCreated = dateCreated ?? DateTime.Now,
-                DateModified = DateTime.Now
+                DateCreated = dateCreated ?? DateTime.UtcNow,
+                DateModified = DateTime.UtcNow
             };
             // Only the add is awaited here; the update branch calls Update synchronously.
             await repository.AddAsync(newUser);

@@ -399,6 +399,7 @@ namespace DomainServices.Services.Administration.MapLayers
                 Id = layer.Id,
                 Name = layer.Name,
                 ParentId = layer.ParentId,
+                LoadAutomaticallyOnMap = layer.LoadAutomaticallyOnMap,
                 Members = layer.Layers.Select(member => new MapPredefinedLayerGroupFormContract.MapPredefinedLayerGroupMember
                 {
                     Id = member.Layer.Id,

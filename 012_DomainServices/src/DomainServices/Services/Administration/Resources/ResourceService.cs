@@ -342,7 +342,7 @@ public partial class ResourceService : IResourceService
            .Select(p => {
                // DeleteDate is set in memory here. It is saved only by UpdateRangeAsync below, so
                // the early returns leave it unsaved.
-               p.DeleteDate = DateTime.Now;
+               p.DeleteDate = DateTime.UtcNow;
                return p;
            })
            .ToList();

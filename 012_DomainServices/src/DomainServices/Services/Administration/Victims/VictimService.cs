@@ -106,7 +106,7 @@ namespace DomainServices.Services.Administration.Victims
 
             if (contract.Triage.HasValue == true)
             {
-                victim.TriageDate = DateTime.Now;
+                victim.TriageDate = DateTime.UtcNow;
             }
 
             await victimRepository.AddAsync(victim);
@@ -150,7 +150,7 @@ namespace DomainServices.Services.Administration.Victims
 
             if (contract.Triage.HasValue == true)
             {
-                victim.TriageDate = DateTime.Now;
+                victim.TriageDate = DateTime.UtcNow;
             }
 
             if (contract.DateOfBirth.HasValue == true)
@@ -163,7 +163,7 @@ namespace DomainServices.Services.Administration.Victims
                 }
             }
 
-            victim.DateModified = DateTime.Now;
+            victim.DateModified = DateTime.UtcNow;
 
             await victimRepository.UpdateAsync(victim);
 

@@ -372,8 +372,8 @@ namespace Services.Messages.Internal.Reskriver
                     DomainModel.Entitites.InputForms form = new DomainModel.Entitites.InputForms()
                     {
                         MissionId = obj.missionID,
-                        DateCreated = DateTime.Now,
-                        DateModified = DateTime.Now,
+                        DateCreated = DateTime.UtcNow,
+                        DateModified = DateTime.UtcNow,
                         FormType = obj.Meldungsart,
                         FormCategory = FormType,
                         FormNumber = FormNumber,

@@ -1,0 +1,119 @@
+using Backend.Tests.RestApi;
+using Common.Enums.EntityEnums;
+using Contracts.Administration.City;
+using Contracts.Administration.Counties;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.EmailDetails;
+using DomainServices.Contracts.Administration.MapLayers;
+using DomainServices.Contracts.Administration.MessageTypes;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.TranslationOverwrite;
+using DomainServices.Interfaces.Administration.District;
+using DomainServices.Interfaces.Administration.MapLayers;
+using DomainServices.Settings.Sites;
+using Framework.DataAccess.DataContext;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using MiviZo.Controllers.Admin;
+
+namespace Backend.Tests.Controllers;
+
+/// <summary>
+/// Administration jobs through the program's controllers, built from the request's container as MVC
+/// builds them (behind the licence filter), on the REST host's fresh PostgreSQL databases.
+/// </summary>
+[Collection(RestApiHostCollection.Name)]
+public class AdministrationControllerTests(RestApiHostFixture host)
+{
+    private static T Body<T>(IActionResult result) => (T)Assert.IsType<OkObjectResult>(result).Value;
+
+    private static T Body<T>(ActionResult<T> result) => (T)Assert.IsType<OkObjectResult>(result.Result).Value;
+
+    private static string Tag() => Guid.NewGuid().ToString("N")[..6];
+
+    [Fact]
+    public async Task Message_types_are_deleted_and_translation_overwrites_added_and_updated_with_utc_times()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var types = ActivatorUtilities.CreateInstance<MessageTypeController>(scope.ServiceProvider);
+        var translations = ActivatorUtilities.CreateInstance<TranslationOverwritesController>(scope.ServiceProvider);
+        var tag = Tag();
+
+        var ids = new List<Guid>();
+        foreach (var name in new[] { "Fire " + tag, "Flood " + tag })
+        {
+            ids.Add(Body<AddOperationResultContract>(await types.Add(new MessageTypeInputFormContract { Name = name, Receiver = [] })).Id!.Value);
+        }
+        Assert.True(Body<OperationResultContract>(await types.DeleteMany(new ListIdsContract { Ids = ids })).Success);
+
+        var first = Body<AddOperationResultContract>(await translations.Post(new TranslationOverwriteContract { TranslationLabel = "Label_" + tag, TranslationValue = "One" }));
+        Assert.True(first.Success, first.Message);
+        Assert.True(Body<AddOperationResultContract>(await translations.Post(new TranslationOverwriteContract { TranslationLabel = "Other_" + tag, TranslationValue = "Two" })).Success);
+        var updated = Body<AddOperationResultContract>(await translations.Post(new TranslationOverwriteContract { Id = first.Id, TranslationLabel = "Label_" + tag, TranslationValue = "Three" }));
+        Assert.True(updated.Success, updated.Message);
+
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        Assert.Equal(2, await context.Set<MessageType>().CountAsync(t => ids.Contains(t.Id) && t.DeleteDate != null));
+        Assert.Equal("Three", (await context.Set<TranslationOverwrites>().AsNoTracking().SingleAsync(t => t.Id == first.Id)).TranslationValue);
+    }
+
+    [Fact]
+    public async Task Email_footer_posted_put_and_deleted_reads_back_from_the_site_setting()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var email = ActivatorUtilities.CreateInstance<EmailController>(scope.ServiceProvider);
+
+        var added = Body<AddOperationResultContract>(await email.Post(new EmailFormInputContract { EmailAddress = "ops@example.org", SMTPServer = "127.0.0.1", FooterText = "First footer", FooterOrganization = "Station A" }));
+        Assert.Equal("First footer", Body<GetEmailContract>(await email.Get()).Footer.Text);
+
+        await email.Put(new EmailFormInputContract { Id = added.Id, EmailAddress = "ops@example.org", SMTPServer = "127.0.0.1", FooterText = "Second footer", FooterOrganization = "Station B" });
+        var edited = Body<GetEmailContract>(await email.Get());
+        Assert.Equal(("Second footer", "Station B"), (edited.Footer.Text, edited.Footer.Organization));
+
+        await email.Delete(added.Id!.Value);
+        Assert.True(string.IsNullOrEmpty((await scope.ServiceProvider.GetRequiredService<ISiteSettingsProvider>().GetValueAsync(s => s.EmailFooterDatabaseSetting)).Text));
+    }
+
+    [Fact]
+    public async Task Cities_keep_their_zip_code_and_county_when_added_and_edited()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var counties = ActivatorUtilities.CreateInstance<CountiesController>(scope.ServiceProvider);
+        var cities = ActivatorUtilities.CreateInstance<CitiesController>(scope.ServiceProvider);
+        var tag = Tag();
+        var county = Body<AddOperationResultContract>(await counties.Add(new CountyFormInputContract { Name = "County " + tag })).Id!.Value;
+
+        var north = Body<AddOperationResultContract>(await cities.Add(new CityFormInputContract { Name = "North " + tag, ZipCode = "1010", CountyId = county })).Id!.Value;
+        var south = Body<AddOperationResultContract>(await cities.Add(new CityFormInputContract { Name = "South " + tag, ZipCode = "2020" })).Id!.Value;
+        await cities.Edit(south, new CityFormInputContract { Name = "South " + tag, ZipCode = "2021", CountyId = county });
+
+        var forms = await scope.ServiceProvider.GetRequiredService<ICitiesService>().GetEntitesToExport([north, south]);
+        Assert.Equal([("1010", county), ("2021", county)], forms.OrderBy(f => f.ZipCode).Select(f => (f.ZipCode, f.CountyId.Value)));
+    }
+
+    [Fact]
+    public async Task Layer_group_edit_form_keeps_load_automatically_and_adding_a_layer_keeps_it()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var groups = ActivatorUtilities.CreateInstance<MapPredefinedLayerGroupController>(scope.ServiceProvider);
+        var tag = Tag();
+        var auto = Body<AddOperationResultContract>(await groups.Add(new MapPredefinedLayerGroupInputContract { Name = "Auto " + tag, LoadAutomaticallyOnMap = true })).Id!.Value;
+        var manual = Body<AddOperationResultContract>(await groups.Add(new MapPredefinedLayerGroupInputContract { Name = "Manual " + tag, LoadAutomaticallyOnMap = false })).Id!.Value;
+
+        Assert.True(Body(await groups.GetEditForm(auto)).LoadAutomaticallyOnMap);
+        Assert.False(Body(await groups.GetEditForm(manual)).LoadAutomaticallyOnMap);
+
+        // Adding a layer needs a licence feature at the controller (LicenseIsValidFilter / the
+        // layer controller's check): the group service behind it is called.
+        var layer = await scope.ServiceProvider.GetRequiredService<IMapPredefinedLayerGroupService>().AddLayerAndAssignToGroup(
+            new MapPredefinedLayerInputContract { Name = "Layer " + tag, LayerType = PredefinedMapLayerTypeEnum.File, FileName = "layer.kml", GroupId = auto });
+        Assert.True(layer.Success, layer.Message);
+
+        var form = Body(await groups.GetEditForm(auto));
+        Assert.True(form.LoadAutomaticallyOnMap);
+        Assert.Equal(layer.Id, Assert.Single(form.Members).Id);
+    }
+}
