@@ -1,0 +1,78 @@
+using Backend.Tests.RestApi;
+using Common.Enums.EntityEnums;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainModel.Entitites.General;
+using DomainServices.Contracts.Administration.Resources;
+using DomainServices.Contracts.Mission.CheckLists;
+using DomainServices.Interfaces.Administration.Resources;
+using DomainServices.Interfaces.Mission;
+using Framework.DataAccess.DataContext;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using static Common.Consts;
+
+namespace Backend.Tests.DomainServicesRules;
+
+/// <summary>
+/// Resource administration and mission checklists through the program's own services, on the
+/// PostgreSQL schema that the program's migrations build.
+/// </summary>
+[Collection(RestApiHostCollection.Name)]
+public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
+{
+    [Fact]
+    public async Task Resource_saved_with_an_administrative_department_station_is_linked_to_it()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var station = new DepartmentStation { Id = Guid.NewGuid(), Name = "Station North", Abbreviation = "SN" };
+        context.Add(station);
+        await context.SaveChangesAsync();
+
+        var result = await scope.ServiceProvider.GetRequiredService<IResourceService>().Add(new AddEditResourceContract
+        {
+            Name = "Engine North",
+            ServiceType = ResourceServicesEnum.Fire,
+            IsActive = true,
+            Devices = [],
+            AdministrativeDepartmentStations = [station.Id]
+        });
+
+        Assert.True(result.Success, result.Message);
+        var link = await context.Set<ResourceAdministrativeDepartmentStation>().AsNoTracking().SingleAsync(l => l.ResourceId == result.Id);
+        Assert.Equal(station.Id, link.AdministrativeDepartmentStationId);
+    }
+
+    /// <summary>
+    /// The mission is stored as test data: creating one through MissionService reads the licence's
+    /// features and stops without a licence. The checklist service itself reads no licence.
+    /// </summary>
+    [Fact]
+    public async Task Mission_checklist_with_checked_items_is_saved_and_its_checks_changed()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow };
+        context.Add(mission);
+        await context.SaveChangesAsync();
+        var service = scope.ServiceProvider.GetRequiredService<IMissionCheckListService>();
+        Task<MissionCheckListState> Stored(Guid id) => context.Set<MissionCheckListState>().AsNoTracking().Include(c => c.Items).SingleAsync(c => c.Id == id);
+
+        var added = await service.Add(new MissionCheckListAddEditContract
+        {
+            Name = "Arrival",
+            MissionId = mission.Id,
+            RoleIds = [],
+            Items = [new() { Name = "Water supply", IsChecked = true }, new() { Name = "Casualties counted" }]
+        });
+        var id = added.Id.Value;
+        var contract = new MissionCheckListAddEditContract(await Stored(id));
+        contract.Items.ForEach(i => i.IsChecked = !i.IsChecked);
+        var edited = await service.Edit(id, contract);
+
+        Assert.True(edited.Success, edited.Message);
+        var items = (await Stored(id)).Items.ToDictionary(i => i.Name, i => i.IsChecked);
+        Assert.Equal(new Dictionary<string, bool> { ["Water supply"] = false, ["Casualties counted"] = true }, items);
+    }
+}
