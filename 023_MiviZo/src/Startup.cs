@@ -112,12 +112,6 @@ namespace MiviZo
         {
             services.AddCommonConfiguration();
 
-            // The database provider picks the EF Core configuration and the change listener.
-            if (databaseProvider == DatabaseProvider.PostgreSQL)
-                services.UseDbPostgres(Configuration);
-            else
-                services.UseDbSqlServer(Configuration);
-
             services.AddLocalization();
             services.AddMemoryCache();
             // The file and role-name services cache through IDistributedCache; one server keeps it in memory.
@@ -203,6 +197,13 @@ namespace MiviZo
             services.AddMediatR(configuration => configuration.RegisterServicesFromAssembly(typeof(Startup).Assembly));
 
             services.AddDomainServices(Configuration);
+            // The database provider picks the EF Core configuration and the change listener. Hosted
+            // services start in registration order, so the listener, added here, starts after the
+            // one that registers the change handlers whose tables it publishes.
+            if (databaseProvider == DatabaseProvider.PostgreSQL)
+                services.UseDbPostgres(Configuration);
+            else
+                services.UseDbSqlServer(Configuration);
             services.AddLicensingServices();
             services.AddCommandX();
             services.AddRestApiServices();
