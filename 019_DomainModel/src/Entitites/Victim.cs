@@ -20,7 +20,7 @@ namespace DomainModel.Entitites;
 /// </summary>
 [LoggableHistoryEntity(LoggableHistoryEntityEnum.Victim)]
 [Table(nameof(Victim))]
-public class Victim : SitedEntity, IMapObjectEntity, IGeoLocalizableEntity, IMapVisibleEntity, IMapMarkerCustomizableEntity, IExternalTimestampEntity, IExternalIdEntity, IMissionPartEntity
+public class Victim : SitedEntity, IMapObjectEntity, IGeoLocalizableEntity, IMapVisibleEntity, IMapMarkerCustomizableEntity, IExternalTimestampEntity, IExternalIdEntity, IMissionPartEntity, IChangeableExternalIdEntity
 {
     /// <summary>
     /// Victim number shown together with NumberPrefix.
@@ -254,6 +254,13 @@ public class Victim : SitedEntity, IMapObjectEntity, IGeoLocalizableEntity, IMap
     [TemplateIgnoreClone]
     [StringLength(250)]
     public string ExternalId { get; set; }
+
+    /// <summary>
+    /// Not mapped. A saved change of ExternalId is kept only while this is true (set by
+    /// VictimInputContract.FillEntity for a victim that has no external id yet).
+    /// </summary>
+    [NotMapped]
+    public bool AllowExternalIdChange { get; set; }
     #endregion
 
 

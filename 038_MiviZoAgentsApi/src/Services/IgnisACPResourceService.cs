@@ -10,6 +10,8 @@ using Framework.DataAccess.DataContext.Repositories;
 using Interfaces.Mission;
 using Interfaces.Resources;
 using Common.Enums.EntityEnums;
+using DomainModel;
+using Framework.DataAccess.DataContext;
 
 namespace MiviZo.AgentsApi.Services
 {
@@ -31,6 +33,7 @@ namespace MiviZo.AgentsApi.Services
         private readonly IMissionResourceService missionResourceService;
         private readonly IMissionChangeClientNotifier missionChangeClientNotifier;
         private readonly IElsMissionChangeClientNotifier elsMissionChangeClientNotifier;
+        private readonly IDataContextProvider<DataEntitiesContext> dataContextProvider;
 
         public IgnisACPResourceService(IResourceGPSPositionSubservice resourceGPSPositionSubservice,
             IResourceDeviceReadingSubservice resourceDeviceReadingSubservice,
@@ -42,7 +45,8 @@ namespace MiviZo.AgentsApi.Services
             IElsMissionChangeClientNotifier elsMissionChangeClientNotifier,
             IRepository<MissionResource> missionResourceRepository,
             IRepository<Mission> missionRepository,
-            IRepository<Resource> resourceRepository) :
+            IRepository<Resource> resourceRepository,
+            IDataContextProvider<DataEntitiesContext> dataContextProvider) :
             base(resourceGPSPositionSubservice, resourceDeviceReadingSubservice, resourceFMSSubservice,
                 resourcePositionSubservice, missionResourceMarkerSubservice, missionResourceRepository)
         {
@@ -51,6 +55,7 @@ namespace MiviZo.AgentsApi.Services
             this.missionResourceService = missionResourceService;
             this.missionChangeClientNotifier = missionChangeClientNotifier;
             this.elsMissionChangeClientNotifier = elsMissionChangeClientNotifier;
+            this.dataContextProvider = dataContextProvider;
         }
 
         /// <summary>
@@ -75,7 +80,11 @@ namespace MiviZo.AgentsApi.Services
 
                 if (missionResource != null)
                 {
+                    // The status update queues its client notifications on the transaction of this
+                    // request; they are sent once it commits.
+                    await using var scope = dataContextProvider.CreateTransactionScope();
                     await UpdateResourceProperties(updateResourceContract, result);
+                    await scope.CommitAsync();
 
                     return result;
                 }

@@ -48,9 +48,9 @@ public class VictimPositionRestApiService : IVictimPositionRestApiService
 
     private async Task<OperationResultContract> UpdatePosition(VictimPositionRestApiContract contract, Guid victimId)
     {
-        // Injuries are loaded with the victim, presumably so the edit contract built from it
-        // carries them along.
-        var victim = victimRepository.GetSingleById(victimId, new[] { "Injuries" });
+        // Injuries and extended properties are loaded with the victim, as the edit contract built
+        // from it reads both.
+        var victim = victimRepository.GetSingleById(victimId, new[] { "Injuries", "ExtendedProperties.Property" });
 
         var editVictimContract = new EditSingleVictimContract(victim)
         {

@@ -131,6 +131,7 @@ namespace MiviZo.RestApi.Services
             }
 
             await FillVictimInputContract(inputContract, contract, missionId);
+            inputContract.Id = id;
 
             return await victimService.EditSingleAsync(inputContract);
         }

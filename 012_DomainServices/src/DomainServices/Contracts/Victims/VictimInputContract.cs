@@ -310,6 +310,8 @@ public class VictimInputContract : IResolveNoneExistsDependenciesContract, IRemo
         // A missing triage time falls back to the current UTC time.
         entity.TriageDate = TriageDate ?? DateTime.UtcNow;
         entity.IsVentilated = IsVentilated;
+        // Saving keeps a stored external id (DataEntitiesContext); one is set where none is stored yet.
+        entity.AllowExternalIdChange = string.IsNullOrEmpty(entity.ExternalId);
         entity.ExternalId = ExternalId; ;
         entity.HomeAddress = HomeAddress;
         entity.HospitalNotes = HospitalNotes;

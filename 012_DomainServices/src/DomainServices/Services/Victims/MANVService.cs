@@ -69,8 +69,8 @@ namespace DomainServices.Services.Victims
                         ExternalId = contract.externalId,
                         StartDate = contract.StartDate ?? DateTime.UtcNow,
                         Title = contract.Title,
-                        DateCreated = DateTime.Now,
-                        DateModified = DateTime.Now,
+                        DateCreated = DateTime.UtcNow,
+                        DateModified = DateTime.UtcNow,
                     });
 
                     await scope.CommitAsync();
@@ -92,7 +92,7 @@ namespace DomainServices.Services.Victims
                      var manv = this.manvRepository.GetSingleById(existingManv.Id.Value);
              
                     manv.ExternalId = contract.externalId;
-                    manv.DateModified = DateTime.Now;
+                    manv.DateModified = DateTime.UtcNow;
                     manv.MANVDescription = contract.Description; 
                     manv.MANV_Einsatznummer = contract.MANV_Einsatznummer;
                     // An update without a start date overwrites the stored start date with the
@@ -161,7 +161,7 @@ namespace DomainServices.Services.Victims
                 await using var scope = this.dataContextProvider.CreateTransactionScope();
 
                 var manv = await this.manvRepository.GetSingleByIdAsync(existingManv.Id.Value);
-                manv.DateModified = DateTime.Now;
+                manv.DateModified = DateTime.UtcNow;
                 manv.MissionId = missionID;
 
                 await this.manvRepository.UpdateAsync(manv);

@@ -53,8 +53,8 @@ namespace DomainServices.Services.Victims
 			};
 
 			// Every victim in the batch gets the same collection point triage, the first id the
-			// query returns. It is null-equivalent (default) when none exist.
-			var triageLocationId = victimTriageLocationDictionary.GetAll().Select(s => s.Id).FirstOrDefault();
+			// query returns. It is null when none exist.
+			var triageLocationId = victimTriageLocationDictionary.GetAll().Select(s => (Guid?)s.Id).FirstOrDefault();
 			var addedVictims = new List<VictimForAddMultipleSynchronizationContract>();
 			// The logic here is to add n victims for each triage with the same parameters as base data
 			foreach (var (triage, count) in victimsToAdd)

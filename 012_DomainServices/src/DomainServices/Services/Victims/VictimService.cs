@@ -134,7 +134,7 @@ namespace DomainServices.Services.Victims
 		}
 
 		/// <summary>
-		/// Registers victims in bulk for one mission, split into six age/sex groups, then shares
+		/// Registers victims in bulk for one mission, split into seven gender-age groups, then shares
 		/// them with the parent mission when there is one, notifies connected clients, and returns
 		/// per-category counts. multipleVictimsSynchronizationInfo is null for a local request and
 		/// holds the victim data when the call replays a synchronized one. createdDate is passed
@@ -155,10 +155,11 @@ namespace DomainServices.Services.Victims
 				(contract.Senior, VictimGenderAgeEnum.Senior),
 				(contract.Infant, VictimGenderAgeEnum.Infant),
 				(contract.ChildMale, VictimGenderAgeEnum.ChildMale),
-				(contract.ChildFemale , VictimGenderAgeEnum.ChildFemale)
+				(contract.ChildFemale , VictimGenderAgeEnum.ChildFemale),
+				(contract.UknownGenderAge, (VictimGenderAgeEnum?)null)
 			}.Select(x => AddMultipleAsync(contract.BaseData, x.Item1, x.Item2,triageDate, multipleVictimsSynchronizationInfo, createdDate));
 
-			// All six group adds run concurrently and share one triageDate, so every victim
+			// All seven group adds run concurrently and share one triageDate, so every victim
 			// created by this call carries the same triage timestamp, and that same value is
 			// published and returned. If any group add throws, WhenAll rethrows and nothing after
 			// this point runs: no synchronization event, no client notification.

@@ -1,0 +1,143 @@
+using Common.Enums.EntityEnums;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainModel.Enums;
+using Framework.DataAccess.DataContext;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using MiviZo.AgentsApi.Contracts.Resources;
+using MiviZo.AgentsApi.Controllers;
+using MiviZo.RestApi.Contracts.Victim;
+using MiviZo.RestApi.Controllers;
+using MiviZo.RestApi.Interfaces;
+using static Common.Consts;
+
+namespace Backend.Tests.RestApi;
+
+/// <summary>
+/// Victims, victim positions, MANV and the Ignis ACP resource update through their controllers,
+/// resolved from the program's container behind the licence filter.
+/// </summary>
+[Collection(RestApiHostCollection.Name)]
+public class VictimManvAndIgnisResourceControllerTests(RestApiHostFixture host)
+{
+    private static DataEntitiesContext Context(IServiceScope scope) =>
+        scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+
+    private static async Task<Mission> StoreMission(IServiceScope scope)
+    {
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, ExternalId = "M-" + Guid.NewGuid().ToString("N") };
+        var context = Context(scope);
+        context.Mission.Add(mission);
+        await context.SaveChangesAsync();
+        return mission;
+    }
+
+    [Fact]
+    public async Task Victims_added_in_bulk_include_the_group_without_a_gender_age()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var controller = ActivatorUtilities.CreateInstance<VictimController>(scope.ServiceProvider);
+
+        var result = (await controller.AddMultiple(new AddMultipleVictimsRestApiContract
+        {
+            VictimsTriageData =
+            [
+                new() { GenderAgeEnum = VictimGenderAgeEnum.AdultFemale, TriageEnum = VictimTriageEnum.First, Count = 1 },
+                new() { TriageEnum = VictimTriageEnum.Third, Count = 2 },
+            ],
+        }, mission.Id, null)).Value;
+
+        Assert.True(result.Success, result.Message);
+        var victims = await Context(scope).Victim.AsNoTracking().Where(v => v.MissionId == mission.Id).ToListAsync();
+        Assert.Equal(3, victims.Count);
+        Assert.Equal(2, victims.Count(v => v.GenderAgeEnum == null && v.TriageEnum == VictimTriageEnum.Third));
+    }
+
+    [Fact]
+    public async Task Victims_added_in_bulk_get_external_ids_by_update_of_their_route_ids_and_are_found_and_deleted_by_them()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var controller = ActivatorUtilities.CreateInstance<VictimController>(scope.ServiceProvider);
+        await controller.AddMultiple(new AddMultipleVictimsRestApiContract { VictimsTriageData = [new() { GenderAgeEnum = VictimGenderAgeEnum.Senior, TriageEnum = VictimTriageEnum.First, Count = 2 }] }, mission.Id, null);
+        var ids = await Context(scope).Victim.Where(v => v.MissionId == mission.Id).Select(v => v.Id).ToListAsync();
+        Assert.Equal(2, ids.Count);
+
+        foreach (var (id, name) in ids.Zip(new[] { "Lena", "Paul" }))
+        {
+            var externalId = "V-" + Guid.NewGuid().ToString("N");
+            var updated = (await controller.Update(new VictimRestApiContract { ExternalId = externalId, FirstName = name, TriageEnum = VictimTriageEnum.First }, id, mission.Id, null)).Value;
+
+            Assert.True(updated.Success, updated.Message);
+            var found = (await controller.Get(externalId, mission.Id, null)).Value;
+            Assert.Equal((id, name), (found.Id, found.FirstName));
+            Assert.True((await controller.Delete(externalId, mission.Id, null)).Success);
+        }
+    }
+
+    [Fact]
+    public async Task A_victim_position_posted_by_telemetry_id_is_stored()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var telemetryId = "T-" + Guid.NewGuid().ToString("N");
+        await scope.ServiceProvider.GetRequiredService<IVictimRestApiService>().Add(new VictimRestApiContract { TelemetryId = telemetryId, FirstName = "Eva", TriageEnum = VictimTriageEnum.Second }, mission.Id);
+        var controller = ActivatorUtilities.CreateInstance<VictimPositionController>(scope.ServiceProvider);
+
+        var added = await controller.AddByTelemetryId(new VictimPositionRestApiContract { MapLatitude = 48.1m, MapLongitude = 11.5m }, telemetryId);
+        var moved = await controller.UpdateByTelemetryId(new VictimPositionRestApiContract { MapLatitude = 48.2m, MapLongitude = 11.6m }, telemetryId);
+
+        Assert.True(added.Success, added.Message);
+        Assert.True(moved.Success, moved.Message);
+        var position = (await controller.GetByTelemetryId(telemetryId)).Value;
+        Assert.Equal(48.2m, position.MapLatitude);
+        Assert.Equal(11.6m, position.MapLongitude);
+    }
+
+    [Fact]
+    public async Task A_manv_is_added_and_updated_by_its_external_id()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var controller = ActivatorUtilities.CreateInstance<ManvController>(scope.ServiceProvider);
+        var externalId = "MANV-" + Guid.NewGuid().ToString("N");
+
+        var added = await controller.AddUpdateMANV(new AddEditMANVContract { externalId = externalId, Title = "Bus crash", StartDate = DateTime.UtcNow });
+        var updated = await controller.AddUpdateMANV(new AddEditMANVContract { externalId = externalId, Title = "Bus crash A9", MANV_Einsatznummer = "E-17" });
+
+        Assert.True(added.Success, added.Message);
+        Assert.True(updated.Success, updated.Message);
+        Assert.Equal(added.Id, updated.Id);
+        var stored = await controller.GetManv(externalId);
+        Assert.Equal("Bus crash A9", stored.Title);
+        Assert.Equal("E-17", stored.MANV_Einsatznummer);
+    }
+
+    [Fact]
+    public async Task An_ignis_acp_status_of_a_resource_of_the_mission_is_stored_with_the_feed_offset()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var monitoringId = Random.Shared.Next(100000, 999999);
+        var resource = new Resource { Id = Guid.NewGuid(), Name = "Engine ACP", RadioCall = "Florian ACP", ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
+        var missionResource = new MissionResource { Id = Guid.NewGuid(), MissionId = mission.Id, Resource = resource, Name = resource.Name, ResourceMissionStatusEnum = ResourceMissionStatusEnum.Mission };
+        var context = Context(scope);
+        context.AddRange(resource, missionResource, new MissionResourceDevice { Resource = missionResource, MonitoringId = monitoringId.ToString() });
+        await context.SaveChangesAsync();
+        var controller = ActivatorUtilities.CreateInstance<IgnisACPResourceController>(scope.ServiceProvider);
+
+        var result = Assert.IsType<OkObjectResult>(await controller.UpdateResource(new UpdateResourceContract
+        {
+            ResourceExternalId = resource.ExternalId,
+            MissionExternalId = mission.ExternalId,
+            MonitoringId = monitoringId,
+            FMS = (int)FMSResourceStatusEnum.Status3,
+            Offset = 7,
+        }));
+
+        Assert.Equal(ResourceUpdateResultEnum.Saved, ((ResourceUpdateResponseContract)result.Value).FMSResultEnum);
+        Assert.Equal(FMSResourceStatusEnum.Status3, (await Context(scope).Resources.AsNoTracking().SingleAsync(r => r.Id == resource.Id)).FMSStatusEnum);
+    }
+}
