@@ -46,6 +46,11 @@ public sealed class HostFixture : IAsyncLifetime
     public Uri GrpcAddress { get; private set; }
     public string SiteCode { get; private set; }
 
+    /// <summary>
+    /// Further command-line settings of the program, after the fixture's own.
+    /// </summary>
+    public string[] Arguments { get; init; } = [];
+
     private string Database(string name) => $"{Server};Database=hosttest_{name}_{suffix}";
 
     /// <summary>
@@ -82,6 +87,7 @@ public sealed class HostFixture : IAsyncLifetime
             "--ConnectionStrings:CoreEntitiesContext=" + Database("core"),
             "--ConnectionStrings:DocumentArchiveContext=" + Database("documents"),
             "--ConnectionStrings:LogEntitiesContext=" + Database("logs"),
+            .. Arguments,
         ]).Build();
 
         // As Program.Main: migrations and seed data first, then the server.

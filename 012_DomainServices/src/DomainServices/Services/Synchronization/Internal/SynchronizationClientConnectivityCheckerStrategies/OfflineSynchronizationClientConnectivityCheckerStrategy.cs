@@ -48,8 +48,8 @@ public class OfflineSynchronizationClientConnectivityCheckerStrategy : BaseSynch
     }
 
     /// <summary>
-    /// Offline strategy: each check only probes the broker connection and records success, and no
-    /// data is sent or session updated from here.
+    /// Offline strategy: each check probes the broker connection and records success, then pings the
+    /// master; the client is connected again once the master answers over a reachable broker.
     /// </summary>
     public override async Task CheckConnectivity()
     {
@@ -58,6 +58,11 @@ public class OfflineSynchronizationClientConnectivityCheckerStrategy : BaseSynch
         if (CheckConnectionToRabbit())
         {
             await synchronizationConnectivitySubservice.TryUpdateLastBrokerConnectionDate();
+        }
+
+        if (await CheckConnectionToMaster())
+        {
+            await synchronizationClientConnectionStateService.UpdateConnectionState(true);
         }
     }
 

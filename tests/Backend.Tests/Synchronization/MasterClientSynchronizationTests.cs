@@ -1,0 +1,265 @@
+using System.IdentityModel.Tokens.Jwt;
+using System.Net.Http.Json;
+using System.Reflection;
+using System.Runtime.Loader;
+using Backend.Tests.Host;
+using Common.Enums;
+using Common.Enums.EntityEnums;
+using Common.Interfaces;
+using DomainServices.Contracts.Administration.DepartmentsStations;
+using DomainServices.Contracts.Administration.SynchronizationClients;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Missions;
+using DomainServices.Contracts.Synchronization;
+using DomainServices.Interfaces.Security;
+using DomainServices.Interfaces.Security.Licenses;
+using DomainServices.Interfaces.Synchronization;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.DependencyInjection;
+using MiviZo.Controllers.Admin;
+using MiviZo.Controllers.Missions;
+using Npgsql;
+
+namespace Backend.Tests.Synchronization;
+
+/// <summary>
+/// Loads the program (and this test assembly) once more, apart from every other copy: the program keeps its
+/// connection strings, broker connection, synchronization settings and states in static fields, one set per
+/// process, so each program of a master/client pair gets its own load context, as if it ran in its own process.
+/// The .NET shared framework stays shared.
+/// </summary>
+internal sealed class ProgramLoadContext(string name) : AssemblyLoadContext(name)
+{
+    private static readonly HashSet<string> SharedFramework = new[] { typeof(object), typeof(HttpContext) }
+        .SelectMany(t => Directory.GetFiles(Path.GetDirectoryName(t.Assembly.Location)!, "*.dll"))
+        .Select(Path.GetFileNameWithoutExtension)
+        .ToHashSet(StringComparer.OrdinalIgnoreCase);
+
+    private readonly AssemblyDependencyResolver resolver = new(typeof(ProgramLoadContext).Assembly.Location);
+
+    protected override Assembly Load(AssemblyName assemblyName) =>
+        SharedFramework.Contains(assemblyName.Name!) || resolver.ResolveAssemblyToPath(assemblyName) is not { } path
+            ? null
+            : LoadFromAssemblyPath(path);
+
+    protected override IntPtr LoadUnmanagedDll(string unmanagedDllName) =>
+        resolver.ResolveUnmanagedDllToPath(unmanagedDllName) is { } path ? LoadUnmanagedDllFromPath(path) : IntPtr.Zero;
+
+    /// <summary>
+    /// A <see cref="SynchronizationNode"/> of a new load context; its members take and give only shared types.
+    /// </summary>
+    public static dynamic NewNode(string name)
+    {
+        var context = new ProgramLoadContext(name);
+        var assembly = context.LoadFromAssemblyPath(typeof(SynchronizationNode).Assembly.Location);
+        return Activator.CreateInstance(assembly.GetType(typeof(SynchronizationNode).FullName!)!)!;
+    }
+}
+
+/// <summary>
+/// One program of the pair, inside its own <see cref="ProgramLoadContext"/>: the host as the tests start it
+/// (HostFixture, own databases, synchronization type Full), and what its administrator does through the
+/// program's own controllers and services (built from a request's container, behind the licence filter).
+/// </summary>
+public sealed class SynchronizationNode
+{
+    private readonly HostFixture host = new() { Arguments = ["--SynchronizationSettings:SynchronizationType=" + (int)SynchronizationTypeEnum.Full] };
+    private string token;
+
+    public string BaseAddress => host.BaseAddress.ToString();
+    public string SiteCode => host.SiteCode;
+    public string Password => HostFixture.AdministratorPassword;
+
+    public async Task Start()
+    {
+        // Names the program loads by name (its controllers' assembly, serialized types) come from this context.
+        using var reflection = AssemblyLoadContext.GetLoadContext(GetType().Assembly)!.EnterContextualReflection();
+        await host.InitializeAsync();
+        using var client = new HttpClient { BaseAddress = host.BaseAddress };
+        var login = await client.PostAsJsonAsync("/api/login", new { Login = "AD", Password, Site = SiteCode });
+        token = (await login.Content.ReadFromJsonAsync<Reply>()).Token;
+        Assert.False(string.IsNullOrEmpty(token), await login.Content.ReadAsStringAsync());
+    }
+
+    public Task Stop() => host.DisposeAsync();
+
+    /// <summary>
+    /// A request of the signed-in administrator, as the JWT bearer handler leaves it.
+    /// </summary>
+    private IServiceScope Request()
+    {
+        var scope = host.WebHost.Services.CreateScope();
+        var parameters = scope.ServiceProvider.GetRequiredService<IJwtConfigurationProvider>().GetTokenValidationParameters();
+        var context = new DefaultHttpContext { RequestServices = scope.ServiceProvider, User = new JwtSecurityTokenHandler().ValidateToken(token, parameters, out _) };
+        context.Request.Headers.Authorization = "Bearer " + token;
+        scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext = context;
+        return scope;
+    }
+
+    private static T Body<T>(IActionResult result) => (T)Assert.IsType<OkObjectResult>(result).Value;
+
+    private static SynchronizationConfigurationContract Broker(SynchronizationRoleEnum role) => new()
+    {
+        SynchronizationRole = role,
+        QueueUrl = "127.0.0.1",
+        Port = 5672,
+        QueueUsername = "guest",
+        QueuePassword = "guest",
+        IsQueuePasswordChanged = true,
+        ConnectionEncryptionMode = ConnectionEncryptionModeEnum.NoEncryption,
+    };
+
+    /// <summary>Saves the master role through the configuration controller; gives the result (success:message).</summary>
+    public async Task<string> ConfigureAsMaster()
+    {
+        using var scope = Request();
+        var contract = Broker(SynchronizationRoleEnum.Master);
+        contract.ManagementUrl = "http://127.0.0.1:15672";
+        contract.ManagementUsername = "guest";
+        contract.ManagementPassword = "guest";
+        contract.IsManagementPasswordChanged = true;
+        var result = Body<OperationResultContract>(await ActivatorUtilities.CreateInstance<SynchronizationConfigurationController>(scope.ServiceProvider).AddOrUpdate(contract));
+        return result.Success + ":" + result.Message;
+    }
+
+    /// <summary>The master's synchronization state, as the clients' page shows it.</summary>
+    public async Task<string> MasterState()
+    {
+        using var scope = Request();
+        return (await scope.ServiceProvider.GetRequiredService<ISynchronizationFacade>().GetSynchronizationMasterState()).State.ToString();
+    }
+
+    public async Task<string> RegisterClient(string name)
+    {
+        using var scope = Request();
+        var result = Body<AddOperationResultContract>(await ActivatorUtilities.CreateInstance<SynchronizationClientsController>(scope.ServiceProvider)
+            .Add(new SynchronizationClientDataContract { Name = name, IsActive = true, FullSynchronization = true, AllowedDepartments = [] }));
+        return result.Success + ":" + result.Message;
+    }
+
+    public async Task<string> ConfigureAsClient(string name, string masterUrl, string masterSite, string masterPassword)
+    {
+        using var scope = Request();
+        var contract = Broker(SynchronizationRoleEnum.Client);
+        contract.Name = name;
+        contract.MasterUrl = masterUrl;
+        contract.MasterSite = masterSite;
+        contract.MasterUsername = "AD";
+        contract.MasterPassword = masterPassword;
+        contract.IsMasterPasswordChanged = true;
+        contract.OfflineIntervalInMiliseconds = 5000;
+        contract.OfflineTimeoutInMiliseconds = 5000;
+        var result = Body<OperationResultContract>(await ActivatorUtilities.CreateInstance<SynchronizationConfigurationController>(scope.ServiceProvider).AddOrUpdate(contract));
+        return result.Success + ":" + result.Message;
+    }
+
+    public bool IsConnectedToMaster()
+    {
+        using var scope = Request();
+        return scope.ServiceProvider.GetRequiredService<ISynchronizationClientConnectionStateService>().IsConnected();
+    }
+
+    public async Task<string> AddDepartmentStation(string name, string abbreviation)
+    {
+        using var scope = Request();
+        var result = Body<OperationResultContract>(await ActivatorUtilities.CreateInstance<DepartmentStationController>(scope.ServiceProvider)
+            .Add(new DepartmentStationFormInputContract { Name = name, Abbreviation = abbreviation }));
+        return result.Success + ":" + result.Message;
+    }
+
+    /// <summary>Whether the program holds a licence (none is ever made or shipped).</summary>
+    public async Task<bool> HasLicence()
+    {
+        using var scope = Request();
+        return await scope.ServiceProvider.GetRequiredService<ILicenseManager>().GetLicenseForUnknownUser() != null;
+    }
+
+    /// <summary>Creates a mission through the missions controller.</summary>
+    public async Task AddMission(string keyword)
+    {
+        using var scope = Request();
+        await ActivatorUtilities.CreateInstance<MissionsController>(scope.ServiceProvider)
+            .Post(new AddEditMissionContract { Keyword = keyword, MissionCategoryAndType = MissionCategoryAndTypeFlattened.Mission_Standard });
+    }
+
+    /// <summary>How many rows of the program's core database the query counts (one parameter, @value).</summary>
+    public async Task<long> Count(string sql, string value)
+    {
+        await using var connection = new NpgsqlConnection(host.WebHost.Services.GetRequiredService<IConnectionStringConfiguration>().CoreEntitiesContext);
+        await connection.OpenAsync();
+        await using var command = new NpgsqlCommand(sql, connection);
+        command.Parameters.AddWithValue("value", value);
+        return (long)await command.ExecuteScalarAsync();
+    }
+
+    private sealed class Reply
+    {
+        public string Token { get; set; }
+    }
+}
+
+[CollectionDefinition(Name, DisableParallelization = true)]
+public sealed class SynchronizationCollection
+{
+    public const string Name = "Synchronization";
+}
+
+/// <summary>
+/// A master and a client, two programs on one machine with the RabbitMQ broker on 127.0.0.1 (management and
+/// STOMP plugins), each on its own databases.
+/// </summary>
+[Collection(SynchronizationCollection.Name)]
+public class MasterClientSynchronizationTests
+{
+    private static async Task Eventually(Func<Task<bool>> condition, string what, int seconds = 90)
+    {
+        for (var end = DateTime.UtcNow.AddSeconds(seconds); DateTime.UtcNow < end; await Task.Delay(1000))
+        {
+            if (await condition())
+            {
+                return;
+            }
+        }
+
+        Assert.Fail(what);
+    }
+
+    [Fact]
+    public async Task Client_connects_to_the_master_and_takes_its_department_stations_and_a_mission_stops_at_the_licence()
+    {
+        var master = ProgramLoadContext.NewNode("master");
+        var client = ProgramLoadContext.NewNode("client");
+        var clientName = "client" + Guid.NewGuid().ToString("N")[..6];
+        try
+        {
+            await master.Start();
+            await client.Start();
+
+            Assert.Equal("True:", (string)await master.ConfigureAsMaster());
+            // The master takes clients once its broker connection is up.
+            await Eventually(async () => (string)await master.MasterState() == "RealtimeSynchronization", "the master did not connect to the broker");
+            Assert.Equal("True:", (string)await master.RegisterClient(clientName));
+            Assert.Equal("True:", (string)await client.ConfigureAsClient(clientName, (string)master.BaseAddress, (string)master.SiteCode, (string)master.Password));
+            await Eventually(() => Task.FromResult((bool)client.IsConnectedToMaster()), "the client did not connect");
+
+            var station = "Station " + clientName;
+            Assert.Equal("True:", (string)await master.AddDepartmentStation(station, "S" + clientName[^6..]));
+            await Eventually(async () => (long)await client.Count("SELECT count(*) FROM \"DepartmentStation\" WHERE \"Name\" = @value", station) == 1,
+                "the department station did not arrive on the client");
+
+            // A mission to share: creating it reads the licence for its organogram kind before storing it
+            // (MissionSubservice.AddNewMission, license.IsForPolice) and without a licence stops there. A client
+            // takes a shared mission in through the same read (AddNewMission, AddIntialSyncMission), so the step
+            // of a client's change to a shared mission ends here.
+            Assert.False((bool)await master.HasLicence());
+            var stop = await Assert.ThrowsAsync<NullReferenceException>(async () => await master.AddMission("Fire " + clientName));
+            Assert.Contains("MissionSubservice.AddNewMission", stop.StackTrace);
+        }
+        finally
+        {
+            await client.Stop();
+            await master.Stop();
+        }
+    }
+}
