@@ -178,7 +178,7 @@ namespace DevExpress.XtraReports.UI
         public XRControlCollection<XRTableCell> Cells { get; } = new();
     }
 
-    public class XRTable : XRControl
+    public class XRTable : XRControl, ISupportInitialize
     {
         public XRControlCollection<XRTableRow> Rows { get; } = new();
         public void BeginInit() { }
@@ -367,6 +367,8 @@ namespace DevExpress.XtraReports.UI
 
             var report = (XtraReport)Activator.CreateInstance(type);
             report.Name = (string)root.Attribute("Name");
+            // A loaded layout keeps its subreports' data sources in the report's own component storage.
+            report.ComponentStorage.AddRange(DataSourceManager.GetDataSources<IComponent>(report, true).Except(DataSourceManager.GetDataSources<IComponent>(report, false)).ToList());
             if (loadState)
             {
                 foreach (var element in root.Elements("Parameter"))
@@ -383,15 +385,38 @@ namespace DevExpress.XtraReports.UI
         }
 
         /// <summary>
-        /// Renders the report's text, bound to its data, as lines: one per visible control that shows text.
+        /// Renders the report's text, bound to its data, as lines: one per visible control that shows text. The detail
+        /// band repeats for each row of the report's data, a group header where its group fields' values change.
         /// </summary>
         public IReadOnlyList<string> RenderLines()
         {
             var lines = new List<string>();
-            var row = ReportDataBinder.ResolveRows(DataSource, DataMember).FirstOrDefault();
-            foreach (var band in Bands)
+            var rows = ReportDataBinder.ResolveRows(DataSource, DataMember).DefaultIfEmpty(null).ToList();
+            var rowBands = Bands.Where(band => band is DetailBand or GroupHeaderBand).ToList();
+            foreach (var band in Bands.Except(rowBands.Skip(1)))
             {
-                RenderBand(band, row, lines);
+                if (band != rowBands.FirstOrDefault())
+                {
+                    RenderBand(band, rows[0], lines);
+                    continue;
+                }
+
+                var groupValues = new Dictionary<Band, string>();
+                foreach (var row in rows)
+                {
+                    foreach (var rowBand in rowBands)
+                    {
+                        var values = rowBand is GroupHeaderBand group
+                            ? string.Join("\n", group.GroupFields.Select(field => ReportDataBinder.ReadPath(row, field.FieldName)))
+                            : null;
+                        if (values == null || !groupValues.TryGetValue(rowBand, out var previous) || previous != values)
+                        {
+                            RenderBand(rowBand, row, lines);
+                        }
+
+                        groupValues[rowBand] = values;
+                    }
+                }
             }
 
             return lines;

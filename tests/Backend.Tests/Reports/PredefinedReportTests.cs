@@ -140,4 +140,10 @@ public class PredefinedReportTests(ReportDatabaseFixture fixture) : IClassFixtur
         Assert.Contains("(VictimTriage_T1)", text);
         Assert.DoesNotContain("Deleted", text);
     }
+
+    [Fact]
+    public void Every_report_of_the_factory_is_created()
+    {
+        Assert.All(ReportsFactory.Reports, entry => Assert.IsType(entry.Value, Activator.CreateInstance(entry.Value)));
+    }
 }
