@@ -3,6 +3,7 @@ using Common.Enums.EntityEnums;
 using Common.Roles;
 using DomainModel;
 using DomainModel.Entitites;
+using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext;
 using Microsoft.Extensions.DependencyInjection;
@@ -32,6 +33,8 @@ public class MissionOpenInRoleTests(RestApiHostFixture host)
                 new OrganogramArea { MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Dispatch, Name = "Leitstelle" },
                 new OrganogramArea { MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Command, Name = "Einsatzleitung" });
             await context.SaveChangesAsync();
+            // The role is test data, so the role cache (loaded by earlier requests) is refreshed as the role service does.
+            await scope.ServiceProvider.GetRequiredService<IRoleConfigurationManager>().RefreshRoleConfigurations(notifyClients: false);
 
             // The session takes the mission (the role removal notice reads its text resource); the
             // reply's message settings then read the licence's features (MessageService.GetConfiguration),
