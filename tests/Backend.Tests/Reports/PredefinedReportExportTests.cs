@@ -31,7 +31,6 @@ namespace Backend.Tests.Reports;
 public class PredefinedReportExportTests(RestApiHostFixture host)
 {
     private static readonly Guid MissionId = Guid.NewGuid();
-    private static readonly Guid EmptyMissionId = Guid.NewGuid();
     private static readonly Guid SectorId = Guid.NewGuid();
     private static readonly Guid MessageId = Guid.NewGuid();
     private static AuthenticationResultRestApiContract printer;
@@ -64,7 +63,6 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
             var engine = new Resource { Id = Guid.NewGuid(), Name = "Engine 1", ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
             var ladder = new Resource { Id = Guid.NewGuid(), Name = "Ladder 2", ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
             context.AddRange(symbol, mission, engine, ladder,
-                new Mission { Id = EmptyMissionId, CreatorUserId = UsersIds.AdministratorId, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow },
                 new OrganogramArea { Id = Guid.NewGuid(), MissionId = MissionId, Type = OrganogramAreaTypeEnum.Enforcement, Name = "Police command", Leader = "Chief Berger", Symbol = symbol },
                 new OrganogramArea { Id = SectorId, MissionId = MissionId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector North", Leader = "Mia Wolf", MainTask = "Sandbags", Symbol = symbol },
                 new OrganogramArea { Id = Guid.NewGuid(), MissionId = MissionId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector South", Order = 1, Symbol = symbol },
@@ -91,8 +89,7 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
     private static IActionResult Export(IServiceScope scope, string report, string parameters)
     {
         var headers = scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext.Request.Headers;
-        foreach (var parameter in parameters.Replace("{mission}", MissionId.ToString()).Replace("{empty mission}", EmptyMissionId.ToString())
-                     .Replace("{sector}", SectorId.ToString()).Replace("{message}", MessageId.ToString()).Split('&'))
+        foreach (var parameter in parameters.Replace("{mission}", MissionId.ToString()).Replace("{sector}", SectorId.ToString()).Replace("{message}", MessageId.ToString()).Split('&'))
         {
             headers["Report-" + parameter[..parameter.IndexOf('=')]] = parameter[(parameter.IndexOf('=') + 1)..];
         }
@@ -119,18 +116,19 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
     }
 
     /// <summary>
-    /// The dispatch note reads the mission and its resources, then the licence's organisation for its header; without a
-    /// licence there is none, and the report stops there.
+    /// The dispatch note reads the mission and its resources with their staff, then the licence's organisation for its
+    /// header; without a licence there is none, and the report stops there.
     /// </summary>
     [Fact]
     public async Task Dispatch_note_reads_its_mission_and_stops_at_the_licence_it_needs()
     {
         using var scope = await host.NewSignedInRequest(await Printer());
 
-        var stopped = Assert.ThrowsAny<Exception>(() => Export(scope, "Report_MainReport_DispatchNote", "missionid={empty mission}&ismultimission=false"));
+        var stopped = Assert.ThrowsAny<Exception>(() => Export(scope, "Report_MainReport_DispatchNote", "missionid={mission}&ismultimission=false"));
 
         Assert.Null(await scope.ServiceProvider.GetRequiredService<ILicenseManager>().GetLicense());
         Assert.IsType<NullReferenceException>(stopped.GetBaseException());
-        Assert.Equal(EmptyMissionId, scope.ServiceProvider.GetRequiredService<DispatchNoteReportDataSourceSubservice>().Mission.Id);
+        Assert.Equal(nameof(DispatchNoteReportDataSourceSubservice.CreateReportDataSource), stopped.GetBaseException().TargetSite.Name);
+        Assert.Equal(MissionId, scope.ServiceProvider.GetRequiredService<DispatchNoteReportDataSourceSubservice>().Mission.Id);
     }
 }

@@ -6,6 +6,7 @@ using static Common.Roles.RoleRights;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Dto.Resources;
 using DomainServices.Interfaces.Resources;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
@@ -35,6 +36,7 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
     private readonly IRepository<ResourceFMSHistory> resourceFMSHistoryRepository;
     private readonly IResourceFMSLogicSubservice resourceFMSLogicSubservice;
     private readonly IResourcePermissionService resourcePermissionService;
+    private readonly IResourceStaffSubservice resourceStaffSubservice;
 
     public ResourceFMSSubservice(
         IDataContextProvider<DataEntitiesContext> dataContextProvider,
@@ -42,7 +44,8 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
         IRepository<MissionResource> missionResourceRepository,
         IRepository<ResourceFMSHistory> resourceFMSHistoryRepository,
         IResourceFMSLogicSubservice resourceFMSLogicSubservice,
-        IResourcePermissionService resourcePermissionService)
+        IResourcePermissionService resourcePermissionService,
+        IResourceStaffSubservice resourceStaffSubservice)
     {
         this.dataContextProvider = dataContextProvider;
         this.resourceRepository = resourceRepository;
@@ -50,6 +53,7 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
         this.resourceFMSHistoryRepository = resourceFMSHistoryRepository;
         this.resourceFMSLogicSubservice = resourceFMSLogicSubservice;
         this.resourcePermissionService = resourcePermissionService;
+        this.resourceStaffSubservice = resourceStaffSubservice;
     }
 
     public async Task<MissionResource> ChangeFMSStatus(ChangeResourcesFMSContract contract, bool ignorePermissions = false, bool writeHistory = true)
@@ -173,7 +177,7 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
             query = query.Where(predicate);
         }
 
-        return await query.Select(ToGetResourcesFMSContract(contract.MissionId)).ToListAsync();
+        return (await query.Select(ToGetResourcesFMSContract(contract.MissionId)).ToListAsync()).Select(WithStaff).ToList();
     }
 
     public GetResourcesFMSContract GetResourceFMS(Guid missionResourceId)
@@ -182,6 +186,8 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
             .AsNoTracking()
             .Where(mr => mr.Id == missionResourceId)
             .Select(ToGetResourcesFMSContract(null))
+            .AsEnumerable()
+            .Select(WithStaff)
             .SingleOrDefault();
     }
 
@@ -204,6 +210,26 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
             FMSStatusFinished = h.FMSStatusEnum == FMSResourceStatusEnum.Status1 ? h.FMSStatusDate : null,
             FMSStatusStation = h.FMSStatusEnum == FMSResourceStatusEnum.Status2 ? h.FMSStatusDate : null,
         }).ToList();
+    }
+
+    /// <summary>
+    /// Staff from the actual counts, or the nominal ones where none was reported, as for the other mission resource lists.
+    /// </summary>
+    private GetResourcesFMSContract WithStaff(GetResourcesFMSContract resource)
+    {
+        resource.Staff = resourceStaffSubservice.GetResourceStaffContract(new GetResourceStaffDto
+        {
+            ActualGroupLeaderCount = resource.ActualGroupLeaderCount,
+            ActualStaffCount = resource.ActualStaffCount,
+            ActualResourceLeaderCount = resource.ActualResourceLeaderCount,
+            ActualScbaCount = resource.ActualScbaCount,
+            NominalGroupLeaderCount = resource.NominalGroupLeaderCount,
+            NominalStaffCount = resource.NominalStaffCount,
+            NominalResourceLeaderCount = resource.NominalResourceLeaderCount,
+            NominalScbaCount = resource.NominalScbaCount,
+            ResourceWorkingStatus = resource.ResourceWorkingStatus
+        });
+        return resource;
     }
 
     private static Expression<Func<MissionResource, GetResourcesFMSContract>> ToGetResourcesFMSContract(Guid? missionId)
