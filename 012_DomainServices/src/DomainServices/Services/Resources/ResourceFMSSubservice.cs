@@ -264,7 +264,8 @@ public class ResourceFMSSubservice : IResourceFMSSubservice
             MissionAssignmentCode = mr.MissionAssignmentCode,
             IsParentMission = missionId != null && mr.MissionId == missionId,
             HasFmsHistory = mr.HasFmsHistory,
-            MissionDispatchNumber = mr.Mission.DispatchNumber
+            MissionDispatchNumber = mr.Mission.DispatchNumber,
+            YearId = mr.Mission.YearId
         };
     }
 }
