@@ -56,10 +56,6 @@ public sealed class RestApiHostFixture : IAsyncLifetime
             "--ConnectionStrings:LogEntitiesContext=" + Database("logs"),
             "--OfflineMapsServer:BasePath=" + Path.Combine(OfflineMapsPath, "sites"),
             "--OfflineMapsServer:BaseTempPath=" + Path.Combine(OfflineMapsPath, "temp"),
-            "--OfflineMapsServer:MapsSubDirectory=Maps",
-            "--OfflineMapsServer:MapsProcessedSubDirectory=Processed",
-            "--OfflineMapsServer:MapLayersSubDirectory=MapLayers",
-            "--OfflineMapsServer:MapLayersProcessedSubDirectory=Processed",
         ]).Build();
         DatabaseMigrationService.RunDatabaseMigrations(WebHost);
 
