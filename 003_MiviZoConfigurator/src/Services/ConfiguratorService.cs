@@ -139,6 +139,8 @@ public class ConfiguratorService : IConfiguratorService
 
             if (commandXSettings.UseActiveDirectoryAuthentication != null)
                 defaultCommandXSettings.UseActiveDirectoryAuthentication = commandXSettings.UseActiveDirectoryAuthentication;
+            if (commandXSettings.UseOAuthOnlyAuthentication != null)
+                defaultCommandXSettings.UseOAuthOnlyAuthentication = commandXSettings.UseOAuthOnlyAuthentication;
             // The database type is always taken from the file, even when it is missing there.
             defaultCommandXSettings.DatabaseType = commandXSettings.DatabaseType;
 
@@ -204,6 +206,9 @@ public class ConfiguratorService : IConfiguratorService
             // An empty array counts as unset and keeps the default origins.
             if (commandXSettings.CorsOrigins is { Length: > 0 })
                 defaultCommandXSettings.CorsOrigins = commandXSettings.CorsOrigins;
+
+            if (commandXSettings.BranemexMobile != null)
+                defaultCommandXSettings.BranemexMobile = commandXSettings.BranemexMobile;
         }
 
         await WriteCommandXSettingsFileAsync(defaultCommandXSettings);
