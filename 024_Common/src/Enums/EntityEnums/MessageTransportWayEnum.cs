@@ -20,6 +20,7 @@ public enum MessageTransportWayEnum
     [TranslationKey("MessageTransportWayEnum_System")]
     System = 5,
     [TranslationKey("MessageTransportWayEnum_Email")]
+    [MessageTransportWayConfiguration(IsSentAsynchronously = true)]
     Email = 6,
     [TranslationKey("MessageTransportWayEnum_Commsvr")]
     Commsvr = 7,
