@@ -16,6 +16,7 @@ namespace MiviZo.RestApi.Helpers
                 MessageCategoryEnum.Message => RestApiMessageCategoryEnum.Message,
                 MessageCategoryEnum.Note => RestApiMessageCategoryEnum.Note,
                 MessageCategoryEnum.ElsMessage => RestApiMessageCategoryEnum.ElsMessage,
+                MessageCategoryEnum.ExternalMessage => RestApiMessageCategoryEnum.ExternalMessage,
                 _ => null,
             };
         }

@@ -461,7 +461,7 @@ public class MessageRestApiService : IMessageRestApiService
         // When ExternalId is set, the message is looked up by ExternalId and contract.Id is
         // ignored. GetSingleAsync expects exactly one match within the mission. FavouriteForRoles
         // is loaded eagerly because the diff below reads it.
-        var message = await messageRepository.GetSingleAsync(x => (string.IsNullOrEmpty(contract.ExternalId) ? x.Id == contract.Id : x.ExternalId == contract.ExternalId) && x.MissionId == missionId, nameof(Message.FavouriteForRoles));
+        var message = await messageRepository.GetSingleAsync(x => (string.IsNullOrEmpty(contract.ExternalId) ? x.Id == contract.Id : x.ExternalId == contract.ExternalId) && x.MissionId == missionId, new[] { nameof(Message.FavouriteForRoles) });
 
         var currentFavouriteRoleIds = message.FavouriteForRoles.Select(x => x.RoleId).ToList();
 

@@ -74,9 +74,8 @@ internal class MapUserSettingService : IMapUserSettingService
         if (settingTypes.Contains(MapUserSettingEnum.Bookmarks))
         {
             var bookmarksContracts = toReturnMapSetting.Where(x => x.SettingType == MapUserSettingEnum.Bookmarks);
-            // The sort is deferred; it runs during AddRange, which copies the bookmarks before
-            // RemoveAll has taken them out of the list.
-            var sortedBookmarkContracts = bookmarksContracts.OrderBy(x => JObject.Parse(x.JsonData)[MapUserSettingService.BOOKMARK_NAME_KEY].ToString());
+            // The sort runs here (ToList), copying the bookmarks before RemoveAll takes them out of the list.
+            var sortedBookmarkContracts = bookmarksContracts.OrderBy(x => JObject.Parse(x.JsonData)[MapUserSettingService.BOOKMARK_NAME_KEY].ToString()).ToList();
 
             toReturnMapSetting.RemoveAll(x => x.SettingType == MapUserSettingEnum.Bookmarks);
             toReturnMapSetting.AddRange(sortedBookmarkContracts);

@@ -119,10 +119,16 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     /// <inheritdoc/>
     public async Task PublishAddMessageFromApiEvent(AddApiMessageContract apiContract, DateTime? simulationMessageDeploymentDate = null)
     {
+        // A message without a mission has no mission event to publish.
+        if (!apiContract.MessageDto.MissionId.HasValue)
+        {
+            return;
+        }
+
         var context = messageSynchronizationContextProvider.GetContext();
         // Unlike the other publishers, this one bypasses the mission and site check. It takes the
         // mission from the message DTO and the site from the current user session, and throws if
-        // either value is null.
+        // the site is null.
         var userSessionContract = userSessionManager.GetCurrentUserSession().Result;
         var contract = new SynchronizationMessageContract<AddApiMessageContract>(apiContract, context.GetInformation());
         await synchronizationEventEmitterService.EmitEvent(PrepareMessageMissionEvent(SynchronizationEventType.Mission_Message_Api_Add, apiContract.MessageDto.MissionId.Value, contract, userSessionContract.SiteId!.Value));
