@@ -29,9 +29,11 @@ public class CsvImportController : ControllerBase
     /// Constructor for CsvImportService. Configures access to the service provided by CsvImportService
     /// </summary>
     /// <param name="csvImportService">Service to import from an .csv file</param>
-    public CsvImportController(ICsvImportService csvImportService)
+    /// <param name="importCsvContainer">Status of the import operations active at the moment</param>
+    public CsvImportController(ICsvImportService csvImportService, ICsvImportContainer importCsvContainer)
     {
         this.csvImportService = csvImportService;
+        this.importCsvContainer = importCsvContainer;
     }
 
     /// <summary>

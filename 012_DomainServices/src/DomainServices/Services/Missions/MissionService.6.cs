@@ -155,15 +155,19 @@ namespace DomainServices.Services.Missions
 
         public async Task<List<MissionRelatedEquipmentDto>> GetRelatedEquipment(Guid missionId)
         {
-            // Only the mission's own equipment is included here, not ChildMissions, so the child
-            // pass in the overload above sees whatever ChildMissions holds after this query.
             var mission = await _missionRepository.GetMany(q => q.Id == missionId, [
                 "MissionEquipment",
                 "MissionEquipment.Equipment",
                 "MissionEquipment.MissionEquipmentResources",
                 "MissionEquipment.MissionEquipmentResources.MissionResource",
                 "MissionEquipment.MissionEquipmentResources.MissionResource.Resource",
-                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment"
+                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment",
+                "ChildMissions",
+                "ChildMissions.MissionEquipment",
+                "ChildMissions.MissionEquipment.Equipment",
+                "ChildMissions.MissionEquipment.MissionEquipmentResources",
+                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource",
+                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource.Resource"
             ]).FirstOrDefaultAsync();
 
             if (mission == null)

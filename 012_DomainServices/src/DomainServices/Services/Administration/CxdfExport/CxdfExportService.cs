@@ -284,7 +284,7 @@ namespace DomainServices.Services.Administration.CxdfExport
                 ExportItemEnum.PredefineMessage => GetSerializedObject(
                     await ((IExportableEntityService<FormPredefinedMessageInputContract>)predefinedMessageService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.AlarmKeyword => GetSerializedObject(
+                ExportItemEnum.AlarmKeyword or ExportItemEnum.MissionAbbreviation => GetSerializedObject(
                     await ((IExportableEntityService<FormAlarmKeywordInputContract>)alarmKeywordService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.AlarmDetail => GetSerializedObject(
@@ -293,7 +293,7 @@ namespace DomainServices.Services.Administration.CxdfExport
                 ExportItemEnum.RadioChannel => GetSerializedObject(
                     await ((IExportableEntityService<RadioChannelFormInputContract>)radioChannelService)
                     .GetEntitesToExport(exportEntityIds)),
-                ExportItemEnum.PredefinedOrganogram => GetSerializedObject(
+                ExportItemEnum.PredefinedOrganogram or ExportItemEnum.SectionAbbreviation => GetSerializedObject(
                     await ((IExportableEntityService<PredefinedOrganogramImportContract>)predefinedOrganogramService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.Symbols => GetSerializedObject(

@@ -106,10 +106,42 @@ namespace DomainServices.Services.Administration.Resources
 			};
 		}
 
+		public async Task<GetResourceFormContract> GetForm(Guid id)
+		{
+			var entity = await resourceRepository.GetSingleByIdAsync
+				(
+					id,
+					"StreamInformation",
+					"StreamInformation.Urls",
+					"ResourceSpecialEquipment",
+					"ResourceType",
+					"AwareMapping",
+					"AdministrativeDepartmentStations"
+				);
+
+			// The base form is built first because its symbols and radio channels feed the resource
+			// contract below.
+			var result = await GetForm(entity);
+
+			var currentUser = await userSessionManager.GetCurrentUserSession();
+
+			var resourceContract = await GetResourceContract(entity, result.Symbols, currentUser, result.RadioChannels);
+
+			result.Resource = resourceContract;
+
+			// A retired resource type is normally absent from the form's type list, so it is appended
+			// here; without this the form could not show the resource's current type.
+			if (entity.ResourceType is { DeleteDate: not null })
+			{
+				result.ResourceTypes.Add(new ResourceTypeContract(entity.ResourceType));
+			}
+
+			return result;
+		}
+
 		public async Task<GetResourceFormContract> GetEditForm(Guid id)
 		{
-			Resource? resource = await resourceRepository.GetFirstOrDefaultAsync(x => x.Id == id);
-			return await GetForm(resource);
+			return await GetForm(id);
 		}
 
 		/// <summary>

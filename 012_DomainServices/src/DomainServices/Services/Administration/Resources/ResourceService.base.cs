@@ -42,39 +42,6 @@ public partial class ResourceService : IResourceService,
 
     #endregion
 
-    public async Task<GetResourceFormContract> GetForm(Guid id)
-    {
-        var entity = await resourceRepository.GetSingleByIdAsync
-            (
-                id,
-                q => q.StreamInformation,
-                q => q.StreamInformation.Urls,
-                q => q.ResourceSpecialEquipment,
-                q => q.ResourceType,
-                q => q.AwareMapping,
-                q => q.AdministrativeDepartmentStations
-            );
-    
-        // The base form is built first because its symbols and radio channels feed the resource
-        // contract below.
-        var result = await GetForm(entity);
-
-        var currentUser = await userSessionManager.GetCurrentUserSession();
-
-        var resourceContract = await GetResourceContract(entity, result.Symbols, currentUser, result.RadioChannels);
-
-        result.Resource = resourceContract;
-
-        // A retired resource type is normally absent from the form's type list, so it is appended
-        // here; without this the form could not show the resource's current type.
-        if (entity.ResourceType is { DeleteDate: not null })
-        {
-            result.ResourceTypes.Add(new ResourceTypeContract(entity.ResourceType));
-        }
-        
-        return result;
-    }
-
     public async Task<MissionResourceContract?> GetMissionResourceById(Guid id)
     {
         var currentUser = await userSessionManager.GetCurrentUserSession();
