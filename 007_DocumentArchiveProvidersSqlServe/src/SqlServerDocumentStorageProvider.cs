@@ -547,7 +547,7 @@ namespace DocumentArchive.Providers.SqlServer
         }
 
         /// <summary>
-        /// Only favourites whose name ends in ".docx" are returned, and mission files are always
+        /// Favourites of every file type are returned, and mission files are always
         /// excluded. A false showForMap applies no map filter at all; it does not select files
         /// hidden from the map.
         /// </summary>
@@ -557,7 +557,7 @@ namespace DocumentArchive.Providers.SqlServer
             {
                 IQueryable<FileNode> query = fileNodeRepository
                     .GetAll()
-                    .Where(f => f.IsFavourite == true && f.Name.EndsWith(".docx"));
+                    .Where(f => f.IsFavourite == true);
 
                 if (showForMap)
                 {

@@ -70,6 +70,26 @@ public class DocumentArchiveControllerTests(RestApiHostFixture host)
         Assert.NotNull(shareForm);
     }
 
+    /// <summary>Favourites of any file type are listed (the PostgreSQL provider kept only ".docx" names).</summary>
+    [Fact]
+    public async Task An_image_and_a_text_file_marked_as_favourites_are_listed_as_favourites()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var files = ActivatorUtilities.CreateInstance<FileController>(scope.ServiceProvider);
+        var directory = Ok(await ActivatorUtilities.CreateInstance<DirectoryController>(scope.ServiceProvider)
+            .CreateDirectory(new CreateDirectoryContract { DirectoryName = "Favourites " + Guid.NewGuid().ToString("N")[..8] }));
+        var text = new MemoryStream("Hydrant at gate 2"u8.ToArray());
+        foreach (var file in new[] { Png("gate.png"), new FormFile(text, 0, text.Length, "File", "hydrants.txt") { Headers = new HeaderDictionary(), ContentType = "text/plain" } })
+        {
+            var uploaded = Ok(await files.UploadFile(new UploadFileContract { ParentDirectoryPath = directory.CreatedDirectoryPath, File = file }));
+            Assert.True(Ok(await files.AddToFavourites(new FileLocationContract { FileId = uploaded.CreatedFileId, ParentDirectoryPath = directory.CreatedDirectoryPath })).Success);
+        }
+
+        var favourites = Ok(await files.GetFavourites(false)).Files.Select(f => f.NameWithExtension);
+        Assert.Contains("gate.png", favourites);
+        Assert.Contains("hydrants.txt", favourites);
+    }
+
     [Fact]
     public async Task Map_image_is_uploaded_and_downloaded_again()
     {

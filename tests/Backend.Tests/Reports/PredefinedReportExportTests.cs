@@ -24,8 +24,8 @@ namespace Backend.Tests.Reports;
 /// <summary>
 /// The predefined reports whose layouts read resources or initialise tables, exported by key through the report viewer
 /// of the program's container, each filled from its data source subservice for a user whose role may print missions,
-/// messages and organograms. The mission and its rows are inserted directly: creating a mission through the mission
-/// service reads the licence, and there is none.
+/// messages and organograms. The mission and its rows (and two stations for the department list) are inserted
+/// directly: creating a mission through the mission service reads the licence, and there is none.
 /// </summary>
 [Collection(RestApiHostCollection.Name)]
 public class PredefinedReportExportTests(RestApiHostFixture host)
@@ -63,6 +63,8 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
             var engine = new Resource { Id = Guid.NewGuid(), Name = "Engine 1", ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
             var ladder = new Resource { Id = Guid.NewGuid(), Name = "Ladder 2", ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
             context.AddRange(symbol, mission, engine, ladder,
+                new DepartmentStation { Id = Guid.NewGuid(), Name = "Fire Station North", Abbreviation = "FSN" },
+                new DepartmentStation { Id = Guid.NewGuid(), Name = "Rescue Station South", Abbreviation = "RSS" },
                 new OrganogramArea { Id = Guid.NewGuid(), MissionId = MissionId, Type = OrganogramAreaTypeEnum.Enforcement, Name = "Police command", Leader = "Chief Berger", Symbol = symbol },
                 new OrganogramArea { Id = SectorId, MissionId = MissionId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector North", Leader = "Mia Wolf", MainTask = "Sandbags", Symbol = symbol },
                 new OrganogramArea { Id = Guid.NewGuid(), MissionId = MissionId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector South", Order = 1, Symbol = symbol },
@@ -104,6 +106,7 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
     [InlineData("Report_MainReport_Organogram", "missionid={mission}", new[] { "Sector North", "Sector South" })]
     [InlineData("Report_MainReport_ResourceManagement", "missionid={mission}&searchcontract={\"MissionId\":\"{mission}\"}", new[] { "Engine 1", "Ladder 2" })]
     [InlineData("Report_MainReport_Enforcement", "missionid={mission}", new[] { "THL 3", "Chief Berger", "Sector North", "Sandbags", "Sector South" })]
+    [InlineData("Report_MainReport_Department", "missionid={mission}", new[] { "FSN:Fire Station North", "RSS:Rescue Station South" })]
     [InlineData("Report_MainReport_Checklist", "missionid={mission}", new[] { "Arrival", "X | Secure site", " | Call utility" })]
     public async Task Report_is_filled_from_its_subservice_and_exported_as_pdf(string report, string parameters, string[] texts)
     {

@@ -401,7 +401,7 @@ namespace DomainServices.ServicesConfiguration
 
             // The cache service is a singleton, so entries are shared by all users and requests
             // for the life of the process.
-            services.AddSingleton<ICacheService, CacheService>();
+            services.AddSingleton<ICacheService>(sp => ActivatorUtilities.CreateInstance<CacheService>(sp, new Microsoft.Extensions.Caching.Memory.MemoryCache(new Microsoft.Extensions.Caching.Memory.MemoryCacheOptions { TrackStatistics = true })));
 
             // These are open generic registrations. Any IRepository<T> resolves to
             // DataEntitiesRepository<T> with the same T, and each repository draws on the scoped

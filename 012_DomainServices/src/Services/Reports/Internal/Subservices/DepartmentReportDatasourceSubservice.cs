@@ -90,7 +90,7 @@ public class DepartmentReportDataSourceSubservice : ReportDataSourceSubservice<D
     /// <summary>
     /// Combines abbreviation and name with a colon, e.g. "FIN" and "Finance" give "FIN:Finance".
     /// </summary>
-    private string GetDisplayName(DepartmentStation departmentStation)
+    private static string GetDisplayName(DepartmentStation departmentStation)
     {
 
         return $"{departmentStation.Abbreviation}:{departmentStation.Name}";
