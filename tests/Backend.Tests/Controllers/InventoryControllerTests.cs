@@ -22,7 +22,7 @@ public class InventoryControllerTests(RestApiHostFixture host)
         using var scope = await host.NewSignedInRequest();
         var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
         var symbol = new Symbol { Id = Guid.NewGuid(), SymbolName = "Depot", DateCreated = DateTime.UtcNow };
-        var type = new LandmarkObjectType { Id = Guid.NewGuid(), Name = "Depot", SymbolId = symbol.Id, DateCreated = DateTime.UtcNow };
+        var type = new LandmarkObjectType { Id = Guid.NewGuid(), Name = "Depot " + symbol.Id, SymbolId = symbol.Id, DateCreated = DateTime.UtcNow };
         var station = new DepartmentStation { Id = Guid.NewGuid(), Name = "Station " + symbol.Id, Abbreviation = symbol.Id.ToString("N")[..8], DateCreated = DateTime.UtcNow };
         var depot = new LandmarkObject { Id = Guid.NewGuid(), Name = "Depot North", LandmarkObjectTypeId = type.Id, DepartmentStationId = station.Id, DateCreated = DateTime.UtcNow };
         context.AddRange(symbol, type, station, depot);

@@ -36,7 +36,7 @@ public class MaterialRequestNoticeTests(RestApiHostFixture host)
         var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, MainDepartmentStationId = station.Id };
         var role = new Role { Id = Guid.NewGuid(), Name = "Logistics " + tag, SiteId = host.SiteId, LogisticsRights = 7 };
         var symbol = new Symbol { Id = Guid.NewGuid(), SymbolName = "Depot", DateCreated = DateTime.UtcNow };
-        var type = new LandmarkObjectType { Id = Guid.NewGuid(), Name = "Depot", SymbolId = symbol.Id, DateCreated = DateTime.UtcNow };
+        var type = new LandmarkObjectType { Id = Guid.NewGuid(), Name = "Depot " + tag, SymbolId = symbol.Id, DateCreated = DateTime.UtcNow };
         var depot = new LandmarkObject { Id = Guid.NewGuid(), Name = "Depot " + tag, LandmarkObjectTypeId = type.Id, DepartmentStationId = station.Id, DateCreated = DateTime.UtcNow };
         var sandbags = new PredefinedMaterial { Id = Guid.NewGuid(), Name = "Sandbags " + tag, UnitOfMeasure = "pcs", DateCreated = DateTime.UtcNow };
         using (var admin = await host.NewSignedInRequest())
