@@ -66,22 +66,28 @@ namespace DomainServices.Services.Missions
 {
     internal partial class MissionService : IMissionService
     {
+        /// <summary>
+        /// The mission's equipment and its child missions' equipment, which GetRelatedEquipment(Mission) reads.
+        /// </summary>
+        private static readonly string[] MissionEquipmentIncludePaths =
+        [
+            "MissionEquipment",
+            "MissionEquipment.Equipment",
+            "MissionEquipment.MissionEquipmentResources",
+            "MissionEquipment.MissionEquipmentResources.MissionResource",
+            "MissionEquipment.MissionEquipmentResources.MissionResource.Resource",
+            "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment",
+            "ChildMissions",
+            "ChildMissions.MissionEquipment",
+            "ChildMissions.MissionEquipment.Equipment",
+            "ChildMissions.MissionEquipment.MissionEquipmentResources",
+            "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource",
+            "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource.Resource"
+        ];
+
         public async Task<GetInformationAndResourcesContract> GetInformationAndResources(GetInformationAndResourcesFilterContract filter)
         {
-            var mission = await _missionRepository.GetMany(q => q.Id == filter.MissionId, [
-                "MissionEquipment", 
-                "MissionEquipment.Equipment",
-                "MissionEquipment.MissionEquipmentResources",
-                "MissionEquipment.MissionEquipmentResources.MissionResource",
-                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource",
-                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment",
-                "ChildMissions",
-                "ChildMissions.MissionEquipment",
-                "ChildMissions.MissionEquipment.Equipment",
-                "ChildMissions.MissionEquipment.MissionEquipmentResources",
-                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource",
-                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource.Resource"
-            ]).AsNoTracking().FirstOrDefaultAsync();
+            var mission = await _missionRepository.GetMany(q => q.Id == filter.MissionId, MissionEquipmentIncludePaths).AsNoTracking().FirstOrDefaultAsync();
 
             // An unknown mission id yields an empty contract rather than null, so callers cannot
             // tell "not found" apart except by its default values.
@@ -155,20 +161,7 @@ namespace DomainServices.Services.Missions
 
         public async Task<List<MissionRelatedEquipmentDto>> GetRelatedEquipment(Guid missionId)
         {
-            var mission = await _missionRepository.GetMany(q => q.Id == missionId, [
-                "MissionEquipment",
-                "MissionEquipment.Equipment",
-                "MissionEquipment.MissionEquipmentResources",
-                "MissionEquipment.MissionEquipmentResources.MissionResource",
-                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource",
-                "MissionEquipment.MissionEquipmentResources.MissionResource.Resource.ResourceSpecialEquipment",
-                "ChildMissions",
-                "ChildMissions.MissionEquipment",
-                "ChildMissions.MissionEquipment.Equipment",
-                "ChildMissions.MissionEquipment.MissionEquipmentResources",
-                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource",
-                "ChildMissions.MissionEquipment.MissionEquipmentResources.MissionResource.Resource"
-            ]).FirstOrDefaultAsync();
+            var mission = await _missionRepository.GetMany(q => q.Id == missionId, MissionEquipmentIncludePaths).FirstOrDefaultAsync();
 
             if (mission == null)
                 return new List<MissionRelatedEquipmentDto>();
