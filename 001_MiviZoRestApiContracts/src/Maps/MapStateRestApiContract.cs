@@ -24,9 +24,9 @@ public class MapStateRestApiContract
     public Guid Id { get; set; }
 
     /// <summary>
-    /// Has a getter only, so deserialization cannot set it and it keeps its default value.
+    /// The type of the map; it can be set when the state is built or deserialized.
     /// </summary>
-    public MapType MapType { get; }
+    public MapType MapType { get; set; }
 
     public string? Name { get; set; }
 
