@@ -64,9 +64,9 @@ namespace MiviZo.RestApi.Contracts.User
             }
         }
 
-        public bool IsInternalRole => RoleFunctions.InternalRole;
-        public bool IsExternalRole => RoleFunctions.ExternalRole;
-        public bool IsResourceRole => RoleFunctions.ResourceRole;
+        public bool IsInternalRole => RoleFunctions?.InternalRole == true;
+        public bool IsExternalRole => RoleFunctions?.ExternalRole == true;
+        public bool IsResourceRole => RoleFunctions?.ResourceRole == true;
 
         public BasicColorEnum? Color { get; set; }
 
@@ -83,7 +83,7 @@ namespace MiviZo.RestApi.Contracts.User
         {
             // Returns null, not an empty list, when there are no RoleRights or the role is neither
             // internal nor resource.
-            if (RoleRights == null || !RoleFunctions.InternalRole && !RoleFunctions.ResourceRole) return null;
+            if (RoleRights == null || RoleFunctions?.InternalRole != true && RoleFunctions?.ResourceRole != true) return null;
 
             var rightsProperies = new List<string>();
             var rightProperties = RoleRights.GetType().GetProperties();
