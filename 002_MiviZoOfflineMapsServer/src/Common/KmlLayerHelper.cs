@@ -74,7 +74,7 @@ namespace MiviZo.OfflineMapsServer.Common
                 {
                     type = "Feature",
                     properties = new { placemark.Name },
-                    geometry = new { type = placemark.GraphicType.ToString(), coordinates = dynamicObj["paths"][0] }
+                    geometry = new { type = "LineString", coordinates = dynamicObj["paths"][0] }
                 };
 
 
