@@ -107,7 +107,7 @@ namespace MiviZo.OfflineMapsServer.Services
         {
             var partFileBaseName = fileNameWithExtension + uploadPartFileSuffix;
             var filesPaths = Directory.GetFiles(tempPath)
-                                      .Where(p => p.ToLower().Contains(partFileBaseName.ToLower()))
+                                      .Where(p => Path.GetFileName(p).StartsWith(partFileBaseName, StringComparison.OrdinalIgnoreCase))
                                       .OrderBy(p => int.Parse(p.ToLower()
                                                                .Replace(partFileBaseName.ToLower(), partFileNumberSplitSeparator)
                                                                .Split(partFileNumberSplitSeparator, StringSplitOptions.None)[1]))

@@ -7,6 +7,7 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.Extensions.Configuration;
 using MiviZo.OfflineMapsServer.Dto;
 using MiviZo.OfflineMapsServer.Exceptions;
+using MiviZo.OfflineMapsServer.Services;
 using MiviZo.OfflineMapsServer.Services.Providers.OfflineMap;
 using MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Image;
 using MiviZo.OfflineMapsServer.Services.Providers.OfflineMapLayer;
@@ -116,6 +117,21 @@ public class OfflineMapsProcessingTests : IDisposable
 
         Assert.False(File.Exists(path));
         Assert.False(Directory.Exists(item.FileProcessedDirectoryPath));
+    }
+
+    [Fact]
+    public void Part_files_of_an_upload_leave_out_those_of_an_upload_whose_name_ends_with_its_name()
+    {
+        var paths = new OfflineMapsServerPathsService(new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
+        {
+            ["OfflineMapsServer:BasePath"] = Path.Combine(dir, "base"), ["OfflineMapsServer:BaseTempPath"] = Path.Combine(dir, "tmp"),
+            ["OfflineMapsServer:MapsSubDirectory"] = "Maps", ["OfflineMapsServer:MapsProcessedSubDirectory"] = "Processed",
+            ["OfflineMapsServer:MapLayersSubDirectory"] = "Layers", ["OfflineMapsServer:MapLayersProcessedSubDirectory"] = "Processed",
+        }).Build());
+        foreach (var (name, part) in new[] { ("map.tpk", 2), ("map.tpk", 1), ("mymap.tpk", 1) })
+            File.WriteAllText(paths.GetMapPartFilePath("S", name, part), name);
+
+        Assert.Equal([paths.GetMapPartFilePath("S", "map.tpk", 1), paths.GetMapPartFilePath("S", "map.tpk", 2)], paths.GetMapPartFilesPaths("S", "map.tpk"));
     }
 
     private OfflineMapsServerProcessingItemDto ProcessingItem(string fileToProcess)
