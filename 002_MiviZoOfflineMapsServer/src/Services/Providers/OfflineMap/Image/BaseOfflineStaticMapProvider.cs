@@ -67,8 +67,8 @@ public abstract class BaseOfflineStaticMapProvider : BaseOfflineMapProvider
 	/// <remarks> For generic static map providers, this method is always returning null. </remarks>
 	public override Task<byte[]?> GetRawSubFileContentAsync(GetSubFileContract contract, OfflineMapsServerRepositoryItemDto itemObject)
 	{
-		// Returns a null task, not a task holding null, so a caller that awaits it will throw.
-		return null;
+		// Returns a completed task holding null, so a caller that awaits it receives null.
+		return Task.FromResult<byte[]?>(null);
 	}
 
 	/// <summary> Process static map image file (jpeg, jpg, png). </summary>
