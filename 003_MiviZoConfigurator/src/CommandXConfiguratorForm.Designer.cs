@@ -328,7 +328,7 @@ namespace MiviZo.Configurator
             // 
             // btnGenerateSelfSignedCertificate
             // 
-            btnGenerateSelfSignedCertificate.Location = new System.Drawing.Point(9, 265);
+            btnGenerateSelfSignedCertificate.Location = new System.Drawing.Point(9, 296);
             btnGenerateSelfSignedCertificate.Margin = new System.Windows.Forms.Padding(2, 1, 2, 1);
             btnGenerateSelfSignedCertificate.Name = "btnGenerateSelfSignedCertificate";
             btnGenerateSelfSignedCertificate.Size = new System.Drawing.Size(78, 26);
