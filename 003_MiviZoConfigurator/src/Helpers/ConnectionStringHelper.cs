@@ -54,12 +54,13 @@ namespace MiviZo.Configurator.Helpers
             if (databaseType != DatabaseTypeEnum.PostgreSQL)
             {
                 string server = GetStringValueFromConnectionString(builder, serverKey);
-                string databaseName = GetStringValueFromConnectionString(builder, databaseNameKey);
+                string databaseName = (databaseType == DatabaseTypeEnum.LocalDB ? GetStringValueFromConnectionString(builder, localDBDatabaseKey) : null)
+                    ?? GetStringValueFromConnectionString(builder, databaseNameKey);
 
-                // A missing or non-boolean "integrated security" value, such as "SSPI", is treated
-                // as false.
+                // A missing or non-boolean "integrated security" value is treated as false,
+                // except "SSPI", which means true.
                 if (!builder.TryGetValue(useIntegratedAuthKey, out object val1) || !bool.TryParse(val1.ToString(), out bool useIntegratedAuth))
-                    useIntegratedAuth = false;
+                    useIntegratedAuth = val1 != null && string.Equals(val1.ToString(), "SSPI", StringComparison.OrdinalIgnoreCase);
 
                 string userId = GetStringValueFromConnectionString(builder, userIdKey);
                 string password = GetStringValueFromConnectionString(builder, passwordKey);

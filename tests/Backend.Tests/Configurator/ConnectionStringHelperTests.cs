@@ -76,11 +76,19 @@ public class ConnectionStringHelperTests
     }
 
     [Fact]
-    public void SqlServer_integrated_security_that_is_not_a_boolean_reads_as_false()
+    public void LocalDB_string_saved_by_the_helper_reads_back_its_database_name()
+    {
+        var connectionString = ConnectionStringHelper.GetNewConnectionString(string.Empty, new ConnectionStringDto("(localdb)\\MSSQLLocalDB", "cx5_core", true, null, null), DatabaseTypeEnum.LocalDB);
+
+        Assert.Equal("cx5_core", ConnectionStringHelper.GetConnectionStringDtoFromConnectionString(connectionString, DatabaseTypeEnum.LocalDB).DatabaseName);
+    }
+
+    [Fact]
+    public void SqlServer_integrated_security_SSPI_reads_as_true()
     {
         var read = ConnectionStringHelper.GetConnectionStringDtoFromConnectionString("Data Source=s;Initial Catalog=d;Integrated Security=SSPI", DatabaseTypeEnum.SqlServer);
 
-        Assert.False(read.UseIntegratedAuth);
+        Assert.True(read.UseIntegratedAuth);
     }
 
     [Theory]
