@@ -94,7 +94,7 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
             string? filePath = null;
             try
             {
-                string newFileName = !string.IsNullOrEmpty(fileName) ? fileName : $"{Guid.NewGuid()}_{file.FileName}";
+                string newFileName = !string.IsNullOrEmpty(fileName) ? Path.GetFileName(fileName) : $"{Guid.NewGuid()}_{Path.GetFileName(file.FileName)}";
                 filePath = Path.Combine(dataFolderPath, newFileName);
 
                 using var stream = new FileStream(filePath, FileMode.Create);
@@ -506,10 +506,14 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
             HttpClient httpClient = context.Client;
             string dataFolder = context.DataFolderPath;
 
-            string rootFolder = Path.Combine(dataFolder, "shapefiles", contract.Name);
+            string folderName = Path.GetFileName(contract.Name);
+            if (string.IsNullOrWhiteSpace(folderName) || folderName == "." || folderName == "..")
+                throw new Exception("Invalid Name");
+
+            string rootFolder = Path.Combine(dataFolder, "shapefiles", folderName);
             Directory.CreateDirectory(rootFolder);
 
-            string zipPath = Path.Combine(rootFolder, contract.File.FileName);
+            string zipPath = Path.Combine(rootFolder, Path.GetFileName(contract.File.FileName));
 
             using (var fileStream = new FileStream(zipPath, FileMode.Create))
             {
@@ -788,6 +792,7 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
                                 using var layersDoc = JsonDocument.Parse(layersJson);
 
                                 if (layersDoc.RootElement.TryGetProperty("wmsLayers", out var wmsLayers) && 
+                                    wmsLayers.ValueKind == JsonValueKind.Object &&
                                     wmsLayers.TryGetProperty("wmsLayer", out var layers))
                                 {
                                     if (layers.ValueKind == JsonValueKind.Array)

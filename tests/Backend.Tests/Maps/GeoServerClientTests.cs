@@ -128,4 +128,18 @@ public class GeoServerClientTests
 
         Assert.DoesNotContain(server.Requests, r => r.Method == "POST");
     }
+
+    [Fact]
+    public async Task A_wms_store_without_layers_is_listed_with_none()
+    {
+        var server = new FakeGeoServer();
+        server.Responses["GET /rest/workspaces/ws/wmsstores"] = """{"wmsStores":{"wmsStore":[{"name":"osm","href":"http://internal:8080/geoserver/rest/workspaces/ws/wmsstores/osm.json"}]}}""";
+        server.Responses["GET /rest/workspaces/ws/wmsstores/osm.json"] = """{"wmsStore":{"name":"osm","type":"WMS","wmslayers":"http://geoserver.test/geoserver/rest/workspaces/ws/wmsstores/osm/wmslayers.json"}}""";
+        server.Responses["GET /rest/workspaces/ws/wmsstores/osm/wmslayers.json"] = """{"wmsLayers":""}""";
+
+        var store = Assert.Single(await new StoreService(Factory(server), new LayerService(Factory(server))).GetWMSStores("ws"));
+
+        Assert.Equal(("osm", "WMS"), (store.Name, store.Type));
+        Assert.Empty(store.CreatedLayers);
+    }
 }
