@@ -291,10 +291,10 @@ namespace MiviZo.GeoPORTAL.Services
 
             if (bbox != null)
             {
-                var minx = double.Parse(bbox.Attribute("minx")!.Value);
-                var miny = double.Parse(bbox.Attribute("miny")!.Value);
-                var maxx = double.Parse(bbox.Attribute("maxx")!.Value);
-                var maxy = double.Parse(bbox.Attribute("maxy")!.Value);
+                var minx = double.Parse(bbox.Attribute("minx")!.Value, System.Globalization.CultureInfo.InvariantCulture);
+                var miny = double.Parse(bbox.Attribute("miny")!.Value, System.Globalization.CultureInfo.InvariantCulture);
+                var maxx = double.Parse(bbox.Attribute("maxx")!.Value, System.Globalization.CultureInfo.InvariantCulture);
+                var maxy = double.Parse(bbox.Attribute("maxy")!.Value, System.Globalization.CultureInfo.InvariantCulture);
                 gridSetInfo.Extent = new List<double> { minx, miny, maxx, maxy };
             }
             else
