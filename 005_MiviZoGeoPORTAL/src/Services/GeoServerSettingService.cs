@@ -488,16 +488,15 @@ namespace MiviZo.GeoPORTAL.Services
                     throw new Exception("Styles folder does not exist");
 
                 // Basemaps are handled in the fixed order carto, positron, darkmatter, google.
-                // When a basemap's layer group already exists, the whole method returns rather
-                // than skipping to the next name. A basemap that comes later in the list is then
-                // never created on this run.
+                // When a basemap's layer group already exists, it is skipped and the next name
+                // is handled.
                 foreach (var basemapName in AvailableBasemaps)
                 {
                     try
                     {
                         bool isBasemapExists = await hu.IsLayerGroupExists(workspace, basemapName);
                         if (isBasemapExists)
-                            return;
+                            continue;
 
                         string dataPath = Path.Combine(basemapStylesPath, basemapName);
                         if (!Directory.Exists(dataPath))
