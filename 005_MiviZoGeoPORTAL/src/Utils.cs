@@ -125,7 +125,8 @@ namespace MiviZo.GeoPORTAL
 
             if (path.StartsWith("file:", StringComparison.OrdinalIgnoreCase))
             {
-                path = path.Replace("file:", "file:///", StringComparison.OrdinalIgnoreCase);
+                if (!path.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
+                    path = path.Replace("file:", "file:///", StringComparison.OrdinalIgnoreCase);
                 var uri = new Uri(path);
                 return uri.LocalPath;
             }
@@ -157,7 +158,10 @@ namespace MiviZo.GeoPORTAL
 
             // Trailing dots are trimmed so a name followed by a suffix cut at the slash does not
             // keep a stray ".".
-            var workspace = href[afterPrefix..endIndex].TrimEnd('.');
+            var workspace = href[afterPrefix..endIndex];
+            if (workspace.EndsWith(".json", StringComparison.OrdinalIgnoreCase))
+                workspace = workspace[..^".json".Length];
+            workspace = workspace.TrimEnd('.');
 
             return string.IsNullOrEmpty(workspace) ? null : workspace;
         }

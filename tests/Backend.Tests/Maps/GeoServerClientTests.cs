@@ -142,4 +142,17 @@ public class GeoServerClientTests
         Assert.Equal(("osm", "WMS"), (store.Name, store.Type));
         Assert.Empty(store.CreatedLayers);
     }
+
+    [Fact]
+    public async Task Deleting_a_geopackage_store_deletes_its_file_named_by_a_file_uri()
+    {
+        var file = Path.GetTempFileName();
+        var server = new FakeGeoServer();
+        server.Responses["GET /rest/workspaces/ws/datastores/pkg.json"] =
+            """{"dataStore":{"connectionParameters":{"entry":[{"@key":"database","$":"file://""" + file + "\"}]}}}";
+
+        await new StoreService(Factory(server), new LayerService(Factory(server))).DeleteStores("ws", [new() { Name = "pkg", Type = "GeoPackage" }]);
+
+        Assert.False(File.Exists(file));
+    }
 }
