@@ -177,6 +177,7 @@ namespace MiviZo.SymbolBuilder
                 "symbolLayers": [
 """;
             sb.AppendLine(head);
+            var wroteLayer = false;
             for (int i = 0; i < symbolItems.Count; i++)
             {
                 var item = symbolItems[i];
@@ -236,7 +237,7 @@ namespace MiviZo.SymbolBuilder
                     }
                 }
 
-                if (symbolLayers is null)
+                if (symbolLayers is null || symbolLayers.Count == 0)
                 {
                     continue;
                 }
@@ -247,14 +248,14 @@ namespace MiviZo.SymbolBuilder
                 {
                     symbolLayersJson = symbolLayersJson.Substring(1, symbolLayersJson.Length - 2).Trim();
                 }
-                sb.AppendLine(symbolLayersJson);
-
-                // The separating comma depends on the index, not on whether later items have
-                // layers, so a skipped last item leaves a trailing comma.
-                if (i < symbolItems.Count - 1)
+                // The separating comma is written before every non-empty item after the first, so
+                // skipped items leave no stray comma.
+                if (wroteLayer)
                 {
                     sb.Append(',');
                 }
+                sb.AppendLine(symbolLayersJson);
+                wroteLayer = true;
             }
 
             const string end = """

@@ -28,10 +28,11 @@ public class SymbolBuilderTests : IDisposable
         db.Execute("INSERT INTO meta VALUES ('dictionary_name', 'Einheiten, Fahrzeuge'), ('version', '1.0'), ('dictionary_version', '3.1'), ('dictionary_script', ?)",
             "Concatenate('RAHMEN_', $feature.Organisation, ';TXTMitte')");
         db.Execute("CREATE TABLE ITEMS (ID INTEGER PRIMARY KEY, CLASS INTEGER, CATEGORY TEXT, NAME TEXT, TAGS TEXT, CONTENT TEXT, KEY TEXT)");
-        db.Execute("INSERT INTO ITEMS (CLASS, NAME, KEY, CONTENT) VALUES (3, 'fw', 'RAHMEN_FW', ?), (3, 'thw', 'RAHMEN_THW', ?), (3, 'label', 'TXTMitte', ?)",
+        db.Execute("INSERT INTO ITEMS (CLASS, NAME, KEY, CONTENT) VALUES (3, 'fw', 'RAHMEN_FW', ?), (3, 'thw', 'RAHMEN_THW', ?), (3, 'label', 'TXTMitte', ?), (3, 'none', 'RAHMEN_X', ?)",
             """{"type":"CIMPointSymbol","symbolLayers":[{"type":"CIMVectorMarker","size":20}]}""",
             """{"type":"CIMPointSymbol","symbolLayers":[{"type":"CIMVectorMarker","size":22}]}""",
-            """{"type":"CIMPointSymbol","symbolLayers":[{"type":"CIMVectorMarker","markerGraphics":[{"textString":"?","symbol":{"type":"CIMTextSymbol","height":12}}]}]}""");
+            """{"type":"CIMPointSymbol","symbolLayers":[{"type":"CIMVectorMarker","markerGraphics":[{"textString":"?","symbol":{"type":"CIMTextSymbol","height":12}}]}]}""",
+            """{"type":"CIMPointSymbol","symbolLayers":[]}""");
     }
 
     public void Dispose()
@@ -70,6 +71,17 @@ public class SymbolBuilderTests : IDisposable
         var label = layers[0]!["markerGraphics"]![0]!;
         Assert.Equal(("1. Zug", "70", "Noto Sans"), ((string)label["textString"], (string)label["symbol"]!["height"], (string)label["symbol"]!["fontFamilyName"]));
         Assert.Equal(22, (int)layers[1]!["size"]);
+    }
+
+    [Fact]
+    public async Task Symbol_preview_leaves_out_a_dictionary_item_without_layers()
+    {
+        var contract = new SymbolDefinitionContract { Name = "Zug", SymbolType = ESymbolType.Einheit };
+        contract.FeatureData["Organisation"] = "X";
+
+        var preview = await Service().GetSymbolPreview(contract);
+
+        Assert.Single(JsonNode.Parse(preview!.SymbolPreview)!["data"]!["symbol"]!["symbolLayers"]!.AsArray());
     }
 
     [Fact]
