@@ -249,11 +249,12 @@ namespace MiviZo.SymbolBuilder.Services.Arcade
                 {
                     // Nested JS object: $feature.NAME + $feature["StrMaterial"] both work.
                     var featureObj = new JsObject(engine);
-                    // Every field value is stringified, so numeric fields reach the script as
-                    // strings; arithmetic such as $feature.A + 1 concatenates instead of adding
-                    // unless the script converts with Number().
+                    // Numeric field values reach the script as numbers; every other field value
+                    // is stringified.
                     foreach (var prop in featureDict)
-                        featureObj.Set(prop.Key, prop.Value?.ToString() is string fs ? JsValue.FromObject(engine, fs) : JsValue.Null);
+                        featureObj.Set(prop.Key, prop.Value is sbyte or byte or short or ushort or int or uint or long or ulong or float or double or decimal
+                            ? JsValue.FromObject(engine, Convert.ToDouble(prop.Value))
+                            : prop.Value?.ToString() is string fs ? JsValue.FromObject(engine, fs) : JsValue.Null);
                     engine.SetValue(kv.Key, featureObj);
                 }
             }
