@@ -271,8 +271,7 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
         }
 
         bool isDeleted = false;
-        // A definition with no linked symbol is neither soft- nor hard-deleted here; only the
-        // delete event is published.
+        // A definition with no linked symbol cannot be referenced, so it is deleted permanently.
         if (symbol.SymbolId is Guid symbolId && symbolId != Guid.Empty)
         {
             bool isReferenced = await symbolRepository.IsEntityReferencedAsync(symbolId, typeof(SymbolDefinition));
@@ -301,6 +300,11 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
 
             await symbolRepository.SaveChangesAsync();
         }
+        else
+        {
+            await set.Where(n => n.Id == id).ExecuteDeleteAsync();
+            isDeleted = true;
+        }
 
             // Published for every found id, whether the definition was hard-deleted, soft-deleted
             // or left as is.
@@ -315,10 +319,17 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
     public async Task<List<Guid>> RestoreSymbolDefinition(Guid[] ids)
     {
         var res = new List<Guid>();
-        // Restoring only republishes add events for the found definitions; DeleteDate is not
-        // cleared here. The returned list is always empty.
+        // Restoring clears DeleteDate on the found definitions and republishes add events for
+        // them; the returned list holds their ids.
         var entities = await symbolDefinitionRepository.GetAll().Where(n => ids.Contains(n.Id))
             .ToListAsync() ?? throw new Exception();
+
+        foreach (var entity in entities)
+        {
+            entity.DeleteDate = null;
+            await symbolDefinitionRepository.UpdateAsync(entity);
+            res.Add(entity.Id);
+        }
 
         var resList = mapper.Map<List<SymbolDefinitionContract>>(entities);
         foreach (var selectedSymbol in resList)

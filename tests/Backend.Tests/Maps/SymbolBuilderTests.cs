@@ -1,8 +1,14 @@
 using System.Text.Json.Nodes;
 using AutoMapper;
+using Backend.Tests.RestApi;
+using DomainModel;
+using Framework.DataAccess.DataContext;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging.Abstractions;
 using MiviZo.SymbolBuilder;
 using MiviZo.SymbolBuilder.Contracts;
+using MiviZo.SymbolBuilder.Entities;
 using MiviZo.SymbolBuilder.Mapper;
 using MiviZo.SymbolBuilder.Services;
 using MiviZo.SymbolBuilder.Services.Arcade;
@@ -92,5 +98,28 @@ public class SymbolBuilderTests : IDisposable
         Assert.IsType<JintArcadeScriptEvaluator>(evaluator);
         Assert.Equal("Hilfswerk", await evaluator.EvaluateAsync(new() { ["$feature"] = new Dictionary<string, object> { ["Organisation"] = "THW" } }));
         Assert.Null(await evaluator.EvaluateAsync(new() { ["$feature"] = new Dictionary<string, object> { ["Organisation"] = "BRK" } }));
+    }
+}
+
+/// <summary> Deleting and restoring symbol definitions through the program's own service, on its PostgreSQL schema. </summary>
+[Collection(RestApiHostCollection.Name)]
+public class SymbolDefinitionStoreTests(RestApiHostFixture host)
+{
+    [Fact]
+    public async Task Definition_without_a_symbol_is_deleted_and_a_deleted_one_is_restored()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var unsaved = new SymbolDefinition { Id = Guid.NewGuid(), Name = "Ohne Bild" };
+        var deleted = new SymbolDefinition { Id = Guid.NewGuid(), Name = "Zug", DeleteDate = DateTime.UtcNow };
+        context.AddRange(unsaved, deleted);
+        await context.SaveChangesAsync();
+        var service = scope.ServiceProvider.GetRequiredService<ISymbolBuilderService>();
+
+        Assert.True(await service.DeleteSymbolDefinition(unsaved.Id));
+        Assert.Equal([deleted.Id], await service.RestoreSymbolDefinition([deleted.Id]));
+
+        var stored = await context.Set<SymbolDefinition>().AsNoTracking().Where(d => d.Id == unsaved.Id || d.Id == deleted.Id).ToListAsync();
+        Assert.Null(Assert.Single(stored).DeleteDate);
     }
 }
