@@ -21,7 +21,13 @@ namespace MiviZo.SymbolBuilder
         {
             if (_symbolBuilder.IsValueCreated)
             {
-                _symbolBuilder.Value.Dispose();
+                _ = _symbolBuilder.Value.ContinueWith(t =>
+                {
+                    if (t.Status == TaskStatus.RanToCompletion && t.Result is IDisposable disposable)
+                    {
+                        disposable.Dispose();
+                    }
+                }, TaskScheduler.Default);
             }
 
             //werden nich sofort erstellt
