@@ -21,11 +21,11 @@ public static class ContainerBuilderExtensions
         // The builder keeps a reference to the container builder. Keys added later through
         // WithConcrete still reach the registered factory.
         var factoryBuilder = new ScopedKeyedFactoryBuilder<TService, TKey>(builder);
-        // TService resolves through Factory and is scoped per lifetime. Within one scope, the
-        // first resolved instance is reused whatever key is passed later.
+        // TService resolves through Factory on every request. The concrete implementations
+        // themselves are scoped per lifetime, so each key yields its own instance within a scope.
         builder.Register<TService>(factoryBuilder.Factory)
             .As<TService>()
-            .InstancePerLifetimeScope();
+            .InstancePerDependency();
         return factoryBuilder;
     }
 }
