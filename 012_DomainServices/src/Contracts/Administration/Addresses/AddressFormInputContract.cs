@@ -56,9 +56,9 @@ namespace Contracts.Administration.Addresses
 
         public UniqueValueContract GetUniqueValueContract()
         {
-            // Uniqueness is keyed on Street alone. Two addresses on the same street with different
-            // numbers share this key.
-            return new UniqueValueContract(Id.GetValueOrDefault(), new List<string>() { Street });
+            // Uniqueness is keyed on Street and StreetNumber. Two addresses on the same street with different
+            // numbers have different keys.
+            return new UniqueValueContract(Id.GetValueOrDefault(), new List<string>() { Street, StreetNumber });
         }
     }
 }
