@@ -40,8 +40,8 @@ namespace Contracts.Administration.ObjectManagement
 
         /// <summary>
         /// A null entity creates a new category. Id is never written. Parent and ParentId are
-        /// copied as given, with no check that they agree. A null Children value is written through
-        /// to the entity as well.
+        /// copied as given, with no check that they agree. A null Children value or an empty
+        /// LandmarkObjectTypes list keeps the entity's existing collection.
         /// </summary>
         public LandmarkObjectCategory GetEntity(LandmarkObjectCategory? entity = null)
         {
@@ -51,8 +51,8 @@ namespace Contracts.Administration.ObjectManagement
             entity.ParentId = ParentId;
             entity.Order = Order;
             entity.Parent = Parent;
-            entity.Children = Children;
-            entity.LandmarkObjectTypes = LandmarkObjectTypes;
+            entity.Children = Children ?? entity.Children;
+            entity.LandmarkObjectTypes = LandmarkObjectTypes is { Count: > 0 } ? LandmarkObjectTypes : entity.LandmarkObjectTypes ?? LandmarkObjectTypes;
             return entity;
         }
 
