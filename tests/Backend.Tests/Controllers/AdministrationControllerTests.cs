@@ -78,6 +78,19 @@ public class AdministrationControllerTests(RestApiHostFixture host)
     }
 
     [Fact]
+    public async Task Email_configuration_properties_posted_with_a_new_mailbox_are_stored()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var email = ActivatorUtilities.CreateInstance<EmailController>(scope.ServiceProvider);
+
+        var added = Body<AddOperationResultContract>(await email.Post(new EmailFormInputContract { EmailAddress = "props@example.org", ConfigurationProps = "{\"tenant\":\"north\"}" }));
+
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        Assert.Equal("{\"tenant\":\"north\"}", (await context.Set<Email>().AsNoTracking().SingleAsync(e => e.Id == added.Id)).ConfigurationProps);
+        await email.Delete(added.Id!.Value);
+    }
+
+    [Fact]
     public async Task Cities_keep_their_zip_code_and_county_when_added_and_edited()
     {
         using var scope = await host.NewSignedInRequest();

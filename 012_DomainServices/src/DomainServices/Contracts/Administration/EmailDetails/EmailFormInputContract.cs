@@ -53,6 +53,7 @@ public class EmailFormInputContract
             EmailAddress = this.EmailAddress,
             InboxServer = this.InboxServer,
             EmailConfigurationType = EmailConfigurationType,
+            ConfigurationProps = this.ConfigurationProps,
             InboxServerPort = this.InboxPort.ToString(),
             InboxSecureSocketOption = this.InboxSecureSocketOption,
             InboxUser = this.InboxUser,
