@@ -54,9 +54,9 @@ public class MapPredefinedLayerGroupInputContract : IFormInputContract, IConvert
         entity.ParentId = ParentId;
         // An unset flag is stored as false. The entity therefore never gets null from this form.
         entity.LoadAutomaticallyOnMap = LoadAutomaticallyOnMap ?? false;
-        // A null or empty member list leaves entity.Layers as it was. Only a non-empty list
+        // A null member list leaves entity.Layers as it was. Any other list, even an empty one,
         // replaces the whole collection.
-        if (Members?.Count > 0)
+        if (Members != null)
         {
             entity.Layers = Members
                 .Select(x => new MapPredefinedLayerGroupLayer
