@@ -97,9 +97,9 @@ namespace DomainServices.Contracts.Administration.PredefinedOrganogram
             entity.Name = Name;
             entity.PhoneNumber = Phone;
             entity.RadioCall = RadioCall;
-            // The channel is taken from the RadioChannel object, not from RadioChannelId, so a set
-            // Id alone is not saved.
-            entity.RadioChannelId = RadioChannel?.Id;
+            // The channel is taken from the RadioChannel object, falling back to RadioChannelId when
+            // no object is given.
+            entity.RadioChannelId = RadioChannel?.Id ?? RadioChannelId;
             entity.SectorLeadingChannel = SectorLeadingChannel;
             entity.StagingLeadingChannel = StagingLeadingChannel;
             entity.SymbolId = SymbolId;
