@@ -14,12 +14,16 @@ namespace DomainServices.Contracts.Administration.RadioChannels
         public string GroupName { get; set; }
         public string Explanation { get; set; }
 
+        private readonly string _entityName;
+
         /// <summary>
         /// Unlike the base, this dereferences radioChannel directly, so null throws here.
         /// </summary>
         public GetRadioChannelContract(RadioChannel radioChannel)
             : base(radioChannel)
         {
+            _entityName = radioChannel.Name;
+            Description = radioChannel.Description;
             GroupName = radioChannel.GroupName;
             Type = new EnumContract<RadioChannelTypeEnum>(radioChannel.Type);
             Explanation = radioChannel.Explanation;
@@ -27,15 +31,15 @@ namespace DomainServices.Contracts.Administration.RadioChannels
         }
 
         /// <summary>
-        /// Name holds the combined "Name - Description" text set by the base constructor, and
-        /// Description is never filled here, so the rebuilt entity differs from the source.
+        /// Name holds the combined "Name - Description" text set by the base constructor, so
+        /// the entity's own name kept at construction is used when available.
         /// </summary>
         public RadioChannel GetRadioChannel()
         {
             return new RadioChannel
             {
                 Id = Id,
-                Name = Name,
+                Name = _entityName ?? Name,
                 Description = Description,
                 SpeedDial = SpeedDial,
                 Explanation = Explanation,
