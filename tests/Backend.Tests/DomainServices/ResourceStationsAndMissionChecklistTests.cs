@@ -44,6 +44,22 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
         Assert.Equal(station.Id, link.AdministrativeDepartmentStationId);
     }
 
+    [Fact]
+    public async Task Resource_updated_from_the_api_without_a_home_station_keeps_its_home_station()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var service = scope.ServiceProvider.GetRequiredService<IResourceService>();
+        var externalId = "RES-" + Guid.NewGuid().ToString("N");
+        var added = await service.Add(new AddEditResourceContract { Name = "Engine South", ServiceType = ResourceServicesEnum.Fire, IsActive = true, Devices = [], ExternalId = externalId, HomeStation = "Depot South" });
+
+        var updated = await service.AddUpdateFromAPILogic(new AddEditResourceContract { Name = "Engine South 2", ExternalId = externalId, Devices = [] });
+
+        Assert.True(updated.Success, updated.Message);
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var stored = await context.Set<Resource>().AsNoTracking().SingleAsync(r => r.Id == added.Id);
+        Assert.Equal(("Engine South 2", "Depot South"), (stored.Name, stored.HomeStation));
+    }
+
     /// <summary>
     /// The mission is stored as test data: creating one through MissionService reads the licence's
     /// features and stops without a licence. The checklist service itself reads no licence.

@@ -308,6 +308,7 @@ public class AddEditResourceContract : IConvertableToEntity<Resource>, IFillable
         IsSingleMissionResource = entity.IsSingleMissionResource;
         Abbreviation = entity.Abbreviation;
         Station = entity.Station;
+        HomeStation = entity.HomeStation;
         IsActive = entity.IsActive;
         IsExternal = entity.IsExternal;
         ExternalId = entity.ExternalId;
