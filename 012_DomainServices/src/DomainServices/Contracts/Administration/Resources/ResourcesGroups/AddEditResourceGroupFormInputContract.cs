@@ -78,9 +78,9 @@ namespace DomainServices.Contracts.Administration.Resources.ResourcesGroups
             entity.IsExternal = IsExternal;
             entity.IsOwnResource = IsOwnResource;
             entity.RadioCall = RadioCall;
-            // The channel id comes from the nested channel object, so a set RadioChannelId alone
-            // is not saved.
-            entity.RadioChannelId = RadioChannel?.Id;
+            // The channel id comes from the nested channel object when present, otherwise from
+            // RadioChannelId.
+            entity.RadioChannelId = RadioChannel?.Id ?? RadioChannelId;
             entity.DistrictId = DistrictId;
             entity.LicensePlate = LicensePlate;
             entity.Information = Information;

@@ -47,7 +47,7 @@ namespace DomainServices.Contracts.Administration.Resources.ResourcesGroups
         public string RadioCall { get; set; }
         public Guid? RadioChannelId { get; set; }
         /// <summary>
-        /// Only RadioChannel, not RadioChannelId, is used when the input is mapped to an entity.
+        /// When the input is mapped to an entity, RadioChannel wins and RadioChannelId is used without it.
         /// </summary>
         public GetCompactRadioChannelContract RadioChannel { get; set; }
         public string SymbolBrush { get; set; }
