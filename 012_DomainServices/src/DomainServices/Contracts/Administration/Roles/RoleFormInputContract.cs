@@ -223,8 +223,8 @@ public class RoleFormInputContract : IValidatableObject, IFormInputContract, ICo
 
         #region RoleFunctions
 
-        // SelectedFunctions lists every enum value that HasRole reports, so it can also contain
-        // the role kind values that Validate rejects.
+        // SelectedFunctions lists every enum value that HasRole reports, except the role kind
+        // values, which are carried by their own flags.
         Functions = new RoleFunctionsInputContract
         {
             ExternalRole = roleFunctions.ExternalRole,
@@ -233,7 +233,7 @@ public class RoleFormInputContract : IValidatableObject, IFormInputContract, ICo
             IsResourceRole = roleFunctions.ResourceRole,
             DorbevexRole = roleFunctions.DorbevexRole,
             SelectedFunctions = Enum.GetValues(typeof(RoleFunctionEnum)).Cast<RoleFunctionEnum>()
-                .Where(x => roleFunctions.HasRole(x))
+                .Where(x => roleFunctions.HasRole(x) && !RoleFunctions.RoleKindFunctions.Contains(x))
                 .Select(x => x).ToArray()
         };
 
