@@ -31,9 +31,9 @@ namespace DomainServices.Contracts.Administration.Users.Form {
 		/// The shared constructors run first, so the empty id lists set there are replaced by this
 		/// user's values.
 		/// </summary>
-		public UserFormContract(User user, List<Role> roles, List<UserRole> userRoles, List<Guid> selectedResourceRoles, List<ResourceTypeDepartmentStation> resourceTypeDepartmentStations, List<UserDepartmentStation> userDepartmentStations, List<DepartmentsContract> departmentContractsTree, ArcgisAccountSetting? arcgisAccount, List<ResourceTypeContract> resourceTypes, List<Guid> selectedResourceTypeIds) : this(roles, userRoles, selectedResourceRoles, departmentContractsTree, resourceTypes) {
+		public UserFormContract(User user, List<Role> roles, List<UserRole> userRoles, List<Guid> selectedResourceRoles, List<ResourceTypeDepartmentStation> resourceTypeDepartmentStations, List<UserDepartmentStation> userDepartmentStations, List<DepartmentsContract> departmentContractsTree, ArcgisAccountSetting? arcgisAccount, List<ResourceTypeContract> resourceTypes, List<Guid> selectedResourceTypeIds) : this(roles, userRoles.Where(userRole => userRole.UserId == user.Id).ToList(), selectedResourceRoles, departmentContractsTree, resourceTypes) {
 			// Filters links to this user, because userRoles may hold other users' rows. The
-			// unfiltered list marks role selection above.
+			// filtered list also marks role selection above.
 			User = new UserContract(user, userRoles.Where(userRole => userRole.UserId == user.Id).ToList(), arcgisAccount);
 			DepartmentsIds = userDepartmentStations.Select(s=>s.DepartmentStationId).ToList();
 			ResourceTypeDepartmentsIds = resourceTypeDepartmentStations.Select(s=>s.DepartmentStationId).ToList();
