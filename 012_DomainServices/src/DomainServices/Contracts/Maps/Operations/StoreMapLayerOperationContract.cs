@@ -46,13 +46,15 @@ public class StoreMapLayerOperationContract
                 String encPW = null;
                 String salt = null;
 
-                // The plain password remains inside JsonData, because only the separate fields are
-                // replaced.
+                // The plain password is removed from JsonData once the separate fields are
+                // set.
                 EncryptResult encryptResult = RijndaelManagedEncryption.EncryptRijndael(pw);
                 encPW = encryptResult.EncryptedValue;
                 salt = encryptResult.Salt;
                 Password = encPW;
                 PasswordSalt = salt;
+                j.Remove("password");
+                JsonData = j.ToString(Newtonsoft.Json.Formatting.None);
             }
         }
 
