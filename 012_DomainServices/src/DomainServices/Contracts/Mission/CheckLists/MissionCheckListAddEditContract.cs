@@ -148,7 +148,7 @@ public class MissionCheckListAddEditContract : IResolveNoneExistsDependenciesCon
             Name = Name,
             Description = Description,
             DepartmentStationId = DepartmentStationId,
-            Items = Items.Select(x => x.ToRestApiContract()).ToList(),
+            Items = Items?.Select(x => x.ToRestApiContract()).ToList() ?? new(),
             MissionKeywords = string.IsNullOrEmpty(MissionKeywords) ? new() : [.. MissionKeywords.Split(',')],
             RoleIds = RoleIds ?? new()
         };
