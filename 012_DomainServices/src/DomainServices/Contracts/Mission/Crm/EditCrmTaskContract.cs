@@ -8,7 +8,7 @@ namespace DomainServices.Contracts.Mission.Crm;
 /// <summary>
 /// Edit request for a CRM task; receivers are validated as in AddCrmTaskContract.
 /// </summary>
-public class EditCrmTaskContract
+public class EditCrmTaskContract : IValidatableObject
 {
     [TranslatedRequired]
     public Guid? CrmTaskId { get; set; }
@@ -32,7 +32,7 @@ public class EditCrmTaskContract
     public IEnumerable<AddCrmTaskReceiverContract> Receivers { get; set; }
 
     /// <summary>
-    /// The class does not implement IValidatableObject, so framework validation may not call this
+    /// The class implements IValidatableObject, so framework validation calls this
     /// method.
     /// </summary>
     public IEnumerable<ValidationResult> Validate(ValidationContext validationContext)
