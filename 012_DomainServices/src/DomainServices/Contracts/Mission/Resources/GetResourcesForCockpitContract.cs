@@ -49,10 +49,10 @@ public class GetResourcesForCockpitContract
             // POPULATE STAFF
             var staff = new ResourceStaffContract
             {
-                GroupLeaderCount = pair.Value.Sum(resource => resource.ActualGroupLeaderCount ?? resource.Resource.NominalGroupLeaderCount),
-                LeaderCount = pair.Value.Sum(resource => resource.ActualResourceLeaderCount ?? resource.Resource.NominalResourceLeaderCount),
-                StaffCount = pair.Value.Sum(resource => resource.ActualStaffCount ?? resource.Resource.NominalStaffCount),
-                ScbaValue = pair.Value.Sum(resource => resource.ActualScbaCount ?? resource.Resource.NominalScbaCount),
+                GroupLeaderCount = pair.Value.Sum(resource => resource.ActualGroupLeaderCount ?? resource.Resource?.NominalGroupLeaderCount ?? resource.MaxGroupLeaderCount ?? 0),
+                LeaderCount = pair.Value.Sum(resource => resource.ActualResourceLeaderCount ?? resource.Resource?.NominalResourceLeaderCount ?? resource.MaxResourceLeaderCount ?? 0),
+                StaffCount = pair.Value.Sum(resource => resource.ActualStaffCount ?? resource.Resource?.NominalStaffCount ?? resource.MaxStaffCount ?? 0),
+                ScbaValue = pair.Value.Sum(resource => resource.ActualScbaCount ?? resource.Resource?.NominalScbaCount ?? resource.MaxScbaCount ?? 0),
                 IsNominalStaff = isNominalStaff
             };
 
