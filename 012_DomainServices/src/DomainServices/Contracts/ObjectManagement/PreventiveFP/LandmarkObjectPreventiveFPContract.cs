@@ -190,7 +190,7 @@ namespace DomainServices.Contracts.ObjectManagement.PreventiveFP
                         Function = x.LandmarkObjectContact.Function,
                         Notes = x.LandmarkObjectContact.Notes,
                         ContactType = x.LandmarkObjectContact.ContactType
-                    }))
+                    }))?
                     .OrderBy(o => o.FirstName)
                     .ThenBy(o => o.LastName)
                     .ToList();
@@ -423,9 +423,9 @@ namespace DomainServices.Contracts.ObjectManagement.PreventiveFP
                     FireDepartmentKeyDepot = landmarkObjectPreventiveFP.LandmarkObject.LandmarkObjectFireDepartment.FdkdNotes;
                 }
 
-                if (string.IsNullOrEmpty(FireWaterRetention))
+                if (string.IsNullOrEmpty(SmokeAndHeatExtraction))
                 {
-                    FireWaterRetention = landmarkObjectPreventiveFP.LandmarkObject.LandmarkObjectFireDepartment.ShevsNotes;
+                    SmokeAndHeatExtraction = landmarkObjectPreventiveFP.LandmarkObject.LandmarkObjectFireDepartment.ShevsNotes;
                 }
             }
         }
