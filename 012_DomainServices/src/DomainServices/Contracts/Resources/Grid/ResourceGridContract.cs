@@ -34,8 +34,8 @@ public class ResourceGridContract
         // The FMS icon is empty when no FMS status is set.
         FMS = dto.FMSEnum != null ? EnumHelper.GetClassImage(dto.FMSEnum) : string.Empty;
         MissionStatusIcon = EnumHelper.GetClassImage(dto.ResourceWorkingStatus);
-        // "hh" is the 12-hour clock with no AM/PM, so 14:05 and 02:05 both show as "02:05".
-        Date = dto.Date.ToString("hh:mm dd-MMM");
+        // "HH" is the 24-hour clock, so 14:05 shows as "14:05" and 02:05 as "02:05".
+        Date = dto.Date.ToString("HH:mm dd-MMM");
         OrganogramAreaName = dto.OrganogramAreaName;
         AreaId = dto.AreaId;
         FavouriteIcon = dto.IsFavourite ? "icon-Star" : string.Empty;
