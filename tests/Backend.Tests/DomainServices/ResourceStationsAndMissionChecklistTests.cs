@@ -5,6 +5,7 @@ using DomainModel.Entitites;
 using DomainModel.Entitites.General;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Mission.CheckLists;
+using DomainServices.Contracts.Resources;
 using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Interfaces.Mission;
 using Framework.DataAccess.DataContext;
@@ -58,6 +59,26 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
         var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
         var stored = await context.Set<Resource>().AsNoTracking().SingleAsync(r => r.Id == added.Id);
         Assert.Equal(("Engine South 2", "Depot South"), (stored.Name, stored.HomeStation));
+    }
+
+    [Fact]
+    public async Task Search_data_of_a_mission_resource_keeps_the_person_count_sent()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow };
+        var resource = new Resource { Id = Guid.NewGuid(), Name = "Drone SSR", IsActive = true };
+        var missionResource = new MissionResource { Id = Guid.NewGuid(), MissionId = mission.Id, Resource = resource, Name = resource.Name, ResourceMissionStatusEnum = ResourceMissionStatusEnum.Mission };
+        context.AddRange(mission, resource, missionResource);
+        await context.SaveChangesAsync();
+
+        await scope.ServiceProvider.GetRequiredService<IResourceSSRDataService>().UpsertSSRData(new MissionResourceSSRDataAddEditContract
+        {
+            MissionResourceId = missionResource.Id, PersonCount = 3, PersonAges = [30, 8, 5], ClothingColors = [SSRClothingColorEnum.Red],
+            PersonStatus = [SSRPersonStatus.Walking], DayTime = DateTime.UtcNow, Weather = SSRWeatherEnum.Clear
+        });
+
+        Assert.Equal(3, (await context.Set<MissionResourceSSRData>().AsNoTracking().SingleAsync(d => d.MissionResourceId == missionResource.Id)).PersonCount);
     }
 
     /// <summary>

@@ -36,9 +36,6 @@ public class MissionResourceSSRDataAddEditContract
         entity.PersonCount = PersonCount;
         entity.PersonStatus = global::Common.JsonArrayHelper<SSRPersonStatus>.Serialize(PersonStatus);
         entity.Weather = Weather;
-        // Assigned after PersonCount, so the stored count is always the number of clothing
-        // colours, not the PersonCount sent in.
-        entity.PersonCount = ClothingColors.Length;
     }
 
     /// <summary>
