@@ -73,7 +73,7 @@ public class AddSimulationMessageContract : IValidatableObject
 		}
 
 		// A message date is needed only for a priority that is neither joker nor not-used.
-		if (!MessageDateTime.HasValue && !Priority.IsJoker && !Priority.NotUsed)
+		if (!MessageDateTime.HasValue && Priority?.IsJoker != true && Priority?.NotUsed != true)
 		{
 			ValidationErrorTranslation translation = new()
 				{ TranslationKey = nameof(AddSimulationMessageContract) + "_MessageDateTimeRequired" };
