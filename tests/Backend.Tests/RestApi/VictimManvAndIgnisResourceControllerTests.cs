@@ -98,6 +98,23 @@ public class VictimManvAndIgnisResourceControllerTests(RestApiHostFixture host)
     }
 
     [Fact]
+    public async Task A_victim_moved_by_telemetry_id_keeps_its_rescue_protocol_url()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var telemetryId = "T-" + Guid.NewGuid().ToString("N");
+        await scope.ServiceProvider.GetRequiredService<IVictimRestApiService>().Add(new VictimRestApiContract { TelemetryId = telemetryId, FirstName = "Ida", TriageEnum = VictimTriageEnum.Second }, mission.Id);
+        var context = Context(scope);
+        await context.Victim.Where(v => v.TelemetryId == telemetryId).ExecuteUpdateAsync(v => v.SetProperty(x => x.RescueProtocolUrl, "https://rescue.example.org/p/7"));
+        var controller = ActivatorUtilities.CreateInstance<VictimPositionController>(scope.ServiceProvider);
+
+        var moved = await controller.UpdateByTelemetryId(new VictimPositionRestApiContract { MapLatitude = 48.3m, MapLongitude = 11.7m }, telemetryId);
+
+        Assert.True(moved.Success, moved.Message);
+        Assert.Equal("https://rescue.example.org/p/7", await context.Victim.AsNoTracking().Where(v => v.TelemetryId == telemetryId).Select(v => v.RescueProtocolUrl).SingleAsync());
+    }
+
+    [Fact]
     public async Task A_manv_is_added_and_updated_by_its_external_id()
     {
         using var scope = await host.NewSignedInRequest();

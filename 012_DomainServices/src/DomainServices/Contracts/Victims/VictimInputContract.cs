@@ -251,6 +251,9 @@ public class VictimInputContract : IResolveNoneExistsDependenciesContract, IRemo
         TriagePhaseEnum = victim.TriagePhaseEnum;
         AgeEnum = victim.AgeEnum;
         MarkerRotationAngle = victim.MarkerRotationAngle;
+        IsVisibleOnMap = victim.IsVisibleOnMap;
+        RescueProtocolUrl = victim.RescueProtocolUrl;
+        ExternalTimestamp = victim.ExternalTimestamp;
     }
 
     /// <summary>
