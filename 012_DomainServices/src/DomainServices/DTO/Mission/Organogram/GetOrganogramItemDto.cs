@@ -149,11 +149,11 @@ namespace DomainServices.Dto.Mission.Organogram
             SymbolLabel = organogramArea.SymbolLabel;
 
             // The linked mission's main station wins over the area's own station whenever a
-            // mission is linked.
+            // mission is linked and its main station is present.
             if (organogramArea.DepartmentStation != null || organogramArea.MissionAsOrganogramArea?.MainDepartmentStation != null)
             {
-                DepartmentStation = organogramArea.MissionAsOrganogramArea != null ? organogramArea.MissionAsOrganogramArea.MainDepartmentStation.Name : organogramArea.DepartmentStation.Name;
-                DepartmentStationId = organogramArea.MissionAsOrganogramArea != null ? organogramArea.MissionAsOrganogramArea.MainDepartmentStationId : organogramArea.DepartmentStation.Id;
+                DepartmentStation = organogramArea.MissionAsOrganogramArea?.MainDepartmentStation != null ? organogramArea.MissionAsOrganogramArea.MainDepartmentStation.Name : organogramArea.DepartmentStation.Name;
+                DepartmentStationId = organogramArea.MissionAsOrganogramArea?.MainDepartmentStation != null ? organogramArea.MissionAsOrganogramArea.MainDepartmentStationId : organogramArea.DepartmentStation.Id;
             }
         }
     }
