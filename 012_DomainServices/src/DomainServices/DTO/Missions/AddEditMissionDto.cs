@@ -197,6 +197,7 @@ namespace DomainServices.Dto.Missions
                 ExternalTimestamp = dto.ExternalTimestamp,
                 Id = dto.Id.Value,
                 AlarmKeyword = dto.Keyword,
+                County = dto.County,
                 AlarmDetail = dto.Detail,
                 MissionType = dto.MissionType,
                 MissionCategory = dto.MissionCategory,
