@@ -69,7 +69,7 @@ public class LandmarkObjectTypeService : ILandmarkObjectTypeService
         // When no id matches, nothing is written or published and the call still reports success.
         if (landmarkObjectTypes.Any())
         {
-            var deleteDate = DateTime.UtcNow;
+            var deleteDate = dateDeleted ?? DateTime.UtcNow;
             landmarkObjectTypes.ForEach(d => d.DeleteDate = deleteDate);
 
             await landmarkObjectTypeRepository.UpdateRangeAsync(landmarkObjectTypes);
@@ -79,7 +79,7 @@ public class LandmarkObjectTypeService : ILandmarkObjectTypeService
             // under one site.
             await synchronizationSubservice.PublishDeleteEvent(
                 deleteContract,
-                dateDeleted ?? DateTime.UtcNow,
+                deleteDate,
                 landmarkObjectTypes.First().SiteId
             );
         }
