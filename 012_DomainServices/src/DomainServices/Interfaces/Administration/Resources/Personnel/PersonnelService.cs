@@ -154,7 +154,11 @@ public class PersonnelService : IPersonnelService
 
     public async Task<IList<PersonnelFormInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
     {
-        // The id list is not applied; every personnel row is exported.
-        return await personnelRepository.GetAll().Select(s => new PersonnelFormInputContract(s)).ToListAsync();
+        // A null or empty id list exports every personnel row.
+        var query = personnelRepository.GetAll();
+        if (entityIds != null && entityIds.Any())
+            query = query.Where(s => entityIds.Contains(s.Id));
+
+        return await query.Select(s => new PersonnelFormInputContract(s)).ToListAsync();
     }
 }
