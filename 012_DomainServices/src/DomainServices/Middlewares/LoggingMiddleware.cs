@@ -61,11 +61,12 @@ namespace DomainServices.Middlewares
         }
 
         /// <summary>
-        /// Any error during logging is caught and logged, including errors rethrown from the rest
-        /// of the pipeline.
+        /// Any error during logging is caught and logged; errors from the rest of the pipeline are
+        /// logged and then rethrown.
         /// </summary>
         public async Task InvokeAsync(HttpContext context, ILogger logger, IAppSettingsProvider appSettingsProvider)
         {
+            var nextFailed = false;
             try
             {
                 var requestBody = string.Empty;
@@ -104,6 +105,11 @@ namespace DomainServices.Middlewares
                     await next(context);
                     requestWatch.Stop();
                 }
+                catch
+                {
+                    nextFailed = true;
+                    throw;
+                }
                 finally
                 {
                     //Get settings
@@ -129,6 +135,10 @@ namespace DomainServices.Middlewares
             catch (Exception exception)
             {
                 logger.Error(exception, "Error trying to log HTTP request.");
+                if (nextFailed)
+                {
+                    throw;
+                }
             }
         }
 
