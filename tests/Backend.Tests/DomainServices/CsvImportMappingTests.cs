@@ -84,4 +84,19 @@ public class CsvImportMappingTests
     {
         await Assert.ThrowsAsync<ValidationErrorException>(() => Load("Kanal\nFunk 1\nFunk 2\n", [Map("Name")], maximumRows: 1));
     }
+
+    [Fact]
+    public async Task Xml_file_read_in_a_windows_code_page_keeps_accents_semicolons_and_quotes_in_its_values()
+    {
+        Encoding.RegisterProvider(CodePagesEncodingProvider.Instance);
+        var bytes = Encoding.GetEncoding(1252).GetBytes("<Import><ImportData><Name>Müller; \"Hans\"</Name><SpeedDial>7</SpeedDial></ImportData></Import>");
+        var exceptionStore = new CsvHelperExceptionStore();
+        var loader = new CsvImportFileLoaderService(new ConfigurationBuilder().Build(), new DefaultEnumValueSetterService(), exceptionStore, new CsvAttachmentMemoryStreamProvider(), new FileContractService(null));
+
+        var contract = await loader.ConvertXmlToCsvFileContract(new LoadCsvFileContract { Encoding = CsvImportFileEncodingEnum.Windows1252, File = new FormFile(new MemoryStream(bytes), 0, bytes.Length, "file", "channels.xml") });
+        var result = await loader.Load<object>(contract, new CsvConfigurationService(exceptionStore).Get(contract));
+
+        Assert.Equal(["Name", "SpeedDial"], result.Headers);
+        Assert.Equal("Müller; \"Hans\"", ((IDictionary<string, object>)Assert.Single(result.Rows))["Name"]);
+    }
 }

@@ -213,14 +213,14 @@ internal class CsvImportFileLoaderService : ICsvImportFileLoaderService
             // A child that is absent becomes an empty field, so every line has as many fields as
             // the header.
             var values = headers.Select(header =>
-                element.Element(header)?.Value ?? ""
+                EscapeCsvField(element.Element(header)?.Value ?? "", delimiter)
             );
 
             csvBuilder.AppendLine(string.Join(delimiter, values));
         }
 
-        // The converted text is encoded as UTF-8.
-        var memoryStream = new MemoryStream(Encoding.UTF8.GetBytes(csvBuilder.ToString()));
+        // The converted text is encoded as UTF-8 with a byte-order mark.
+        var memoryStream = new MemoryStream(Encoding.UTF8.GetPreamble().Concat(Encoding.UTF8.GetBytes(csvBuilder.ToString())).ToArray());
         var formFile = new FormFile(memoryStream, 0, memoryStream.Length, "file", "converted.csv")
         {
             Headers = new HeaderDictionary(),
@@ -229,6 +229,11 @@ internal class CsvImportFileLoaderService : ICsvImportFileLoaderService
 
         return formFile;
     }
+
+    private static string EscapeCsvField(string value, char delimiter) =>
+        value.Contains(delimiter) || value.Contains('"')
+            ? $"\"{value.Replace("\"", "\"\"")}\""
+            : value;
 
     /// <summary>
     /// Unrecognised encoding values fall back to UTF-8.
