@@ -46,7 +46,7 @@ internal class CxdfExportTreeService(ICxdfExportTreeItemService cxdfExportTreeIt
             new()
             {
                 ImportCategory = AdminCategoryEnum.CategoriesAndTypes,
-                Children = await GetCategoriesAndTypesExportTreeNode(AdminCategoryEnum.Application)
+                Children = await GetCategoriesAndTypesExportTreeNode(AdminCategoryEnum.CategoriesAndTypes)
             },
             new() { ImportCategory = AdminCategoryEnum.Application, Children = await GetApplicationExportTreeNode(AdminCategoryEnum.Application) }
         };
