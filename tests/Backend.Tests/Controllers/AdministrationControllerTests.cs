@@ -5,6 +5,7 @@ using Contracts.Administration.Counties;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.DepartmentsStations;
 using DomainServices.Contracts.Administration.EmailDetails;
 using DomainServices.Contracts.Administration.MapLayers;
 using DomainServices.Contracts.Administration.MessageTypes;
@@ -88,6 +89,22 @@ public class AdministrationControllerTests(RestApiHostFixture host)
         var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
         Assert.Equal("{\"tenant\":\"north\"}", (await context.Set<Email>().AsNoTracking().SingleAsync(e => e.Id == added.Id)).ConfigurationProps);
         await email.Delete(added.Id!.Value);
+    }
+
+    [Fact]
+    public async Task Department_using_an_email_address_is_reported_with_its_mission_sharing_duration_in_hours()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var tag = Tag();
+        var station = new DepartmentStation { Id = Guid.NewGuid(), Name = "Station " + tag, Abbreviation = "S" + tag, MissionSharingDuration = TimeSpan.FromHours(2).TotalMilliseconds };
+        context.Add(station);
+        context.Add(new Email { EmailAddress = tag + "@example.org", SMTPServer = "127.0.0.1", DepartmentId = station.Id });
+        await context.SaveChangesAsync();
+
+        var usage = Body<EmailAddressUsageContract>(await ActivatorUtilities.CreateInstance<DepartmentStationController>(scope.ServiceProvider).CheckEmailExists(tag + "@example.org", null));
+
+        Assert.Equal(2, Assert.Single(usage.Departments).MissionSharingDuration);
     }
 
     [Fact]

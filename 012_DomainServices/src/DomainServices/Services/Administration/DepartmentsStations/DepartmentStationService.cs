@@ -1074,7 +1074,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
                     {
                         Abbreviation = department.Abbreviation,
                         Id = department.Id,
-                        MissionSharingDuration = department.MissionSharingDuration,
+                        MissionSharingDuration = TimeSpan.FromMilliseconds(department.MissionSharingDuration).TotalHours,
                         Name = department.Name,
                     })
                     .ToListAsync();
