@@ -369,8 +369,10 @@ internal class MapPredefinedLayerService : IMapPredefinedLayerService
     public async Task<IList<MapPredefinedLayerInputContract>> GetEntitesToExport(List<Guid>? entityIds = null)
     {
         // Soft-deleted layers are left out of the export.
-        var entities = await CreateGetAllQuery().Where(s => s.DeleteDate == null)
-                                                .Select(s => new MapPredefinedLayerInputContract(s)).ToListAsync();
+        var query = CreateGetAllQuery().Where(s => s.DeleteDate == null);
+        if (entityIds != null && entityIds.Any())
+            query = query.Where(s => entityIds.Contains(s.Id));
+        var entities = await query.Select(s => new MapPredefinedLayerInputContract(s)).ToListAsync();
         return entities;
     }
 }
