@@ -204,7 +204,12 @@ internal class MessageReceiverGroupService : IMessageReceiverGroupService
 
     public async Task<IList<MessageReceiverGroupsFormInputContract>> GetEntitesToExport(List<Guid>? entityIds = null)
     {
-        return await GetAllQuery()
+        IQueryable<MessageReceiverGroup> query = GetAllQuery();
+        if (entityIds != null && entityIds.Any())
+        {
+            query = query.Where(s => entityIds.Contains(s.Id));
+        }
+        return await query
             .Select(s => new MessageReceiverGroupsFormInputContract(s))
             .ToListAsync();
     }
