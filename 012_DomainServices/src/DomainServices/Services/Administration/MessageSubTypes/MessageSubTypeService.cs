@@ -160,6 +160,7 @@ public class MessageSubTypeService : IMessageSubTypeService
         var entites = await symbolsQuery
             .Include(o => o.MessageType)
             .Where(s => s.DeleteDate == null)
+            .Where(s => entityIds == null || !entityIds.Any() || entityIds.Contains(s.Id))
             .Select(s => new MessageSubTypeImportContract(s))
             .ToListAsync();
 
