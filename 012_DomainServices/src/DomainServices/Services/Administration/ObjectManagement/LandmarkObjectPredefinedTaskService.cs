@@ -111,12 +111,16 @@ namespace DomainServices.Services.Administration.ObjectManagement
         }
 
         /// <summary>
-        /// The entityIds argument is not applied here, so every task is exported, in no specified
-        /// order.
+        /// Exports the tasks whose ids are in entityIds, or every task when no ids are given, in no
+        /// specified order.
         /// </summary>
         public async Task<IList<FormPredefinedTaskInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
         {
             var query = managerTaskNoteHintRepository.GetAll();
+            if (entityIds != null && entityIds.Any())
+            {
+                query = query.Where(x => entityIds.Contains(x.Id));
+            }
 
             var result = await
                 query
