@@ -45,7 +45,7 @@ public class LandmarkObjectSettingsService : ILandmarkObjectSettingsService
     {
         // The ID rewrite and the settings save share this scope, so neither is committed unless
         // CommitAsync is reached.
-        var scope = dataContextProvider.CreateTransactionScope();
+        using var scope = dataContextProvider.CreateTransactionScope();
         var settings = await siteSettingsProvider.GetValueAsync(x => x.LandmarkObjectSettings);
 
         settings.IsCardFileSaveAutomatically = settingsDto.IsCardFileSaveAutomatically;
