@@ -126,8 +126,8 @@ public partial class ResourceService : IResourceService
     public async Task<IList<ResourceImportContract>> GetEntitesToExport(List<Guid>? entityIds = null)
     {
         // Export covers every undeleted resource except single-mission ones. The includes load the
-        // related data the import contract is built from. The entityIds argument is not applied to
-        // the query.
+        // related data the import contract is built from. When entityIds holds ids, only those
+        // resources are exported.
         return await CreateGetAllQuery()
             .Include(x => x.ResourceDevices)
 
@@ -144,7 +144,8 @@ public partial class ResourceService : IResourceService
             .ThenInclude(x => x.Urls)
 
             .Where(x => x.DeleteDate == null
-                        && !x.IsSingleMissionResource)
+                        && !x.IsSingleMissionResource
+                        && (entityIds == null || !entityIds.Any() || entityIds.Contains(x.Id)))
             .Select(s => new ResourceImportContract(s))
             .ToListAsync();
     }
