@@ -50,11 +50,11 @@ public partial class ResourceService : IResourceService,
             // Lookups are loaded once up front so each contract is validated in memory rather than
             // with its own queries.
             var resourcesTypesForDeCompose = await resourceTypeRepository.GetAll().ToListAsync();
-            // Only identical ExternalId/Id pairs are removed by Distinct, so two live resources
-            // sharing one ExternalId make ToDictionaryAsync throw and abort the whole import
-            // before any contract is checked.
-            var resourceExternalIdWithtenantMapping = await resourceRepository.GetMany(f => f.DeleteDate == null && !string.IsNullOrEmpty(f.ExternalId))
-            .Select(s => new { s.ExternalId, s.Id }).Distinct().ToDictionaryAsync(x => x.ExternalId, y => y.Id);
+            // Only identical ExternalId/Id pairs are removed by Distinct, so live resources
+            // sharing one ExternalId are grouped and the first id is kept for that ExternalId.
+            var resourceExternalIdWithtenantMapping = (await resourceRepository.GetMany(f => f.DeleteDate == null && !string.IsNullOrEmpty(f.ExternalId))
+            .Select(s => new { s.ExternalId, s.Id }).Distinct().ToListAsync())
+            .GroupBy(x => x.ExternalId).ToDictionary(g => g.Key, g => g.First().Id);
 
             var resourceTelemetryIdMap = await resourceRepository.GetMany(f => f.DeleteDate == null && !string.IsNullOrEmpty(f.TelemetryId)).ToListAsync();
 
@@ -98,17 +98,11 @@ public partial class ResourceService : IResourceService,
 
             var resourceDevicesToAdds = new Dictionary<Guid, List<ResourceDeviceContract>>();
 
-            foreach (var addContractWithDevice in contractsAbleToAdd.Where(s => s.Devices.Any()))
+            // Saved resources come back in the order of their contracts, so each contract is paired
+            // with its own resource by position, even where external ids repeat or are missing.
+            foreach (var (addContractWithDevice, resource) in contractsAbleToAdd.Zip(resources).Where(s => s.First.Devices.Any()))
             {
-                // Saved resources are matched back to their contracts by ExternalId, so a contract
-                // whose resource cannot be found this way gets no devices.
-                var resource = resources.FirstOrDefault(r => r.ExternalId == addContractWithDevice.ExternalId);
-                if (resource is not null)
-                {
-                    // Dictionary.Add accepts each resource id only once; a second contract
-                    // matching the same resource throws and rolls back the batch.
-                    resourceDevicesToAdds.Add(resource.Id, addContractWithDevice.Devices);
-                }
+                resourceDevicesToAdds.Add(resource.Id, addContractWithDevice.Devices);
             }
 
             // All devices are created in one call after the resources exist, because each entry is
@@ -116,15 +110,11 @@ public partial class ResourceService : IResourceService,
             await resourceDeviceModificationService.CreateResourceDevices(resourceDevicesToAdds);
 
             //streamy
-            foreach (var addContractWithStreamInformation in contractsAbleToAdd.Where(s => s.StreamInformation is not null))
+            foreach (var (addContractWithStreamInformation, resource) in contractsAbleToAdd.Zip(resources).Where(s => s.First.StreamInformation is not null))
             {
-                var resource = resources.FirstOrDefault(r => r.ExternalId == addContractWithStreamInformation.ExternalId);
-                if (resource is not null)
-                {
-                    // Each stream is upserted separately, inside the same transaction as its
-                    // resource.
-                    await resourceStreamService.UpsertResourceStream(resource.Id, addContractWithStreamInformation.StreamInformation!);
-                }
+                // Each stream is upserted separately, inside the same transaction as its
+                // resource.
+                await resourceStreamService.UpsertResourceStream(resource.Id, addContractWithStreamInformation.StreamInformation!);
             }
 
             // The commit must come before PublishStoredEvents; reversing them would announce
