@@ -199,10 +199,10 @@ namespace DomainServices.Services.Administration.Resources
         }
         public async Task<OperationResultContract> UpdateStreamUrl(MiviZo.RestApi.Contracts.Resource.ResourceStreamUrlAddEditRestApiContract contract, DateTime? dateModified = null)
         {
-            await resourceStreamRepository.GetSingleAsync(x => x.ResourceId == contract.ResourceId);
+            var stream = await resourceStreamRepository.GetSingleAsync(x => x.ResourceId == contract.ResourceId);
             // With no Id, the address is looked up by ExternalId instead. GetSingleAsync is
             // expected to find exactly one.
-            var resourceStreamUrl = contract.Id == Guid.Empty ? await resourceStreamUrlRepository.GetSingleAsync(x => x.ExternalId == contract.ExternalId) : await
+            var resourceStreamUrl = contract.Id == Guid.Empty ? await resourceStreamUrlRepository.GetSingleAsync(x => x.ResourceStreamId == stream.Id && x.ExternalId == contract.ExternalId) : await
            resourceStreamUrlRepository.GetSingleByIdAsync(contract.Id);
             var urlEntity = resourceStreamUrl;
             urlEntity.Url = contract.Url;
