@@ -75,6 +75,11 @@ namespace DomainServices.Services.Administration.Sites
 
                 foreach (var userRole in user.UserRoles)
                 {
+                    if (userRole.RoleId != null && !addedRoles.ContainsKey(userRole.RoleId.Value))
+                    {
+                        continue;
+                    }
+
                     this.userRoleRepository.Add(new UserRole()
                     {
                         IsMain = userRole.IsMain,
