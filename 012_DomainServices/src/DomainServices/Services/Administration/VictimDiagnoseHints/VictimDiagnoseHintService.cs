@@ -126,6 +126,9 @@ public class VictimDiagnoseHintService : IVictimDiagnoseHintService
     
     public async Task<IList<VictimDiagnoseHintFormInputContract>> GetEntitesToExport(List<Guid>? entityIds = null)
     {
-        return await CreateGetAllQuery().Select(s => new VictimDiagnoseHintFormInputContract(s)).ToListAsync();
+        var query = CreateGetAllQuery();
+        if (entityIds != null && entityIds.Any())
+            query = query.Where(e => entityIds.Contains(e.Id));
+        return await query.Select(s => new VictimDiagnoseHintFormInputContract(s)).ToListAsync();
     }
 }
