@@ -129,6 +129,8 @@ public class VictimObservationHintService : IVictimObservationHintService
     
     public async Task<IList<VictimObservationHintFormInputContract>> GetEntitesToExport(List<Guid>? entityIds = null)
     {
-        return await CreateGetAllQuery().Select(s => new VictimObservationHintFormInputContract(s)).ToListAsync();
+        return await CreateGetAllQuery()
+            .Where(s => entityIds == null || !entityIds.Any() || entityIds.Contains(s.Id))
+            .Select(s => new VictimObservationHintFormInputContract(s)).ToListAsync();
     }
 }
