@@ -296,7 +296,7 @@ public class GeneralDocumentArchiveOperationsHandlerService : IDocumentArchiveOp
             DepartmentValues = shareform.DepartmentValues
         }, Id, SynchronizationEventType.DocumentArchive_UpdateShareSettings, siteId));
 
-        events.AddRange(SplitFileToEvents(fileContent, Id, siteId));
+        events.AddRange(SplitFileToEvents(fileContent ?? Array.Empty<byte>(), Id, siteId));
 
         return events;
     }
