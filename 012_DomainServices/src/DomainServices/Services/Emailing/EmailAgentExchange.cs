@@ -78,7 +78,7 @@ namespace DomainServices.Services.Emailing
                         if (!global::Common.EmailHelper.IsEmail(message.ReceiverAddress))
                         {
                             await _messagePropertyService.UpdateMessageStatusAsNotDelivered(message.Id);
-                            return;
+                            continue;
                         }
 
                         var sent = await _emailSender.Send(settings, emailAddress, message);
