@@ -102,7 +102,7 @@ namespace DomainServices.Services.Emailing
                         if (!global::Common.EmailHelper.IsEmail(message.ReceiverAddress))
                         {
                             await _messagePropertyService.UpdateMessageStatusAsNotDelivered(message.Id);
-                            return;
+                            continue;
                         }
 
                         // The sender address and identification come from the outbox settings. The
