@@ -160,9 +160,9 @@ namespace DomainServices.Services.Emailing
 
                 foreach (var externalAttachment in attachmentsList)
                 {
-                    // The extension is compared without its dot and case-sensitively, e.g.
-                    // "report.EXE" gives "EXE", which matches only an entry stored as "EXE".
-                    if (blockedExtensions.Any(x => x.Extension == Path.GetExtension(externalAttachment.FileName)?.Replace(".", string.Empty)))
+                    // The extension is compared without its dot and ignoring case, e.g.
+                    // "report.EXE" gives "EXE", which matches an entry stored as "EXE" or "exe".
+                    if (blockedExtensions.Any(x => string.Equals(x.Extension, Path.GetExtension(externalAttachment.FileName)?.Replace(".", string.Empty), StringComparison.OrdinalIgnoreCase)))
                     {
                         // The attachment is kept with zero bytes instead of being removed, so its
                         // name still shows on the message.
