@@ -4,6 +4,8 @@ using System.Net.Sockets;
 using Backend.Tests.Proxy;
 using Common.Enums.EntityEnums;
 using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.BlockedFileExtensions;
+using DomainServices.Interfaces.Administration.BlockedFileExtensions;
 using Common.Enums;
 using DomainServices.Services.Emailing;
 using Emailing.Dto;
@@ -14,6 +16,7 @@ using MailKit.Security;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MimeKit;
+using Moq;
 
 namespace Backend.Tests.Mail;
 
@@ -174,4 +177,24 @@ public class ImapMailReceiveTests(ServerFixture server) : IDisposable
     }
 
     public void Dispose() => dovecot.Dispose();
+}
+
+public class MimeMessageConverterTests
+{
+    [Fact]
+    public async Task An_attachment_of_a_blocked_type_is_emptied_whatever_the_letter_case()
+    {
+        var blocked = new Mock<IBlockedFileExtensionService>();
+        blocked.Setup(b => b.GetAll()).ReturnsAsync([new BlockedFileExtensionContract(Guid.NewGuid(), "exe")]);
+        var body = new BodyBuilder { TextBody = "Setup attached" };
+        body.Attachments.Add("setup.EXE", new byte[] { 1, 2, 3 });
+        body.Attachments.Add("notes.txt", "Hi"u8.ToArray());
+        var mail = new MimeMessage { Subject = "Report", Body = body.ToMessageBody() };
+        mail.From.Add(new MailboxAddress("Alice", "alice@example.org"));
+
+        var contract = await new MimeMessageConverter(new PriorityConverter(), Mock.Of<Common.Logging.ILogger>(), blocked.Object)
+            .ConvertToAddExternalMessageContract(mail, DovecotServer.User);
+
+        Assert.Equal([("setup.EXE", 0), ("notes.txt", 2)], contract.Attachments.Select(a => (a.FileName, a.Data.Length)));
+    }
 }

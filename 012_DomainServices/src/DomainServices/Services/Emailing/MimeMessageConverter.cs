@@ -44,9 +44,9 @@ public class MimeMessageConverter : IMimeMessageConverter
                 var blockedExtensions = await blockedFileExtensionService.GetAll();
                 foreach (var externalAttachment in externalAttachments)
                 {
-                    // Compares the extension without its dot and case-sensitively, so "file.EXE"
-                    // does not match an entry "exe".
-                    if (blockedExtensions.Any(x => x.Extension  == Path.GetExtension(externalAttachment.FileName)?.Replace(".", string.Empty)))
+                    // Compares the extension without its dot and ignoring case, so "file.EXE"
+                    // matches an entry "exe".
+                    if (blockedExtensions.Any(x => string.Equals(x.Extension, Path.GetExtension(externalAttachment.FileName)?.Replace(".", string.Empty), StringComparison.OrdinalIgnoreCase)))
                     {
                         // Blocked files are kept with empty data rather than dropped, so the
                         // recipient still sees the filename.
