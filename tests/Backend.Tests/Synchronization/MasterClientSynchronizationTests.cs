@@ -263,3 +263,55 @@ public class MasterClientSynchronizationTests
         }
     }
 }
+
+/// <summary> The client's requests to a stand-in master that takes only the newest token it gave and not a revoked one. </summary>
+public class InternalCommunicationClientTests : IDisposable
+{
+    private readonly System.Net.HttpListener listener = new();
+    private readonly string server;
+    private int logins;
+    private string revoked;
+
+    public InternalCommunicationClientTests()
+    {
+        var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+        probe.Start();
+        server = $"http://127.0.0.1:{((System.Net.IPEndPoint)probe.LocalEndpoint).Port}/";
+        probe.Stop();
+        listener.Prefixes.Add(server);
+        listener.Start();
+        _ = Serve();
+    }
+
+    public void Dispose() => listener.Close();
+
+    private async Task Serve()
+    {
+        while (listener.IsListening)
+        {
+            System.Net.HttpListenerContext context;
+            try { context = await listener.GetContextAsync(); }
+            catch (Exception) { return; }
+
+            var token = context.Request.Headers["Authorization"];
+            var answer = context.Request.Url!.AbsolutePath == "/api/login" ? $"{{\"IsAuthenticated\":true,\"Token\":\"t{++logins}\"}}"
+                : token == $"Bearer t{logins}" && token != $"Bearer {revoked}" ? "{}" : null;
+            context.Response.StatusCode = answer == null ? 401 : 200;
+            context.Response.ContentType = "application/json";
+            await context.Response.OutputStream.WriteAsync(System.Text.Encoding.UTF8.GetBytes(answer ?? ""));
+            context.Response.Close();
+        }
+    }
+
+    [Fact]
+    public async Task A_token_the_master_rejects_is_dropped_and_the_next_request_signs_in_again()
+    {
+        var client = new DomainServices.Services.InternalCommunication.InternalCommunicationClient(server, "site", "sync", "secret");
+        Assert.True((await client.SendGetAsync<object>("api/state")).IsSuccess);
+
+        revoked = "t1";
+        Assert.False((await client.SendGetAsync<object>("api/state")).IsSuccess);
+        Assert.True((await client.SendGetAsync<object>("api/state")).IsSuccess);
+        Assert.Equal(2, logins);
+    }
+}

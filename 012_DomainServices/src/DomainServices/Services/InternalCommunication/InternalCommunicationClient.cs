@@ -30,8 +30,8 @@ public class InternalCommunicationClient
     private readonly string synchronizationClient = string.Empty;
 
     /// <summary>
-    /// Cached after the first successful login and reused for every later request until the process
-    /// ends.
+    /// Cached after the first successful login and reused for every later request until a request
+    /// is rejected as unauthorized.
     /// </summary>
     private string masterAccessToken = string.Empty;
 
@@ -198,6 +198,11 @@ public class InternalCommunicationClient
 	    var result = await client.ExecuteAsync(request);
 	    if (!result.IsSuccessful)
 	    {
+		    if (result.StatusCode == HttpStatusCode.Unauthorized)
+		    {
+			    masterAccessToken = string.Empty;
+		    }
+
 		    return await HandleInvalidRequest<TResponse>(request, result);
 	    }
 
@@ -262,21 +267,27 @@ public class InternalCommunicationClient
     {
 	    if (response.StatusCode == HttpStatusCode.Forbidden)
 	    {
-		    var responseAsForbiddenError = JsonConvert.DeserializeObject<ForbiddenResponseBody>(response.Content);
+		    ForbiddenResponseBody responseAsForbiddenError = null;
+		    try
+		    {
+			    responseAsForbiddenError = JsonConvert.DeserializeObject<ForbiddenResponseBody>(response.Content);
+		    }
+		    catch (JsonException)
+		    {
+		    }
 		    // Only this error code triggers logging out other sessions and one retry; any other
 		    // Forbidden reply is returned as an error.
-		    if (responseAsForbiddenError.ErrorCode == "MultipleUserSessionsNotAllowed")
+		    if (responseAsForbiddenError?.ErrorCode == "MultipleUserSessionsNotAllowed")
 		    {
 			    await HandleLogoutOtherSessions();
 
-			    // The retry's outcome is reported as success whatever its status, with Data null
-			    // if it failed.
+			    // The retry's outcome is reported according to its status.
 			    var result = await client.ExecuteAsync<TResponse>(request);
 			    return new InternalCommunicationResponseContract<TResponse>
 			    {
-				    Response = result.Data,
-				    Error = string.Empty,
-				    IsSuccess = true
+				    Response = result.IsSuccessful ? result.Data : null,
+				    Error = result.IsSuccessful ? string.Empty : GenerateErrorRequestError(request.Resource, result.StatusCode),
+				    IsSuccess = result.IsSuccessful
 			    };
 		    }
 
