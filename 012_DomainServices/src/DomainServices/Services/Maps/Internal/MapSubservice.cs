@@ -288,7 +288,7 @@ namespace DomainServices.Services.Maps.Internal
                 : ((userDepartmentStationId != null && departmentStationId == null)
                     ? (m => (m.CreatorDepartmentId == userDepartmentStationId.Value || m.IsAccessibleInOtherDepartments)
                             && m.StreamingMode != MapStreamingMode.Disabled && m.Id != mapId)
-                    : ((userDepartmentStationId.Value != departmentStationId.Value)
+                    : ((userDepartmentStationId != departmentStationId)
                         ? (m => m.CreatorDepartmentId == departmentStationId.Value
                                && m.IsAccessibleInOtherDepartments && m.StreamingMode != MapStreamingMode.Disabled && m.Id != mapId)
                         : (m => m.CreatorDepartmentId == departmentStationId.Value
