@@ -376,10 +376,13 @@ namespace DomainServices.Services.Maps
                     throw new ArgumentNullException("contract");
                 }
                 DateTime modified = dateModified ?? DateTime.UtcNow;
-                await this.CheckAnyPermission(contract.MapId.Value, new Func<Guid, Task<bool>>[]
+                if (shouldCheckPermissions)
                 {
-                    new Func<Guid, Task<bool>>(this.CanEditMap)
-                });
+                    await this.CheckAnyPermission(contract.MapId.Value, new Func<Guid, Task<bool>>[]
+                    {
+                        new Func<Guid, Task<bool>>(this.CanEditMap)
+                    });
+                }
                 await this.damageMarkerSubservice.UpdateMarkerAsync(contract.ToDto(), dateModified, true);
                 await this.mapObjectSynchronizationSubservice.PublishUpdateDamageMarkerAsync(contract.MapId.Value, contract, modified);
                 return new OperationResultContract(true, "");
@@ -412,7 +415,7 @@ namespace DomainServices.Services.Maps
 
         public async Task<IEnumerable<GetMessageMarkerContract>> GetMessageMarkersAsync(Guid mapId)
         {
-            if (this.messageSynchronizationContextProvider.GetContext(false)?.IsHandlingSynchronizationEvent == false)
+            if (this.messageSynchronizationContextProvider.GetContext(false)?.IsHandlingSynchronizationEvent != true)
             {
                 await this.CheckAnyPermission(mapId, this.CanEditMap, this.CanWatchStream);
             }
