@@ -79,7 +79,8 @@ internal class MapObjectsVisibilityService : IMapObjectsVisibilityService
             // the same Areas option. Only then are they told apart by Id, which for those nodes is
             // the organogram item's Id and so is stable. If no Id matches, the node keeps its
             // default selection.
-            if (storedTreeItems.Count() > 1)
+            if (storedTreeItems.Count() > 1
+                || currentObjectsVisibilityOptions.Count(x => x.ObjectVisibilityOption == item.ObjectVisibilityOption) > 1)
                 storedTreeItems = storedTreeItems.Where(x => x.Id == item.Id);
 
             var storedTreeItem = storedTreeItems.FirstOrDefault();
