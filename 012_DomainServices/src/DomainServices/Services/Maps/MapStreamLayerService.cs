@@ -290,7 +290,8 @@ public class MapStreamLayerService : IMapStreamLayerService
             // Keeps only features of resources listed in the map's DJI settings; FilterDjiElements
             // then decides per render type whether that resource's lines, points or polygons are
             // switched on.
-            features = from x in features.Where((MapStreamLayerFeature x) => resources != null && resources.Any((DjiLayerResourceContract y) => y.ResourceId == x.ResourceId))
+            List<Guid?> resourceIds = resources?.Select((DjiLayerResourceContract y) => (Guid?)y.ResourceId).ToList() ?? new List<Guid?>();
+            features = from x in features.Where((MapStreamLayerFeature x) => resourceIds.Contains(x.ResourceId)).ToList().AsQueryable()
                        where FilterDjiElements(x, resources)
                        select x;
         }
