@@ -10,7 +10,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
 {
     class LmimsMapLinkedMapUpdateEventHandler : LmimsEventHandler<MapLinkedMapEventDto>
     {
-        public override MapEventCategory EventCategory => MapEventCategory.MapLayer;
+        public override MapEventCategory EventCategory => MapEventCategory.MapLinkedMap;
 
         public override MapEventType EventType => MapEventType.Update;
 
@@ -21,7 +21,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
 
         protected override void HandleEvent(MapLinkedMapEventDto eventDto, MapStateDto mapState)
         {
-            // The lookup uses LinkedMapId rather than Id, unlike the add and remove handlers.
+            // The lookup uses LinkedMapId, like the add and remove handlers.
             // Single throws when there is no match or more than one.
             MapLinkedMapStateDto linkedMap = mapState.LinkedMaps.Single(e => e.Id == eventDto.LinkedMapId);
             linkedMap.JsonData = eventDto.JsonData;
