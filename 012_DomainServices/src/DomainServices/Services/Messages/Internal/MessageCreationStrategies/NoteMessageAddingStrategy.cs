@@ -43,9 +43,9 @@ internal class NoteMessageAddingStrategy(
         if (messageDto == null) throw new ArgumentNullException(nameof(messageDto));
 
         var currentUserSession = await userSessionManager.GetCurrentUserSession();
-        // The role check runs only when the context is non-null and not handling a synchronization
-        // event. A null context makes the first operand false, so no role check is made.
-        if (!messageSynchronizationContextProvider.GetContext(false)?.IsHandlingSynchronizationEvent == true
+        // The role check runs unless the context is non-null and handling a synchronization
+        // event. A null context makes the first operand true, so the role check is made.
+        if (messageSynchronizationContextProvider.GetContext(false)?.IsHandlingSynchronizationEvent != true
         && !currentUserSession.HasActiveRole(activeRoleId))
         {
             throw new ForbiddenOperationException();
