@@ -79,7 +79,12 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageCrmTaskDefinition((Guid)messageDto.CrmTaskId));
             messageBuilder.Add(new MessageTextDefinition(messageDto.Text));
             messageBuilder.Add(new MessageAccuracyDefinition(messageDto.Accuracy));
-            messageBuilder.Add(new MessageAccuracyDefinition(messageDto.Accuracy));
+            // A priority definition is added only when a priority is given; otherwise the message
+            // has none.
+            if (messageDto.Priority.HasValue)
+            {
+                messageBuilder.Add(new MessagePriorityDefinition(messageDto.Priority));
+            }
 
             // Longitude comes before latitude in this constructor; swapping them moves the
             // position without any error.
