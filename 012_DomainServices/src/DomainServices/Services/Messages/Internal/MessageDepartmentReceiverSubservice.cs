@@ -241,6 +241,7 @@ internal class MessageDepartmentReceiverSubservice(
                     
                     return null;
                 })
+            .Where(x => x != null)
             .ToList();
     }
 
