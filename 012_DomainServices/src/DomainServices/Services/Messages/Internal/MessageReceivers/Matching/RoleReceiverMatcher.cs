@@ -42,9 +42,10 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Matching
                 throw new ArgumentNullException(nameof(receiverTypeMatchingDto));
             }
 
+			bool isDepartmentsUsageEnabled;
 			if (messageSynchronizationContextProvider.GetContext()?.IsHandlingSynchronizationEvent ?? false)
 			{
-				this.isDepartmentsUsageEnabled = userSessionManager.GetCurrentUserSession().GetAwaiter().GetResult().DepartmentStationId.HasValue;
+				isDepartmentsUsageEnabled = userSessionManager.GetCurrentUserSession().GetAwaiter().GetResult().DepartmentStationId.HasValue;
 			}
 			else
 			{
@@ -52,6 +53,7 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Matching
 						.GetValueAsync<bool>(c => c.IsDepartmentsUsageEnabled)
 						.GetAwaiter()
 						.GetResult();
+				isDepartmentsUsageEnabled = this.isDepartmentsUsageEnabled.Value;
 			}
 			var departmentEnabled = this.licenseManager
 				.GetLicense()
@@ -63,7 +65,7 @@ namespace DomainServices.Services.Messages.Internal.MessageReceivers.Matching
 			// licensed, a department is required; without, it must be absent.
 			return receiverTypeMatchingDto.IsExternalRole
 					? receiverTypeMatchingDto.RoleId != null
-					: this.isDepartmentsUsageEnabled.Value && departmentEnabled
+					: isDepartmentsUsageEnabled && departmentEnabled
                     ? receiverTypeMatchingDto.RoleId != null && receiverTypeMatchingDto.DepartmentId != null
                     : receiverTypeMatchingDto.RoleId != null && receiverTypeMatchingDto.DepartmentId == null;
         }
