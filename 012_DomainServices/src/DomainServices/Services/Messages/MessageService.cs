@@ -61,6 +61,7 @@ namespace DomainServices.Services.Messages
         private readonly NoneExistsMessageTypeResolverService noneExistsMessageTypeResolverService;
         private readonly NoneExistsDepartmentResolverService noneExistsDepartmentResolverService;
         private readonly NoneExistsRoleResolverService noneExistsRoleResolverService;
+        private readonly NoneExistsUserResolverService noneExistsUserResolverService;
         private readonly IRepository<Role> roleRepository;
         private readonly IRepository<DepartmentStation> departmentStationRepository;
         private readonly IRepository<MessageNumber> messageNumberRepository;
@@ -133,6 +134,7 @@ namespace DomainServices.Services.Messages
             this.noneExistsMessageTypeResolverService = noneExistsMessageTypeResolverService;
             this.noneExistsDepartmentResolverService = noneExistsDepartmentResolverService;
             this.noneExistsRoleResolverService = noneExistsRoleResolverService;
+            this.noneExistsUserResolverService = noneExistsUserResolverService;
             this.roleRepository = roleRepository;
             this.departmentStationRepository = departmentStationRepository;
             this.messageNumberRepository = messageNumberRepository;
@@ -1170,7 +1172,7 @@ namespace DomainServices.Services.Messages
             if (message.CreatorUserId != null)
             {
                 message.CreatorUserId =
-                    noneExistsRoleResolverService.ResolveIfNotExists(message.CreatorUserId.Value);
+                    noneExistsUserResolverService.ResolveIfNotExists(message.CreatorUserId.Value);
                 message.CreatorUser = null;
             }
 
