@@ -167,10 +167,10 @@ internal class NoteMessageQueryingService(
         var additionalPredicate = GetAdditionalPredicate(filter.RoleId, departmentId, isRadio, idsOfActiveRoles);
 
         if (filter.FilterDateStartDate.HasValue)
-            additionalPredicate = additionalPredicate.And(message => filter.FilterDateStartDate > message.DateInsertedInDatabase);
+            additionalPredicate = additionalPredicate.And(message => filter.FilterDateStartDate <= message.DateInsertedInDatabase);
 
         if (filter.FilterDateEndDate.HasValue)
-            additionalPredicate = additionalPredicate.And(message => filter.FilterDateEndDate < message.DateInsertedInDatabase);
+            additionalPredicate = additionalPredicate.And(message => filter.FilterDateEndDate >= message.DateInsertedInDatabase);
 
         // When types are filtered, messages without a MessageTypeId never match.
         if (filter.FilterTypes.Any())
