@@ -167,11 +167,10 @@ internal class PlannedMessageQueryingService : BaseMessageExistenceQueryingServi
                 var isQualityManagerRole = roleConfigurations[activeRole.RoleId].Functions.HasFlag(RoleFunctionEnum.QualityManager);
 
                 // A role has a message when it is the current sender at its own department, or the
-                // original sender of a message with no current sender. Department ids are compared
-                // directly here, so a null station on the row matches only a role whose department
-                // id is null.
-                bool hasMessage = rolesWithMessage.Any(x => (x.CurrentSenderRoleId == activeRole.RoleId && x.CurrentSenderDepartmentStationId == activeRole.DepartmentId)
-                                                        || ((x.CurrentSenderRoleId == null && x.OriginalSenderRoleId == activeRole.RoleId && x.OriginalSenderDepartmentStationId == activeRole.DepartmentId)));
+                // original sender of a message with no current sender. A null station on the row
+                // matches any department, as in the message listing.
+                bool hasMessage = rolesWithMessage.Any(x => (x.CurrentSenderRoleId == activeRole.RoleId && (x.CurrentSenderDepartmentStationId == null || x.CurrentSenderDepartmentStationId == activeRole.DepartmentId))
+                                                        || ((x.CurrentSenderRoleId == null && x.OriginalSenderRoleId == activeRole.RoleId && (x.OriginalSenderDepartmentStationId == null || x.OriginalSenderDepartmentStationId == activeRole.DepartmentId))));
 
                 // The offline-sender search runs only when the direct match found nothing. A role
                 // that already has its own messages skips it.
@@ -272,9 +271,9 @@ internal class PlannedMessageQueryingService : BaseMessageExistenceQueryingServi
                     })
                     .Select(g => new MessageFromRoleInfoDto
                     {
-                        CurrentSenderRoleId = g.Key.CurrentSenderRoleId.Value,
+                        CurrentSenderRoleId = g.Key.CurrentSenderRoleId,
                         CurrentSenderDepartmentStationId = g.Key.CurrentSenderDepartmentStationId,
-                        OriginalSenderRoleId = g.Key.OriginalSenderRoleId.Value,
+                        OriginalSenderRoleId = g.Key.OriginalSenderRoleId,
                         OriginalSenderDepartmentStationId = g.Key.OriginalSenderDepartmentStationId,
                         MessagesCount = g.Count()
                     })
