@@ -128,9 +128,12 @@ internal class RelatedMessageService : IRelatedMessageService
             return messages;
         }
 
+        var relations = await GetRelations(scope, messageIds);
+
         foreach (var message in messages)
         {
-            message.RelatedMessages = relatedMessages.Where(r => r.MessageId == message.Entity.Id).ToList();
+            message.RelatedMessages = relatedMessages
+                .Where(r => AreRelated(relations, message.Entity.Id, r.MessageId)).ToList();
         }
 
         return messages;
@@ -152,12 +155,30 @@ internal class RelatedMessageService : IRelatedMessageService
 
         // There is no empty check here, so every entry is overwritten, with an empty list when
         // nothing matches.
+        var relations = await GetRelations(scope, messageIds);
+
         foreach (var message in messages)
         {
-            message.RelatedMessage = relatedMessages.Where(r => r.MessageId == message.Id).ToList();
+            message.RelatedMessage = relatedMessages
+                .Where(r => AreRelated(relations, message.Id, r.MessageId)).ToList();
         }
 
         return messages;
+    }
+
+    private static Task<List<MessageRelation>> GetRelations(IServiceScope scope, List<Guid> messageIds)
+    {
+        return scope.ServiceProvider.GetRequiredService<IRepository<MessageRelation>>()
+            .GetMany(r => messageIds.Contains(r.MessageId) || messageIds.Contains(r.OtherMessageId))
+            .AsNoTracking()
+            .ToListAsync();
+    }
+
+    private static bool AreRelated(IEnumerable<MessageRelation> relations, Guid messageId, Guid otherMessageId)
+    {
+        return relations.Any(
+            x => (x.MessageId == messageId && x.OtherMessageId == otherMessageId) ||
+                 (x.MessageId == otherMessageId && x.OtherMessageId == messageId));
     }
 
     private Framework.DataAccess.DataContext.Repositories.IRepository<DomainModel.Entitites.Messages.MessageRelation>
