@@ -182,8 +182,8 @@ namespace DomainServices.Services.Messages.Synchronization
 
         public void AddPlannedMessageModificationInformation(PlannedMessage plannedMessage)
         {
-            // DateCreated is passed as the modification date.
-            this.AddModificationInformation(plannedMessage.Id, plannedMessage.DateCreated, typeof(PlannedMessage), plannedMessage.SiteId, plannedMessage.MissionId);
+            // DateModified is passed as the modification date.
+            this.AddModificationInformation(plannedMessage.Id, plannedMessage.DateModified, typeof(PlannedMessage), plannedMessage.SiteId, plannedMessage.MissionId);
             this.AddPlannedMessageCreationInformationForRelatedEntities(plannedMessage);
         }
 
