@@ -114,13 +114,14 @@ internal class CrmTaskReceiverValidationSubservice : ICrmTaskReceiverValidationS
                 case MessageReceiverKindEnum.Role:
                     // A user without a department station matches a role by id alone. With a
                     // station, the role must sit under the named department's children or carry
-                    // that department id itself. The null-forgiving Children access relies on
-                    // department entries from the possible-receiver list having a child list.
+                    // that department id itself. A department entry with no child list holds
+                    // no roles.
                     isValid = currentUserSession.DepartmentStationId == null ?
                         allPossibleReceivers.Any(r => r is MessageRoleReceiverContract roleContract && roleContract.Id == receiver.RoleId) :
                         allPossibleReceivers.Any(r => r is MessageDepartmentReceiverContract departmentContract &&
                                                       departmentContract.Id == receiver.DepartmentId &&
-                                                      departmentContract.Children!.OfType<MessageRoleReceiverContract>().Any(c => c.Type == MessageReceiverKindEnum.Role && c.Id == receiver.RoleId)) ||
+                                                      departmentContract.Children != null &&
+                                                      departmentContract.Children.OfType<MessageRoleReceiverContract>().Any(c => c.Type == MessageReceiverKindEnum.Role && c.Id == receiver.RoleId)) ||
                     allPossibleReceivers.Any(r => r is MessageRoleReceiverContract roleContract &&
                                                   roleContract.Id == receiver.RoleId && roleContract.DepartmentId == receiver.DepartmentId);
                     break;
