@@ -525,9 +525,9 @@ internal class CrmTaskService : ICrmTaskService
 
         if (contract.IsShownOnTimeline)
         {
-            if (contract.RelatedTimelineEventId != crmTask.CrmTimelineEventId)
+            if (contract.RelatedTimelineEventId != crmTask.CrmTimelineEventId || !crmTask.IsShownOnTimeline)
             {
-                crmTask.EventOrder = GetHighestTaskEventOrder(crmTask.MissionId, contract.IsShownOnTimeline, crmTask.CrmTimelineEventId);
+                crmTask.EventOrder = GetHighestTaskEventOrder(crmTask.MissionId, contract.IsShownOnTimeline, contract.RelatedTimelineEventId) + 1;
             }
         }
         else
