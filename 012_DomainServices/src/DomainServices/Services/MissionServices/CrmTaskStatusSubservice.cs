@@ -48,7 +48,8 @@ internal class CrmTaskStatusSubservice : ICrmTaskStatusSubservice
         {
             throw new ArgumentNullException(nameof(messageStatuses));
         }
-        else if (messageStatuses.All(s => CompletedMessageStatuses.Contains(s) || !ActiveMessageStatuses.Contains(s)))
+        else if (messageStatuses.All(s => CompletedMessageStatuses.Contains(s) || !ActiveMessageStatuses.Contains(s))
+            && !(messageStatuses.Any() && messageStatuses.All(s => s == MessageStatusEnum.Canceled)))
         {
             return MessageProcessingStatusEnum.Completed;
         }
