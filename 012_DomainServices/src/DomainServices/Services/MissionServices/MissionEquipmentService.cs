@@ -314,10 +314,10 @@ namespace DomainServices.Services.MissionServices
 					return new AddManyOperationResultContract(new Guid[] {missionEquipmentId}, false, "");
 				}
 				
-				// Resources of equipment in the child missions are loaded too, whatever their
-				// equipment type, so one edit also resets their selection flags below. If there
+				// Resources of the same equipment in the child missions are loaded too, so one
+				// edit also resets their selection flags below. If there
 				// are no child missions, only the equipment's own resources are edited.
-				var addedMissionEquipmentResources = await _missionEquipmentRepository.GetMany(q => missionEquipment.Mission.ChildMissions.Select(m => m.Id).Contains(q.MissionId))
+				var addedMissionEquipmentResources = await _missionEquipmentRepository.GetMany(q => missionEquipment.Mission.ChildMissions.Select(m => m.Id).Contains(q.MissionId) && q.EquipmentId == missionEquipment.EquipmentId)
 					.SelectMany(q => q.MissionEquipmentResources)
 					.ToListAsync();
 
