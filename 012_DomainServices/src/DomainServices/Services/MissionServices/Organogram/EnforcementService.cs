@@ -677,7 +677,7 @@ internal partial class EnforcementService : BaseOrganogramService<OrganogramArea
 
         // An external id must be unique within the mission. Delete clears ExternalId, so a deleted
         // area no longer blocks its id from being reused.
-        if (!contract.ExternalId.IsNullOrEmpty() && organogramAreasRepository.Any(x => x.MissionId == contract.MissionId && x.ExternalId == contract.ExternalId))
+        if (!contract.ExternalId.IsNullOrEmpty() && organogramAreasRepository.Any(x => x.MissionId == contract.MissionId && x.ExternalId == contract.ExternalId && x.Id != contract.Id.GetValueOrDefault()))
         {
             return new AddOrganogramResultContract(
                 Guid.Empty,
