@@ -125,9 +125,8 @@ namespace DomainServices.Services.MissionServices.Organogram
 
             foreach (var resource in resourcesToAdd)
             {
-                // Unlike the filter above, this list does not skip changed items whose affected
-                // resources are null, and it counts ids of every resource type.
-                var affectedResourcesIds = item.ChangedItems.SelectMany(c => c.AffectedResources).Select(a => a.Id).ToList();
+                // Unlike the filter above, this list counts ids of every resource type.
+                var affectedResourcesIds = item.ChangedItems.Where(c => c.AffectedResources != null).SelectMany(c => c.AffectedResources).Select(a => a.Id).ToList();
 
                 // Moves each resource to the item's area and marks it leading when its id appears
                 // among the changed items' affected resources.
