@@ -255,7 +255,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                 Console.WriteLine("why this?");
             }
 
-            if (addEditOrganogramItemContract.IsShared == true)
+            if (addEditOrganogramItemContract.IsShared == true && addEditOrganogramItemContract.MissionId != null)
             {
 
                 // A shared area is also reported to every mission returned for this mission's
@@ -264,7 +264,7 @@ namespace DomainServices.Services.MissionServices.Organogram
                 var structureforMission = organogramSynchronizationSubservice.GetStructuresForMission((Guid)addEditOrganogramItemContract.MissionId);
 
                 // 'Standard' stab/avdelnngar delar ej orgstuktur med andra, MEN om en organisation är en del av "standard" strukturen måste förändringar i organogrammet slås ut. 
-                if (structureforMission.Any())
+                if (structureforMission.Any() && addEditOrganogramItemContract.ParentAreaId != null)
                 {
                     shareStatuses.AddRange(structureforMission.Select(s => new MissionDepartmentsShareStatusContract()
                     {
