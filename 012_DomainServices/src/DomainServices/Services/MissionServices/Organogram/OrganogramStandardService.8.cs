@@ -152,9 +152,11 @@ internal partial class OrganogramStandardService : BaseOrganogramService<Organog
 
             sortContract = await GetSortContractWithRequiredAreasAsync(parentId, sortContract);
 
+            var sourceMissionId = await organogramAreasRepository.GetAll().Where(x => x.Id == sortContract.SourceId).Select(x => x.MissionId).FirstOrDefaultAsync();
+
             // This stays a query and is not a list. Every FirstOrDefault on it below sends a new
             // query, inside the transaction before the commit and outside it after.
-            var siblings = organogramAreasRepository.GetAll().Where(q => q.ParentAreaId == parentId);
+            var siblings = organogramAreasRepository.GetAll().Where(q => q.ParentAreaId == parentId && (parentId != null || q.MissionId == sourceMissionId));
 
             // The projection reads only the listed columns and navigations. Any other property on
             // these items keeps its default value.
