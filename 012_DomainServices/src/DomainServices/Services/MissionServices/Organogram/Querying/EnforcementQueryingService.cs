@@ -316,10 +316,10 @@ internal class EnforcementQueryingService : BaseOrganogramQueryingService, IEnfo
 
     private async Task<GetEnforcementAreaContract> GetCommandArea(Guid missionId)
     {
-        // Takes the first command area of the mission without the delete-date filter used by the
+        // Takes the first command area of the mission, with the delete-date filter used by the
         // other queries.
         var commandArea = await this.organogramAreaRepository
-            .GetFirstOrDefaultAsync(a => a.MissionId == missionId && a.Type == OrganogramAreaTypeEnum.Command,
+            .GetFirstOrDefaultAsync(PredicateBuilder.And(WithoutDeleteDatePredicate, a => a.MissionId == missionId && a.Type == OrganogramAreaTypeEnum.Command),
                 new[]
                 {
                     "EnforcementAreaTasks",
