@@ -64,7 +64,7 @@ internal class OrganogramQueryingService(
 		}
 
 		// Only areas of the requested mission match, so an id from another mission yields null
-		// here and the later SectorLeadingChannel read throws.
+		// here, the level is 0 and the later SectorLeadingChannel read gives null.
 		var commandOrganogramAreaEntity = await organogramAreaRepository.GetMany(WithoutDeleteDatePredicate.And(a =>
 				a.Id == getOrganogramSearchContract.ParentItemId && a.MissionId == getOrganogramSearchContract.MissionId))
 			.Include(a => a.MissionResources)
@@ -72,7 +72,7 @@ internal class OrganogramQueryingService(
 			.ThenInclude(x => x.ResourceType)
 			.Include(d => d.Childrens).Include(d => d.DepartmentStation)
 			.FirstOrDefaultAsync();
-		getOrganogramContract.Level = await OrganogramHelper.CalculateLevel(commandOrganogramAreaEntity, organogramAreaRepository);
+		getOrganogramContract.Level = commandOrganogramAreaEntity != null ? await OrganogramHelper.CalculateLevel(commandOrganogramAreaEntity, organogramAreaRepository) : 0;
 		getOrganogramContract.Name = commandOrganogramAreaEntity?.Name;
 		var parentAreaId = commandOrganogramAreaEntity?.ParentAreaId;
 		// From level 2 down the "dispatch" slot holds the parent of the selected area; at level 1
@@ -96,7 +96,7 @@ internal class OrganogramQueryingService(
 			troopStrengthData,
 			commandOrganogramAreaEntity, dispatchOrganogramAreaEntity,
 			getOrganogramSearchContract.IsChildMissionView);
-		getOrganogramContract.SectorChannel = commandOrganogramAreaEntity.SectorLeadingChannel;
+		getOrganogramContract.SectorChannel = commandOrganogramAreaEntity?.SectorLeadingChannel;
 		getOrganogramContract.ParentId = getOrganogramSearchContract.ParentItemId;
 		getOrganogramContract.ParentSectorId = parentAreaId; 
 		var strengthCount = GetAggregatedStrength<OrganogramStandardItemContract>(getOrganogramContract.OrganogramItems); 
