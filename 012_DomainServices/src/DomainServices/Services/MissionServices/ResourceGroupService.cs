@@ -548,9 +548,8 @@ public class ResourceGroupService : IResourceGroupService
     public async Task<ResourceGroupTemplateMainDataContract> GetResourceGroupTemplateById(Guid missionId, Guid resourceGroupTemplateId)
     {
         Expression<Func<ResourceGroupTemplate, bool>> condition = template => template.Id == resourceGroupTemplateId;
-        // Guid.Empty is passed as the mission, so IsUsedInMission is computed against mission
-        // resources whose MissionId equals Guid.Empty.
-        var res = await GetFilteredResourceGroupTemplateMainDataContracts(Guid.Empty, condition);
+        // IsUsedInMission is computed against the mission resources of the given mission.
+        var res = await GetFilteredResourceGroupTemplateMainDataContracts(missionId, condition);
         return res.Item1.FirstOrDefault();
     }
 
