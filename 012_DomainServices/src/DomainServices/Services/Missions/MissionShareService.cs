@@ -217,12 +217,20 @@ public class MissionShareService(
 
             foreach (var departmentShare in departmentShares)
             {
-                // An input with no DepartmentValues is published to synchronization. The sharing
-                // settings sent for the mission therefore carry an empty department list, not the
-                // shares that remain.
+                // The shares that remain for the mission after the deletion are published to
+                // synchronization as its sharing settings.
                 var missionSchareFormInput = new MissionShareFormInputContract
                 {
                     MissionId = departmentShare.MissionId,
+                    DepartmentValues = await missionShareRepository
+                        .GetMany(m => m.MissionId == departmentShare.MissionId && m.DepartmentStationId.HasValue)
+                        .Select(x => new MissionShareDepartmentValueContract
+                        {
+                            DepartmentStationId = x.DepartmentStationId!.Value,
+                            OrganogramAreaId = x.OrganogramAreaId,
+                            HasFullAccess = x.HasFullAccess
+                        })
+                        .ToListAsync(),
                 };
 
                 await missionSynchronizationSubservice
@@ -642,14 +650,15 @@ public class MissionShareService(
         var lastDateModified = DateTime.UtcNow;
 
         // The full current share set is re-read and published, so synchronization gets the
-        // complete state, not just the one department that changed. The "!" assumes every row has
-        // a department.
+        // complete state, not just the one department that changed. Rows without a department are
+        // skipped.
         var currentConfigurationsUpdated = await missionShareRepository.GetMany(o => o.MissionId == shareContract.MissionId).ToListAsync();
         var departmentsUpdated = new List<MissionShareDepartmentValueContract>();
 
         foreach (var configuration in currentConfigurationsUpdated)
         {
-            if (!departmentsUpdated.Any(x => x.DepartmentStationId == configuration.DepartmentStationId))
+            if (configuration.DepartmentStationId.HasValue &&
+                !departmentsUpdated.Any(x => x.DepartmentStationId == configuration.DepartmentStationId))
             {
                 departmentsUpdated.Add(new MissionShareDepartmentValueContract
                 {
