@@ -6,7 +6,9 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Simulation.SimulationTemplate;
 using DomainServices.Contracts.Templates;
+using DomainServices.Dto.Missions;
 using DomainServices.Dto.Templates;
+using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Templates.Mission;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Mvc;
@@ -92,5 +94,24 @@ public class MissionControllerTests(RestApiHostFixture host)
         var history = Body<List<MissionStateHistoryContract>>(await missions.GetMissionStateHistory(watched.Id, 2));
         Assert.Equal([MissionStateEnum.Active, MissionStateEnum.Alarmed], history.Select(h => h.MissionState));
         Assert.Equal(MissionStateEnum.Alarmed, Assert.Single(Body<List<MissionStateHistoryContract>>(await missions.GetMissionStateHistory(other.Id, 5))).MissionState);
+    }
+
+    [Fact]
+    public async Task Editing_a_mission_stores_a_max_time_given_in_hours_in_minutes()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = NewMission("Gas leak", MissionCategoryEnum.Els);
+        var context = Context(scope);
+        context.Mission.Add(mission);
+        await context.SaveChangesAsync();
+
+        // As a repeated ELS import of the mission edits it, with the hours that its creation takes.
+        var edited = await scope.ServiceProvider.GetRequiredService<IMissionSubservice>().EditMission(new AddEditMissionDto
+        {
+            Id = mission.Id, Keyword = mission.AlarmKeyword, MissionCategory = MissionCategoryEnum.Els, MissionState = MissionStateEnum.Active, StartDate = mission.StartDate, MaxTimeFire = 2,
+        });
+
+        Assert.True(edited.Success, edited.Message);
+        Assert.Equal(120, (await Context(scope).Mission.AsNoTracking().SingleAsync(m => m.Id == mission.Id)).MaxTimeFireInMinutes);
     }
 }

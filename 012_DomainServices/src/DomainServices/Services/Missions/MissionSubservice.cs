@@ -627,14 +627,15 @@ namespace DomainServices.Services.Missions
             currentMission.StartDate = dto.StartDate;
             currentMission.EndDate = dto.EndDate;
             currentMission.MissionState = dto.MissionState;
-            // Unlike CreateMission, these values are stored as given, with no conversion from
-            // hours and no fallback to the site default.
-            currentMission.MaxTimeArmyInMinutes = dto.MaxTimeArmy;
-            currentMission.MaxTimeEMSInMinutes = dto.MaxTimeEMS;
-            currentMission.MaxTimeFireInMinutes = dto.MaxTimeFire;
-            currentMission.MaxTimePoliceInMinutes = dto.MaxTimePolice;
-            currentMission.MaxTimeUsarInMinutes = dto.MaxTimeUsar;
-            currentMission.MaxTimeOtherInMinutes = dto.MaxTimeOther;
+            // As in CreateMission, given values are in hours and empty ones fall back to the
+            // site default.
+            var resourceMaxMissionTime = await _siteSettingsProvider.GetValueAsync(x => x.ResourceMaxMissionTime);
+            currentMission.MaxTimeArmyInMinutes = GetMaxTimeInMinutes(dto.MaxTimeArmy, resourceMaxMissionTime);
+            currentMission.MaxTimeEMSInMinutes = GetMaxTimeInMinutes(dto.MaxTimeEMS, resourceMaxMissionTime);
+            currentMission.MaxTimeFireInMinutes = GetMaxTimeInMinutes(dto.MaxTimeFire, resourceMaxMissionTime);
+            currentMission.MaxTimePoliceInMinutes = GetMaxTimeInMinutes(dto.MaxTimePolice, resourceMaxMissionTime);
+            currentMission.MaxTimeUsarInMinutes = GetMaxTimeInMinutes(dto.MaxTimeUsar, resourceMaxMissionTime);
+            currentMission.MaxTimeOtherInMinutes = GetMaxTimeInMinutes(dto.MaxTimeOther, resourceMaxMissionTime);
             // Must be computed before ExternalId is overwritten: the flag records whether the
             // stored mission had no external id yet.
             currentMission.AllowExternalIdChange = currentMission.ExternalId.IsNullOrEmpty();

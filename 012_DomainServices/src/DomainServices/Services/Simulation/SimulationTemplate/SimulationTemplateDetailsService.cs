@@ -301,7 +301,7 @@ public class SimulationTemplateDetailsService : ISimulationTemplateDetailsServic
         // reaches EditMission.
         await simulationTemplateValidationService.ValidateSimulationTemplate(simulationDetailsContract, id!.Value);
 
-        // On edit, each time limit in hours is converted to minutes before it is stored. A missing
+        // Each time limit is passed in hours and EditMission converts it to minutes. A missing
         // limit falls back to the site default.
         var model = new DomainServices.Dto.Missions.AddEditMissionDto
         {
@@ -313,18 +313,12 @@ public class SimulationTemplateDetailsService : ISimulationTemplateDetailsServic
             MapAddress = simulationDetailsContract.MapAddress,
             MapLatitude = simulationDetailsContract.MapLatitude,
             MapLongitude = simulationDetailsContract.MapLongitude,
-            MaxTimeArmy = global::Common.DateTimeHelper.ConvertHoursToMinutes(
-                simulationDetailsContract.MaxTimeArmy ?? maxMissionTime),
-            MaxTimeEMS = global::Common.DateTimeHelper.ConvertHoursToMinutes(
-                simulationDetailsContract.MaxTimeEMS ?? maxMissionTime),
-            MaxTimeFire = global::Common.DateTimeHelper.ConvertHoursToMinutes(
-                simulationDetailsContract.MaxTimeFire ?? maxMissionTime),
-            MaxTimeOther = global::Common.DateTimeHelper.ConvertHoursToMinutes(
-                simulationDetailsContract.MaxTimeOther ?? maxMissionTime),
-            MaxTimePolice = global::Common.DateTimeHelper.ConvertHoursToMinutes(
-                simulationDetailsContract.MaxTimePolice ?? maxMissionTime),
-            MaxTimeUsar = global::Common.DateTimeHelper.ConvertHoursToMinutes(
-                simulationDetailsContract.MaxTimeUsar ?? maxMissionTime),
+            MaxTimeArmy = simulationDetailsContract.MaxTimeArmy ?? maxMissionTime,
+            MaxTimeEMS = simulationDetailsContract.MaxTimeEMS ?? maxMissionTime,
+            MaxTimeFire = simulationDetailsContract.MaxTimeFire ?? maxMissionTime,
+            MaxTimeOther = simulationDetailsContract.MaxTimeOther ?? maxMissionTime,
+            MaxTimePolice = simulationDetailsContract.MaxTimePolice ?? maxMissionTime,
+            MaxTimeUsar = simulationDetailsContract.MaxTimeUsar ?? maxMissionTime,
             SimulationDurationHours = simulationDetailsContract.Hours ?? default(int?),
             SimulationDurationDays = simulationDetailsContract.Days ?? default(int?),
             MissionType = MissionTypeEnum.Standard,

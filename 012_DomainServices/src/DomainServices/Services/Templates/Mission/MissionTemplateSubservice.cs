@@ -197,8 +197,8 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
     private async Task EditTemplate(Guid? id, SimulationDetailsContract simulationDetailsContract, UserSessionContract currentUser)
     {
         var maxMissionTime = await GetMaxMissionTime();
-        // Unlike AddTemplate, the MaxTime values are converted from hours to minutes, e.g. 3 hours
-        // gives 180. A missing ElsMissionType becomes the enum default.
+        // As in AddTemplate, the MaxTime values are passed in hours and EditMission converts them
+        // to minutes. A missing ElsMissionType becomes the enum default.
         var model = new AddEditMissionDto
         {
             Id = id,
@@ -209,12 +209,12 @@ internal class MissionTemplateSubservice : IMissionTemplateSubservice
             MapAddress = simulationDetailsContract.MapAddress,
             MapLatitude = simulationDetailsContract.MapLatitude,
             MapLongitude = simulationDetailsContract.MapLongitude,
-            MaxTimeArmy = DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimeArmy ?? maxMissionTime),
-            MaxTimeEMS =DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimeEMS ?? maxMissionTime),
-            MaxTimeFire = DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimeFire ?? maxMissionTime),
-            MaxTimeOther = DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimeOther ?? maxMissionTime),
-            MaxTimePolice = DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimePolice ?? maxMissionTime),
-            MaxTimeUsar = DateTimeHelper.ConvertHoursToMinutes(simulationDetailsContract.MaxTimeUsar ?? maxMissionTime),
+            MaxTimeArmy = simulationDetailsContract.MaxTimeArmy ?? maxMissionTime,
+            MaxTimeEMS = simulationDetailsContract.MaxTimeEMS ?? maxMissionTime,
+            MaxTimeFire = simulationDetailsContract.MaxTimeFire ?? maxMissionTime,
+            MaxTimeOther = simulationDetailsContract.MaxTimeOther ?? maxMissionTime,
+            MaxTimePolice = simulationDetailsContract.MaxTimePolice ?? maxMissionTime,
+            MaxTimeUsar = simulationDetailsContract.MaxTimeUsar ?? maxMissionTime,
             SimulationDurationHours = simulationDetailsContract.Hours,
             SimulationDurationDays = simulationDetailsContract.Days,
             MissionType = MissionTypeEnum.Standard,
