@@ -297,6 +297,8 @@ public class LandmarkObjectContactService : ILandmarkObjectContactService
         await this.landmarkObjectSynchronizationSubservice.PublishDeleteContactEvent(
             dbEntity.Id, dbEntity.DeleteDate.Value, dbEntity.SiteId);
 
+        await landmarkObjectCardReportSubservice.CreateOrUpdateCard(dbEntity.LandmarkObjectId);
+
         return new OperationResultContract();
     }
 
