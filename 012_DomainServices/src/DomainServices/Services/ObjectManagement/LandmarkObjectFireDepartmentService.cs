@@ -157,6 +157,7 @@ public class LandmarkObjectFireDepartmentService : ILandmarkObjectFireDepartment
             // DeleteDate.Value is safe here because Delete always defaults deleteDate to the
             // current UTC time before it is stored.
             await _landmarkObjectSynchronizationSubservice.PublishDeleteFireDepartmentEvent(entity.Id, entity.DeleteDate.Value, entity.SiteId);
+            await _landmarkObjectCardReportSubservice.CreateOrUpdateCard(entity.LandmarkObjectId);
 
             // Delete reports success with the deleted record's id, reusing the add result shape.
             var result = new AddOperationResultContract(id);
@@ -251,10 +252,11 @@ public class LandmarkObjectFireDepartmentService : ILandmarkObjectFireDepartment
 
 
     /// <summary>
-    /// contracts must not be null: unlike the add path, the join throws on a null list.
+    /// A null contracts list is treated as empty, as in the add path.
     /// </summary>
     private async Task EditLandmarkObjectFireDepartmentOtherItems(System.Guid landmarkObjectFireDepartmentId, List<LandmarkObjectFireDepartmentOtherItemContract> contracts)
     {
+        contracts ??= [];
         var entities = await _landmarkObjectFireDepartmentOtherItemRepository.GetMany(x => x.LandmarkObjectFireDepartmentId == landmarkObjectFireDepartmentId).ToListAsync();
 
         // Pairs incoming items with stored ones by Id; contracts with a null or unknown Id find no
