@@ -167,6 +167,8 @@ public class LandmarkObjectHazardService : ILandmarkObjectHazardService
         // deleteDate.
         await landmarkObjectSynchronizationSubservice.PublishDeleteHazardEvent(entity.Id, entity.DeleteDate.Value, entity.SiteId);
 
+        await landmarkObjectCardReportSubservice.CreateOrUpdateCard(entity.LandmarkObjectId);
+
         return new AddOperationResultContract(id, success: true);
     }
 
@@ -260,6 +262,7 @@ public class LandmarkObjectHazardService : ILandmarkObjectHazardService
     /// </summary>
     private async Task EditLandmarkObjectHazardInnerItems(Guid landmarkObjectHazardId, List<LandmarkObjectHazardInnerItemContract>? contracts)
     {
+        contracts ??= new List<LandmarkObjectHazardInnerItemContract>();
         var entities = await this.LandmarkObjectHazardInnerItemRepository.GetMany(x => x.LandmarkObjectHazardId == landmarkObjectHazardId).ToListAsync();
 
         // This join is lazy and is enumerated again below. It keeps yielding the same entity
