@@ -161,7 +161,7 @@ public class LandmarkObjectPreventiveFPService : ILandmarkObjectPreventiveFPServ
         {
             // A contract distributor with an empty or unknown Id finds no match, so it is added as
             // a new row.
-            var dbDistributor = landmarkObjectPreventiveFP.LandmarkObjectPreventiveFPDistributors.FirstOrDefault(s => s.Id == newDistributor.Id);
+            var dbDistributor = landmarkObjectPreventiveFP.LandmarkObjectPreventiveFPDistributors.FirstOrDefault(s => s.Id == newDistributor.Id && s.Id != Guid.Empty);
 
             if (dbDistributor != null)
             {
