@@ -123,9 +123,9 @@ namespace DomainServices.Services.ObjectManagement
         {
             using var scope = dataContextProvider.CreateTransactionScope();
 
-            // Unlike Get, this lookup has no DeleteDate filter and uses SingleAsync, so it throws
-            // when the landmark object has no rescue record or has more than one.
-            var dbEntity = await landmarkObjectRescueRepository.GetMany(x => x.LandmarkObjectId == landmarkObjectAddEditContract.LandmarkObjectId)
+            // Like Get, this lookup ignores soft-deleted rows; it uses SingleAsync, so it throws
+            // when the landmark object has no active rescue record or has more than one.
+            var dbEntity = await landmarkObjectRescueRepository.GetMany(x => x.LandmarkObjectId == landmarkObjectAddEditContract.LandmarkObjectId && x.DeleteDate == null)
 				.Include(x => x.LandmarkObjectRescueWards)
 				.SingleAsync();
 
