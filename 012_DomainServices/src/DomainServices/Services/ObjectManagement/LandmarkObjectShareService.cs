@@ -535,12 +535,14 @@ namespace DomainServices.Services.ObjectManagement
         }
 
         /// <summary>
-        /// Removes the detail data of every object whose owning station is not in the given list,
-        /// so a client limited to those stations keeps only objects it may hold.
+        /// Removes the detail data of every object whose owning station is not in the given list
+        /// and that is not shared with any station in it, so a client limited to those stations
+        /// keeps only objects it may hold.
         /// </summary>
         public async Task RefreshLandmarkObjectSettings(SynchronizationSetClientMissionAccessContract contract)
         {
-            var LandmarkIds =_objectRepo.GetMany(l=>!contract.DepartmentStationsIds.Contains(l.DepartmentStationId.Value)).Select(l=>l.Id).ToList();
+            var LandmarkIds =_objectRepo.GetMany(l=>!contract.DepartmentStationsIds.Contains(l.DepartmentStationId.Value)
+                && !l.LandmarkObjectShares.Any(s => s.DepartmentStationId.HasValue && contract.DepartmentStationsIds.Contains(s.DepartmentStationId.Value))).Select(l=>l.Id).ToList();
             foreach(var item in LandmarkIds)
             {
                 await DeleteRelatedData(item);
