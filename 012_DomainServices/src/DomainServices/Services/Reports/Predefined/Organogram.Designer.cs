@@ -86,7 +86,7 @@ namespace DomainServices.Services.Reports.Predefined
             // 
             // subreport2
             // 
-            this.subreport2.LocationFloat = new DevExpress.Utils.PointFloat(0F, 0F);
+            this.subreport2.LocationFloat = new DevExpress.Utils.PointFloat(0F, 23F);
             this.subreport2.Name = "subreport2";
             this.subreport2.ReportSource = new global::Services.Reports.Predefined.Organogramm_Subreport_2();
             this.subreport2.SizeF = new System.Drawing.SizeF(558.317F, 23F);
