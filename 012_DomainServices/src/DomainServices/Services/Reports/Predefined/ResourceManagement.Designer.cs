@@ -665,7 +665,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label23.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label23.Dpi = 254F;
             this.label23.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staging.SCBA]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[SCBA]")});
             this.label23.LocationFloat = new DevExpress.Utils.PointFloat(1664.846F, 5F);
             this.label23.Multiline = true;
             this.label23.Name = "label23";
@@ -681,7 +681,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label22.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label22.Dpi = 254F;
             this.label22.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staging.Sum]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Sum]")});
             this.label22.LocationFloat = new DevExpress.Utils.PointFloat(1520.302F, 5F);
             this.label22.Multiline = true;
             this.label22.Name = "label22";
@@ -697,7 +697,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label15.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label15.Dpi = 254F;
             this.label15.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staging.Staff]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staff]")});
             this.label15.LocationFloat = new DevExpress.Utils.PointFloat(1378.508F, 5F);
             this.label15.Multiline = true;
             this.label15.Name = "label15";
@@ -713,7 +713,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label14.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label14.Dpi = 254F;
             this.label14.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staging.GroupLeader]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[GroupLeader]")});
             this.label14.LocationFloat = new DevExpress.Utils.PointFloat(1236.685F, 5F);
             this.label14.Multiline = true;
             this.label14.Name = "label14";
@@ -729,7 +729,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label13.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label13.Dpi = 254F;
             this.label13.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staging.ResourceLeader]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ResourceLeader]")});
             this.label13.LocationFloat = new DevExpress.Utils.PointFloat(1094.865F, 5F);
             this.label13.Multiline = true;
             this.label13.Name = "label13";
@@ -745,7 +745,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label3.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label3.Dpi = 254F;
             this.label3.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staging.TotalName]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[TotalName]")});
             this.label3.LocationFloat = new DevExpress.Utils.PointFloat(3.971F, 5F);
             this.label3.Multiline = true;
             this.label3.Name = "label3";
@@ -1025,7 +1025,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label29.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label29.Dpi = 254F;
             this.label29.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Mission.SCBA]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[SCBA]")});
             this.label29.LocationFloat = new DevExpress.Utils.PointFloat(1685.883F, 5F);
             this.label29.Multiline = true;
             this.label29.Name = "label29";
@@ -1041,7 +1041,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label28.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label28.Dpi = 254F;
             this.label28.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Mission.Sum]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Sum]")});
             this.label28.LocationFloat = new DevExpress.Utils.PointFloat(1538.81F, 5F);
             this.label28.Multiline = true;
             this.label28.Name = "label28";
@@ -1057,7 +1057,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label27.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label27.Dpi = 254F;
             this.label27.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Mission.Staff]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Staff]")});
             this.label27.LocationFloat = new DevExpress.Utils.PointFloat(1391.736F, 5F);
             this.label27.Multiline = true;
             this.label27.Name = "label27";
@@ -1073,7 +1073,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label26.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label26.Dpi = 254F;
             this.label26.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Mission.GroupLeader]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[GroupLeader]")});
             this.label26.LocationFloat = new DevExpress.Utils.PointFloat(1244.622F, 5F);
             this.label26.Multiline = true;
             this.label26.Name = "label26";
@@ -1089,7 +1089,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label25.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label25.Dpi = 254F;
             this.label25.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Mission.ResourceLeader]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[ResourceLeader]")});
             this.label25.LocationFloat = new DevExpress.Utils.PointFloat(1097.513F, 5F);
             this.label25.Multiline = true;
             this.label25.Name = "label25";
@@ -1105,7 +1105,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label24.Borders = DevExpress.XtraPrinting.BorderSide.All;
             this.label24.Dpi = 254F;
             this.label24.ExpressionBindings.AddRange(new DevExpress.XtraReports.UI.ExpressionBinding[] {
-            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[Mission.TotalName]")});
+            new DevExpress.XtraReports.UI.ExpressionBinding("BeforePrint", "Text", "[TotalName]")});
             this.label24.LocationFloat = new DevExpress.Utils.PointFloat(3.971F, 5F);
             this.label24.Multiline = true;
             this.label24.Name = "label24";
