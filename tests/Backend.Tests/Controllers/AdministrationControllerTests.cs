@@ -9,12 +9,14 @@ using DomainServices.Contracts.Administration.DepartmentsStations;
 using DomainServices.Contracts.Administration.EmailDetails;
 using DomainServices.Contracts.Administration.MapLayers;
 using DomainServices.Contracts.Administration.MessageTypes;
+using DomainServices.Contracts.Administration.Reports;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.TranslationOverwrite;
 using DomainServices.Interfaces.Administration.District;
 using DomainServices.Interfaces.Administration.MapLayers;
 using DomainServices.Settings.Sites;
 using Framework.DataAccess.DataContext;
+using Interfaces.Administration.Reports;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -145,5 +147,20 @@ public class AdministrationControllerTests(RestApiHostFixture host)
         var form = Body(await groups.GetEditForm(auto));
         Assert.True(form.LoadAutomaticallyOnMap);
         Assert.Equal(layer.Id, Assert.Single(form.Members).Id);
+    }
+
+    [Fact]
+    public async Task Report_added_or_edited_as_default_takes_the_default_from_the_other_variant()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var reports = scope.ServiceProvider.GetRequiredService<IReportsService>();
+        var main = "Main_" + Tag();
+        var first = new ReportFormInputContract { Name = "First " + main, MainReport = main, IsVisible = true, IsDefault = true };
+        first.Id = (await reports.Add(first)).Id;
+        await reports.Add(new ReportFormInputContract { Name = "Second " + main, MainReport = main, IsVisible = true, IsDefault = true });
+
+        await reports.Edit(first);
+
+        Assert.Equal(["First " + main], reports.GetAllIncludeHidden().Where(r => r.MainReport == main && r.IsDefault).Select(r => r.Name));
     }
 }

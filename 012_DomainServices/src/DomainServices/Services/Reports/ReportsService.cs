@@ -49,10 +49,10 @@ namespace DomainServices.Services.Reports
                     // MainReport is rewritten with IsDefault false, so that at most one variant
                     // per main report is default. The report's own name is excluded, so a
                     // same-named row is left as it is.
-                    foreach(var r in reportRepository.GetMany(x => string.Equals(x.MainReport,addContract.MainReport) && !string.Equals(x.Name, addContract.Name)).Select(r=>new ReportFormInputContract(r)))
+                    foreach(var r in reportRepository.GetMany(x => string.Equals(x.MainReport,addContract.MainReport) && !string.Equals(x.Name, addContract.Name)).Select(r=>new ReportFormInputContract(r)).ToList())
                     {
                         r.IsDefault = false;
-                        var e = synchronizationSubservice.Update(r, new SynchronizationModificationParams((SynchronizedEntityModificationParams)null, true)).Result;
+                        var e = await synchronizationSubservice.Update(r, new SynchronizationModificationParams((SynchronizedEntityModificationParams)null, true));
                     }
                 }
 
@@ -149,10 +149,10 @@ namespace DomainServices.Services.Reports
                 {
                     // Same rule as in Add: every other report of this main report loses its
                     // default flag before the edited one is saved as default.
-                    foreach(var r in reportRepository.GetMany(x => string.Equals(x.MainReport,editContract.MainReport) && !string.Equals(x.Name, editContract.Name)).Select(r=>new ReportFormInputContract(r)))
+                    foreach(var r in reportRepository.GetMany(x => string.Equals(x.MainReport,editContract.MainReport) && !string.Equals(x.Name, editContract.Name)).Select(r=>new ReportFormInputContract(r)).ToList())
                     {
                         r.IsDefault = false;
-                        var e = synchronizationSubservice.Update(r, new SynchronizationModificationParams(syncedEntityParams, true)).Result;
+                        var e = await synchronizationSubservice.Update(r, new SynchronizationModificationParams((SynchronizedEntityModificationParams)null, true));
                     }
                 }
 
@@ -211,7 +211,7 @@ namespace DomainServices.Services.Reports
             {
                 // Only the other variants lose their default flag here; the named report itself is
                 // not saved, and each change goes through Edit.
-                foreach (var r in reportRepository.GetMany(x => string.Equals(x.MainReport, report.MainReport) && !string.Equals(x.Name, name)).Select(r => new ReportFormInputContract(r)))
+                foreach (var r in reportRepository.GetMany(x => string.Equals(x.MainReport, report.MainReport) && !string.Equals(x.Name, name)).Select(r => new ReportFormInputContract(r)).ToList())
                 {
                     r.IsDefault = false;
                     var e = await Edit(r);
