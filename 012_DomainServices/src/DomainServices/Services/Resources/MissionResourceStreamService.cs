@@ -41,8 +41,11 @@ namespace DomainServices.Services.Resources
                     mr.ResourceId
                 }).FirstOrDefaultAsync();
 
-            // resourceData is null when no record has this id, so this line then throws. A missing
+            // resourceData is null when no record has this id, and then null is returned. A missing
             // SSR record reads as search not started.
+            if (resourceData == null)
+                return null;
+
             ResourceStreamDto dto =
                 new ResourceStreamDto(resourceData.ResourceId, resourceData.StreamInformation, resourceData.IsSSR,
                     resourceData.MissionResourceSSRData?.IsSearchStarted ?? false);
