@@ -67,10 +67,9 @@ public class ResourceDeviceModificationService : IResourceDeviceModificationServ
         List<ResourceDevice> resourceDevicesToUpdate = new List<ResourceDevice>();
         List<ResourceDevice> resourceDevicesToAdd = new List<ResourceDevice>();
 
-        // Only devices already linked to this resource through any of its three links are looked
-        // up, so a MonitoringId held by another resource is not found here and goes to the add
-        // list.
-        var dbDevices = await GetResourceDevicesByResourceId(resourceId)
+        // All stored devices are looked up, so a MonitoringId held by another resource is found
+        // here and checked against this resource.
+        var dbDevices = await resourceDeviceRepository.GetAll()
                            .Where(d => monitoringIds.Contains(d.MonitoringId))
                            .ToDictionaryAsync(d => d.MonitoringId);
 
