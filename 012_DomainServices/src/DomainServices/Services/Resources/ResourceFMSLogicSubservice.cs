@@ -190,11 +190,11 @@ namespace DomainServices.Services.Resources
         		{
         			var modified = dateModified ?? DateTime.UtcNow;
         			if (contract.FMS != null) {
-                        // This indexer throws KeyNotFoundException when the mission status has no
-                        // row in Statuses. Only New, OnCall, ContinuesCall and ScheduledMission
-                        // have rows. An FMS value with no entry for that mission status is
-                        // skipped, leaving the working status as it was.
-                        if (Statuses[missionResource.ResourceMissionStatusEnum].TryGetValue(contract.FMS.Value, out var newResourceWorkingStatusEnum)) {
+                        // A mission status with no row in Statuses is skipped. Only New, OnCall,
+                        // ContinuesCall and ScheduledMission have rows. An FMS value with no
+                        // entry for that mission status is skipped, leaving the working status
+                        // as it was.
+                        if (Statuses.TryGetValue(missionResource.ResourceMissionStatusEnum, out var fmsStatuses) && fmsStatuses.TryGetValue(contract.FMS.Value, out var newResourceWorkingStatusEnum)) {
                             using (_dataContextProvider.CreateSharedDataContextScope()) {
                                 // Only the first entry of each list is used. For New plus
                                 // ArrivedAtTheScene that entry is OnTheWayToScene, not OnTheScene.
