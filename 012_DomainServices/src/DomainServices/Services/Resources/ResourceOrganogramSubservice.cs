@@ -81,8 +81,8 @@ namespace DomainServices.Services.Resources
         /// </summary>
         public async Task<List<Guid>> GetOrganogramAreaChildrenList(Guid missionId, Guid organogramAreaId, OrganogramAreaTypeEnum? organogramAreaTypeEnum = null)
         {
-            // Without a type this call resolves to the public nullable overload, which ignores the
-            // type and loads every area of the mission. So descendants of any type are returned.
+            // This call resolves to the public nullable overload. Without a type it loads every
+            // area of the mission, so descendants of any type are returned.
             var flatSectorStructure = await this.GetMissionOrganogramAreaFlatStructure(missionId, organogramAreaTypeEnum);
             // The result excludes organogramAreaId itself. If the id is not a parent in the
             // mission, the list is empty.
@@ -141,9 +141,8 @@ namespace DomainServices.Services.Resources
 
         public async Task<List<GetOrganogramItemTreeDto>> GetMissionOrganogramAreaFlatStructure(Guid missionId, OrganogramAreaTypeEnum? organogramAreaTypeEnum)
         {
-            // The organogramAreaTypeEnum parameter is not used in this query, so areas of every
-            // type in the mission are returned.
-            return await this.organogramAreaRepository.GetMany(o => o.MissionId == missionId).Select(s => new GetOrganogramItemTreeDto
+            // When organogramAreaTypeEnum is null, areas of every type in the mission are returned.
+            return await this.organogramAreaRepository.GetMany(o => o.MissionId == missionId && (organogramAreaTypeEnum == null || o.Type == organogramAreaTypeEnum.Value)).Select(s => new GetOrganogramItemTreeDto
             {
                 Id = s.Id,
                 ParentAreaId = s.ParentAreaId,
