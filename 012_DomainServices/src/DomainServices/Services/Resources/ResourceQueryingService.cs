@@ -351,9 +351,9 @@ public class ResourceQueryingService : IResourceQueryingService
         var telemetryData = await this.resourceTelemetryDataService.GetResourceTelemetryData(resource.Resource.TelemetryId);
         var telemetry = this.resourceTelemetryContractCreator.Create(resource.Resource.TelemetryId, telemetryData?.AlarmState ?? false, telemetryData?.Roll, telemetryData?.Pitch, telemetryData?.Yaw, telemetryData?.TelemetryDataJson);
 
-        // The stream check is given the mission-resource id, while ResourceStream.ResourceId is
-        // compared against it.
-        var hasStream = await this.HasStream(resourceId);
+        // The stream check is given the underlying resource id, which ResourceStream.ResourceId is
+        // compared against.
+        var hasStream = await this.HasStream(resource.ResourceId);
         var resourceDto = new GetResourceDto(resource, telemetryData?.AlarmState ?? false, hasStream, telemetryData?.Roll, telemetryData?.Pitch, telemetryData?.Yaw, telemetryData?.TelemetryDataJson);
         var missionResourceActivity = new MissionResourceActivityDto()
         {
@@ -1205,9 +1205,9 @@ public class ResourceQueryingService : IResourceQueryingService
     public async Task<ResourcesPagedMainDataContract> GetPagedResources(GetResourceSearchContract resourceFilterContract)
     {
         var session = await userSessionManager.GetCurrentUserSession();
-        // This excludes resources in any non-deleted mission resource across all missions, not
-        // just the requested one.
-        var existingResourceIdsInMission = await missionResourceRepository.GetMany(m => m.DeleteDate == null).Select(m => m.ResourceId).ToArrayAsync();
+        // This excludes resources in any non-deleted mission resource of the requested mission
+        // only.
+        var existingResourceIdsInMission = await missionResourceRepository.GetMany(m => m.DeleteDate == null && m.MissionId == resourceFilterContract.MissionId).Select(m => m.ResourceId).ToArrayAsync();
         var mission = await missionRepository.GetSingleByIdAsync(resourceFilterContract.MissionId);
         Expression<Func<Resource, bool>> predicate = (Resource r) => r.DeleteDate == null && !existingResourceIdsInMission.Contains(r.Id) && r.IsGroupingResource != true && r.IsSingleMissionResource != true && r.IsActive;
         // AllResources is a filter value, not a real service, so resources that carry it are never
