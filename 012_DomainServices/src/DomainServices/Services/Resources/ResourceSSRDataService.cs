@@ -327,6 +327,7 @@ public class ResourceSSRDataService : IResourceSSRDataService
 
         // Removing all resource stream urls from db
         await this.resourceStreamUrlRepository.DeleteRangeAsync(resourceStream.Urls);
+        resourceStream.Urls.Clear();
 
         // Creating resource stream urls objects with received from ssr urls and adding them to db
         if (!string.IsNullOrEmpty(videoProcesssingResponse.RgbStream))
