@@ -114,9 +114,9 @@ public class ResourceStaffSubservice : IResourceStaffSubservice
         // entry is counted and its resources are ignored. Otherwise the organogram entries are
         // dropped and the resources are summed, so an area's own figure never adds to its
         // resources' figures.
-        if (missionResources.FirstOrDefault(x => x.IsForOrganogram) is { OrganogramAreaActualScba: > 0 } or { OrganogramAreaActualStaff: > 0 } or { OrganogramAreaActualGroupLeader: > 0 } or { OrganogramAreaActualResourceLeader: > 0 })
+        if (missionResources.LastOrDefault(x => x.IsForOrganogram) is { OrganogramAreaActualScba: > 0 } or { OrganogramAreaActualStaff: > 0 } or { OrganogramAreaActualGroupLeader: > 0 } or { OrganogramAreaActualResourceLeader: > 0 })
         {
-            resourceContractList.Add(GetResourceStaffContract(missionResources.First(x => x.IsForOrganogram)));
+            resourceContractList.Add(GetResourceStaffContract(missionResources.Last(x => x.IsForOrganogram)));
         }
         else
         {
@@ -142,8 +142,8 @@ public class ResourceStaffSubservice : IResourceStaffSubservice
         var missionResourcesDto = new List<GetResourceStaffDto>();
         var orgMissionResources = GetOrganogramMissionResources(organogramAreaChildren, missionResources);
         missionResourcesDto.AddRange(orgMissionResources.Select(s => new GetResourceStaffDto(s, false, false)));
-        // One organogram entry is added per area, including the root. GetResourceListStaffContract
-        // uses the first one whose figures are set.
+        // One organogram entry is added per area, including the root, which comes last.
+        // GetResourceListStaffContract uses the root's entry when its figures are set.
         missionResourcesDto.AddRange(organogramAreaChildren.Select(s => new GetResourceStaffDto(s)));
         return missionResourcesDto;
     }
