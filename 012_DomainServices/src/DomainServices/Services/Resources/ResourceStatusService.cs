@@ -352,13 +352,15 @@ internal partial class ResourceStatusService(
 			await ChangeMissionStatusForResource(organogramArea, contract, missionResource, modified, IgnorePermission);
 		}
 		// Events are published only after every resource has been changed, one per resource. The
-		// contract's receiver list is overwritten with that single id each time, so after the loop
-		// it holds only the last id.
+		// contract's receiver list is overwritten with that single id each time and restored to
+		// the full list after the loop.
+		var receiverMissionResourceIds = contract.ReceiverMissionResourceIds;
 		foreach (var missionResource in missionResources)
 		{
 			contract.ReceiverMissionResourceIds = [missionResource.Id];
 			await resourceSynchronizationSubservice.PublishChangeMissionStatusWithoutSendingDisaptchNoteEvent(contract, missionResource.Id, missionResource.MissionId, missionResource.SiteId, modified);
 		}
+		contract.ReceiverMissionResourceIds = receiverMissionResourceIds;
 
 		// Nothing is committed until all changes and publishes have succeeded. An exception
 		// disposes the scope uncommitted.
