@@ -48,7 +48,7 @@ namespace DomainServices.Services.Resources
                 // the order of the query results.
                 resourceMarkers.Add(await ResourceMarkerDtoMapper.Instance.MapAsync<ResourceDtoResult, ResourceMarkerDto>(new ResourceDtoResult(
                     resource,
-                    false,
+                    isMapSupportingGeolocation,
                     hifldFlag,
                     false,
                     mapId,
