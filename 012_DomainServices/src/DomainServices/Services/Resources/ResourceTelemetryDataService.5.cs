@@ -36,8 +36,8 @@ public partial class ResourceTelemetryDataService : IResourceTelemetryDataServic
     #region IResourceTelemetryDataService
 
     /// <summary>
-    /// Joins telemetry to mission resources on ResourceId only; missionId is not applied, so
-    /// markers of every mission come back, each tagged with the MissionId of its own mission
+    /// Joins telemetry to mission resources on ResourceId and keeps only the mission resources
+    /// of the given missionId, each marker tagged with the MissionId of its own mission
     /// resource.
     /// </summary>
     public async Task<List<ResourceMarkerDto>> GetAll(Guid missionId)
@@ -45,6 +45,7 @@ public partial class ResourceTelemetryDataService : IResourceTelemetryDataServic
         return await
         (from resourceTelemetryData in _resourceTelemetryDatas
         join missionResource in _missionResources on resourceTelemetryData.ResourceId equals missionResource.ResourceId
+        where missionResource.MissionId == missionId
         select new ResourceMarkerDto
         {
             // A resource assigned to several mission resources yields one marker per assignment,
