@@ -73,11 +73,11 @@ namespace DomainServices.Services.Resources.ResourceTracking
                     return;
                 }
 
-                // Unspecified and Local kinds are both converted as local time, so the gate and
+                // Unspecified kind is taken as UTC and Local kind is converted, so the gate and
                 // the stored point always compare UTC values.
-                var utc = timestampUtc.Kind == System.DateTimeKind.Utc
-                    ? timestampUtc
-                    : timestampUtc.ToUniversalTime();
+                var utc = timestampUtc.Kind == System.DateTimeKind.Local
+                    ? timestampUtc.ToUniversalTime()
+                    : System.DateTime.SpecifyKind(timestampUtc, System.DateTimeKind.Utc);
 
                 var trackingOptions = options.CurrentValue;
                 // The gate decides per mission resource, using the current options, whether this
