@@ -172,10 +172,9 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
     /// <returns>The mission resources.</returns>
     private async Task<List<MissionResource>> GetInvolvedMissionResourcesByName(IEnumerable<AddResourceInputContract> resources)
     {
-        // Deferred query: names of inputs with a null or empty Id are evaluated inside the
+        // Deferred query: names of all inputs, new and existing, are evaluated inside the
         // database query that follows.
-        var addedResourceNames = resources.Where(r => r.Id == null || r.Id == Guid.Empty)
-                                          .Select(x => x.Name);
+        var addedResourceNames = resources.Select(x => x.Name);
 
         // Null tells callers to skip the name checks; they handle it as "no conflicts".
         if (resources.All(r => r.AllowDuplicatedName))
@@ -202,8 +201,7 @@ public class ResourceUsageSubservice : IResourceUsageSubservice
             return new List<CheckNameUniquenessResult.ResourceIdentification>();
         }
 
-        // Only a null Id counts as new here, although an empty Guid also counts when names are
-        // collected above, so an input with an empty Guid is checked by neither method.
+        // Only a null Id counts as new here.
         var newResources = resources.Where(r => r.Id == null)
                                     .ToArray();
 
