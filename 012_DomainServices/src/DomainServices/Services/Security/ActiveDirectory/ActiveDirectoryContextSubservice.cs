@@ -422,7 +422,7 @@ namespace DomainServices.Services.Security.ActiveDirectory
                 Name = x.Login,
                 Sid = x.Sid,
                 DisplayName = x.DisplayName,
-                Groups = x.MemberOf.SelectMany(m => userParentSids.TryGetValue(m, out var sids) ? sids: null).Distinct().ToList()
+                Groups = x.MemberOf.Where(m => !m.IsNullOrEmpty()).SelectMany(m => userParentSids.TryGetValue(m, out var sids) ? sids : new List<string>()).Distinct().ToList()
             }).ToList();
         }
     }
