@@ -246,10 +246,10 @@ public class ActiveDirectoryLoginDetailsService
             sb.AppendLine($"DomainName: {adDomainName}, " +
                 $"IsAnyUserCached: {cacheLogInfo.IsAnyUserCached}, " +
                 $"IsAnyGroupCached: {cacheLogInfo.IsAnyGroupCached}, " +
-                $"CachedUserGroups: {string.Join("|", cacheLogInfo.CachedUserGroups?.Select(x => x.Name))}, " +
+                $"CachedUserGroups: {string.Join("|", cacheLogInfo.CachedUserGroups?.Select(x => x.Name) ?? Enumerable.Empty<string>())}, " +
                 $"IsAnyRoleMapped: {mappingLogInfo.IsAnyRoleMapped}, " +
                 $"IsAnyDepartmentStationMapped: {mappingLogInfo.IsAnyDepartmentStationMapped}, " +
-                $"MappedUserGroups: {string.Join("|", mappingLogInfo.MappedUserGroups?.Select(x => x.Name))}.");
+                $"MappedUserGroups: {string.Join("|", mappingLogInfo.MappedUserGroups?.Select(x => x.Name) ?? Enumerable.Empty<string>())}.");
         }
 
         if (userMappingResult.UserTypeInfoDto is not null)
