@@ -1,6 +1,7 @@
 using System.IdentityModel.Tokens.Jwt;
 using System.Text;
 using DomainServices.Interfaces.Security;
+using DomainServices.Interfaces.Security.ActiveDirectory;
 using DomainServices.Security.Helpers;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.IdentityModel.Tokens;
@@ -61,5 +62,14 @@ public class AuthenticationRestApiServiceTests(RestApiHostFixture host)
 
         Assert.False(refreshed.Success);
         Assert.Null(refreshed.Token);
+    }
+
+    [Fact]
+    public async Task Windows_login_without_a_domain_is_refused_for_active_directory_sign_in()
+    {
+        using var scope = host.NewRequest();
+
+        Assert.False(await scope.ServiceProvider.GetRequiredService<IActiveDirectoryLoginParser>().CheckIfParsedLoginIsValid("anna", "anna", host.SiteCode));
+        Assert.Equal(Guid.Empty, (await scope.ServiceProvider.GetRequiredService<IActiveDirectorySubservice>().GetActiveDirectoryLoginInfo("anna", host.SiteCode)).SiteId);
     }
 }

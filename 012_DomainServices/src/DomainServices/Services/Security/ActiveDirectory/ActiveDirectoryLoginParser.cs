@@ -67,7 +67,7 @@ internal class ActiveDirectoryLoginParser : IActiveDirectoryLoginParser
             return result;
         }
 
-        return null;
+        return new ActiveDirectoryUserCredentialsInfoDto();
     }
 
     public string PrepareFullActiveDirectoryLogin(string domainName, string userLogin)
@@ -79,8 +79,8 @@ internal class ActiveDirectoryLoginParser : IActiveDirectoryLoginParser
         string siteCode)
     {
         var parsingResult = ParseUserCredentials(loginToParse);
-        // The parse result is dereferenced directly, so a login with the wrong number of
-        // separators reaches this call as null.
+        // The parse result is never null; a login with the wrong number of separators yields
+        // an empty result that fails this check.
         if (!parsingResult.IsValid())
         {
             return false;
