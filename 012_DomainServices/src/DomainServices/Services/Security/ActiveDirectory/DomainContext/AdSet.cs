@@ -52,7 +52,7 @@ public abstract class AdSet<T> : IAdSet<T> where T : class
         if (!String.IsNullOrEmpty(propertyfilter))
         {
             // The property filter is ANDed with the class, e.g.
-            // "(&(objectClass=user)(samaccountname=x))"; the value goes in as given.
+            // "(&(objectClass=user)(samaccountname=x))"; the value is escaped when it is set.
             filter = $"(&{filter}({propertyfilter}))";
         }
 
@@ -116,9 +116,33 @@ public abstract class AdSet<T> : IAdSet<T> where T : class
     {
         var propertyName = GetAdPropertyName(propertyExpr);
         // Only one filter is kept; a second call replaces the first.
-        propertyfilter = $"{propertyName}={filterValue}";
+        propertyfilter = $"{propertyName}={EscapeLdapFilterValue(filterValue)}";
 
         return this;
+    }
+
+    private static string EscapeLdapFilterValue(string value)
+    {
+        if (value == null)
+        {
+            return value;
+        }
+
+        var sb = new System.Text.StringBuilder();
+        foreach (var c in value)
+        {
+            switch (c)
+            {
+                case '\\': sb.Append(@"\5c"); break;
+                case '*': sb.Append(@"\2a"); break;
+                case '(': sb.Append(@"\28"); break;
+                case ')': sb.Append(@"\29"); break;
+                case '\0': sb.Append(@"\00"); break;
+                default: sb.Append(c); break;
+            }
+        }
+
+        return sb.ToString();
     }
 
     private R QuerySearcher<R>(Func<DirectorySearcher, R> searcherAction)
