@@ -47,12 +47,11 @@ public class SimulationSchedulerService : ISimulationSchedulerService
                 };
             }
 
-            // Saves when validation returned nothing, or when every result the caller confirmed is
-            // among the new results. An empty confirmed list also passes, because All on an empty
-            // sequence is true.
+            // Saves when validation returned nothing, or when every new result is among the
+            // results the caller confirmed.
             if (validationResults.Count() == 0 ||
                 (contract.ConfirmedValidationResults != null &&
-                 contract.ConfirmedValidationResults.All(validationResults.Contains)))
+                 validationResults.All(contract.ConfirmedValidationResults.Contains)))
             {
                 await this.dateSetterService.SetEventDate(contract);
 
@@ -96,11 +95,11 @@ public class SimulationSchedulerService : ISimulationSchedulerService
                 };
             }
 
-            // Same confirmation rule as for events: no results, or all confirmed results present
-            // in the new set.
+            // Same confirmation rule as for events: no results, or all new results present
+            // in the confirmed set.
             if (validationResults.Count() == 0 ||
                 (contract.ConfirmedValidationResults != null &&
-                 contract.ConfirmedValidationResults.All(validationResults.Contains)))
+                 validationResults.All(contract.ConfirmedValidationResults.Contains)))
             {
                 await this.dateSetterService.SetMessageDate(contract);
 
