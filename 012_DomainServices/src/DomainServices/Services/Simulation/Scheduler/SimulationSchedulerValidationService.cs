@@ -121,7 +121,7 @@ public class SimulationSchedulerValidationService : ISimulationSchedulerValidati
                             currentSimulationTimerDate))
                     //validation of messages which have date changed just by offset of trigger message
                     .Union(messagesBeforeOffset
-                    .Where(x => !contract.IsMessageDeployment)
+                    .Where(x => !contract.IsMessageDeployment && x.Date.HasValue)
                     .Select(message => new ValidateSimulationMessageDateResultContract
                     {
                         MissionId = mission.Id,
