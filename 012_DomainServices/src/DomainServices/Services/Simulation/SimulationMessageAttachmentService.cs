@@ -166,7 +166,10 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
                         attachmentsContract,
                         simulationMessageId,
                         siteId);
-                events.Add(attachmentsEvent);
+                lock (events)
+                {
+                    events.Add(attachmentsEvent);
+                }
 
                 return new DomainModel.Entitites.Messages.SimulationMessageAttachment
                 {
