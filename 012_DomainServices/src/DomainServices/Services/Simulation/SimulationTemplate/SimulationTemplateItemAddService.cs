@@ -42,7 +42,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
     private readonly IUserService _userService;
 
     /// <summary>
-    /// Shared by every instance of this service; it allows one counting query at a time within this
+    /// Shared by every instance of this service; it allows one event add at a time within this
     /// process.
     /// </summary>
     static readonly SemaphoreSlim semaphoreSlim = new SemaphoreSlim(1);
@@ -71,6 +71,7 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
     public async Task<SetSimulationEventDateResultContract> AddEvent(AddSimulationEventContract contract)
     {
         var scope = _dataContextProvider.CreateTransactionScope();
+        await semaphoreSlim.WaitAsync();
         try
         {
             var result = new SetSimulationEventDateResultContract { Success = true };
@@ -146,6 +147,8 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
         finally
         {
             scope?.Dispose();
+            //ensure that the semaphore will always be released
+            semaphoreSlim.Release();
         }
     }
 
@@ -174,21 +177,10 @@ internal class SimulationTemplateItemAddService : ISimulationTemplateItemAddServ
     /// </summary>
     private async Task<string> GetEventLocalNumber(Guid simulationMissionId)
     {
-        try
-        {
-            // The static semaphore serialises counting across all instances in this process only,
-            // and it is released before the new event is saved, so two adds can still read the
-            // same count and receive the same letter.
-            await semaphoreSlim.WaitAsync();
-
-            var storybookEventsQuery = _simulationEventRepository.GetMany(e => e.MissionId == simulationMissionId);
-            return GetNextLocalNumber(await storybookEventsQuery.CountAsync());
-        }
-        finally
-        {
-            //ensure that the semaphore will always be released
-            semaphoreSlim.Release();
-        }
+        // The caller holds the static semaphore until the new event is committed, which serialises
+        // numbering across all instances in this process only.
+        var storybookEventsQuery = _simulationEventRepository.GetMany(e => e.MissionId == simulationMissionId);
+        return GetNextLocalNumber(await storybookEventsQuery.CountAsync());
     }
     public string GetNextLocalNumber(int simulationEventsCount)
     {
