@@ -99,7 +99,7 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
             {
                 Contract = new ListIdsContract
                 {
-                    Ids = new List<Guid> { contract.SimulationTemplateId }
+                    Ids = new List<Guid> { contract.Id }
                 },
                 SimulationEntityType = eventType
             };
