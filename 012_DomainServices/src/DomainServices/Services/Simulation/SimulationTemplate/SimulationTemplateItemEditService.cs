@@ -181,7 +181,7 @@ namespace DomainServices.Services.Simulation.SimulationTemplate
                     await simulationInformationRepository.UpdateAsync(informationItem);
                     await scope.CommitAsync();
                     // Sync payload for the information entry, sent only after a successful commit.
-                    var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationInformation>>(SyncSimulationEntityContract<SimulationInformation>.FromEntity(informationItem, Enums.SyncSimulationItemTypeEnum.Event), informationItem.DateModified);
+                    var eventContract = new BaseSynchronizationUpdateContract<SyncSimulationEntityContract<SimulationInformation>>(SyncSimulationEntityContract<SimulationInformation>.FromEntity(informationItem, Enums.SyncSimulationItemTypeEnum.Information), informationItem.DateModified);
                     var syncEvent = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_SimulationEntity_Edit, SynchronizationEventCategory.Mission_SimulationEntity, informationItem.MissionId, eventContract, informationItem.Id, informationItem.SiteId);
                     await synchronizationEventEmitterService.EmitEvent(syncEvent, false);
                     return new SetSimulationInformationDateResultContract() { Success = true };
