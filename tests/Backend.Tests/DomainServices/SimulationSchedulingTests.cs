@@ -1,7 +1,11 @@
+using System.Linq.Expressions;
 using Common.Enums;
+using DomainModel.Entitites;
 using DomainServices.Contracts.Simulation.Scheduler;
 using DomainServices.Interfaces.Simulation.Scheduler;
+using DomainServices.Services.Simulation;
 using DomainServices.Services.Simulation.Scheduler;
+using Framework.DataAccess.DataContext.Repositories;
 using Moq;
 
 namespace Backend.Tests.DomainServicesRules;
@@ -31,5 +35,21 @@ public class SimulationSchedulingTests
         change.ConfirmedValidationResults = [warning];
         Assert.True((await scheduler.SetEventDate(change)).Success);
         dates.Verify(d => d.SetEventDate(change), Times.Once);
+    }
+
+    [Fact]
+    public async Task Paused_timer_reads_as_the_simulation_start_plus_the_time_it_has_run()
+    {
+        var start = new DateTime(2026, 5, 4, 8, 0, 0, DateTimeKind.Utc);
+        var timer = new SimulationTimer
+        {
+            MissionId = Guid.NewGuid(), Mission = new Mission { SimulationStartDate = start },
+            IsStarted = false, ElapsedTimeTicks = TimeSpan.FromMinutes(90).Ticks,
+        };
+        var timers = new Mock<IRepository<SimulationTimer>>();
+        timers.Setup(r => r.GetFirstOrDefaultAsync(It.IsAny<Expression<Func<SimulationTimer, bool>>>(), It.IsAny<string[]>())).ReturnsAsync(timer);
+        var service = new SimulationTimerService(timers.Object, null, null, null, null, null);
+
+        Assert.Equal(start.AddMinutes(90), await service.GetCurrentTimerAsDateTime(timer.MissionId));
     }
 }

@@ -128,11 +128,11 @@ class SimulationTimerService : ISimulationTimerService
             return null;
         }
 
-        // A timer that is not running shows the start date itself. The stored ticks are not added
-        // here.
+        // A timer that is not running shows the start date plus the stored ticks.
         if (!simulationTimer!.IsStarted)
         {
-            return simulationTimer.Mission.SimulationStartDate;
+            return simulationStartDateTime.Value
+                .AddMilliseconds(simulationTimer.ElapsedTimeTicks / TimeSpan.TicksPerMillisecond);
         }
 
         var totalElapsedTimeInTicks = GetTotalElapsedTime(
