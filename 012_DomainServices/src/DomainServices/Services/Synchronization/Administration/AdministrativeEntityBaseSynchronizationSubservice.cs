@@ -42,7 +42,7 @@ namespace DomainServices.Services.Synchronization.Administration
         /// PublishStoredEvents runs, so a caller that defers must call it later or those events are
         /// never emitted.
         /// </summary>
-        private ConcurrentBag<BaseSynchronizationEvent> eventsToPublish;
+        private ConcurrentQueue<BaseSynchronizationEvent> eventsToPublish;
         
         public SynchronizationEventCategory EventCategory { get; set; }
         public SynchronizationEventType EventTypeWhenCreate { get; set; }
@@ -63,7 +63,7 @@ namespace DomainServices.Services.Synchronization.Administration
             this.repository = repository;
             this.synchronizationEventEmitterService = synchronizationEventEmitterService;
             this.entityPropertiesSetterService = entityPropertiesSetterService;
-            this.eventsToPublish = new ConcurrentBag<BaseSynchronizationEvent>();
+            this.eventsToPublish = new ConcurrentQueue<BaseSynchronizationEvent>();
 
             EventCategory = eventCategory;
             EventTypeWhenCreate = eventTypeWhenCreate;
@@ -96,7 +96,7 @@ namespace DomainServices.Services.Synchronization.Administration
                 entity.Id, createdEntitySiteId);
 
             if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-            else eventsToPublish.Add(@event);
+            else eventsToPublish.Enqueue(@event);
 
             return entity;
         }
@@ -137,7 +137,7 @@ namespace DomainServices.Services.Synchronization.Administration
                     entity.Id, createdEntitySiteId);
                 
                 if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-                else eventsToPublish.Add(@event);
+                else eventsToPublish.Enqueue(@event);
             }
 
             return entities;
@@ -166,7 +166,7 @@ namespace DomainServices.Services.Synchronization.Administration
                 entityToUpdate.Id, entityToUpdate.SiteId);
 
             if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-            else eventsToPublish.Add(@event);
+            else eventsToPublish.Enqueue(@event);
 
             return entityToUpdate;
         }

@@ -1,0 +1,105 @@
+using System.Linq.Expressions;
+using Common;
+using Common.Enums.EntityEnums;
+using Contracts.Administration.Counties;
+using DomainModel.Entitites;
+using DomainServices.Contracts.Mission.Enforcement;
+using DomainServices.Contracts.Mission.Resources;
+using DomainServices.Contracts.Synchronization;
+using DomainServices.Contracts.Synchronization.Common;
+using DomainServices.Contracts.Synchronization.Events;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Security.Sessions;
+using DomainServices.Services.Synchronization.Creators;
+using Framework.DataAccess.DataContext.Repositories;
+using MockQueryable;
+using Moq;
+using Services.CommonServices;
+using Services.Synchronization.Administration;
+using County = Entitites.County;
+
+namespace Backend.Tests.Synchronization;
+
+/// <summary>
+/// Synchronization events as the program builds them from stored rows (a client's incremental sync) and from
+/// deferred administrative changes, read back the way the receiving handlers read them.
+/// </summary>
+public class SynchronizationEventCreationTests
+{
+    private static readonly Guid MissionId = Guid.NewGuid();
+    private static readonly DateTime DateFrom = DateTime.UtcNow.AddHours(-1);
+
+    private static IRepository<T> Rows<T>(params T[] rows) where T : class, Framework.DataAccess.Entities.IEntity
+    {
+        var repository = new Mock<IRepository<T>>();
+        repository.Setup(r => r.GetMany(It.IsAny<Expression<Func<T, bool>>>()))
+            .Returns((Expression<Func<T, bool>> e) => rows.AsQueryable().Where(e).ToList().BuildMock());
+        repository.Setup(r => r.GetMany(It.IsAny<Expression<Func<T, bool>>>(), It.IsAny<string[]>()))
+            .Returns((Expression<Func<T, bool>> e, string[] _) => rows.AsQueryable().Where(e).ToList().BuildMock());
+        return repository.Object;
+    }
+
+    [Fact]
+    public async Task Incremental_sync_sends_a_damage_deleted_since_the_last_sync_as_a_delete_with_its_date()
+    {
+        var deleted = DateFrom.AddMinutes(5);
+        var damage = new Damage { Id = Guid.NewGuid(), Area = new OrganogramArea { MissionId = MissionId }, SymbolId = Guid.NewGuid(), DateCreated = DateFrom.AddHours(-1), DateModified = deleted, DeleteDate = deleted };
+
+        var events = await new MissionDamageSynchronizationEventCreator(Rows(damage)).CreateEvents(MissionId, DateFrom);
+
+        var delete = Assert.Single(events);
+        Assert.Equal(SynchronizationEventType.Mission_Damage_Delete, delete.EventType);
+        Assert.Equal(damage.Id, delete.Key);
+        Assert.Equal(deleted, delete.Contract.ToSpecifiedType<BaseSynchronizationDeleteContract>().DateDeleted);
+    }
+
+    [Fact]
+    public async Task Incremental_sync_sends_an_enforcement_contact_edited_since_the_last_sync_as_an_update_with_its_date()
+    {
+        var contact = new EnforcementContact { MissionId = MissionId, Name = "Liaison", DateCreated = DateFrom.AddHours(-1), DateModified = DateFrom.AddMinutes(5) };
+
+        var events = await new MissionEnforcementSynchronizationEventCreator(Rows<EnforcementTask>(), Rows(contact), null, null, null, null, null, null)
+            .CreateEvents(MissionId, DateFrom);
+
+        var update = Assert.Single(events);
+        Assert.Equal(SynchronizationEventType.Mission_Enforcement_UpdateContact, update.EventType);
+        var contract = update.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>();
+        Assert.Equal(contact.DateModified, contract.DateModified);
+        Assert.Equal("Liaison", contract.Contract.Name);
+    }
+
+    [Fact]
+    public async Task Incremental_sync_sends_a_mission_resource_edit_that_names_the_mission_resource()
+    {
+        var missionResource = new MissionResource
+        {
+            Id = Guid.NewGuid(), MissionId = MissionId, Name = "Engine 1", DateCreated = DateFrom.AddHours(-1), DateModified = DateFrom.AddMinutes(5),
+            Resource = new Resource { Id = Guid.NewGuid(), ResourceDevices = [], SingleMissionResourceDevices = [] }, MissionResourcePersonnel = [], MissionResourceDevices = [],
+        };
+
+        var events = await new MissionResourceSynchronizationEventCreator(null, Rows(missionResource), null).CreateEvents(MissionId, DateFrom);
+
+        var edit = Assert.Single(events);
+        Assert.Equal(SynchronizationEventType.Mission_Resource_Edit, edit.EventType);
+        Assert.Equal(missionResource.Id, edit.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<EditResourceInputContract>>().Contract.Id);
+    }
+
+    [Fact]
+    public async Task Deferred_add_and_update_of_one_entity_are_published_in_the_order_they_were_made()
+    {
+        var county = new County { Id = Guid.NewGuid(), Name = "North" };
+        var repository = new Mock<IRepository<County>>();
+        repository.Setup(r => r.GetSingleByIdAsync(county.Id, It.IsAny<Func<Guid, string>>())).ReturnsAsync(county);
+        var emitted = new List<SynchronizationEventType>();
+        var emitter = new Mock<ISynchronizationEventEmitterService>();
+        emitter.Setup(e => e.EmitEvent(It.IsAny<BaseSynchronizationEvent>(), It.IsAny<bool>()))
+            .Callback((BaseSynchronizationEvent e, bool _) => emitted.Add(e.EventType)).Returns(Task.CompletedTask);
+        var subservice = new CountiesSynchronizationSubservice(Mock.Of<IUserSessionManager>(), emitter.Object, repository.Object, new EntityPropertiesSetterService());
+
+        await subservice.Add(new CountyFormInputContract { Name = "North" }, new SynchronizationCreationParams(null, false));
+        await subservice.Update(new CountyFormInputContract { Id = county.Id, Name = "North 2" }, new SynchronizationModificationParams(null, false));
+        await subservice.PublishStoredEvents();
+
+        Assert.Equal([SynchronizationEventType.County_Create, SynchronizationEventType.County_Edit], emitted);
+    }
+}
