@@ -11,7 +11,7 @@ using Microsoft.EntityFrameworkCore;
 namespace DomainServices.Services.Synchronization.Creators
 {
     /// <summary>
-    /// Builds added or edited events for damages of one mission, found through the mission of their
+    /// Builds added, edited or deleted events for damages of one mission, found through the mission of their
     /// area.
     /// </summary>
     public class MissionDamageSynchronizationEventCreator : ISynchronizationMissionEventCreator
@@ -39,7 +39,7 @@ namespace DomainServices.Services.Synchronization.Creators
 
             foreach (var damage in await damages.OrderBy(a => a.DateModified).ToListAsync())
             {
-                // Soft-deleted damages, those with a DeleteDate, produce no event at all.
+                // Soft-deleted damages, those with a DeleteDate, produce a delete event on an incremental sync only.
                 if (damage.DeleteDate == null)
                 {
                     // Created after dateFrom means added; created at or before it means edited. A
@@ -55,6 +55,10 @@ namespace DomainServices.Services.Synchronization.Creators
                     {
                         events.Add(PrepareEditedDamageEvent(damage, damage.Area.MissionId.Value));
                     }
+                }
+                else if (dateFrom.HasValue)
+                {
+                    events.Add(PrepareDeletedOrganogramEvent(damage, damage.Area.MissionId.Value));
                 }
             }
 
@@ -100,11 +104,14 @@ namespace DomainServices.Services.Synchronization.Creators
         }
 
         /// <summary>
-        /// A delete event has no payload; only the id and site identify the damage to remove.
+        /// A delete event carries only the deletion date; the id and site identify the damage to
+        /// remove.
         /// </summary>
         private static BaseMissionSynchronizationEvent PrepareDeletedOrganogramEvent(Damage damage, Guid missionId)
         {
-            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Damage_Delete, SynchronizationEventCategory.Mission_Damage, missionId, null, damage.Id, damage.SiteId);
+            var syncContract = new BaseSynchronizationDeleteContract(damage.DeleteDate.Value);
+
+            return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Damage_Delete, SynchronizationEventCategory.Mission_Damage, missionId, syncContract, damage.Id, damage.SiteId);
         }
     }
 }
