@@ -55,14 +55,15 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
         var enforcementContactQuery = enforcementContactRepository.GetMany(a => a.MissionId == missionId);
         var events = new List<BaseMissionSynchronizationEvent>();
         if (dateFrom.HasValue)
-            enforcementContactQuery = enforcementContactQuery.Where(a => a.DateCreated >= dateFrom.Value);
+            enforcementContactQuery = enforcementContactQuery.Where(a =>
+                a.DateCreated >= dateFrom.Value || a.DateModified >= dateFrom.Value);
         var items2 = await enforcementContactQuery.ToListAsync();
         foreach (var item in items2)
         {
-            // The query keeps records with DateCreated >= dateFrom but this test is strict, so
-            // only a record created exactly at dateFrom becomes a "changed" event. For example,
-            // with dateFrom 10:00, a record created at 10:00 is changed, one at 10:01 is created,
-            // and one at 09:59 is never loaded.
+            // The query keeps records created or modified at or after dateFrom; a record created
+            // after dateFrom is a "created" event and any other loaded record is "changed". For
+            // example, with dateFrom 10:00, a record created at 10:00 is changed, one at 10:01 is
+            // created, and one at 09:59 is loaded as changed only if modified at or after 10:00.
             if (!dateFrom.HasValue || item.DateCreated > dateFrom)
                 events.Add(PrepareCreatedEnforcementContactEvent(item));
             else
@@ -136,14 +137,15 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
     }
 
     /// <summary>
-    /// This differs from the created variant only in the event type.
+    /// This differs from the created variant in the event type and in the update contract, which
+    /// carries DateModified as the receiver reads it.
     /// </summary>
     private static BaseMissionSynchronizationEvent PrepareEditedEnforcementContactEvent(
         EnforcementContact organogramArea)
     {
         var values = AddEnforcementContactContract.FromEntity(organogramArea);
         var contract =
-            new BaseSynchronizationCreateContract<AddEnforcementContactContract>(values,
+            new BaseSynchronizationUpdateContract<AddEnforcementContactContract>(values,
                 organogramArea.DateModified);
         return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_UpdateContact,
             SynchronizationEventCategory.Mission, organogramArea.MissionId, contract, organogramArea.Id,
