@@ -291,7 +291,7 @@ namespace DomainServices.Services.Synchronization.Creators
                 DistrictId = missionResource.DistrictId,
                 Email = missionResource.Email,
                 FMSStatus = missionResource.InMissionFMSStatusEnum,
-                Id = missionResource.Resource.Id,
+                Id = missionResource.Id,
                 Information = missionResource.Information,
                 IsGroupingResource = missionResource.IsGroupingResource,
                 AllowDuplicatedName = true,
