@@ -225,13 +225,13 @@ public class MissionVictimSynchronizationEventHandler(
     /// </summary>
     private static void RecalculateAddMultipleVictimsContractTriageCounts(List<VictimForAddMultipleSynchronizationContract> victimsToAdd, AddMultipleVictimsSynchronizationContract multipleVictimsContract)
     {
-        // A combination with no victims left gets no SetTriageCount call, so any value it already
-        // had in the contract stays.
-        var result = victimsToAdd.GroupBy(x => new { x.TriageType, x.GenderAge })
+        // A combination with no victims left is set to zero, so no value it already had in the
+        // contract stays.
+        var result = multipleVictimsContract.MultipleVictimsSynchronizationInfo.GroupBy(x => new { x.TriageType, x.GenderAge })
             .Select(x => new
             {
                 x.Key,
-                Count = x.Count()
+                Count = x.Count(v => victimsToAdd.Contains(v))
             })
             .ToList();
 
