@@ -10,11 +10,16 @@ namespace DomainServices.Services.Synchronization.Handlers;
 public class SynchronizationHandlerScopeProvider : ISynchronizationHandlerScopeProvider
 {
     private SynchronizationHandlerScope? currentSynchronizationHandlerScope;
+    private int nestedBeginCount;
     
     public SynchronizationHandlerScope Begin(UserSessionContract? userSessionContract)
     {
         // When a scope is already active, the existing one is returned and the new session is
         // ignored. An outer scope's session wins over an inner one's.
+        if (currentSynchronizationHandlerScope is not null)
+        {
+            nestedBeginCount++;
+        }
         currentSynchronizationHandlerScope ??= new SynchronizationHandlerScope(this, userSessionContract);
         
         return currentSynchronizationHandlerScope;
@@ -51,8 +56,13 @@ public class SynchronizationHandlerScopeProvider : ISynchronizationHandlerScopeP
 
         public void Dispose()
         {
-            // Clears the current scope no matter which holder disposes, so an inner using block
-            // ends the outer scope too.
+            // A nested holder from Begin only releases its own share; the scope is cleared when
+            // the outermost holder disposes.
+            if (this.scopeProvider.nestedBeginCount > 0)
+            {
+                this.scopeProvider.nestedBeginCount--;
+                return;
+            }
             this.scopeProvider.currentSynchronizationHandlerScope = null;
         }
     }
