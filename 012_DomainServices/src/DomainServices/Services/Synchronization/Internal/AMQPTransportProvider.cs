@@ -205,7 +205,7 @@ namespace DomainServices.Services.Synchronization.Internal
                 !TryTransition(ConnectionState.Connecting, ConnectionState.Disconnecting))
                 return;
 
-            await DeleteLock.WaitAsync();
+            await ConnectionLock.WaitAsync();
             try
             {
                 await DeleteConnectionCoreAsync();
@@ -217,7 +217,7 @@ namespace DomainServices.Services.Synchronization.Internal
             }
             finally
             {
-                DeleteLock.Release();
+                ConnectionLock.Release();
             }
         }
 
@@ -743,7 +743,9 @@ namespace DomainServices.Services.Synchronization.Internal
                 {
                     // PublishBaseMessageAsync reports failure through its return value, so this
                     // catch sees only exceptions it lets through.
-                    await PublishBaseMessageAsync(nackEx, "", message, headers);
+                    var sent = await PublishBaseMessageAsync(nackEx, "", message, headers);
+                    if (!sent)
+                        logger.Error(new InvalidOperationException("Message was not published to the Nack exchange."), "Error while sending message to Nack: " + message);
                 }
                 catch (Exception e)
                 {
