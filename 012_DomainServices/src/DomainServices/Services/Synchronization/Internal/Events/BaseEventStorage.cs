@@ -212,8 +212,8 @@ namespace DomainServices.Services.Synchronization.Internal.Events
         {
             // Matches on both Id and MissionId, so an event under a different mission is not
             // found.
-            var item = await this.GetRepository().GetSingleAsync(a => a.Id == eventId && a.MissionId == missionId);
-            return EntityToMissionEvent(item);
+            var item = await this.GetRepository().GetFirstOrDefaultAsync(a => a.Id == eventId && a.MissionId == missionId);
+            return item == null ? null : EntityToMissionEvent(item);
         }
 
         #region ClearEvents
@@ -281,7 +281,7 @@ namespace DomainServices.Services.Synchronization.Internal.Events
             var item = await this.GetRepository().GetFirstOrDefaultAsync(a => a.Id == eventId);
             // This lookup is not limited to global events, and a mission row is returned as a
             // plain BaseSynchronizationEvent without its MissionId.
-            return EntityToEvent(item);
+            return item == null ? null : EntityToEvent(item);
         }
 
         public async Task<List<BaseDocumentArchiveSynchronizationEvent>> GetDocumentsEvents(int batchSize)
