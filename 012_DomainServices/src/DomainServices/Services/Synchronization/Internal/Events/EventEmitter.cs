@@ -184,9 +184,8 @@ namespace DomainServices.Services.Synchronization.Internal.Events
 
                 if (item != null) {
                     var events = transactionalEvents.Select(a => a.CurrentEvent).ToList();
-                    // Headers come from the event itself, not the TransactionalEvent headers
-                    // passed to AddEvent.
-                    await eventEmitter.Emit(events, item.ExchangeName, item.ShouldStore, item.ShouldPublish, item.ShouldBeInternalQueue, item.Context, item.CurrentEvent.Headers);
+                    // Headers come from the TransactionalEvent headers passed to AddEvent.
+                    await eventEmitter.Emit(events, item.ExchangeName, item.ShouldStore, item.ShouldPublish, item.ShouldBeInternalQueue, item.Context, item.Headers);
                 }
             }
 
