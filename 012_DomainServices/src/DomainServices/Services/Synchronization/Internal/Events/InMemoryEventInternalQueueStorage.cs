@@ -69,18 +69,18 @@ namespace DomainServices.Services.Synchronization.Internal.Events
             ArgumentNullException.ThrowIfNull(baseSynchronizationEvent);
             ArgumentNullException.ThrowIfNull(headers);
 
-            // The factory can run more than once under contention, so a worker may start for a
-            // queue that loses the race and is then never filled.
+            // The factory can run more than once under contention, so the worker is started only
+            // for the queue that is actually stored.
             var queue = queueContainer.GetOrAdd(name, key => {
                 var q = new BlockingCollection<KeyValuePair<ConsumableMessage, List<string>>>();
 
-                // if processing has started, add worker for the newly created queue
-                if (_processingStarted && _processingCts != null && !_processingCts.IsCancellationRequested) {
-                    StartWorkerForQueue(key, q, _processingCts.Token);
-                }
-
                 return q;
             });
+
+            // if processing has started, add worker for the stored queue (no-op if one exists)
+            if (_processingStarted && _processingCts != null && !_processingCts.IsCancellationRequested) {
+                StartWorkerForQueue(name, queue, _processingCts.Token);
+            }
 
             // Add throws once the queue has been completed or disposed by RemoveInternalQueue or
             // Dispose.
@@ -132,18 +132,25 @@ namespace DomainServices.Services.Synchronization.Internal.Events
 
         private void StartWorkerForQueue(string name, BlockingCollection<KeyValuePair<ConsumableMessage, List<string>>> queue, CancellationToken cancellationToken) {
             // do not start a second worker for the same queue
-            _workers.GetOrAdd(name, _ => Task.Run(async () => {
+            lock (_workers) {
+            if (_workers.ContainsKey(name)) return;
+            _workers[name] = Task.Run(async () => {
                 try {
                     // use GetConsumingEnumerable with cancellation token to stop on shutdown
                     foreach (var kv in queue.GetConsumingEnumerable(cancellationToken)) {
                         // handler is guaranteed non-null (we validated on StartProcessing).
                         // pass queue name as 2nd param
-                        await _handler!(kv.Key, name, kv.Value).ConfigureAwait(false);
+                        try {
+                            await _handler!(kv.Key, name, kv.Value).ConfigureAwait(false);
+                        } catch (Exception) {
+                            // a failing message does not stop consumption of the queue
+                        }
                     }
                 } catch (OperationCanceledException) {
                     // expected during shutdown
                 }
-            }, cancellationToken));
+            }, cancellationToken);
+            }
         }
 
         /// <summary>
