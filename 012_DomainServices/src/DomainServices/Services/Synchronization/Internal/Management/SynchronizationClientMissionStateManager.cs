@@ -128,8 +128,10 @@ namespace DomainServices.Services.Synchronization.Internal.Management
                 foreach (var Id in allawedDepatmentIdList ?? new List<Guid>())
                 {
                     // A stored allowed id that is missing from the built tree makes
-                    // GetDepartmentFromTree return null, and GetAllChildIds then throws on null.
-                    childsIds.AddRange(GetAllChildIds(GetDepartmentFromTree(departmentsTree, Id)));
+                    // GetDepartmentFromTree return null, and such an id adds no children.
+                    var node = GetDepartmentFromTree(departmentsTree, Id);
+                    if (node != null)
+                        childsIds.AddRange(GetAllChildIds(node));
                 }
                 // Widens the allowed set to whole subtrees. For example, if allowed is {A} and A
                 // has child B with grandchild C, the result is {A, B, C}.
@@ -145,6 +147,7 @@ namespace DomainServices.Services.Synchronization.Internal.Management
                 missions.AddRange(missionRepository.GetMany(m => (m.MainDepartmentStationId.HasValue && !allawedDepatmentIdList.Contains(m.MainDepartmentStationId.Value)) || (!m.MainDepartmentStationId.HasValue && !allowdMissionIds.Contains(m.Id))).Select(m => m.Id).ToList());
                 missions = missions.Distinct()
                     .ToList();
+                allowdMissionIds.AddRange(missionRepository.GetMany(m => m.MainDepartmentStationId.HasValue && allawedDepatmentIdList.Contains(m.MainDepartmentStationId.Value)).Select(m => m.Id).ToList());
                 // Any allowed share wins. A mission shared with both an allowed and a disallowed
                 // department is kept, because it is removed from the list here.
                 foreach (var alloewdMission in allowdMissionIds)
