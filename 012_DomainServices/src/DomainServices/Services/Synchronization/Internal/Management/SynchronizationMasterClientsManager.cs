@@ -402,9 +402,9 @@ namespace DomainServices.Services.Synchronization.Internal.Management
             }
             else
             {
-                // Only a client not in the Cancelled or Clean state gets its missions and cursors
-                // reset here.
-                if ((client.State != ClientDataBaseState.New || client.State != ClientDataBaseState.Updating) &&
+                // Only a client not in the New, Updating, Cancelled or Clean state gets its missions
+                // and cursors reset here.
+                if ((client.State != ClientDataBaseState.New && client.State != ClientDataBaseState.Updating) &&
                     client.State != ClientDataBaseState.Cancelled && client.State != ClientDataBaseState.Clean)
                 {
                     // The reset makes the client start again as new: its mission rows are deleted,
