@@ -82,9 +82,10 @@ internal class SynchronizationClientAvailableDepartmentStationSubservice : ISync
             }
             catch (Exception e)
             {
-                // Any failure rolls the whole transaction back and the exception goes no further,
-                // so callers never see that the update failed.
+                // Any failure rolls the whole transaction back and the exception is passed on
+                // to the caller.
                 transaction.Rollback();
+                throw;
             }
         }
     }
