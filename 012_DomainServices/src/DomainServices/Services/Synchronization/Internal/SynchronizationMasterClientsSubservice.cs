@@ -172,7 +172,9 @@ public class SynchronizationMasterClientsSubservice : ISynchronizationMasterClie
 
         var contract = new SynchronizationClientDataContract
                        {
-                           Name = client.Name
+                           Name          = client.Name,
+                           IsActive      = client.IsActive,
+                           VersionNumber = client.VersionNumber
                        };
 
         // The queues were deleted just above, so they are recreated and the session queues rebound
