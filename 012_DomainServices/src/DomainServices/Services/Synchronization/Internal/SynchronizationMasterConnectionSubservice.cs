@@ -42,8 +42,8 @@ public class SynchronizationMasterConnectionSubservice : ISynchronizationMasterC
     }
 
     /// <summary>
-    /// Any failure is caught and dropped, so a broker that is down leaves this step unfinished
-    /// without the caller knowing.
+    /// Any failure is passed on to the caller, so a broker that is down does not leave this step
+    /// unfinished unnoticed.
     /// </summary>
     private async Task CreateDistributedExchanges()
     {
@@ -63,6 +63,7 @@ public class SynchronizationMasterConnectionSubservice : ISynchronizationMasterC
         }
         catch (Exception)
         {
+            throw;
         }
     }
 
@@ -73,7 +74,7 @@ public class SynchronizationMasterConnectionSubservice : ISynchronizationMasterC
 
     /// <summary>
     /// Exchanges come before the client queues because binding a queue needs its exchange to exist
-    /// already. Any exception stops the loop and is then swallowed.
+    /// already. Any exception stops the loop and is passed on to the caller.
     /// </summary>
     private async Task CreateMissingMainExchanges()
     {
@@ -126,6 +127,7 @@ public class SynchronizationMasterConnectionSubservice : ISynchronizationMasterC
          }
         catch (Exception)
         {
+            throw;
         }
     }
 }
