@@ -117,12 +117,12 @@ public class SynchronizationMasterEventsSubservice : ISynchronizationMasterEvent
         Exception exceptionHolder = null;
         try
         {
-            // Nothing commits the transaction, so disposing it without a commit rolls back the
-            // deletes.
+            // The transaction is committed after the deletes; on error it is rolled back.
             await using var trx = await dataEntitiesContext.Database.BeginTransactionAsync();
             try
             {
                 var numberOfDeletedRows = await dataEntitiesContext.Database.ExecuteSqlRawAsync(sqlCommand);
+                await trx.CommitAsync();
                 logger.Info($"Cleaning service for SynchronizationMasterEvent table successful. In total {numberOfDeletedRows} rows affected.");
             }
             catch (Exception ex)
