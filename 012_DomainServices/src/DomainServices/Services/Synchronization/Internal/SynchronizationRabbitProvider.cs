@@ -59,7 +59,14 @@ public class SynchronizationRabbitProvider : ISynchronizationRabbitProvider
 
     public async void ConsumeFromQueue(string queueName)
     {
-        await transportProvider.ConsumeFromQueueAsync(queueName);
+        try
+        {
+            await transportProvider.ConsumeFromQueueAsync(queueName);
+        }
+        catch (Exception ex)
+        {
+            System.Diagnostics.Trace.TraceError($"Consuming from queue {queueName} failed: {ex}");
+        }
     }
 
     public async Task CreateQueue(string queueName)
