@@ -86,6 +86,8 @@ public class CustomizableSynchronizationStrategy : ISynchronizationStrategy
     private List<Guid> GetAllChildIds(DepartmentsContract node)
     {
         var ids = new List<Guid>();
+        if (node == null)
+            return ids;
         foreach (var child in node.Children)
         {
             ids.Add(child.Id);
@@ -122,7 +124,7 @@ public class CustomizableSynchronizationStrategy : ISynchronizationStrategy
             foreach (var departmentsId in allowedDepartmentsIds ?? new List<Guid>())
             {
                 // GetDepartmentFromTree returns null for a stored station id that is not in the
-                // tree, and GetAllChildIds would then throw on node.Children.
+                // tree, and GetAllChildIds then returns an empty list.
                 childsIds.AddRange(GetAllChildIds(GetDepartmentFromTree(departmentsTree, departmentsId)));
             }
 
