@@ -1,5 +1,6 @@
 using MiviZo.RestApi.Contracts.Resource;
 using System;
+using System.Globalization;
 using System.Linq;
 
 namespace DomainServices.Services.Telemetry.TelemetryDataExtension;
@@ -22,7 +23,7 @@ public abstract class TelemetryDataDroneOrientation
 
         // Returns null when the value does not parse, which the caller treats like a missing
         // reading.
-        return double.TryParse(telemetryValue.Value, out var value) ? value : null;
+        return double.TryParse(telemetryValue.Value, NumberStyles.Float, CultureInfo.InvariantCulture, out var value) ? value : null;
     }
 
     protected bool HasValueChanged(double? a, double? b)

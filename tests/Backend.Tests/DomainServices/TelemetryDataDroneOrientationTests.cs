@@ -1,0 +1,25 @@
+using System.Globalization;
+using DomainServices.Services.Telemetry.TelemetryDataExtension;
+using MiviZo.RestApi.Contracts.Resource;
+
+namespace Backend.Tests.DomainServicesRules;
+
+public class TelemetryDataDroneOrientationTests
+{
+    [Fact]
+    public void Pitch_with_a_decimal_point_parses_the_same_under_a_decimal_comma_culture()
+    {
+        var previous = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            var value = new TelemetryDataPitch().GetValue([new TelemetryDataRowRestApiContract { Name = "Pitch", Value = "12.5" }]);
+
+            Assert.Equal(12.5, value);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = previous;
+        }
+    }
+}
