@@ -58,7 +58,8 @@ internal sealed class EnforcementContactsTemplateSubservice
         // mission contacts whose area is not cloned.
         IEnumerable<IGrouping<(Guid? OrganogramAreaId, string Group), EnforcementContact>> linkedOrgAreaContactGroups =
             entities
-                .Where(x => clonedEntityDto.ClonedOrganogramAreas.Keys.Contains(x.OrganogramAreaId!.Value))
+                .Where(x => x.OrganogramAreaId.HasValue
+                            && clonedEntityDto.ClonedOrganogramAreas.Keys.Contains(x.OrganogramAreaId.Value))
                 .GroupBy(x => (x.OrganogramAreaId, Group: x.Type == EnforcementContactTypeEnum.Contact
                     ? "Contact"
                     : x.Type == EnforcementContactTypeEnum.Command
@@ -156,7 +157,7 @@ internal sealed class EnforcementContactsTemplateSubservice
             }
 
             // Clone additional mission contacts
-            for (int i = missionContactsToClone.Count; i < clonedContacts.Count; i++)
+            for (int i = mtdContactsToClone.Count; i < clonedContacts.Count; i++)
             {
                 AddEnforcementContactContract existingContactContract = clonedContacts[i];
 
