@@ -319,6 +319,7 @@ internal class OrganogramTemplateSubservice : IOrganogramTemplateSubservice
         else
         {
             updatedAreaId = await organogramAreaRepository.AddAsync(targetOrganogramItem);
+            await StoreOrganogramAreaContract(targetOrganogramItem, clonedEntityDto);
             // A newly added command or dispatch is published immediately. It is not added to
             // areasToUpdate, so it is not published a second time later.
             await organogramSynchronizationSubservice.PublishCreateOrganogramAreaGrpcEvent(targetOrganogramItem, missionId);
