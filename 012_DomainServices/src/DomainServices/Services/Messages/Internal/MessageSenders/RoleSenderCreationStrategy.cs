@@ -65,9 +65,10 @@ namespace DomainServices.Services.Messages.Internal.MessageSenders
 
             // While handling a synchronization event, department usage follows whether the current
             // session has a department station, not the site setting.
+            bool isDepartmentsUsageEnabled;
             if (messageSynchronizationContextProvider.GetContext()?.IsHandlingSynchronizationEvent ?? false)
             {
-                this.isDepartmentsUsageEnabled = userSessionManager.GetCurrentUserSession().GetAwaiter().GetResult().DepartmentStationId.HasValue;
+                isDepartmentsUsageEnabled = userSessionManager.GetCurrentUserSession().GetAwaiter().GetResult().DepartmentStationId.HasValue;
             }
             else
             {
@@ -77,6 +78,7 @@ namespace DomainServices.Services.Messages.Internal.MessageSenders
                         .GetValueAsync<bool>(c=>c.IsDepartmentsUsageEnabled)
                         .GetAwaiter()
                         .GetResult();
+                isDepartmentsUsageEnabled = this.isDepartmentsUsageEnabled.Value;
             }
             var departmentEnabled = this.licenseManager
                 .GetLicense()
@@ -87,7 +89,7 @@ namespace DomainServices.Services.Messages.Internal.MessageSenders
             // With departments both enabled and licensed, a role sender needs a department;
             // otherwise it must have none. Example: RoleId set, DepartmentId null, departments on
             // and licensed gives false.
-            return this.isDepartmentsUsageEnabled.Value && departmentEnabled 
+            return isDepartmentsUsageEnabled && departmentEnabled 
                     ? createSenderDto.RoleId.HasValue && createSenderDto.DepartmentId.HasValue 
                     : createSenderDto.RoleId.HasValue && !createSenderDto.DepartmentId.HasValue;
         }
