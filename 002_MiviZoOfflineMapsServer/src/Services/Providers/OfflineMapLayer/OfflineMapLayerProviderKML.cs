@@ -72,7 +72,6 @@ public class OfflineMapLayerProviderKml : BaseOfflineMapLayerProvider
 	/// <remarks> For generic static map layer providers, this method is always returning null. </remarks>
 	public override Task<byte[]?> GetRawSubFileContentAsync(GetSubFileContract contract, OfflineMapsServerRepositoryItemDto itemObject)
 	{
-		// Returns a null task, not a task holding null.
-		return null;
+		return Task.FromResult<byte[]?>(null);
 	}
 }
