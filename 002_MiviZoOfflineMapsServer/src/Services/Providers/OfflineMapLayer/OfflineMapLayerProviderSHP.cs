@@ -110,6 +110,6 @@ public class OfflineMapLayerProviderShp : BaseOfflineMapLayerProvider
 	/// <remarks> For generic static map layer providers, this method is always returning null. </remarks>
 	public override Task<byte[]?> GetRawSubFileContentAsync(GetSubFileContract contract, OfflineMapsServerRepositoryItemDto itemObject)
 	{
-		return null;
+		return Task.FromResult<byte[]?>(null);
 	}
 }
