@@ -11,7 +11,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
 {
     class LmimsMapLinkedMapRemoveEventHandler : LmimsEventHandler<MapLinkedMapEventDto>
     {
-        public override MapEventCategory EventCategory => MapEventCategory.MapLayer;
+        public override MapEventCategory EventCategory => MapEventCategory.MapLinkedMap;
 
         public override MapEventType EventType => MapEventType.Remove;
 
@@ -24,7 +24,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
         {
             // Single throws when no linked map or more than one has this Id. The caller decides
             // whether that exception is logged or propagated.
-            MapLinkedMapStateDto linkedMap = mapState.LinkedMaps.Single(e => e.Id == eventDto.Id);
+            MapLinkedMapStateDto linkedMap = mapState.LinkedMaps.Single(e => e.Id == eventDto.LinkedMapId);
             mapState.LinkedMaps.Remove(linkedMap);
         }
     }
