@@ -11,7 +11,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
 {
     class LmimsMapLinkedMapAddEventHandler : LmimsEventHandler<MapLinkedMapEventDto>
     {
-        public override MapEventCategory EventCategory => MapEventCategory.MapLayer;
+        public override MapEventCategory EventCategory => MapEventCategory.MapLinkedMap;
 
         public override MapEventType EventType => MapEventType.Add;
 
@@ -27,7 +27,7 @@ namespace DomainServices.Services.Maps.State.Storage.InMemory.Maps.EventHandlers
             // throw.
             mapState.LinkedMaps.Add(new MapLinkedMapStateDto
             {
-                Id = eventDto.Id.Value,
+                Id = eventDto.LinkedMapId,
                 JsonData = eventDto.JsonData,
             });
         }
