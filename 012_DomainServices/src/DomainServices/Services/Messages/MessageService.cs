@@ -809,12 +809,11 @@ namespace DomainServices.Services.Messages
                 };
             }
 
-            // Warnings pass when there are none, or when every confirmed result is still among the
-            // current ones. Confirmed results are matched by equality. An empty confirmed list
-            // counts as confirming everything, while a null list does not.
+            // Warnings pass when there are none, or when every current result is among the
+            // confirmed ones. Confirmed results are matched by equality.
             if (validationResult.Count() == 0 ||
                 (simulationMessageDeployment.ConfirmedValidationResults != null &&
-                 simulationMessageDeployment.ConfirmedValidationResults.All(validationResult.Contains)))
+                 validationResult.All(simulationMessageDeployment.ConfirmedValidationResults.Contains)))
             {
                 return new SetSimulationMessageDateResultContract
                 {
