@@ -34,7 +34,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
   /// bag, so the order in which stored events are emitted is not guaranteed to match the order they
   /// were added.
   /// </summary>
-  private ConcurrentBag<BaseSynchronizationEvent> eventsToPublish = new();
+  private ConcurrentQueue<BaseSynchronizationEvent> eventsToPublish = new();
 
   public ResourceSynchronizationSubservice(
     IRepository<ResourceAdministrativeDepartmentStation> resourceAdministrativeDepartmentStationRepository,
@@ -86,7 +86,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
       var @event = PrepareEvent(SynchronizationEventType.Resource_Create, synchronizationContract, entitieToAdd.Id, siteId);
 
       if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-      else eventsToPublish.Add(@event);
+      else eventsToPublish.Enqueue(@event);
     }
 
     return entitiesToAdd;
@@ -106,7 +106,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
     var @event = PrepareEvent(SynchronizationEventType.Resource_Create, synchronizationContract, resourceEntity.Id, siteId);
 
     if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-    else eventsToPublish.Add(@event);
+    else eventsToPublish.Enqueue(@event);
 
     return resourceEntity;
   }
@@ -133,7 +133,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
     var @event = PrepareEvent(SynchronizationEventType.Resource_Edit, synchronizationContract, entity.Id, entity.SiteId);
 
     if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-    else eventsToPublish.Add(@event);
+    else eventsToPublish.Enqueue(@event);
 
     return entity;
   }
@@ -211,7 +211,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
     var @event = PrepareEvent(SynchronizationEventType.Resource_EditResourceFromAPILogic, synchronizationContract, entity.Id, entity.SiteId);
 
     if (syncParams.PublishImmediately) await synchronizationEventEmitterService.EmitEvent(@event);
-    else eventsToPublish.Add(@event);
+    else eventsToPublish.Enqueue(@event);
 
     return entity;
   }
