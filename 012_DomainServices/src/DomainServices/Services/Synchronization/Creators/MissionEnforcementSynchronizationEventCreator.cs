@@ -76,12 +76,13 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
             enforcementTaskRepository.GetMany(a => a.OrganogramArea.MissionId == missionId,
                 new[] { nameof(EnforcementTask.OrganogramArea) });
         if (dateFrom.HasValue)
-            enforcementTaskQuery = enforcementTaskQuery.Where(a => a.DateCreated >= dateFrom.Value);
+            enforcementTaskQuery = enforcementTaskQuery.Where(a =>
+                a.DateCreated >= dateFrom.Value || a.DateModified >= dateFrom.Value);
         var items3 = await enforcementTaskQuery.ToListAsync();
         foreach (var item in items3)
         {
             // This uses the same rule as contacts: with no dateFrom every task is "created", and
-            // otherwise only a task created exactly at dateFrom is "changed".
+            // otherwise a task created at or before dateFrom is "changed".
             if (!dateFrom.HasValue || item.DateCreated > dateFrom)
                 events.Add(PrepareCreatedEnforcementTaskEvent(item, missionId));
             else
@@ -92,16 +93,16 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
     }
 
     /// <summary>
-    /// This builds the same payload as the created variant and differs only in the event type. The
-    /// contract is stamped with DateCreated.
+    /// This builds the same payload as the created variant in the update contract the receiver
+    /// reads, stamped with DateModified.
     /// </summary>
     private BaseMissionSynchronizationEvent PrepareEditedEnforcementTaskEvent(EnforcementTask item,
         Guid missionId)
     {
         var contract =
-            new BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>(
+            new BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>(
                 new EnforcementTaskSynchronizationContract(item.OrganogramAreaId,
-                    AddEnforcementTaskContract.FromEntity(item)), item.DateCreated);
+                    AddEnforcementTaskContract.FromEntity(item)), item.DateModified);
         // The mission id is the caller's, not read from the task, and the task's SiteId travels
         // with the event.
         return new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask,
@@ -120,7 +121,7 @@ internal class MissionEnforcementSynchronizationEventCreator : BaseMissionSynchr
     }
 
     /// <summary>
-    /// The contract is stamped with DateModified, unlike task events, which use DateCreated.
+    /// The contract is stamped with DateModified, unlike created task events, which use DateCreated.
     /// </summary>
     private static BaseMissionSynchronizationEvent PrepareCreatedEnforcementContactEvent(
         EnforcementContact organogramArea)
