@@ -100,14 +100,15 @@ namespace Services.Administration.Addresses
         /// <inheritdoc/>
         public async Task<IList<UniqueValueContract>> GetUniqueValues()
         {
-            // Only Id and Street are read, without tracking, so each unique value holds the street
-            // alone. Two addresses on the same street still give two entries.
+            // Only Id, Street and StreetNumber are read, without tracking, so each unique value holds
+            // the street and its number, as AddressFormInputContract keys them.
             var contacts = await addressesRepository.GetAll()
                 .AsNoTracking()
                 .Select(x => new
                 {
                     x.Id,
                     x.Street,
+                    x.StreetNumber,
                 })
                 .ToListAsync();
 
@@ -117,6 +118,7 @@ namespace Services.Administration.Addresses
                     new List<string>
                     {
                         x.Street,
+                        x.StreetNumber,
                     })).ToList();
 
             return uniqueValues;
