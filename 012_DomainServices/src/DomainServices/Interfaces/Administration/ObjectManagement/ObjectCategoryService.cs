@@ -146,15 +146,15 @@ public class ObjectCategoryService : IObjectCategoryService
         // When no id matches, nothing is updated or published, and the call still reports success.
         if (categories.Any())
         {
-            // One timestamp is taken so every entity in the batch gets the same DeleteDate, while
-            // the published event uses the caller's dateDeleted when one is given.
-            DateTime deleteDate = DateTime.UtcNow;
+            // One timestamp, the caller's dateDeleted when one is given, is taken so every entity in
+            // the batch and the published event get the same DeleteDate.
+            DateTime deleteDate = dateDeleted ?? DateTime.UtcNow;
             categories.ForEach(d => d.DeleteDate = deleteDate);
             await this.objectCategoryRepository.UpdateRangeAsync(categories);
 
             // Only the first entity's SiteId is sent, so all ids in one request are treated as
             // belonging to that entity's site.
-            await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, dateDeleted ?? DateTime.UtcNow, categories.First().SiteId);
+            await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, deleteDate, categories.First().SiteId);
         }
 
         return new OperationResultContract(true, "");
@@ -171,11 +171,11 @@ public class ObjectCategoryService : IObjectCategoryService
 
             if (categories.Any())
             {
-                DateTime deleteDate = DateTime.UtcNow;
+                DateTime deleteDate = dateDeleted ?? DateTime.UtcNow;
                 categories.ForEach(d => d.DeleteDate = deleteDate);
                 await this.objectCategoryRepository.UpdateRangeAsync(categories);
 
-                await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, dateDeleted ?? DateTime.UtcNow, categories.First().SiteId);
+                await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, deleteDate, categories.First().SiteId);
             }
 
             // The same id list is matched against both categories and types, so one request can
@@ -194,11 +194,11 @@ public class ObjectCategoryService : IObjectCategoryService
 
             if (landmarkObjectTypes.Any())
             {
-                DateTime deleteDate = DateTime.UtcNow;
+                DateTime deleteDate = dateDeleted ?? DateTime.UtcNow;
                 landmarkObjectTypes.ForEach(d => d.DeleteDate = deleteDate);
                 await this.landmarkObjectTypeRepository.UpdateRangeAsync(landmarkObjectTypes);
 
-                await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, dateDeleted ?? DateTime.UtcNow, landmarkObjectTypes.First().SiteId);
+                await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, deleteDate, landmarkObjectTypes.First().SiteId);
             }
 
             return new OperationResultContract(true, "");
