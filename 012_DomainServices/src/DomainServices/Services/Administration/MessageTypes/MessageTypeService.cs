@@ -101,7 +101,7 @@ public class MessageTypeService : IMessageTypeService
             var typesToRemove = messageTypeRepository.GetMany(e => deleteContract.Ids.Contains(e.Id)).ToList().Where(p => p.DeleteDate == null)
                 .Select(p =>
                 {
-                    p.DeleteDate = DateTime.UtcNow;
+                    p.DeleteDate = dateDeleted ?? DateTime.UtcNow;
                     return p;
                 }).ToList();
 
