@@ -325,7 +325,7 @@ public partial class ResourceService : IResourceService
     /// <summary>
     /// Soft delete: rows get a DeleteDate and are kept. A non-null dateDeleted marks a delete that
     /// arrives from synchronization. In that case the ownership check is skipped and that date is
-    /// used for the published event.
+    /// stored and used for the published event.
     /// </summary>
     public async Task<OperationResultContract> DeleteMany(ListIdsContract deleteContract, DateTime? dateDeleted = null)
     {
@@ -342,7 +342,7 @@ public partial class ResourceService : IResourceService
            .Select(p => {
                // DeleteDate is set in memory here. It is saved only by UpdateRangeAsync below, so
                // the early returns leave it unsaved.
-               p.DeleteDate = DateTime.UtcNow;
+               p.DeleteDate = dateDeleted ?? DateTime.UtcNow;
                return p;
            })
            .ToList();
