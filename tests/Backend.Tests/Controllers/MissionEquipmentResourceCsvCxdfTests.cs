@@ -10,6 +10,7 @@ using DomainServices.Contracts.Administration.AlarmKeywords;
 using DomainServices.Contracts.Administration.CsvImport;
 using DomainServices.Contracts.Administration.CxdfExport;
 using DomainServices.Contracts.Administration.CxdfImport;
+using DomainServices.Contracts.Administration.MessageSubTypes;
 using DomainServices.Contracts.Administration.PredefinedOrganogram;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Common;
@@ -17,6 +18,7 @@ using DomainServices.Contracts.Import;
 using DomainServices.Dto.Mission.Resources;
 using DomainServices.Interfaces.Administration.CsvImport;
 using DomainServices.Interfaces.Administration.CxdfImport;
+using DomainServices.Interfaces.Administration.MessageSubTypes;
 using DomainServices.Interfaces.Administration.PredefinedOrganogram;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Http;
@@ -128,5 +130,21 @@ public class MissionEquipmentResourceCsvCxdfTests(RestApiHostFixture host)
         var details = cxdf.Data.SelectMany(s => s.Details).ToDictionary(d => d.Item, d => d.Data);
         Assert.Equal(["Fire " + tag, "Flood " + tag], details[ExportItemEnum.MissionAbbreviation].Select(j => JsonConvert.DeserializeObject<FormAlarmKeywordInputContract>(j).Name).Order());
         Assert.Equal(["SFire " + tag, "SFlood " + tag], details[ExportItemEnum.SectionAbbreviation].Select(j => JsonConvert.DeserializeObject<PredefinedOrganogramImportContract>(j).Abbreviation).Order());
+    }
+
+    [Fact]
+    public async Task Cxdf_export_of_job_types_holds_only_the_picked_ones()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var subTypes = scope.ServiceProvider.GetRequiredService<IMessageSubTypeService>();
+        var tag = Tag();
+        var picked = (await subTypes.Add(new MessageSubTypeFormInputContract { Name = "Picked " + tag })).Id!.Value;
+        await subTypes.Add(new MessageSubTypeFormInputContract { Name = "Other " + tag });
+
+        var file = Assert.IsType<FileContentResult>(await ActivatorUtilities.CreateInstance<CxdfExportController>(scope.ServiceProvider).Export([new() { ImportSection = ExportItemEnum.JobType, Id = picked.ToString() }]));
+
+        var cxdf = await scope.ServiceProvider.GetRequiredService<ICxdfImportFileLoaderService>().LoadData(new ImportCxdfFileContract { UploadedAttachment = File(file.FileContents, "export.cxdf") });
+        var jobTypes = cxdf.Data.SelectMany(s => s.Details).Single(d => d.Item == ExportItemEnum.JobType).Data;
+        Assert.Equal(["Picked " + tag], jobTypes.Select(j => JsonConvert.DeserializeObject<MessageSubTypeImportContract>(j).Name));
     }
 }

@@ -280,7 +280,7 @@ namespace DomainServices.Services.Administration.CxdfExport
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.JobType => GetSerializedObject(
                     await ((IExportableEntityService<MessageSubTypeImportContract>)messageSubTypeService)
-                    .GetEntitesToExport()),
+                    .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.PredefineMessage => GetSerializedObject(
                     await ((IExportableEntityService<FormPredefinedMessageInputContract>)predefinedMessageService)
                     .GetEntitesToExport(exportEntityIds)),
