@@ -91,11 +91,7 @@ internal class RelatedMessageService : IRelatedMessageService
     {
         // A relation is picked up whether the given id is stored as MessageId or as
         // OtherMessageId.
-        var messageRelations = await messageRelationRepository.GetMany(
-                m => idsOfMessages.Contains(m.MessageId) ||
-                     idsOfMessages.Contains(m.OtherMessageId))
-            .AsNoTracking()
-            .ToListAsync();
+        var messageRelations = await GetRelations(messageRelationRepository, idsOfMessages);
 
         // Both ends of every matched relation are collected, with duplicates removed. An id shared
         // by several relations appears once.
@@ -128,7 +124,7 @@ internal class RelatedMessageService : IRelatedMessageService
             return messages;
         }
 
-        var relations = await GetRelations(scope, messageIds);
+        var relations = await GetRelations(scope.ServiceProvider.GetRequiredService<IRepository<MessageRelation>>(), messageIds);
 
         foreach (var message in messages)
         {
@@ -155,7 +151,7 @@ internal class RelatedMessageService : IRelatedMessageService
 
         // There is no empty check here, so every entry is overwritten, with an empty list when
         // nothing matches.
-        var relations = await GetRelations(scope, messageIds);
+        var relations = await GetRelations(scope.ServiceProvider.GetRequiredService<IRepository<MessageRelation>>(), messageIds);
 
         foreach (var message in messages)
         {
@@ -166,9 +162,9 @@ internal class RelatedMessageService : IRelatedMessageService
         return messages;
     }
 
-    private static Task<List<MessageRelation>> GetRelations(IServiceScope scope, List<Guid> messageIds)
+    private static Task<List<MessageRelation>> GetRelations(IRepository<MessageRelation> repository, IEnumerable<Guid> messageIds)
     {
-        return scope.ServiceProvider.GetRequiredService<IRepository<MessageRelation>>()
+        return repository
             .GetMany(r => messageIds.Contains(r.MessageId) || messageIds.Contains(r.OtherMessageId))
             .AsNoTracking()
             .ToListAsync();
