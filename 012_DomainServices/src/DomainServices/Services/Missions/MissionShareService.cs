@@ -46,20 +46,27 @@ public class MissionShareService(
     IDepartmentMarkerSubservice departmentMarkerSubservice) : IMissionShareService
 {
 
-    public async Task<MissionShareFormContract> GetShareForm(Guid? missionId)
+    /// <summary>
+    /// The mission's stored shares that name a department, as the share form and the sharing settings carry them.
+    /// </summary>
+    private IQueryable<MissionShareDepartmentValueContract> GetSavedConfigurations(Guid? missionId)
     {
-        var departmentsTask = departmentStationRepository.GetMany(d => d.DeleteDate == null).OrderBy(d => d.Abbreviation)
-            .ToListAsync();
-
-        var savedConfigurationsTask = missionShareRepository
+        return missionShareRepository
             .GetMany(m => m.MissionId == missionId && m.DepartmentStationId.HasValue)
             .Select(x => new MissionShareDepartmentValueContract
             {
                 DepartmentStationId = x.DepartmentStationId!.Value,
                 OrganogramAreaId = x.OrganogramAreaId,
                 HasFullAccess = x.HasFullAccess
-            })
+            });
+    }
+
+    public async Task<MissionShareFormContract> GetShareForm(Guid? missionId)
+    {
+        var departmentsTask = departmentStationRepository.GetMany(d => d.DeleteDate == null).OrderBy(d => d.Abbreviation)
             .ToListAsync();
+
+        var savedConfigurationsTask = GetSavedConfigurations(missionId).ToListAsync();
 
 
         var mainDepartmentTask = missionRepository.GetAll()
@@ -222,15 +229,7 @@ public class MissionShareService(
                 var missionSchareFormInput = new MissionShareFormInputContract
                 {
                     MissionId = departmentShare.MissionId,
-                    DepartmentValues = await missionShareRepository
-                        .GetMany(m => m.MissionId == departmentShare.MissionId && m.DepartmentStationId.HasValue)
-                        .Select(x => new MissionShareDepartmentValueContract
-                        {
-                            DepartmentStationId = x.DepartmentStationId!.Value,
-                            OrganogramAreaId = x.OrganogramAreaId,
-                            HasFullAccess = x.HasFullAccess
-                        })
-                        .ToListAsync(),
+                    DepartmentValues = await GetSavedConfigurations(departmentShare.MissionId).ToListAsync(),
                 };
 
                 await missionSynchronizationSubservice
