@@ -33,7 +33,6 @@ namespace DomainServices.Services.Synchronization.Internal
         private readonly IServiceProvider serviceProvider;
 
         private static readonly SemaphoreSlim ConnectionLock = new SemaphoreSlim(1, 1);
-        private static readonly SemaphoreSlim DeleteLock = new SemaphoreSlim(1, 1);
 
         private static IConnectionFactory _connectionFactory;
         private static IConnection _connection;
