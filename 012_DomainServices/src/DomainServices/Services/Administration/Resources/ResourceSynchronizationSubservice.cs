@@ -31,8 +31,7 @@ public class ResourceSynchronizationSubservice : IResourcesSynchronizationSubser
   private readonly IAdministrativeEntityService administrativeEntityService;
   /// <summary>
   /// Holds the events that were deferred because PublishImmediately was false. It is a concurrent
-  /// bag, so the order in which stored events are emitted is not guaranteed to match the order they
-  /// were added.
+  /// queue, so stored events are emitted in the order they were added.
   /// </summary>
   private ConcurrentQueue<BaseSynchronizationEvent> eventsToPublish = new();
 
