@@ -97,7 +97,7 @@ internal class ResourceTemplateSubservice : IResourceTemplateSubservice
         {
             if (missionResource.IsGroupingResource)
             {
-                await CloneEntitiesRecursively(missionResource.GroupMembers, clonedEntityDto, cloneConfiguration);
+                await CloneEntitiesRecursively(missionResource.GroupMembers.Where(m => m.DeleteDate == null && m.Resource != null).ToList(), clonedEntityDto, cloneConfiguration);
                 await CloneEntity(missionResource, clonedEntityDto, cloneConfiguration);
             }
             else
