@@ -43,13 +43,13 @@ public class VictimTemplateSubservice : IVictimTemplateSubservice
             clonedVictim.TransportResourceId = clonedEntityDto.ClonedMissionResources.GetValueOrNull(victimToClone.TransportResourceId)?.CloneId;
             clonedVictim.DoctorResourceId = clonedEntityDto.ClonedMissionResources.GetValueOrNull(victimToClone.DoctorResourceId)?.CloneId;
             clonedVictim.VictimHistory = CloneVictimHistory(victimToClone.VictimHistory,
-                clonedEntityDto.ClonedMission.CloneId,
+                clonedVictim.Id,
                 cloneType);
             clonedVictim.VictimMarkerHistory = CloneVictimMarkerHistory(victimToClone.VictimMarkerHistory,
-                clonedEntityDto.ClonedMission.CloneId,
+                clonedVictim.Id,
                 cloneType);
             clonedVictim.VictimTriageHistory = CloneVictimTriageHistory(victimToClone.VictimTriageHistory,
-                clonedEntityDto.ClonedMission.CloneId,
+                clonedVictim.Id,
                 cloneType);
             await victimRepository.AddAsync(clonedVictim);
         }
