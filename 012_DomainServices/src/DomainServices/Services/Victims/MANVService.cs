@@ -190,7 +190,11 @@ namespace DomainServices.Services.Victims
         /// </summary>
         public async Task<AddEditMANVContract> Get(Guid id)
         {
-            var manv = await this.manvRepository.GetSingleByIdAsync(id);
+            var manv = await this.manvRepository.GetSingleOrDefaultAsync(m => m.Id == id);
+            if (manv == null)
+            {
+                return new AddEditMANVContract();
+            }
             var contract = new AddEditMANVContract()
             {
                 Id = manv.Id,
