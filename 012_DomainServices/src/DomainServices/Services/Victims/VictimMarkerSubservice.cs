@@ -100,7 +100,8 @@ internal class VictimMarkerSubservice : BaseMarkerSubservice<Victim, VictimMarke
 
     public async Task DeleteMarkerAsync(Guid victimId)
     {
-        await victimRepository.GetSingleAsync(x => x.DeleteDate == null && x.Id == victimId);
+        var victim = await victimRepository.GetSingleAsync(x => x.DeleteDate == null && x.Id == victimId);
+        await DeleteMarkerAsync(victim);
     }
 
     public async Task DeleteMarkerAsync(Victim victim)
