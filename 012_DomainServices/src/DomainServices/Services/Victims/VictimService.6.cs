@@ -73,7 +73,7 @@ namespace DomainServices.Services.Victims
                 [FilterCategory.Category] = (query, filterContract) => query,
                 [FilterCategory.MissionSector] = (query, filterContract) => query,
                 [FilterCategory.Transport] = (query, filterContract) => !HasTransportFilter(filterContract)
-                    ? query.Where(v => false)
+                    ? query
                     : query.Where(v =>
                         (filterContract.TransportType != null && filterContract.TransportType == v.TransportTypeEnum) ||
                         (filterContract.IsTransportPriority && v.TransportTypeEnum == VictimTransportTypeEnum.TopPriority) ||
@@ -86,7 +86,7 @@ namespace DomainServices.Services.Victims
                     .WhereIf(filterContract.Gender != null, v => v.GenderEnum == filterContract.Gender),
                 [FilterCategory.GenderAge] = (query, filterContract) => query,
                 [FilterCategory.Position] = (query, filterContract) => !HasPositionFilter(filterContract)
-                    ? query.Where(v => false)
+                    ? query
                     : query.Where(v =>
                         (filterContract.IsWhellchairPosition && v.BodyPositionEnum == VictimBodyPositionEnum.WhellChair) ||
                         (filterContract.IsWalkingPosition && v.BodyPositionEnum == VictimBodyPositionEnum.Walking) ||
@@ -211,7 +211,7 @@ namespace DomainServices.Services.Victims
                                 .OrderByDescending(s => s.SectorId)
                                 .Select(s => s.SectorSymbol)
                                 .ToList(),
-                IsFutureScopeRow = x != default
+                IsFutureScopeRow = futureScope.GetValueOrDefault(x) != null
             }).ToList();
         }
 
