@@ -108,7 +108,7 @@ namespace DomainServices.Services.Victims
 
                 var queryResult = victims.Select(_victimMapper.ProjectToGetVictimsContract);
 
-                victimsQueryList = queryResult.Select(_victimMapper.ProjectToGetVictimsContract).ToList();
+                victimsQueryList = queryResult.ToList();
             }
 
             return new PagedContract<GetVictimsContract, VictimOrderOptions>(contract)
