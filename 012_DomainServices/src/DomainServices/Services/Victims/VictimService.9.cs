@@ -119,8 +119,8 @@ internal partial class VictimService : IVictimService
             // A value is set only when two entries exist. With a single entry the result is an
             // empty string, not that entry.
             var previousTransportResource = after?.Count == 2 ? after.Last() : string.Empty;
-            var previousDoctorResource    = transfer?.Count == 2 ? transfer.Last() : string.Empty;
-            var previousDestination       = during?.Count == 2 ? during.Last() : string.Empty;
+            var previousDoctorResource    = during?.Count == 2 ? during.Last() : string.Empty;
+            var previousDestination       = transfer?.Count == 2 ? transfer.Last() : string.Empty;
 
             // A missing key leaves this null, and it is coalesced to empty below.
             lastModifierByVictim.TryGetValue(victimId, out var lastModifierName);
