@@ -191,10 +191,9 @@ namespace DomainServices.Services.Victims
                     MultipleVictimsSynchronizationInfo = addedVictims
                 };
 
-                // This publishes with the mission id taken from BaseData, defaulting to Guid.Empty
-                // when it is absent, whereas the notification below uses the missionId resolved
-                // from the session. The two differ whenever BaseData.MissionId is null.
-                await victimSynchronizationSubservice.PublishAddMultipleVictimEvent(synchronizationContract, contract.BaseData.MissionId.GetValueOrDefault(), triageDate, currentUserSession.SiteId.Value);
+                // This publishes with the same missionId that the notification below uses,
+                // resolved from the request or, when absent there, from the session.
+                await victimSynchronizationSubservice.PublishAddMultipleVictimEvent(synchronizationContract, missionId, triageDate, currentUserSession.SiteId.Value);
 
 				// When the mission is an organogram area of another mission, the same contract is
 				// published a second time under the parent mission's id, so the parent site also
