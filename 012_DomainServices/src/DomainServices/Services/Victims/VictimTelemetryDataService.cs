@@ -78,7 +78,12 @@ public class VictimTelemetryDataService : IVictimTelemetryDataService, ISynchron
 
     public async System.Threading.Tasks.Task<System.Collections.Generic.IList<DomainServices.Contracts.Victims.VictimTelemetryDataContract>> GetEntitesToExport(System.Collections.Generic.List<System.Guid> entityIds = null)
     {
-        // The entityIds argument is not applied; every row is exported.
-        return await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.ToListAsync(System.Linq.Queryable.Select(victimTelemetryDataRepository.GetAll(), (s) => new DomainServices.Contracts.Victims.VictimTelemetryDataContract(s)));
+        // When entityIds is null or empty, every row is exported.
+        System.Linq.IQueryable<DomainModel.Entitites.VictimTelemetryData> query = victimTelemetryDataRepository.GetAll();
+        if (entityIds != null && System.Linq.Enumerable.Any(entityIds))
+        {
+            query = System.Linq.Queryable.Where(query, (s) => entityIds.Contains(s.Id));
+        }
+        return await Microsoft.EntityFrameworkCore.EntityFrameworkQueryableExtensions.ToListAsync(System.Linq.Queryable.Select(query, (s) => new DomainServices.Contracts.Victims.VictimTelemetryDataContract(s)));
     }
 }
