@@ -125,7 +125,7 @@ namespace DomainServices.Settings.Sites.Types
             // the database untouched.
             string serializedValue = SerializeValue(value);
             using IDbContextTransaction transactionScope = dataContextProvider.CreateTransactionScope();
-            SiteSetting setting = await GetSetting(settingName);
+            SiteSetting setting = await GetSetting(siteId, settingName);
             DateTime dateForPublish;
             if (setting != null)
             {
