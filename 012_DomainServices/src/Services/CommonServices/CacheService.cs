@@ -122,9 +122,12 @@ public class CacheService(IMemoryCache cache, ILogger logger, IChangeClientNotif
                 return;
             }
 
-            // The event carries only the value type; TKey is read as its second generic argument,
-            // which assumes that type has at least two.
-            var tkey = entityType.GetGenericArguments()[1];
+            // The event carries only the value type; TKey is read from the ICacheableEntity<TKey>
+            // interface that type implements.
+            var tkey = entityType.GetInterfaces()
+                .FirstOrDefault(i => i.IsGenericType && i.GetGenericTypeDefinition() == typeof(ICacheableEntity<>))
+                ?.GetGenericArguments()[0];
+            if (tkey == null) return;
 
             var method = GetType().GetMethod(nameof(InvalidateCache))?.MakeGenericMethod(entityType, tkey).
                 Invoke(this, [@event.LastInvalidationKey,false]);
@@ -138,12 +141,13 @@ public class CacheService(IMemoryCache cache, ILogger logger, IChangeClientNotif
     public void InvalidateAllCachedObjects() {
         _cacheKeys.Clear();
         _cacheInvalidationKeys.Clear();
-        // The old cache is replaced rather than emptied; callers still holding the old instance
-        // see it disposed.
-        _cache.Dispose();
+        // The old cache is replaced and then emptied; callers still holding the old instance
+        // can keep using it.
+        var oldCache = _cache;
         _cache = new MemoryCache(new MemoryCacheOptions {
             TrackStatistics = true
         });
+        (oldCache as MemoryCache)?.Compact(1.0);
     }
 
     private async Task CheckCacheInvalidation<TVal, TKey>(TKey key) 
