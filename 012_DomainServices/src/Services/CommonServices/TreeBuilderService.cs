@@ -106,6 +106,7 @@ public partial class TreeBuilderService<From, To> : ITreeBuilderService<From, To
     {
         var nodeWithNewOrder = await repository.GetSingleByIdAsync(contract.NodeId);
         var newSubNodeParentNode = await repository.GetMany(d => d.ParentId == contract.ParentId).OrderBy(d => d.Order).ToListAsync();
+        var targetParentId = contract.ParentId == contract.NodeId ? nodeWithNewOrder.ParentId : contract.ParentId;
         // When the requested parent is the node itself, its children are handed to the node's
         // current parent before the move.
         if (contract.ParentId == contract.NodeId)
@@ -121,7 +122,7 @@ public partial class TreeBuilderService<From, To> : ITreeBuilderService<From, To
             newNodes.AddRange(nodesWithParentId);
         }
 
-        await ChangeParent(allNodes, contract.NodeId, contract.ParentId, repository,
+        await ChangeParent(allNodes, contract.NodeId, targetParentId, repository,
             Build(allNodes.Cast<From>().ToList()), contract.NewOrder);
         
         // Drops the node from the list if it is already there, so the insert does not place it
