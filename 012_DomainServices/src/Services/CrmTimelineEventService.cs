@@ -177,6 +177,7 @@ public class CrmTimelineEventService : ICrmTimelineEventService
             // Tasks take their order within the event from their position in this list, starting
             // at 1. Unknown Ids are ignored.
             tasks = await _crmTaskRepository.GetAll().Where(task => dto.TaskIds.Contains(task.Id)).ToListAsync();
+            tasks = tasks.OrderBy(task => dto.TaskIds.ToList().IndexOf(task.Id)).ToList();
 
             for (int i = 0; i < tasks.Count; i++)
             {
@@ -257,7 +258,8 @@ public class CrmTimelineEventService : ICrmTimelineEventService
         {
             // Only tasks already in this event are loaded. Ids in TaskIds that belong elsewhere
             // are not attached here.
-            tasks = await _crmTaskRepository.GetAll().Where(q => q.CrmTimelineEventId == entity.Id).ToListAsync();
+            tasks = await _crmTaskRepository.GetAll().Where(q => q.CrmTimelineEventId == entity.Id)
+                .OrderBy(q => q.EventOrder).ToListAsync();
 
             for (int i = 0; i < tasks.Count; i++)
             {
@@ -419,7 +421,7 @@ public class CrmTimelineEventService : ICrmTimelineEventService
             }
 
             // Selects tasks with no event. The moved task is now one of them.
-            var crmTasks = _crmTaskRepository.GetAll().Where(task => task.CrmTimelineEventId == default)
+            var crmTasks = _crmTaskRepository.GetAll().Where(task => task.CrmTimelineEventId == default && task.MissionId == contract.MissionId)
                 .OrderBy(task => task.EventOrder);
 
             var eventOrders = CalculateEventOrders(crmTasks, contract.EventOrder, contract.CrmTaskId.Value);
