@@ -81,7 +81,7 @@ namespace Services.Diagrams
             OrganogramArea dispatch;
             // Without a parent item, or when the chosen area has no parent, dispatch falls back to
             // the first area of type Dispatch.
-            if (!contract.ParentItemId.HasValue || !command.ParentAreaId.HasValue)
+            if (!contract.ParentItemId.HasValue || command?.ParentAreaId == null)
                 dispatch = all.Where(n => n.Type == OrganogramAreaTypeEnum.Dispatch).FirstOrDefault();
             else
                 dispatch = all.Where(n => n.Id == command.ParentAreaId.Value).FirstOrDefault();
@@ -96,24 +96,28 @@ namespace Services.Diagrams
             }
 
             // Einsatzleitung: Führungsstab und Rufgruppen
-            DiagramNode leiter = GetOrganogarmmNodes(command, 1, false);
-            DiagramNode rufgruppe = new DiagramNode();
-            rufgruppe.Shape = NodeShape.Hexagon;
-            rufgruppe.Title = command.RadioChannel;
-            rufgruppe.Rank = 2;
-            leiter.HeaderBg = "rgb(204, 0, 51)";
-            leiter.Children.Add(rufgruppe);
-            leiter.HideStroke = true;
-
-            // fall noch zusätzliche Führungsstäbe eingetragen wurden
-            foreach (OrganogramArea child in organs ?? new List<OrganogramArea>())
+            if (command != null)
             {
-                rufgruppe.Children.Add(GetOrganogarmmNodes(child, 3, true));
-            }
+                DiagramNode leiter = GetOrganogarmmNodes(command, 1, false);
+                DiagramNode rufgruppe = new DiagramNode();
+                rufgruppe.Shape = NodeShape.Hexagon;
+                rufgruppe.Title = command.RadioChannel;
+                rufgruppe.Rank = 2;
+                leiter.HeaderBg = "rgb(204, 0, 51)";
+                leiter.Children.Add(rufgruppe);
+                leiter.HideStroke = true;
 
-            nn.Add(leiter);
+                // fall noch zusätzliche Führungsstäbe eingetragen wurden
+                foreach (OrganogramArea child in organs ?? new List<OrganogramArea>())
+                {
+                    rufgruppe.Children.Add(GetOrganogarmmNodes(child, 3, true));
+                }
+
+                nn.Add(leiter);
+            }
             // Dispatch is drawn without children, so its subtree never appears.
-            nn.Add(GetOrganogarmmNodes(dispatch, 1, false));
+            if (dispatch != null)
+                nn.Add(GetOrganogarmmNodes(dispatch, 1, false));
             foreach (OrganogramArea organ in stagings)
             {
                 nn.Add(GetOrganogarmmNodes(organ, 1, true));
