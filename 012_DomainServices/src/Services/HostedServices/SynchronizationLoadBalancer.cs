@@ -157,6 +157,7 @@ namespace Services.HostedServices
             if (activeNodes == null || activeNodes.Count <= 1)
                 return;
 
+            var movedClients = new List<string>();
             bool changed;
 
             do
@@ -175,7 +176,7 @@ namespace Services.HostedServices
                 // Client rows are read with no tracking and never updated here, so only the
                 // in-memory CurrentLoad changes between rounds.
                 var clientToMove = clientRepository
-                    .GetMany(c => c.ResponsibleNode == mostLoaded.Name)
+                    .GetMany(c => c.ResponsibleNode == mostLoaded.Name && !movedClients.Contains(c.Name))
                     .AsNoTracking()
                     .FirstOrDefault();
 
@@ -185,6 +186,7 @@ namespace Services.HostedServices
                 }
 
                 await MoveToNode(mostLoaded, leastLoaded, clientToMove, systemAssignmentRepository);
+                movedClients.Add(clientToMove.Name);
 
                 changed = true;
             }
