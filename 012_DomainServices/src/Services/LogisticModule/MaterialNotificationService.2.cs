@@ -157,7 +157,7 @@ namespace Services.LogisticModule
             // ApproverRoleId is read with .Value, so a request with no approver role throws here
             // after the requester part is built.
             var approver = entity.ApproverDepartmentStationId == null ? new RoleMessageReceiverDto(entity.ApproverRoleId.Value, entity.ApproverRole?.Name, true) :
-                new RoleMessageReceiverDto(entity.ApproverRoleId.Value, entity.ApproverDepartmentStationId.Value, entity.ApproverRole.Name, false)
+                new RoleMessageReceiverDto(entity.ApproverRoleId.Value, entity.ApproverDepartmentStationId.Value, entity.ApproverRole.Name, true)
                 {
                     MissionId = entity.MissionId,
                 };
