@@ -225,7 +225,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
 
         // ── Department-scoped ────────────────────────────────────────────────
         var allDepartmentIds = data.OrderedMaterials
-            .Where(o => o.LandmarkObject.DepartmentStationId.HasValue)
+            .Where(o => o.LandmarkObject?.DepartmentStationId != null)
             .Select(o => o.LandmarkObject.DepartmentStationId!.Value)
             .Distinct()
             .ToList();
@@ -243,7 +243,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
             // The scope is the department plus its subdepartments, so a parent's contract holds
             // the orders of its whole subtree.
             var scopedOrders = data.OrderedMaterials
-                .Where(x => x.LandmarkObject.DepartmentStationId.HasValue
+                .Where(x => x.LandmarkObject?.DepartmentStationId != null
                             && subDepartments.Contains(x.LandmarkObject.DepartmentStationId.Value))
                 .ToList();
 
@@ -353,7 +353,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
         List<Guid>? changedOrderIds)
     {
         var allDepartmentIds = data.OrderedMaterials
-            .Where(o => o.LandmarkObject.DepartmentStationId.HasValue)
+            .Where(o => o.LandmarkObject?.DepartmentStationId != null)
             .Select(o => o.LandmarkObject.DepartmentStationId!.Value)
             .Distinct()
             .ToList();
@@ -370,7 +370,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
 
             // Filter orders that belong to this department or its subdepartments
             contract.RequestedMaterials = data.OrderedMaterials
-                .Where(x => x.LandmarkObject.DepartmentStationId.HasValue &&
+                .Where(x => x.LandmarkObject?.DepartmentStationId != null &&
                             subDepartments.Contains(x.LandmarkObject.DepartmentStationId.Value))
                 .Select(x => new GetMaterialOrderContract(x, x.LandmarkObject))
                 .ToList<MaterialsRequestContract>();
