@@ -103,13 +103,13 @@ public partial class MaterialNotificationService : IMaterialNotificationService
                              })
                              .ToQueryable();
         // An order counts when it is open, not containerized and either has no mission or belongs
-        // to this mission; a material counts when such an order has at least one ordered material,
-        // so one order with three materials adds 1 to each total.
+        // to this mission; every ordered material of such an order counts, so one order with three
+        // materials adds 1 to the order total and 3 to the material total.
         var numberOfOrders = await materialRequestsMatchingDepartment
                                             .CountAsync();
         var numberOfMaterials = await materialRequestsMatchingDepartment
                                     .Where(x => x.OrderedMaterials.Any())
-                                    .CountAsync();
+                                    .SumAsync(x => x.OrderedMaterials.Count);
 
                                                 // The counts are added to the incoming figures, so
                                                 // passing a new, empty contract publishes just the
