@@ -51,9 +51,7 @@ public partial class MaterialOrderService : IMaterialOrderService
         if (currentOrganogramAreaId == Guid.Empty)
             return AddOperationResultContract.ResFail("No active role found for current user.");
 
-        using (dataContextProvider.CreateSharedDataContextScope())
-        {
-        }
+        using var sharedScope = dataContextProvider.CreateSharedDataContextScope();
         // Failure returns inside the try leave before CommitAsync, so nothing is committed on
         // those paths.
         await using var transaction = dataContextProvider.CreateTransactionScope();
@@ -166,7 +164,7 @@ public partial class MaterialOrderService : IMaterialOrderService
     {
         var order = await orderedMaterialsRepository.GetAll()
             .FirstOrDefaultAsync(x => x.Id == contract.Id &&
-                (x.LandmarkObjectId != Guid.Empty || (x.OrganogramAreaId != Guid.Empty && x.State == MaterialOrderState.Delivered)));
+                ((x.LandmarkObjectId != null && x.LandmarkObjectId != Guid.Empty) || (x.OrganogramAreaId != Guid.Empty && x.State == MaterialOrderState.Delivered)));
 
         if (order is null)
             return AddOperationResultContract.ResFail("Order not found.");
