@@ -247,7 +247,7 @@ namespace Services.Messages.Internal.Reskriver
                 {
                     if (props.PropertyType == typeof(Dictionary<string, string>))
                     {
-                        Dictionary<string, string>? dictionary = props.GetValue(obj) as Dictionary<string, string>;
+                        Dictionary<string, string>? dictionary = props.GetValue(ConvertedJson) as Dictionary<string, string>;
                         if (dictionary != null)
                         {
                             foreach (var field in dictionary)
