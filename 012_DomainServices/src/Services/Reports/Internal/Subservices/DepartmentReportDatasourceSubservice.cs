@@ -64,13 +64,13 @@ public class DepartmentReportDataSourceSubservice : ReportDataSourceSubservice<D
             .ToListAsync();
 
 
-        var mainDepartments = departments.Where(a => a.ParentId == null || a.ParentId == null);
+        var mainDepartments = departments.Where(a => a.ParentId == Guid.Empty || !departments.Any(p => p.Id == a.ParentId));
 
         
 
         var departmentsItems = new List<DepartmentReportItemDto>();
         
-        departmentsItems.AddRange(departments);
+        departmentsItems.AddRange(mainDepartments);
 
         foreach (var item in mainDepartments)
         {
@@ -115,7 +115,7 @@ public class DepartmentReportDataSourceSubservice : ReportDataSourceSubservice<D
         {
             items.AddRange(await GetDepartmentChildrens(departments, children));
         }
-        return childrens;
+        return items;
     }
 
     private async Task<string> GetUsername()
