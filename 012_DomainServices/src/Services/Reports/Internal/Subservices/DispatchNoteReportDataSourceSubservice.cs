@@ -77,7 +77,7 @@ namespace Services.Reports.Internal.Subservices
 
                 var organisationEnum = licenseManager.GetLicense().Result.Organization.Value;
 
-                var time = DateTimeHelper.FormatDate(date, "de-DE");
+                var time = DateTimeHelper.FormatTime(date, "de-DE");
                 var dateValue = DateTimeHelper.FormatDate(date, "de-DE");
 
                 var dateTimeValue = DateTimeHelper.FormatDateTime(date, "de-DE");
