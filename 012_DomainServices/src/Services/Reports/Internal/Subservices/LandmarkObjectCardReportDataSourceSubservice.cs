@@ -41,7 +41,9 @@ public class LandmarkObjectCardReportDataSourceSubservice(IServiceProvider servi
   }
   private async Task<LandmarkObjectCardReportDto> GetCardReportDto(Guid landmarkObjectId)
   {
-    return await BuildCardReportDto(await GetLandmarkObjectEntity(landmarkObjectId));
+    LandmarkObject landmarkObject = await GetLandmarkObjectEntity(landmarkObjectId);
+    if (landmarkObject is null) throw new KeyNotFoundException($"Landmark object {landmarkObjectId} was not found.");
+    return await BuildCardReportDto(landmarkObject);
   }
   private string GetNoAvailableString() => localizationProvider.GetLocalizedValue("ObjectCard_NotAvailable");
   /// <summary>
