@@ -238,7 +238,7 @@ namespace Services.Reports.Internal.Subservices
             // otherwise the mission's Command area.
             var convertedList = new List<OrganogramAreaReportDto> { ConvertToReportDto(commandItemEntity, OrganogramAreaTypeEnum.Command), ConvertToReportDto(organogramArea, OrganogramAreaTypeEnum.Group) };
 
-            convertedList.AddRange(commandItemEntity.Childrens.Select(a => ConvertToReportDto(a, null)));
+            convertedList.AddRange(commandItemEntity.Childrens.Where(withoutDeleteDatePredicate.Compile()).Select(a => ConvertToReportDto(a, null)));
 
             return convertedList;
         }
