@@ -18,12 +18,14 @@ internal static class UtcDateTimeNormalizer
         foreach (PropertyInfo property in GetDateTimeProperties(typeof(TRecord)))
         {
             object? value = property.GetValue(record);
-            // SpecifyKind only relabels the kind and never converts: a Local 14:00 value stays
-            // 14:00 and is read as 14:00 UTC. A null DateTime? boxes to null and is left
+            // Local values are converted to UTC; Unspecified values are only relabelled as UTC
+            // without conversion. A null DateTime? boxes to null and is left
             // unchanged.
             if (value is DateTime dateTime && dateTime.Kind != DateTimeKind.Utc)
             {
-                property.SetValue(record, DateTime.SpecifyKind(dateTime, DateTimeKind.Utc));
+                property.SetValue(record, dateTime.Kind == DateTimeKind.Local
+                    ? dateTime.ToUniversalTime()
+                    : DateTime.SpecifyKind(dateTime, DateTimeKind.Utc));
             }
         }
 
