@@ -14,10 +14,10 @@ namespace BraneMex.CXMobile.Services.Models
         public User? User { get; set; }
 
         /// <summary>
-        /// The ForeignKey names "Role", but this property holds a resource type id, and no Role
-        /// navigation exists on this class.
+        /// The ForeignKey names the ResourceType navigation, and this property holds a resource
+        /// type id.
         /// </summary>
-        [ForeignKey("Role")]
+        [ForeignKey("ResourceType")]
         public Guid ResourceTypeId { get; set; }
 
         [JsonIgnore]
