@@ -20,6 +20,8 @@ public class ReplicationMessageProcessor(
     IHostedServiceSiteClaimsProvider claimsProvider,
     ILogger<ReplicationMessageProcessor> logger) : IReplicationMessageProcessor
 {
+    // Row values of the message being processed, read once and shared by all claims.
+    private Dictionary<string, object>? _currentMessageFields;
     public async Task ProcessReplicationStreamAsync(IAsyncEnumerable<PgOutputReplicationMessage> replicationStream,
         LogicalReplicationConnection replicationConnection, IServiceProvider serviceProvider,
         CancellationToken cancellationToken)
@@ -30,6 +32,7 @@ public class ReplicationMessageProcessor(
 
         await foreach (var message in replicationStream.WithCancellation(cancellationToken))
         {
+            _currentMessageFields = null;
             // One scope per message, shared by all claims, so scoped services see the same
             // instances across impersonations of that message.
             using var scope = serviceProvider.CreateScope();
@@ -129,8 +132,9 @@ public class ReplicationMessageProcessor(
         }
 
         // Fields are only read when some handler exists, since reading consumes the row values
-        // from the stream.
-        var fields = await ExtractAllFieldsAsync(message);
+        // from the stream; they are read once per message and reused for later claims.
+        _currentMessageFields ??= await ExtractAllFieldsAsync(message);
+        var fields = new Dictionary<string, object>(_currentMessageFields, StringComparer.OrdinalIgnoreCase);
 
         var context = new EntityChangeContext
         {
