@@ -155,8 +155,8 @@ ORDER BY m.""DateCreated"" DESC";
         var cleaned = string.Join('\n', remainingLines).Trim();
 
         // Replacement is plain text substitution of the placeholder name, applied once per
-        // collected parameter in dictionary order.
-        foreach (var (placeholder, value) in params_)
+        // collected parameter, longest name first so a name is never replaced inside a longer one.
+        foreach (var (placeholder, value) in params_.OrderByDescending(p => p.Key.Length))
         {
             cleaned = cleaned.Replace(placeholder, value);
         }
@@ -587,7 +587,7 @@ BEGIN
         SELECT COUNT(*) INTO _count FROM ""ResourceHistory"" WHERE ""ResourceId"" IN (SELECT ""Id"" FROM temp_resources);
         IF _count > 0 THEN _failed := true; _failed_step := _failed_step || '+ResourceHistory'; END IF;
 
-        DELETE FROM ""ResourceFMSHistory"" WHERE ""ResourceId"" IN (SELECT t.""Id"" FROM temp_resources t WHERE t.""Id"" IN (SELECT ""ResourceId"" FROM ""MissionResource"" WHERE ""MissionId"" = _mission_id));
+        DELETE FROM ""ResourceFMSHistory"" WHERE ""ResourceId"" IN (SELECT ""Id"" FROM temp_resources);
         SELECT COUNT(*) INTO _count FROM ""ResourceFMSHistory"" WHERE ""ResourceId"" IN (SELECT ""Id"" FROM temp_resources);
         IF _count > 0 THEN _failed := true; _failed_step := _failed_step || '+ResourceFMSHistory'; END IF;
 
