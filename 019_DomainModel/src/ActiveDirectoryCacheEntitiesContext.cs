@@ -122,12 +122,15 @@ namespace DomainModel
         }
         /// <summary>
         /// Marks the entry Deleted explicitly before calling the base Remove, which leaves it
-        /// Deleted.
+        /// Deleted; an entry that was only added is left for the base Remove to detach.
         /// </summary>
         public override EntityEntry<TEntity> Remove<TEntity>(TEntity entity)
         {
             var entry = Entry(entity);
-            entry.State = EntityState.Deleted;
+            if (entry.State != EntityState.Added)
+            {
+                entry.State = EntityState.Deleted;
+            }
             return base.Remove(entity);
         }
 
