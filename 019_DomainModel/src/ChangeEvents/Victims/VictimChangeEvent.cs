@@ -149,9 +149,8 @@ namespace DomainModel.ChangeEvents.Victims
             // empty name.
             PreviousTransportResourceName = previousVictimHistory?.Victim?.TransportResource != null ? previousVictimHistory.Victim.TransportResource.Name : string.Empty;
             PreviousDoctorResourceName = previousVictimHistory?.Victim?.DoctorResource != null ? previousVictimHistory.Victim.DoctorResource.Name : string.Empty;
-            // Sector is dereferenced without a check, so the victim must be loaded with its Sector
-            // or this throws.
-            SectorName = victim.Sector.Name;
+            // A victim without a sector gets an empty sector name.
+            SectorName = victim.Sector != null ? victim.Sector.Name : string.Empty;
             SectorId = victim.SectorId;
             Destination = victim.Destination;
 
@@ -172,9 +171,9 @@ namespace DomainModel.ChangeEvents.Victims
             MissionYearId = victim.Mission?.YearId;
             // A victim without a mission gets DateTime.MinValue, not null.
             MissionStartDate = victim.Mission?.StartDate ?? default;
-            // True only when a mission is loaded and has no child missions. ChildMissions must be
+            // True only when a mission is loaded and has child missions. ChildMissions must be
             // loaded or non-null.
-            IsParentMission = victim.Mission != null && !victim.Mission.ChildMissions.Any();
+            IsParentMission = victim.Mission != null && victim.Mission.ChildMissions.Any();
         }
 
 
