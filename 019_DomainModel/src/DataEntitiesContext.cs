@@ -795,9 +795,12 @@ namespace DomainModel
 
         public override EntityEntry<TEntity> Remove<TEntity>(TEntity entity)
         {
-            // The entry is marked Deleted before the base Remove call is made.
+            // Unless it is new, the entry is marked Deleted before the base Remove call is made.
             var entityEntry = Entry(entity);
-            entityEntry.State = EntityState.Deleted;
+            if (entityEntry.State != EntityState.Added)
+            {
+                entityEntry.State = EntityState.Deleted;
+            }
 
             return base.Remove(entity);
         }
@@ -867,6 +870,11 @@ namespace DomainModel
         /// </summary>
         private async Task<int> GetMessageNumberPostgreSQL(Guid missionId, Guid messageId, Guid? parentMessageId, MessageNumberKindEnum kind)
         {
+            // Serialize numbering per site, mission and kind until the surrounding transaction ends
+            var ownsTransaction = Database.CurrentTransaction == null;
+            await using var transaction = ownsTransaction ? await Database.BeginTransactionAsync() : null;
+            await Database.ExecuteSqlRawAsync("SELECT pg_advisory_xact_lock(hashtext({0}))", $"{siteID}:{missionId}:{kind}");
+
             // If a message number for this message was already created, return it
 
             var existing = await MessageNumbers
@@ -944,6 +952,11 @@ namespace DomainModel
             // call saves every pending change in the context and runs the full pre-save stamping
             // and validation.
             await SaveChangesAsync();
+
+            if (transaction != null)
+            {
+                await transaction.CommitAsync();
+            }
 
             return nextNumber;
         }
