@@ -50,7 +50,9 @@ namespace Entitites
         {
             get
             {
-                // "a|b" gives ["a","b"]; an empty string gives one empty entry, and null throws.
+                // "a|b" gives ["a","b"]; an empty string gives one empty entry, and null gives none.
+                if (StringSeperatedValues == null)
+                    return new List<string>();
                 return StringSeperatedValues.Split('|').ToList();
             }
         }
