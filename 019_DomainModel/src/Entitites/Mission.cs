@@ -238,7 +238,7 @@ namespace DomainModel.Entitites
         public bool IsElsTakenover { get; set; }
 
         [JsonIgnore]
-        [ForeignKey(nameof(MissionPriority))]
+        [ForeignKey(nameof(Priority))]
         public Guid? PriorityId { get; set; }
 
         [JsonIgnore]
