@@ -16,7 +16,7 @@ namespace DomainModel.Entitites
         /// New share configurations grant full access unless this is set to false.
         /// </summary>
         [DefaultValue(true)]
-        public bool HasFullAccess { get; set; }
+        public bool HasFullAccess { get; set; } = true;
 
         /// <summary>
         /// Organogram area and mission links are not copied on takeover, so a cloned share must be
