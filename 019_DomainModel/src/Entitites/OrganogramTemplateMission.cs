@@ -17,7 +17,7 @@ public class OrganogramTemplateMission : SitedEntity
     /// MissionId carries no navigation.
     /// </summary>
     [Newtonsoft.Json.JsonIgnore]
-    [ForeignKey(nameof(Mission))]
+    [ForeignKey(nameof(MissionTemplate))]
     [Required]
     public Guid MissionTemplateId { get; set; }
     [Required]
