@@ -13,7 +13,7 @@ namespace DomainModel.Entitites
     [Table("ResourceStreamUrl")]
     public class ResourceStreamUrl : SitedEntity, IExternalIdEntity
     {
-        public Guid Id;
+        public new Guid Id { get => base.Id; set => base.Id = value; }
         public ResourceStreamTypeEnum? Type { get; set; }
         public string Url { get; set; }
         public Guid ResourceStreamId { get; set; }
