@@ -19,9 +19,9 @@ namespace DomainModel.Entitites
         public User User { get; set; }
         
         /// <summary>
-        /// The ForeignKey attribute names Role, but the navigation on this class is ResourceType.
+        /// The ForeignKey attribute names the ResourceType navigation on this class.
         /// </summary>
-        [ForeignKey(nameof(Role))]
+        [ForeignKey(nameof(ResourceType))]
         public Guid ResourceTypeId { get; set; }
 
         [JsonIgnore]
