@@ -48,19 +48,22 @@ AS
 	declare @Level int;
 	declare @ParentId uniqueidentifier;
     declare @ExistingNumber int;
+
+    set xact_abort on;
+    begin transaction;
 				
 	if (@ParentMessageId is null)
 		begin
 			set @ParentId = NULL
 			set @Level = 1
-			set @Number = IsNULL((select max(Number) from MessageNumber where ParentId is NULL and MissionId = @MissionId and Kind = @Kind and SiteId = @SiteId and Level = @Level), 0)
+			set @Number = IsNULL((select max(Number) from MessageNumber with (updlock, holdlock) where ParentId is NULL and MissionId = @MissionId and Kind = @Kind and SiteId = @SiteId and Level = @Level), 0)
 			set @ExistingNumber = IsNULL((select top(1) number from MessageNumber where ParentId is NULL and MissionId = @MissionId and Kind = @Kind and SiteId = @SiteId and Level = @Level and MessageId = @MessageId), 0)
         end
 	else
 		begin
 			set @ParentId = (select top(1) Id from MessageNumber where MessageId = @ParentMessageId)
 			set @Level = IsNULL((select top(1) [Level] from MessageNumber where MessageId = @ParentMessageId), 1) + 1
-			set @Number = IsNULL((select max(Number) from MessageNumber where ParentId = @ParentId and MissionId = @MissionId and Kind = @Kind and SiteId = @SiteId  and Level = @Level), 0)
+			set @Number = IsNULL((select max(Number) from MessageNumber with (updlock, holdlock) where ParentId = @ParentId and MissionId = @MissionId and Kind = @Kind and SiteId = @SiteId  and Level = @Level), 0)
 			set @ExistingNumber = IsNULL((select top(1) number from MessageNumber where ParentId = @ParentId and MissionId = @MissionId and Kind = @Kind and SiteId = @SiteId  and Level = @Level and MessageId = @MessageId), 0)
         end
 
@@ -73,7 +76,9 @@ AS
 			set @Number = @Number + 1;
 			insert into MessageNumber([MissionId], [Kind], [Number], [Level], [MessageId], [ParentId], [SiteId])
 			values (@MissionId, @Kind, @Number, @Level, @MessageId, @ParentId, @SiteId)
-        end";
+        end
+
+    commit transaction;";
 
             return storedProcedureSql;
         }
