@@ -74,7 +74,7 @@ namespace DomainModel.Interceptors
             if (eventData.Context is null) return;
 
             // Only tracked entries are covered; untracked updates leave no history.
-            var materialRequestEntries = eventData.Context.ChangeTracker.Entries<MaterialRequest>();
+            var materialRequestEntries = eventData.Context.ChangeTracker.Entries<MaterialRequest>().ToList();
 
             foreach (var entry in materialRequestEntries)
             {
