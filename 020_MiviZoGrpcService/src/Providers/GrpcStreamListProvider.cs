@@ -5,11 +5,12 @@ using Google.Protobuf;
 namespace MiviZo.GrpcService.Providers
 {
     /// <summary>
-    /// Holds one writer per user id. The dictionary is not synchronized.
+    /// Holds one writer per user id. Access to the dictionary is guarded by a lock.
     /// </summary>
     public class GrpcStreamListProvider<T> : IGrpcStreamListProvider<T> where T : IMessage
     {
         private readonly Dictionary<Guid, IServerStreamWriter<T>> _grpcResponseStreams;
+        private readonly object _streamsLock = new object();
 
         public GrpcStreamListProvider()
         {
@@ -18,7 +19,13 @@ namespace MiviZo.GrpcService.Providers
 
         public async Task<bool> AddMessageToStream(Guid userId, T grpcMessageRequest)
         {
-            if (_grpcResponseStreams.TryGetValue(userId, out var stream))
+            IServerStreamWriter<T>? stream;
+            lock (_streamsLock)
+            {
+                _grpcResponseStreams.TryGetValue(userId, out stream);
+            }
+
+            if (stream != null)
             {
                 // Write exceptions propagate to the caller; the entry is not removed.
                 await stream.WriteAsync(grpcMessageRequest);
@@ -32,12 +39,18 @@ namespace MiviZo.GrpcService.Providers
         {
             // Null is ignored here; removal goes through RemoveGrpcStream.
             if (responseStream == null) return;
-            _grpcResponseStreams[userId] = responseStream;
+            lock (_streamsLock)
+            {
+                _grpcResponseStreams[userId] = responseStream;
+            }
         }
 
         public void RemoveGrpcStream(Guid userId)
         {
-            _grpcResponseStreams.Remove(userId);
+            lock (_streamsLock)
+            {
+                _grpcResponseStreams.Remove(userId);
+            }
         }
     }
 }
