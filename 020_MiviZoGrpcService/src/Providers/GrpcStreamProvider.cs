@@ -10,6 +10,7 @@ namespace MiviZo.GrpcService.Providers
     public class GrpcStreamProvider<T> : IGrpcStreamProvider<T> where T : IMessage
     {
         private IServerStreamWriter<T> _grpcResponseStream;
+        private readonly SemaphoreSlim _writeLock = new SemaphoreSlim(1, 1);
 
         public void SetGrpcStream(IServerStreamWriter<T>? responseStream)
         {
@@ -21,7 +22,15 @@ namespace MiviZo.GrpcService.Providers
             try
             {
                 if (_grpcResponseStream == null) return false;
-                await _grpcResponseStream.WriteAsync(grpcMessageRequest);
+                await _writeLock.WaitAsync();
+                try
+                {
+                    await _grpcResponseStream.WriteAsync(grpcMessageRequest);
+                }
+                finally
+                {
+                    _writeLock.Release();
+                }
                 return true;
             }
             catch (Exception e)
