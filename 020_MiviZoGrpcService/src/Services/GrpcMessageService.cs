@@ -21,6 +21,9 @@ namespace MiviZo.GrpcService.Services
 
         private IMessageQueryingService messageQueryingService;
 
+        private static readonly object messageStreamLock = new object();
+        private static IServerStreamWriter<GrpcMessageRequest> currentMessageStream;
+
         public GrpcMessageService(ILogger logger, IGrpcStreamProvider<GrpcMessageRequest> grpcStreamProvider, IGrpcStreamProvider<GrpcMessageTetraRequest> grpcTetraStreamProvider,
                 IMessageQueryingService messageQueryingService)
         {
@@ -55,9 +58,9 @@ namespace MiviZo.GrpcService.Services
             finally
             {
                 // Clearing the writer means later sends return false instead of writing to a
-                // closed call. This also clears a newer client's writer if one connected
+                // closed call. A newer client's writer is left in place if one connected
                 // meanwhile.
-                SetMessageStream(null);
+                ClearMessageStream(responseStream);
                 logger.Info("Message stream disconnected.");
             }
         }
@@ -99,7 +102,7 @@ namespace MiviZo.GrpcService.Services
                 try
                 {
                     // Protobuf string fields reject null, so optional values map to an empty
-                    // string; the message type id is the exception.
+                    // string.
                     var messageRequest = new GrpcMessageRequest
                     {
                         Id = message.Id.ToString(),
@@ -111,7 +114,7 @@ namespace MiviZo.GrpcService.Services
                         Accuracy = (int)message.Accuracy,
                         MessageStatus = (int)message.MessageStatus,
                         ParentMessageId = message.ParentMessageId != null ? message.ParentMessageId.ToString() : string.Empty,
-                        MessageTypeId = message.MessageTypeId != null ? message.MessageTypeId.ToString() : null,
+                        MessageTypeId = message.MessageTypeId != null ? message.MessageTypeId.ToString() : string.Empty,
                         MessageTypeName = message.MessageTypeName,
                         MessageGroupKey = message.MessageGroupKey.ToString(),
                         DateCreated = Google.Protobuf.WellKnownTypes.Timestamp.FromDateTime(new DateTime(message.DateCreated.Ticks, DateTimeKind.Utc)),
@@ -135,7 +138,23 @@ namespace MiviZo.GrpcService.Services
 
         private void SetMessageStream(IServerStreamWriter<GrpcMessageRequest> responseStream)
         {
-            grpcStreamProvider.SetGrpcStream(responseStream);
+            lock (messageStreamLock)
+            {
+                currentMessageStream = responseStream;
+                grpcStreamProvider.SetGrpcStream(responseStream);
+            }
+        }
+
+        private void ClearMessageStream(IServerStreamWriter<GrpcMessageRequest> responseStream)
+        {
+            lock (messageStreamLock)
+            {
+                if (ReferenceEquals(currentMessageStream, responseStream))
+                {
+                    currentMessageStream = null;
+                    grpcStreamProvider.SetGrpcStream(null);
+                }
+            }
         }
 
         /// <summary>
