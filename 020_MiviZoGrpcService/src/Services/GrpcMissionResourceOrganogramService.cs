@@ -14,6 +14,8 @@ namespace MiviZo.GrpcService.Services
     {
         private readonly ILogger logger;
         private readonly IGrpcStreamProvider<GrpcAssignResourceToOrganogramRequest> grpcAssignResourceToOrganogramProvider;
+        private static readonly object assignResourceToOrganogramStreamLock = new object();
+        private static IServerStreamWriter<GrpcAssignResourceToOrganogramRequest>? currentAssignResourceToOrganogramStream;
 
         public GrpcMissionResourceOrganogramService(ILogger logger, IGrpcStreamProvider<GrpcAssignResourceToOrganogramRequest> grpcAssignResourceToOrganogramProvider)
         {
@@ -23,7 +25,7 @@ namespace MiviZo.GrpcService.Services
 
         /// <summary>
         /// Registers this call as the single target; a later connection takes over, and this call's
-        /// exit clears the writer even if it was replaced.
+        /// exit clears the writer only if it was not replaced.
         /// </summary>
         public override async Task AssignResourceToOrganogramStream(Google.Protobuf.WellKnownTypes.Empty request, IServerStreamWriter<GrpcAssignResourceToOrganogramRequest> responseStream, ServerCallContext context)
         {
@@ -40,14 +42,31 @@ namespace MiviZo.GrpcService.Services
             }
             finally
             {
-                SetAssignResourceToOrganogramStream(null);
+                ClearAssignResourceToOrganogramStream(responseStream);
                 logger.Info("AssignResourceToOrganogram stream disconnected.");
             }
         }
 
         private void SetAssignResourceToOrganogramStream(IServerStreamWriter<GrpcAssignResourceToOrganogramRequest> responseStream)
         {
-            grpcAssignResourceToOrganogramProvider.SetGrpcStream(responseStream);
+            lock (assignResourceToOrganogramStreamLock)
+            {
+                currentAssignResourceToOrganogramStream = responseStream;
+                grpcAssignResourceToOrganogramProvider.SetGrpcStream(responseStream);
+            }
+        }
+
+        private void ClearAssignResourceToOrganogramStream(IServerStreamWriter<GrpcAssignResourceToOrganogramRequest> responseStream)
+        {
+            lock (assignResourceToOrganogramStreamLock)
+            {
+                if (!ReferenceEquals(currentAssignResourceToOrganogramStream, responseStream))
+                {
+                    return;
+                }
+                currentAssignResourceToOrganogramStream = null;
+                grpcAssignResourceToOrganogramProvider.SetGrpcStream(null);
+            }
         }
 
         public async Task SendAssignResourceToOrganogram(GrpcAssignResourceToOrganogramRequest assignResourceToOrganogramRequest)
