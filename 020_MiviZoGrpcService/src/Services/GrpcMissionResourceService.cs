@@ -12,6 +12,8 @@ namespace MiviZo.GrpcService.Services
     public class GrpcMissionResourceService : MissionResource.MissionResourceBase, IGrpcMissionResourceService
     {
         private readonly IGrpcStreamProvider<GrpcMissionResourceNotification> _grpcResourceStreamProvider;
+        private static readonly object _streamLock = new object();
+        private static IServerStreamWriter<GrpcMissionResourceNotification>? _currentStream;
 
         /// <summary>
         /// The logger is accepted but not stored.
@@ -27,7 +29,11 @@ namespace MiviZo.GrpcService.Services
 
         public override async Task MissionResourceStream(Google.Protobuf.WellKnownTypes.Empty request, IServerStreamWriter<GrpcMissionResourceNotification> responseStream, ServerCallContext context)
         {
-            _grpcResourceStreamProvider.SetGrpcStream(responseStream);
+            lock (_streamLock)
+            {
+                _currentStream = responseStream;
+                _grpcResourceStreamProvider.SetGrpcStream(responseStream);
+            }
             try
             {
                 while (!context.CancellationToken.IsCancellationRequested)
@@ -37,8 +43,15 @@ namespace MiviZo.GrpcService.Services
             }
             finally
             {
-                // Clears the writer on exit, including any writer set by a newer connection.
-                _grpcResourceStreamProvider.SetGrpcStream(null);
+                // Clears the writer on exit, unless a newer connection has set its own.
+                lock (_streamLock)
+                {
+                    if (ReferenceEquals(_currentStream, responseStream))
+                    {
+                        _currentStream = null;
+                        _grpcResourceStreamProvider.SetGrpcStream(null);
+                    }
+                }
             }
         }
 
