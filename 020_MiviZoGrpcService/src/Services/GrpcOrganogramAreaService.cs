@@ -16,6 +16,10 @@ namespace MiviZo.GrpcService.Services
         private readonly IGrpcStreamProvider<GrpcOrganogramAreaStructureRequest> grpcOrganogramAreaStructureProvider;
         private readonly IGrpcStreamProvider<GrpcOrganogramAreaModificationRequest> grpcOrganogramAreaModificationProvider;
         private readonly IGrpcStreamProvider<GrpcOrganogramAreaPositionRequest> grpcOrganogramAreaPositionProvider;
+        private static readonly object streamLock = new object();
+        private static IServerStreamWriter<GrpcOrganogramAreaStructureRequest> currentStructureStream;
+        private static IServerStreamWriter<GrpcOrganogramAreaModificationRequest> currentModificationStream;
+        private static IServerStreamWriter<GrpcOrganogramAreaPositionRequest> currentPositionStream;
 
         public GrpcOrganogramAreaService(ILogger logger, IGrpcStreamProvider<GrpcOrganogramAreaStructureRequest> grpcOrganogramAreaStructureProvider,
             IGrpcStreamProvider<GrpcOrganogramAreaModificationRequest> grpcOrganogramAreaModificationProvider,
@@ -47,9 +51,13 @@ namespace MiviZo.GrpcService.Services
             }
             finally
             {
-                // Clears this provider's writer on disconnect, even if another client has since
+                // Clears this provider's writer on disconnect, unless another client has since
                 // taken it over.
-                SetOrganogramAreaStructureStream(null);
+                lock (streamLock)
+                {
+                    if (ReferenceEquals(currentStructureStream, responseStream))
+                        SetOrganogramAreaStructureStream(null);
+                }
                 logger.Info("OrganogramAreaStructure stream disconnected.");
             }
         }
@@ -72,7 +80,11 @@ namespace MiviZo.GrpcService.Services
             finally
             {
                 // Later modification sends return false until a client reconnects.
-                SetOrganogramAreaModificationStream(null);
+                lock (streamLock)
+                {
+                    if (ReferenceEquals(currentModificationStream, responseStream))
+                        SetOrganogramAreaModificationStream(null);
+                }
                 logger.Info("OrganogramAreaModification stream disconnected.");
             }
         }
@@ -95,24 +107,40 @@ namespace MiviZo.GrpcService.Services
             finally
             {
                 // Later position sends are dropped until reconnect.
-                SetOrganogramAreaPositionStream(null);
+                lock (streamLock)
+                {
+                    if (ReferenceEquals(currentPositionStream, responseStream))
+                        SetOrganogramAreaPositionStream(null);
+                }
                 logger.Info("OrganogramAreaPosition stream disconnected.");
             }
         }
 
         private void SetOrganogramAreaStructureStream(IServerStreamWriter<GrpcOrganogramAreaStructureRequest> responseStream)
         {
-            grpcOrganogramAreaStructureProvider.SetGrpcStream(responseStream);
+            lock (streamLock)
+            {
+                currentStructureStream = responseStream;
+                grpcOrganogramAreaStructureProvider.SetGrpcStream(responseStream);
+            }
         }
 
         private void SetOrganogramAreaModificationStream(IServerStreamWriter<GrpcOrganogramAreaModificationRequest> responseStream)
         {
-            grpcOrganogramAreaModificationProvider.SetGrpcStream(responseStream);
+            lock (streamLock)
+            {
+                currentModificationStream = responseStream;
+                grpcOrganogramAreaModificationProvider.SetGrpcStream(responseStream);
+            }
         }
 
         private void SetOrganogramAreaPositionStream(IServerStreamWriter<GrpcOrganogramAreaPositionRequest> responseStream)
         {
-            grpcOrganogramAreaPositionProvider.SetGrpcStream(responseStream);
+            lock (streamLock)
+            {
+                currentPositionStream = responseStream;
+                grpcOrganogramAreaPositionProvider.SetGrpcStream(responseStream);
+            }
         }
 
         /// <summary>
