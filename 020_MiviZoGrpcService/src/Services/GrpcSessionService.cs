@@ -15,6 +15,8 @@ namespace MiviZo.GrpcService.Services
     {
         private readonly ILogger logger;
         private readonly IGrpcStreamListProvider<GrpcSessionChangedRequest> grpcStreamListProvider;
+        private static readonly object streamLock = new object();
+        private static readonly Dictionary<Guid, IServerStreamWriter<GrpcSessionChangedRequest>> currentStreams = new Dictionary<Guid, IServerStreamWriter<GrpcSessionChangedRequest>>();
 
         public GrpcSessionService(ILogger logger, IGrpcStreamListProvider<GrpcSessionChangedRequest> grpcStreamListProvider)
         {
@@ -39,7 +41,11 @@ namespace MiviZo.GrpcService.Services
             if (userId != null)
             {
                 // A second connection for the same user replaces the first in the map.
-                grpcStreamListProvider.SetGrpcStream(userId.Value, responseStream);
+                lock (streamLock)
+                {
+                    grpcStreamListProvider.SetGrpcStream(userId.Value, responseStream);
+                    currentStreams[userId.Value] = responseStream;
+                }
                 logger.Info("Session stream connected.");
 
                 try
@@ -51,9 +57,16 @@ namespace MiviZo.GrpcService.Services
                 }
                 finally
                 {
-                    // Removes by user id, so an older call exiting can remove a newer call's
-                    // stream for that user.
-                    grpcStreamListProvider.RemoveGrpcStream(userId.Value);
+                    // Removes only while this call's stream is still the registered one, so an
+                    // older call exiting leaves a newer call's stream for that user in place.
+                    lock (streamLock)
+                    {
+                        if (currentStreams.TryGetValue(userId.Value, out var current) && ReferenceEquals(current, responseStream))
+                        {
+                            currentStreams.Remove(userId.Value);
+                            grpcStreamListProvider.RemoveGrpcStream(userId.Value);
+                        }
+                    }
                     logger.Info("Session changed stream disconnected.");
                 }
             }
