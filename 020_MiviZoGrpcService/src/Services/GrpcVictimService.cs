@@ -17,6 +17,8 @@ namespace MiviZo.GrpcService.Services
         private readonly ILogger logger;
         private readonly IGrpcStreamProvider<GrpcVictimRequest> grpcStreamProvider;
         private readonly IVictimService victimService;
+        private static readonly object streamLock = new object();
+        private static IServerStreamWriter<GrpcVictimRequest> currentStream;
 
         public GrpcVictimService(ILogger logger, IGrpcStreamProvider<GrpcVictimRequest> grpcStreamProvider, IVictimService victimService)
         {
@@ -31,7 +33,11 @@ namespace MiviZo.GrpcService.Services
         /// </summary>
         public override async Task VictimStream(Google.Protobuf.WellKnownTypes.Empty request, IServerStreamWriter<GrpcVictimRequest> responseStream, ServerCallContext context)
         {
-            SetStream(responseStream);
+            lock (streamLock)
+            {
+                currentStream = responseStream;
+                SetStream(responseStream);
+            }
             logger.Info("Victim stream connected.");
 
             await SendOldVictimsToDorbevex(context);
@@ -45,7 +51,14 @@ namespace MiviZo.GrpcService.Services
             }
             finally
             {
-                SetStream(null);
+                lock (streamLock)
+                {
+                    if (currentStream == responseStream)
+                    {
+                        currentStream = null;
+                        SetStream(null);
+                    }
+                }
                 logger.Info("Victim stream disconnected.");
             }
         }
