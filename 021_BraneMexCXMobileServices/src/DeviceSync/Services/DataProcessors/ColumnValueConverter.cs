@@ -161,6 +161,10 @@ internal class ColumnValueConverter
             return TimeSpan.FromMicroseconds(je.GetDouble());
         }
 
+        // A numeric value for a timestamp column is read as epoch milliseconds.
+        if (IsTimestampType(dt))
+            return DateTimeOffset.FromUnixTimeMilliseconds(je.GetInt64());
+
         // Column types not listed here, including an empty type when colDef is null, come back as
         // decimal. GetDecimal throws on values outside the decimal range.
         return je.GetDecimal();
@@ -309,11 +313,11 @@ internal class ColumnValueConverter
             trimmed.Equals("+infinity", StringComparison.OrdinalIgnoreCase))
             return DateTimeOffset.MaxValue;
 
-        // First try RoundtripKind.
+        // First try with AssumeUniversal, so values without an offset are taken as UTC.
         if (DateTimeOffset.TryParse(
                 trimmed,
                 CultureInfo.InvariantCulture,
-                DateTimeStyles.RoundtripKind,
+                DateTimeStyles.AssumeUniversal,
                 out var dto))
         {
             _logger.LogDebug(
