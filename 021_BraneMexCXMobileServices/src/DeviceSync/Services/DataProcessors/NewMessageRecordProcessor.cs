@@ -226,18 +226,18 @@ namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors
                             var attCacheKey = BuildCacheKey(user, MessageAttachment, messageAggregateState.MessageId);
                             if (_cache.TryGetValue(attCacheKey, out List<Data> attachmentsToProcess) && attachmentsToProcess != null)
                             {
-                                // The parked list is removed before the status-update check. For
-                                // Processing and Completed messages, any attachments sent with
-                                // them are therefore discarded rather than saved.
-                                _cache.Remove(attCacheKey);
-                                
+                                // For Processing and Completed messages, any attachments sent with
+                                // them are discarded rather than saved. Otherwise the parked list is
+                                // removed only after the attachments have been saved.
                                 if (isStatusUpdateMessage)
                                 {
+                                    _cache.Remove(attCacheKey);
                                     // Skip attachment processing for processing/completion status updates
                                     return true;
                                 }
                                 
                                 await ProcessAttachments(messageAggregateState, attachmentsToProcess, dbContext);
+                                _cache.Remove(attCacheKey);
                             }
                         }
                         catch (Exception ex)
@@ -247,7 +247,7 @@ namespace BraneMex.CXMobile.Services.DeviceSync.Services.DataProcessors
                             // ProcessAttachments and SaveChangesAsync, and its log call reads the
                             // response body again.
                             messageAggregateState.ProcessingState = EMessageProcessingState.Failed;
-                            _logger.LogError(ex, "Failed to deserialize CX5 response for message {MessageId}. Response content: {ResponseContent}", data.id, await res.Content.ReadAsStringAsync());
+                            _logger.LogError(ex, "Failed to process CX5 response or save attachments for message {MessageId}. Response content: {ResponseContent}", data.id, await res.Content.ReadAsStringAsync());
                             return true;
                         }
                     }
