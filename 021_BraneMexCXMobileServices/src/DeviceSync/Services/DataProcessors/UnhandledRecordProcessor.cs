@@ -89,6 +89,12 @@ internal class UnhandledRecordProcessor : ISyncDataProcessor
         // Handle delete operations
         if (data.op.Equals("delete", StringComparison.OrdinalIgnoreCase))
         {
+            if (data.id == null)
+            {
+                _logger.LogWarning("Id is null for delete operation on table {TableName}", tableName);
+                return Task.FromResult(false);
+            }
+
             var sql = databaseProvider switch
             {
                 DatabaseProvider.PostgreSQL => $"DELETE FROM \"{tableName}\" WHERE \"Id\" = @Id;",
@@ -99,10 +105,7 @@ internal class UnhandledRecordProcessor : ISyncDataProcessor
             using var cmd = dbContext.Database.GetDbConnection().CreateCommand();
             cmd.CommandText = sql;
 
-            var idParam = cmd.CreateParameter();
-            idParam.ParameterName = "Id";
-            idParam.Value = Guid.Parse(data.id);
-            cmd.Parameters.Add(idParam);
+            AddIdParameterToCommand(data.id, GetSchema(dbContext, tableName), cmd);
 
             var rowsAffected = cmd.ExecuteNonQuery();
             _logger.LogInformation(
