@@ -17,6 +17,7 @@ internal static class ProcessorServiceExtensions
         {
             services.AddSingleton<ProcessorFactory>();
             services.AddTransient<ISyncDataProcessor, UnhandledRecordProcessor>();
+            services.AddTransient<UnhandledRecordProcessor>();
             return services;
         }
 
