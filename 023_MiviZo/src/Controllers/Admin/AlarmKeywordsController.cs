@@ -46,7 +46,7 @@ public class AlarmKeywordsController : ControllerBase
     /// </summary>
     /// <param name="id">Id of the alarm keyword to find</param>
     /// <returns>200 Ok with GridAlarmKeywordContract in the body</returns>
-    [HttpGet("id:Guid", Name = "GetAlarmKeywordById")]
+    [HttpGet("{id:Guid}", Name = "GetAlarmKeywordById")]
     public IActionResult GetById(Guid id)
     {
         var deviceModelContract = alarmKeywordService.GetSingle(id);
@@ -99,7 +99,8 @@ public class AlarmKeywordsController : ControllerBase
     [IsNotSynchronizationClient]
     public async Task<IActionResult> Post([FromBody] FormAlarmKeywordInputContract formAlarmKeywordInputContract)
     {
-        return CreatedAtRoute("GetAlarmKeywordById", await alarmKeywordService.Add(formAlarmKeywordInputContract));
+        var result = await alarmKeywordService.Add(formAlarmKeywordInputContract);
+        return CreatedAtRoute("GetAlarmKeywordById", new { id = result.Id }, result);
     }
 
     /// <summary>
