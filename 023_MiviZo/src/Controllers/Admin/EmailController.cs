@@ -178,6 +178,7 @@ public class EmailController : ControllerBase
             }
 
             appAuth.SetConfig(ewsSettings, config.User);
+            ewsConnection.SetOAuthSettings(ewsSettings, config.User);
             
             var res = await ewsConnection.Connect();
 
