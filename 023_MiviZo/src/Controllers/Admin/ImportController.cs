@@ -48,6 +48,7 @@ public class ImportController : ControllerBase
         return Ok(importStatus);
     }
 
+    [HasAnyRight(PermissionRightsEnum.Site_Write)]
     [HttpPost("cmdx")]
     [VirusScan]
     public async Task<IActionResult> CmdxImport([ModelBinder(typeof(JsonWithFilesFormDataModelBinder), Name = "FormData")]
