@@ -45,6 +45,7 @@ public class OrganogramController : Controller
     }
 
     [HttpGet("form/{id:Guid?}")]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetForm(Guid? id, [FromQuery] OrganogramAreaTypeEnum? organogramAreaType)
     {
         return Ok(await organogramStandardService.GetForm(id, organogramAreaType));
@@ -197,6 +198,7 @@ public class OrganogramController : Controller
     }
 
     [HttpGet("for-map-single")]
+    [HasAnyActiveRight(PermissionRightsEnum.Organogram_Read)]
     public async Task<IActionResult> GetForMap([FromQuery] Guid missionId, [FromQuery] Guid organogramAreaId)
     {
         return Ok(await organogramStandardService.GetOrganogramForMap(missionId, organogramAreaId));
