@@ -72,7 +72,9 @@ public class MissionHubShare : Controller
     {
         try
         {
-            var url = $"connections/{contract.ConnectionId}/partners/{contract.PartnerNodeId}/permissions";
+            if (contract.PartnerNodeId == "." || contract.PartnerNodeId == "..")
+                return EnvelopeResult(false, "Invalid partner node id.");
+            var url = $"connections/{contract.ConnectionId}/partners/{Uri.EscapeDataString(contract.PartnerNodeId)}/permissions";
             var content = ToJsonContent(new
             {
                 Permissions = contract.Permissions
@@ -139,7 +141,9 @@ public class MissionHubShare : Controller
     {
         try
         {
-            var url = $"connections/{contract.ConnectionId}/partners/{contract.PartnerNodeId}";
+            if (contract.PartnerNodeId == "." || contract.PartnerNodeId == "..")
+                return EnvelopeResult(false, "Invalid partner node id.");
+            var url = $"connections/{contract.ConnectionId}/partners/{Uri.EscapeDataString(contract.PartnerNodeId)}";
 
             using var client = CreateClient();
             using var request = new HttpRequestMessage(HttpMethod.Delete, url);
@@ -175,7 +179,9 @@ public class MissionHubShare : Controller
     {
         try
         {
-            var url = $"connections/{contract.ConnectionId}/partners/{contract.PartnerNodeId}/disconnect";
+            if (contract.PartnerNodeId == "." || contract.PartnerNodeId == "..")
+                return EnvelopeResult(false, "Invalid partner node id.");
+            var url = $"connections/{contract.ConnectionId}/partners/{Uri.EscapeDataString(contract.PartnerNodeId)}/disconnect";
 
             var client = CreateClient();
             using var response = await client.PostAsync(url, content: null);
