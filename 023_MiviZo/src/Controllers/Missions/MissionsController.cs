@@ -193,10 +193,12 @@ namespace MiviZo.Controllers.Missions
         public async Task<IActionResult> Undelete(Guid id)
             => Ok(await missionService.UndeleteSingle(id));
 
+        [HasAnyRight(PermissionRightsEnum.Mission_Delete)]
         [HttpPost("permadelete")]
         public async Task<IActionResult> PermaDeleteMultiple([FromBody] MissionPermaDeleteContract contract)
            => Ok(await missionService.PermanentlyDeleteMissions(contract.Hours));
 
+        [HasAnyRight(PermissionRightsEnum.Mission_Delete)]
         [HttpPost("permadelete-many")]
         public async Task<IActionResult> PermaDeleteMany([FromBody] ListIdsContract missionIds)
            => Ok(await missionService.PermanentlyDeleteMany(missionIds, true));
