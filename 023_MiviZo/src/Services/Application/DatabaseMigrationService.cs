@@ -101,7 +101,8 @@ namespace MiviZo.Services.Application
                 }
                 catch (Exception ex)
                 {
-                    System.Diagnostics.Debugger.Break();
+                    if (System.Diagnostics.Debugger.IsAttached)
+                        System.Diagnostics.Debugger.Break();
                     throw new InvalidOperationException("Database migration failed: " + ex.Message, ex);
                 }
 
