@@ -231,10 +231,10 @@ order by TargetCategory, TargetId;";
                     return;
                 }
 
-                if (_playState.PlayHeadStep <= 0)
+                if (_playState.PlayHeadStep < 0 && !playbackDirectionForward)
                 {
-                    // A playhead at 0 or below is moved to the end of the buffer. Moving forward
-                    // from there then reaches the end-of-stream branch on the next check.
+                    // When stepping back, a playhead below 0 is moved to the end of the buffer, so
+                    // the step lands on the last event.
                     _playState.PlayHeadStep = mapEventsBuffer.Count;
                 }
 
@@ -281,9 +281,9 @@ order by TargetCategory, TargetId;";
                     // send last event, then ended event
                     if (mapEventsBuffer.Count > 0)
                     {
-                        // Re-sends the last buffered event before ending, so the final state is
-                        // shown even if the last tick skipped past it.
-                        await SendMapUpdated(ToMapEventContract([mapEventsBuffer.Last()]));
+                        // Sends the buffered events not yet sent, or re-sends the last one when all
+                        // were sent, so the final state is shown even if the last tick skipped past it.
+                        await SendMapUpdated(ToMapEventContract(mapEventsBuffer.Skip(Math.Min(_playState.PlayHeadStep + 1, mapEventsBuffer.Count - 1))));
                     }
                     await OnEndOfStreamReached();
                     return;
@@ -408,9 +408,16 @@ order by TargetCategory, TargetId;";
 
 
             // Only MapEventStreaming rows that are also MapEvent instances pass OfType. Marker
-            // history events are built in memory and are not in the MapEvent table, so they never
-            // appear in this restored state.
+            // history events are built in memory and are not in the MapEvent table, so they are
+            // restored from the buffer below.
             var initialStateUpdates = ToMapEventContract(initialState.OfType<MapEvent>().ToArray()).ToList();
+            var markerState = mapEventsBuffer
+                .Where(n => n.TargetCategory is MapEventCategory.MapResource or MapEventCategory.MapVictim or MapEventCategory.MapOrganogramArea
+                    && n.DateCreated <= startFrom.Value.UtcDateTime)
+                .GroupBy(n => n.TargetId)
+                .Select(g => g.Last())
+                .Where(n => n.EventType != MapEventType.Remove);
+            initialStateUpdates.AddRange(ToMapEventContract(markerState));
 
             initialStateUpdates.Insert(0, delDtoContract);
             // add movie state update with initial time stamp
@@ -433,11 +440,11 @@ order by TargetCategory, TargetId;";
 
             // Ids from the map event table and the three marker history tables share one buffer,
             // so this match assumes an id is not used by two rows of different sources.
-            var playHead = prevEvent is not null ? mapEventsBuffer.FindIndex(n => n.Id == prevEvent.Id) : 0;
-            // PlayHeadStep is the buffer index of the latest event already shown. A result of 0
-            // becomes 1, and so does -1, which FindIndex returns when the id is not in the buffer.
-            // Either way the first buffered events are treated as already sent.
-            _playState.PlayHeadStep = playHead == 0 ? 1 : playHead;
+            var playHead = prevEvent is not null ? mapEventsBuffer.FindIndex(n => n.Id == prevEvent.Id) : -1;
+            // PlayHeadStep is the buffer index of the latest event already shown. -1, also returned
+            // by FindIndex when the id is not in the buffer, means playback continues from the
+            // first buffered event.
+            _playState.PlayHeadStep = playHead;
 
 
         }
@@ -882,7 +889,14 @@ order by TargetCategory, TargetId;";
         _playState.Speed = speed;
         _playState.AutoReplay = autoReplay;
 
-        await SendTacticalMovieState();
+        try
+        {
+            await SendTacticalMovieState();
+        }
+        catch (Exception)
+        {
+            // The settings are kept and reach the client with the next state send.
+        }
     }
 
     #endregion
