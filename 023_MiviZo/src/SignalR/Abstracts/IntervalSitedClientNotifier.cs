@@ -38,12 +38,18 @@ public abstract class IntervalSitedClientNotifier<THub> : IIntervalSitedClientNo
 
     private async void NotificationTimer_Elapsed(object sender, ElapsedEventArgs e)
     {
-        foreach (var claim in (await hostedServiceSiteClaimsProvider.Get()))
+        try
         {
-            using (securityContextProvider.Impersonate(claim))
+            foreach (var claim in (await hostedServiceSiteClaimsProvider.Get()))
             {
-                await Execute();
+                using (securityContextProvider.Impersonate(claim))
+                {
+                    await Execute();
+                }
             }
+        }
+        catch (Exception)
+        {
         }
 
         if (!shouldRunNotificationTimer)
