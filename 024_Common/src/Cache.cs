@@ -47,15 +47,18 @@ public class Cache<T> where T : IGetIdObject
         var changes = _getFunc(_lastGetDate);
         _lastGetDate = DateTime.UtcNow;
 
-        // Only fetched items whose id is not cached yet are appended; cached items keep their
-        // instance and order.
+        // Fetched items whose id is already cached replace the cached instance at its position;
+        // the others are appended.
         var changesIds = _data.Select(x => x.GetId()).ToList();
+        var updated = changes.Where(x => changesIds.Contains(x.GetId())).ToList();
         changes = changes.Where(x => !changesIds.Contains(x.GetId())).ToList();
 
         // A new list is built on each call, so lists returned by earlier calls are not changed.
         var tmpData = _data;
         _data = new List<T>();
-        _data.AddRange(tmpData);
+        _data.AddRange(tmpData.Select(x => updated.Any(u => Equals(u.GetId(), x.GetId()))
+            ? updated.Last(u => Equals(u.GetId(), x.GetId()))
+            : x));
         _data.AddRange(changes);
 
         return _data;
