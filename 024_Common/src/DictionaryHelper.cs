@@ -14,7 +14,7 @@ namespace Common
         /// <returns></returns>
         public static string GetValue(IDictionary<string, string> dictionary, string key)
         {
-            return GetValue(dictionary?.ToDictionary(kvp => kvp.Key, kvp => kvp.Value), key);
+            return dictionary != null && dictionary.TryGetValue(key, out var value) ? value : null;
         }
 
         public static string GetValue(Dictionary<string, string> dictionary, string key)
@@ -46,7 +46,7 @@ namespace Common
         /// <returns></returns>
         public static Guid? TryGetValueAsGuid(IDictionary<string, string> dictionary, string key)
         {
-            return TryGetValueAsGuid(dictionary?.ToDictionary(kvp => kvp.Key, kvp => kvp.Value), key);
+            return Guid.TryParse(GetValue(dictionary, key), out Guid stateId) ? stateId : null;
         }
 
         public static Guid? TryGetValueAsGuid(Dictionary<string, string> dictionary, string key)
