@@ -11,8 +11,8 @@ public static class VictimTreatmenStateEnumHelper
     public static VictimTreatmenStateEnum? Get(FMSResourceStatusEnum? fMSResourceStatusEnum, DateTime? hospitalEntryDate, VictimTriageEnum triageEnum)
     {
         // The hospital entry date is compared against UtcNow, so it is expected to be stored in
-        // UTC. Only a date at or after the current moment matches.
-        if (triageEnum == VictimTriageEnum.Dead || (hospitalEntryDate != null && hospitalEntryDate >= DateTime.UtcNow))
+        // UTC. Only a date at or before the current moment matches.
+        if (triageEnum == VictimTriageEnum.Dead || (hospitalEntryDate != null && hospitalEntryDate <= DateTime.UtcNow))
         {
             return VictimTreatmenStateEnum.DeadOrDeliveredToHospital;
         }
