@@ -13,10 +13,10 @@ public class DeleteException : ApplicationException
 
     public List<string> ConflictedTables { get; set; }
     /// <summary>
-    /// Only the constructor with conflicted tables fills this, so the other constructors leave
-    /// Message null and their message argument is not returned.
+    /// Only the constructor with conflicted tables fills this; the other constructors return
+    /// the base message.
     /// </summary>
-    public override string Message => this._message;
+    public override string Message => this._message ?? base.Message;
 
     protected DeleteException(SerializationInfo info, StreamingContext context) : base(info, context)
     {
