@@ -26,9 +26,9 @@ public static class DatasetExtensions
 
         foreach (var item in list)
         {
-            // Values come from each item's runtime type, so an item of a derived type with extra
-            // properties gives more values than there are columns.
-            dt.Rows.Add(GetValuesFromObject(item).ToArray());
+            // Values come from the list's declared type, so they line up with the columns even
+            // when an item is of a derived type with extra properties.
+            dt.Rows.Add(properties.Select(p => p.GetValue(item)).ToArray());
         }
 
         return dt;
