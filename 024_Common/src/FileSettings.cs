@@ -222,7 +222,7 @@ namespace Common
             {
                 Directory.CreateDirectory(ApplicationDocuments.SettingsDirectoryPath);
             }
-            var configData = File.ReadAllText(Path.Combine(ApplicationDocuments.SettingsDirectoryPath, ApplicationDocuments.ConnectionSettingsFile));
+            var configData = File.Exists(Path.Combine(ApplicationDocuments.SettingsDirectoryPath, ApplicationDocuments.ConnectionSettingsFile)) ? File.ReadAllText(Path.Combine(ApplicationDocuments.SettingsDirectoryPath, ApplicationDocuments.ConnectionSettingsFile)) : new XElement("configuration").ToString();
             XElement document = null;
             try
             {
