@@ -76,7 +76,7 @@ namespace Common
 				{
 					string bit = stream.ReadByte().ToString("X2");
 					bytesIterated.Add(bit);
-					bool isImage = imgTypes.Any(img => !img.Except(bytesIterated).Any());
+					bool isImage = imgTypes.Any(img => bytesIterated.Take(img.Count).SequenceEqual(img));
 					if (isImage)
 					{
 						return true;
