@@ -84,7 +84,7 @@ namespace Common.Logging
                 }
                 else if (duaration.TotalSeconds > 1)
                 {
-                    logger.Info($"{message}\nTime = {(int)Math.Floor(duaration.TotalSeconds)}.{duaration.Milliseconds} (seconds)");
+                    logger.Info($"{message}\nTime = {(int)Math.Floor(duaration.TotalSeconds)}.{duaration.Milliseconds:D3} (seconds)");
                 }
                 else
                 {
