@@ -37,14 +37,20 @@ namespace Common.Middlewares
             using var newResponse = new MemoryStream();
             context.Response.Body = newResponse;
 
-            await m_next(context);
+            try
+            {
+                await m_next(context);
             
-            // Rewinds first, because after writing the position sits at the end and nothing would
-            // be copied.
-            context.Response.Body.Seek(0, SeekOrigin.Begin);
-            await context.Response.Body.CopyToAsync(originalResponse);
-            // Puts the original body back so outer middleware writes to the real stream.
-            context.Response.Body = originalResponse;
+                // Rewinds first, because after writing the position sits at the end and nothing would
+                // be copied.
+                context.Response.Body.Seek(0, SeekOrigin.Begin);
+                await context.Response.Body.CopyToAsync(originalResponse);
+            }
+            finally
+            {
+                // Puts the original body back so outer middleware writes to the real stream.
+                context.Response.Body = originalResponse;
+            }
         }
     }
 }
