@@ -44,7 +44,7 @@ namespace Common
             }
 
             PropertyInfo[] toProps = null;
-            lock (propsToLock)
+            lock (propsFromLock)
             {
                 if (properties.ContainsKey(typeof(T)))
                 {
@@ -70,9 +70,15 @@ namespace Common
                 {
                     // Excluded names bypass the cache so an exclusion for one call is never stored
                     // as the mapping for others.
-                    if (map.ContainsKey(key) && !excludedProperties.Contains(fromPropertyInfo.Name))
+                    PropertyInfo cachedInfo;
+                    bool cached;
+                    lock (_object)
                     {
-                        toPropertyInfo = map[key];
+                        cached = map.TryGetValue(key, out cachedInfo);
+                    }
+                    if (cached && !excludedProperties.Contains(fromPropertyInfo.Name))
+                    {
+                        toPropertyInfo = cachedInfo;
                     }
                     else
                     {
