@@ -68,7 +68,7 @@ namespace Common.Reports.Extensions
                         {
                             if (!Convert.IsDBNull(dr[i]))
                             {
-                                sw.Write(dr[i].ToString());
+                                sw.Write(EscapeCsvField(dr[i].ToString()));
                             }
                             if (i < columnCount - 1)
                             {
@@ -84,6 +84,15 @@ namespace Common.Reports.Extensions
             {
                 throw;
             }
+        }
+
+        private static string EscapeCsvField(string value)
+        {
+            if (value.IndexOfAny(new[] { ',', '"', '\r', '\n' }) < 0)
+            {
+                return value;
+            }
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
         }
     }
 }
