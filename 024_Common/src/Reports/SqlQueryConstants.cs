@@ -15,12 +15,12 @@ namespace Common.Reports
         {
             get
             {
-                // Sums rows over all partitions of each user table, so a partitioned or
-                // multi-index table counts once per partition row set.
+                // Sums rows over all partitions of the heap or clustered index of each user
+                // table, so a partitioned or multi-index table counts each row once.
                 return @"SELECT SCHEMA_NAME(A.schema_id) + '.' + A.Name AS TableName , SUM(B.rows) AS RecordCount  
                 FROM sys.objects A  
                 INNER JOIN sys.partitions B ON A.object_id = B.object_id  
-                WHERE A.type = 'U'  
+                WHERE A.type = 'U' AND B.index_id IN (0, 1)  
                 GROUP BY A.schema_id, A.Name;";
             }
         }
@@ -46,7 +46,7 @@ namespace Common.Reports
                     @"select r.Id, r.Name, count(*) as PositionsNumber from Resource r left join ResourcePositionHistory rph on rph.ResourceId = r.Id group by r.Id, r.Name order by count(*) desc;",
                     @"select IsLocked, IsActive, MissionState, MissionCategory, IsElsTakenover, count(*) as MissionsNumber from Mission where EndDate is not null group by IsLocked, IsActive, MissionState, MissionCategory, IsElsTakenover;",
                     @"select IsLocked, IsActive, MissionState, MissionCategory, IsElsTakenover, count(*) as MissionsNumber from Mission group by IsLocked, IsActive, MissionState, MissionCategory, IsElsTakenover;",
-                    @"select r.Id, r.Name, count(*) as HistoryNumber from Resource r join MissionResource mr on mr.ResourceId = r.Id left join MissionResourceHistory mrh on mrh.ResourceId = r.Id group by r.Id, r.Name order by count(*) desc;"
+                    @"select r.Id, r.Name, count(*) as HistoryNumber from Resource r left join MissionResourceHistory mrh on mrh.ResourceId = r.Id where exists (select 1 from MissionResource mr where mr.ResourceId = r.Id) group by r.Id, r.Name order by count(*) desc;"
                 };
             }
         }
