@@ -41,7 +41,15 @@ namespace Common.Services.HostedServices
         {
             while (!cancellationToken.IsCancellationRequested)
             {
-                await ExecuteAction();
+                try
+                {
+                    await ExecuteAction();
+                }
+                catch (Exception ex)
+                {
+                    // A failed iteration must not end the loop; the next run follows after the interval.
+                    logger.Error(ex);
+                }
                 Task.Delay(ExecutionInterval).Wait();
             }
         }
