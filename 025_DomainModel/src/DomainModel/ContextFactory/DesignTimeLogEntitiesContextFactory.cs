@@ -11,6 +11,10 @@ namespace DomainModel.ContextFactory;
 /// </summary>
 public class DesignTimeLogEntitiesContextFactory : IDesignTimeDbContextFactory<LogEntitiesContext>
 {
+    public DesignTimeLogEntitiesContextFactory()
+    {
+    }
+
     public DesignTimeLogEntitiesContextFactory(IDbContextConfigurationService configurationService)
     {
     }
