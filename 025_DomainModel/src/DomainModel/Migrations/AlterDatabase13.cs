@@ -70,9 +70,20 @@ namespace DomainModel.Migrations
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
+            migrationBuilder.DropIndex(
+               name: "IX_Resource_Name_ServiceType_SiteId",
+               table: "Resource");
+
             migrationBuilder.DropColumn(
                 name: "CreatedWithAPI",
                 table: "Resource");
+
+            migrationBuilder.CreateIndex(
+                name: "IX_Resource_Name_ServiceType_SiteId",
+                table: "Resource",
+                columns: new[] { "Name", "ServiceType", "SiteId" },
+                unique: true,
+                filter: "DeleteDate IS NULL AND IsSingleMissionResource = 0 AND IsGroupingResource = 0");
 
             migrationBuilder.RenameColumn(
                 name: "PublicationToArcgisPortalItemName",
