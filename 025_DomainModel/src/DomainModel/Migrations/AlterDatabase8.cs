@@ -59,9 +59,6 @@ namespace DomainModel.Migrations
                 nullable: true);
 
             migrationBuilder.DropTable(
-                name: "LandmarkObjectManagerTask");
-
-            migrationBuilder.DropTable(
                 name: "LandmarkObjectManagerTaskNoteHint");
 
             migrationBuilder.DropColumn(
