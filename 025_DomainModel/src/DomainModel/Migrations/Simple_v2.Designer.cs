@@ -76,7 +76,7 @@ namespace DomainModel.Migrations
                 name: "PriorityId",
                 table: "MaterialRequests");
 
-            migrationBuilder.Sql("DELETE FROM [OrderedMaterials] WHERE [MaterialRequestId] IS NULL");
+            migrationBuilder.Sql("DELETE FROM [OrderedMaterials] WHERE [MaterialRequestId] IS NULL OR [LandmarkObjectId] IS NULL");
 
             migrationBuilder.AlterColumn<Guid>(
                 name: "MaterialRequestId",
