@@ -265,7 +265,7 @@ END;
 -- Create table to store failed mission IDs
 CREATE TABLE #FailedMissionIds (Id uniqueidentifier PRIMARY KEY, Step nvarchar(100));
     
-SELECT resource.Id		INTO #tempResources			FROM Resource resource INNER JOIN MissionResource missionResource ON missionResource.ResourceId = resource.Id WHERE EXISTS (SELECT 1 FROM #tempMissionIds as i where i.Id = missionResource.MissionId) AND resource.IsSingleMissionResource = 1;
+SELECT resource.Id, missionResource.MissionId		INTO #tempResources			FROM Resource resource INNER JOIN MissionResource missionResource ON missionResource.ResourceId = resource.Id WHERE EXISTS (SELECT 1 FROM #tempMissionIds as i where i.Id = missionResource.MissionId) AND resource.IsSingleMissionResource = 1;
 SELECT message.Id			INTO #tempMessages			FROM Message message WHERE EXISTS (SELECT 1 FROM #tempMissionIds as i where i.Id = message.MissionId);
 SELECT victim.Id			INTO #tempVictims			FROM Victim victim WHERE EXISTS (SELECT 1 FROM #tempMissionIds as i where i.Id = victim.MissionId);
 SELECT map.Id				INTO #tempMaps				FROM Map map WHERE EXISTS (SELECT 1 FROM #tempMissionIds as i where i.Id = map.MissionId);
@@ -458,37 +458,37 @@ IF EXISTS (SELECT 1 FROM MissionResourceAlarmDateHistory WHERE MissionId = @Miss
 
 -- RESOURCES
     DELETE FROM ResourceSpecialEquipment
-    WHERE ResourceId IN (SELECT Id FROM #tempResources );
-    IF EXISTS (SELECT 1 FROM ResourceSpecialEquipment WHERE ResourceId IN (SELECT Id FROM #tempResources )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceSpecialEquipment' END;
+    WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM ResourceSpecialEquipment WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceSpecialEquipment' END;
 
     DELETE FROM ResourcePositionHistory
-    WHERE ResourceId IN (SELECT Id FROM #tempResources );
-    IF EXISTS (SELECT 1 FROM ResourcePositionHistory WHERE ResourceId IN (SELECT Id FROM #tempResources )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourcePositionHistory' END;
+    WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM ResourcePositionHistory WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourcePositionHistory' END;
 
     DELETE FROM ResourceHistory
-    WHERE ResourceId IN (SELECT Id FROM #tempResources);
-    IF EXISTS (SELECT 1 FROM ResourceHistory WHERE ResourceId IN (SELECT Id FROM #tempResources t )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceHistory' END;
+    WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM ResourceHistory WHERE ResourceId IN (SELECT Id FROM #tempResources t WHERE t.MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceHistory' END;
 
     DELETE FROM resourceFMSHistory
-    WHERE ResourceId IN (SELECT Id FROM #tempResources t WHERE t.Id IN (SELECT ResourceId FROM MissionResource WHERE MissionId = @MissionId));
-    IF EXISTS (SELECT 1 FROM resourceFMSHistory WHERE ResourceId IN (SELECT Id FROM #tempResources )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+resourceFMSHistory' END;
+    WHERE ResourceId IN (SELECT Id FROM #tempResources t WHERE t.MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM resourceFMSHistory WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+resourceFMSHistory' END;
 
     DELETE FROM ResourceDeviceHistory
-    WHERE ResourceId IN (SELECT Id FROM #tempResources )
-    OR SingleMissionResourceId IN (SELECT Id FROM #tempResources );
-    IF EXISTS (SELECT 1 FROM ResourceDeviceHistory WHERE ResourceId IN (SELECT Id FROM #tempResources ) OR SingleMissionResourceId IN (SELECT Id FROM #tempResources )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceDeviceHistory' END;
+    WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId)
+    OR SingleMissionResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM ResourceDeviceHistory WHERE ResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId) OR SingleMissionResourceId IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceDeviceHistory' END;
 
     DELETE FROM ResourceStreamUrl
-    WHERE EXISTS (SELECT 1 FROM ResourceStream rs JOIN #tempResources t ON rs.ResourceId = t.Id WHERE rs.Id = ResourceStreamUrl.ResourceStreamId);
-    IF EXISTS (SELECT 1 FROM ResourceStreamUrl WHERE EXISTS (SELECT 1 FROM ResourceStream rs JOIN #tempResources t ON rs.ResourceId = t.Id WHERE rs.Id = ResourceStreamUrl.ResourceStreamId  )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceStreamUrl' END;
+    WHERE EXISTS (SELECT 1 FROM ResourceStream rs JOIN #tempResources t ON rs.ResourceId = t.Id AND t.MissionId = @MissionId WHERE rs.Id = ResourceStreamUrl.ResourceStreamId);
+    IF EXISTS (SELECT 1 FROM ResourceStreamUrl WHERE EXISTS (SELECT 1 FROM ResourceStream rs JOIN #tempResources t ON rs.ResourceId = t.Id AND t.MissionId = @MissionId WHERE rs.Id = ResourceStreamUrl.ResourceStreamId  )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceStreamUrl' END;
 
     DELETE FROM ResourceStream
-    WHERE ResourceId IN (SELECT Id FROM #tempResources t );
-    IF EXISTS (SELECT 1 FROM ResourceStream WHERE ResourceId IN (SELECT Id FROM #tempResources t )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceStream' END;
+    WHERE ResourceId IN (SELECT Id FROM #tempResources t WHERE t.MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM ResourceStream WHERE ResourceId IN (SELECT Id FROM #tempResources t WHERE t.MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+ResourceStream' END;
 
     DELETE FROM Resource
-    WHERE IsSingleMissionResource = 1 AND Id IN (SELECT Id FROM #tempResources  );
-    IF EXISTS (SELECT 1 FROM Resource WHERE IsSingleMissionResource = 1 AND Id IN (SELECT Id FROM #tempResources )) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+Resource' END;
+    WHERE IsSingleMissionResource = 1 AND Id IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId);
+    IF EXISTS (SELECT 1 FROM Resource WHERE IsSingleMissionResource = 1 AND Id IN (SELECT Id FROM #tempResources WHERE MissionId = @MissionId)) BEGIN SET @Failed = 1 SET @FailedStep = @FailedStep + '+Resource' END;
 
     DELETE FROM MobileDeviceResource
     WHERE NOT EXISTS (SELECT 1 FROM Resource r WHERE r.Id = MobileDeviceResource.ResourceId);
