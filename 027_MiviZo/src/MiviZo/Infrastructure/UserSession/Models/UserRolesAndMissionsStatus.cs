@@ -74,9 +74,10 @@ namespace MiviZo.Infrastructure.UserSession.Models
             }
 
             var comparer = new OpenedMission.ComparerByValue();
-            // Counts matches against the other set's size, so the direction is the reverse of the
-            // role check above.
-            if (OpenMissions.Intersect(userRolesAndMissionsStatus.OpenMissions, comparer).Count() != userRolesAndMissionsStatus.OpenMissions.Count)
+            // Counts matches against both sets' sizes, so an extra mission on either side is
+            // detected.
+            var matchedMissions = OpenMissions.Intersect(userRolesAndMissionsStatus.OpenMissions, comparer).Count();
+            if (matchedMissions != userRolesAndMissionsStatus.OpenMissions.Count || matchedMissions != OpenMissions.Count)
                 return false;
 
             return true;
