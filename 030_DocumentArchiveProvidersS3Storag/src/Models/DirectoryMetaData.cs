@@ -1,5 +1,6 @@
 using DocumentArchive.Abstractions.Dtos;
 using DocumentArchive.Providers.S3Storage.Services;
+using Amazon.S3;
 using Amazon.S3.Model;
 
 namespace DocumentArchive.Providers.S3Storage.Models;
@@ -86,9 +87,9 @@ public class DirectoryMetaData
     }
 
     /// <summary>
-    /// Any failure of the metadata lookup, not only a missing object, is treated as absent. With
-    /// createIfNotExists it writes a fresh metadata object with a new random id; otherwise it
-    /// returns null.
+    /// Only a missing metadata object, or the empty key of the all-zero Guid path, is treated as
+    /// absent; other lookup failures propagate. With createIfNotExists it writes a fresh metadata
+    /// object with a new random id; otherwise it returns null.
     /// </summary>
     internal static async Task<DirectoryMetaData?> FromFile(S3DocumentStorageProvider p, string directoryPath, bool createIfNotExists = false)
     {
@@ -103,7 +104,7 @@ public class DirectoryMetaData
             var metadata = FromMetadataCollection(metafile, getObjectMetadataResponse.Metadata);
             return metadata;
         }
-        catch
+        catch (Exception ex) when (ex is ArgumentException || ex is AmazonS3Exception { StatusCode: System.Net.HttpStatusCode.NotFound })
         {
             if (createIfNotExists)
             {
