@@ -44,9 +44,9 @@ public class FileMetaData
         var normalizedKey = s3Object.Key.Replace("\\", "/");
 
         // Extract file extension (include the dot)
-        var lastDotIndex = normalizedKey.LastIndexOf('.');
-        // The extension includes the dot. The last dot is searched over the whole key, so a dot in
-        // a directory name with none in the file name gives a wrong extension.
+        var lastDotIndex = normalizedKey.LastIndexOf('.') > normalizedKey.LastIndexOf('/') ? normalizedKey.LastIndexOf('.') : -1;
+        // The extension includes the dot. Only a dot after the last slash counts, so a dot in
+        // a directory name is ignored.
         var extension = lastDotIndex >= 0 ? normalizedKey.Substring(lastDotIndex) : string.Empty;
 
         // Extract file name (without path and extension)
@@ -77,9 +77,10 @@ public class FileMetaData
             // default.
             try
             {
-                // Matching is exact and case-sensitive, unlike DirectoryMetaData. A key returned
-                // with different casing is silently skipped.
-                switch (metadataKey)
+                // Matching ignores the casing of the returned key.
+                switch (metadataKey.StartsWith(MetaPrefix, StringComparison.OrdinalIgnoreCase)
+                    ? MetaPrefix + metadataKey.Substring(MetaPrefix.Length).ToLowerInvariant()
+                    : metadataKey)
                 {
                     case IdKey:
                         dto.Id = Guid.Parse(value);
