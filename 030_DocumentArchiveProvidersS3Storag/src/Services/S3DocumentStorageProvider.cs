@@ -23,6 +23,7 @@ namespace DocumentArchive.Providers.S3Storage.Services;
 internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentArchive
 {
     private readonly SemaphoreSlim semaphore;
+    private volatile bool initialised;
     private S3StoragePolicyExecutionContext executionContext;
     private IAmazonS3? s3Client;
 
@@ -35,13 +36,13 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
         // Double-checked initialisation: the outer check avoids the semaphore once a context is
         // set, and the inner check stops two concurrent first callers from both building a client.
         // After the first successful call, later contexts are ignored, even if they differ.
-        if (executionContext == null)
+        if (!initialised)
         {
             await semaphore.WaitAsync();
 
             try
             {
-                if (executionContext == null)
+                if (!initialised)
                 {
                     // Any context type other than the S3 one is rejected before any state is
                     // assigned, so a failed call leaves the provider uninitialised.
@@ -66,6 +67,7 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
                     // Runs inside the lock so no caller can use the client before the bucket check
                     // or creation has been attempted.
                     await EnsureBucketExists();
+                    initialised = true;
                 }
             }
             finally
@@ -272,10 +274,9 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
         if (string.IsNullOrEmpty(parentDirectoryPath))
             parentDirectoryPath = "";
         if (string.IsNullOrEmpty(path)) {
-            // If no explicit path is given, the path is built from the raw name, while the new key
-            // below uses the sanitized name. The existence check and the created key can therefore
-            // differ when sanitizing changes the name.
-            path = S3PathUtility.CombinePath(parentDirectoryPath, name);
+            // If no explicit path is given, the path is built from the sanitized name, the same
+            // name the new key below uses.
+            path = S3PathUtility.CombinePath(parentDirectoryPath, PathSanitizer.SanitizePath(name));
         }
         var pathMetadata = await DirectoryMetaData.FromFile(this, path, false);
         // If the directory already exists, the method is idempotent: it returns the existing
@@ -346,8 +347,8 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
 
         // Zmiana nazwy = skopiowanie wszystkich obiektów z prefiksu
         var oldPrefix = S3PathUtility.NormalizePrefix(normalizedDirectoryPath);
-        // If the new prefix equals the old one, every object is copied onto itself and then
-        // deleted, which empties the directory. If the new prefix starts with the old one, the
+        // If the new prefix equals the old one, every object is left where it is. If the new
+        // prefix starts with the old one, the
         // listing can also pick up freshly copied objects.
         var newPrefix = S3PathUtility.NormalizePrefix(newDirectoryPath);
 
@@ -372,6 +373,8 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
                 {
                     // Nowa ścieżka obiektu
                     var newKey = newPrefix + s3Object.Key.Substring(oldPrefix.Length);
+                    if (newKey == s3Object.Key)
+                        continue;
 
                     // Kopiowanie obiektu
                     await s3Client.CopyObjectAsync(new CopyObjectRequest
@@ -455,10 +458,10 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
                         if (dirMetadata?.Id != null && !deletedIds.Contains(dirMetadata.Id.Value))
                             deletedIds.Add(dirMetadata.Id.Value);
                     }
-                    else
+                    else if (!s3Object.Key.EndsWith(".thumbnail"))
                     {
-                        // Every other object, including thumbnails and "/" markers, is parsed as
-                        // file metadata here, unlike in the listing methods. An object that does
+                        // Every other object apart from thumbnails, including "/" markers, is parsed
+                        // as file metadata here, unlike in the listing methods. An object that does
                         // not parse aborts the whole delete before anything is removed.
                         var fileMetadata = await FileMetaData.FromS3Object(this, s3Object);
                         if (!deletedIds.Contains(fileMetadata.ToDto().Id))
