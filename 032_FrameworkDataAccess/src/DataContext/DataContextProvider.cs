@@ -36,11 +36,10 @@ public abstract class DataContextProvider<TContext> : IDataContextProvider<TCont
     /// </summary>
     public void EnqueueNotification(Func<Task> notification)
     {
-        // Ensure data context is created
+        // Without an active transaction there is nothing to queue the notification on
         if (sharedTransactionScope.Value is null)
         {
-            var ctx = CreateDbContext();
-            createdContexts.Add(ctx);
+            return;
         }
 
         // Enqueue notification in notification manager
