@@ -49,12 +49,12 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     {
         TContext dbContext = this.m_DataContextProvider.Get();
 
-        dbContext.Set<TEntity>().AddRange(entities);
+        List<TEntity> entityList = entities.ToList();
+        dbContext.Set<TEntity>().AddRange(entityList);
         _ = await dbContext.SaveChangesAsync();
-        // The Select runs lazily over the caller's sequence after saving, so the ids are the ones
-        // the entities hold after SaveChanges. Enumerating a one-shot sequence a second time here
-        // would yield nothing.
-        return entities.Select(a => a.Id);
+        // The caller's sequence is enumerated once into a list, so the ids are the ones the saved
+        // entities hold after SaveChanges.
+        return entityList.Select(a => a.Id);
     }
 
     /// <summary>
@@ -382,10 +382,11 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     {
         TContext dbContext = this.m_DataContextProvider.Get();
 
-        dbContext.Set<TEntity>().AddRange(entities);
+        List<TEntity> entityList = entities.ToList();
+        dbContext.Set<TEntity>().AddRange(entityList);
         _ = dbContext.SaveChanges();
-        // Same deferred projection over the caller's sequence as AddRangeAsync.
-        return entities.Select(a => a.Id);
+        // Same single enumeration of the caller's sequence as AddRangeAsync.
+        return entityList.Select(a => a.Id);
     }
 
     /// <summary>
@@ -812,6 +813,17 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
             return new List<Guid>();
         }
 
+        var declaringType = foreignKey.DeclaringEntityType;
+        if (declaringType.HasSharedClrType && dependentClrType == typeof(Dictionary<string, object>))
+        {
+            string sharedPropertyName = property.Name;
+            return await context.Set<Dictionary<string, object>>(declaringType.Name)
+                .Where(e => ids.Contains(EF.Property<Guid>(e, sharedPropertyName)))
+                .Select(e => EF.Property<Guid>(e, sharedPropertyName))
+                .Distinct()
+                .ToListAsync();
+        }
+
         // The generic helper is found by name through reflection and closed over the dependent CLR
         // type, because Set<TDependent>() needs a compile-time type argument. Renaming
         // GetReferencedIdsAsyncGeneric or changing its visibility or static modifier would make
@@ -846,7 +858,10 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     private static async Task<List<Guid>> GetReferencedIdsAsyncGeneric<TDependent>(TContext context, string propertyName, List<Guid> ids) where TDependent : class
     {
         var parameter = Expression.Parameter(typeof(TDependent), "entity");
-        var propertyAccess = Expression.Property(parameter, propertyName);
+        var efProperty = context.Model.FindEntityType(typeof(TDependent))?.FindProperty(propertyName);
+        Expression propertyAccess = efProperty != null && efProperty.IsShadowProperty()
+            ? Expression.Call(typeof(EF), nameof(EF.Property), new[] { efProperty.ClrType }, parameter, Expression.Constant(propertyName))
+            : Expression.Property(parameter, propertyName);
 
         // Handle nullable properties
         Expression? idExpression = null;
