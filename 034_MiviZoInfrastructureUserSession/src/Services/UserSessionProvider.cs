@@ -140,7 +140,7 @@ internal class UserSessionProvider : IUserSessionProvider
             }
         }
 
-        public override async ValueTask DisposeAsync()
+        public override ValueTask DisposeAsync()
         {
             // A nested instance does nothing here, which prevents an early commit and prevents
             // clearing the owner's shared slot.
@@ -149,8 +149,9 @@ internal class UserSessionProvider : IUserSessionProvider
                 // The slot is cleared before committing, so later calls in this flow create a
                 // fresh context instead of getting one already being disposed.
                 userSessionProvider.sharedUserSessionDataContext.Value = null;
-                await ((IAsyncDisposable)userSessionDataContext).DisposeAsync();
+                return ((IAsyncDisposable)userSessionDataContext).DisposeAsync();
             }
+            return default;
         }
     }
     #endregion
