@@ -31,9 +31,10 @@ internal static class ZipArchiveExtensions
         foreach (FileNode file in files)
         {
             string filename = FilenameHelper.AddExtension(file.Name, file.Extension);
-            // Path.Combine uses the platform's separator, so entry names contain backslashes on
-            // Windows.
-            string entryName = Path.Combine(directoryRelativePath, filename);
+            // Path.Combine uses the platform's separator, so it is replaced with the zip-standard
+            // forward slash.
+            string entryName = Path.Combine(directoryRelativePath, filename)
+                .Replace(Path.DirectorySeparatorChar, '/');
             ZipArchiveEntry entry = archive.CreateEntry(entryName, CompressionLevel.Fastest);
 
             using (Stream zipStream = entry.Open())
