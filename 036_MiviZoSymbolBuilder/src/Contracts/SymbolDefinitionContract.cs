@@ -38,7 +38,7 @@ public class SymbolDefinitionContract : IFormInputContract, IConvertableToEntity
         entity ??= new SymbolDefinition();            
         // The name falls back to the feature key, then to "Symbol" followed by the entity id. On a
         // new entity that id may still be its default value.
-        entity.Name = Name ?? entity.FeatureKey ?? $"Symbol {entity.Id}";
+        entity.Name = Name ?? FeatureKey ?? $"Symbol {entity.Id}";
         entity.SymbolType = SymbolType;
         // Assigns the same dictionary, not a copy, so later changes to the contract's FeatureData
         // also show up on the entity.
