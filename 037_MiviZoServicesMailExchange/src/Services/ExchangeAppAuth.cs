@@ -161,8 +161,13 @@ internal class ExchangeAppAuth : IExchangeAppAuth {
                 }
             } catch (OperationCanceledException ex) {
                 _logger.Error(ex, "Token acquisition timed out");
+                deviceCodeTcs.TrySetException(ex);
             } catch (MsalServiceException ex) {
                 _logger.Error(ex, "Device code flow failed");
+                deviceCodeTcs.TrySetException(ex);
+            } catch (Exception ex) {
+                _logger.Error(ex, "Device code flow failed");
+                deviceCodeTcs.TrySetException(ex);
             }
         }, cts.Token).ConfigureAwait(false);
 
