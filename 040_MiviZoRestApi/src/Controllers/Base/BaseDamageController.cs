@@ -195,7 +195,7 @@ public abstract class BaseDamageController(
 		if (organogramAreaId.HasValue) 
 		{
 			organogramArea = organogramAreaRepository.GetAll()
-			.SingleOrDefault(x => x.Id == organogramAreaId.Value);
+			.SingleOrDefault(x => x.Id == organogramAreaId.Value && (!missionId.HasValue || x.MissionId == missionId.Value));
 		}
 
 		return organogramArea?.Id;
