@@ -51,7 +51,7 @@ public abstract class BaseFilteredMissionController<TService, TModel, TFilterMod
     [SwaggerResponse(401, "Unauthorized")]
     [SwaggerResponse(404, "", Type = typeof(string))]
     [SwaggerResponse(500, "خطایی غیر منتظره رخ داده است", Type = typeof(Common.Exceptions.ServerErrorResult))]
-    public async Task<List<TModel>?> Get([FromQuery] TFilterModel filterModel, Guid? missionId, string missionExternalId)
+    public async Task<List<TModel>?> Get([FromQuery] TFilterModel filterModel, Guid? missionId, string? missionExternalId)
     {
         // The mission can be given by internal id or by external id; the internal id wins when
         // both are present.
