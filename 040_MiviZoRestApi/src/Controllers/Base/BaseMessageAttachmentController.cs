@@ -194,6 +194,11 @@ public abstract class BaseMessageAttachmentController(
             return null;
         }
         
+        if (string.IsNullOrEmpty(messageExternalId))
+        {
+            return null;
+        }
+
         // SingleOrDefault throws if two messages share the external id.
         messageId = (from o in messageRepository.GetAll()
             where o.ExternalId == messageExternalId
