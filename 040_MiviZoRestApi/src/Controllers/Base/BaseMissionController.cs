@@ -53,7 +53,7 @@ public abstract class BaseMissionController<TService, TModel>(
     [SwaggerResponse(401, "Unauthorized")]
     [SwaggerResponse(500, "خطایی غیر منتظره رخ داده است", Type = typeof(Common.Exceptions.ServerErrorResult))]
     [SwaggerResponse(404, "", Type = typeof(string))]
-    public async Task<ActionResult<OperationResultContract>> Update(TModel model, Guid id, Guid? missionId, string missionExternalId)
+    public async Task<ActionResult<OperationResultContract>> Update(TModel model, Guid id, Guid? missionId, string? missionExternalId)
     {
         // The mission must resolve and pass CanEditMission before the update runs; otherwise the
         // result is 404.
