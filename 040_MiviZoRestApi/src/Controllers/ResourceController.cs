@@ -57,6 +57,7 @@ public class ResourceController : BaseFilteredController<IResourceRestApiService
     [SwaggerResponse(500, "", type: typeof(ServerErrorResult))]
     public Task<List<ResourceStreamUrlRestApiContract>> GetStreamUrls(string resourceExternalId)
     {
+        resourceExternalId = UrlParameterDecode(resourceExternalId);
         return resourceStreamService.GetStreamUrls(resourceExternalId);
     }
 
