@@ -37,7 +37,7 @@ public class BranemexLiveApiClient : IBranemexLiveApiClient
     private string _refreshToken = null;
     /// <summary>
     /// MinValue means no refresh token yet, so the first call through CheckAndRefreshToken always
-    /// attempts a refresh.
+    /// attempts a sign-in or a refresh.
     /// </summary>
     private DateTime _refreshTokenExpiryTime = DateTime.MinValue;
     private DateTime _tokenExpiryTime = DateTime.MinValue;
@@ -338,10 +338,10 @@ public class BranemexLiveApiClient : IBranemexLiveApiClient
     {
         try
         {
-            // The response is ignored and ExecutePostRequest returns null on failure status, so
-            // true only means no exception was thrown.
+            // ExecutePostRequest returns null on failure status, so only a returned body counts
+            // as success.
             var result = await ExecutePostRequest<object, MacsBranemexMapContract>("/api/macs/maps", map);
-            return true;
+            return result != null;
         }
         catch (Exception e)
         {
@@ -459,15 +459,15 @@ public class BranemexLiveApiClient : IBranemexLiveApiClient
 
     private async Task CheckAndRefreshToken()
     {
-        // An expired refresh token is refreshed first; only while it is still valid does an
-        // expired access token lead to a fresh sign-in, and only if credentials were set.
-        if (_refreshTokenExpiryTime < DateTime.UtcNow)
-        {
-            await RefreshToken(0);
-        }
-        else if (_tokenExpiryTime < DateTime.UtcNow && _authRequest != null)
+        // An expired refresh token leads to a fresh sign-in if credentials were set; otherwise an
+        // expired access token is refreshed.
+        if (_refreshTokenExpiryTime < DateTime.UtcNow && _authRequest != null)
         {
             await SetCredentials(_authRequest.UserName, _authRequest.Password);
+        }
+        else if (_tokenExpiryTime < DateTime.UtcNow)
+        {
+            await RefreshToken(0);
         }
     }
 }
