@@ -320,8 +320,9 @@ namespace MiviZo.RestApi.Services
         /// </summary>
         private async Task UpdateVideoStreamUrlsForHostnameChange(string oldHostname, string newHostname)
         {
-            var affectedStreamUrls = _videoStreamUrlRepository.GetAll()
-        .Where(v => v.Url.StartsWith(oldHostname)).ToList();
+            var affectedStreamUrls = _videoStreamUrlRepository.GetAll().AsEnumerable()
+        .Where(v => Uri.TryCreate(v.Url, UriKind.Absolute, out _)
+            && GetHostAndPort(v.Url).Equals(oldHostname, StringComparison.OrdinalIgnoreCase)).ToList();
 
             foreach (var videoStreamUrl in affectedStreamUrls)
             {
@@ -329,7 +330,7 @@ namespace MiviZo.RestApi.Services
                 // goes through that service's own handling.
                 var updatedContract = new VideoStreamUrlContract(videoStreamUrl)
                 {
-                    Url = newHostname + videoStreamUrl.Url.Substring(oldHostname.Length)
+                    Url = newHostname + new Uri(videoStreamUrl.Url).GetComponents(UriComponents.PathAndQuery | UriComponents.Fragment, UriFormat.UriEscaped)
                 };
 
                 await _videoStreamUrlService.Edit(updatedContract);
