@@ -46,7 +46,13 @@ namespace MiviZo.RestApi.Services
             // The object type check is skipped here, so an upsert may arrive without
             // ObjectSystemType or LandmarkObjectTypeId. In that case the type id falls back to
             // Guid.Empty.
+            var contractId = contract.Id;
+            if (contract.Id == Guid.Empty)
+            {
+                contract.Id = await landmarkObjectRepository.GetAll().Where(s => s.ExternalId == contract.ExternalId).Select(s => s.Id).FirstOrDefaultAsync();
+            }
             var inputContract = await ValidateAndGetInputContract(contract, false);
+            contract.Id = contractId;
             inputContract.ExternalId = contract.ExternalId;
             inputContract.Id = contract.Id;
             // For a full upsert, a blank ObjectId is stored as null. For a partial update the
@@ -64,11 +70,12 @@ namespace MiviZo.RestApi.Services
         }
 
         /// <summary>
-        /// The route id overrides any Id in the body. Note that the ObjectId uniqueness check
-        /// compares against contract.Id, not this route id.
+        /// The route id overrides any Id in the body, and the ObjectId uniqueness check
+        /// compares against this route id.
         /// </summary>
         public async Task<OperationResultContract> Update(Guid id, LandmarkObjectRestApiContract contract)
         {
+            contract.Id = id;
             var inputContract = await ValidateAndGetInputContract(contract);
             inputContract.Id = id;
             return await ((IEditableEntityService<LandmarkObjectInputContract>)landmarkObjectDataService).Edit(inputContract);
