@@ -662,6 +662,7 @@ namespace MiviZo.RestApi.Services
                 .Include(x => x.Resource).ThenInclude(x => x.SingleMissionResourceDevices)
                 .Include(x => x.RadioChannel)
                 .Include(x => x.OrganogramArea)
+                .Include(x => x.MissionResourceDevices)
                 .Where(r => r.DeleteDate == null && r.MissionId == missionId);
 
             if (id.HasValue)
@@ -675,9 +676,8 @@ namespace MiviZo.RestApi.Services
             }
 
             // GetContractFromModel runs in the final projection, so EF Core evaluates it on the
-            // client after loading the included navigations. MissionResourceDevices is not
-            // included here, so the device fields depend on what is already tracked or on lazy
-            // loading.
+            // client after loading the included navigations. MissionResourceDevices is
+            // included here, so the device fields are loaded with the query.
             return await query.Select(s => GetContractFromModel(s)).ToListAsync();
         }
 
