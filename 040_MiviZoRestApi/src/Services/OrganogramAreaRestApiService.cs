@@ -160,9 +160,14 @@ namespace MiviZo.RestApi.Services
                 LeadingResourceId = contract.Resources?.FirstOrDefault(x => x.IsOrganogramAreaLeadingResource)?.Id,
             };
 
-            // The edit runs before the resource sync. The method returns only the edit's success
-            // flag, even though the sync runs afterwards.
+            // The edit runs before the resource sync. A failed edit is returned as it is and the
+            // sync is skipped.
             var result = await organogramService.Edit(itemContract, contract.ModificationDate);
+
+            if (!result.Success)
+            {
+                return result;
+            }
 
             var currentAssignedResources = await organogramService.GetResourcesAssignedToOrganogramItem(id);
 
@@ -328,7 +333,7 @@ namespace MiviZo.RestApi.Services
 
         /// <summary>
         /// This is an upsert. An existing area, found by id or else by external id, is updated
-        /// under contract.Id; otherwise a new area is added.
+        /// under its id; otherwise a new area is added.
         /// </summary>
         public async Task<OperationResultContract> AddUpdateOrganogramArea(Guid missionId, OrganogramAreaRestApiContract contract)
         {
@@ -339,7 +344,10 @@ namespace MiviZo.RestApi.Services
 
             if (await Exist(missionId, contract.Id, contract.ExternalId))
             {
-                result = await Update(contract, contract.Id, missionId);
+                var areaId = contract.Id != Guid.Empty
+                    ? contract.Id
+                    : (await organogramAreaRepository.GetFirstOrDefaultAsync(o => o.MissionId == missionId && o.ExternalId == contract.ExternalId && o.DeleteDate == null))?.Id ?? Guid.Empty;
+                result = await Update(contract, areaId, missionId);
             }
             else
             {
