@@ -326,6 +326,10 @@ public class ResourceDevicePositionRestApiService : IResourceDevicePositionRestA
 			// with its looked-up resource.
 			return new OperationResultContract(false, validationException.Message);
 		}
+		else
+		{
+			resource = await resourceRepository.GetAll().Where(o => o.TelemetryId == telemetryId).SingleAsync();
+		}
 
 		var res = await UpdatePosition(contract, resource.Id, ResourceDataSourceEnum.Telemetry);
 
