@@ -56,8 +56,8 @@ public class VictimPositionRestApiService : IVictimPositionRestApiService
         {
             ExternalTimestamp = contract.ExternalTimestamp,
             CurrentMapAddress = contract.MapAddress,
-            CurrentMapLatitude = (double?)contract.MapLatitude!.Value,
-            CurrentMapLongitude = (double?)contract.MapLongitude!.Value
+            CurrentMapLatitude = (double?)contract.MapLatitude,
+            CurrentMapLongitude = (double?)contract.MapLongitude
         };
 
         // The report time goes to the service separately as well as inside the contract.
