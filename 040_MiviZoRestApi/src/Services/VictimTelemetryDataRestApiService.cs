@@ -94,8 +94,10 @@ namespace MiviZo.RestApi.Services
 				Id = victimTelemetryEntity.Id,
 			};
 
-			// Unlike Add, an update publishes no events and sends no client notification.
-			return await victimTelemetryDataService.Edit(updatedVictimTelemetryContract);
+			// Like Add, an update publishes events and sends a client notification.
+			var result = await victimTelemetryDataService.Edit(updatedVictimTelemetryContract);
+			await SendNotification(updatedVictimTelemetryContract);
+			return result;
 		}
 
 		public async Task<List<VictimTelemetryDataRestApiContract>> Get()
@@ -138,8 +140,12 @@ namespace MiviZo.RestApi.Services
 			var victims = await victimWithTelemetryQueryProvider.GetQuery(telemetryDataContract.TelemetryId).Select(w => new { Id = w.Id, MissionId = w.MissionId, SiteId = w.SiteId }).ToListAsync();
 			foreach (var victim in victims)
 			{
-				// MissionId is nullable on the query, and .Value throws for any matched casualty
-				// without a mission.
+				// MissionId is nullable on the query; a matched casualty without a mission is
+				// skipped.
+				if (!victim.MissionId.HasValue)
+				{
+					continue;
+				}
 				await mediator.Publish(new VictimTelemetryDataUpdated 
 				{ 
 					AppliesToAllMapTypes = true, 
