@@ -170,10 +170,10 @@ public class MobileSyncService : IMobileSyncService
             if (entityValues.TryGetValue("SiteId", out var siteIdObj) && 
                 entityValues.TryGetValue("Id", out var entityIdObj))
             {
-                if (entityValues.TryGetValue("MissionId", out var missionIdObj))
+                if (entityValues.TryGetValue("MissionId", out var missionIdObj) && missionIdObj != null)
                 {
-                    // MissionId is converted to a non-nullable Guid, so a null MissionId throws
-                    // here and the catch below returns false without dispatching.
+                    // MissionId is converted to a non-nullable Guid; a null MissionId is treated
+                    // as an entity without a mission.
                     var missionId = ConvertToType<Guid>(missionIdObj);
                     var missionSiteId = ConvertToType<Guid?>(siteIdObj);
                     var missionEntityId = ConvertToType<Guid?>(entityIdObj);
