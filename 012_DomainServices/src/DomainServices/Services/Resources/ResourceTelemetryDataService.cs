@@ -403,7 +403,12 @@ namespace DomainServices.Services.Resources
         /// </summary>
         public async Task<IList<ResourceTelemetryDataContract>> GetEntitesToExport(List<Guid> entityIds = null)
         {
-            return await resourceTelemetryDataRepository.GetAll()
+            var query = resourceTelemetryDataRepository.GetAll();
+            // A null or empty id list exports every row.
+            if (entityIds != null && entityIds.Any())
+                query = query.Where(s => entityIds.Contains(s.Id));
+
+            return await query
                 .Select(s => new ResourceTelemetryDataContract(s))
                 .ToListAsync();
         }
