@@ -1,4 +1,7 @@
 using Backend.Tests.RestApi;
+using DomainServices.Contracts.InternalCommunication;
+using DomainServices.Contracts.Simulation;
+using Interfaces.CommonServices;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.Controllers.Admin;
 
@@ -24,5 +27,21 @@ public class CacheControllerTests(RestApiHostFixture host)
         var stopped = await Record.ExceptionAsync(() => ActivatorUtilities.CreateInstance<SynchronizationManagementController>(scope.ServiceProvider).SystemState());
         Assert.IsType<InvalidOperationException>(stopped);
         Assert.Contains("BaseAddress", stopped.Message);
+    }
+
+    [Fact]
+    public async Task A_reload_event_from_another_instance_drops_the_cached_values_of_its_type()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var cache = scope.ServiceProvider.GetRequiredService<ICacheService>();
+        var filter = new GetStorybookItemsFilterContract { MissionId = Guid.NewGuid() };
+        var built = 0;
+        Task<GetStorybookItemsResultContract> Build() { built++; return Task.FromResult(new GetStorybookItemsResultContract()); }
+
+        await cache.FromCache(filter, Build);
+        await cache.HandleCacheReloadEvent(new CacheReloadEvent(nameof(ICacheService)) { CacheEntityType = typeof(GetStorybookItemsResultContract), LastInvalidationKey = DateTime.UtcNow.Ticks });
+        await cache.FromCache(filter, Build);
+
+        Assert.Equal(2, built);
     }
 }

@@ -2,6 +2,8 @@ using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Enums;
+using DomainServices.Contracts.Victims;
+using DomainServices.Interfaces.Victims;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
@@ -130,6 +132,39 @@ public class VictimManvAndIgnisResourceControllerTests(RestApiHostFixture host)
         var stored = await controller.GetManv(externalId);
         Assert.Equal("Bus crash A9", stored.Title);
         Assert.Equal("E-17", stored.MANV_Einsatznummer);
+    }
+
+    [Fact]
+    public async Task The_history_summary_takes_the_previous_destination_and_doctor_from_their_own_entries()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var telemetryId = "T-" + Guid.NewGuid().ToString("N");
+        await scope.ServiceProvider.GetRequiredService<IVictimRestApiService>().Add(new VictimRestApiContract { TelemetryId = telemetryId, FirstName = "Ole", TriageEnum = VictimTriageEnum.First }, mission.Id);
+        var context = Context(scope);
+        var victimId = await context.Victim.Where(v => v.TelemetryId == telemetryId).Select(v => v.Id).SingleAsync();
+        var start = DateTime.UtcNow;
+        VictimHistory Entry(VictimFieldEnum field, string value, int minute) =>
+            new() { VictimId = victimId, UserId = UsersIds.AdministratorId, VictimField = field, Value = value, DateCreated = start.AddMinutes(minute) };
+        context.AddRange(Entry(VictimFieldEnum.TransferredDestination, "Hospital North", 0), Entry(VictimFieldEnum.TransferredDestination, "Hospital South", 1),
+            Entry(VictimFieldEnum.TriageDuringEvaluation, "Dr. Weber", 0), Entry(VictimFieldEnum.TriageDuringEvaluation, "Dr. Roth", 1));
+        await context.SaveChangesAsync();
+
+        var summary = Assert.Single(await scope.ServiceProvider.GetRequiredService<IVictimService>().GetHistorySummaryForVictims(new VictimHistorySummaryRequestContract { VictimIds = [victimId] }));
+
+        Assert.Equal(("Hospital North", "Dr. Weber"), (summary.PreviousDestination, summary.PreviousDoctorResourceName));
+    }
+
+    [Fact]
+    public async Task Connecting_a_manv_by_an_unknown_id_fails()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var controller = ActivatorUtilities.CreateInstance<ManvController>(scope.ServiceProvider);
+
+        var result = await controller.connectMANV(mission.Id, Guid.NewGuid(), null);
+
+        Assert.False(result.Success);
     }
 
     [Fact]
