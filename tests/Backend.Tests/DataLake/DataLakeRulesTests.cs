@@ -85,7 +85,7 @@ public class DataLakeRulesTests
     }
 
     [Fact]
-    public void Normalize_relabels_non_utc_dates_as_utc_without_shifting_and_leaves_null()
+    public void Normalize_converts_local_dates_to_utc_and_leaves_null()
     {
         var local = new DateTime(2024, 5, 1, 14, 0, 0, DateTimeKind.Local);
         var row = new Row { At = local, Maybe = null };
@@ -94,7 +94,7 @@ public class DataLakeRulesTests
 
         Assert.Same(row, result);
         Assert.Equal(DateTimeKind.Utc, row.At.Kind);
-        Assert.Equal(local.Ticks, row.At.Ticks);
+        Assert.Equal(local.ToUniversalTime().Ticks, row.At.Ticks);
         Assert.Null(row.Maybe);
     }
 
