@@ -118,6 +118,30 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
         Assert.All(texts, text => Assert.Contains($"({text})", pdf));
     }
 
+    [Fact]
+    public async Task Organogram_sub_level_leaves_out_deleted_areas()
+    {
+        var missionId = Guid.NewGuid();
+        var commandId = Guid.NewGuid();
+        using (var admin = await host.NewSignedInRequest())
+        {
+            var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+            context.AddRange(
+                new Mission { Id = missionId, CreatorUserId = UsersIds.AdministratorId, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow },
+                new OrganogramArea { Id = commandId, MissionId = missionId, Type = OrganogramAreaTypeEnum.Command, Name = "Command West" },
+                new OrganogramArea { Id = Guid.NewGuid(), MissionId = missionId, ParentAreaId = commandId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector Kept" },
+                new OrganogramArea { Id = Guid.NewGuid(), MissionId = missionId, ParentAreaId = commandId, Type = OrganogramAreaTypeEnum.Sector, Name = "Sector Deleted", Order = 1, DeleteDate = DateTime.UtcNow });
+            await context.SaveChangesAsync();
+        }
+
+        using var scope = await host.NewSignedInRequest(await Printer());
+
+        var pdf = Encoding.Latin1.GetString(Assert.IsType<FileContentResult>(Export(scope, "Report_MainReport_Organogram", $"missionid={missionId}&parentid={commandId}")).FileContents);
+
+        Assert.Contains("(Sector Kept)", pdf);
+        Assert.DoesNotContain("(Sector Deleted)", pdf);
+    }
+
     /// <summary>
     /// The dispatch note reads the mission and its resources with their staff, then the licence's organisation for its
     /// header; without a licence there is none, and the report stops there.
