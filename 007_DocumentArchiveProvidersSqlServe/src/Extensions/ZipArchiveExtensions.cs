@@ -23,7 +23,7 @@ internal static class ZipArchiveExtensions
         foreach (FileNode file in files)
         {
             string filename = FilenameHelper.AddExtension(file.Name, file.Extension);
-            string entryName = Path.Combine(directoryRelativePath, filename);
+            string entryName = Path.Combine(directoryRelativePath, filename).Replace(Path.DirectorySeparatorChar, '/');
             ZipArchiveEntry entry = archive.CreateEntry(entryName, CompressionLevel.Fastest);
 
             using (Stream zipStream = entry.Open())
