@@ -179,4 +179,45 @@ public class UserSessionTests
         var (unchangedInitial, unchangedFinal) = storage.AppliedOperations[1];
         Assert.False(SynchronizationSessionHelper.CompareUserRolesAndMissionsStatusDictionary((RolesDictionary)unchangedInitial, (RolesDictionary)unchangedFinal));
     }
+
+    [Fact]
+    public async Task Mission_opened_by_a_user_without_department_is_written_back_as_a_change()
+    {
+        var storage = new InMemorySessionStorage();
+        var userId = Guid.NewGuid();
+        var roles = await storage.AddOrGetDictionary<RolesDictionary>(ESessionDictionaryType.UserRolesAndMissionsDictionary);
+        roles[SiteId] = new() { [Guid.Empty] = new() { [userId] = new UserRolesAndMissionsStatus(userId, false, DateTime.UtcNow, null) } };
+        var dictionary = new SynchronizationSessionDictionary<RolesDictionary>(storage, ESessionDictionaryType.UserRolesAndMissionsDictionary);
+
+        await using (var operation = dictionary.BeginOperation())
+        {
+            (await operation.GetInstance())[SiteId][Guid.Empty][userId].OpenMissions.Add(new OpenedMission(Guid.NewGuid(), false));
+        }
+
+        var (initial, final) = Assert.Single(storage.AppliedOperations);
+        Assert.True(SynchronizationSessionHelper.CompareUserRolesAndMissionsStatusDictionary((RolesDictionary)initial, (RolesDictionary)final));
+    }
+
+    [Fact]
+    public async Task Session_added_after_a_shared_context_ended_is_committed()
+    {
+        var storage = new InMemorySessionStorage();
+        var userId = Guid.NewGuid();
+        var securityContextProvider = new SecurityContextProvider(new Microsoft.AspNetCore.Http.HttpContextAccessor());
+        var provider = new UserSessionProvider(new SynchronizationSessionDataFactory(storage), securityContextProvider,
+            new UserSessionDataContextOperationStore(storage), null);
+        using var impersonation = securityContextProvider.Impersonate(new ClaimsWithSiteIdContract { SiteId = SiteId, UserId = userId, TypeOfUser = (int)TypeOfUserEnum.HostedServiceExecutor, Roles = [] });
+
+        await using (provider.GetSharedUserSessionDataContext())
+        {
+        }
+
+        var session = new UserSessionData("access-token", UserContext(userId), false);
+        await using (var dataContext = await provider.GetUserSessionDataContext())
+        {
+            Assert.True(await dataContext.AddSession(userId, session));
+        }
+
+        Assert.Same(session, Assert.Single(storage.CommittedSessionOperations.Last().AddOperations).OperationData);
+    }
 }
