@@ -202,6 +202,7 @@ namespace MiviZo.RestApi.Services
                 .Include(x => x.MissionResources).ThenInclude(x => x.Resource.SingleMissionResourceDevices)
                 .Include(x => x.MissionResources).ThenInclude(x => x.Resource.RadioChannel)
                 .Include(x => x.MissionResources).ThenInclude(x => x.Resource.ResourceType)
+                .Include(x => x.MissionResources).ThenInclude(x => x.MissionResourceDevices)
                 .Where(r => r.MissionId == missionId && r.DeleteDate == null);
 
             // The id and external id filters are combined with AND, so giving both only matches an
