@@ -71,4 +71,21 @@ public class ResourceFmsAndPositionRestApiServiceTests(RestApiHostFixture host)
         Assert.Equal(48.137m, position.MapLatitude);
         Assert.Equal(11.575m, position.MapLongitude);
     }
+
+    [Fact]
+    public async Task Position_posted_by_telemetry_id_is_stored_for_the_resource_that_carries_it()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var id = await StoreResource(scope, "Florian Tracker");
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var telemetryId = "TRK-" + Guid.NewGuid().ToString("N");
+        (await context.Resources.SingleAsync(r => r.Id == id)).TelemetryId = telemetryId;
+        await context.SaveChangesAsync();
+        var service = scope.ServiceProvider.GetRequiredService<IResourceDevicePositionRestApiService>();
+
+        var result = await service.AddOrUpdateResourceByTelemetryId(new ResourceDevicePositionRestApiContract { MapLatitude = 53.551m, MapLongitude = 9.993m }, telemetryId);
+
+        Assert.True(result.Success, result.Message);
+        Assert.Equal(53.551m, (await service.GetByResourceId(id)).MapLatitude);
+    }
 }
