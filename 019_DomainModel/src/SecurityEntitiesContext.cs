@@ -168,7 +168,10 @@ namespace DomainModel
         public override EntityEntry<TEntity> Remove<TEntity>(TEntity entity)
         {
             var entry = this.Entry(entity);
-            entry.State = EntityState.Deleted;
+            if (entry.State != EntityState.Added)
+            {
+                entry.State = EntityState.Deleted;
+            }
             return base.Remove(entity);
         }
 
