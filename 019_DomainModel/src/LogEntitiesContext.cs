@@ -184,8 +184,11 @@ namespace DomainModel
         public override EntityEntry<TEntity> Remove<TEntity>(TEntity entity)
         {
             var entry = this.Entry(entity);
-            // The entry is marked Deleted explicitly before the base call.
-            entry.State = EntityState.Deleted;
+            // Unless it is new, the entry is marked Deleted explicitly before the base call.
+            if (entry.State != EntityState.Added)
+            {
+                entry.State = EntityState.Deleted;
+            }
             return base.Remove(entity);
         }
         #endregion SaveChanges Overrides
