@@ -271,7 +271,7 @@ WHEN NOT MATCHED THEN
                 return new DateTimeOffset(dt, TimeSpan.Zero).ToUniversalTime();
 
             default:
-                if (DateTimeOffset.TryParse(raw.ToString(), out var parsed))
+                if (DateTimeOffset.TryParse(raw.ToString(), null, System.Globalization.DateTimeStyles.AssumeUniversal, out var parsed))
                     return parsed.ToUniversalTime();
                 return null; // unable to parse correctly
         }
