@@ -23,6 +23,7 @@ namespace MiviZo.GrpcService.Services
 
         private static readonly object messageStreamLock = new object();
         private static IServerStreamWriter<GrpcMessageRequest> currentMessageStream;
+        private static IServerStreamWriter<GrpcMessageTetraRequest> currentMessageTetraStream;
 
         public GrpcMessageService(ILogger logger, IGrpcStreamProvider<GrpcMessageRequest> grpcStreamProvider, IGrpcStreamProvider<GrpcMessageTetraRequest> grpcTetraStreamProvider,
                 IMessageQueryingService messageQueryingService)
@@ -81,7 +82,11 @@ namespace MiviZo.GrpcService.Services
             }
             finally
             {
-                SetMessageTetraStream(null);
+                lock (messageStreamLock)
+                {
+                    if (ReferenceEquals(currentMessageTetraStream, responseStream))
+                        SetMessageTetraStream(null);
+                }
                 logger.Info("Message tetra stream disconnected.");
             }
         }
@@ -172,7 +177,11 @@ namespace MiviZo.GrpcService.Services
 
         private void SetMessageTetraStream(IServerStreamWriter<GrpcMessageTetraRequest> responseStream)
         {
-            grpcTetraStreamProvider.SetGrpcStream(responseStream);
+            lock (messageStreamLock)
+            {
+                currentMessageTetraStream = responseStream;
+                grpcTetraStreamProvider.SetGrpcStream(responseStream);
+            }
         }
 
         /// <summary>
