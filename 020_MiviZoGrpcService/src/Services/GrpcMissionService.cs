@@ -13,6 +13,8 @@ namespace MiviZo.GrpcService.Services
     {
         private readonly ILogger _logger;
         private readonly IGrpcStreamProvider<GrpcMissionRequest> _grpcMissionStreamProvider;
+        private static readonly object _streamLock = new object();
+        private static IServerStreamWriter<GrpcMissionRequest>? _currentStream;
 
         public GrpcMissionService
         (
@@ -27,7 +29,11 @@ namespace MiviZo.GrpcService.Services
         public override async Task MissionStream(Google.Protobuf.WellKnownTypes.Empty request, IServerStreamWriter<GrpcMissionRequest> responseStream, ServerCallContext context)
         {
             // Registered before the wait loop so sends reach the client as soon as it connects.
-            _grpcMissionStreamProvider.SetGrpcStream(responseStream);
+            lock (_streamLock)
+            {
+                _currentStream = responseStream;
+                _grpcMissionStreamProvider.SetGrpcStream(responseStream);
+            }
             _logger.Info("Mission stream connected.");
 
             try
@@ -39,8 +45,16 @@ namespace MiviZo.GrpcService.Services
             }
             finally
             {
-                // Clearing on exit turns later sends into no-ops until a client reconnects.
-                _grpcMissionStreamProvider.SetGrpcStream(null);
+                // Clearing on exit turns later sends into no-ops until a client reconnects,
+                // unless a newer connection has set its own.
+                lock (_streamLock)
+                {
+                    if (ReferenceEquals(_currentStream, responseStream))
+                    {
+                        _currentStream = null;
+                        _grpcMissionStreamProvider.SetGrpcStream(null);
+                    }
+                }
                 _logger.Info("Mission stream disconnected.");
             }
         }
