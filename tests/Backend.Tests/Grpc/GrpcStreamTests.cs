@@ -99,6 +99,27 @@ public class GrpcStreamTests
     }
 
     [Fact]
+    public async Task A_reconnected_client_keeps_receiving_messages_after_its_older_call_ends()
+    {
+        var messages = new Mock<IMessageQueryingService>();
+        messages.Setup(m => m.GetDorbevexMessages(DateTime.MinValue)).ReturnsAsync([]);
+        var service = new GrpcMessageService(new NullLogger(), new GrpcStreamProvider<GrpcMessageRequest>(), new GrpcStreamProvider<GrpcMessageTetraRequest>(), messages.Object);
+        var older = new RecordingStream<GrpcMessageRequest>();
+        var newer = new RecordingStream<GrpcMessageRequest>();
+        using var olderConnection = new CancellationTokenSource();
+        using var newerConnection = new CancellationTokenSource();
+
+        var olderStream = service.MessageStream(new Google.Protobuf.WellKnownTypes.Empty(), older, new TestCallContext([], olderConnection.Token));
+        var newerStream = service.MessageStream(new Google.Protobuf.WellKnownTypes.Empty(), newer, new TestCallContext([], newerConnection.Token));
+        await Disconnect(olderConnection, olderStream);
+        await service.SendMessageToDorbevex(new GrpcMessageRequest { Id = "m1" });
+        await Disconnect(newerConnection, newerStream);
+
+        Assert.Empty(older.Written);
+        Assert.Equal("m1", Assert.Single(newer.Written).Id);
+    }
+
+    [Fact]
     public async Task A_failed_write_drops_the_stream_so_later_messages_report_no_client()
     {
         var provider = new GrpcStreamProvider<GrpcVictimRequest>();
@@ -125,6 +146,29 @@ public class GrpcStreamTests
         await Disconnect(connection, stream);
 
         Assert.Equal(user.ToString(), Assert.Single(client.Written).UserId);
+    }
+
+    [Fact]
+    public async Task A_users_reconnected_session_stream_keeps_receiving_after_the_older_call_ends()
+    {
+        var service = new GrpcSessionService(new NullLogger(), new GrpcStreamListProvider<GrpcSessionChangedRequest>());
+        var user = Guid.NewGuid();
+        var token = new JwtSecurityTokenHandler().WriteToken(new JwtSecurityToken(claims: [new Claim("unique_name", user.ToString())]));
+        var older = new RecordingStream<GrpcSessionChangedRequest>();
+        var newer = new RecordingStream<GrpcSessionChangedRequest>();
+        using var olderConnection = new CancellationTokenSource();
+        using var newerConnection = new CancellationTokenSource();
+
+        var olderStream = service.SessionStream(new Google.Protobuf.WellKnownTypes.Empty(), older,
+            new TestCallContext([new Metadata.Entry("authorization", "Bearer " + token)], olderConnection.Token));
+        var newerStream = service.SessionStream(new Google.Protobuf.WellKnownTypes.Empty(), newer,
+            new TestCallContext([new Metadata.Entry("authorization", "Bearer " + token)], newerConnection.Token));
+        await Disconnect(olderConnection, olderStream);
+        await service.SendSessionChangedNotification(user, new GrpcSessionChangedRequest { UserId = user.ToString() });
+        await Disconnect(newerConnection, newerStream);
+
+        Assert.Empty(older.Written);
+        Assert.Equal(user.ToString(), Assert.Single(newer.Written).UserId);
     }
 
     private static readonly GrpcInvoker Invoker = new() { UserId = Guid.NewGuid().ToString(), UserName = "dispatcher" };

@@ -40,6 +40,17 @@ public class MobileDeviceSyncTests(ServerFixture server)
     }
 
     [Fact]
+    public async Task Timestamp_sent_as_epoch_milliseconds_is_stored_as_that_instant()
+    {
+        var id = Guid.NewGuid();
+
+        var result = await Sync("PUT", id, new { Name = "Water Works", DateModified = 1779285600000 });
+
+        Assert.True(result.success, result.errorMessage);
+        Assert.Equal(new DateTimeOffset(2026, 5, 20, 14, 0, 0, TimeSpan.Zero), (await Stored(id)).DateModified);
+    }
+
+    [Fact]
     public async Task Change_older_than_the_stored_record_is_refused_and_leaves_it_unchanged()
     {
         var id = Guid.NewGuid();
