@@ -4,10 +4,12 @@ using DevExpress.XtraReports.Web.ReportDesigner;
 using DevExpress.AspNetCore.Reporting.ReportDesigner.Native.Services;
 using DevExpress.AspNetCore.Reporting.ReportDesigner;
 using MiviZo.Attributes.Authorization;
+using Microsoft.AspNetCore.Authorization;
 using DevExpress.Utils;
 
 namespace MiviZo.Controllers.Admin;
 
+[Authorize]
 public class CustomReportDesignerController : ReportDesignerController
 {
     public CustomReportDesignerController(IReportDesignerMvcControllerService controllerService) : base(controllerService)
