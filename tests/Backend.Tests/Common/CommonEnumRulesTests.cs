@@ -56,6 +56,14 @@ public class CommonEnumRulesTests
     }
 
     [Fact]
+    public void Victim_with_a_past_hospital_entry_counts_as_delivered_and_one_with_a_future_entry_does_not()
+    {
+        Assert.Equal(Common.Enums.VictimTreatmenStateEnum.DeadOrDeliveredToHospital,
+            Common.Enums.VictimTreatmenStateEnumHelper.Get(null, DateTime.UtcNow.AddHours(-1), VictimTriageEnum.First));
+        Assert.Null(Common.Enums.VictimTreatmenStateEnumHelper.Get(null, DateTime.UtcNow.AddHours(1), VictimTriageEnum.First));
+    }
+
+    [Fact]
     public void Viewed_by_receiver_drops_every_other_flag()
     {
         var all = MessageViewStatusEnum.ViewedByReceiver | MessageViewStatusEnum.ViewedByRadio;

@@ -8,8 +8,17 @@ using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Hosting.Server.Features;
 using Microsoft.AspNetCore.Http.Connections;
 using Microsoft.AspNetCore.SignalR.Client;
+using DomainServices.Contracts.Administration.AlarmKeywords;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Synchronization.Common;
+using DomainServices.Interfaces.Administration.AlarmKeywords;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Routing;
+using Microsoft.Extensions.DependencyInjection;
 using MiviZo;
+using MiviZo.Controllers.Admin;
 using MiviZo.Services.Application;
+using Moq;
 using Npgsql;
 
 namespace Backend.Tests.Host;
@@ -203,6 +212,19 @@ public class HostStartTests(HostFixture host)
 
         await using var hub = CentralHub(null);
         await Assert.ThrowsAnyAsync<Exception>(() => hub.StartAsync());
+    }
+
+    [Fact]
+    public async Task Created_alarm_keyword_points_at_its_address_by_id()
+    {
+        var id = Guid.NewGuid();
+        var service = new Mock<IAlarmKeywordService>();
+        service.Setup(s => s.Add(It.IsAny<FormAlarmKeywordInputContract>(), It.IsAny<SynchronizedEntityCreationParams>())).ReturnsAsync(new AddOperationResultContract(id));
+
+        var created = Assert.IsType<CreatedAtRouteResult>(await new AlarmKeywordsController(service.Object).Post(new FormAlarmKeywordInputContract()));
+
+        var links = host.WebHost.Services.GetRequiredService<LinkGenerator>();
+        Assert.Equal($"/api/admin/alarm-keywords/{id}", links.GetPathByRouteValues(created.RouteName, created.RouteValues));
     }
 
     private sealed class LoginReply
