@@ -80,7 +80,7 @@ namespace Common.Logging
                 // Anything up to one second is shown in whole milliseconds.
                 if (duaration.TotalMinutes > 1)
                 {
-                    logger.Info($"{message}\nTime = {(int)Math.Floor(duaration.TotalMinutes)}:{duaration.Seconds} (minutes)");
+                    logger.Info($"{message}\nTime = {(int)Math.Floor(duaration.TotalMinutes)}:{duaration.Seconds:D2} (minutes)");
                 }
                 else if (duaration.TotalSeconds > 1)
                 {
