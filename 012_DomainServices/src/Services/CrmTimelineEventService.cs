@@ -177,7 +177,7 @@ public class CrmTimelineEventService : ICrmTimelineEventService
             // Tasks take their order within the event from their position in this list, starting
             // at 1. Unknown Ids are ignored.
             tasks = await _crmTaskRepository.GetAll().Where(task => dto.TaskIds.Contains(task.Id)).ToListAsync();
-            tasks = tasks.OrderBy(task => dto.TaskIds.ToList().IndexOf(task.Id)).ToList();
+            tasks = tasks.OrderBy(task => dto.TaskIds.IndexOf(task.Id)).ToList();
 
             for (int i = 0; i < tasks.Count; i++)
             {
