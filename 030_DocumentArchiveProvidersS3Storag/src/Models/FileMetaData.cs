@@ -44,7 +44,9 @@ public class FileMetaData
         var normalizedKey = s3Object.Key.Replace("\\", "/");
 
         // Extract file extension (include the dot)
-        var lastDotIndex = normalizedKey.LastIndexOf('.') > normalizedKey.LastIndexOf('/') ? normalizedKey.LastIndexOf('.') : -1;
+        var lastDotIndex = normalizedKey.LastIndexOf('.');
+        if (lastDotIndex < normalizedKey.LastIndexOf('/'))
+            lastDotIndex = -1;
         // The extension includes the dot. Only a dot after the last slash counts, so a dot in
         // a directory name is ignored.
         var extension = lastDotIndex >= 0 ? normalizedKey.Substring(lastDotIndex) : string.Empty;
