@@ -1,8 +1,0 @@
-using Microsoft.EntityFrameworkCore.Migrations;
-
-namespace DomainModel.Migrations
-{
-	public partial class AddCrmShiftRelations : Migration
-	{
-	}
-}

@@ -1,9 +1,0 @@
-using Microsoft.EntityFrameworkCore.Infrastructure;
-using Microsoft.EntityFrameworkCore.Migrations;
-
-namespace DomainModel.Migrations
-{
-    public partial class AlterDatabase22 : Migration
-    {
-    }
-}

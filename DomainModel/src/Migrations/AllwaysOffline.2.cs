@@ -1,9 +1,0 @@
-using Microsoft.EntityFrameworkCore.Migrations;
-
-namespace Migrations
-{
-    /// <inheritdoc />
-    public partial class AllwaysOffline : Migration
-    {
-    }
-}
