@@ -59,8 +59,8 @@ namespace MiviZo.Configurator.Helpers
 
                 // A missing or non-boolean "integrated security" value is treated as false,
                 // except "SSPI", which means true.
-                if (!builder.TryGetValue(useIntegratedAuthKey, out object val1) || !bool.TryParse(val1.ToString(), out bool useIntegratedAuth))
-                    useIntegratedAuth = val1 != null && string.Equals(val1.ToString(), "SSPI", StringComparison.OrdinalIgnoreCase);
+                if (!builder.TryGetValue(useIntegratedAuthKey, out object integratedAuthValue) || !bool.TryParse(integratedAuthValue.ToString(), out bool useIntegratedAuth))
+                    useIntegratedAuth = integratedAuthValue != null && string.Equals(integratedAuthValue.ToString(), "SSPI", StringComparison.OrdinalIgnoreCase);
 
                 string userId = GetStringValueFromConnectionString(builder, userIdKey);
                 string password = GetStringValueFromConnectionString(builder, passwordKey);
@@ -73,9 +73,9 @@ namespace MiviZo.Configurator.Helpers
                 string database = GetStringValueFromConnectionString(builder, databaseKey);
 
                 bool sslMode = false;
-                if (builder.TryGetValue(SSLModeKey, out object val3))
+                if (builder.TryGetValue(SSLModeKey, out object sslModeValue))
                 {
-                    string sslValue = val3?.ToString();
+                    string sslValue = sslModeValue?.ToString();
                     // Any SSL Mode other than "disable", e.g. "require" or "prefer", is reported
                     // as enabled; an absent key means disabled.
                     sslMode = !string.Equals(sslValue, ConnectionStringDto.SSLModeDisabled, StringComparison.OrdinalIgnoreCase);
