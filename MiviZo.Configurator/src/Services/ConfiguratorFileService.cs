@@ -34,8 +34,7 @@ public class ConfiguratorFileService : IConfiguratorFileService
         // the reader constructor then throws.
         Stream stream = assembly.GetManifestResourceStream(fileName)!;
         using var streamReader = new StreamReader(stream);
-        var fileContent = await streamReader.ReadToEndAsync();
-        return fileContent;
+        return await streamReader.ReadToEndAsync();
     }
 
     /// <summary>
@@ -47,8 +46,7 @@ public class ConfiguratorFileService : IConfiguratorFileService
         using Stream stream = assembly.GetManifestResourceStream(fileName)!;
         using var streamReader = new StreamReader(stream);
         // The stream and reader stay open until the awaited read finishes.
-        var fileContent = await settingsProcessorFileService.ReadJsonStreamAsync<T>(streamReader)!;
-        return fileContent;
+        return await settingsProcessorFileService.ReadJsonStreamAsync<T>(streamReader)!;
     }
 
     public HtmlDocument ReadHtmlFile(string filePath)
