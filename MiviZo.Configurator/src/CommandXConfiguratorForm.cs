@@ -527,9 +527,9 @@ namespace MiviZo.Configurator
                 // Credentials are removed from defaults so that a user name or password in a
                 // default string is never shown or saved as if it were entered.
                 return RemoveCredentials(GetConnectionStringDtos(
-                    GetValueOrDefault(configuredDefaults?.CoreEntitiesContext, "Host=127.0.0.1;Port=5432;Database=cx5_core;SSL Mode=disable;Include Error Detail=True;"),
-                    GetValueOrDefault(configuredDefaults?.DocumentArchiveContext, "Host=127.0.0.1;Port=5432;Database=cx5_documents;SSL Mode=disable;Include Error Detail=True;"),
-                    GetValueOrDefault(configuredDefaults?.LogEntitiesContext, "Host=127.0.0.1;Port=5432;Database=cx5_logs;SSL Mode=disable;Include Error Detail=True;"),
+                    GetValueOrDefault(configuredDefaults?.CoreEntitiesContext, PostgreSqlDefaultConnectionStrings.CoreEntitiesContext),
+                    GetValueOrDefault(configuredDefaults?.DocumentArchiveContext, PostgreSqlDefaultConnectionStrings.DocumentArchiveContext),
+                    GetValueOrDefault(configuredDefaults?.LogEntitiesContext, PostgreSqlDefaultConnectionStrings.LogEntitiesContext),
                     DatabaseTypeEnum.PostgreSQL,
                     areConnectionStringsEncrypted: false));
             }
