@@ -127,7 +127,7 @@ namespace DomainServices.Services.Messages.Internal
         /// <summary>
         /// Offline roles that forward their messages by e-mail during an absence. This data model keeps
         /// no workplace absences for roles, so there is none; the query written against absences stands
-        /// in MessageReceiverSubservice.2.cs, outside the build.
+        /// in MessageReceiverSubservice.WorkplaceAbsences.cs, outside the build.
         /// </summary>
         public Task<IEnumerable<OfflineRoleWithEmailForwardingDuringAbsenceContract>> GetOfflineRolesWithEmailForwardingDuringAbsence(IEnumerable<UserActiveRoleContract> allActiveRoles, IEnumerable<Guid> idsOfRolesToExclude = null, Guid? currentUserDepartmentId = null)
         {
