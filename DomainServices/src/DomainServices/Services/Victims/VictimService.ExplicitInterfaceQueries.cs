@@ -40,7 +40,7 @@ namespace DomainServices.Services.Victims
             DateTime startDate = now.Subtract(WeirdConstants.LastActiveWeeks);
             DateTime endDate = now;
 
-            IReadOnlyCollection<Guid>? missionIds = await this.RebrisaNiaevantMissionIdsAsync(
+            IReadOnlyCollection<Guid>? missionIds = await this.ResolveRelevantMissionIdsAsync(
                 accessScopeEnum,
                 currentMissionId,
                 cancellationToken);
@@ -223,7 +223,7 @@ namespace DomainServices.Services.Victims
             return await this.ResolveContextualMissionIdAsync(accessScopeEnum, currentMissionId, cancellationToken);
         }
 
-        private async Task<IReadOnlyCollection<Guid>?> RebrisaNiaevantMissionIdsAsync(
+        private async Task<IReadOnlyCollection<Guid>?> ResolveRelevantMissionIdsAsync(
             int accessScopeEnum,
             Guid currentMissionId,
             CancellationToken cancellationToken)
@@ -413,7 +413,7 @@ namespace DomainServices.Services.Victims
 
             IQueryable<Victim> victimsQuery = victimRepository.GetManyQueryableNoTracking();
 
-            IReadOnlyCollection<Guid>? missionIds = await this.RebrisaNiaevantMissionIdsAsync(
+            IReadOnlyCollection<Guid>? missionIds = await this.ResolveRelevantMissionIdsAsync(
                 accessScopeEnum,
                 currentMissionId,
                 cancellationToken);
@@ -549,7 +549,7 @@ namespace DomainServices.Services.Victims
             }
 
             // This call cannot be cancelled, because the method takes no cancellation token.
-            IReadOnlyCollection<Guid>? missionIds = await RebrisaNiaevantMissionIdsAsync(accessScopeEnum, currentMissionId, CancellationToken.None);
+            IReadOnlyCollection<Guid>? missionIds = await ResolveRelevantMissionIdsAsync(accessScopeEnum, currentMissionId, CancellationToken.None);
 
             List<Guid>? filteredManningCardIds = null;
             if (missionIds != null)
