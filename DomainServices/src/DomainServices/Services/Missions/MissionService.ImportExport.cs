@@ -75,8 +75,8 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
             var contractProp = objectType.GetProperty("Contract");
             if (contractProp != null)
             {
-                var value2 = contractProp.GetValue(contract);
-                if (value2 is IRemovePropertyValueContract removeValueContract)
+                var innerContract = contractProp.GetValue(contract);
+                if (innerContract is IRemovePropertyValueContract removeValueContract)
                 {
                     // Values are removed from the inner contract before the wrapper is rebuilt
                     // around it, so the new wrapper carries the stripped instance.
@@ -86,16 +86,16 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
 
                     // ctor is not checked for null on this path. A create contract without a
                     // (contract, DateTime) constructor throws NullReferenceException here.
-                    var instance = ctor.Invoke(new[] { value2, missionEvent.PublishDate });
+                    var instance = ctor.Invoke(new[] { innerContract, missionEvent.PublishDate });
                     missionEvent.Contract = instance;
                 }
             }
         }
         else
         {
-            if (contract is IRemovePropertyValueContract handleNoneExistsDependencyContract2)
+            if (contract is IRemovePropertyValueContract removeValueContract)
             {
-                _removePropertyValueService.Remove(handleNoneExistsDependencyContract2);
+                _removePropertyValueService.Remove(removeValueContract);
             }
 
             // Even when nothing is stripped, the event ends up holding the typed contract and no
@@ -186,10 +186,10 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
                         // Only the wrapped inner contract gets its references resolved. If the
                         // wrapper has no "Contract" property, or the inner value does not take
                         // part in resolution, syncEvent.Contract keeps its raw JObject.
-                        var value2 = contractProp.GetValue(contract);
-                        if (value2 is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract2)
+                        var innerContract = contractProp.GetValue(contract);
+                        if (innerContract is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract)
                         {
-                            _resolveNoneExistsDependenciesService.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
+                            _resolveNoneExistsDependenciesService.ResolveIfNotExists(handleNoneExistsDependencyContract, dependenciesReference);
 
                             // A create contract is rebuilt through its (inner contract, DateTime)
                             // constructor, and the event's PublishDate is passed in as that date.
@@ -199,7 +199,7 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
                                       ?? throw new InvalidOperationException(
                                              $"No public ctor on {objectType.FullName} with ({contractProp.PropertyType.FullName}, DateTime).");
 
-                            var instance = ctor.Invoke(new[] { value2, syncEvent.PublishDate });
+                            var instance = ctor.Invoke(new[] { innerContract, syncEvent.PublishDate });
 
                             syncEvent.Contract = instance;
                         }
@@ -209,9 +209,9 @@ internal partial class MissionService : IMissionService, IExportableEntityServic
                 {
                     // A contract that is not a create wrapper is always written back in its typed
                     // form, whether or not it needed resolving.
-                    if (contract is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract2)
+                    if (contract is IResolveNoneExistsDependenciesContract handleNoneExistsDependencyContract)
                     {
-                        _resolveNoneExistsDependenciesService.ResolveIfNotExists(handleNoneExistsDependencyContract2, dependenciesReference);
+                        _resolveNoneExistsDependenciesService.ResolveIfNotExists(handleNoneExistsDependencyContract, dependenciesReference);
                     }
 
                     syncEvent.Contract = contract;
