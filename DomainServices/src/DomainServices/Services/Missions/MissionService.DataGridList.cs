@@ -221,10 +221,8 @@ internal partial class MissionService : IMissionService,
 
         // Materialising here runs the lazy join and mapping exactly once; the result holds one
         // contract per paged mission.
-        var finalMissionList = missionListDtos
+        return missionListDtos
             .Select(missionDto => missionDto.GetContract()).ToList();
-
-        return finalMissionList;
     }
 
 }

@@ -440,8 +440,7 @@ namespace DomainServices.Services.Missions
         {
             // Distinct and the filter run in the database, so the selector must be translatable by
             // EF Core.
-            var keywords = await _missionRepository.GetAll().Where(filterExpression).Select(selector).Distinct().ToListAsync();
-            return keywords;
+            return await _missionRepository.GetAll().Where(filterExpression).Select(selector).Distinct().ToListAsync();
         }
         
         private IEnumerable<GetMissionListDto> SortByShareStatus(GetMissionSearchContract missionSearchContract, IEnumerable<GetMissionListDto> missionList)

@@ -43,11 +43,9 @@ namespace DomainServices.Services.Missions
             var query = await _missionQueryingService.GetFilteredAndSortedQuery(missionGetQueryContract);
 
             // Get the list with deadlock retry policy (3 retries, 100ms base delay)
-            var result = await PolicyBuilderHelper
+            return await PolicyBuilderHelper
                 .GetAsyncRetryPolicyOnSqlDeadlock(retryCount: 3, sleepDurationInMilliseconds: 100)
                 .ExecuteAsync(async () => await GetMissionListForHeatMap(query, missionSearchContract, isEls));
-
-            return result;
         }
 
         public bool Any(Guid id)

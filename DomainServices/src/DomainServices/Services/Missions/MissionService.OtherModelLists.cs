@@ -182,12 +182,10 @@ namespace DomainServices.Services.Missions
             // paged list builds it.
             var isDepartmentsUsageEnabled = _siteSettingsProvider.LicenseConfigSettings.UseDepartments;
 
-            var query = await queryable.Select(
+            return await queryable.Select(
                     x => new StationCockpitMissionContract(_missionQueryingService, x,
                     isDepartmentsUsageEnabled))
                 .ToListAsync();
-
-            return query;
         }
 
     }

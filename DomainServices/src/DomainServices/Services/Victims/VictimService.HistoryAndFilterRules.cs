@@ -78,14 +78,13 @@ internal partial class VictimService : IVictimService
 
     private string LoadValueInformation(VictimHistory currentHistoryItem, List<VictimHistory> victimHistories)
     {
-        var s = currentHistoryItem.VictimField switch
+        return currentHistoryItem.VictimField switch
         {
             VictimFieldEnum.TriageEnum => CreateTriageValueSection(currentHistoryItem, victimHistories),
             VictimFieldEnum.TfpInitialTriage => CreateTriageValueSection(currentHistoryItem, victimHistories),
             VictimFieldEnum.TfpCurrentTriage => CreateTriageValueSection(currentHistoryItem, victimHistories),
             _ => currentHistoryItem.Value,
         };
-        return s;
     }
 
     private string? CreateTriageValueSection(VictimHistory currentHistoryItem, List<VictimHistory> victimHistories)

@@ -95,11 +95,9 @@ namespace DomainServices.Services.Victims
         /// </summary>
         private static bool HasTransportFilter(VictimFilterContract contract)
         {
-            var isAssigned = contract.TransportType is not null ||
-                             contract.IsTransportPriority ||
-                             contract.IsTransportReady;
-
-            return isAssigned;
+            return contract.TransportType is not null ||
+                   contract.IsTransportPriority ||
+                   contract.IsTransportReady;
         }
 
         /// <summary>
@@ -337,9 +335,7 @@ namespace DomainServices.Services.Victims
 
         public async Task<VictimTriageCountsContract> GetTriageCounts(Guid missionId)
         {
-            var triage = await victimFormSubservice.GetMissionTriageCounts(missionId);
-
-            return triage;
+            return await victimFormSubservice.GetMissionTriageCounts(missionId);
         }
 
         /// <summary>
@@ -347,8 +343,7 @@ namespace DomainServices.Services.Victims
         /// </summary>
         public IEnumerable<IdentifiableValueItemContract> GetTriageForm(Guid missionId)
         {
-            var triageForm = victimFormSubservice.GetTriageCollectionPoints();
-            return triageForm;
+            return victimFormSubservice.GetTriageCollectionPoints();
         }
 
         public async Task SendVictimsReport(SendVictimsReportContract contract)
