@@ -18,7 +18,6 @@ namespace Common.Constants
 		public const string LogEntry = "yyyy-MM-dd HH:mm:ss";
 
 		/// <summary>
-		/// #6812.
 		/// When insert date time into ms map's password, the format only include day, month, hour, minure, and last two digits of password are changed to extend length to 8.
 		/// </summary>
 		public const string MapDatePasswordFormat = "dd.MM.yyyy HH:mm";

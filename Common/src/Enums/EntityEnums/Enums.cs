@@ -160,7 +160,7 @@ namespace Common.Enums.EntityEnums
         /// </summary>
         public static MissionTypeEnum[] GetMissionTypesForFilter()
         {
-            // by default exclude specific training mission #853325
+            // by default exclude specific training mission
             return new MissionTypeEnum[] {
                     MissionTypeEnum.Standard,
                     MissionTypeEnum.EMS,
@@ -173,7 +173,7 @@ namespace Common.Enums.EntityEnums
         }
         public static MissionTypeEnum[] GetMissionTypesForMultiMission()
         {
-            // by default exclude specific training mission #853325
+            // by default exclude specific training mission
             return new MissionTypeEnum[] {
                     MissionTypeEnum.Standard,
                     MissionTypeEnum.EMS,
