@@ -25,8 +25,7 @@ public static class ByteArrayHelper
         }
 
         // The runtime type is used, so members declared on derived types are serialized too.
-        var objectBytes = JsonSerializer.SerializeToUtf8Bytes(obj, obj.GetType());
-        return objectBytes;
+        return JsonSerializer.SerializeToUtf8Bytes(obj, obj.GetType());
     }
 
     /// <summary>

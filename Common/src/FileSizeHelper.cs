@@ -15,8 +15,7 @@ namespace Common
                 order++;
                 size = size / 1024;
             }
-            string result = $"{size:0.##} {sizes[order]}";
-            return result;
+            return $"{size:0.##} {sizes[order]}";
         }
     }
 }

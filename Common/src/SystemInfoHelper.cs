@@ -86,9 +86,7 @@ namespace Common
                         }
                     }
 
-                    var result = string.Join(", ", ipAddresses);
-
-                    return result;
+                    return string.Join(", ", ipAddresses);
                 }
                 catch (Exception exception)
                 {

@@ -145,18 +145,17 @@ namespace Common.Attributes
             var rectsEnd = new List<RectProps>();
             foreach (var attr in attrsRect)
             {
-                var attt = attr;
                 // If there is no RangeAttribute, standard rectangles keep top and left at 0.
                 var range = GetAttributeOfType<RangeAttribute>(genericEnum);
-                if (attt.RectProps.isStandard && range != null)
+                if (attr.RectProps.isStandard && range != null)
                 {
                     // This assigns the shared RangeProps instance, and the setter then computes
                     // top and left from the width and height already set.
-                    attt.RectProps.rangeProps = range.RangeProps;
+                    attr.RectProps.rangeProps = range.RangeProps;
                 }
                 // The returned RectProps are the attribute's own instances, so changing them
                 // changes what the attribute holds.
-                rectsEnd.Add(attt.RectProps);
+                rectsEnd.Add(attr.RectProps);
             }
             return rectsEnd;
         }

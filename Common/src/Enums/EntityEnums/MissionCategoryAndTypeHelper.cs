@@ -28,9 +28,7 @@ public static class MissionCategoryAndTypeHelper
             restrictedTypesList.Add(MissionCategoryAndTypeFlattened.Mission_SpecialOperation);
         }
 
-        var enumContractList = EnumHelper.GetEnumContractList<MissionCategoryAndTypeFlattened>().Where(x => !restrictedTypesList.ToArray().Contains(x.Value)).ToList();
-
-        return enumContractList;
+        return EnumHelper.GetEnumContractList<MissionCategoryAndTypeFlattened>().Where(x => !restrictedTypesList.ToArray().Contains(x.Value)).ToList();
     }
 
     /// <summary>
@@ -43,9 +41,7 @@ public static class MissionCategoryAndTypeHelper
             MissionTypeEnum.SpecialOperation
         };
 
-        var enumContractList = restrictedTypesList.Select(x => new EnumContract<MissionTypeEnum>(x)).ToList();
-
-        return enumContractList;
+        return restrictedTypesList.Select(x => new EnumContract<MissionTypeEnum>(x)).ToList();
     }
 
     /// <summary>

@@ -259,8 +259,7 @@ namespace DomainServices.Middlewares
 
         private int ReadResponseLoggingLimit(string configurationKey, IConfiguration configuration)
         {
-            var maxDescriptionLengthValue = configuration.GetValue<int>(configurationKey);
-            return maxDescriptionLengthValue;
+            return configuration.GetValue<int>(configurationKey);
         }
 
         private IList<PathString> ReadPathsConfiguration(string configurationKey, IConfiguration configuration)

@@ -39,8 +39,7 @@ namespace DomainServices.Security
                 var version = path.Substring(0, slashIndex);
 
                 var prefix = new PathString($"{version}/rest-api");
-                var isExternal = remainder.StartsWithSegments(prefix);
-                return isExternal;
+                return remainder.StartsWithSegments(prefix);
             }
         }
     }

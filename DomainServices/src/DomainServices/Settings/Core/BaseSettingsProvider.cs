@@ -75,8 +75,7 @@ namespace DomainServices.Settings.Core
 			if (settingSelector.Body is System.Linq.Expressions.MemberExpression memberSelectorExpression)
 			{
 				var property = memberSelectorExpression.Member as System.Reflection.PropertyInfo;
-				var propertyName = property.Name;
-				return propertyName;
+				return property.Name;
 			}
 
 			throw new InvalidOperationException("Selected element is not a setting property.");
