@@ -12,7 +12,7 @@ namespace Common
     /// </summary>
     public static class PropertyCopier
     {
-        private static readonly object _object = new object();
+        private static readonly object mapLock = new object();
         private static readonly object propsFromLock = new object();
         private static readonly object propsToLock = new object();
 
@@ -72,7 +72,7 @@ namespace Common
                     // as the mapping for others.
                     PropertyInfo cachedInfo;
                     bool cached;
-                    lock (_object)
+                    lock (mapLock)
                     {
                         cached = map.TryGetValue(key, out cachedInfo);
                     }
@@ -88,7 +88,7 @@ namespace Common
                             .FirstOrDefault(x => x.Name == fromPropertyInfo.Name &&
                             x.PropertyType == fromPropertyInfo.PropertyType &&
                             !excludedProperties.Contains(x.Name));
-                        lock (_object)
+                        lock (mapLock)
                         {
                             if (!map.ContainsKey(key) && !excludedProperties.Contains(fromPropertyInfo.Name))
                             {
