@@ -1,4 +1,5 @@
 using Common;
+using Common.Enums.EntityEnums;
 using Common.Security;
 using DomainModel.Security;
 using System;
@@ -156,7 +157,7 @@ namespace DomainServices.Security.Helpers
             {
                 UserId = claims["sub"].ParseToGuid(Guid.Empty),
                 UserName = claims.TryGetValue("initials", out var initialsClaim) ? initialsClaim : string.Empty,
-                TypeOfUser = 15,
+                TypeOfUser = (int)TypeOfUserEnum.Mobile,
                 Roles = new List<Guid> { roleIdGuid },
                 CurrentRoleId = roleIdGuid,
                 DepartmentStationId = departmentId,
