@@ -80,7 +80,7 @@ namespace Common
            where TKey : struct
            where TValue : class
         {
-            return !key.HasValue ? (TValue)null : dictionary[key.Value];
+            return !key.HasValue ? null : dictionary[key.Value];
         }
     }
 }

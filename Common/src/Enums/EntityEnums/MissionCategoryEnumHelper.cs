@@ -12,7 +12,7 @@ public static class MissionCategoryEnumHelper
         return new MissionCategoryEnum?[]
             {
                 MissionCategoryEnum.Mission,
-                isSimulationEnabled ? MissionCategoryEnum.Simulation : (MissionCategoryEnum?)null,
+                isSimulationEnabled ? MissionCategoryEnum.Simulation : null,
             }
             .Where(x => x != null)
             .Select(x => x!.Value)

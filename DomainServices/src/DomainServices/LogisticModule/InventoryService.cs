@@ -568,7 +568,7 @@ public class InventoryService : global::Interfaces.LogisticModule.IInventoryServ
             .Include(x => x.MaterialRequest)
             .Include(x => x.LandmarkObject)
             .Where(x => (x.MaterialRequest.OrganogramAreaId == organogramAreaId ||
-                         x.OrganogramAreaId == organogramAreaId) && (int) x.State == (int) stateFilter &&
+                         x.OrganogramAreaId == organogramAreaId) && x.State == stateFilter &&
                         x.DeliveredQuantity.HasValue && x.DeliveredQuantity > 0)
             .GroupBy(x => new
             {

@@ -120,7 +120,7 @@ public abstract class SaveResourceInputContract : ResourceContract, IResolveNone
         entity.ResourceMissionStatusEnum = MissionStatus == 0 
             ? ResourceMissionStatusEnum.Mission 
             : MissionStatus;
-        entity.ResourceWorkingStatusEnum = (int)WorkingStatus == 0 
+        entity.ResourceWorkingStatusEnum = WorkingStatus == 0 
             ? ResourceWorkingStatusEnum.InMission 
             : WorkingStatus;
         entity.RadioChannelId = RadioChannel;

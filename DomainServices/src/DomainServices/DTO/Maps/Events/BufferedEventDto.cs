@@ -78,7 +78,7 @@ internal class BufferedEventDto
     {
         var result = (BufferedEventDto)MemberwiseClone();
         // The event is copied too, so two buffered copies never share one event instance.
-        result.Event = (BaseMapEventDto)Event.DeepCopy();
+        result.Event = Event.DeepCopy();
 
         return result;
     }
