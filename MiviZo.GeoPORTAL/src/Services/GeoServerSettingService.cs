@@ -20,15 +20,15 @@ namespace MiviZo.GeoPORTAL.Services
 {
     public class GeoServerSettingService
     {
-        private readonly IHttpClientFactory hr;
-        private readonly GeoServerContextFactory hs;
-        private readonly Interfaces.Administration.GeoPortal.IGeoPortalSettingService ht;
-        private readonly GeoServerService hu;
-        private readonly IConfiguration hv;
-        private readonly ISiteSettingsProvider hw;
-        private readonly WorkspaceService hx;
-        private readonly LayerService hy;
-        private readonly StyleService hz;
+        private readonly IHttpClientFactory _httpFactory;
+        private readonly GeoServerContextFactory _factory;
+        private readonly Interfaces.Administration.GeoPortal.IGeoPortalSettingService _geoSettingService;
+        private readonly GeoServerService _geoServerService;
+        private readonly IConfiguration _configuration;
+        private readonly ISiteSettingsProvider _siteSettingsProvider;
+        private readonly WorkspaceService _workspaceService;
+        private readonly LayerService _layerService;
+        private readonly StyleService _styleService;
 
         private const string DatastoreNamePackage = "OSMPackage";
         private const string DefaultWorkspace = "MiviZo";
@@ -169,20 +169,20 @@ namespace MiviZo.GeoPORTAL.Services
             LayerService layerService,
             StyleService styleService)
         {
-            hr = httpFactory;
-            hs = factory;
-            ht = geoSettingService;
-            hu = geoServerService;
-            hv = configuration;
-            hw = siteSettingsProvider;
-            hx = workspaceService;
-            hy = layerService;
-            hz = styleService;
+            _httpFactory = httpFactory;
+            _factory = factory;
+            _geoSettingService = geoSettingService;
+            _geoServerService = geoServerService;
+            _configuration = configuration;
+            _siteSettingsProvider = siteSettingsProvider;
+            _workspaceService = workspaceService;
+            _layerService = layerService;
+            _styleService = styleService;
         }
 
         public async Task<bool> CheckConnection(GeoServerContext context = null)
         {
-            var ctx = context ?? await hs.CreateAsync();
+            var ctx = context ?? await _factory.CreateAsync();
 
             var request = new HttpRequestMessage(
                 HttpMethod.Get,
@@ -211,7 +211,7 @@ namespace MiviZo.GeoPORTAL.Services
             }
             else if (await IsStoredServerUrl(baseUrl))
             {
-                var setting = await hw.GetValueAsync(c => c.GeoPortalSettings);
+                var setting = await _siteSettingsProvider.GetValueAsync(c => c.GeoPortalSettings);
                 password = DecryptPassword(setting);
             }
             else
@@ -219,7 +219,7 @@ namespace MiviZo.GeoPORTAL.Services
                 password = string.Empty;
             }
 
-            HttpClient httpClient = hr.CreateClient();
+            HttpClient httpClient = _httpFactory.CreateClient();
 
             // The credentials are encoded as ASCII, so any non-ASCII characters in the user name
             // or password do not reach the server unchanged.
@@ -253,7 +253,7 @@ namespace MiviZo.GeoPORTAL.Services
             {
                 // Any failure reading the stored settings counts as "not stored", so the stored
                 // password is not used.
-                stored = await ht.GetAsync();
+                stored = await _geoSettingService.GetAsync();
             }
             catch
             {
@@ -290,7 +290,7 @@ namespace MiviZo.GeoPORTAL.Services
 
         public async Task SetupGeoServer(bool force = false)
         {
-            var context = await hs.CreateAsync();
+            var context = await _factory.CreateAsync();
             try
             {
                 var contract = null as GeoPortalFormContract;
@@ -301,9 +301,9 @@ namespace MiviZo.GeoPORTAL.Services
                 // doing anything.
                 try
                 {
-                    contract = await ht.GetAsync();
+                    contract = await _geoSettingService.GetAsync();
 
-                    setting = await hw.GetValueAsync(c => c.GeoPortalSettings);
+                    setting = await _siteSettingsProvider.GetValueAsync(c => c.GeoPortalSettings);
                 }
                 catch
                 {
@@ -328,7 +328,7 @@ namespace MiviZo.GeoPORTAL.Services
                 if (string.IsNullOrWhiteSpace(serverUrl))
                     return;
 
-                await hu.InitializeManual(serverUrl, username, password);
+                await _geoServerService.InitializeManual(serverUrl, username, password);
                 // This calls the overload with no context, so a fresh context is created,
                 // presumably one reflecting the InitializeManual call just made. The context
                 // created at the start of this method was built before that call.
@@ -341,7 +341,7 @@ namespace MiviZo.GeoPORTAL.Services
                 // force, the work below runs even when the group exists.
                 if (!force)
                 {
-                    if (await hu.IsLayerGroupExists(DefaultWorkspace, DefaultBasemap))
+                    if (await _geoServerService.IsLayerGroupExists(DefaultWorkspace, DefaultBasemap))
                     {
                         await PersistSettingsIfMissing(
                             isContractExists,
@@ -370,14 +370,14 @@ namespace MiviZo.GeoPORTAL.Services
                 if (string.IsNullOrEmpty(basemapStylesPath))
                     throw new Exception("style files are  missing");
 
-                await hx.CreateWorkspace(DefaultWorkspace);
-                await hu.CreateGeoPackageDataStore(DefaultWorkspace, DatastoreNamePackage, geoserverPackagePath);
-                await hz.UploadStylesFromFolder(DefaultWorkspace, basemapStylesPath, null, context);
+                await _workspaceService.CreateWorkspace(DefaultWorkspace);
+                await _geoServerService.CreateGeoPackageDataStore(DefaultWorkspace, DatastoreNamePackage, geoserverPackagePath);
+                await _styleService.UploadStylesFromFolder(DefaultWorkspace, basemapStylesPath, null, context);
 
-                var styles = await hz.GetStyles(DefaultWorkspace);
+                var styles = await _styleService.GetStyles(DefaultWorkspace);
                 var stylesNames = styles?.Select(x => x.Name).ToList();
 
-                var features = await hu.GetDataStoreFeatureTypes(DefaultWorkspace, DatastoreNamePackage);
+                var features = await _geoServerService.GetDataStoreFeatureTypes(DefaultWorkspace, DatastoreNamePackage);
                 // Layers are created only when the data store has no feature types yet. If a
                 // partial earlier run left some feature types, the missing tables are not added.
                 // The group is then built from whatever the data store already lists.
@@ -386,19 +386,19 @@ namespace MiviZo.GeoPORTAL.Services
                     var tables = await GetAllTablesAndViews();
                     foreach (var table in tables)
                     {
-                        await hy.CreateLayer(DefaultWorkspace, DatastoreNamePackage, table, table, table, context);
-                        await hz.SetLayerStyle(DefaultWorkspace, table, stylesNames, context);
+                        await _layerService.CreateLayer(DefaultWorkspace, DatastoreNamePackage, table, table, table, context);
+                        await _styleService.SetLayerStyle(DefaultWorkspace, table, stylesNames, context);
                         // The names added here are the raw table names, which are the keys of
                         // LayerOrderMap, so SortLayers can place each one.
                         features.Add(table);
                     }
                 }
 
-                bool isBasemapExists = await hu.IsLayerGroupExists(DefaultWorkspace, DefaultBasemap);
+                bool isBasemapExists = await _geoServerService.IsLayerGroupExists(DefaultWorkspace, DefaultBasemap);
                 if (!isBasemapExists)
                 {
                     var orderedFeatures = SortLayers(features);
-                    await hu.CreateLayerGroup(DefaultWorkspace, DefaultBasemap, orderedFeatures);
+                    await _geoServerService.CreateLayerGroup(DefaultWorkspace, DefaultBasemap, orderedFeatures);
                 }
 
                 await PersistSettingsIfMissing(
@@ -424,9 +424,9 @@ namespace MiviZo.GeoPORTAL.Services
             string dataPath)
         {
             var features = new List<string>();
-            await hz.UploadStylesFromFolder(workspace, dataPath, basemapName, null);
+            await _styleService.UploadStylesFromFolder(workspace, dataPath, basemapName, null);
 
-            var styles = await hz.GetStyles(workspace);
+            var styles = await _styleService.GetStyles(workspace);
             // Only styles whose names start with the basemap name are passed on, matched
             // case-insensitively. With four themes uploaded into one workspace, a layer therefore
             // cannot pick up another theme's style.
@@ -445,24 +445,24 @@ namespace MiviZo.GeoPORTAL.Services
 
                 // Each prefixed layer is deleted before it is recreated, so repeated runs replace
                 // the layer instead of colliding with one left over from an earlier run.
-                await hy.DeleteLayer(workspace, layerName);
+                await _layerService.DeleteLayer(workspace, layerName);
 
-                await hy.CreateLayer(workspace, datastoreNamePackage, table, layerName, layerName);
-                await hz.SetLayerStyle(workspace, layerName, stylesNames);
+                await _layerService.CreateLayer(workspace, datastoreNamePackage, table, layerName, layerName);
+                await _styleService.SetLayerStyle(workspace, layerName, stylesNames);
 
                 features.Add(layerName);
             }
 
             var orderedFeatures = SortLayersByBasemap(basemapName, features);
-            await hu.CreateLayerGroup(workspace, basemapName, orderedFeatures);
+            await _geoServerService.CreateLayerGroup(workspace, basemapName, orderedFeatures);
         }
 
         public async Task SetupAllBasemaps()
         {
             try
             {
-                var contract = await ht.GetAsync();
-                var setting = await hw.GetValueAsync(c => c.GeoPortalSettings);
+                var contract = await _geoSettingService.GetAsync();
+                var setting = await _siteSettingsProvider.GetValueAsync(c => c.GeoPortalSettings);
 
                 bool isContractExists = contract != null && !string.IsNullOrWhiteSpace(contract.ServerUrl);
 
@@ -476,7 +476,7 @@ namespace MiviZo.GeoPORTAL.Services
                     ? contract.DefaultWorkspace
                     : DefaultWorkspace;
 
-                await hu.InitializeManual(serverUrl, username, password);
+                await _geoServerService.InitializeManual(serverUrl, username, password);
 
                 bool isConnected = await CheckConnection();
 
@@ -494,7 +494,7 @@ namespace MiviZo.GeoPORTAL.Services
                 {
                     try
                     {
-                        bool isBasemapExists = await hu.IsLayerGroupExists(workspace, basemapName);
+                        bool isBasemapExists = await _geoServerService.IsLayerGroupExists(workspace, basemapName);
                         if (isBasemapExists)
                             continue;
 
@@ -543,7 +543,7 @@ namespace MiviZo.GeoPORTAL.Services
             {
                 // A failed save is ignored, so setup still counts as successful even when the
                 // settings were not written.
-                await ht.Upsert(ogcInputContract);
+                await _geoSettingService.Upsert(ogcInputContract);
             }
             catch
             {
@@ -642,7 +642,7 @@ namespace MiviZo.GeoPORTAL.Services
         /// </summary>
         private string? GetStylesRootPath()
         {
-            string? dataPath = hv.GetValue<string>(GeoPortalDataPath);
+            string? dataPath = _configuration.GetValue<string>(GeoPortalDataPath);
 
             if (!string.IsNullOrWhiteSpace(dataPath))
             {
@@ -660,7 +660,7 @@ namespace MiviZo.GeoPORTAL.Services
 
         private string? GetOSMPackagePath()
         {
-            string? dataPath = hv.GetValue<string>(GeoPortalDataPath);
+            string? dataPath = _configuration.GetValue<string>(GeoPortalDataPath);
             if (string.IsNullOrEmpty(dataPath))
                 return null;
 
@@ -673,14 +673,14 @@ namespace MiviZo.GeoPORTAL.Services
 
         private string? GetGeoServerOSMPackagePath()
         {
-            string? containerPath = hv.GetValue<string>("GeoPORTAL:ContainerDataPath");
+            string? containerPath = _configuration.GetValue<string>("GeoPORTAL:ContainerDataPath");
             if (!string.IsNullOrWhiteSpace(containerPath))
             {
                 string geoServerPath = containerPath.TrimEnd('/', '\\') + "/" + PackageFileName;
                 return ToGeoServerFileUri(geoServerPath);
             }
 
-            string? dataPath = hv.GetValue<string>(GeoPortalDataPath);
+            string? dataPath = _configuration.GetValue<string>(GeoPortalDataPath);
             if (string.IsNullOrWhiteSpace(dataPath))
                 return null;
 
