@@ -948,13 +948,13 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
 
             using var doc = JsonDocument.Parse(json);
 
-            if (!doc.RootElement.TryGetProperty("wmtsStores", out var csElement))
+            if (!doc.RootElement.TryGetProperty("wmtsStores", out var storesNode))
                 return result;
 
-            if (csElement.ValueKind != JsonValueKind.Object)
+            if (storesNode.ValueKind != JsonValueKind.Object)
                 return result;
 
-            if (!csElement.TryGetProperty("wmtsStore", out var stores))
+            if (!storesNode.TryGetProperty("wmtsStore", out var stores))
                 return result;
 
             if (stores.ValueKind != JsonValueKind.Array)
@@ -981,23 +981,23 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
 
                 string name = store.GetProperty("name").GetString();
                 string? type = store.TryGetProperty("type", out var t) ? t.GetString() : null;
-                string? wmtsLayersUrl = store.TryGetProperty("layers", out var cov) ? cov.GetString() : null;
-                string? capabilitiesURL = store.TryGetProperty("capabilitiesURL", out var wmsCLayer) ? wmsCLayer.GetString() : null;
+                string? wmtsLayersUrl = store.TryGetProperty("layers", out var layersProp) ? layersProp.GetString() : null;
+                string? capabilitiesURL = store.TryGetProperty("capabilitiesURL", out var capabilitiesProp) ? capabilitiesProp.GetString() : null;
 
                 var layertList = new List<GeoServerLayerContract>();
 
                 if (!string.IsNullOrWhiteSpace(wmtsLayersUrl))
                 {
-                    var covResp = await httpClient.GetAsync(wmtsLayersUrl);
+                    var layersResponse = await httpClient.GetAsync(wmtsLayersUrl);
 
-                    if (covResp.IsSuccessStatusCode)
+                    if (layersResponse.IsSuccessStatusCode)
                     {
-                        var covJson = await covResp.Content.ReadAsStringAsync();
+                        var layersJson = await layersResponse.Content.ReadAsStringAsync();
 
-                         if (!string.IsNullOrWhiteSpace(covJson) && !covJson.TrimStart().StartsWith('<'))
+                         if (!string.IsNullOrWhiteSpace(layersJson) && !layersJson.TrimStart().StartsWith('<'))
                          {
-                            using var covDoc = JsonDocument.Parse(covJson);
-                            if (covDoc.RootElement.TryGetProperty("wmtsLayers", out var root) &&
+                            using var layersDoc = JsonDocument.Parse(layersJson);
+                            if (layersDoc.RootElement.TryGetProperty("wmtsLayers", out var root) &&
                                 root.ValueKind == JsonValueKind.Object &&
                                 root.TryGetProperty("wmtsLayer", out var items))
                             {
