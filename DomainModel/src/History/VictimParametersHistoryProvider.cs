@@ -33,11 +33,11 @@ namespace History
             // This is a database round trip per entry; when the row is missing it returns null and
             // every non-null current value counts as a change.
             var databaseValues = item.GetDatabaseValues();
-            var hComparer = item.Entity as IHistorySavable;
-            var info = hComparer?.HistoryInformation;
+            var historySavableEntity = item.Entity as IHistorySavable;
+            var info = historySavableEntity?.HistoryInformation;
             // Unlike the line above, this dereference is unguarded, so the entity must implement
             // IHistorySavable.
-            var date = hComparer.DateModified;
+            var date = historySavableEntity.DateModified;
             foreach (var prop in item.CurrentValues.Properties)
             {
                 var nValue = item.CurrentValues[prop.Name]?.ToString();
@@ -56,8 +56,8 @@ namespace History
 
             // Information is cleared after being copied so it is attached only to the changes of
             // this save, not to later ones.
-            if (hComparer != null)
-                hComparer.HistoryInformation = string.Empty;
+            if (historySavableEntity != null)
+                historySavableEntity.HistoryInformation = string.Empty;
 
             return result;
         }

@@ -269,7 +269,7 @@ namespace MiviZo.SymbolBuilder.Services
 
             foreach (var symbolGroupValueDefinition in RecommendedValueCombinations)
             {
-                var asd = new Dictionary<string, string>();
+                var combination = new Dictionary<string, string>();
                 
                 foreach (var gruppenwert in symbolGroupValueDefinition.Values)
                 {
@@ -279,12 +279,12 @@ namespace MiviZo.SymbolBuilder.Services
                     if (feldgruppenDic.TryGetValue(gruppenwert.FieldId, out var fieldName))
                     {
                         // Add the field name and value to the dictionary
-                        asd.Add(fieldName, gruppenwert.Value);
+                        combination.Add(fieldName, gruppenwert.Value);
                     }
                 }
                 // A combination is added even when none of its values matched, so the output keeps
                 // one entry per value row.
-                output.Add(asd);
+                output.Add(combination);
             }
 
             return output;
