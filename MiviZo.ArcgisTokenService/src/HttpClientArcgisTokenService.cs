@@ -60,7 +60,7 @@ namespace MiviZo.ArcgisTokenService
         public async Task<int> GetRequestTimeoutInMilliseconds()
         {
             var arcgisSettings = await GetArcgisSettings();
-            return ((int?)arcgisSettings?.RequestTimeoutInSeconds ?? 15) * 1000;
+            return (arcgisSettings?.RequestTimeoutInSeconds ?? 15) * 1000;
         }
 
         /// <summary>

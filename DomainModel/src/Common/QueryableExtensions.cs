@@ -21,7 +21,7 @@ namespace DomainModel.Common
 
             // Picks OrderBy or OrderByDescending by name; any direction other than Ascending sorts
             // descending.
-            var resultExp = Expression.Call(typeof(Queryable),  (int)direction == (int)ListSortDirection.Ascending ? "OrderBy" : "OrderByDescending",
+            var resultExp = Expression.Call(typeof(Queryable),  direction == ListSortDirection.Ascending ? "OrderBy" : "OrderByDescending",
                 new[] { typeof(T), body.Type },
                 source.Expression, Expression.Quote(lambda));
 

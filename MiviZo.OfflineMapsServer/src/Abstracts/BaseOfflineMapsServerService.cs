@@ -182,7 +182,7 @@ public abstract class BaseOfflineMapsServerService<TFileFormatEnum, TOfflineMaps
                 
                 if (repositoryItemObject is null)
                 {
-                    OfflineMapsServerProcessingResultDto processingResultDto = await fileService.GetProcessingResultAsync(siteCode, fileNameWithExtension, (BaseOfflineMapsServerProvider<TFileFormatEnum>)provider);
+                    OfflineMapsServerProcessingResultDto processingResultDto = await fileService.GetProcessingResultAsync(siteCode, fileNameWithExtension, provider);
                     repositoryItemObject = await CreateItemInstanceAsync(siteCode, fileNameWithExtension, provider, processingResultDto);
                     offlineMapsServerRepository.AddItem(siteCode, repositoryItemObject);
                 }
@@ -242,7 +242,7 @@ public abstract class BaseOfflineMapsServerService<TFileFormatEnum, TOfflineMaps
 
         TOfflineMapsServerProvider provider = this.GetFileProviderFromFileName(siteCode, fileNameWithExtension);        
         
-        await this.fileService.FillFileDtoAdditionalPropertiesAsync(siteCode, fileDto, (BaseOfflineMapsServerProvider<TFileFormatEnum>)provider);
+        await this.fileService.FillFileDtoAdditionalPropertiesAsync(siteCode, fileDto, provider);
         
         return new OfflineMapsServerFileInfoContract(fileDto);
     }

@@ -55,7 +55,7 @@ namespace MiviZo.OfflineMapsServer.Common
                 {
                     foreach (MapPoint point in part.Points)
                     {
-                        paths.Add(new List<double> { point.X, point.Y, (double)point.Z });
+                        paths.Add(new List<double> { point.X, point.Y, point.Z });
                     }
 
                 }

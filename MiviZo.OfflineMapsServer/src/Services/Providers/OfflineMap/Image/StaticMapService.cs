@@ -123,7 +123,7 @@ public class StaticMapService : IStaticMapService
 					if (longestPdfPageEdge < minTargetSize)
 					{
 						// Calculate the required zoom to get that size
-						var zoomRatio = (double)minTargetSize / longestPdfPageEdge;
+						var zoomRatio = minTargetSize / longestPdfPageEdge;
 						// Both edges use one ratio to keep the aspect ratio; e.g. 612x792 becomes
 						// about 6330x8192.
 						destinationHeight = zoomRatio * pageSize.Height;
@@ -131,8 +131,8 @@ public class StaticMapService : IStaticMapService
 					}
 
 					// 72 is the DPI of PDF as it's in x1 scale
-					var dpiX = ((double)destinationWidth / pageSize.Width) * 72;
-					var dpiY = ((double)destinationHeight / pageSize.Height) * 72;
+					var dpiX = (destinationWidth / pageSize.Width) * 72;
+					var dpiY = (destinationHeight / pageSize.Height) * 72;
 					// The two DPI values are equal when upscaled; taking the larger keeps the
 					// longest edge at least the target.
 					var dpi = Math.Max(dpiX, dpiY);
