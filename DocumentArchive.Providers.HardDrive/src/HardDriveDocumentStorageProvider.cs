@@ -765,12 +765,10 @@ namespace DocumentArchive.Providers.HardDrive
             {
                 // Mapping and sorting by name happen in memory after the query has been loaded.
                 // Unknown ids are simply absent from the result.
-                var result = this.metadataFileService.GetMany(x => filesIds.Contains(x.Id))
+                return this.metadataFileService.GetMany(x => filesIds.Contains(x.Id))
                                         .ToList().Select(x => x.ToMetadataDto())
                                                        .OrderBy(x => x.Name)
                                                        .ToList();
-
-                return result;
             }
         }
 

@@ -226,11 +226,9 @@ namespace DocumentArchive.Providers.SqlServer
 
                 var queryedFile = await query.ToListAsync();
 
-                var metadatas = queryedFile
+                return queryedFile
                     .Select(f => f.ToMetadataDto())
                     .ToList();
-
-                return metadatas;
             }
         }
 
@@ -566,11 +564,9 @@ namespace DocumentArchive.Providers.SqlServer
 
                 query = query.Where(f => f.MissionId == null);
 
-                var fileMetadatas = await query
+                return await query
                     .Select(f => f.ToMetadataDto())
                     .ToListAsync();
-
-                return fileMetadatas;
             }
         }
 

@@ -208,8 +208,7 @@ namespace MiviZo.ArcgisTokenService
             try
             {
                 var response = await httpClient.GetAsync(portalUrl);
-                var result = new OperationResultContract(response.IsSuccessStatusCode, "");
-                return result;
+                return new OperationResultContract(response.IsSuccessStatusCode, "");
             }
             catch (Exception e)
             {

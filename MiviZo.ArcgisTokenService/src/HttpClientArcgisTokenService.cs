@@ -693,9 +693,7 @@ namespace MiviZo.ArcgisTokenService
             var refererUri =
                 new Uri(httpContextAccessor.HttpContext.Request.Headers["Referer"]
                     .ToString());
-            var serverUrl = refererUri.GetLeftPart(UriPartial.Authority);
-
-            return serverUrl;
+            return refererUri.GetLeftPart(UriPartial.Authority);
         }
 
         private Uri GetServerUrl(ArcgisSetting arcgisAccount)

@@ -265,8 +265,7 @@ namespace MiviZo.SymbolBuilder
 }
 """;
             sb.AppendLine(end);
-            var result = sb.ToString();
-            return result;
+            return sb.ToString();
         }
 
         /// <summary>

@@ -224,8 +224,7 @@ internal class MetadataFileService<TNode> : IMetadataFileService<TNode>
 
         if (File.Exists(filePath))
         {
-            var contentBytes = File.ReadAllBytes(filePath);
-            return contentBytes;
+            return File.ReadAllBytes(filePath);
         }
         else
         {

@@ -101,8 +101,7 @@ public class DirectoryMetaData
 
             // MetaFileKey is set from the computed key, so later ToDto and GetS3PathPrefix calls
             // can derive the directory path from it.
-            var metadata = FromMetadataCollection(metafile, getObjectMetadataResponse.Metadata);
-            return metadata;
+            return FromMetadataCollection(metafile, getObjectMetadataResponse.Metadata);
         }
         catch (Exception ex) when (ex is ArgumentException || ex is AmazonS3Exception { StatusCode: System.Net.HttpStatusCode.NotFound })
         {

@@ -169,8 +169,7 @@ namespace DomainModel.Interceptors
                 sb.AppendLine("------------------------------------------------");
             }
 
-            var result = sb.ToString();
-            return result;
+            return sb.ToString();
         }
 
         private class CommandInfo

@@ -39,13 +39,11 @@ namespace MiviZo.GeoPORTAL.GeoServerServices
                 var wmsStores = await GetWMSStores(workspace, context);
                 var wmtsStores = await GetWMTSStores(workspace, context);
 
-                var allStores = dataStores
+                return dataStores
                     .Concat(coverageStores)
                     .Concat(wmsStores)
                     .Concat(wmtsStores)
                     .ToList();
-
-                return allStores;
             }
             catch(Exception ex)
             {

@@ -344,9 +344,7 @@ namespace MiviZo.GeoPORTAL.Services
             var response = await _httpClient.GetAsync(url);
             if (response.IsSuccessStatusCode)
             {
-                var content = await response.Content.ReadAsStringAsync();
-                
-                return content;
+                return await response.Content.ReadAsStringAsync();
             }
             else
             {
@@ -618,11 +616,9 @@ namespace MiviZo.GeoPORTAL.Services
             
             var geoServerUrl = _baseUrl + "/" + relativeUrl;
 
-            var response = await _httpClient.GetAsync(
+            return await _httpClient.GetAsync(
                 geoServerUrl,
                 HttpCompletionOption.ResponseHeadersRead);
-
-            return response;
         }
 
     }

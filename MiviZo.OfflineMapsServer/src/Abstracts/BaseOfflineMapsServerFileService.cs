@@ -212,8 +212,7 @@ namespace MiviZo.OfflineMapsServer.Abstracts
         public string GetAbsolutePathForBaseDirectory(string siteCode, string fileNameWithExtension, string baseDirectoryRelativePath)
         {
             string processedDirectory = this.GetFileProcessedDestinationDirectory(siteCode, fileNameWithExtension, false);
-            string path = Path.Combine(processedDirectory, baseDirectoryRelativePath);
-            return path;
+            return Path.Combine(processedDirectory, baseDirectoryRelativePath);
         }
 
         /// <summary>

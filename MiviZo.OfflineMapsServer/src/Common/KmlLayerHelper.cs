@@ -179,8 +179,7 @@ namespace MiviZo.OfflineMapsServer.Common
                     features = _Polygons
                 };
 
-                var jsonText = JsonConvert.SerializeObject(geoJSONLayers, Formatting.Indented);
-                return jsonText;
+                return JsonConvert.SerializeObject(geoJSONLayers, Formatting.Indented);
             }
             catch (Exception ex)
             {

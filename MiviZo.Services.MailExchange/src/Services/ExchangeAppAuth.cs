@@ -172,9 +172,7 @@ internal class ExchangeAppAuth : IExchangeAppAuth {
         }, cts.Token).ConfigureAwait(false);
 
         // Wait until the device code callback fires
-        var deviceCodeResult = await deviceCodeTcs.Task;
-
-        return deviceCodeResult;
+        return await deviceCodeTcs.Task;
     }
 
     /// <summary>

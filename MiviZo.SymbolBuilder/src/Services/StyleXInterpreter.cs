@@ -78,14 +78,12 @@ namespace MiviZo.SymbolBuilder.Services
             IArcadeScriptEvaluator evaluator = await ArcadeScriptEvaluatorFactory.CreateAsync(meta.Script);
 
 
-            var interpreter = new StyleXInterpreter(meta, evaluator)
+            return new StyleXInterpreter(meta, evaluator)
             {
                 RecommendedValueCombinations = grpwerte.ToList(),
                 HeaderDefinition = grpfelder,
                 DbPath = dbPath
             };
-
-            return interpreter;
         }
 
         static (SymbolGroupHeaderDefinition, List<SymbolGroupValueDefinition>) LoadValueCombinations(

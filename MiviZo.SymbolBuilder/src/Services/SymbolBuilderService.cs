@@ -367,15 +367,13 @@ public async Task<SymbolListContract> GetList(GetSymbolListSearchContract contra
             throw SymbolInterpreterNotLoaded.NoInterpreter(symbolType);
 
         var headerDefinition = def.headerDefinition;
-        var symbolForm = new SymbolDefinitionForm
+        return new SymbolDefinitionForm
         {
             Name = headerDefinition.Name,
             Fields = headerDefinition.ToFormFields(),
             SymbolType = symbolType,
             Recommendations = def.groupValues
         };
-
-        return symbolForm;
     }
 
     public async Task<SymbolDefinitionContract?> GetSymbolPreview(SymbolDefinitionContract contract)

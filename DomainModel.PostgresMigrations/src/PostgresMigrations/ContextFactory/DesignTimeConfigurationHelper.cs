@@ -40,12 +40,10 @@ namespace DomainModel.PostgresMigrations.ContextFactory
 
             // AddJsonFile treats the file as required here, so a missing or malformed file stops
             // the build.
-            var configuration = new ConfigurationBuilder()
+            return new ConfigurationBuilder()
                           .SetBasePath(folderName)
                           .AddJsonFile(JsonConfigurationName)
                           .Build();
-           
-            return configuration;
         }
 
 
@@ -62,10 +60,7 @@ namespace DomainModel.PostgresMigrations.ContextFactory
 
             // The second argument is passed as null because this design-time path has nothing to
             // supply for it.
-            var Settings = new ConnectionStringConfiguration(config, null);
-
-
-            return Settings;
+            return new ConnectionStringConfiguration(config, null);
 
         }
 

@@ -280,8 +280,7 @@ namespace DomainModel.History.LandmarkObject
             {
                 // Enum values arrive as their ToString name and are parsed back to store a
                 // translation key; a value that is not a member name makes Enum.Parse throw.
-                var value = renderType == HistoryObjectRenderTypeEnum.Enum ? EnumHelper.GetTranslationKey(Enum.Parse(type, valueBefore)) : valueBefore;
-                return value;
+                return renderType == HistoryObjectRenderTypeEnum.Enum ? EnumHelper.GetTranslationKey(Enum.Parse(type, valueBefore)) : valueBefore;
             }
 
             return string.Empty;

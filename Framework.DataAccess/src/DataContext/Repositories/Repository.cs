@@ -151,8 +151,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     public async Task<TEntity> GetFirstOrDefaultAsync()
     {
         TContext dbContext = this.m_DataContextProvider.Get();
-        TEntity? result = await dbContext.Set<TEntity>().FirstOrDefaultAsync();
-        return result;
+        return await dbContext.Set<TEntity>().FirstOrDefaultAsync();
     }
 
     /// <summary>
@@ -162,8 +161,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     public async Task<TEntity> GetFirstOrDefaultAsync(Expression<Func<TEntity, bool>> expression)
     {
         TContext dbContext = this.m_DataContextProvider.Get();
-        TEntity? result = await dbContext.Set<TEntity>().FirstOrDefaultAsync(expression);
-        return result;
+        return await dbContext.Set<TEntity>().FirstOrDefaultAsync(expression);
     }
 
     /// <summary>
@@ -182,8 +180,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
             queryable = queryable.Include(includeProperty);
         }
 
-        TEntity? result = await queryable.FirstOrDefaultAsync(expression);
-        return result;
+        return await queryable.FirstOrDefaultAsync(expression);
     }
 
     /// <summary>
@@ -339,8 +336,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     {
         TContext dbContext = this.m_DataContextProvider.Get();
         // A null expression checks whether the table has any rows at all.
-        bool result = expression != null ? await dbContext.Set<TEntity>().AnyAsync(expression) : await dbContext.Set<TEntity>().AnyAsync();
-        return result;
+        return expression != null ? await dbContext.Set<TEntity>().AnyAsync(expression) : await dbContext.Set<TEntity>().AnyAsync();
     }
 
     #endregion
@@ -396,8 +392,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     public bool Any(Expression<Func<TEntity, bool>> expression = null)
     {
         TContext dbContext = this.m_DataContextProvider.Get();
-        bool result = expression != null ? dbContext.Set<TEntity>().Any(expression) : dbContext.Set<TEntity>().Any();
-        return result;
+        return expression != null ? dbContext.Set<TEntity>().Any(expression) : dbContext.Set<TEntity>().Any();
     }
 
     /// <summary>
@@ -432,8 +427,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
         // The returned query is deferred and bound to the provider's context, so it must be
         // enumerated while that context is still alive.
         TContext dbContext = this.m_DataContextProvider.Get();
-        IQueryable<TEntity> result = dbContext.Set<TEntity>();
-        return result;
+        return dbContext.Set<TEntity>();
     }
 
     /// <summary>
@@ -460,8 +454,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     public IQueryable<TEntity> GetMany(Expression<Func<TEntity, bool>> expression)
     {
         TContext dbContext = this.m_DataContextProvider.Get();
-        IQueryable<TEntity> result = dbContext.Set<TEntity>().Where(expression);
-        return result;
+        return dbContext.Set<TEntity>().Where(expression);
     }
 
     /// <summary>
@@ -489,8 +482,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     public TEntity GetFirstOrDefault()
     {
         TContext dbContext = this.m_DataContextProvider.Get();
-        TEntity? result = dbContext.Set<TEntity>().FirstOrDefault();
-        return result;
+        return dbContext.Set<TEntity>().FirstOrDefault();
     }
 
     /// <summary>
@@ -500,8 +492,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
     public TEntity GetFirstOrDefault(Expression<Func<TEntity, bool>> expression)
     {
         TContext dbContext = this.m_DataContextProvider.Get();
-        TEntity? result = dbContext.Set<TEntity>().FirstOrDefault(expression);
-        return result;
+        return dbContext.Set<TEntity>().FirstOrDefault(expression);
     }
 
     /// <summary>
@@ -519,8 +510,7 @@ public abstract class Repository<TEntity, TContext> : IRepository<TEntity>, ISyn
             queryable = queryable.Include(includeProperty);
         }
 
-        TEntity? result = queryable.FirstOrDefault(expression);
-        return result;
+        return queryable.FirstOrDefault(expression);
     }
 
     /// <summary>

@@ -28,11 +28,10 @@ internal static class DesignTimeConfigurationHelper
                 $"Configuration file '{settingsFileName}' not found in current Folder {currentDirectory}.");
         }
 
-        var configuration = new ConfigurationBuilder()
+        return new ConfigurationBuilder()
             .SetBasePath(currentDirectory)
             .AddJsonFile(settingsFileName)
             .Build();
-        return configuration;
     }
 
 

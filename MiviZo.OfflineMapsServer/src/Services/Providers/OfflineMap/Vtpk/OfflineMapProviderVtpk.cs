@@ -97,7 +97,7 @@ namespace MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Vtpk
         {
             var mapVtpkDto = mapObject as OfflineMapVtpkDto;
             var vtpkRootJson = await vtpkJsonReader.GetVtpkRootJsonAsync(mapVtpkDto.StartDirectory, siteCode);
-            var offlineMapExtent = new GetMapExtentResponseContract(true, null)
+            return new GetMapExtentResponseContract(true, null)
             {
                 SpatialReferenceWkid = vtpkRootJson.FullExtent?.SpatialReference?.Wkid ?? 0,
 
@@ -106,8 +106,6 @@ namespace MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Vtpk
                 YMin = vtpkRootJson.FullExtent?.YMin ?? 0,
                 YMax = vtpkRootJson.FullExtent?.YMax ?? 0
             };
-
-            return offlineMapExtent;
         }
     }
 }

@@ -265,9 +265,7 @@ namespace MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Vtpk.Processing
             lbytes.Add(0);
             var actualBytes = lbytes.ToArray();
 
-            var tileSize = BitConverter.ToInt32(actualBytes, 0);
-
-            return tileSize;
+            return BitConverter.ToInt32(actualBytes, 0);
         }
 
         /// <summary>
@@ -441,13 +439,11 @@ namespace MiviZo.OfflineMapsServer.Services.Providers.OfflineMap.Vtpk.Processing
                 tileInfo.Column >= bundleFileInfo.StartColumn && tileInfo.Column < bundleFileInfo.StartColumn + packetSize &&
                 tileInfo.Row >= bundleFileInfo.StartRow && tileInfo.Row < bundleFileInfo.StartRow + packetSize).ToList();
 
-            var convertBundleFileResult = new ConvertBundleFileToPbfResult()
+            return new ConvertBundleFileToPbfResult()
             {
                 FailedTiles = await this.ProcessTilesInBundleFileAsync(bundleFileInfo, doTileDecompression, packetSize,
                     bundleFileTileInfos, extractedVtpkDirectoryPath, pbfFilePatternParts),
             };
-
-            return convertBundleFileResult;
         }
 
         /// <summary>
