@@ -270,7 +270,7 @@ namespace DocumentArchive.Providers.SqlServer
             // is generated before the transaction so the image work does not hold the transaction
             // open.
             if (dto.MimeType.StartsWith("image"))
-                thumbnail = await thumbnailGenerator.GenerateThumbnail(dto.Content, 100, 100);
+                thumbnail = await thumbnailGenerator.GenerateThumbnail(dto.Content, DocumentArchiveConstants.FileThumbnailWidth, DocumentArchiveConstants.FileThumbnailHeight);
 
             using var transaction = executionContextDataContextScopeFactory.CreateSharedTransactionScope(executionContext!);
 
@@ -1008,7 +1008,7 @@ namespace DocumentArchive.Providers.SqlServer
                 // The thumbnail is made from the content just assigned, using the MIME type stored
                 // on the row.
                 if (node.MimeType.StartsWith("image"))
-                    thumbnail = await thumbnailGenerator.GenerateThumbnail(node.FileContent!.Content, 100, 100);
+                    thumbnail = await thumbnailGenerator.GenerateThumbnail(node.FileContent!.Content, DocumentArchiveConstants.FileThumbnailWidth, DocumentArchiveConstants.FileThumbnailHeight);
 
                 if (thumbnail.HasThumbnail)
                 {

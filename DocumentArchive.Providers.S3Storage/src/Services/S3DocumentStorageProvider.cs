@@ -831,7 +831,7 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
         // Only image MIME types get a 100×100 thumbnail, and only after the file itself has been
         // stored. A thumbnail failure can't undo the upload.
         if (dto.MimeType.StartsWith("image"))
-            thumbnail = await thumbnailGenerator.GenerateThumbnail(dto.Content, 100, 100);
+            thumbnail = await thumbnailGenerator.GenerateThumbnail(dto.Content, DocumentArchiveConstants.FileThumbnailWidth, DocumentArchiveConstants.FileThumbnailHeight);
 
         if (thumbnail.HasThumbnail)
         {
@@ -1372,7 +1372,7 @@ internal class S3DocumentStorageProvider : IDocumentStorageProvider, IDocumentAr
         // Thumbnail rules match SaveFile: image MIME types only, 100×100, and failures are
         // ignored.
         if (dto.MimeType.StartsWith("image"))
-            thumbnail = await thumbnailGenerator.GenerateThumbnail(content, 100, 100);
+            thumbnail = await thumbnailGenerator.GenerateThumbnail(content, DocumentArchiveConstants.FileThumbnailWidth, DocumentArchiveConstants.FileThumbnailHeight);
             
         if (thumbnail.HasThumbnail)
         {
