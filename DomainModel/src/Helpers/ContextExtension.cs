@@ -686,7 +686,7 @@ public static partial class ContextExtension
             Abbreviation = "EA 1",
             Name = "Einsatzabschnitt 1",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_111"),
-            OrganogramAbbreviationType = 2,
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Sector,
             SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "1"
         });
@@ -695,7 +695,7 @@ public static partial class ContextExtension
             Abbreviation = "EA 2",
             Name = "Einsatzabschnitt 2",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_112"),
-            OrganogramAbbreviationType = 2,
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Sector,
             SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "2"
         });
@@ -704,7 +704,7 @@ public static partial class ContextExtension
             Abbreviation = "EA 3",
             Name = "Einsatzabschnitt 3",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_113"),
-            OrganogramAbbreviationType = 2,
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Sector,
             SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "3"
         });
@@ -713,7 +713,7 @@ public static partial class ContextExtension
             Abbreviation = "EA 4",
             Name = "Einsatzabschnitt 4",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_114"),
-            OrganogramAbbreviationType = 2,
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Sector,
             SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "4"
         });
@@ -722,7 +722,7 @@ public static partial class ContextExtension
             Abbreviation = "EA 5",
             Name = "Einsatzabschnitt 5",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_115"),
-            OrganogramAbbreviationType = 2,
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Sector,
             SymbolId = global::Common.Consts.SymbolsIds.SectorSymbolTemplateId,
             SymbolLabel = "5"
         });
@@ -735,7 +735,7 @@ public static partial class ContextExtension
             Name = "Bereitstellungsraum 1",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_121"),
             Symbol = context.Symbol.FirstOrDefault(x => x.SymbolName == "Bereitstellungsraum"),
-            OrganogramAbbreviationType = 4
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Staging
         });
         context.OrganogramAbbreviation.Add(new OrganogramAbbreviation
         {
@@ -743,7 +743,7 @@ public static partial class ContextExtension
             Name = "Bereitstellungsraum 2",
             RadioChannel = context.RadioChannel.FirstOrDefault(x => x.Name == "F_122"),
             Symbol = context.Symbol.FirstOrDefault(x => x.SymbolName == "Bereitstellungsraum"),
-            OrganogramAbbreviationType = 4
+            OrganogramAbbreviationType = (int)OrganogramAbbreviationTypeEnum.Staging
         });
 
         // Every resource type looks up its Symbol by exact SymbolName, so renaming a seeded symbol
