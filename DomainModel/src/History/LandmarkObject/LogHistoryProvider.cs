@@ -34,8 +34,8 @@ namespace DomainModel.History.LandmarkObject
             
             foreach (var entry in newAndModifiedEntries)
             {
-                var those = entry.Entity.GetType();
-                var loggableHistoryEntity = LandmarkObjectLogHistoryAttributeHelper.GetLoggableHistoryEntity(those);
+                var entityType = entry.Entity.GetType();
+                var loggableHistoryEntity = LandmarkObjectLogHistoryAttributeHelper.GetLoggableHistoryEntity(entityType);
 
                 if (newAndModifiedEntries.Any() && loggableHistoryEntity.HasValue)
                 {
