@@ -318,7 +318,7 @@ namespace MiviZo.GeoPORTAL.Services
                       $"&tilecol=0" +
                       $"&format=image/png";
 
-            var con = await _httpClient.GetAsync(url);
+            await _httpClient.GetAsync(url);
 
             await Task.Delay(1000);
         }
