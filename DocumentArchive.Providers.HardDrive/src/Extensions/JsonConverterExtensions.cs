@@ -208,7 +208,6 @@ internal class JsonConverterExtensions
         JsonConverter CreateConverter(Type typeToConvert)
         {
             var keyType = typeToConvert.GenericTypeArguments[0];
-            var valueType = typeToConvert.GenericTypeArguments[1];
 
             // Indexer without a check: CanConvert has already required a parser for this key type.
             var keyParser = parsers[keyType];

@@ -31,7 +31,6 @@ namespace MiviZo.OfflineMapsServer.Common
             // The geometry's JSON gives x/y for points, "paths" for polylines and "rings" for
             // polygons; the branches below read those keys.
             string paramJson = placemark.Geometry.ToJson();
-            KmlStyle style = placemark.Style;
             dynamic dynamicObj = JsonConvert.DeserializeObject<dynamic>(paramJson);
             if (placemark.GraphicType == KmlGraphicType.Point)
             {
