@@ -238,14 +238,20 @@ namespace DomainModel.History.LandmarkObject
                 return HistoryObjectRenderTypeEnum.Checkbox;
             }
 
-            // The numbers are raw values of the rescue field enum; fields 1 to 4 render as a split
-            // checkbox list and 5 to 8 as a radio list.
-            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Rescue && new[] { 1, 2, 3, 4 }.Contains(Convert.ToInt32(enumValue)))
+            // Rescue fields 1 to 4 (the capacity levels) render as a split checkbox list and 5 to 8
+            // (the shelter places) as a radio list.
+            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Rescue &&
+                new[] { (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeFirstLevel, (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeSecondLevel,
+                        (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeThirdLevel, (int)LandmarkObjectRescueFieldEnum.TemporaryCapacityChangeInvolvedLevel }
+                    .Contains(Convert.ToInt32(enumValue)))
             {
                 return HistoryObjectRenderTypeEnum.CheckboxListSplit;
             }
 
-            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Rescue && new[] { 7, 5, 6, 8 }.Contains(Convert.ToInt32(enumValue)))
+            if (LoggableHistoryEntity == LoggableHistoryEntityEnum.Rescue &&
+                new[] { (int)LandmarkObjectRescueFieldEnum.Wheelchair, (int)LandmarkObjectRescueFieldEnum.Sitting,
+                        (int)LandmarkObjectRescueFieldEnum.Lying, (int)LandmarkObjectRescueFieldEnum.CareLevel }
+                    .Contains(Convert.ToInt32(enumValue)))
             {
                 return HistoryObjectRenderTypeEnum.RadioButtonList;
             }
