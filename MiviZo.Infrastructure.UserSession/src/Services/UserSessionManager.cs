@@ -520,34 +520,32 @@ namespace MiviZo.Infrastructure.UserSession.Services
         public async Task<OperationResultContract> CloseMissionFromEvent(
             UserSessionData session, Guid missionId)
         {
-            var currentUserSessionData =session;
-
             await openRolesAndMissionsManager.RemoveUserOpenMissionId(
-                currentUserSessionData,
+                session,
                 missionId);
 
             await securityClientNotifier.MissionRolesChanged(
                 new MissionRolesChangedContract(
-                    currentUserSessionData.UserId,
+                    session.UserId,
                     missionId));
 
             await userSessionChangeClientNotifier.Notify(
                 new UserSessionChangeEvent(ActionTypeEnum.Delete,
-                    currentUserSessionData.UserId));
+                    session.UserId));
 
             var missions =
                 await openRolesAndMissionsManager.GetUserOpenedMissions(
-                    currentUserSessionData);
+                    session);
 
             var roleIds =
                 (await openRolesAndMissionsManager.GetUserActiveRoles(
-                    currentUserSessionData)).Select(s => s.RoleId).ToList();
+                    session)).Select(s => s.RoleId).ToList();
 
 
             await NotifyAboutMobileSessionChangedGrpcClient(
-                currentUserSessionData.IsMobileSession,
-                currentUserSessionData.UserId,
-                currentUserSessionData.DepartmentStationId,
+                session.IsMobileSession,
+                session.UserId,
+                session.DepartmentStationId,
                 roleIds,
                 missions.Select(s => s.MissionId).ToList(), true);
 

@@ -92,8 +92,6 @@ public class VictimPositionRestApiService : IVictimPositionRestApiService
         // no match it would yield Guid.Empty.
         await ValidateTelemetryId(telemetryId);
 
-        var c = contract;
-
         var victimId =
             await victimRepository
                 .GetAll()
@@ -101,6 +99,6 @@ public class VictimPositionRestApiService : IVictimPositionRestApiService
                 .Select(o => o.Id)
                 .SingleOrDefaultAsync();
 
-        return await UpdatePosition(c, victimId);
+        return await UpdatePosition(contract, victimId);
     }
 }

@@ -91,8 +91,7 @@ namespace MiviZo.Middlewares {
             catch (ForbiddenOperationException ex) {
                 // Forbidden and not-found outcomes are logged at Info level without the exception,
                 // since they are expected results rather than server faults.
-                ILogger hub = logger;
-                hub.Info($"Forbidden: {ex.GetType().Name} at {context.Request?.Method} {context.Request?.Path}{context.Request?.QueryString} - {ex.Message}");
+                logger.Info($"Forbidden: {ex.GetType().Name} at {context.Request?.Method} {context.Request?.Path}{context.Request?.QueryString} - {ex.Message}");
                 AuthorizationHelper.ReturnForbiddenResult(context, ex);
             }
             catch (ObjectNotFoundException ex) {
@@ -100,8 +99,7 @@ namespace MiviZo.Middlewares {
                 context.Response.ContentType = "text/plain; charset=UTF-8";
                 byte[] responseBody = Encoding.UTF8.GetBytes(ex.Message);
                 context.Response.Body = new MemoryStream(responseBody);
-                ILogger lkx = logger;
-                lkx.Info($"NotFound: {context.Request?.Method} {context.Request?.Path}{context.Request?.QueryString} - {ex.Message}");
+                logger.Info($"NotFound: {context.Request?.Method} {context.Request?.Path}{context.Request?.QueryString} - {ex.Message}");
             }
             catch (SessionException ex) {
                 // Session problems answer 403 with the exception's type name as ErrorCode, so
