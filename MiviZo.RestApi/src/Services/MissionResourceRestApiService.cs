@@ -965,7 +965,7 @@ namespace MiviZo.RestApi.Services
 
             if (!missionResourceContract.ServiceType.HasValue)
             {
-                missionResourceContract.ServiceType = (RestApiResourceServicesEnum)contract.ResourceType.ServiceType;
+                missionResourceContract.ServiceType = contract.ResourceType.ServiceType;
             }
 
             OperationResultContract updateResult = await Update(missionResourceContract, missionResourceId, missionId);

@@ -122,7 +122,7 @@ public class MapObjectUpdateHandler :
         }
         if (notification.DepartmentStationId.HasValue)
         {
-            await NotifyDepartment((Guid?)notification.DepartmentStationId, "resourceDeleted", notification, cancellationToken);
+            await NotifyDepartment(notification.DepartmentStationId, "resourceDeleted", notification, cancellationToken);
         }
     }
 
