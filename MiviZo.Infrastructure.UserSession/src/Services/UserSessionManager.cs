@@ -1212,7 +1212,7 @@ namespace MiviZo.Infrastructure.UserSession.Services
             var roleConfigurations =
                 await roleConfigurationManager.GetRoleConfigurations();
 
-            // Zero is the "nothing configured" marker that line 1142 swaps for the default. A
+            // Zero is the "nothing configured" marker that the end of this method swaps for the default. A
             // non-zero start value would hide that case.
             const int maxRoleSessionThresholdFromConfig = 0;
             var roleSessionThreshold = maxRoleSessionThresholdFromConfig;
