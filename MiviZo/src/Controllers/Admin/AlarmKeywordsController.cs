@@ -49,8 +49,8 @@ public class AlarmKeywordsController : ControllerBase
     [HttpGet("{id:Guid}", Name = "GetAlarmKeywordById")]
     public IActionResult GetById(Guid id)
     {
-        var deviceModelContract = alarmKeywordService.GetSingle(id);
-        return Ok(deviceModelContract);
+        var alarmKeywordContract = alarmKeywordService.GetSingle(id);
+        return Ok(alarmKeywordContract);
     }
 
     /// <summary>

@@ -62,22 +62,22 @@ public class LoginController : Controller
     {
         var result = await _userSessionManager.GetCurrentUserSession();
 
-        var roles = new GetCurrentUserSessionContract
+        var sessionContract = new GetCurrentUserSessionContract
         {
             ActiveRoles = result.ActiveRoles,
             DepartmentStationId = result.DepartmentStationId,
         };
         
-        roles.DepartmentsUsageEnabled = await _siteSettingsProvider.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
+        sessionContract.DepartmentsUsageEnabled = await _siteSettingsProvider.GetValueAsync(c => c.IsDepartmentsUsageEnabled);
 
-        roles.OpenedMissionIDs = result.OpenedMissions.Select(x => x.MissionId);
-        roles.Roles = result.AllowedRoles;
-        roles.SiteID = result.SiteId;
-        roles.UserID = result.UserId;
-        roles.UserType = result.UserType;
-        roles.AdministratorUserSubtype = result.AdministratorUserSubtype;
+        sessionContract.OpenedMissionIDs = result.OpenedMissions.Select(x => x.MissionId);
+        sessionContract.Roles = result.AllowedRoles;
+        sessionContract.SiteID = result.SiteId;
+        sessionContract.UserID = result.UserId;
+        sessionContract.UserType = result.UserType;
+        sessionContract.AdministratorUserSubtype = result.AdministratorUserSubtype;
 
-        return Ok(roles);
+        return Ok(sessionContract);
     }
 
     [HttpPost]

@@ -84,8 +84,8 @@ public class VictimsController : ControllerBase
     [HasAnyActiveRight(PermissionRightsEnum.Victims_Read)]
     public async Task<IActionResult> GetTriageCounts(Guid missionId)
     {
-        var test = await victimService.GetTriageCounts(missionId);
-        return Ok(test);
+        var triageCounts = await victimService.GetTriageCounts(missionId);
+        return Ok(triageCounts);
     }
 
     [HttpGet("triage-form/{missionId:Guid}")]
