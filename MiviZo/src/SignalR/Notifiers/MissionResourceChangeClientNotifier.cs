@@ -37,10 +37,9 @@ public class MissionResourceChangeClientNotifier : IMissionResourceChangeClientN
 
     public async Task MissionResourceChanged(MissionResourceChangedEvent changedEvent)
     {
-        var groupKey = group;
         var missionGroupKey = $"{group}/{changedEvent.MissionId}";
         // One call covers both the global topic and the mission-specific group.
-        await HubContext.Clients.Groups(groupKey, missionGroupKey).SendAsync("missionResourceChanged", changedEvent);
+        await HubContext.Clients.Groups(group, missionGroupKey).SendAsync("missionResourceChanged", changedEvent);
 
         var mission = await MissionRepo.GetSingleByIdAsync(changedEvent.MissionId);
 
