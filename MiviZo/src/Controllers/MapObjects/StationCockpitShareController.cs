@@ -14,9 +14,6 @@ using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.Logging;
-using s = System;
-using tt = System.Threading.Tasks;
-using sc = System.Collections.Generic;
 using Common.Enums.EntityEnums;
 
 namespace MiviZo.Controllers.MapObjects;
@@ -54,7 +51,7 @@ public class StationCockpitShareController : ControllerBase
     }
 
     [HttpPost]
-    public async tt::Task<IActionResult> Create([FromBody] CreateStationCockpitShareTokenRequest request)
+    public async Task<IActionResult> Create([FromBody] CreateStationCockpitShareTokenRequest request)
     {
         if (request is null || !ModelState.IsValid)
         {
@@ -117,7 +114,7 @@ public class StationCockpitShareController : ControllerBase
             CreatedByUserId = secCtx.UserId,
             UseCount = 0,
             IsActive = true,
-            ExpiresAt = request.ValidForHours.HasValue ? s.DateTime.UtcNow.AddHours(request.ValidForHours.Value) : null,
+            ExpiresAt = request.ValidForHours.HasValue ? DateTime.UtcNow.AddHours(request.ValidForHours.Value) : null,
             SiteId = siteCtx.SiteId
         };
         db.StationCockpitShareTokens.Add(entity);
@@ -133,7 +130,7 @@ public class StationCockpitShareController : ControllerBase
     /// (the user's station and its sub-departments).
     /// </summary>
     [HttpGet("mine")]
-    public async tt::Task<IActionResult> GetMine()
+    public async Task<IActionResult> GetMine()
     {
         ISecurityContext secCtx = securityContextProvider.Get();
         if (secCtx is not ISiteContext siteCtx)
@@ -142,7 +139,7 @@ public class StationCockpitShareController : ControllerBase
         // Without a station the caller sees nothing, so an empty list is returned rather than an
         // error.
         if (secCtx.DepartmentStationId == null)
-            return Ok(new sc::List<StationCockpitShareTokenResponse>());
+            return Ok(new List<StationCockpitShareTokenResponse>());
 
         var visibleDepartmentStationIds = await departmentStationService.GetAllSubDepartmentIds(secCtx.DepartmentStationId.Value);
 
@@ -159,7 +156,7 @@ public class StationCockpitShareController : ControllerBase
     }
 
     [HttpGet]
-    public async tt::Task<IActionResult> GetAll()
+    public async Task<IActionResult> GetAll()
     {
         var userSession = await userSessionManager.GetCurrentUserSession();
         // Only administrators may call this. The station restriction below still applies to
@@ -175,7 +172,7 @@ public class StationCockpitShareController : ControllerBase
         // A non-site-wide administrator without a station gets an empty list instead of every link
         // in the site.
         if (!isSiteWideAdministrator && secCtx.DepartmentStationId == null)
-            return Ok(new sc::List<StationCockpitShareTokenResponse>());
+            return Ok(new List<StationCockpitShareTokenResponse>());
 
         var db = dataContextProvider.Get();
         IQueryable<StationCockpitShareToken> query = db.StationCockpitShareTokens
@@ -214,7 +211,7 @@ public class StationCockpitShareController : ControllerBase
 
     /// <summary>Revoke (delete) a token. Any site-wide administrator may revoke any token in the site; everyone else only tokens of stations they can see.</summary>
     [HttpDelete("{id:guid}")]
-    public async tt::Task<IActionResult> Revoke(Guid id)
+    public async Task<IActionResult> Revoke(Guid id)
     {
         ISecurityContext secCtx = securityContextProvider.Get();
         if (secCtx is not ISiteContext siteCtx)
@@ -258,8 +255,8 @@ public class StationCockpitShareController : ControllerBase
     /// </summary>
     private static string GenerateToken()
     {
-        var bytes = s.Security.Cryptography.RandomNumberGenerator.GetBytes(32);
-        return s.Convert.ToBase64String(bytes)
+        var bytes = System.Security.Cryptography.RandomNumberGenerator.GetBytes(32);
+        return Convert.ToBase64String(bytes)
             .Replace('+', '-')
             .Replace('/', '_')
             .TrimEnd('=');
