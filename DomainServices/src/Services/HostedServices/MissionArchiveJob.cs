@@ -54,8 +54,7 @@ namespace Services.HostedServices
 
         public async Task<MissionArchiveSettings> GetSettings()
         {
-            var settings1 = await appSettingsProvider.GetValueAsync(x => x.MissionArchiveSettings);
-            return settings1;
+            return await appSettingsProvider.GetValueAsync(x => x.MissionArchiveSettings);
         }
 
         public bool IsRunning()

@@ -259,7 +259,7 @@ namespace DomainServices.Services.DocumentArchive
 
 
             var departmentsContract = _treeBuilderService.Build(departments); 
-            var res = new DocumentArchiveShareFormContract() {
+            return new DocumentArchiveShareFormContract() {
                 MainDepartmentStationId = mainDepartmentId,
                 Departments = departmentsContract,
                 IsReadOnly = accessLevel != EShareAccessType.Full,
@@ -270,7 +270,6 @@ namespace DomainServices.Services.DocumentArchive
                     DepartmentStationId = (Guid)x.DepartmentStationId!,
                 }).ToList()
             };
-            return res;
         }
 
         private async Task<Guid?> GetMainDepartment(Guid documentArchiveId, bool isDirectory)
@@ -296,11 +295,10 @@ namespace DomainServices.Services.DocumentArchive
             var departments = await _departmentStationRepository.GetMany(e => e.DeleteDate == null).OrderBy(d => d.Abbreviation).ToListAsync();
             var departmentsContract = _treeBuilderService.Build(departments);
             
-            var res = new DocumentArchiveShareFormContract()
+            return new DocumentArchiveShareFormContract()
             {
                 Departments = departmentsContract,
             };
-            return res;
         }
 
         public async Task<List<DocumentArchiveShareContract>> GetAllDocumentArchiveIdWithAccessLevelInDepartment(Guid? departmentStationId, DateTime? startDate)

@@ -119,8 +119,7 @@ namespace DomainServices.Services.Maps
 
 		public async Task<bool> CanUserConnectToCockpitMapHub(Guid missionId)
 		{
-			var result = await userMapPermissionsService.CanReadCockpitMap(missionId);
-			return result;
+			return await userMapPermissionsService.CanReadCockpitMap(missionId);
 		}
 
 		public async Task<bool> CanUserConnectToMissionMapHubAsync(Guid missionId)
@@ -130,8 +129,7 @@ namespace DomainServices.Services.Maps
 
         public async Task<bool> CanUserConnectToTacticalMovieAsync(Guid mapId)
 		{
-            var result = await userMapPermissionsService.CanWatchMapStreamAsync(mapId);
-            return result;
+            return await userMapPermissionsService.CanWatchMapStreamAsync(mapId);
         }
 
 		public string GetCurrentMapStreamGroupKey(Guid mapId)

@@ -134,8 +134,7 @@ public class LandmarkObjectFireDepartmentService : ILandmarkObjectFireDepartment
             await _landmarkObjectSynchronizationSubservice.PublishCreateFireDepartmentEvent(contract, entity.Id, entity.DateCreated, entity.SiteId);
             await _landmarkObjectCardReportSubservice.CreateOrUpdateCard(contract.LandmarkObjectId);
 
-            var result = new AddOperationResultContract(entity.Id);
-            return result;
+            return new AddOperationResultContract(entity.Id);
         }
     }
 
@@ -160,8 +159,7 @@ public class LandmarkObjectFireDepartmentService : ILandmarkObjectFireDepartment
             await _landmarkObjectCardReportSubservice.CreateOrUpdateCard(entity.LandmarkObjectId);
 
             // Delete reports success with the deleted record's id, reusing the add result shape.
-            var result = new AddOperationResultContract(id);
-            return result;
+            return new AddOperationResultContract(id);
         }
     }
 
@@ -184,8 +182,7 @@ public class LandmarkObjectFireDepartmentService : ILandmarkObjectFireDepartment
             await _landmarkObjectSynchronizationSubservice.PublishUpdateFireDepartmentEvent(contract, entity.Id, entity.DateModified, entity.SiteId);
             await _landmarkObjectCardReportSubservice.CreateOrUpdateCard(contract.LandmarkObjectId);
 
-            var result = new OperationResultContract(true);
-            return result;
+            return new OperationResultContract(true);
         }
     }
 

@@ -162,7 +162,7 @@ namespace DomainServices.Services.ObjectManagement
 
             var mainDepartment = await _objectRepo.GetAll().Where(n => n.Id == landmarkObjectId).Select(n => n.DepartmentStationId).SingleOrDefaultAsync();
             var departmentsContract = _treeBuilderService.Build(departments);
-            var res = new LandmarkObjectShareFormContract
+            return new LandmarkObjectShareFormContract
             {
                 MainDepartmentStationId = mainDepartment,
                 Departments = departmentsContract,
@@ -176,7 +176,6 @@ namespace DomainServices.Services.ObjectManagement
                     })
                     .ToList()
             };
-            return res;
         }
 
         /// <summary>
@@ -187,11 +186,10 @@ namespace DomainServices.Services.ObjectManagement
         {
             var departments = await _departmentStationRepository.GetMany(e => e.DeleteDate == null).OrderBy(d => d.Abbreviation).ToListAsync();
             var departmentsContract = _treeBuilderService.Build(departments);
-            var res = new LandmarkObjectShareFormContract
+            return new LandmarkObjectShareFormContract
             {
                 Departments = departmentsContract
             };
-            return res;
         }
 
         /// <summary>

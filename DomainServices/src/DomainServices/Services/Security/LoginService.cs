@@ -267,7 +267,7 @@ internal class LoginService : ILoginService
             return false;
         }
 
-        var s = userType switch
+        return userType switch
         {
             TypeOfUserEnum.Superuser or
             TypeOfUserEnum.OperationCenterUser or
@@ -280,7 +280,6 @@ internal class LoginService : ILoginService
             TypeOfUserEnum.OperationCenterAdministrator => true,
             _ => _securityService.CheckResourceValidationAsync(loginContract.ResourceId.Value, loginContract.Login, loginContract.DepartmentStationId.Value),
         };
-        return s;
     }
 
     public async Task SetUserToLogout(string accessToken)
@@ -291,12 +290,11 @@ internal class LoginService : ILoginService
     public async Task<LoginResourcesAndDepartmentsWithChildrenInfoContract> GetUserResourcesAndDepartmentsInfo(string login, string site)
     {
         UserSessionContract session = await _userSessionManager.GetCurrentUserSession();
-        LoginResourcesAndDepartmentsWithChildrenInfoContract s = await _securityService.GetUserResourcesAndDepartmentsInfo(new UserSiteWrapperContract(new UserSiteContract
+        return await _securityService.GetUserResourcesAndDepartmentsInfo(new UserSiteWrapperContract(new UserSiteContract
         {
             Login = login,
             Site = site
         }));
-        return s;
     }
 
     /// <summary>

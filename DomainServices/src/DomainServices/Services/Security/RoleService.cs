@@ -145,8 +145,7 @@ public class RoleService : IRoleService
 
     public async Task<SetActiveRolesResultContract> ChangeActiveRoles(ChangeActiveRolesContract contract)
     {
-        SetActiveRolesResultContract s = await userSessionManager.SetUserActiveRoleIds(contract.RolesIds);
-        return s;
+        return await userSessionManager.SetUserActiveRoleIds(contract.RolesIds);
     }
 
     private static List<EnumImageContract<ReadinessTypeEnum>> GetAvailableReadinessTypes()

@@ -250,8 +250,7 @@ public partial class SecurityService : ISecurityService
         var claimContract = new ClaimsWithSiteIdContract { SiteId = siteId, };
         using (_securityContextProvider.Impersonate(claimContract))
         {
-            var res = action.Invoke();
-            return res;
+            return action.Invoke();
         }
     }
     

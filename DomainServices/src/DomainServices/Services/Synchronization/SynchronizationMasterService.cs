@@ -518,8 +518,7 @@ namespace DomainServices.Services.Synchronization
                 return new (false, "SynchronizationClients_CannotDeleteActiveClient");
             }
 
-            var result = await this.synchronizationClientManagementSubservice.DeleteClients(ids);
-            return result;
+            return await this.synchronizationClientManagementSubservice.DeleteClients(ids);
         }
 
         private async Task<bool> AreAllClientsDeactivated(ListIdsContract ids)
@@ -590,15 +589,13 @@ namespace DomainServices.Services.Synchronization
         /// <inheritdoc/>
         public async Task<List<SynchronizationClientGridContract>> GetSynchronizationClientsDataForGrid()
         {
-            var result = await this.synchronizationClientManagementSubservice.GetRegisteredClientsForGrid();
-            return result;
+            return await this.synchronizationClientManagementSubservice.GetRegisteredClientsForGrid();
         }
 
         /// <inheritdoc/>
         public async Task<List<SynchronizationClientGridMissionContract>> GetSynchronizationClientsMissionsDataForGrid(Guid clientId)
         {
-            var result = await this.synchronizationMasterMissionsSubservice.GetSynchronizationClientsMissionsDataForGrid(clientId);
-            return result;
+            return await this.synchronizationMasterMissionsSubservice.GetSynchronizationClientsMissionsDataForGrid(clientId);
         }
 
         /// <inheritdoc />

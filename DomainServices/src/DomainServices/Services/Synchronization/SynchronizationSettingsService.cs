@@ -22,15 +22,13 @@ public class SynchronizationSettingsService : ISynchronizationSettingsService
     public SynchronizationClientContract GetSynchronizationClientInfo()
     {
         var name = synchronizationSettingsProvider.Name;
-        var result = new SynchronizationClientContract(synchronizationSettingsProvider.MasterUrl, name, synchronizationSettingsProvider.MasterSite, synchronizationSettingsProvider.MasterUsername, synchronizationSettingsProvider.MasterPassword);
-        return result;
+        return new SynchronizationClientContract(synchronizationSettingsProvider.MasterUrl, name, synchronizationSettingsProvider.MasterSite, synchronizationSettingsProvider.MasterUsername, synchronizationSettingsProvider.MasterPassword);
     }
 
     public SynchronizationRoleContract GetSynchronizationRoleInfo()
     {
         var configurationType = synchronizationSettingsProvider.ConfigurationType;
-        var result = new SynchronizationRoleContract(configurationType);
-        return result;
+        return new SynchronizationRoleContract(configurationType);
     }
 
     /// <summary>
@@ -58,8 +56,7 @@ public class SynchronizationSettingsService : ISynchronizationSettingsService
     /// </summary>
     public TimeSpan GetOfflineCheckInterval()
     {
-        var result = TimeSpan.FromMilliseconds(synchronizationSettingsProvider.OfflineCheckInterval);
-        return result;
+        return TimeSpan.FromMilliseconds(synchronizationSettingsProvider.OfflineCheckInterval);
     }
 
     /// <summary>
@@ -67,8 +64,7 @@ public class SynchronizationSettingsService : ISynchronizationSettingsService
     /// </summary>
     public TimeSpan GetOfflineCheckTimeout()
     {
-        var result = TimeSpan.FromMilliseconds(synchronizationSettingsProvider.OfflineCheckTimeout);
-        return result;
+        return TimeSpan.FromMilliseconds(synchronizationSettingsProvider.OfflineCheckTimeout);
     }
 
 }

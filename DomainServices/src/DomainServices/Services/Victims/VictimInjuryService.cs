@@ -57,7 +57,6 @@ internal class VictimInjuryService(
 
         // This is always a success result; the method only queues changes in the repository and
         // does not save them.
-        var result = new OperationResultContract(true);
-        return result;
+        return new OperationResultContract(true);
     }
 }

@@ -13,7 +13,7 @@ internal class VictimTelemetryContractCreator : IVictimTelemetryContractCreator
     {
         // Null JSON and empty or whitespace JSON both give HasTelemetryData false. The TelemetryId
         // is kept in both cases.
-        VictimTelemetryContract result = ((telemetryDataJson == null) ? new VictimTelemetryContract
+        return ((telemetryDataJson == null) ? new VictimTelemetryContract
         {
             HasTelemetryData = false,
             TelemetryId = telemetryId
@@ -22,7 +22,6 @@ internal class VictimTelemetryContractCreator : IVictimTelemetryContractCreator
             TelemetryId = telemetryId,
             HasTelemetryData = HasTelemetry(telemetryDataJson)
         });
-        return result;
     }
 
     private bool HasTelemetry(string telemetryDataJson)

@@ -160,9 +160,8 @@ namespace Services.Synchronization.Creators
                 Contract = contract,
                 SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.General
             };
-            var localEvent = new BaseDocumentArchiveSynchronizationEvent(documentArchiveDelete, SynchronizationEventCategory.DocumentArchive, id,
+            return new BaseDocumentArchiveSynchronizationEvent(documentArchiveDelete, SynchronizationEventCategory.DocumentArchive, id,
                 contrfact, id, null, siteId);
-            return localEvent;
         }
     }
     

@@ -83,10 +83,9 @@ public class SyncSymbolDefinitionService(
     {
         // Only the Ids are compared during synchronisation; each entry carries an empty value
         // list.
-        var res =  await repository.GetAll()
+        return await repository.GetAll()
             .Select(x => new UniqueValueContract(x.Id, new List<string>() { Capacity = 0}))
             .ToListAsync();
-        return res;
     }
     
     public async Task<OperationResultContract> DeleteMany(ListIdsContract contract,  DateTime? dateDeleted = null)

@@ -122,11 +122,10 @@ namespace DomainServices.Services.Administration.ObjectManagement
                 query = query.Where(x => entityIds.Contains(x.Id));
             }
 
-            var result = await
+            return await
                 query
                 .Select(s => new FormPredefinedTaskInputContract(s))
                 .ToListAsync();
-            return result;
         }
     }
 }

@@ -160,8 +160,7 @@ namespace DomainServices.Services.Administration.PredefinedMessages
                 .ToListAsync();
 
             // Each message becomes one unique value holding a single-item list with its text.
-            var result = uniquePredefinedMessages.Select(x => new UniqueValueContract(x.Id, new List<string>() { x.Text })).ToList();
-            return result;
+            return uniquePredefinedMessages.Select(x => new UniqueValueContract(x.Id, new List<string>() { x.Text })).ToList();
         }
 
         public async Task<IList<FormPredefinedMessageInputContract>> GetEntitesToExport(List<Guid> entityIds = null)
@@ -172,11 +171,10 @@ namespace DomainServices.Services.Administration.PredefinedMessages
             if (entityIds != null && entityIds.Any())
                 query = query.Where(s => entityIds.Contains(s.Id));
 
-            var result = await
+            return await
                 query
                 .Select(s => new FormPredefinedMessageInputContract(s, true))
                 .ToListAsync();
-            return result;
         }
     }
 }

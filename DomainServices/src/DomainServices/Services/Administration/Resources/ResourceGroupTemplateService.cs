@@ -226,8 +226,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
                 DepartmentStationId = entity.DepartmentId
             });
 
-            var result = new OperationResultContract(true, "");
-            return result;
+            return new OperationResultContract(true, "");
         }
     }
 
@@ -341,8 +340,7 @@ public class ResourceGroupTemplateService : IResourceGroupTemplateService,
                     ActionType = ActionTypeEnum.Update,
                 });
             }
-            var result = new OperationResultContract(true, "");
-            return result;
+            return new OperationResultContract(true, "");
     }
 
     /// <summary>

@@ -94,8 +94,7 @@ internal class RoleService : IRoleService, ISynchronizedAdministrativeEntityServ
         await _activeDirectoryMappingSubservice.UpdateActiveDirectoryRoleGroupMappings(addContract);
         await UpdateResourceTypes(addContract, entity);
         await scope.CommitAsync();
-        var result = new AddOperationResultContract(entity.Id, true);
-        return result;
+        return new AddOperationResultContract(entity.Id, true);
     }
 
     public async Task<OperationResultContract> DeleteMany(RoleDeleteContract deleteContract, DateTime? dateDeleted = null) {

@@ -194,14 +194,13 @@ namespace DomainServices.Services.Messages.Internal
             // Document files come from the attachment service and DocumentArchive files from the
             // archive service, both using DocumentArchiveFileId. Any other category throws, and
             // GetAttachmentContracts turns that into an empty attachment list.
-            DownloadResultContract result =
+            return
                 attachment.FileCategory switch
                 {
                     FileCategoryEnum.MessageAttachment => await messageAttachmentService.DownloadAttachment(new FileLocationContract { FileId = attachment.DocumentArchiveFileId }),
                     FileCategoryEnum.DocumentArchive => await documentArchiveFileService.DownloadFile(new FileLocationContract { FileId = attachment.DocumentArchiveFileId }),
                     _ => throw new Exception("Not supported file category."),
                 };
-            return result;
         }
 
         private string GetReceiverAddress(string receiverText,

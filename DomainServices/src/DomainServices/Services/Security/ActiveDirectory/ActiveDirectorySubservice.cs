@@ -160,13 +160,12 @@ namespace DomainServices.Services.Security.ActiveDirectory
             // The two Any flags say whether the site has any mapping at all, regardless of the
             // user's groups. This lets a log tell "no mappings configured" from "user not in any
             // mapped group".
-            ActiveDirectoryMappingsLogInfoDto result = new()
+            return new ActiveDirectoryMappingsLogInfoDto()
             {
                 IsAnyRoleMapped = await GetRoleActiveDirectoryGroupsQuery(siteId).Select(x => x.ActiveDirectoryGroup.Sid).AnyAsync(),
                 IsAnyDepartmentStationMapped = await GetDepartmentStationActiveDirectoryGroupsQuery(siteId).Select(x => x.ActiveDirectoryGroup.Sid).AnyAsync(),
                 MappedUserGroups = await FilterOnlyMappedUserGroups(siteId, userGroups),
             };
-            return result;
         }
 
         /// <summary>

@@ -592,8 +592,7 @@ namespace DomainServices.Services.Synchronization.Internal
                 // does not mark the connection Faulted; only an exception does.
                 using (cts.Token.Register(() => tcs.TrySetResult(false)))
                 {
-                    var result = await tcs.Task.ConfigureAwait(false);
-                    return result;
+                    return await tcs.Task.ConfigureAwait(false);
                 }
             }
             catch (Exception ex)

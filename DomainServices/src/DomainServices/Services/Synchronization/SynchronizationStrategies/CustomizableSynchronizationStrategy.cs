@@ -208,8 +208,7 @@ public class CustomizableSynchronizationStrategy : ISynchronizationStrategy
             .Where(a => ShouldSynchronizeMission(a, client,
                 client.UseDepartmentMissionAccess ? new List<string> { client.Name } : new List<string>()))
             .Select(a => a.Id);
-        var result = query.ToList();
-        return result;
+        return query.ToList();
     }
 
 

@@ -165,7 +165,7 @@ namespace DomainServices.Services.Synchronization.Internal.Events
                 throw new ArgumentNullException("currentEvent");
             }
 
-            var result = new SentDocumentArchiveSynchronizationEvent()
+            return new SentDocumentArchiveSynchronizationEvent()
             {
                 CustomClientName = string.IsNullOrEmpty(documentArchive.CustomClientName) ? string.Empty : documentArchive.CustomClientName,
                 DocumentArchiveId = documentArchive.DocumentArchiveId,
@@ -180,7 +180,6 @@ namespace DomainServices.Services.Synchronization.Internal.Events
                 PublishDate = documentArchive.PublishDate,
                 MissionId = documentArchive.MissionId
             };
-            return result;
         }
 
         /// <summary>
@@ -300,14 +299,13 @@ namespace DomainServices.Services.Synchronization.Internal.Events
             {
                 throw new ArgumentNullException(nameof(currentEvent));
             }
-            var result = new BaseDocumentArchiveSynchronizationEvent(currentEvent.Id, currentEvent.EventType, currentEvent.EventCategory, currentEvent.DocumentArchiveId, currentEvent.Contract, currentEvent.MissionId, currentEvent.PublishDate)
+            return new BaseDocumentArchiveSynchronizationEvent(currentEvent.Id, currentEvent.EventType, currentEvent.EventCategory, currentEvent.DocumentArchiveId, currentEvent.Contract, currentEvent.MissionId, currentEvent.PublishDate)
             {
                 CurrentSession = JsonHelper.ToTypedObjectOrNull<Contracts.Security.UserSessionContract>(currentEvent.CurrentSession),
                 Key = currentEvent.Key,
                 SiteId = currentEvent.SiteId,
                 Headers = currentEvent.Headers,
             };
-            return result;
         }
 
         public async Task DeleteDocumentsEvents(List<BaseDocumentArchiveSynchronizationEvent> eventsToDelete)
@@ -376,7 +374,7 @@ namespace DomainServices.Services.Synchronization.Internal.Events
                 throw new ArgumentNullException(nameof(currentEvent));
             }
             // CurrentSession is stored as JSON and parsed back here into a UserSessionContract.
-            var result = new BaseSynchronizationEvent(currentEvent.Id, currentEvent.EventType, currentEvent.EventCategory, currentEvent.Contract, currentEvent.PublishDate)
+            return new BaseSynchronizationEvent(currentEvent.Id, currentEvent.EventType, currentEvent.EventCategory, currentEvent.Contract, currentEvent.PublishDate)
             {
                 CustomClientName = currentEvent.CustomClientName,
                 CurrentSession = JsonHelper.ToTypedObjectOrNull<Contracts.Security.UserSessionContract>(currentEvent.CurrentSession),
@@ -384,7 +382,6 @@ namespace DomainServices.Services.Synchronization.Internal.Events
                 SiteId = currentEvent.SiteId,
                 Headers = currentEvent.Headers,
             };
-            return result;
         }
         
         private static BaseMissionSynchronizationEvent EntityToMissionEvent(SynchronizationEvent currentEvent)
@@ -395,14 +392,13 @@ namespace DomainServices.Services.Synchronization.Internal.Events
             }
             // MissionId is dereferenced without a check, so this mapper may only be given rows
             // that have a MissionId. Every caller filters for that or branches on it first.
-            var result = new BaseMissionSynchronizationEvent(currentEvent.Id, currentEvent.EventType, currentEvent.EventCategory, currentEvent.MissionId!.Value, currentEvent.Contract, currentEvent.PublishDate)
+            return new BaseMissionSynchronizationEvent(currentEvent.Id, currentEvent.EventType, currentEvent.EventCategory, currentEvent.MissionId!.Value, currentEvent.Contract, currentEvent.PublishDate)
             {
                 CurrentSession = JsonHelper.ToTypedObjectOrNull<Contracts.Security.UserSessionContract>(currentEvent.CurrentSession),
                 Key = currentEvent.Key,
                 SiteId = currentEvent.SiteId,
                 Headers = currentEvent.Headers
             };
-            return result;
         }
         #endregion
 

@@ -53,8 +53,7 @@ namespace DomainServices.Services.Synchronization.Internal.Events
            
             // The order here is the reverse of EventConsumer: the storage lookup runs even for
             // removed categories.
-            var result = !await eventStorage.CheckIfEventWasApplied(currentEvent.Id) && !SynchronizationEventHelper.RemovedEventCategories.Contains(currentEvent.EventCategory);
-            return result;
+            return !await eventStorage.CheckIfEventWasApplied(currentEvent.Id) && !SynchronizationEventHelper.RemovedEventCategories.Contains(currentEvent.EventCategory);
         }
     }
 }
