@@ -124,8 +124,7 @@ namespace Services.Diagrams
             }
 
             // Top-to-bottom layout; the other arguments are passed to MermaidBuilder unchanged.
-            string ss = MermaidBuilder.Build(nn, "TB", true, 60, 70, 200000);
-            return ss;
+            return MermaidBuilder.Build(nn, "TB", true, 60, 70, 200000);
         }
 
         /// <summary>

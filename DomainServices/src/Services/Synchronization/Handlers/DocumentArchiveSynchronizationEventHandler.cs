@@ -83,8 +83,7 @@ public class DocumentArchiveSynchronizationEventHandler
         object value = contract.Contract;
         if (value is JObject jObject)
         {
-            var jBlaa = jObject.ToObject<DocumentArchiveShareFormInputContract>();
-            value = jBlaa;
+            value = jObject.ToObject<DocumentArchiveShareFormInputContract>();
         }
         if (value is DocumentArchiveShareFormInputContract shareform)
             await this.documentArchiveShareService.Update(shareform, currentEvent.Headers.FirstOrDefault());

@@ -28,10 +28,7 @@ public abstract class TelemetryDataDroneOrientation
 
     protected bool HasValueChanged(double? a, double? b)
     {
-        var v1 = a;
-        var v2 = b;
-
-        return v1 != v2;
+        return a != b;
     }
 
     /// <summary>
