@@ -68,7 +68,7 @@ namespace Services.Diagrams
 
             List<OrganogramArea> organs = byParent[contract.ParentItemId].ToList();
 
-            List<DiagramNode> nn = new();
+            List<DiagramNode> nodes = new();
             OrganogramArea command;
             if (!contract.ParentItemId.HasValue)
                 command = all.Where(n => n.Type == OrganogramAreaTypeEnum.Command).FirstOrDefault();
@@ -113,18 +113,18 @@ namespace Services.Diagrams
                     rufgruppe.Children.Add(GetOrganogarmmNodes(child, 3, true));
                 }
 
-                nn.Add(leiter);
+                nodes.Add(leiter);
             }
             // Dispatch is drawn without children, so its subtree never appears.
             if (dispatch != null)
-                nn.Add(GetOrganogarmmNodes(dispatch, 1, false));
+                nodes.Add(GetOrganogarmmNodes(dispatch, 1, false));
             foreach (OrganogramArea organ in stagings)
             {
-                nn.Add(GetOrganogarmmNodes(organ, 1, true));
+                nodes.Add(GetOrganogarmmNodes(organ, 1, true));
             }
 
             // Top-to-bottom layout; the other arguments are passed to MermaidBuilder unchanged.
-            return MermaidBuilder.Build(nn, "TB", true, 60, 70, 200000);
+            return MermaidBuilder.Build(nodes, "TB", true, 60, 70, 200000);
         }
 
         /// <summary>

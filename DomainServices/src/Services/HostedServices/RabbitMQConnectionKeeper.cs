@@ -31,7 +31,7 @@ namespace Services.HostedServices
     /// </summary>
     public class RabbitMQConnectionKeeper : BaseHostedService
     {
-        #region [+ Skipd ]
+        #region [+ Setup and run ]
 
         protected override string ExecutionIntervalKey => "Jobs:RabbitMQConnectionKeeper:ExecutionIntervalInMilliseconds";
 

@@ -173,10 +173,10 @@ public class ResourceGroupService : IResourceGroupService
         // be among the members being grouped.
         var missionResourceGroupLeader = members.Single(r => r.Id == group.GroupLeaderMissionResourceId);
         var resourceGroupLeader = await resourceRepository.GetSingleByIdAsync(missionResourceGroupLeader.ResourceId);
-        var redGuWithNewGroup = await resourceGroupNameHintRepository.GetAll().ToListAsync();
+        var nameHints = await resourceGroupNameHintRepository.GetAll().ToListAsync();
         // The hint text is inserted into the pattern unescaped, so regex metacharacters in a hint
         // change what it matches. The first matching hint in load order wins.
-        var matchingResourceGroupNameHint = redGuWithNewGroup.FirstOrDefault(r => Regex.IsMatch(group.Name.Trim(), $"^({r.Text})(\\s+\\d+)?$"));
+        var matchingResourceGroupNameHint = nameHints.FirstOrDefault(r => Regex.IsMatch(group.Name.Trim(), $"^({r.Text})(\\s+\\d+)?$"));
         if (matchingResourceGroupNameHint != null)
         {
             // The name filter runs in memory over every non-deleted mission resource in every

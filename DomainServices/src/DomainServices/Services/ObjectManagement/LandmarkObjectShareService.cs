@@ -228,8 +228,8 @@ namespace DomainServices.Services.ObjectManagement
                     {
                         // Events are created again for each client because each copy is addressed
                         // to one client through CustomClientName.
-                        var eventgoo = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, false, null);
-                        foreach (var e in eventgoo)
+                        var events = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, false, null);
+                        foreach (var e in events)
                         {
                             e.CustomClientName = clientname;
                             await _synchronizationEventEmitterService.EmitEvent(e);
@@ -239,8 +239,8 @@ namespace DomainServices.Services.ObjectManagement
                     var clients2 = await GetClientWithNoAccess(item);
                     foreach (var clientname in clients2)
                     {
-                        var eventgoo = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, true, null);
-                        foreach (var e in eventgoo)
+                        var events = await _landmarkObjectSyncronizationEventCreator.CreateEvents(item, true, null);
+                        foreach (var e in events)
                         {
                             e.CustomClientName = clientname;
                             await _synchronizationEventEmitterService.EmitEvent(e);

@@ -155,13 +155,13 @@ namespace Services.Synchronization.Creators
         /// </summary>
         private BaseSynchronizationEvent GetDocumentArchiveEvent(DocumentArchiveOperationContract contract, Guid id, SynchronizationEventType documentArchiveDelete, Guid siteId)
         {
-            var contrfact = new DocumentArchiveOperationContract()
+            var outerContract = new DocumentArchiveOperationContract()
             {
                 Contract = contract,
                 SenderReceiverType = DomainModel.Enums.DocumentArchiveSenderReceiverType.General
             };
             return new BaseDocumentArchiveSynchronizationEvent(documentArchiveDelete, SynchronizationEventCategory.DocumentArchive, id,
-                contrfact, id, null, siteId);
+                outerContract, id, null, siteId);
         }
     }
     

@@ -202,23 +202,23 @@ namespace DomainServices.Services.Synchronization.Internal
                     synchronizationClientMissionsChangesContract.MissionsToDisableSynchronization.Add(missionId);
             
 
-            var par = this.missionRepository.GetMany(m =>
+            var missionsToEnable = this.missionRepository.GetMany(m =>
                         synchronizationClientMissionsChangesContract.MissionsToEnableSynchronization.Contains(m.Id));
-            var val = par.Select(m => new
+            var missionsWithParent = missionsToEnable.Select(m => new
             {
                 Id = m.Id,
                 m.ParentMissionId,
             }).ToList();
             // Missions without a parent sort first (false before true), so a parent is enabled
             // before its children. OrderBy is stable, so repository order holds within each group.
-            var pee = val.OrderBy(m => m.ParentMissionId.HasValue);
+            var parentsFirst = missionsWithParent.OrderBy(m => m.ParentMissionId.HasValue);
 
 
 
 
             // This replaces the enable list with the repository result, so an enabled id that
             // GetMany does not return is dropped here.
-            synchronizationClientMissionsChangesContract.MissionsToEnableSynchronization = pee.Select(m => m.Id).ToList();
+            synchronizationClientMissionsChangesContract.MissionsToEnableSynchronization = parentsFirst.Select(m => m.Id).ToList();
 
             return synchronizationClientMissionsChangesContract;
         }

@@ -127,10 +127,10 @@ namespace DomainServices.Services.Synchronization.Internal
                 // before routing and removed again afterwards, so the event is not sent back to it
                 // even if AssignClients adds it. Example: headers ["A"] and routing yields
                 // ["A","B"], so only "B" remains.
-                var out_ = string.Empty;
+                var sender = string.Empty;
                 if (synchronizationEvent.Headers.Count > 0)
                 {
-                    out_ = synchronizationEvent.Headers[0];
+                    sender = synchronizationEvent.Headers[0];
                     synchronizationEvent.Headers.RemoveAt(0);
                 }
 
@@ -138,8 +138,8 @@ namespace DomainServices.Services.Synchronization.Internal
 
                 // List.Remove drops only the first match, so a name that routing added twice still
                 // leaves one copy.
-                if (!string.IsNullOrEmpty(out_))
-                    synchronizationEvent.Headers.Remove(out_);
+                if (!string.IsNullOrEmpty(sender))
+                    synchronizationEvent.Headers.Remove(sender);
 
                 // An empty recipient list after excluding the sender means the event is not
                 // emitted.
