@@ -268,9 +268,9 @@ namespace Services.Reports.Internal.Subservices
 			// Do/Command-first order set by the query.
 			var dto = new CommunicationPlanReportDto
 			{
-				CommandContacts = commands.Where(a => a.ContactType != 1).ToList(),
+				CommandContacts = commands.Where(a => a.ContactType != (int)EnforcementContactTypeEnum.Contact).ToList(),
 				Sectors = sectors.ToList(),
-				ResourcesContacts = commands.Where(a => a.ContactType == 1).ToList(),
+				ResourcesContacts = commands.Where(a => a.ContactType == (int)EnforcementContactTypeEnum.Contact).ToList(),
 				Leader = leader,
 				EnforcementInformations = enforcemenentInformations,
 				Mission = missionInfo
