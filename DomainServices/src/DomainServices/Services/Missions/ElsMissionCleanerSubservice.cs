@@ -101,7 +101,7 @@ namespace DomainServices.Services.Missions
                     // same open connection instead of being lost.
                     if (reported_exception != null)
                     {
-                        var ex = (Exception)reported_exception;
+                        var ex = reported_exception;
                         this.logger.Error(ex, "Error deleting mission data.");
                         try
                         {

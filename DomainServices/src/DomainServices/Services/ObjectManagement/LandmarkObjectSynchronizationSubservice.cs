@@ -177,8 +177,7 @@ namespace DomainServices.Services.ObjectManagement
 
             if (synchronizationSettingsService.GetSynchronizationRole() == SynchronizationRoleEnum.Master)
             {
-                // This cast throws if the document contract has no LandmarkObjectId.
-                List<string> clientsWithAccess = await GetClinetsWithAccess((Guid)addDocumentContract.LandmarkObjectId);
+                List<string> clientsWithAccess = await GetClinetsWithAccess(addDocumentContract.LandmarkObjectId);
                 var createEvent = PrepareLandmarkObjectEvent(SynchronizationEventCategory.LandmarkObjectDocument, SynchronizationEventType.LandmarkObjectDocument_Create, contract, id, siteId);
                 createEvent.Headers = clientsWithAccess;
                 await synchronizationEventEmitterService.EmitEvent(createEvent, true);

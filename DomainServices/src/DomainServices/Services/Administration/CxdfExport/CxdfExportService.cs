@@ -328,7 +328,7 @@ namespace DomainServices.Services.Administration.CxdfExport
                     await ((IExportableEntityService<MessageAbbreviationFormInputContract>)messageAbbreviationService)
                     .GetEntitesToExport(exportEntityIds)),
                 ExportItemEnum.LayerGroups => GetSerializedObject(
-                    await ((IMapPredefinedLayerGroupService)mapPredefinedLayerGroupService)
+                    await mapPredefinedLayerGroupService
                     .GetEntitesGroupToExport()),
                 ExportItemEnum.ArcGisSettings => GetSerializedObject(
                     await arcgisAccountService

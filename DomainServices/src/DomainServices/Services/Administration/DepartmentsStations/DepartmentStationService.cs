@@ -860,7 +860,7 @@ namespace DomainServices.Services.Administration.DepartmentsStations
         {
             var parentMap = await _departmentStationRepository
                 .GetAll()
-                .Select(d => new { d.Id, ParentId = (Guid?)d.ParentId })
+                .Select(d => new { d.Id, ParentId = d.ParentId })
                 .ToListAsync();
 
             // Each id appears once in the table, so every list holds at most one parent.

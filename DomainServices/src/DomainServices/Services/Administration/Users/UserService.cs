@@ -1069,7 +1069,7 @@ namespace DomainServices.Services.Administration.Users
             if (inputContract.TypeOfUserEnum == TypeOfUserEnum.User && inputContract.SelectedResourceRoleIds != null)
             {
                 var existingRoles = await _userResourceRoleRepository.GetMany(r => r.UserId == userId).ToListAsync();
-                var existingRoleIds = existingRoles.Select(x => (Guid)x.RoleId);
+                var existingRoleIds = existingRoles.Select(x => x.RoleId);
 
                 var userResourceTypesToAdd = inputContract.SelectedResourceRoleIds
                     .Where(x => !existingRoleIds.Contains(x))
@@ -1080,7 +1080,7 @@ namespace DomainServices.Services.Administration.Users
                     await _userResourceRoleRepository.AddRangeAsync(userResourceTypesToAdd);
                 }
 
-                var userResourceRolesToDelete = existingRoles.Where(x => !inputContract.SelectedResourceRoleIds.Contains((Guid)x.RoleId!));
+                var userResourceRolesToDelete = existingRoles.Where(x => !inputContract.SelectedResourceRoleIds.Contains(x.RoleId!));
 
                 if (userResourceRolesToDelete.Any())
                 {

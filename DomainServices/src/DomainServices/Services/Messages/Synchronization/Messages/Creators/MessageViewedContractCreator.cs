@@ -45,7 +45,7 @@ namespace DomainServices.Services.Messages.Synchronization.Messages.Creators
             var messageHistory = await messageHistoryRepository.GetMany(x => 
                     x.MessageId == messageId && 
                     x.RoleId.HasValue && 
-                    (MessageViewStatusEnum)x.ViewStatus == MessageViewStatusEnum.ViewedByReceiver
+                    x.ViewStatus == MessageViewStatusEnum.ViewedByReceiver
                 ).OrderBy(x => x.DateCreated).FirstOrDefaultAsync();
             context.AddMessageHistoryCreationInformation(messageHistory.Id, messageHistory.RoleId, messageHistory.DateCreated, messageHistory.SiteId, message.MissionId);
 
