@@ -52,7 +52,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
 			.Where(x =>
 				(x.MaterialRequest.OrganogramAreaId == organogramAreaId || x.OrganogramAreaId == organogramAreaId) &&
 				x.PredefinedMaterialId == predefinedMaterialId &&
-				(int)x.State == (int)state &&
+				x.State == state &&
 				x.DeliveredQuantity.HasValue &&
 				x.DeliveredQuantity.Value > 0)
 			.GroupBy(x => new {

@@ -181,7 +181,7 @@ namespace Services.LogisticModule
                             {
                                 LandmarkObjectId = entity.LandmarkObjectId.Value,
                                 PredefinedMaterialId = entity.PredefinedMaterialId,
-                                Quantity = stock?.Quantity ?? 0 + (double)entity.OrderedQuantity,
+                                Quantity = stock?.Quantity ?? 0 + entity.OrderedQuantity,
                                 UnitOfMeasure = entity.PredefinedMaterial?.UnitOfMeasure
                             });
                        
