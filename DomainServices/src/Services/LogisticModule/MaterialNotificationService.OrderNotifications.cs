@@ -13,6 +13,7 @@ using System.Threading.Tasks;
 using DomainServices.Dto.Messages.Process;
 using MediatR;
 using Common.Enums.EntityEnums;
+using static Common.Roles.RoleRights;
 
 namespace Services.LogisticModule
 {
@@ -188,7 +189,7 @@ namespace Services.LogisticModule
             var userSession = await userSessionManager.GetCurrentUserSession();
             // Picks the role with the smallest rights value among those having bit 4 set; if no
             // role has it, role is null and the next lines throw.
-            var role = await roleRepository.GetAll().Where(x => (x.LogisticsRights & 4) != 0).OrderBy(x => x.LogisticsRights).FirstOrDefaultAsync();
+            var role = await roleRepository.GetAll().Where(x => (x.LogisticsRights & (int)ELogisticsRights.Dispatch) != 0).OrderBy(x => x.LogisticsRights).FirstOrDefaultAsync();
             var sender = new MessageSenderDto
             {
                 RoleId = role.Id,

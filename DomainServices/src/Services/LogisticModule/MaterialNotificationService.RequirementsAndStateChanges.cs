@@ -14,6 +14,7 @@ using Contracts.LogisticModule.signalR;
 using Contracts.LogisticModule;
 using Common.Enums;
 using Common.Enums.EntityEnums;
+using static Common.Roles.RoleRights;
 
 namespace Services.LogisticModule;
 
@@ -58,7 +59,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
         // Picks the role with the lowest LogisticsRights value among those with bit 4 set. Which
         // role wins depends on that ordering, not on the role's name.
         var s4Role = await roleRepository.GetAll()
-            .Where(x => (x.LogisticsRights & 4) != 0)
+            .Where(x => (x.LogisticsRights & (int)ELogisticsRights.Dispatch) != 0)
             .OrderBy(x => x.LogisticsRights)
             .FirstOrDefaultAsync(); // Assume S4 has lowest rights
 
