@@ -273,7 +273,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 			{
 				var importStatus = new ImportStatusChangedEvent(Added, Updated, Skipped, InputCount, userId);
 
-				await hospitalClientNotifier.ImportStatusChanged(importStatus);
+				await importClientNotifier.ImportStatusChanged(importStatus);
 				await importCxdfContainer.SetImportStatus(importStatus);
 			}
 		}
@@ -287,7 +287,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 			var status = localizationProvider.GetLocalizedValue(statusKey);
 			logger.Info(status);
 
-			await hospitalClientNotifier.ImportStatusChanged(new ImportStatusChangedEvent(Added, Updated, Skipped, InputCount, status, userId));
+			await importClientNotifier.ImportStatusChanged(new ImportStatusChangedEvent(Added, Updated, Skipped, InputCount, status, userId));
 		}
 
 		private async Task IncreaseAddedCount()
@@ -337,7 +337,7 @@ namespace DomainServices.Services.Administration.CxdfImport
 			// running in the container.
 			await importCxdfContainer.SetImportStatus((ImportStatusChangedEvent)null);
 			await importCxdfContainer.SetDataToImport(null, null);
-			await hospitalClientNotifier.ImportStatusChanged(finishRes);
+			await importClientNotifier.ImportStatusChanged(finishRes);
 		}
 
 		/// <summary>

@@ -108,7 +108,7 @@ namespace DomainServices.Services.Administration.CxdfImport
         private readonly IMessageAbbreviationService messageAbbreviationService;
         private readonly IPredefinedOrganogramService predefinedOrganogramService;
         private readonly IResourceDeviceReadingSubservice resourceDeviceReadingSubservice;
-        private readonly IImportClientNotifier hospitalClientNotifier;
+        private readonly IImportClientNotifier importClientNotifier;
         private readonly ILogger logger;
         private readonly ILocalizationProvider localizationProvider;
         private readonly IReportsService reportsService;
@@ -225,7 +225,7 @@ namespace DomainServices.Services.Administration.CxdfImport
             IMessageAbbreviationService messageAbbreviationService,
             IPredefinedOrganogramService predefinedOrganogramService,
             IResourceDeviceReadingSubservice resourceDeviceReadingSubservice,
-            IImportClientNotifier hospitalClientNotifier,
+            IImportClientNotifier importClientNotifier,
             ILogger logger,
             ILocalizationProvider localizationProvider,
             IImportCxdfContainer importCxdfContainer,
@@ -293,7 +293,7 @@ namespace DomainServices.Services.Administration.CxdfImport
             this.messageAbbreviationService = messageAbbreviationService;
             this.predefinedOrganogramService = predefinedOrganogramService;
             this.resourceDeviceReadingSubservice = resourceDeviceReadingSubservice;
-            this.hospitalClientNotifier = hospitalClientNotifier;
+            this.importClientNotifier = importClientNotifier;
             this.localizationProvider = localizationProvider;
             this.logger = logger;
             this.importCxdfContainer = importCxdfContainer;
