@@ -123,7 +123,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
             SiteId = stats.SiteId,
         };
 
-        var wc = AcknowledgementStatuses.Open.ToString();
+        var openStatus = AcknowledgementStatuses.Open.ToString();
         // This ID query also takes car taxi driver requests whose comment names the Open
         // acknowledgement status, whatever their mission, so it can match more requests than the
         // counts above.
@@ -132,7 +132,7 @@ public partial class MaterialNotificationService : IMaterialNotificationService
                                                 x.DepartmentId == departmentId &&
                                                 x.ContainerizedJobId == null &&
                                                 (x.MissionId == default || x.MissionId == stats.MissionId || (x.Description.StartsWith("Material Requested by Car Taxi Driver") &&
-                                                x.Comment.Equals("Material Requested for "+wc+" Status"))))
+                                                x.Comment.Equals("Material Requested for "+openStatus+" Status"))))
                                          .Select(mr => mr.ID)
                                          .ToListAsync();
         var relatedNotifications = notificationGenericRepository
