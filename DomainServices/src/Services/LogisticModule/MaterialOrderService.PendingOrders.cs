@@ -15,7 +15,7 @@ namespace Services.LogisticModule
         /// </summary>
         public async Task<List<GetMaterialOrderContract>> GetPendingOrders(Guid organogramAreaId, Guid predefinedMaterialId, MaterialOrderState state)
         {
-            var orderedMaterials = await ((ISyncRepository<OrderedMaterial>)orderedMaterialsRepository).GetAll()
+            var orderedMaterials = await orderedMaterialsRepository.GetAll()
                 .Include(x => x.PredefinedMaterial).ThenInclude(x => x.StockItems)
                 .Include(x => x.LandmarkObject)
                 .Include(x => x.MaterialRequest)

@@ -51,7 +51,7 @@ namespace DomainServices.Services.Administration.Resources
 		/// </summary>
 		public IQueryable<Resource> CreateGetAllQuery()
 		{
-			return ((ISyncRepository<Resource>)resourceRepository).GetMany(e => e.DeleteDate == null && !e.IsSingleMissionResource && !e.IsGroupingResource)
+			return resourceRepository.GetMany(e => e.DeleteDate == null && !e.IsSingleMissionResource && !e.IsGroupingResource)
 				.OrderBy(x => x.ServiceType)
 				.ThenBy(x => x.Name);
 		}
@@ -159,7 +159,7 @@ namespace DomainServices.Services.Administration.Resources
 		/// </summary>
 		public async Task<int> CountResourcesWithNameAndServiceType(string resourceName, ResourceServicesEnum serviceType, Guid? excludeResourceId)
 		{
-			return await ((ISyncRepository<Resource>)resourceRepository)
+			return await resourceRepository
 				.GetMany(f => f.Name == resourceName
 					&& f.ServiceType == serviceType
 					&& f.DeleteDate == null
