@@ -69,17 +69,16 @@ namespace Services.LogisticModule
 
         public async Task<List<Guid>> AddOrders(List<OrderedMaterial> newOrders)
         {
-            var landmarkObjectRepository = orderedMaterialsRepository;
             var ids = new List<Guid>();
 
 
             foreach (var order in newOrders)
             {
                 ids.Add(order.Id);
-                landmarkObjectRepository.Add(order);
+                orderedMaterialsRepository.Add(order);
             }
 
-            await landmarkObjectRepository.SaveChangesAsync();
+            await orderedMaterialsRepository.SaveChangesAsync();
             return ids;
         }
 
