@@ -63,7 +63,7 @@ internal class MapUserSettingService : IMapUserSettingService
                     new MapUserSettingContract
                     {
                         Id = s.Id,
-                        MapId = String.IsNullOrEmpty(s.MapId.ToString()) ? throw new InvalidOperationException("Cannot map null") : s.MapId!,
+                        MapId = String.IsNullOrEmpty(s.MapId.ToString()) ? throw new InvalidOperationException("Cannot map null") : s.MapId,
                         JsonData = s.JsonData,
                         SettingType = s.SettingType
                     }));

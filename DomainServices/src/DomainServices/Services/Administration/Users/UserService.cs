@@ -1080,7 +1080,7 @@ namespace DomainServices.Services.Administration.Users
                     await _userResourceRoleRepository.AddRangeAsync(userResourceTypesToAdd);
                 }
 
-                var userResourceRolesToDelete = existingRoles.Where(x => !inputContract.SelectedResourceRoleIds.Contains(x.RoleId!));
+                var userResourceRolesToDelete = existingRoles.Where(x => !inputContract.SelectedResourceRoleIds.Contains(x.RoleId));
 
                 if (userResourceRolesToDelete.Any())
                 {
