@@ -272,7 +272,9 @@ namespace MiviZo.ArcgisTokenService
                         arcgisTestConectionContract.SettingEntityId);
 
                     if (!string.IsNullOrWhiteSpace(arcgisSetting?.Password)
-                        && !string.IsNullOrWhiteSpace(arcgisSetting.PasswordSalt))
+                        && !string.IsNullOrWhiteSpace(arcgisSetting.PasswordSalt)
+                        && string.Equals(portalPath, arcgisSetting.PortalPath, StringComparison.Ordinal)
+                        && string.Equals(tokenServerUrl, arcgisSetting.TokenServicePath, StringComparison.Ordinal))
                     {
                         password = RijndaelManagedEncryption.DecryptRijndael(
                             arcgisSetting.Password,
