@@ -123,7 +123,7 @@ namespace MiviZo.ArcgisTokenService
                     return new ArcgisTokenContract(false) { ErrorMessage = "Token refresh failed", ServerUrl = serverUrl.ToString(), ConnectionTargetType = arcgisSettings.AuthenticationTarget };
                 }
 
-                CacheToken(serverUrl.ToString(), arcgisSettings.UserName, tokenResult);
+                CacheToken(serverUrl.ToString(), arcgisSettings.UserName, password, tokenResult);
                 logger.Info($"Token refreshed for {arcgisSettings.UserName} at {serverUrl}");
 
                 return new ArcgisTokenContract(true)
@@ -362,7 +362,7 @@ namespace MiviZo.ArcgisTokenService
                 }
 
                 // Check cache first
-                var cached = CheckCachedToken(serverUrl.ToString(), actualUsername);
+                var cached = CheckCachedToken(serverUrl.ToString(), actualUsername, actualPassword);
                 if (cached != null)
                 {
                     return new ArcgisTokenContract(true)
@@ -391,7 +391,7 @@ namespace MiviZo.ArcgisTokenService
                 if (success)
                 {
                     logger.Info($"Token generated for {actualUsername} at {serverUrl}");
-                    CacheToken(serverUrl.ToString(), actualUsername, tokenResult);
+                    CacheToken(serverUrl.ToString(), actualUsername, actualPassword, tokenResult);
                 }
                 else
                 {
@@ -453,7 +453,7 @@ namespace MiviZo.ArcgisTokenService
                 }
 
                 // Check cache first
-                var cached = CheckCachedToken(serverUrl.ToString(), actualUsername);
+                var cached = CheckCachedToken(serverUrl.ToString(), actualUsername, actualPassword);
                 if (cached != null)
                 {
                     return new ArcgisTokenContract(true)
@@ -485,7 +485,7 @@ namespace MiviZo.ArcgisTokenService
                 var success = tokenResult != null && !string.IsNullOrEmpty(tokenResult.Token);
                 if (success)
                 {
-                    CacheToken(serverUrl.ToString(), actualUsername, tokenResult);
+                    CacheToken(serverUrl.ToString(), actualUsername, actualPassword, tokenResult);
                 }
 
                 return new ArcgisTokenContract(success)
@@ -563,10 +563,10 @@ namespace MiviZo.ArcgisTokenService
             return new TokenResponse(token, expires, ssl);
         }
 
-        private static CachedToken CheckCachedToken(string serverUrl, string username)
+        private static CachedToken CheckCachedToken(string serverUrl, string username, string password)
         {
             var key = (serverUrl, username);
-            if (!TokenCache.TryGetValue(key, out var cached))
+            if (!TokenCache.TryGetValue(key, out var cached) || cached.Password != password)
             {
                 return null;
             }
@@ -581,7 +581,7 @@ namespace MiviZo.ArcgisTokenService
             return null;
         }
 
-        private static void CacheToken(string serverUrl, string username, TokenResponse tokenResult)
+        private static void CacheToken(string serverUrl, string username, string password, TokenResponse tokenResult)
         {
             if (tokenResult is not { Token: not null, Expires: not null })
             {
@@ -593,7 +593,8 @@ namespace MiviZo.ArcgisTokenService
                 tokenResult.Token,
                 expires,
                 tokenResult.Ssl,
-                username);
+                username,
+                password);
 
             TokenCache[(serverUrl, username)] = entry;
         }

@@ -3,7 +3,9 @@ using System.Net;
 using System.Net.Sockets;
 using System.Text;
 using Common.Enums;
+using DomainModel.Enums;
 using DomainServices.Contracts.Administration.ArcGis;
+using DomainServices.Contracts.Maps;
 using DomainServices.Settings.Core.Interfaces;
 using DomainServices.Settings.Shared;
 using DomainServices.Settings.Sites;
@@ -66,7 +68,7 @@ public class ArcgisTokenServiceTests : IDisposable
         var http = new DefaultHttpContext();
         http.Request.Headers.Referer = "https://client.test/map";
         var configuration = new ConfigurationBuilder()
-            .AddInMemoryCollection(new Dictionary<string, string> { ["TacticalMap:ArcgisTokenExpirationIntervalInMinutes"] = "60" }).Build();
+            .AddInMemoryCollection(new Dictionary<string, string> { ["TacticalMap:ArcgisTokenExpirationIntervalInMinutes"] = "60", ["TacticalMap:ArcgisOnlineRestUrl"] = server }).Build();
 
         return new ArcgisTokenServiceFactory(site.Object, new HttpContextAccessor { HttpContext = http }, Mock.Of<Common.Logging.ILogger>(),
             Mock.Of<DomainServices.Security.Sessions.IUserSessionManager>(), Mock.Of<DomainServices.Settings.Departments.IDepartmentSettingsProvider>(),
@@ -97,6 +99,35 @@ public class ArcgisTokenServiceTests : IDisposable
         var request = Assert.Single(tokenRequests);
         Assert.Contains("referer=https%3A%2F%2Fclient.test", request);
         Assert.Contains("expiration=60", request);
+    }
+
+    [Theory]
+    [InlineData(ArcGISConnectionTargetEnum.ArcGISEnterpriseUserCredentials)]
+    [InlineData(ArcGISConnectionTargetEnum.ArcGISOnline)]
+    public async Task Cached_token_is_served_only_for_the_password_it_was_issued_for(ArcGISConnectionTargetEnum target)
+    {
+        var expires = DateTimeOffset.UtcNow.AddHours(1).ToUnixTimeMilliseconds();
+        tokenAnswer = $$"""{"token":"tok-1","expires":{{expires}}}""";
+        var service = Service(new ArcgisSetting
+        {
+            AuthenticationTarget = target,
+            PortalPath = server + "portal",
+            TokenServicePath = server + "portal/sharing/rest/generateToken"
+        });
+        var userName = "dispatch-" + Guid.NewGuid().ToString("N");
+        Task<ArcgisTokenContract> Generate(string password) => service.GenerateTokenWithSpecifiedSettings(
+            new ArcGISSettingContract { SettingType = SettingAssignedToEntityTypeEnum.Site, UserName = userName, Password = password });
+
+        var first = await Generate("right");
+        tokenAnswer = """{"error":{"code":400,"message":"Unable to generate token.","details":["Invalid username or password."]}}""";
+        var wrong = await Generate("wrong");
+        var empty = await Generate("");
+        var again = await Generate("right");
+
+        Assert.Equal("tok-1", first.Token);
+        Assert.Equal((false, null, false, null), (wrong.Success, wrong.Token, empty.Success, empty.Token));
+        Assert.Equal("tok-1", again.Token);
+        Assert.Equal(3, tokenRequests.Count);
     }
 
     [Fact]
