@@ -6,8 +6,10 @@ using DomainModel.Entitites.General;
 using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.Mission.CheckLists;
 using DomainServices.Contracts.Resources;
+using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Interfaces.Mission;
+using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -79,6 +81,26 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
         });
 
         Assert.Equal(3, (await context.Set<MissionResourceSSRData>().AsNoTracking().SingleAsync(d => d.MissionResourceId == missionResource.Id)).PersonCount);
+    }
+
+    /// <summary>
+    /// On a synchronization client, a resource that another client created is not fully editable; one that this
+    /// client created is.
+    /// </summary>
+    [Fact]
+    public async Task Resource_created_on_another_synchronization_client_is_not_fully_editable()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var service = scope.ServiceProvider.GetRequiredService<IAdministrativeEntityService>();
+        Task<EditPermissionEnum> Permission(string clientName)
+        {
+            var resource = new Resource { Name = "Engine West", IsEditable = false };
+            resource.SetCreator(new AdministrativeEntityCreator { SynchronizationRole = SynchronizationRoleEnum.Client, ClientName = clientName });
+            return service.GetEditPermissionAsync<Resource, ResourceAdministrativeDepartmentStation>(resource, SynchronizationRoleEnum.Client, null);
+        }
+
+        Assert.Equal(EditPermissionEnum.FullEdit, await Permission(scope.ServiceProvider.GetRequiredService<ISynchronizationSettingsProvider>().Name));
+        Assert.Equal(EditPermissionEnum.None, await Permission("Client West"));
     }
 
     /// <summary>

@@ -336,9 +336,10 @@ namespace DomainServices.Services.Administration
                 return true;
 
             // Case 1: a main-administrator-origin record edited from the main administrator
-            // client.
+            // client, the same client by name.
             return (creator.SynchronizationRole == SynchronizationRoleEnum.Client &&
-                    syncRole == SynchronizationRoleEnum.Client) ||
+                    syncRole == SynchronizationRoleEnum.Client &&
+                    creator.ClientName == synchronizationSettingsProvider.Name) ||
 
                    // Case 2: client-origin record edited by the same client
                    (creator.SynchronizationRole ==
@@ -346,9 +347,11 @@ namespace DomainServices.Services.Administration
                     syncRole == SynchronizationRoleEnum.Client &&
                     creator.ClientName == synchronizationSettingsProvider.Name) ||
 
-                   // Case 3: admin-client-origin record edited by the same admin-client role
+                   // Case 3: admin-client-origin record edited by the same admin-client role on
+                   // the same client
                    (creator.SynchronizationRole == SynchronizationRoleEnum.Client &&
                     syncRole == SynchronizationRoleEnum.Client &&
+                    creator.ClientName == synchronizationSettingsProvider.Name &&
                     creator.CreatorAdminType == userSession.AdministratorUserSubtype);
         }
 
