@@ -47,7 +47,7 @@ public partial class ResourceService : IResourceService,
         var currentUser = await userSessionManager.GetCurrentUserSession();
         var departmentsIds = await usersDepartmentsSubservice.GetIdOfCurrentDepartmentWithItsChildren(currentUser);
         var missionResources = await missionResourceRepository
-            .GetMany(q => q.Id == id)
+            .GetMany(q => q.Id == id && (!departmentsIds.Any() || q.Resource.DepartmentId.HasValue && departmentsIds.Contains(q.Resource.DepartmentId ?? Guid.Empty)))
             .Include(m => m.Mission)
             .Include(m => m.Resource)
             .Distinct()
@@ -56,7 +56,7 @@ public partial class ResourceService : IResourceService,
             .ToListAsync();
 
         var resource = await resourceRepository
-            .GetMany(q => q.Id == id)
+            .GetMany(q => q.Id == id && (!departmentsIds.Any() || q.DepartmentId.HasValue && departmentsIds.Contains(q.DepartmentId ?? Guid.Empty)))
             .GroupBy(r => r.Station ?? "")
             .Select(g => new ResourceStationViewContract(g.ToList()))
             .ToListAsync();
@@ -76,7 +76,8 @@ public partial class ResourceService : IResourceService,
             }
         }
 
-        // Returns null when neither query found a row for the id; otherwise the first resource of
+        // Returns null when neither query found a row for the id within the current department and
+        // its children (any department when the session has none); otherwise the first resource of
         // the first station group is taken.
         return missionResources.FirstOrDefault()?.Resources?.FirstOrDefault();
     }
