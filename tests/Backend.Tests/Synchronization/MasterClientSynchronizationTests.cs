@@ -3,6 +3,7 @@ using System.Net.Http.Json;
 using System.Reflection;
 using System.Runtime.Loader;
 using Backend.Tests.Host;
+using Backend.Tests.RestApi;
 using Common.Enums;
 using Common.Enums.EntityEnums;
 using Common.Interfaces;
@@ -11,9 +12,13 @@ using DomainServices.Contracts.Administration.SynchronizationClients;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Missions;
 using DomainServices.Contracts.Synchronization;
+using DomainServices.Dto.Synchronization;
 using DomainServices.Interfaces.Security;
 using DomainServices.Interfaces.Security.Licenses;
 using DomainServices.Interfaces.Synchronization;
+using DomainServices.Services.Synchronization.Internal;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
@@ -313,5 +318,32 @@ public class InternalCommunicationClientTests : IDisposable
         Assert.False((await client.SendGetAsync<object>("api/state")).IsSuccess);
         Assert.True((await client.SendGetAsync<object>("api/state")).IsSuccess);
         Assert.Equal(2, logins);
+    }
+}
+
+/// <summary> The STOMP transport's connection check of the program's container against a stand-in broker on WebSocket over TLS. </summary>
+[Collection(RestApiHostCollection.Name)]
+public class STOMPTransportProviderTests(RestApiHostFixture host)
+{
+    [Fact]
+    public async Task Connection_check_with_the_server_certificate_refuses_a_broker_whose_certificate_no_authority_signed()
+    {
+        using var key = System.Security.Cryptography.RSA.Create(2048);
+        var request = new System.Security.Cryptography.X509Certificates.CertificateRequest("CN=127.0.0.1", key, System.Security.Cryptography.HashAlgorithmName.SHA256, System.Security.Cryptography.RSASignaturePadding.Pkcs1);
+        using var certificate = request.CreateSelfSigned(DateTimeOffset.UtcNow.AddDays(-1), DateTimeOffset.UtcNow.AddDays(1));
+        var builder = WebApplication.CreateSlimBuilder();
+        builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(System.Net.IPAddress.Loopback, 0, listen => listen.UseHttps(certificate)));
+        await using var broker = builder.Build();
+        broker.UseWebSockets();
+        broker.Run(async context => { using var socket = await context.WebSockets.AcceptWebSocketAsync(); await socket.ReceiveAsync(new byte[4096], default); });
+        await broker.StartAsync();
+
+        var accepted = await host.WebHost.Services.GetRequiredService<STOMPTransportProvider>().ValidateConnectionSettings(new QueueBrokerConnectionSettings
+        {
+            IsSTOMP = true, Url = "127.0.0.1", SslPort = new Uri(broker.Urls.First()).Port, VirtualHost = "/ws", Username = "guest", Password = "guest",
+            ConnectionEncryptionMode = ConnectionEncryptionModeEnum.ServerCertificate, SslCertificateServerName = "127.0.0.1"
+        }, false);
+
+        Assert.False(accepted);
     }
 }

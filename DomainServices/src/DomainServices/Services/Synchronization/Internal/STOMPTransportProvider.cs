@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Net.Http;
+using System.Net.Security;
 using System.Security.Authentication;
 using Common.Enums;
 using Common.Logging;
@@ -110,12 +111,14 @@ namespace DomainServices.Services.Synchronization.Internal
                 {
                     tempSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     tempSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
+                    tempSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
                     tempSocket.SslConfiguration.ClientCertificates.Add(new X509Certificate2(settings.SslCertificatePath!, settings.SslCertificatePassword));
                 }
                 else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     tempSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     tempSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
+                    tempSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
                 }
                 else
                 {
@@ -236,12 +239,14 @@ namespace DomainServices.Services.Synchronization.Internal
                 {
                     _webSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     _webSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
+                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
                     _webSocket.SslConfiguration.ClientCertificates.Add(new X509Certificate2(settings.SslCertificatePath!, settings.SslCertificatePassword));
                 }
                 else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     _webSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     _webSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
+                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
                 }
                 else
                 {
