@@ -83,6 +83,20 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
         Assert.Equal(3, (await context.Set<MissionResourceSSRData>().AsNoTracking().SingleAsync(d => d.MissionResourceId == missionResource.Id)).PersonCount);
     }
 
+    [Fact]
+    public async Task Devices_listed_with_a_stored_resource_point_at_that_resource()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var resource = new Resource { Id = Guid.NewGuid(), Name = "Engine East", IsActive = true };
+        context.AddRange(resource, new ResourceDevice("MON-" + Guid.NewGuid().ToString("N")[..8]) { Id = Guid.NewGuid(), ResourceId = resource.Id });
+        await context.SaveChangesAsync();
+
+        var stored = await context.Set<Resource>().AsNoTracking().Include(r => r.ResourceDevices).SingleAsync(r => r.Id == resource.Id);
+
+        Assert.Equal(resource.Id, Assert.Single(new GetResourceContract(stored, null, [], null).CommunicationDevices).ResourceId);
+    }
+
     /// <summary>
     /// On a synchronization client, a resource that another client created is not fully editable; one that this
     /// client created is.

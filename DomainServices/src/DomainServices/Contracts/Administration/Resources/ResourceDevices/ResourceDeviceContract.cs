@@ -56,8 +56,8 @@ namespace DomainServices.Contracts.Administration.Resources.ResourceDevices
             Id = device.Id;
             MonitoringId = device.MonitoringId;
             OPTA = device.OPTA;
-            // ResourceId takes the device's own id here, not an owning resource.
-            ResourceId = device.Id;
+            // ResourceId takes the owning resource's id, not the device's own.
+            ResourceId = device.ResourceId;
             ConnectionType = ResourceDeviceConnectionType.ResourceId;
         }
     }
