@@ -4,6 +4,7 @@ using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.General;
 using DomainServices.Contracts.Administration.Resources;
+using DomainServices.Contracts.MapObjects.SSR;
 using DomainServices.Contracts.Mission.CheckLists;
 using DomainServices.Contracts.Resources;
 using DomainServices.Interfaces.Administration.Common;
@@ -11,8 +12,14 @@ using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.Abstractions;
+using Microsoft.AspNetCore.Mvc.ModelBinding.Validation;
+using Microsoft.AspNetCore.Routing;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json;
 using static Common.Consts;
 
 namespace Backend.Tests.DomainServicesRules;
@@ -115,6 +122,24 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
 
         Assert.Equal(EditPermissionEnum.FullEdit, await Permission(scope.ServiceProvider.GetRequiredService<ISynchronizationSettingsProvider>().Name));
         Assert.Equal(EditPermissionEnum.None, await Permission("Client West"));
+    }
+
+    /// <summary>
+    /// A request body to hide a found person, validated as the controllers validate their bodies.
+    /// </summary>
+    [Fact]
+    public void Hiding_a_found_person_needs_the_person_index_and_takes_index_zero()
+    {
+        using var scope = host.NewRequest();
+        IEnumerable<string> Invalid(string body)
+        {
+            var request = new ActionContext(scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext, new RouteData(), new ActionDescriptor());
+            scope.ServiceProvider.GetRequiredService<IObjectModelValidator>().Validate(request, null, "", JsonConvert.DeserializeObject<HideSSRPersonFoundContract>(body));
+            return request.ModelState.Where(e => e.Value.Errors.Count > 0).Select(e => e.Key);
+        }
+
+        Assert.Equal(["PersonIndex"], Invalid($"{{\"ssrResultId\":\"{Guid.NewGuid()}\"}}"));
+        Assert.Empty(Invalid($"{{\"ssrResultId\":\"{Guid.NewGuid()}\",\"personIndex\":0}}"));
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ namespace MiviZo.Controllers.MapObjects
         [HttpPut("api/map/{mapId}/objects/ssrSearchResult/person")]
         public async Task<IActionResult> HideFromMap(Guid mapId, [FromBody] HideSSRPersonFoundContract contract)
         {
-            var result = await mapObjectService.HideSSRPersonSearchOnMap(mapId, contract.SSRResultId, contract.PersonIndex);
+            var result = await mapObjectService.HideSSRPersonSearchOnMap(mapId, contract.SSRResultId, contract.PersonIndex.Value);
             return Ok(result);
         }
     }

@@ -11,5 +11,5 @@ public class HideSSRPersonFoundContract
     [TranslatedRequired]
     public Guid SSRResultId { get; set; }
     [TranslatedRequired]
-    public int PersonIndex { get; set; }
+    public int? PersonIndex { get; set; }
 }
