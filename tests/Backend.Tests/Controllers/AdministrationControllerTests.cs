@@ -10,10 +10,12 @@ using DomainServices.Contracts.Administration.EmailDetails;
 using DomainServices.Contracts.Administration.MapLayers;
 using DomainServices.Contracts.Administration.MessageTypes;
 using DomainServices.Contracts.Administration.Reports;
+using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.TranslationOverwrite;
 using DomainServices.Interfaces.Administration.District;
 using DomainServices.Interfaces.Administration.MapLayers;
+using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Settings.Sites;
 using Framework.DataAccess.DataContext;
 using Interfaces.Administration.Reports;
@@ -147,6 +149,37 @@ public class AdministrationControllerTests(RestApiHostFixture host)
         var form = Body(await groups.GetEditForm(auto));
         Assert.True(form.LoadAutomaticallyOnMap);
         Assert.Equal(layer.Id, Assert.Single(form.Members).Id);
+    }
+
+    [Fact]
+    public async Task Users_deleted_together_are_gone_with_their_sessions()
+    {
+        var initials = new[] { "A" + Tag(), "B" + Tag() };
+        var ids = new List<Guid>();
+        using (var admin = await host.NewSignedInRequest())
+        {
+            foreach (var user in initials)
+            {
+                ids.Add((await admin.ServiceProvider.GetRequiredService<IUserService>().Add(new UserFormInputContract
+                {
+                    Initials = user, Name = "Operator " + user, Password = "Operator-1", IsPasswordChanged = true, TypeOfUserEnum = TypeOfUserEnum.Administrator, Roles = [],
+                })).Id!.Value);
+            }
+        }
+        foreach (var user in initials)
+        {
+            using var signIn = host.NewRequest();
+            Assert.True((await host.SignIn(signIn, "Operator-1", user)).IsAuthenticated);
+        }
+
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        Assert.Equal(2, await context.UserSessionDataEntities.CountAsync(s => ids.Contains(s.UserId)));
+        var users = ActivatorUtilities.CreateInstance<UsersController>(scope.ServiceProvider);
+        Assert.True(Body<OperationResultContract>(await users.DeleteMany(new ListIdsContract { Ids = ids })).Success);
+
+        Assert.Equal(0, await context.Set<User>().CountAsync(u => ids.Contains(u.Id)));
+        Assert.Equal(0, await context.UserSessionDataEntities.CountAsync(s => ids.Contains(s.UserId)));
     }
 
     [Fact]

@@ -681,14 +681,13 @@ namespace DomainServices.Services.Administration.Users
 
                 var sqlCommand = _databaseOperationsSqlProvider.GetDeleteUsersSql(query, currentUser.UserId.ToString());
 
-                deleteContract.Ids.ForEach(async id =>
-                {
-                    await _userSessionManager.RemoveUserSession(id, "UserSession_SessionExpired");
-                });
-
                 await context.Database.ExecuteSqlRawAsync(sqlCommand);
 
                 await scope.CommitAsync();
+                foreach (var id in deleteContract.Ids)
+                {
+                    await _userSessionManager.RemoveUserSession(id, "UserSession_SessionExpired");
+                }
                 await _userSynchronizationSubservice.PublishDeleteUserEvent(deleteContract, date, await _userSessionManager.GetCurrentSiteIdAuthorized());
             }
             catch (Exception e)
