@@ -2,14 +2,21 @@ using System.Collections;
 using System.Collections.Concurrent;
 using Common.Enums.EntityEnums;
 using Common.Security;
+using Contracts.Maps;
 using DomainModel.Security;
+using DomainServices.Contracts.Synchronization;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Internal.Events;
+using DomainServices.Security;
 using DomainServices.Security.Helpers;
+using DomainServices.Security.Sessions;
 using MiviZo.Infrastructure.UserSession;
 using MiviZo.Infrastructure.UserSession.Contracts;
 using MiviZo.Infrastructure.UserSession.Interfaces.Synchronization.Session;
 using MiviZo.Infrastructure.UserSession.Models;
 using MiviZo.Infrastructure.UserSession.Services;
 using MiviZo.Infrastructure.UserSession.Synchronization.Session;
+using Moq;
 
 namespace Backend.Tests.UserSession;
 
@@ -219,5 +226,18 @@ public class UserSessionTests
         }
 
         Assert.Same(session, Assert.Single(storage.CommittedSessionOperations.Last().AddOperations).OperationData);
+    }
+
+    [Fact]
+    public async Task First_viewer_of_a_map_in_a_mission_is_recorded_when_opened_here_and_when_opened_on_a_peer()
+    {
+        var manager = new MapSessionManager(Mock.Of<ISynchronizationSettingsService>(s => s.GetSynchronizationClientInfo() == new SynchronizationClientContract(null, "client", null, null, null)), Mock.Of<IEventEmitter>(), Mock.Of<IUserSessionManager>(), null);
+        var (missionId, peerMissionId, mapId, userId) = (Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid());
+
+        Assert.True(await manager.TrySetMapCurrentViewerId(SiteId, missionId, mapId, userId, false));
+        Assert.Equal([mapId], manager.GetUserMapsInViewMode(userId, missionId));
+
+        Assert.True(manager.TrySetMapCurrentViewerIdFromEvent(new MapSessionUpdateContract { SiteId = SiteId, MissionId = peerMissionId, MapId = mapId, UserId = userId }));
+        Assert.Equal([mapId], manager.GetUserMapsInViewMode(userId, peerMissionId));
     }
 }

@@ -79,10 +79,9 @@ namespace DomainServices.Security
 
         public bool TrySetMapCurrentViewerIdFromEvent(MapSessionUpdateContract contract)
         {
-            // When the mission is not yet known, AddOrUpdate stores an empty list and skips the
-            // update lambda, so the first event for a mission records nothing and this returns
-            // false.
-            var existing = missionMapUsersInfo.AddOrUpdate(contract.MissionId.Value, new List<UserMapAccessInfo>(),
+            // When the mission is not yet known, it is added with this viewer already recorded.
+            var existing = missionMapUsersInfo.AddOrUpdate(contract.MissionId.Value,
+                (keyToUpdate) => new List<UserMapAccessInfo> { new UserMapAccessInfo(contract.UserId.Value, contract.SiteId.Value) { ViewedMaps = new List<SessionMapInfo>() { new SessionMapInfo(contract.MapId.Value, contract.IsMapSupportingGeolocation) } } },
                 (keyToUpdate, currentList) =>
                 {
                     var userViewedMaps = currentList.SingleOrDefault(x => x.UserId == contract.UserId.Value);
@@ -102,7 +101,8 @@ namespace DomainServices.Security
 
         public async Task<bool> TrySetMapCurrentViewerId(Guid siteId, Guid missionId, Guid mapId, Guid userId, bool isMapSupportingGeolocation)
         {
-           var missionUsers = missionMapUsersInfo.AddOrUpdate(missionId, new List<UserMapAccessInfo>(),
+           var missionUsers = missionMapUsersInfo.AddOrUpdate(missionId,
+                (keyToUpdate) => new List<UserMapAccessInfo> { new UserMapAccessInfo(userId, siteId) { ViewedMaps = new List<SessionMapInfo>() { new SessionMapInfo(mapId, isMapSupportingGeolocation) } } },
                 (keyToUpdate, currentList) =>
                 {
                     var userViewedMaps = currentList.SingleOrDefault(x => x.UserId == userId);
@@ -371,7 +371,7 @@ namespace DomainServices.Security
         public async Task<bool> TrySetMapCurrentUserId(Guid siteId, Guid missionId, Guid mapId, Guid userId, Guid? previousUserId, bool isMapSupportingGeolocation)
         {
 
-            // Unlike the viewer setters, a new mission key here is seeded with the editor already
+            // As in the viewer setters, a new mission key here is seeded with the editor already
             // in place, so the first editor of a mission is always recorded.
             var missionUsers = missionMapUsersInfo.AddOrUpdate(missionId, 
                 (keyToUpdate) => new List<UserMapAccessInfo> { new UserMapAccessInfo(userId, siteId) { EditedMaps = new List<SessionMapInfo>() { new SessionMapInfo(mapId, isMapSupportingGeolocation, clientName) } } }, 
