@@ -9,6 +9,7 @@ using DomainServices.Contracts.Mission.CheckLists;
 using DomainServices.Contracts.Resources;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.Resources;
+using DomainServices.Interfaces.Administration.Resources.Personnel;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Synchronization;
 using Framework.DataAccess.DataContext;
@@ -68,6 +69,14 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
         var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
         var stored = await context.Set<Resource>().AsNoTracking().SingleAsync(r => r.Id == added.Id);
         Assert.Equal(("Engine South 2", "Depot South"), (stored.Name, stored.HomeStation));
+    }
+
+    [Fact]
+    public async Task Personnel_looked_up_by_an_id_that_matches_no_row_is_null()
+    {
+        using var scope = await host.NewSignedInRequest();
+
+        Assert.Null(await scope.ServiceProvider.GetRequiredService<IPersonnelService>().GetSingle(Guid.NewGuid()));
     }
 
     [Fact]

@@ -36,9 +36,9 @@ public class PersonnelService : IPersonnelService
 
     public async Task<PersonnelGridContract> GetSingle(Guid id)
     {
-        // Throws if no personnel row has this id.
+        // Null if no personnel row has this id.
         return await personnelRepository.GetMany(x => x.Id == id).Include(x => x.Symbol).Include(x => x.ResourceType)
-            .Select(resourceType => new PersonnelGridContract(resourceType)).SingleAsync();
+            .Select(resourceType => new PersonnelGridContract(resourceType)).SingleOrDefaultAsync();
     }
 
     public bool Any(Guid id)
