@@ -1,7 +1,16 @@
 using System.Linq.Expressions;
 using Common.Enums.EntityEnums;
+using DomainModel.Entitites;
 using DomainModel.Entitites.Maps;
 using DomainServices.Contracts.Common;
+using DomainServices.Contracts.Maps;
+using DomainServices.Dto.Maps.Events.Access;
+using DomainServices.Interfaces.Maps.Internal;
+using DomainServices.Interfaces.Notifiers;
+using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Internal.Events;
+using DomainServices.Security;
+using DomainServices.Services.Maps.Access;
 using DomainServices.Services.Maps.Internal;
 using Framework.DataAccess.DataContext.Repositories;
 using MockQueryable;
@@ -24,5 +33,22 @@ public class MapSubserviceTests
             .GetMissionMapsForLayersAsync(Guid.NewGuid(), Guid.NewGuid(), null, departmentId, new SortingFilterContract());
 
         Assert.Equal([shared.Id], result.Select(m => m.Id));
+    }
+}
+
+public class MapOvertakingRequestServiceTests
+{
+    [Fact]
+    public async Task Rejected_overtaking_request_is_removed_and_reported_as_done()
+    {
+        var requests = new MapOvertakingRequestsContainer();
+        var request = new MapOvertakingRequestDto(Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), Guid.NewGuid(), DateTime.UtcNow.AddMinutes(1), false);
+        requests.TryAdd(request.MapId, request);
+        var maps = Mock.Of<IMapSubservice>(m => m.GetMapPropertiesAsync(request.MapId, false) == Task.FromResult(new MapPropertiesDto(new Map { Id = request.MapId, Name = "Harbour", Mission = new() })));
+        var service = new MapOvertakingRequestService(Mock.Of<ISynchronizationSettingsService>(), Mock.Of<IEventEmitter>(), Mock.Of<IMapSessionManager>(), requests,
+            Mock.Of<IMapClientNotifier>(), Mock.Of<IMissionMapClientNotifier>(), null, Mock.Of<IRepository<User>>(), maps);
+
+        Assert.True(await service.TryRejectRequestAsync(request.MapId, request.RequestedUserId));
+        Assert.False(requests.TryGetValue(request.MapId, out _));
     }
 }

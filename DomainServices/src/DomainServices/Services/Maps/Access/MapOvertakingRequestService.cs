@@ -285,9 +285,7 @@ public class MapOvertakingRequestService : IMapOvertakingRequestService
         }
 
 
-        // The method returns false even when the rejection went through, so callers cannot use the
-        // result to detect success.
-        return false;
+        return true;
     }
 
     public async Task<bool> TryRejectRequestAsyncFromEvent(MapOvertakingRequestContract contract)
