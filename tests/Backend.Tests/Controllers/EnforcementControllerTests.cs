@@ -2,12 +2,24 @@ using Backend.Tests.RestApi;
 using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
+using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Enforcement;
+using DomainServices.Interfaces.Administration.Users;
+using DomainServices.Security.Roles;
 using Framework.DataAccess.DataContext;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Mvc.ActionConstraints;
+using Microsoft.AspNetCore.Mvc.Controllers;
+using Microsoft.AspNetCore.Mvc.Filters;
+using Microsoft.AspNetCore.Mvc.Infrastructure;
+using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
+using MiviZo.Attributes.Authorization;
 using MiviZo.Controllers.Mission;
+using MiviZo.Controllers.Missions;
+using MiviZo.Infrastructure.UserSession.Contracts;
 using static Common.Consts;
 
 namespace Backend.Tests.Controllers;
@@ -33,5 +45,52 @@ public class EnforcementControllerTests(RestApiHostFixture host)
 
         var result = (OperationResultContract)Assert.IsType<OkObjectResult>(edited).Value;
         Assert.True(result.Success, result.Message);
+    }
+
+    /// <summary>
+    /// The rights filters that MVC puts on the controller's action (its route and method), run for the request's user.
+    /// </summary>
+    private IActionResult Authorize(IServiceScope scope, string method, string route)
+    {
+        var action = host.WebHost.Services.GetRequiredService<IActionDescriptorCollectionProvider>().ActionDescriptors.Items.OfType<ControllerActionDescriptor>()
+            .Single(a => a.AttributeRouteInfo.Template == "api/missions/enforcement/" + route && a.ActionConstraints.OfType<HttpMethodActionConstraint>().Single().HttpMethods.Contains(method));
+        var filters = action.FilterDescriptors.Select(f => f.Filter).ToList();
+        var context = new AuthorizationFilterContext(new ActionContext(scope.ServiceProvider.GetRequiredService<IHttpContextAccessor>().HttpContext, new RouteData(), action), filters);
+        foreach (var filter in filters.OfType<HasAnyActiveRightAttribute>())
+        {
+            filter.OnAuthorization(context);
+        }
+
+        return context.Result;
+    }
+
+    [Fact]
+    public async Task A_role_that_may_only_read_the_mission_sees_the_assigned_resources_but_assigns_none()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, DateCreated = DateTime.UtcNow };
+        var role = new Role { Id = Guid.NewGuid(), Name = "Reader " + tag, SiteId = host.SiteId, MissionRights = 1 };
+        using (var admin = await host.NewSignedInRequest())
+        {
+            var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+            context.AddRange(mission, role,
+                new OrganogramArea { MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Dispatch, Name = "Leitstelle" },
+                new OrganogramArea { MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Command, Name = "Einsatzleitung" });
+            await context.SaveChangesAsync();
+            await admin.ServiceProvider.GetRequiredService<IRoleConfigurationManager>().RefreshRoleConfigurations(notifyClients: false);
+            await admin.ServiceProvider.GetRequiredService<IUserService>().Add(new UserFormInputContract
+            {
+                Initials = "R" + tag, Name = "Reader", Password = "Reader-1", IsPasswordChanged = true, TypeOfUserEnum = TypeOfUserEnum.Administrator,
+                Roles = [new RoleInputContract { Id = role.Id, IsSelected = true, IsMain = true }],
+            });
+        }
+
+        using var scope = host.NewRequest();
+        using var user = await host.NewSignedInRequest(await host.SignIn(scope, "Reader-1", "R" + tag));
+        // The role (Mission_Read only) becomes active as the mission opens in it; the reply then reads the licence's features, and there is none.
+        await Assert.ThrowsAsync<NullReferenceException>(() => ActivatorUtilities.CreateInstance<MissionsController>(user.ServiceProvider).Post(new OpenMissionContract { MissionId = mission.Id, RolesIds = [role.Id] }));
+
+        Assert.Null(Authorize(user, "GET", "{id:Guid}/resources"));
+        Assert.IsType<ForbidResult>(Authorize(user, "POST", "{id:Guid}/resources"));
     }
 }

@@ -244,7 +244,7 @@ namespace MiviZo.Controllers.Mission
         /// AssignResource
         /// </summary>
         [HttpPost("{id:Guid}/resources")]
-        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Write)]
         public async Task<IActionResult> AssignResourceToOrganogramArea(Guid id, [FromBody] AssignResourceToOrganogramContract assignResourceToOrganogramContract)
         {
             return Ok(await enforcementService.AssignResourceToOrganogramItem(id, assignResourceToOrganogramContract.ResourceId));
