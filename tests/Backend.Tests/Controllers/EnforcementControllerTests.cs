@@ -65,7 +65,7 @@ public class EnforcementControllerTests(RestApiHostFixture host)
     }
 
     [Fact]
-    public async Task A_role_that_may_only_read_the_mission_sees_the_assigned_resources_but_assigns_none()
+    public async Task A_role_that_may_only_read_the_mission_sees_the_assigned_resources_and_map_areas_but_assigns_none()
     {
         var tag = Guid.NewGuid().ToString("N")[..6];
         var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, DateCreated = DateTime.UtcNow };
@@ -87,10 +87,13 @@ public class EnforcementControllerTests(RestApiHostFixture host)
 
         using var scope = host.NewRequest();
         using var user = await host.NewSignedInRequest(await host.SignIn(scope, "Reader-1", "R" + tag));
+        // Without a role opened, the user may not read the mission's areas, on the map either.
+        Assert.IsType<ForbidResult>(Authorize(user, "GET", "for-map-single"));
         // The role (Mission_Read only) becomes active as the mission opens in it; the reply then reads the licence's features, and there is none.
         await Assert.ThrowsAsync<NullReferenceException>(() => ActivatorUtilities.CreateInstance<MissionsController>(user.ServiceProvider).Post(new OpenMissionContract { MissionId = mission.Id, RolesIds = [role.Id] }));
 
         Assert.Null(Authorize(user, "GET", "{id:Guid}/resources"));
+        Assert.Null(Authorize(user, "GET", "for-map-single"));
         Assert.IsType<ForbidResult>(Authorize(user, "POST", "{id:Guid}/resources"));
     }
 }

@@ -385,6 +385,7 @@ namespace MiviZo.Controllers.Mission
         /// GetForMap
         /// </summary>
         [HttpGet("for-map-single")]
+        [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
         public async Task<IActionResult> GetForMap([FromQuery] Guid missionId, [FromQuery] Guid organogramAreaId)
         {
             return Ok(await enforcementService.GetEnforcementForMap(missionId,organogramAreaId));
