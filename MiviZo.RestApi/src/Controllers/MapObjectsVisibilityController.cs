@@ -39,7 +39,7 @@ namespace MiviZo.RestApi.Controllers
         [SwaggerResponse(StatusCodes.Status500InternalServerError, type: typeof(ServerErrorResult))]
         public async Task<DomainServices.Contracts.Common.OperationResultContract> Update(DomainServices.Contracts.Maps.Events.MapObjectItemsContract contract, Guid mapId, Guid missionId)
         {
-            return await service.UpdateObjectsVisibility(contract, mapId);
+            return await service.UpdateObjectsVisibility(contract, mapId, missionId);
         }
 
         [Authorize]

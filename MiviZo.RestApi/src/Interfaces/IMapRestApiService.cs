@@ -49,9 +49,9 @@ namespace MiviZo.RestApi.Interfaces
         public Task<OperationResultContract> CancelTakeover(Guid missionId, Guid mapId);
         public Task<OperationResultContract> UpdateMapNames(MapNameRestApiContract contract, Guid mapId, Guid missionId);
         /// <summary>
-        /// Takes no mission identifier, unlike the matching get, which is mission-scoped.
+        /// Refuses a map that is not in the given mission.
         /// </summary>
-        public Task<OperationResultContract> UpdateObjectsVisibility(MapObjectItemsContract mapObjectItemsContract, Guid mapId);
+        public Task<OperationResultContract> UpdateObjectsVisibility(MapObjectItemsContract mapObjectItemsContract, Guid mapId, Guid missionId);
         public Task<MapObjectItemsContract> GetObjectsVisibility(Guid mapId, Guid missionId);
         public Task<AddOperationResultContract> AddBookmark(Guid mapId, MapBookmarkRestApiContract mapBookmarkRestApiContract);
         public Task<OperationResultContract> UpdateBookmark(Guid mapId, Guid bookmarkId, MapBookmarkRestApiContract mapBookmarkRestApiContract);

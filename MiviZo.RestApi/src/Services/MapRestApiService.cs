@@ -346,8 +346,13 @@ namespace MiviZo.RestApi.Services
             return await mapObjectsVisibilityService.GetMapObjectItems(mapId, missionId);
         }
 
-        public async Task<OperationResultContract> UpdateObjectsVisibility(MapObjectItemsContract mapObjectItemsContract, Guid mapId)
+        public async Task<OperationResultContract> UpdateObjectsVisibility(MapObjectItemsContract mapObjectItemsContract, Guid mapId, Guid missionId)
         {
+            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            {
+                return new OperationResultContract(false, "Map not found in mission");
+            }
+
             // Only the visibility options go into the event JSON; ClientId is kept as a separate
             // field of the event.
             var mapLayerEventContract = new MapLayerEventContract

@@ -3,6 +3,8 @@ using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Maps;
 using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Maps.Events;
+using Common.Exceptions;
 using Framework.DataAccess.DataContext;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -16,7 +18,7 @@ using static Common.Consts;
 namespace Backend.Tests.RestApi;
 
 /// <summary>
-/// Message favourites, no-mission messages, map bookmarks and AWARE mappings through their REST
+/// Message favourites, no-mission messages, map bookmarks, map object visibility and AWARE mappings through their REST
 /// controllers, resolved from the program's container behind the licence filter.
 /// </summary>
 [Collection(RestApiHostCollection.Name)]
@@ -98,6 +100,26 @@ public class MessageBookmarkAndAwareControllerTests(RestApiHostFixture host)
 
         var bookmarks = await controller.GetAllBookmark(map.Id, mission.Id);
         Assert.Equal(new[] { "Brandstelle", "Sammelplatz", "Wache Nord" }, bookmarks.Select(b => b.Name));
+    }
+
+    [Fact]
+    public async Task Object_visibility_of_a_map_is_not_saved_under_another_mission()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var other = await StoreMission(scope);
+        var map = new Map { Id = Guid.NewGuid(), MissionId = mission.Id, Name = "Lagekarte" };
+        var context = Context(scope);
+        context.Maps.Add(map);
+        await context.SaveChangesAsync();
+        var controller = ActivatorUtilities.CreateInstance<MapObjectsVisibilityController>(scope.ServiceProvider);
+        var contract = new MapObjectItemsContract { ClientId = Guid.NewGuid(), ObjectVisibilityOptions = [] };
+
+        var refused = await controller.Update(contract, map.Id, other.Id);
+
+        Assert.Equal((false, "Map not found in mission"), (refused.Success, refused.Message));
+        // Under its own mission the map goes on to its editing rights, which read the licence, and there is none.
+        await Assert.ThrowsAsync<ForbiddenOperationException>(() => controller.Update(contract, map.Id, mission.Id));
     }
 
     [Fact]
