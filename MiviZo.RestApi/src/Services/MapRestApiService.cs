@@ -504,18 +504,33 @@ namespace MiviZo.RestApi.Services
         /// </summary>
         public async Task<OperationResultContract> AddArcGisPortalLayer(Guid mapId, Guid missionId, MapArcgisPortalLayerRestApiContract contract)
         {
+            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            {
+                return new OperationResultContract(false, "Map not found in mission");
+            }
+
             var mapEvent = CreateMapLayerEventContract(contract, MapEventType.Add, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
 
         public async Task<OperationResultContract> UpdateArcGisPortalLayer(Guid mapId, Guid missionId, MapArcgisPortalLayerRestApiContract contract)
         {
+            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            {
+                return new OperationResultContract(false, "Map not found in mission");
+            }
+
             var mapEvent = CreateMapLayerEventContract(contract, MapEventType.Update, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }
 
         public async Task<OperationResultContract> DeleteArcGisPortalLayer(Guid mapId, Guid missionId, Guid clientId)
         {
+            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            {
+                return new OperationResultContract(false, "Map not found in mission");
+            }
+
             var mapEvent = CreateDeleteLayerEventContract(clientId, mapId);
             return await mapEventFacade.AddEventAsync(mapEvent);
         }

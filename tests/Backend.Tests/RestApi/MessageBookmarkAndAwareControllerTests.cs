@@ -9,6 +9,7 @@ using Framework.DataAccess.DataContext;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.RestApi.Contracts.Maps;
+using MiviZo.RestApi.Contracts.Maps.Layer;
 using MiviZo.RestApi.Contracts.Message;
 using MiviZo.RestApi.Contracts.Resource;
 using MiviZo.RestApi.Controllers;
@@ -103,7 +104,7 @@ public class MessageBookmarkAndAwareControllerTests(RestApiHostFixture host)
     }
 
     [Fact]
-    public async Task Object_visibility_of_a_map_is_not_saved_under_another_mission()
+    public async Task Object_visibility_and_portal_layers_of_a_map_are_not_saved_under_another_mission()
     {
         using var scope = await host.NewSignedInRequest();
         var mission = await StoreMission(scope);
@@ -120,6 +121,12 @@ public class MessageBookmarkAndAwareControllerTests(RestApiHostFixture host)
         Assert.Equal((false, "Map not found in mission"), (refused.Success, refused.Message));
         // Under its own mission the map goes on to its editing rights, which read the licence, and there is none.
         await Assert.ThrowsAsync<ForbiddenOperationException>(() => controller.Update(contract, map.Id, mission.Id));
+
+        var layers = ActivatorUtilities.CreateInstance<MapLayerController>(scope.ServiceProvider);
+        var layer = new MapArcgisPortalLayerRestApiContract { ClientId = Guid.NewGuid(), PortalId = "portal-item-1", Type = "feature" };
+        var refusedLayer = await layers.AddArcGisPortalLayer(layer, map.Id, other.Id);
+        Assert.Equal((false, "Map not found in mission"), (refusedLayer.Success, refusedLayer.Message));
+        await Assert.ThrowsAsync<ForbiddenOperationException>(() => layers.AddArcGisPortalLayer(layer, map.Id, mission.Id));
     }
 
     [Fact]
