@@ -7,6 +7,7 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Enforcement;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Security.Roles;
+using DomainServices.Security.Sessions;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -68,12 +69,13 @@ public class EnforcementControllerTests(RestApiHostFixture host)
     public async Task A_role_that_may_only_read_the_mission_sees_the_assigned_resources_and_map_areas_but_assigns_none()
     {
         var tag = Guid.NewGuid().ToString("N")[..6];
-        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, DateCreated = DateTime.UtcNow };
+        var station = new DepartmentStation { Id = Guid.NewGuid(), Name = "Reader station " + tag, Abbreviation = "R" + tag };
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, DateCreated = DateTime.UtcNow, MainDepartmentStationId = station.Id };
         var role = new Role { Id = Guid.NewGuid(), Name = "Reader " + tag, SiteId = host.SiteId, MissionRights = 1 };
         using (var admin = await host.NewSignedInRequest())
         {
             var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
-            context.AddRange(mission, role,
+            context.AddRange(mission, station, role, new RoleDepartmentStation { RoleId = role.Id, DepartmentStationId = station.Id },
                 new OrganogramArea { MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Dispatch, Name = "Leitstelle" },
                 new OrganogramArea { MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Command, Name = "Einsatzleitung" });
             await context.SaveChangesAsync();
@@ -87,6 +89,8 @@ public class EnforcementControllerTests(RestApiHostFixture host)
 
         using var scope = host.NewRequest();
         using var user = await host.NewSignedInRequest(await host.SignIn(scope, "Reader-1", "R" + tag));
+        // In a department of its own, as the mission: the users without one share their open missions and roles with the earlier tests.
+        await user.ServiceProvider.GetRequiredService<IUserSessionManager>().OverrideCurrentDepartmentId(station.Id);
         // Without a role opened, the user may not read the mission's areas, on the map either.
         Assert.IsType<ForbidResult>(Authorize(user, "GET", "for-map-single"));
         // The role (Mission_Read only) becomes active as the mission opens in it; the reply then reads the licence's features, and there is none.
