@@ -80,6 +80,11 @@ namespace DomainServices.Services.Synchronization.Internal
             _prefetchCount = serviceProvider.GetRequiredService<IConfiguration>().GetValue<int>("RabbitMQPrefetchCount");
         }
 
+        /// <summary>
+        /// Over wss the broker's certificate is accepted only when it validates without errors.
+        /// </summary>
+        private static bool IsBrokerCertificateValid(object sender, X509Certificate certificate, X509Chain chain, SslPolicyErrors errors) => errors == SslPolicyErrors.None;
+
         private void SetState(ConnectionState s) => Interlocked.Exchange(ref _state, (int)s);
         private bool TryTransition(ConnectionState from, ConnectionState to) => Interlocked.CompareExchange(ref _state, (int)to, (int)from) == (int)from;
 
@@ -111,14 +116,14 @@ namespace DomainServices.Services.Synchronization.Internal
                 {
                     tempSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     tempSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
-                    tempSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
+                    tempSocket.SslConfiguration.ServerCertificateValidationCallback = IsBrokerCertificateValid;
                     tempSocket.SslConfiguration.ClientCertificates.Add(new X509Certificate2(settings.SslCertificatePath!, settings.SslCertificatePassword));
                 }
                 else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     tempSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     tempSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
-                    tempSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
+                    tempSocket.SslConfiguration.ServerCertificateValidationCallback = IsBrokerCertificateValid;
                 }
                 else
                 {
@@ -239,14 +244,14 @@ namespace DomainServices.Services.Synchronization.Internal
                 {
                     _webSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     _webSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
-                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
+                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = IsBrokerCertificateValid;
                     _webSocket.SslConfiguration.ClientCertificates.Add(new X509Certificate2(settings.SslCertificatePath!, settings.SslCertificatePassword));
                 }
                 else if (settings.ConnectionEncryptionMode == ConnectionEncryptionModeEnum.ServerCertificate)
                 {
                     _webSocket = new WebSocket($"wss://{settings.Url}:{settings.SslPort}{settings.VirtualHost}", Array.Empty<string>());
                     _webSocket.SslConfiguration.EnabledSslProtocols = SslProtocols.Tls12 | SslProtocols.Tls13;
-                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = (sender, certificate, chain, errors) => errors == SslPolicyErrors.None;
+                    _webSocket.SslConfiguration.ServerCertificateValidationCallback = IsBrokerCertificateValid;
                 }
                 else
                 {
