@@ -348,7 +348,7 @@ namespace MiviZo.RestApi.Services
 
         public async Task<OperationResultContract> UpdateObjectsVisibility(MapObjectItemsContract mapObjectItemsContract, Guid mapId, Guid missionId)
         {
-            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            if (!await IsMapInMission(mapId, missionId))
             {
                 return new OperationResultContract(false, "Map not found in mission");
             }
@@ -383,6 +383,11 @@ namespace MiviZo.RestApi.Services
 
             return result;
         }
+
+        /// <summary>
+        /// The writes under a mission's route take only a map of that mission.
+        /// </summary>
+        private Task<bool> IsMapInMission(Guid mapId, Guid missionId) => mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId);
 
         /// <summary>
         /// Converts by a JSON round-trip, which copies every property whose name matches between
@@ -504,7 +509,7 @@ namespace MiviZo.RestApi.Services
         /// </summary>
         public async Task<OperationResultContract> AddArcGisPortalLayer(Guid mapId, Guid missionId, MapArcgisPortalLayerRestApiContract contract)
         {
-            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            if (!await IsMapInMission(mapId, missionId))
             {
                 return new OperationResultContract(false, "Map not found in mission");
             }
@@ -515,7 +520,7 @@ namespace MiviZo.RestApi.Services
 
         public async Task<OperationResultContract> UpdateArcGisPortalLayer(Guid mapId, Guid missionId, MapArcgisPortalLayerRestApiContract contract)
         {
-            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            if (!await IsMapInMission(mapId, missionId))
             {
                 return new OperationResultContract(false, "Map not found in mission");
             }
@@ -526,7 +531,7 @@ namespace MiviZo.RestApi.Services
 
         public async Task<OperationResultContract> DeleteArcGisPortalLayer(Guid mapId, Guid missionId, Guid clientId)
         {
-            if (!await mapRepository.AnyAsync(o => o.Id == mapId && o.MissionId == missionId))
+            if (!await IsMapInMission(mapId, missionId))
             {
                 return new OperationResultContract(false, "Map not found in mission");
             }
