@@ -15,11 +15,13 @@ using DomainServices.Interfaces.Administration.AlarmKeywords;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Routing;
 using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
 using MiviZo;
 using MiviZo.Controllers.Admin;
 using MiviZo.Services.Application;
 using Moq;
 using Npgsql;
+using Services.Application;
 
 namespace Backend.Tests.Host;
 
@@ -225,6 +227,31 @@ public class HostStartTests(HostFixture host)
 
         var links = host.WebHost.Services.GetRequiredService<LinkGenerator>();
         Assert.Equal($"/api/admin/alarm-keywords/{id}", links.GetPathByRouteValues(created.RouteName, created.RouteValues));
+    }
+
+    [Fact]
+    public async Task Startup_import_file_that_does_not_import_is_moved_aside_and_the_client_is_not_marked_active()
+    {
+        var lifetime = new Mock<IHostApplicationLifetime>();
+        var control = new HostControl(host.WebHost.Services, lifetime.Object);
+        var file = Path.Combine(control.StartupImportCxdfFilePath, $"broken_{Guid.NewGuid():N}.cxdf");
+        await File.WriteAllTextAsync(file, "not an export");
+        try
+        {
+            await control.PreAppStartupAsync(default);
+            Assert.True(File.Exists(file + ".error"));
+        }
+        finally
+        {
+            File.Delete(file);
+            File.Delete(file + ".error");
+        }
+
+        await using var connection = new NpgsqlConnection(host.WebHost.Services.GetRequiredService<Common.Interfaces.IConnectionStringConfiguration>().CoreEntitiesContext);
+        await connection.OpenAsync();
+        await using var state = new NpgsqlCommand("SELECT \"ClientState\" FROM \"SynchronizationClient\"", connection);
+        Assert.Equal((int)Enums.ClientDataBaseState.ErrorResettingDataBase, (int)await state.ExecuteScalarAsync());
+        lifetime.Verify(l => l.StopApplication());
     }
 
     private sealed class LoginReply

@@ -212,12 +212,15 @@ public sealed class HostControl : IHostControl
         {
             logger.Info("Starting import.");
 
+            var state = ClientDataBaseState.Active;
             foreach (var file in files)
             {
                 var ok = await ImportCxdfAsync(scope, file, ct);
 
                 if (ok && File.Exists(file))
                     File.Delete(file);
+                else if (!ok)
+                    state = ClientDataBaseState.ErrorResettingDataBase;
             }
 
             logger.Info("import finished.");
@@ -225,7 +228,7 @@ public sealed class HostControl : IHostControl
             var client = synchronizationClientRepository.GetFirstOrDefault();
             if (client is not null)
             {
-                client.ClientState = ClientDataBaseState.Active;
+                client.ClientState = state;
                 await synchronizationClientRepository.UpdateAsync(client);
             }
             else
@@ -233,7 +236,7 @@ public sealed class HostControl : IHostControl
                 await synchronizationClientRepository.AddAsync(new SynchronizationClient
                 {
                     LastSynchronizedGlobalEventId = null,
-                    ClientState = ClientDataBaseState.Active,
+                    ClientState = state,
                     State = SynchronizationClientStateEnum.NoSynchronization,
                 });
             }
@@ -241,7 +244,7 @@ public sealed class HostControl : IHostControl
             var contract = new ResetClientDataBaseContract
             {
                 ClientName = clientInfo.ClientName,
-                State = ClientDataBaseState.Active
+                State = state
             };
 
             await EmitStartInitialSyncAsync(eventEmitter, SitesIds.CommandxSiteId, clientInfo.ClientName, contract);
