@@ -197,7 +197,9 @@ public partial class MaterialNotificationService : IMaterialNotificationService
                         // department stats are pushed again with empty base stats so only database
                         // totals are sent.
                         materialRequest.ViewDate = DateTime.UtcNow;
-            materialRequest.ViewedBy = user;            await UpdateMaterialOrderStatsAndNotify(new(), materialRequest.DepartmentId);
+            materialRequest.ViewedBy = user;
+            await materialRequestRepository.UpdateAsync(materialRequest);
+            await UpdateMaterialOrderStatsAndNotify(new(), materialRequest.DepartmentId);
 
                         await activityEventPublisher.Publish(new MaterialRequestActivityBuilder(NumberPerspective.GetFirstPerspective(inReviewNumberPerspectives))
                 .AddMaterialRequestReview(materialRequest,
