@@ -1,8 +1,17 @@
 using Common.Enums.EntityEnums;
+using DomainModel.Entitites.Messages;
+using DomainServices.Dto.Messages;
 using DomainServices.Dto.Messages.Process;
 using DomainServices.Dto.Messages.Receivers;
 using DomainServices.Services.Messages.Internal.MessageBuilding;
+using DomainServices.Interfaces.Synchronization.Messages;
+using DomainServices.Notifications;
+using DomainServices.Services.Messages.Internal;
 using DomainServices.Services.Messages.Internal.MessageBuilding.Definitions;
+using DomainServices.Services.Messages.Synchronization;
+using Framework.DataAccess.DataContext.Repositories;
+using MediatR;
+using Moq;
 
 namespace Backend.Tests.DomainServicesRules;
 
@@ -72,5 +81,25 @@ public class MessageBuilderTests
     public void Message_text_must_not_be_blank()
     {
         Assert.Throws<ArgumentException>(() => new MessageTextDefinition("  "));
+    }
+}
+
+public class MessageMarkerSubserviceTests
+{
+    [Fact]
+    public async Task Marker_of_a_message_not_sent_yet_is_published_without_a_send_date()
+    {
+        var message = new Message { Id = Guid.NewGuid(), MissionId = Guid.NewGuid(), SiteId = Guid.NewGuid(), Status = MessageStatusEnum.ToSend, Text = "Planned" };
+        var messages = new Mock<IRepository<Message>>();
+        messages.Setup(r => r.GetSingleByIdAsync(message.Id, It.IsAny<string[]>())).ReturnsAsync(message);
+        var mediator = new Mock<IMediator>();
+        var synchronization = Mock.Of<IMessageSynchronizationContextProvider>(p => p.GetContext(true) == new MessageSynchronizationContext(null, null));
+
+        await new MessageMarkerSubservice(null, messages.Object, mediator.Object, synchronization, null)
+            .UpdateMarkerAsync(new UpdateMessageMarkerDto { Id = message.Id, MapLatitude = 50.1, MapLongitude = 14.4 }, updateHistory: false);
+
+        var updated = Assert.IsType<MessageMarkerUpdated>(Assert.Single(mediator.Invocations).Arguments[0]);
+        Assert.Equal(message.Id, updated.MessageId);
+        Assert.Null(updated.DateSent);
     }
 }

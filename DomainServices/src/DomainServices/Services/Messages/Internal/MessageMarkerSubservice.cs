@@ -147,8 +147,8 @@ internal class MessageMarkerSubservice : BaseMarkerSubservice<Message, MessageMa
     }
 
     /// <summary>
-    /// Dereferences coordinates and DateSent without checks, so it must only be used for messages
-    /// that have a position and a send date.
+    /// Dereferences coordinates without checks, so it must only be used for messages that have a
+    /// position; a message not sent yet goes out without a send date.
     /// </summary>
     protected override Task<INotification> CreateMarkerUpdatedNotification(Message entity)
     {
@@ -163,7 +163,7 @@ internal class MessageMarkerSubservice : BaseMarkerSubservice<Message, MessageMa
             SenderName = entity.Sender?.Text ?? string.Empty,
             Links = entity.MapLinks,
             ReceiverNames = !string.IsNullOrEmpty(entity.Receiver?.Text) ? new[] { entity.Receiver!.Text }.AsEnumerable() : Enumerable.Empty<string>(),
-            DateSent = entity.DateSent!.Value,
+            DateSent = entity.DateSent,
             MessageNumber = entity.GlobalNumber ?? entity.LocalNumber,
             MessageTypeName = entity?.MessageType?.Name ?? "",
             MessageSubTypeName = entity?.MessageSubType?.Name ?? "",
