@@ -8,8 +8,11 @@ using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Contracts.Synchronization.Events;
+using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Security.Sessions;
+using DomainServices.Services.Messages.Synchronization;
+using DomainServices.Services.MissionServices.Messages;
 using DomainServices.Services.Synchronization.Creators;
 using Framework.DataAccess.DataContext.Repositories;
 using MockQueryable;
@@ -101,5 +104,21 @@ public class SynchronizationEventCreationTests
         await subservice.PublishStoredEvents();
 
         Assert.Equal([SynchronizationEventType.County_Create, SynchronizationEventType.County_Edit], emitted);
+    }
+
+    [Fact]
+    public async Task Video_documentation_sent_in_a_mission_is_published_under_its_own_event_type()
+    {
+        var context = new MessageSynchronizationContext(null, null);
+        context.AddCreationInformation(Guid.NewGuid(), DateTime.UtcNow, typeof(global::DomainModel.Entitites.Messages.Message), Guid.NewGuid(), MissionId);
+        var emitted = new List<SynchronizationEventType>();
+        var emitter = new Mock<ISynchronizationEventEmitterService>();
+        emitter.Setup(e => e.EmitEvent(It.IsAny<BaseSynchronizationEvent>(), It.IsAny<bool>()))
+            .Callback((BaseSynchronizationEvent e, bool _) => emitted.Add(e.EventType)).Returns(Task.CompletedTask);
+        var subservice = new MessageSynchronizationSubservice(null, emitter.Object, Mock.Of<IMessageSynchronizationContextProvider>(p => p.GetContext(true) == context), null);
+
+        await subservice.PublishSendVideoDokumentationEvent(new Contracts.Messages.SendVideoDokumentationMessageContract { MissionId = MissionId, Text = "Clip" });
+
+        Assert.Equal([SynchronizationEventType.Mission_Message_SendVideoDokumentation], emitted);
     }
 }

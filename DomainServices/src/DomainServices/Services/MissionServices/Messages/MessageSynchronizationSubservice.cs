@@ -351,9 +351,7 @@ internal class MessageSynchronizationSubservice : IMessageSynchronizationSubserv
     {
         var context = messageSynchronizationContextProvider.GetContext();
         var contract = new SynchronizationMessageContract<SendVideoDokumentationMessageContract>(sendContract, context.GetInformation());
-        // This publishes under the SendDispatchNote event type, the same type used by
-        // PublishSendDispatchNoteEvent.
-        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendDispatchNote, context, contract);
+        await EmitEventIfNecessary(SynchronizationEventType.Mission_Message_SendVideoDokumentation, context, contract);
     }
 
     /// <summary>
