@@ -4,6 +4,8 @@ using DomainModel.Entitites;
 using DomainModel.Entitites.Maps;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Maps;
+using DomainServices.Contracts.Maps.Events;
+using DomainServices.Dto.Maps.Events;
 using DomainServices.Dto.Maps.Events.Access;
 using DomainServices.Interfaces.Maps.Internal;
 using DomainServices.Interfaces.Notifiers;
@@ -12,6 +14,7 @@ using DomainServices.Interfaces.Synchronization.Internal.Events;
 using DomainServices.Security;
 using DomainServices.Services.Maps.Access;
 using DomainServices.Services.Maps.Internal;
+using DomainServices.Services.Maps.State.Transitions;
 using Framework.DataAccess.DataContext.Repositories;
 using MockQueryable;
 using Moq;
@@ -50,5 +53,19 @@ public class MapOvertakingRequestServiceTests
 
         Assert.True(await service.TryRejectRequestAsync(request.MapId, request.RequestedUserId));
         Assert.False(requests.TryGetValue(request.MapId, out _));
+    }
+}
+
+public class MapLayerEventTransitionSubserviceTests
+{
+    [Fact]
+    public void Ordinary_layer_may_be_changed_again_or_deleted_after_a_change_but_not_changed_after_a_delete()
+    {
+        var layer = new MapLayerEventDto(new MapLayerEventContract { MapId = Guid.NewGuid(), ClientId = Guid.NewGuid(), LayerType = MapLayerType.UserLayer });
+        var rules = new MapLayerEventTransitionSubservice();
+
+        Assert.True(rules.IsTransitionAllowed(MapEventType.Update, MapEventType.Update, layer));
+        Assert.True(rules.IsTransitionAllowed(MapEventType.Update, MapEventType.Remove, layer));
+        Assert.False(rules.IsTransitionAllowed(MapEventType.Remove, MapEventType.Update, layer));
     }
 }

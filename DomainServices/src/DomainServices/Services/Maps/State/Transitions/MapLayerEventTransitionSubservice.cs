@@ -49,9 +49,8 @@ namespace DomainServices.Services.Maps.State.Transitions
         }
 
         /// <summary>
-        /// Default layers: created, then changed or deleted. After a delete, changed is still
-        /// allowed and delete may repeat. After changed, only created is allowed, so a second
-        /// change or a delete needs a create first.
+        /// Default layers: created, then changed any number of times, then deleted. After a
+        /// delete, delete may repeat and the layer may be created again.
         /// </summary>
         private static bool CheckDefault(MapEventType? fromEventType, MapEventType toEventType)
         {
@@ -64,10 +63,11 @@ namespace DomainServices.Services.Maps.State.Transitions
 
             fsm.Configure(MapEventType.Remove)
                 .PermitReentry(MapEventType.Remove)
-                .Permit(MapEventType.Update, MapEventType.Update);
+                .Permit(MapEventType.Add, MapEventType.Add);
 
             fsm.Configure(MapEventType.Update)
-                .Permit(MapEventType.Add, MapEventType.Add);
+                .PermitReentry(MapEventType.Update)
+                .Permit(MapEventType.Remove, MapEventType.Remove);
             return fsm.CanFire(toEventType);
         }
     }
