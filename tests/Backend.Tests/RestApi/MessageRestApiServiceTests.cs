@@ -1,8 +1,10 @@
 using static Common.Consts;
+using Common.Enums;
 using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
+using DomainServices.Services.Messages.Querying;
 using Framework.DataAccess.DataContext;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.RestApi.FilterModels;
@@ -55,5 +57,20 @@ public class MessageRestApiServiceTests(RestApiHostFixture host)
 
         Assert.Equal(2, sent.Count);
         Assert.Equal("Status " + MessageStatusEnum.Open, Assert.Single(notSent).Text);
+    }
+}
+
+public class ExternalMessageQueryingServiceTests
+{
+    [Fact]
+    public async Task Not_viewed_filter_keeps_only_the_outside_messages_the_receiver_has_not_viewed()
+    {
+        Message External(MessageViewStatusEnum viewStatus) => new() { Id = Guid.NewGuid(), Category = MessageCategoryEnum.ExternalMessage, Status = MessageStatusEnum.Open, Text = "Mail", ViewStatus = viewStatus, Receiver = new MessageReceiver { Text = "Ops" } };
+        Message[] messages = [External(MessageViewStatusEnum.ViewedByReceiver), External(MessageViewStatusEnum.None)];
+
+        var predicate = await new ExternalMessageQueryingService(null, null, null, null, null, null, null, null, null, null, null, null, null, null)
+            .CreatePredicate(null, string.Empty, null, IncomingMessageStatusFilterEnum.NotViewed, false, true);
+
+        Assert.Equal([messages[1].Id], messages.Where(predicate.Compile()).Select(m => m.Id));
     }
 }

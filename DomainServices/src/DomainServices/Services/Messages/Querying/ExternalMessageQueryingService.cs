@@ -126,10 +126,11 @@ internal class ExternalMessageQueryingService : BaseMessageQueryingService, IExt
 		// later narrow this further to External.
 		resultPredicate = resultPredicate.And(message => IncomingMessageQueryingService.IncomingMessageCategories.Contains(message.Category));
 
-		// Other filter values add no status condition. For Deleted, the condition keeps only
-		// messages that are not marked as deleted.
+		// Other filter values add no status condition. For NotViewed and Deleted, the condition
+		// keeps only messages that the receiver has not viewed.
 		switch(messageStatusFilter)
 		{
+			case IncomingMessageStatusFilterEnum.NotViewed:
 			case IncomingMessageStatusFilterEnum.Deleted:
 				resultPredicate = resultPredicate.And(message => !message.ViewStatus.HasFlag(MessageViewStatusEnum.ViewedByReceiver));
 				break;
