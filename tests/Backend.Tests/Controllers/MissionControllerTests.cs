@@ -10,6 +10,8 @@ using DomainServices.Dto.Missions;
 using DomainServices.Dto.Templates;
 using DomainServices.Interfaces.Missions;
 using DomainServices.Interfaces.Templates.Mission;
+using DomainServices.Settings.AppSettings;
+using DomainServices.Settings.AppSettings.Types;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.EntityFrameworkCore;
@@ -113,5 +115,29 @@ public class MissionControllerTests(RestApiHostFixture host)
 
         Assert.True(edited.Success, edited.Message);
         Assert.Equal(120, (await Context(scope).Mission.AsNoTracking().SingleAsync(m => m.Id == mission.Id)).MaxTimeFireInMinutes);
+    }
+
+    [Fact]
+    public async Task Count_based_els_cleanup_deletes_the_oldest_untaken_missions_beyond_the_limit()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = Context(scope);
+        var stale = NewMission("Stale alarm", MissionCategoryEnum.Els);
+        var live = NewMission("Live alarm", MissionCategoryEnum.Els);
+        stale.StartDate = new DateTime(2001, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        live.StartDate = DateTime.UtcNow.AddDays(1);
+        context.Mission.AddRange(stale, live);
+        await context.SaveChangesAsync();
+        var untaken = await context.Mission.CountAsync(m => m.MissionCategory == MissionCategoryEnum.Els && !m.IsElsTakenover);
+        var settings = scope.ServiceProvider.GetRequiredService<IAppSettingsProvider>();
+        var before = await settings.GetValueAsync(x => x.ElsCleanerSettings);
+        await settings.SetValueAsync(x => x.ElsCleanerSettings, new ElsCleanerSettings { BasedOnTimeEnabled = false, ElsMissionsLimit = untaken - 1, MaxNumberOfEntriesThatCanBeDeleted = 10 });
+
+        // One mission over the limit: the one started longest ago goes.
+        await scope.ServiceProvider.GetRequiredService<IElsCleanerAgentJob>().Run();
+        await settings.SetValueAsync(x => x.ElsCleanerSettings, before);
+
+        var left = await Context(scope).Mission.AsNoTracking().Where(m => m.Id == stale.Id || m.Id == live.Id).Select(m => m.Id).ToListAsync();
+        Assert.Equal([live.Id], left);
     }
 }

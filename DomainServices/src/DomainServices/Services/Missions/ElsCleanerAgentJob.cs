@@ -63,7 +63,7 @@ namespace DomainServices.Services.Missions
 
             maxNumberOfEntriesThatCanBeDeleted = elsCleanerSettings.MaxNumberOfEntriesThatCanBeDeleted.GetValueOrDefault(defaultMaxNumberOfEntriesThatCanBeDeleted);
             elsMissionsLimit = elsCleanerSettings.ElsMissionsLimit.GetValueOrDefault(defaultElsMissionsLimit);
-            // Caps the configured count limit at 10000; a configured 20000 keeps only the oldest
+            // Caps the configured count limit at 10000; a configured 20000 keeps only the newest
             // 10000 untouched and deletes beyond that.
             if (elsMissionsLimit > maxElsMissionsLimit)
             {
@@ -126,10 +126,10 @@ namespace DomainServices.Services.Missions
             } 
             else
             {
-                // Keeps the elsMissionsLimit oldest-by-start missions and selects the newer ones
-                // beyond it; e.g. 1600 candidates with limit 1500 yield the 100 most recently
+                // Keeps the elsMissionsLimit newest-by-start missions and selects the older ones
+                // beyond it; e.g. 1600 candidates with limit 1500 yield the 100 least recently
                 // started.
-                query = query.Where(m => m.MissionCategory == MissionCategoryEnum.Els && !m.IsElsTakenover).OrderBy(m => m.StartDate).Skip(elsMissionsLimit);
+                query = query.Where(m => m.MissionCategory == MissionCategoryEnum.Els && !m.IsElsTakenover).OrderByDescending(m => m.StartDate).Skip(elsMissionsLimit);
             }
 
             // Set number of mission to delete
