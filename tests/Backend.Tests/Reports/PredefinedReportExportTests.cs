@@ -11,9 +11,11 @@ using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Interfaces.Administration.Roles;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Interfaces.Security.Licenses;
+using Interfaces.Administration.Reports;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.Controllers.Reports;
 using MiviZo.RestApi.Contracts.Authentication;
@@ -157,5 +159,20 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
         Assert.IsType<NullReferenceException>(stopped.GetBaseException());
         Assert.Equal(nameof(DispatchNoteReportDataSourceSubservice.CreateReportDataSource), stopped.GetBaseException().TargetSite.Name);
         Assert.Equal(MissionId, scope.ServiceProvider.GetRequiredService<DispatchNoteReportDataSourceSubservice>().Mission.Id);
+    }
+
+    [Fact]
+    public async Task Setting_a_default_report_clears_the_other_variants_before_it_returns()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var main = "Report_MainReport_" + Guid.NewGuid().ToString("N")[..8];
+        var variants = new[] { "A", "B" }.Select(name => new Report { Id = Guid.NewGuid(), Name = main + " " + name, MainReport = main, IsVisible = true, IsDefault = name == "A", LayoutData = "" }).ToArray();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        context.AddRange(variants);
+        await context.SaveChangesAsync();
+
+        await scope.ServiceProvider.GetRequiredService<IReportsService>().SetDefault(variants[1].Name);
+
+        Assert.False((await context.Set<Report>().AsNoTracking().SingleAsync(r => r.Id == variants[0].Id)).IsDefault);
     }
 }

@@ -203,7 +203,7 @@ namespace DomainServices.Services.Reports
         /// </summary>
         public Report GetDefault(string name) => reportRepository.GetFirstOrDefault(r => r.MainReport == name && r.IsDefault && r.IsVisible);
 
-        public async void SetDefault(string name)
+        public async Task SetDefault(string name)
         {
             var report = GetByName(name);
             // An unknown name changes nothing.

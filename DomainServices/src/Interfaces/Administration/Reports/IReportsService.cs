@@ -48,6 +48,6 @@ namespace Interfaces.Administration.Reports
         /// <summary>
         /// Marks the report with this name as the default one.
         /// </summary>
-        void SetDefault(string name);
+        Task SetDefault(string name);
     }
 }
