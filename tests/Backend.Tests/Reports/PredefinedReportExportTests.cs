@@ -51,7 +51,7 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
             var role = await admin.ServiceProvider.GetRequiredService<IRoleService>().Add(new RoleFormInputContract
             {
                 Name = "Report printer " + login, Functions = new RoleFunctionsInputContract { InternalRole = true, SelectedFunctions = [] },
-                RoleRights = new RoleRightsContract { Mission_Print = true, MessageTasks_Print = true, Organogram_Print = true },
+                RoleRights = new RoleRightsContract { Mission_Print = true, MessageTasks_Print = true, Organogram_Print = true, LandmarkObjectOverview_Print = true },
             });
             await admin.ServiceProvider.GetRequiredService<IUserService>().Add(new UserFormInputContract
             {
@@ -174,5 +174,26 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
         await scope.ServiceProvider.GetRequiredService<IReportsService>().SetDefault(variants[1].Name);
 
         Assert.False((await context.Set<Report>().AsNoTracking().SingleAsync(r => r.Id == variants[0].Id)).IsDefault);
+    }
+
+    [Fact]
+    public async Task Object_card_carries_a_fractional_supplied_equipment_quantity()
+    {
+        var objectId = Guid.NewGuid();
+        using (var admin = await host.NewSignedInRequest())
+        {
+            var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+            var symbol = new Symbol { Id = Guid.NewGuid(), SymbolName = "Tank", DateCreated = DateTime.UtcNow };
+            var type = new LandmarkObjectType { Id = Guid.NewGuid(), Name = "Tank " + symbol.Id, SymbolId = symbol.Id, DateCreated = DateTime.UtcNow };
+            var foam = new SpecialEquipment { Id = Guid.NewGuid(), Name = "Foam", UnitOfMeasure = "m3" };
+            context.AddRange(symbol, type, foam, new LandmarkObject { Id = objectId, Name = "Tank farm", LandmarkObjectTypeId = type.Id, DateCreated = DateTime.UtcNow },
+                new LandmarkObjectEquipment { Id = Guid.NewGuid(), LandmarkObjectId = objectId, SpecialEquipmentId = foam.Id, Supplied = 2.5m });
+            await context.SaveChangesAsync();
+        }
+
+        using var scope = await host.NewSignedInRequest(await Printer());
+        var card = scope.ServiceProvider.GetRequiredService<LandmarkObjectCardReportDataSourceSubservice>().CreateReportDataSource(new() { ["landmarkobjectid"] = objectId.ToString() });
+
+        Assert.Equal(2.5m, Assert.Single(Assert.Single(card.Items).Equipment).CountSupplied);
     }
 }

@@ -32,7 +32,7 @@ public class LandmarkObjectCardSpecialEquipment
     /// <summary>
     /// Supplied quantity, read with UnitOfMeasure.
     /// </summary>
-    public int CountSupplied { get; set; }
+    public decimal CountSupplied { get; set; }
     public string UnitOfMeasure { get; set; }
     public string AdditionalInfo { get; set; }
     public DateTime DateOfLastChange { get; set; }

@@ -129,7 +129,7 @@ public class LandmarkObjectCardReportDataSourceSubservice(IServiceProvider servi
           Equipment = landmarkObject.LandmarkObjectEquipments?.Select(x => new LandmarkObjectCardSpecialEquipment
           {
             Name = x.SpecialEquipment.Name,
-            CountSupplied = (int)(x.Supplied ?? 0),
+            CountSupplied = x.Supplied ?? 0,
             UnitOfMeasure = x.SpecialEquipment.UnitOfMeasure,
             AdditionalInfo = x.SpecialEquipment.AdditionalInfo,
             DateOfLastChange = x.DateModified
