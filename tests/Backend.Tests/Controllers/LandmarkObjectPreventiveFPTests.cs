@@ -1,7 +1,13 @@
 using Backend.Tests.RestApi;
+using Common;
+using Common.Enums;
+using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
+using DomainModel.Enums;
 using DomainServices.Contracts.ObjectManagement.PreventiveFP;
+using DomainServices.Dto.ObjectManagement.History;
+using DomainServices.Interfaces.ObjectManagement.History;
 using Framework.DataAccess.DataContext;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -39,5 +45,25 @@ public class LandmarkObjectPreventiveFPTests(RestApiHostFixture host)
             Distributors = [new() { Id = main.Id, Who = "Main", Number = 1 }, new() { Id = Guid.Empty, Who = "East", Number = 2 }, new() { Id = Guid.Empty, Who = "West", Number = 3 }],
         });
         Assert.Equal(["East", "Main", "West"], (await Stored()).Select(d => d.Who).Order());
+    }
+
+    [Fact]
+    public async Task A_contact_entry_in_the_history_is_prefixed_with_the_contact_values_latest_at_its_date()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var start = new DateTime(2026, 3, 1, 8, 0, 0, DateTimeKind.Utc);
+        LandmarkObjectHistoryDto Change(LandmarkObjectContactFieldEnum field, string value, int hour) =>
+            new() { LandmarkObjectType = LoggableHistoryEntityEnum.Contact, LandmarkObjectField = (int)field, ValueAfter = value, DateCreated = start.AddHours(hour) };
+        var department = new List<LandmarkObjectHistoryDto> { Change(LandmarkObjectContactFieldEnum.Number, "110", 0), Change(LandmarkObjectContactFieldEnum.Number, "112", 1), Change(LandmarkObjectContactFieldEnum.Number, "999", 5) };
+        var person = new List<LandmarkObjectHistoryDto>
+        {
+            Change(LandmarkObjectContactFieldEnum.ContactType, EnumHelper.GetTranslationKey(LandmarkObjectContactTypeEnum.Person), 0),
+            Change(LandmarkObjectContactFieldEnum.CountryCode, "+43", 0), Change(LandmarkObjectContactFieldEnum.CountryCode, "+49", 1),
+            Change(LandmarkObjectContactFieldEnum.CladService, "Fire", 0), Change(LandmarkObjectContactFieldEnum.CladService, "Rescue", 1),
+        };
+        var history = scope.ServiceProvider.GetRequiredService<ILandmarkObjectHistoryItemService>();
+
+        Assert.Equal("112/ ", history.GetLabelPrefix(start.AddHours(2), LoggableHistoryEntityEnum.ContactEntry, 0, department));
+        Assert.Equal("+49 Rescue/ ", history.GetLabelPrefix(start.AddHours(2), LoggableHistoryEntityEnum.ContactEntry, 0, person));
     }
 }

@@ -192,15 +192,15 @@ namespace DomainServices.Services.ObjectManagement.History
                      .Select(s => s.ValueAfter).FirstOrDefault();
                 if (type == EnumHelper.GetTranslationKey(LandmarkObjectContactTypeEnum.Person))
                 {
-                    string countryCode = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CountryCode).Select(s => s.ValueAfter).FirstOrDefault();
-                    string service = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CladService).Select(s => s.ValueAfter).FirstOrDefault();
+                    string countryCode = historyList.OrderByDescending(d => d.DateCreated).Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CountryCode).Select(s => s.ValueAfter).FirstOrDefault();
+                    string service = historyList.OrderByDescending(d => d.DateCreated).Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.CladService).Select(s => s.ValueAfter).FirstOrDefault();
                     // A missing value is joined as an empty string, so the separator and slash
                     // still appear.
                     return countryCode + " " + service + "/ ";
                 }
                 else
                 {
-                    string number = historyList.Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Number).Select(s => s.ValueAfter).FirstOrDefault();
+                    string number = historyList.OrderByDescending(d => d.DateCreated).Where(s => s.DateCreated <= dateCreated && s.LandmarkObjectType == LoggableHistoryEntityEnum.Contact && s.LandmarkObjectField == (int)LandmarkObjectContactFieldEnum.Number).Select(s => s.ValueAfter).FirstOrDefault();
                     return number + "/ ";
                 }
             }
