@@ -121,6 +121,17 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
     }
 
     [Fact]
+    public async Task Message_report_leaves_the_phone_number_field_without_placeholder_text()
+    {
+        using var scope = await host.NewSignedInRequest(await Printer());
+
+        var pdf = Encoding.Latin1.GetString(Assert.IsType<FileContentResult>(Export(scope, "Report_MainReport_Message", "messageid={message}&waitformessagenumber=false")).FileContents);
+
+        Assert.Contains("(Tel Nr.)", pdf);
+        Assert.DoesNotContain("(label36)", pdf);
+    }
+
+    [Fact]
     public async Task Organogram_sub_level_leaves_out_deleted_areas()
     {
         var missionId = Guid.NewGuid();

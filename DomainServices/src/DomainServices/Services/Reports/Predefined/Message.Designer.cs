@@ -542,7 +542,7 @@ namespace DomainServices.Services.Reports.Predefined {
             this.label36.Name = "label36";
             this.label36.Padding = new DevExpress.XtraPrinting.PaddingInfo(5, 5, 0, 0, 254F);
             this.label36.SizeF = new System.Drawing.SizeF(378.472F, 58.418F);
-            this.label36.Text = "label36";
+            this.label36.Text = "";
             // 
             // label35
             // 
