@@ -173,7 +173,7 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
     }
 
     [Fact]
-    public async Task Setting_a_default_report_clears_the_other_variants_before_it_returns()
+    public async Task Setting_a_default_report_clears_the_other_variants_and_marks_the_named_one_before_it_returns()
     {
         using var scope = await host.NewSignedInRequest();
         var main = "Report_MainReport_" + Guid.NewGuid().ToString("N")[..8];
@@ -185,6 +185,7 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
         await scope.ServiceProvider.GetRequiredService<IReportsService>().SetDefault(variants[1].Name);
 
         Assert.False((await context.Set<Report>().AsNoTracking().SingleAsync(r => r.Id == variants[0].Id)).IsDefault);
+        Assert.True((await context.Set<Report>().AsNoTracking().SingleAsync(r => r.Id == variants[1].Id)).IsDefault);
     }
 
     [Fact]
