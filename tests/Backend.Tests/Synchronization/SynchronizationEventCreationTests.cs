@@ -2,13 +2,16 @@ using System.Linq.Expressions;
 using Common;
 using Common.Enums.EntityEnums;
 using Contracts.Administration.Counties;
+using Contracts.Messages;
 using DomainModel.Entitites;
+using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Mission.Enforcement;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Messages;
+using DomainServices.Contracts.Synchronization.Messages;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Messages.Synchronization;
@@ -85,6 +88,20 @@ public class SynchronizationEventCreationTests
         var edit = Assert.Single(events);
         Assert.Equal(SynchronizationEventType.Mission_Resource_Edit, edit.EventType);
         Assert.Equal(missionResource.Id, edit.Contract.ToSpecifiedType<BaseSynchronizationUpdateContract<EditResourceInputContract>>().Contract.Id);
+    }
+
+    [Fact]
+    public async Task Incremental_sync_sends_a_relation_and_a_number_made_since_the_last_sync_on_an_older_message()
+    {
+        var message = new Message { Id = Guid.NewGuid(), MissionId = MissionId, DateModified = DateFrom.AddHours(-1) };
+        var relation = new MessageRelation { Id = Guid.NewGuid(), MessageId = message.Id, OtherMessageId = Guid.NewGuid(), DateModified = DateFrom.AddMinutes(5) };
+        var number = new MessageNumber { Id = Guid.NewGuid(), MessageId = message.Id, MissionId = MissionId, Number = 7, DateModified = DateFrom.AddMinutes(5) };
+
+        var events = await new MissionMessagesSynchronizationEventCreator(Rows(number), null, Rows(relation), Rows<PlannedMessage>(), Rows(message), null, null, null, null, null)
+            .CreateEvents(MissionId, DateFrom);
+
+        Assert.Equal([(relation.Id, MessageTyeEnum.Relation), (number.Id, MessageTyeEnum.Number)],
+            events.Select(e => ((Guid)e.Key, e.Contract.ToSpecifiedType<SynchronizationMessageContract<AddInitalMessageContract>>().Contract.Type)));
     }
 
     [Fact]

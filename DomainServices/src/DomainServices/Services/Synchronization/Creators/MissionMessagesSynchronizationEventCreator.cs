@@ -213,10 +213,10 @@ namespace DomainServices.Services.Synchronization.Creators {
             }
 
             // Relations
-            var Ids = data.Select(a => a.Id);
-            // Relations and numbers are keyed only to the messages in data, so with dateFrom set a
-            // relation or number changed after the window but belonging to an older, unchanged
-            // message is not emitted; planned messages never contribute ids here.
+            var Ids = await messageRepository.GetMany(m => m.MissionId == missionId).Select(a => a.Id).ToListAsync();
+            // Relations and numbers are keyed to every message of the mission, so with dateFrom
+            // set a relation or number changed after it is sent even when its message was not;
+            // both point at messages only, so planned messages contribute no ids here.
             var relation = messageRelationRepository.GetMany(m => Ids.Contains(m.MessageId));
             // Each related set is filtered by its own DateModified, independent of whether the
             // parent message was changed.
