@@ -346,4 +346,54 @@ public class STOMPTransportProviderTests(RestApiHostFixture host)
 
         Assert.False(accepted);
     }
+
+    [Fact]
+    public async Task A_message_its_handler_refuses_is_answered_with_a_negative_acknowledgement()
+    {
+        var answer = new TaskCompletionSource<string>(TaskCreationOptions.RunContinuationsAsynchronously);
+        var builder = WebApplication.CreateSlimBuilder();
+        builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(System.Net.IPAddress.Loopback, 0));
+        await using var broker = builder.Build();
+        broker.UseWebSockets();
+        broker.Run(async context =>
+        {
+            using var socket = await context.WebSockets.AcceptWebSocketAsync();
+            var buffer = new byte[4096];
+            for (var received = await socket.ReceiveAsync(buffer, default); received.MessageType != System.Net.WebSockets.WebSocketMessageType.Close; received = await socket.ReceiveAsync(buffer, default))
+            {
+                var command = System.Text.Encoding.UTF8.GetString(buffer, 0, received.Count).Split('\n')[0];
+                var reply = command switch
+                {
+                    "CONNECT" => "CONNECTED\nversion:1.2\nheart-beat:0,0\n\n\0",
+                    "SUBSCRIBE" => "MESSAGE\ndestination:/amq/queue/session-q\nmessage-id:m1\nsubscription:sub-session-q\n\n{}\0",
+                    _ => null,
+                };
+                if (reply != null) await socket.SendAsync(System.Text.Encoding.UTF8.GetBytes(reply), System.Net.WebSockets.WebSocketMessageType.Text, true, default);
+                if (command is "ACK" or "NACK") answer.TrySetResult(command);
+            }
+        });
+        await broker.StartAsync();
+        var settings = new Moq.Mock<ISynchronizationSettingsService>();
+        settings.Setup(s => s.GetSynchronizationRole()).Returns(SynchronizationRoleEnum.Client);
+        settings.Setup(s => s.GetSynchronizationQueueBrokerConnectionSettings()).Returns(new QueueBrokerConnectionSettings
+        {
+            IsSTOMP = true, Url = "127.0.0.1", Port = new Uri(broker.Urls.First()).Port, VirtualHost = "/", Username = "guest", Password = "guest"
+        });
+        var strategy = new Moq.Mock<DomainServices.Interfaces.Synchronization.Internal.EventConsumerStrategies.ISynchronizationClientEventConsumerStrategy>();
+        strategy.Setup(s => s.GetConsumingFunction()).Returns((_, _) => Task.FromResult(false));
+        var provider = new STOMPTransportProvider(new ServiceCollection().AddSingleton<Microsoft.Extensions.Configuration.IConfiguration>(new Microsoft.Extensions.Configuration.ConfigurationBuilder().Build())
+            .AddSingleton(settings.Object).AddSingleton(strategy.Object).AddSingleton(Moq.Mock.Of<Common.Logging.ILogger>()).BuildServiceProvider());
+        try
+        {
+            await provider.InitializeConnectionAsync();
+            for (var end = DateTime.UtcNow.AddSeconds(10); !provider.IsRabbitConnectionAvailable() && DateTime.UtcNow < end; await Task.Delay(100)) { }
+            await provider.ConsumeFromQueueAsync("session-q");
+
+            Assert.Equal("NACK", await answer.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        }
+        finally
+        {
+            await provider.DeleteConnectionAsync();
+        }
+    }
 }

@@ -68,7 +68,7 @@ namespace DomainServices.Services.Synchronization.Internal
         /// timeout.
         /// </summary>
         private const int HeartbeatSkewMs = 500;
-        private readonly ConcurrentQueue<(string MessageId, string SubscriptionId)> _ackQueue = new();
+        private readonly ConcurrentQueue<(string MessageId, string SubscriptionId, bool Negative)> _ackQueue = new();
         private readonly AutoResetEvent _ackSignal = new(false);
         private Thread? _ackThread;
         private volatile bool _ackRunning;
@@ -462,13 +462,13 @@ namespace DomainServices.Services.Synchronization.Internal
         {
             // The frame is queued for the ack thread, and the signal wakes that thread at once
             // instead of after its 1-second wait.
-            _ackQueue.Enqueue((messageId, subscriptionId));
+            _ackQueue.Enqueue((messageId, subscriptionId, true));
             _ackSignal.Set();
         }
 
         private void AcknowledgeMessage(string messageId, string subscriptionId)
         {
-            _ackQueue.Enqueue((messageId, subscriptionId));
+            _ackQueue.Enqueue((messageId, subscriptionId, false));
             _ackSignal.Set();
         }
         
@@ -925,8 +925,12 @@ namespace DomainServices.Services.Synchronization.Internal
                 // head and is retried in order.
                 while (_ackQueue.TryPeek(out var item))//Does not remove it from the queue if it fails.
                 {
-                    var (messageId, subscriptionId) = item;
-                    var ackFrame = $"ACK\nid:{messageId}\nsubscription:{subscriptionId}\n\n\0";
+                    var (messageId, subscriptionId, negative) = item;
+                    // A negative answer rejects without requeue, as the AMQP transport does; the
+                    // copy forwarded to the nack exchange is its only remaining trace.
+                    var ackFrame = negative
+                        ? $"NACK\nid:{messageId}\nsubscription:{subscriptionId}\nrequeue:false\n\n\0"
+                        : $"ACK\nid:{messageId}\nsubscription:{subscriptionId}\n\n\0";
 
                     try
                     {
