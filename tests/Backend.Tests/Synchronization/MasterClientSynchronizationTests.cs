@@ -24,6 +24,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.Controllers.Admin;
 using MiviZo.Controllers.Missions;
+using Moq;
 using Npgsql;
 
 namespace Backend.Tests.Synchronization;
@@ -373,16 +374,16 @@ public class STOMPTransportProviderTests(RestApiHostFixture host)
             }
         });
         await broker.StartAsync();
-        var settings = new Moq.Mock<ISynchronizationSettingsService>();
+        var settings = new Mock<ISynchronizationSettingsService>();
         settings.Setup(s => s.GetSynchronizationRole()).Returns(SynchronizationRoleEnum.Client);
         settings.Setup(s => s.GetSynchronizationQueueBrokerConnectionSettings()).Returns(new QueueBrokerConnectionSettings
         {
             IsSTOMP = true, Url = "127.0.0.1", Port = new Uri(broker.Urls.First()).Port, VirtualHost = "/", Username = "guest", Password = "guest"
         });
-        var strategy = new Moq.Mock<DomainServices.Interfaces.Synchronization.Internal.EventConsumerStrategies.ISynchronizationClientEventConsumerStrategy>();
+        var strategy = new Mock<DomainServices.Interfaces.Synchronization.Internal.EventConsumerStrategies.ISynchronizationClientEventConsumerStrategy>();
         strategy.Setup(s => s.GetConsumingFunction()).Returns((_, _) => Task.FromResult(false));
         var provider = new STOMPTransportProvider(new ServiceCollection().AddSingleton<Microsoft.Extensions.Configuration.IConfiguration>(new Microsoft.Extensions.Configuration.ConfigurationBuilder().Build())
-            .AddSingleton(settings.Object).AddSingleton(strategy.Object).AddSingleton(Moq.Mock.Of<Common.Logging.ILogger>()).BuildServiceProvider());
+            .AddSingleton(settings.Object).AddSingleton(strategy.Object).AddSingleton(Mock.Of<Common.Logging.ILogger>()).BuildServiceProvider());
         try
         {
             await provider.InitializeConnectionAsync();
@@ -395,5 +396,31 @@ public class STOMPTransportProviderTests(RestApiHostFixture host)
         {
             await provider.DeleteConnectionAsync();
         }
+    }
+}
+
+/// <summary> The master's reset of the synchronization, its steps answered by stand-ins. </summary>
+public class SynchronizationMasterResetTests
+{
+    [Fact]
+    public async Task A_reset_whose_step_fails_leaves_the_master_realtime_with_its_services_started()
+    {
+        var state = SynchronizationMasterStateEnum.RealtimeSynchronization;
+        var states = new Mock<DomainServices.Interfaces.Synchronization.Internal.Management.ISynchronizationMasterStateManager>();
+        states.Setup(m => m.GetMasterSynchronizationState()).ReturnsAsync(() => state);
+        states.Setup(m => m.UpdateMasterSynchronizationState(It.IsAny<SynchronizationMasterStateEnum>())).Callback((SynchronizationMasterStateEnum s) => state = s).Returns(Task.CompletedTask);
+        var settings = new Mock<ISynchronizationSettingsService>();
+        settings.Setup(s => s.GetSynchronizationRole()).Returns(SynchronizationRoleEnum.Master);
+        var clients = new Mock<DomainServices.Interfaces.Synchronization.Internal.ISynchronizationMasterClientsSubservice>();
+        clients.Setup(c => c.DeleteAllClients()).ThrowsAsync(new InvalidOperationException("broker down"));
+        var controlling = new Mock<ISynchronizationControllingService>();
+        var service = new DomainServices.Services.Synchronization.SynchronizationMasterService(null, settings.Object, null, clients.Object, null, null, states.Object, null, null,
+            Mock.Of<DomainServices.Interfaces.Synchronization.Internal.Events.IEventInternalQueueStorage>(), null, null, Mock.Of<DomainServices.Security.Sessions.IUserSessionManager>(),
+            null, null, null, null, null, controlling.Object, null, Mock.Of<Common.Logging.ILogger>());
+
+        await Assert.ThrowsAsync<InvalidOperationException>(() => service.RunResetSynchronizationIfNotStarted());
+
+        Assert.Equal(SynchronizationMasterStateEnum.RealtimeSynchronization, state);
+        controlling.Verify(c => c.StartSynchronizationHostedServicesAsync(), Times.Once);
     }
 }

@@ -730,33 +730,39 @@ namespace DomainServices.Services.Synchronization
 
             st.AddEntry("after UpdateMasterSynchronizationState to ResetSynchronization");
 
-            await this.synchronizationControllingService.StopSynchronizationHostedServicesAsync();
+            try
+            {
+                await this.synchronizationControllingService.StopSynchronizationHostedServicesAsync();
 
-            st.AddEntry("after StopSynchronizationHostedServicesAsync");
+                st.AddEntry("after StopSynchronizationHostedServicesAsync");
 
-            // All clients are deleted before global and mission data are regenerated, so the new
-            // data is not sent to old clients.
-            await this.synchronizationClientManagementSubservice.DeleteAllClients();
+                // All clients are deleted before global and mission data are regenerated, so the new
+                // data is not sent to old clients.
+                await this.synchronizationClientManagementSubservice.DeleteAllClients();
 
-            st.AddEntry("after DeleteAllClients");
+                st.AddEntry("after DeleteAllClients");
 
-            await this.synchronizationMasterGlobalSubservice.GenerateGlobalData();
+                await this.synchronizationMasterGlobalSubservice.GenerateGlobalData();
 
-            st.AddEntry("after GenerateGlobalData");
+                st.AddEntry("after GenerateGlobalData");
 
-            await this.synchronizationMasterMissionsSubservice.GenerateActiveMissionsData();
+                await this.synchronizationMasterMissionsSubservice.GenerateActiveMissionsData();
 
-            st.AddEntry("after GenerateActiveMissionsData");
+                st.AddEntry("after GenerateActiveMissionsData");
+            }
+            finally
+            {
+                // NORMAL is stored before hosted services restart so they start in the normal state;
+                // this runs also when an earlier step throws, so a failed reset can be run again.
+                await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.RealtimeSynchronization);
 
-            // NORMAL is stored before hosted services restart so they start in the normal state;
-            // if any earlier step throws, the state stays RESET_SYNCHRONIZATION.
-            await this.synchronizationMasterStateManager.UpdateMasterSynchronizationState(SynchronizationMasterStateEnum.RealtimeSynchronization);
+                st.AddEntry("after UpdateMasterSynchronizationState to RealtimeSynchronization");
 
-            st.AddEntry("after UpdateMasterSynchronizationState to RealtimeSynchronization");
+                await this.synchronizationControllingService.StartSynchronizationHostedServicesAsync();
 
-            await this.synchronizationControllingService.StartSynchronizationHostedServicesAsync();
+                st.AddEntry("after StartSynchronizationHostedServicesAsync");
+            }
 
-            st.AddEntry("after StartSynchronizationHostedServicesAsync");
             st.AddEntry("before finish");
 
             st.Finish();
