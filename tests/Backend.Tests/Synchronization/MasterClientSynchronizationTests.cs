@@ -424,3 +424,16 @@ public class SynchronizationMasterResetTests
         controlling.Verify(c => c.StartSynchronizationHostedServicesAsync(), Times.Once);
     }
 }
+
+/// <summary> The synchronization role an installation may take after the one it has. </summary>
+public class SynchronizationConfigurationRoleChangeTests
+{
+    [Fact]
+    public void An_installation_set_to_no_synchronization_may_take_the_client_or_master_role()
+    {
+        var validation = new DomainServices.Services.Synchronization.SynchronizationConfigurationValidationService(null, null);
+
+        Assert.True(validation.ValidateConfigurationTypeChange(SynchronizationRoleEnum.NoSynchronization, SynchronizationRoleEnum.Client));
+        Assert.True(validation.ValidateConfigurationTypeChange(SynchronizationRoleEnum.NoSynchronization, SynchronizationRoleEnum.Master));
+    }
+}

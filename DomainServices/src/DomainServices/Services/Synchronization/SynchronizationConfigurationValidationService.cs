@@ -54,14 +54,14 @@ namespace DomainServices.Services.Synchronization
 
         /// <summary>
         /// A role may only be kept or reset to None, so Client to Master needs a pass through None
-        /// first; a null existing role allows any role.
+        /// first; None or a null existing role allows any role.
         /// </summary>
         public bool ValidateConfigurationTypeChange(SynchronizationRoleEnum? exisitingType, SynchronizationRoleEnum incomingType)
         {
             switch (exisitingType)
             {
                 case SynchronizationRoleEnum.NoSynchronization:
-                    return incomingType == SynchronizationRoleEnum.NoSynchronization;
+                    return true;
                 case SynchronizationRoleEnum.Client:
                     return incomingType == SynchronizationRoleEnum.NoSynchronization || incomingType == SynchronizationRoleEnum.Client;
                 case SynchronizationRoleEnum.Master:
