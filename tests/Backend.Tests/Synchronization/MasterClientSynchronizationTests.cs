@@ -24,6 +24,7 @@ using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.Controllers.Admin;
 using MiviZo.Controllers.Missions;
+using MockQueryable;
 using Moq;
 using Npgsql;
 
@@ -435,5 +436,19 @@ public class SynchronizationConfigurationRoleChangeTests
 
         Assert.True(validation.ValidateConfigurationTypeChange(SynchronizationRoleEnum.NoSynchronization, SynchronizationRoleEnum.Client));
         Assert.True(validation.ValidateConfigurationTypeChange(SynchronizationRoleEnum.NoSynchronization, SynchronizationRoleEnum.Master));
+    }
+
+    [Fact]
+    public async Task The_form_of_an_installation_set_to_no_synchronization_offers_the_client_and_master_roles()
+    {
+        var configuration = new Mock<ISynchronizationConfigurationRetrievingService>();
+        configuration.Setup(c => c.GetLatestConfiguration()).ReturnsAsync(new global::DomainModel.Entitites.SynchronizationConfiguration { ConfigurationType = SynchronizationRoleEnum.NoSynchronization });
+        var sites = new Mock<DomainServices.Repositories.ISiteEntitiesRepository<global::DomainModel.Entitites.Site>>();
+        sites.Setup(r => r.GetMany(It.IsAny<System.Linq.Expressions.Expression<Func<global::DomainModel.Entitites.Site, bool>>>())).Returns(new List<global::DomainModel.Entitites.Site>().BuildMock());
+        var service = new DomainServices.Services.Administration.Synchronization.SynchronizationConfigurationService(null, configuration.Object, sites.Object, null, null, null, null, null, null, null, null, null, null, null);
+
+        var form = await service.GetFormAsync();
+
+        Assert.Equal([SynchronizationRoleEnum.Master, SynchronizationRoleEnum.Client], form.ConfigurationTypes.Select(t => t.Value).Where(r => r != SynchronizationRoleEnum.NoSynchronization).Order());
     }
 }

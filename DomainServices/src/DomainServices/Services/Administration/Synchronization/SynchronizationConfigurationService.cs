@@ -397,8 +397,8 @@ namespace DomainServices.Services.Administration.Synchronization
         private static IEnumerable<EnumContract<SynchronizationRoleEnum>> GetAvailableSynchronizationRoles(SynchronizationConfiguration configuration)
         {
             // With nothing saved, every role can be chosen. After that, only the current role or
-            // NoSynchronization is offered, so Master and Client cannot be swapped directly. From NoSynchronization, only
-            // NoSynchronization is offered.
+            // NoSynchronization is offered, so Master and Client cannot be swapped directly. From NoSynchronization, every
+            // role is offered again.
             if (configuration == null)
             {
                 return EnumHelper.GetEnumContractList<SynchronizationRoleEnum>();
@@ -408,7 +408,7 @@ namespace DomainServices.Services.Administration.Synchronization
             {
                 SynchronizationRoleEnum.Master => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.Master, SynchronizationRoleEnum.NoSynchronization),
                 SynchronizationRoleEnum.Client => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.Client, SynchronizationRoleEnum.NoSynchronization),
-                SynchronizationRoleEnum.NoSynchronization => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.NoSynchronization),
+                SynchronizationRoleEnum.NoSynchronization => EnumHelper.GetEnumContractList<SynchronizationRoleEnum>(),
                 _ => EnumHelper.GetEnumContractList(SynchronizationRoleEnum.NoSynchronization),
             };
         }
