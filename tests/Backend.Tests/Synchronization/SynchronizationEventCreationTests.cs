@@ -12,11 +12,15 @@ using DomainServices.Contracts.Synchronization.Common;
 using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Contracts.Synchronization.Messages;
+using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Synchronization;
+using DomainServices.Interfaces.Synchronization.Handlers;
+using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Messages.Synchronization;
 using DomainServices.Services.MissionServices.Messages;
 using DomainServices.Services.Synchronization.Creators;
+using DomainServices.Services.Synchronization.Handlers;
 using Framework.DataAccess.DataContext.Repositories;
 using MockQueryable;
 using Moq;
@@ -102,6 +106,29 @@ public class SynchronizationEventCreationTests
 
         Assert.Equal([(relation.Id, MessageTyeEnum.Relation), (number.Id, MessageTyeEnum.Number)],
             events.Select(e => ((Guid)e.Key, e.Contract.ToSpecifiedType<SynchronizationMessageContract<AddInitalMessageContract>>().Contract.Type)));
+    }
+
+    [Fact]
+    public async Task The_receiving_site_imports_the_relation_and_number_of_an_incremental_message_sync_as_initial_message_records()
+    {
+        var message = new Message { Id = Guid.NewGuid(), MissionId = MissionId, DateModified = DateFrom.AddHours(-1) };
+        var relation = new MessageRelation { Id = Guid.NewGuid(), MessageId = message.Id, OtherMessageId = Guid.NewGuid(), DateModified = DateFrom.AddMinutes(5) };
+        var number = new MessageNumber { Id = Guid.NewGuid(), MessageId = message.Id, MissionId = MissionId, Number = 7, DateModified = DateFrom.AddMinutes(5) };
+        var events = await new MissionMessagesSynchronizationEventCreator(Rows(number), null, Rows(relation), Rows<PlannedMessage>(), Rows(message), null, null, null, null, null)
+            .CreateEvents(MissionId, DateFrom);
+        var imported = new List<MessageTyeEnum>();
+        var messageService = new Mock<IMessageService>();
+        messageService.Setup(s => s.AddInitialMessage(It.IsAny<AddInitalMessageContract>())).Callback((AddInitalMessageContract c) => imported.Add(c.Type)).Returns(Task.CompletedTask);
+        var handler = new MessageSynchronizationEventHandler(messageService.Object, Rows<MessageMarkerHistory>(), Rows<MessageHistory>(), Rows<Message>(),
+            Rows<global::DomainModel.Entitites.Crm.CrmTask>(), Rows<MessageFavouriteForRole>(), Mock.Of<IMessageSynchronizationContextProvider>(), null, Mock.Of<Common.Logging.ILogger>(),
+            null, null, null, null, null, null, null, null, null, null, Rows<PlannedMessage>(), null, Mock.Of<ISynchronizationHandlerScopeProvider>(), null, null, null);
+
+        foreach (var synchronizationEvent in events)
+        {
+            await handler.HandleEvent(synchronizationEvent);
+        }
+
+        Assert.Equal([MessageTyeEnum.Relation, MessageTyeEnum.Number], imported);
     }
 
     [Fact]

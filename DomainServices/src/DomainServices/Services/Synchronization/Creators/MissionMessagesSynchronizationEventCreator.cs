@@ -74,7 +74,7 @@ namespace DomainServices.Services.Synchronization.Creators {
             var infoList = new List<IMessageSynchronizationContextBaseInfoContract>();
             var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
             events.Add(new BaseMissionSynchronizationEvent(
-                SynchronizationEventType.Mission_Message_Add,
+                SynchronizationEventType.Mission_Message_Initial_Add,
                 SynchronizationEventCategory.Mission_Message,
                 missionId,
                 messageContract,
@@ -101,7 +101,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var attachmentInfo = new List<IMessageSynchronizationContextBaseInfoContract>();
                 var attachmentContract = new SynchronizationMessageContract<AddInitalMessageContract>(addAttachmentContract, attachmentInfo);
                 events.Add(new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.Mission_Message_Add,
+                    SynchronizationEventType.Mission_Message_Initial_Add,
                     SynchronizationEventCategory.Mission_Message,
                     missionId,
                     attachmentContract,
@@ -128,7 +128,7 @@ namespace DomainServices.Services.Synchronization.Creators {
             var infoList = new List<IMessageSynchronizationContextBaseInfoContract>();
             var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
             events.Add(new BaseMissionSynchronizationEvent(
-                SynchronizationEventType.Mission_Message_Add,
+                SynchronizationEventType.Mission_Message_Initial_Add,
                 SynchronizationEventCategory.Mission_Message,
                 missionId,
                 messageContract,
@@ -151,7 +151,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var attachmentInfo = new List<IMessageSynchronizationContextBaseInfoContract>();
                 var attachmentContract = new SynchronizationMessageContract<AddInitalMessageContract>(addAttachmentContract, attachmentInfo);
                 events.Add(new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.Mission_Message_Add,
+                    SynchronizationEventType.Mission_Message_Initial_Add,
                     SynchronizationEventCategory.Mission_Message,
                     missionId,
                     attachmentContract,
@@ -231,7 +231,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var infoList = new List<IMessageSynchronizationContextBaseInfoContract>();
                 var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
                 events.Add(new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.Mission_Message_Add,
+                    SynchronizationEventType.Mission_Message_Initial_Add,
                     SynchronizationEventCategory.Mission_Message,
                     missionId,
                     messageContract,
@@ -251,7 +251,7 @@ namespace DomainServices.Services.Synchronization.Creators {
                 var infoList = new List<IMessageSynchronizationContextBaseInfoContract>();
                 var messageContract = new SynchronizationMessageContract<AddInitalMessageContract>(addMessageContract, infoList);
                 events.Add(new BaseMissionSynchronizationEvent(
-                    SynchronizationEventType.Mission_Message_Add,
+                    SynchronizationEventType.Mission_Message_Initial_Add,
                     SynchronizationEventCategory.Mission_Message,
                     missionId,
                     messageContract,
