@@ -5,6 +5,7 @@ using DomainModel.Entitites;
 using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Contracts.Common;
 using DomainServices.Contracts.Mission.Enforcement;
+using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
@@ -16,6 +17,7 @@ using Microsoft.AspNetCore.Mvc.Controllers;
 using Microsoft.AspNetCore.Mvc.Filters;
 using Microsoft.AspNetCore.Mvc.Infrastructure;
 using Microsoft.AspNetCore.Routing;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.Attributes.Authorization;
 using MiviZo.Controllers.Mission;
@@ -46,6 +48,24 @@ public class EnforcementControllerTests(RestApiHostFixture host)
 
         var result = (OperationResultContract)Assert.IsType<OkObjectResult>(edited).Value;
         Assert.True(result.Success, result.Message);
+    }
+
+    [Fact]
+    public async Task A_leader_sector_is_added_to_a_mission_without_a_command_area()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, DateCreated = DateTime.UtcNow };
+        var sector = new OrganogramArea { Id = Guid.NewGuid(), MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Sector, Name = "Section 1", DateCreated = DateTime.UtcNow };
+        context.AddRange(mission, sector);
+        await context.SaveChangesAsync();
+
+        var added = await ActivatorUtilities.CreateInstance<EnforcementController>(scope.ServiceProvider).AddLeaderSector(new AddLeaderSectorOrganogramAreaContract { MissionId = mission.Id });
+
+        var result = (AddOperationResultContract)Assert.IsType<OkObjectResult>(added.Result).Value;
+        var areas = await context.Set<OrganogramArea>().AsNoTracking().Where(a => a.MissionId == mission.Id).ToDictionaryAsync(a => a.Id);
+        Assert.Equal(OrganogramAreaTypeEnum.Command, areas[result.Id.Value].Type);
+        Assert.Null(areas[sector.Id].ParentAreaId);
     }
 
     /// <summary>

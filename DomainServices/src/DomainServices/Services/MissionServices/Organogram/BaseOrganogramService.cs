@@ -747,17 +747,17 @@ internal abstract class BaseOrganogramService<TEntity>
         };
 
         await organogramAreasRepository.AddAsync((TEntity)positionForLeaderSector);
+        // A mission with no existing Command area has nothing to demote, so its top-level Sector
+        // areas stay where they are.
         if (leaderSector != null)
         {
             leaderSector.Type = OrganogramAreaTypeEnum.Sector;
-        }
 
-        // leaderSector is dereferenced unconditionally here and in the loop, so a mission with no
-        // existing Command area fails at this point.
-        await organogramAreasRepository.UpdateAsync(leaderSector);
-        foreach (TEntity location in locations)
-        {
-            location.ParentAreaId = leaderSector.Id;
+            await organogramAreasRepository.UpdateAsync(leaderSector);
+            foreach (TEntity location in locations)
+            {
+                location.ParentAreaId = leaderSector.Id;
+            }
         }
 
         await organogramAreasRepository.UpdateRangeAsync(locations);
