@@ -15,7 +15,6 @@ using DomainServices.Contracts.Synchronization.Messages;
 using DomainServices.Interfaces.Messages;
 using DomainServices.Interfaces.Synchronization;
 using DomainServices.Interfaces.Synchronization.Handlers;
-using DomainServices.Interfaces.Synchronization.Messages;
 using DomainServices.Security.Sessions;
 using DomainServices.Services.Messages.Synchronization;
 using DomainServices.Services.MissionServices.Messages;
@@ -26,6 +25,8 @@ using MockQueryable;
 using Moq;
 using Services.CommonServices;
 using Services.Synchronization.Administration;
+using DomainServices.Services.MissionServices.Organogram;
+using MediatR;
 using County = Entitites.County;
 
 namespace Backend.Tests.Synchronization;
@@ -148,6 +149,20 @@ public class SynchronizationEventCreationTests
         await subservice.PublishStoredEvents();
 
         Assert.Equal([SynchronizationEventType.County_Create, SynchronizationEventType.County_Edit], emitted);
+    }
+
+    [Fact]
+    public async Task Organogram_changes_go_out_with_the_event_types_that_their_handler_reads()
+    {
+        var emitted = new List<SynchronizationEventType>();
+        var emitter = new Mock<ISynchronizationEventEmitterService>();
+        emitter.Setup(e => e.EmitEvent(It.IsAny<BaseSynchronizationEvent>(), It.IsAny<bool>()))
+            .Callback((BaseSynchronizationEvent e, bool _) => emitted.Add(e.EventType)).Returns(Task.CompletedTask);
+        var subservice = new OrganogramSynchronizationSubservice(emitter.Object, Mock.Of<IMediator>(), Mock.Of<IRepository<Mission>>());
+
+        await subservice.PublishDeleteEnforcementTask(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
+
+        Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask], emitted);
     }
 
     [Fact]

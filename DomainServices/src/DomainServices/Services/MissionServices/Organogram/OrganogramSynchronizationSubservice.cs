@@ -282,7 +282,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract synchronizationContract = new(organogramAreaId, null);
         BaseSynchronizationUpdateContract<DomainServices.Contracts.Synchronization.Enforcement.EnforcementTaskSynchronizationContract> contract = new(synchronizationContract, dateDeleted);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_Delete, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, missionId, contract, id, siteId));
     }
 
     public async Task PublishUpdateDataEvent(EditOrganogramDataContract editOrganogramDataContract, Guid id, Guid missionId, DateTime dateModified, Guid siteId)
