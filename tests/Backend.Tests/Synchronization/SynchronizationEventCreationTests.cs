@@ -161,8 +161,9 @@ public class SynchronizationEventCreationTests
         var subservice = new OrganogramSynchronizationSubservice(emitter.Object, Mock.Of<IMediator>(), Mock.Of<IRepository<Mission>>());
 
         await subservice.PublishDeleteEnforcementTask(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
+        await subservice.PublishAssignLeaderOrganogramAreaEvent(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
 
-        Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask], emitted);
+        Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, SynchronizationEventType.Mission_Organogram_AssignAreaLeader], emitted);
     }
 
     [Fact]

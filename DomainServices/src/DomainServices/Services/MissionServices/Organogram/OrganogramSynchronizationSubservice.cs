@@ -213,7 +213,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         LeaderAssignmentSynchronizationContract leaderContract = new(missionResourceId);
         BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract> contract = new(leaderContract, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AssignResource, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AssignAreaLeader, missionId, contract, id, siteId));
     }
 
     public async Task PublishUnassignLeaderOrganogramAreaEvent(Guid id, Guid missionId, DateTime dateModified, Guid siteId)
