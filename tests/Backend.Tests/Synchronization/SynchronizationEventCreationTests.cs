@@ -162,8 +162,10 @@ public class SynchronizationEventCreationTests
 
         await subservice.PublishDeleteEnforcementTask(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
         await subservice.PublishAssignLeaderOrganogramAreaEvent(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
+        await subservice.PublishUnassignLeaderOrganogramAreaEvent(Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
 
-        Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, SynchronizationEventType.Mission_Organogram_AssignAreaLeader], emitted);
+        Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, SynchronizationEventType.Mission_Organogram_AssignAreaLeader,
+            SynchronizationEventType.Mission_Organogram_UnassignAreaLeader], emitted);
     }
 
     [Fact]

@@ -222,7 +222,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         // its leader.
         BaseSynchronizationUpdateContract<object?> contract = new(null, dateModified);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_UnassignResource, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_UnassignAreaLeader, missionId, contract, id, siteId));
     }
 
     /// <summary>
