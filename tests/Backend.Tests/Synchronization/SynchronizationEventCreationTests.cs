@@ -6,6 +6,7 @@ using Contracts.Messages;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Mission.Enforcement;
+using DomainServices.Contracts.Mission.Organogram;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Synchronization;
 using DomainServices.Contracts.Synchronization.Common;
@@ -163,9 +164,10 @@ public class SynchronizationEventCreationTests
         await subservice.PublishDeleteEnforcementTask(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
         await subservice.PublishAssignLeaderOrganogramAreaEvent(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
         await subservice.PublishUnassignLeaderOrganogramAreaEvent(Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
+        await subservice.PublishAddLeaderSectorOrganogramAreaEvent(new AddLeaderSectorOrganogramAreaContract { MissionId = MissionId }, MissionId, Guid.NewGuid(), DateTime.UtcNow, Guid.Empty);
 
         Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, SynchronizationEventType.Mission_Organogram_AssignAreaLeader,
-            SynchronizationEventType.Mission_Organogram_UnassignAreaLeader], emitted);
+            SynchronizationEventType.Mission_Organogram_UnassignAreaLeader, SynchronizationEventType.Mission_Organogram_AddLeaderSector], emitted);
     }
 
     [Fact]

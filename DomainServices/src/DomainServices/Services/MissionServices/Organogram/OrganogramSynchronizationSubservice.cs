@@ -92,7 +92,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract> contract = new(addContract, dateAdded);
 
         await synchronizationEventEmitterService.EmitEvent(
-            PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AssignAreaLeader, missionId, contract, key, siteId));
+            PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AddLeaderSector, missionId, contract, key, siteId));
     }
 
     public async Task PublishDeleteOrganogramAreaEvent(Guid id, OrganogramArea entity)
