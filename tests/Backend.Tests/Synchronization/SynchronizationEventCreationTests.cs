@@ -165,9 +165,11 @@ public class SynchronizationEventCreationTests
         await subservice.PublishAssignLeaderOrganogramAreaEvent(Guid.NewGuid(), Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
         await subservice.PublishUnassignLeaderOrganogramAreaEvent(Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
         await subservice.PublishAddLeaderSectorOrganogramAreaEvent(new AddLeaderSectorOrganogramAreaContract { MissionId = MissionId }, MissionId, Guid.NewGuid(), DateTime.UtcNow, Guid.Empty);
+        await subservice.PublishCreateOrganogramAreaEvent(new AddEditOrganogramStandardItemContract { MissionId = MissionId, Name = "Section 1", IsHiddenExternally = false, IsPlanned = false }, Guid.NewGuid(), MissionId, DateTime.UtcNow, Guid.Empty);
 
         Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, SynchronizationEventType.Mission_Organogram_AssignAreaLeader,
-            SynchronizationEventType.Mission_Organogram_UnassignAreaLeader, SynchronizationEventType.Mission_Organogram_AddLeaderSector], emitted);
+            SynchronizationEventType.Mission_Organogram_UnassignAreaLeader, SynchronizationEventType.Mission_Organogram_AddLeaderSector,
+            SynchronizationEventType.Mission_Organogram_Create], emitted);
     }
 
     [Fact]

@@ -67,7 +67,7 @@ public class OrganogramSynchronizationSubservice : IOrganogramSynchronizationSub
         // together with dateCreated.
         BaseSynchronizationCreateContract<AddEditOrganogramItemContract> contract = new(addEditOrganogramItemContract, dateCreated);
 
-        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_AddLeaderSector, missionId, contract, id, siteId));
+        await synchronizationEventEmitterService.EmitEvent(PrepareOrganogramMissionEvent(SynchronizationEventType.Mission_Organogram_Create, missionId, contract, id, siteId));
 
         // The area notification is built from an entity created from the contract rather than one
         // loaded from storage. Its fields are only those ToEntity fills in, while the structure
