@@ -28,6 +28,8 @@ using Services.CommonServices;
 using Services.Synchronization.Administration;
 using DomainServices.Services.MissionServices.Organogram;
 using MediatR;
+using DomainServices.Interfaces.Mission.Organogram;
+using Newtonsoft.Json.Linq;
 using County = Entitites.County;
 
 namespace Backend.Tests.Synchronization;
@@ -170,6 +172,21 @@ public class SynchronizationEventCreationTests
         Assert.Equal([SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask, SynchronizationEventType.Mission_Organogram_AssignAreaLeader,
             SynchronizationEventType.Mission_Organogram_UnassignAreaLeader, SynchronizationEventType.Mission_Organogram_AddLeaderSector,
             SynchronizationEventType.Mission_Organogram_Create], emitted);
+    }
+
+    [Fact]
+    public async Task A_leader_removal_resolved_on_the_receiving_site_clears_the_area_leader()
+    {
+        var area = new OrganogramArea { Id = Guid.NewGuid(), MissionId = MissionId, DateModified = DateFrom };
+        var areas = new Mock<IRepository<OrganogramArea>>();
+        areas.Setup(r => r.GetFirstOrDefaultAsync(It.IsAny<Expression<Func<OrganogramArea, bool>>>())).ReturnsAsync(area);
+        var organogram = new Mock<IOrganogramStandardService>();
+        var handler = new MissionOrganogramSynchronizationEventHandler(organogram.Object, null, areas.Object, null, Mock.Of<ISynchronizationHandlerScopeProvider>(), null, null);
+        var removal = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Organogram_UnassignAreaLeader, SynchronizationEventCategory.Mission_Organogram, MissionId,
+            JObject.FromObject(new BaseSynchronizationUpdateContract<object>(null, DateFrom.AddMinutes(5))), area.Id, Guid.Empty);
+
+        Assert.True(await handler.ResolveEvent(removal));
+        organogram.Verify(o => o.UpdateOrganogramAreaLeader(area.Id, null, DateFrom.AddMinutes(5), It.IsAny<string>()));
     }
 
     [Fact]

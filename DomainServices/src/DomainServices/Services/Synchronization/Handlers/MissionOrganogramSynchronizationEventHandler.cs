@@ -194,9 +194,9 @@ namespace DomainServices.Services.Synchronization.Handlers
                             contract => contract.DateModified,
                             contract => this.HandleAsssignAreaLeader(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Organogram_UnassignAreaLeader:
-                        return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<LeaderAssignmentSynchronizationContract>>(currentEvent,
+                        return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<object>>(currentEvent,
                             contract => contract.DateModified,
-                            contract => this.HandleAsssignAreaLeader(currentEvent, contract), true);
+                            contract => this.HandleUnassignAreaLeader(currentEvent, contract), true);
                     case SynchronizationEventType.Mission_Organogram_AssignResource:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AssignResourceToOrganogramContract>>(currentEvent,
                            contract => contract.DateModified,
