@@ -30,6 +30,7 @@ using DomainServices.Services.MissionServices.Organogram;
 using MediatR;
 using DomainServices.Interfaces.Mission.Organogram;
 using Newtonsoft.Json.Linq;
+using DomainServices.Contracts.Synchronization.Enforcement;
 using County = Entitites.County;
 
 namespace Backend.Tests.Synchronization;
@@ -187,6 +188,24 @@ public class SynchronizationEventCreationTests
 
         Assert.True(await handler.ResolveEvent(removal));
         organogram.Verify(o => o.UpdateOrganogramAreaLeader(area.Id, null, DateFrom.AddMinutes(5), It.IsAny<string>()));
+    }
+
+    [Fact]
+    public async Task Enforcement_task_events_received_from_another_site_reach_the_stored_task()
+    {
+        var task = new EnforcementTask { Id = Guid.NewGuid(), OrganogramAreaId = Guid.NewGuid(), DateModified = DateFrom };
+        var tasks = new Mock<IRepository<EnforcementTask>>();
+        tasks.Setup(r => r.GetFirstOrDefaultAsync(It.IsAny<Expression<Func<EnforcementTask, bool>>>())).ReturnsAsync(task);
+        var enforcement = new Mock<IEnforcementService>();
+        var handler = new MissionOrganogramSynchronizationEventHandler(null, enforcement.Object, Mock.Of<IRepository<OrganogramArea>>(), null, Mock.Of<ISynchronizationHandlerScopeProvider>(), tasks.Object, null);
+        BaseMissionSynchronizationEvent Event(SynchronizationEventType type) => new(type, SynchronizationEventCategory.Mission_Organogram, MissionId, JObject.FromObject(
+            new BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>(new(task.OrganogramAreaId, new AddEnforcementTaskContract()), DateFrom.AddMinutes(5))), task.Id, Guid.Empty);
+
+        Assert.True(await handler.ResolveEvent(Event(SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask)));
+        await handler.HandleEvent(Event(SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask));
+
+        enforcement.Verify(e => e.UpdateEnforcementTask(task.OrganogramAreaId, task.Id, It.IsAny<AddEnforcementTaskContract>(), DateFrom.AddMinutes(5)));
+        enforcement.Verify(e => e.DeleteEnforcementTask(task.OrganogramAreaId, task.Id));
     }
 
     [Fact]

@@ -119,27 +119,27 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Enforcement_AddContact:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEnforcementContactContract>>(currentEvent,
-                            contract => this.HandleAddEnforcementContact(currentEvent, contract));
+                            contract => this.HandleAddEnforcementContact(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_UpdateContact:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>(currentEvent,
-                            contract => this.HandleEditEnforcementContact(currentEvent, contract), shouldCheckExistence: true);
+                            contract => this.HandleEditEnforcementContact(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_RemoveContact:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
-                            contract => this.HandleDeleteEnforcementContact(currentEvent, contract), shouldCheckExistence: true);
+                            contract => this.HandleDeleteEnforcementContact(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_AddEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contract => this.HandleAddEnforcementTask(currentEvent, contract));
+                            contract => this.HandleAddEnforcementTask(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contract => this.HandleUpdateEnforcementTask(currentEvent, contract), shouldCheckExistence: true);
+                            contract => this.HandleUpdateEnforcementTask(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
-                            contract => this.HandleDeleteEnforcementTask(currentEvent, contract), shouldCheckExistence: true);
+                            contract => this.HandleDeleteEnforcementTask(currentEvent, contract), shouldCheckExistence: false);
                         break;
                 }
             }
@@ -224,28 +224,28 @@ namespace DomainServices.Services.Synchronization.Handlers
                     case SynchronizationEventType.Mission_Enforcement_AddContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEnforcementContactContract>>(currentEvent,
                             dateModifiedPicker: null,
-                            contract => this.HandleAddEnforcementContact(currentEvent, contract), true);
+                            contract => this.HandleAddEnforcementContact(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Enforcement_UpdateContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>>(currentEvent,
                             dateModifiedPicker: null,
                             contract => this.HandleEditEnforcementContact(currentEvent, contract),
-                            true);
+                            false);
                     case SynchronizationEventType.Mission_Enforcement_RemoveContact:
                         return await this.ResolveSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
                             dateModifiedPicker: null,
-                            contract => this.HandleDeleteEnforcementContact(currentEvent, contract), true);
+                            contract => this.HandleDeleteEnforcementContact(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Enforcement_AddEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             dateModifiedPicker: null,
-                            contract => this.HandleAddEnforcementTask(currentEvent, contract), true);
+                            contract => this.HandleAddEnforcementTask(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Enforcement_UpdateEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             dateModifiedPicker: null,
-                            contract => this.HandleUpdateEnforcementTask(currentEvent, contract), true);
+                            contract => this.HandleUpdateEnforcementTask(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Enforcement_RemoveEnforcementTask:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<EnforcementTaskSynchronizationContract>>(currentEvent,
                             dateModifiedPicker: null,
-                            contract => this.HandleDeleteEnforcementTask(currentEvent, contract), true);
+                            contract => this.HandleDeleteEnforcementTask(currentEvent, contract), false);
                     default:
                         // Event types this handler does not know are reported as not resolved.
                         return false;
