@@ -209,6 +209,22 @@ public class SynchronizationEventCreationTests
     }
 
     [Fact]
+    public async Task Areas_created_on_another_site_are_added_where_they_are_not_stored_yet()
+    {
+        var organogram = new Mock<IOrganogramStandardService>();
+        var enforcement = new Mock<IEnforcementService>();
+        var handler = new MissionOrganogramSynchronizationEventHandler(organogram.Object, enforcement.Object, Mock.Of<IRepository<OrganogramArea>>(), null, Mock.Of<ISynchronizationHandlerScopeProvider>(), null, null);
+        BaseMissionSynchronizationEvent Created(SynchronizationEventType type, object area) => new(type, SynchronizationEventCategory.Mission_Organogram, MissionId,
+            JObject.FromObject(new BaseSynchronizationCreateContract<object>(area, DateFrom)), Guid.NewGuid(), Guid.Empty);
+
+        await handler.HandleEvent(Created(SynchronizationEventType.Mission_Organogram_Create, new { MissionId, Name = "Section 1" }));
+        Assert.True(await handler.ResolveEvent(Created(SynchronizationEventType.Mission_Enforcement_Create, new { MissionId, Name = "Road block" })));
+
+        organogram.Verify(o => o.Add(It.Is<AddEditOrganogramItemContract>(a => a.Name == "Section 1"), DateFrom));
+        enforcement.Verify(e => e.Add(It.Is<AddEditOrganogramItemContract>(a => a.Name == "Road block"), DateFrom));
+    }
+
+    [Fact]
     public async Task Video_documentation_sent_in_a_mission_is_published_under_its_own_event_type()
     {
         var context = new MessageSynchronizationContext(null, null);

@@ -59,7 +59,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 {
                     case SynchronizationEventType.Mission_Organogram_Create:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditOrganogramStandardItemContract>>(currentEvent,
-                            contract => this.HandleOrganogramAdd(currentEvent, contract));
+                            contract => this.HandleOrganogramAdd(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Organogram_Delete:
                         await this.HandleSingleOperation<BaseSynchronizationDeleteContract>(currentEvent,
@@ -79,7 +79,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Organogram_AddLeaderSector:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddLeaderSectorOrganogramAreaContract>>(currentEvent,
-                            contract => this.HandleAddLeaderSector(contract));
+                            contract => this.HandleAddLeaderSector(contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Organogram_Substaging:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddSubstagingContract>>(currentEvent,
@@ -107,7 +107,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                         break;
                     case SynchronizationEventType.Mission_Enforcement_Create:
                         await this.HandleSingleOperation<BaseSynchronizationCreateContract<AddEditEnforcementAreaContract>>(currentEvent,
-                            contract => this.HandleAddEnforcementArea(currentEvent, contract));
+                            contract => this.HandleAddEnforcementArea(currentEvent, contract), shouldCheckExistence: false);
                         break;
                     case SynchronizationEventType.Mission_Enforcement_Edit:
                         await this.HandleSingleOperation<BaseSynchronizationUpdateContract<AddEditEnforcementAreaContract>>(currentEvent,
@@ -212,7 +212,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                     case SynchronizationEventType.Mission_Enforcement_Create:
                         return await this.ResolveSingleOperation<BaseSynchronizationCreateContract<AddEditEnforcementAreaContract>>(currentEvent,
                             contract => contract.DateCreated,
-                            contract => this.HandleAddEnforcementArea(currentEvent, contract), true);
+                            contract => this.HandleAddEnforcementArea(currentEvent, contract), false);
                     case SynchronizationEventType.Mission_Enforcement_Edit:
                         return await this.ResolveSingleOperation<BaseSynchronizationUpdateContract<AddEditEnforcementAreaContract>>(currentEvent,
                             contract => contract.DateModified,
