@@ -182,7 +182,7 @@ internal partial class OverviewService(
 
         bool canUpdatePressRelease = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SetFilterStatusPressRelease);
         bool canUpdateSituationReport = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SetFilterStatusSituationReport);
-        bool canUpdateNewsMessageFlag = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.SetFilterStatusSituationReport);
+        bool canUpdateNewsMessageFlag = await CanUpdateFlagForAnyActiveRole(activeRoleIds, RoleFunctionEnum.NewsFeaturesEditingNews);
 
         var roleConfigurations = await roleConfigurationManager.GetRoleConfigurations();
         // The role kinds below depend only on roleId, not on the active role list.
