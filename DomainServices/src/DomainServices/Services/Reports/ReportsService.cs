@@ -209,13 +209,8 @@ namespace DomainServices.Services.Reports
             // An unknown name changes nothing.
             if (report != null)
             {
-                // The other variants lose their default flag, then the named report is saved as the
-                // default; each change goes through Edit.
-                foreach (var r in reportRepository.GetMany(x => string.Equals(x.MainReport, report.MainReport) && !string.Equals(x.Name, name)).Select(r => new ReportFormInputContract(r)).ToList())
-                {
-                    r.IsDefault = false;
-                    var e = await Edit(r);
-                }
+                // Edit saves the named report as the default and first clears the flag on the other
+                // variants of its main report.
                 var named = new ReportFormInputContract(report);
                 named.IsDefault = true;
                 await Edit(named);
