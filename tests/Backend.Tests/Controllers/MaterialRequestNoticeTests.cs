@@ -8,6 +8,7 @@ using DomainServices.Contracts.Administration.Users.Form;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Security.Roles;
 using DomainServices.Security.Sessions;
+using Enums.EntityEnums;
 using Framework.DataAccess.DataContext;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -81,5 +82,30 @@ public class MaterialRequestNoticeTests(RestApiHostFixture host)
         Assert.Contains(notices, n => n.StartsWith("New material request." + nl + "Delivery to: Marktplatz 1, 01067 Dresden; requested by: Tom Berger (0351 555200); comment: Shelter wall"));
         Assert.Contains(notices, n => n.StartsWith("The material request was approved." + nl + dikeBody));
         Assert.Contains("The material request was declined." + nl + "No sandbags left", notices);
+    }
+
+    [Fact]
+    public async Task Orders_of_one_request_in_two_different_states_each_advance_by_one_state_in_one_call()
+    {
+        var tag = Guid.NewGuid().ToString("N")[..6];
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow };
+        var role = new Role { Id = Guid.NewGuid(), Name = "Logistics " + tag, SiteId = host.SiteId, LogisticsRights = 7 };
+        var blankets = new PredefinedMaterial { Id = Guid.NewGuid(), Name = "Blankets " + tag, UnitOfMeasure = "pcs", DateCreated = DateTime.UtcNow };
+        var request = new MaterialRequest { Id = Guid.NewGuid(), MissionId = mission.Id, RequesterUserId = UsersIds.AdministratorId, RequesterRoleId = role.Id, ApproverRoleId = role.Id, Status = MaterialRequestState.InProgress, DeliveryAddress = "Marktplatz 1", DeliveryZipCode = "01067", DeliveryCity = "Dresden", RequestedBy = "Tom Berger", RequesterContact = "0351 555200", Comment = "Shelter", DateCreated = DateTime.UtcNow };
+        var requested = new RequestedMaterials { Id = Guid.NewGuid(), MaterialRequestId = request.Id, PredefinedMaterialId = blankets.Id, RequestedQuantity = 20, RequestedDeliveryDate = DateTime.UtcNow };
+        OrderedMaterial Order(MaterialOrderState state) => new() { Id = Guid.NewGuid(), MaterialRequestId = request.Id, RequestedMaterialsId = requested.Id, PredefinedMaterialId = blankets.Id, OrderedQuantity = 10, State = state, RequestedDeliveryDate = DateTime.UtcNow };
+        var (reserved, onTheWay) = (Order(MaterialOrderState.Reserved), Order(MaterialOrderState.Transport));
+        using var admin = await host.NewSignedInRequest();
+        var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        context.AddRange(mission, role, blankets, request, requested, reserved, onTheWay);
+        await context.SaveChangesAsync();
+
+        var result = await ActivatorUtilities.CreateInstance<MaterialOrdersController>(admin.ServiceProvider)
+            .ChangeOrderStateByRequestId(request.Id, [new UpdateMaterialOrderState { Id = reserved.Id }, new UpdateMaterialOrderState { Id = onTheWay.Id }]);
+
+        Assert.True(result.Success, result.Message);
+        var states = await context.Set<OrderedMaterial>().AsNoTracking().Where(o => o.MaterialRequestId == request.Id).ToDictionaryAsync(o => o.Id, o => o.State);
+        Assert.Equal(MaterialOrderState.Transport, states[reserved.Id]);
+        Assert.Equal(MaterialOrderState.Completed, states[onTheWay.Id]);
     }
 }

@@ -56,7 +56,8 @@ namespace Services.LogisticModule
                         var groupIds = ordersInGroup.Select(x => x.Id).ToList();
 
                         // From Ordered onward an organogram area is required. The check runs per
-                        // group, so groups processed before a failing group keep their new states.
+                        // group; the return leaves the transaction uncommitted, so groups processed
+                        // before a failing group lose their new states again.
                         if (orderState >= MaterialOrderState.Completed && !organogramAreaId.HasValue)
                             return new OperationResultContract(false, "Cannot advance state of orders after completed wo a organogramAreaId!");
 
@@ -108,7 +109,6 @@ namespace Services.LogisticModule
                         }
 
                         await materialRequestRepository.SaveChangesAsync();
-                        await transaction.CommitAsync();
 
                         // Only the move into Ordered can complete the request, so the completion
                         // check is limited to that transition and runs after the save so it sees
@@ -116,8 +116,8 @@ namespace Services.LogisticModule
                         if (nextState == MaterialOrderState.Completed)
                             await CheckIfRequestCompleted(requestId);
 
-                        // Notifications are sent after the commit, so listeners only hear about
-                        // states that were persisted.
+                        // Notifications are sent after the group's save, so listeners only hear
+                        // about states that were written.
                         await materialNotificationService.NotifyOrderStateChangedByRequestId(
                             requestId, groupIds, nextState);
 
@@ -134,6 +134,8 @@ namespace Services.LogisticModule
                         }
                     }
 
+                    // One commit for all groups: the transaction can be committed only once.
+                    await transaction.CommitAsync();
                     return new OperationResultContract(true, "Order states updated successfully");
                 }
                 catch (Exception ex)
