@@ -1,7 +1,10 @@
 using Common.Enums.EntityEnums;
+using Contracts.Mission.Resources;
 using DomainModel;
 using DomainModel.Entitites;
+using DomainModel.Enums;
 using Framework.DataAccess.DataContext;
+using Interfaces.Resources;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.RestApi.Contracts.Resource;
@@ -87,5 +90,22 @@ public class ResourceFmsAndPositionRestApiServiceTests(RestApiHostFixture host)
 
         Assert.True(result.Success, result.Message);
         Assert.Equal(53.551m, (await service.GetByResourceId(id)).MapLatitude);
+    }
+
+    [Fact]
+    public async Task Report_by_telemetry_id_alone_stores_the_first_position_of_a_resource_outside_any_mission()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var id = await StoreResource(scope, "Florian Beacon");
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var telemetryId = "TRK-" + Guid.NewGuid().ToString("N");
+        (await context.Resources.SingleAsync(r => r.Id == id)).TelemetryId = telemetryId;
+        await context.SaveChangesAsync();
+
+        var result = await scope.ServiceProvider.GetRequiredService<IResourceGPSPositionSubservice>()
+            .ChangeGPSPosition(new ChangeGPSPositionContract { TelemetryId = telemetryId, Latitude = 50.94, Longitude = 6.96 }, ResourceDataSourceEnum.Telemetry);
+
+        Assert.Equal(ResourceUpdateResultEnum.Saved, result);
+        Assert.Equal(50.94m, (await scope.ServiceProvider.GetRequiredService<IResourceDevicePositionRestApiService>().GetByResourceId(id)).MapLatitude);
     }
 }

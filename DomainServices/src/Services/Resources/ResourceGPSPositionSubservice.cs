@@ -255,13 +255,14 @@ namespace Services.Resources
             }
             else
             {
-                // Unlike the resource-id path, the stored position is only updated when the
-                // resource already has coordinates. A resource with none, or an unknown telemetry
-                // id, is left unchanged and still returns Success.
+                // As on the resource-id path, the stored position is updated and the resource is
+                // read again, so the marker shows the new coordinates. An unknown telemetry id is
+                // left unchanged and still returns Success.
                 var resource = await resourceRepository.GetMany(r => r.TelemetryId == contract.TelemetryId).FirstOrDefaultAsync();
-                if (resource != null && resource.MapLatitude != null && resource.MapLongitude != null)
+                if (resource != null)
                 {
                     var positionUpdateResult = await resourcePositionSubservice.UpdateResourcePositionByResourceId(resource.Id, location, source, contract.DateModified);
+                    resource = await resourceRepository.GetMany(r => r.Id == resource.Id).FirstOrDefaultAsync();
 
                     MissionResourceMarkerUpdated notification = new()
                     {
