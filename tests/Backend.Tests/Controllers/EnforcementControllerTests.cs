@@ -68,6 +68,25 @@ public class EnforcementControllerTests(RestApiHostFixture host)
         Assert.Null(areas[sector.Id].ParentAreaId);
     }
 
+    [Fact]
+    public async Task Listing_the_tasks_of_an_area_returns_them_in_order_and_keeps_them_stored()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow, DateCreated = DateTime.UtcNow };
+        var area = new OrganogramArea { Id = Guid.NewGuid(), MissionId = mission.Id, Type = OrganogramAreaTypeEnum.Sector, Name = "Section 1", DateCreated = DateTime.UtcNow };
+        context.AddRange(mission, area,
+            new EnforcementTask { OrganogramAreaId = area.Id, Text = "Close the bridge", DateCreated = DateTime.UtcNow.AddMinutes(-1) },
+            new EnforcementTask { OrganogramAreaId = area.Id, Text = "Guard the exit", DateCreated = DateTime.UtcNow });
+        await context.SaveChangesAsync();
+
+        var listed = await ActivatorUtilities.CreateInstance<EnforcementController>(scope.ServiceProvider).GetTaskForEnforcementAreaId(area.Id);
+
+        var tasks = (List<GetEnforcementTaskContract>)Assert.IsType<OkObjectResult>(listed).Value;
+        Assert.Equal(["Close the bridge", "Guard the exit"], tasks.Select(t => t.Text));
+        Assert.Equal(2, await context.Set<EnforcementTask>().AsNoTracking().CountAsync(t => t.OrganogramAreaId == area.Id));
+    }
+
     /// <summary>
     /// The rights filters that MVC puts on the controller's action (its route and method), run for the request's user.
     /// </summary>

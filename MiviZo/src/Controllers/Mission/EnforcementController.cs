@@ -213,11 +213,9 @@ namespace MiviZo.Controllers.Mission
 
         [HttpGet("{enforcementAreaId:Guid}/tasks")]
         [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
-        public async Task<IActionResult> GetTaskForEnforcementAreaId(Guid enforcementAreaId, Guid taskId)
+        public async Task<IActionResult> GetTaskForEnforcementAreaId(Guid enforcementAreaId)
         {
-            await enforcementService.DeleteEnforcementTask(enforcementAreaId, taskId);
-
-            return Ok();
+            return Ok(await enforcementService.GetEnforcementTasks(enforcementAreaId));
         }
 
         /// <summary>
