@@ -135,10 +135,10 @@ namespace MiviZo.AgentsApi.Services
                 {
                     new AddResourceInputContract
                     {
-                        // FMS is dereferenced without a check, so a takeover request must carry an
-                        // FMS value or this throws.
+                        // A takeover request without an FMS value keeps the resource's stored
+                        // status.
                         Id = resource.Id,
-                        FMSStatus = (FMSResourceStatusEnum)updateResourceContract.FMS!.Value,
+                        FMSStatus = (FMSResourceStatusEnum?)updateResourceContract.FMS,
                         ResourceFMSDataSource = ResourceDataSourceEnum.External,
                         Name = resource.Name,
                         RadioCall = resource.RadioCall,

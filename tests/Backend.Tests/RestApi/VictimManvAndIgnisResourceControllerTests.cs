@@ -2,7 +2,9 @@ using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Enums;
+using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Victims;
+using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Victims;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Mvc;
@@ -10,9 +12,11 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.AgentsApi.Contracts.Resources;
 using MiviZo.AgentsApi.Controllers;
+using MiviZo.AgentsApi.Services;
 using MiviZo.RestApi.Contracts.Victim;
 using MiviZo.RestApi.Controllers;
 using MiviZo.RestApi.Interfaces;
+using Moq;
 using static Common.Consts;
 
 namespace Backend.Tests.RestApi;
@@ -191,5 +195,36 @@ public class VictimManvAndIgnisResourceControllerTests(RestApiHostFixture host)
 
         Assert.Equal(ResourceUpdateResultEnum.Saved, ((ResourceUpdateResponseContract)result.Value).FMSResultEnum);
         Assert.Equal(FMSResourceStatusEnum.Status3, (await Context(scope).Resources.AsNoTracking().SingleAsync(r => r.Id == resource.Id)).FMSStatusEnum);
+    }
+
+    [Fact]
+    public async Task An_ignis_acp_update_with_only_coordinates_takes_a_resource_over_onto_the_mission()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var resource = new Resource { Id = Guid.NewGuid(), Name = "Engine ACP 2", RadioCall = "Florian ACP 2", ExternalId = "RES-" + Guid.NewGuid().ToString("N"), IsActive = true };
+        var context = Context(scope);
+        context.Add(resource);
+        await context.SaveChangesAsync();
+        // Adding a resource to a mission needs the licence's Resources feature, which the test host has not, so the add stands in.
+        AddResourcesContract takenOver = null;
+        var missionResources = new Mock<IMissionResourceService>();
+        missionResources.Setup(s => s.Add(It.IsAny<AddResourcesContract>())).Callback<AddResourcesContract>(c => takenOver = c)
+            .ReturnsAsync(new AddResourcesResultContract(ResourceAddEditResultEnum.Success, null));
+        var service = ActivatorUtilities.CreateInstance<IgnisACPResourceService>(scope.ServiceProvider, missionResources.Object);
+
+        var result = await service.UpdateResourece(new UpdateResourceContract
+        {
+            ResourceExternalId = resource.ExternalId,
+            MissionExternalId = mission.ExternalId,
+            Latitude = 48.1,
+            Longitude = 11.5,
+        });
+
+        Assert.True(result.ResourceAddResult);
+        var added = Assert.Single(takenOver.Resources);
+        Assert.Equal(resource.Id, added.Id);
+        Assert.Null(added.FMSStatus);
+        Assert.Equal(48.1, added.Location.MapLatitude);
     }
 }
