@@ -170,7 +170,7 @@ namespace MiviZo.RestApi.Controllers
 
         /// <summary>
         /// Answers a takeover request. It takes the same contract type as the streaming response
-        /// and is passed to the same service method.
+        /// and is passed to the takeover service method.
         /// </summary>
         [Authorize]
         [SwaggerResponse(200)]
@@ -190,7 +190,7 @@ namespace MiviZo.RestApi.Controllers
             if (missionId != null)
             {
                 return
-                    await service.RespondMapStreamingRequest(
+                    await service.RespondMapOvertakingRequest(
                                                              contract,
                                                              missionId.Value,
                                                              mapId);

@@ -16,6 +16,7 @@ using DomainServices.Services.Maps.Access;
 using DomainServices.Services.Maps.Internal;
 using DomainServices.Services.Maps.State.Transitions;
 using Framework.DataAccess.DataContext.Repositories;
+using MiviZo.RestApi.Interfaces;
 using MockQueryable;
 using Moq;
 
@@ -53,6 +54,23 @@ public class MapOvertakingRequestServiceTests
 
         Assert.True(await service.TryRejectRequestAsync(request.MapId, request.RequestedUserId));
         Assert.False(requests.TryGetValue(request.MapId, out _));
+    }
+
+    [Fact]
+    public async Task An_overtaking_response_through_the_rest_api_is_passed_to_the_overtaking_request_handler()
+    {
+        var mission = new Mission { Id = Guid.NewGuid(), MissionCategory = MissionCategoryEnum.Mission };
+        var missions = new Mock<IRepository<Mission>>();
+        missions.Setup(r => r.GetAll()).Returns(new List<Mission> { mission }.BuildMock());
+        var service = new Mock<IMapRestApiService>();
+        var response = new RespondMapRequestContract { IsAccepted = true };
+        var mapId = Guid.NewGuid();
+        service.Setup(s => s.RespondMapOvertakingRequest(response, mission.Id, mapId)).ReturnsAsync(new OperationResultContract());
+
+        var result = await new MiviZo.RestApi.Controllers.MapController(service.Object, missions.Object, null, null).RespondMapOvertakingRequest(response, mission.Id, null, mapId);
+
+        Assert.True(result.Success);
+        service.Verify(s => s.RespondMapStreamingRequest(It.IsAny<RespondMapRequestContract>(), It.IsAny<Guid>(), It.IsAny<Guid>()), Times.Never);
     }
 }
 
