@@ -80,7 +80,7 @@ public class EnforcementControllerTests(RestApiHostFixture host)
             new EnforcementTask { OrganogramAreaId = area.Id, Text = "Guard the exit", DateCreated = DateTime.UtcNow });
         await context.SaveChangesAsync();
 
-        var listed = await ActivatorUtilities.CreateInstance<EnforcementController>(scope.ServiceProvider).GetTaskForEnforcementAreaId(area.Id);
+        var listed = await ActivatorUtilities.CreateInstance<EnforcementController>(scope.ServiceProvider).GetTaskForEnforcementAreaId(area.Id, Guid.Empty);
 
         var tasks = (List<GetEnforcementTaskContract>)Assert.IsType<OkObjectResult>(listed).Value;
         Assert.Equal(["Close the bridge", "Guard the exit"], tasks.Select(t => t.Text));

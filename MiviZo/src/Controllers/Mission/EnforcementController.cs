@@ -213,7 +213,7 @@ namespace MiviZo.Controllers.Mission
 
         [HttpGet("{enforcementAreaId:Guid}/tasks")]
         [HasAnyActiveRight(PermissionRightsEnum.Mission_Read)]
-        public async Task<IActionResult> GetTaskForEnforcementAreaId(Guid enforcementAreaId)
+        public async Task<IActionResult> GetTaskForEnforcementAreaId(Guid enforcementAreaId, Guid taskId)
         {
             return Ok(await enforcementService.GetEnforcementTasks(enforcementAreaId));
         }
