@@ -264,48 +264,48 @@ namespace DocumentArchive.Providers.HardDrive
                     
                     responseIds.AddRange(allDirs);
                 }
-            }
 
-            // Null parents mean the deleted directory sat at the root. Distinct makes a parent
-            // shared by several deleted directories get visited once.
-            foreach (var parent in parents.Where(p => p.HasValue).Distinct())
-            {
-                // A parent may itself have been inside another deleted subtree in the same call,
-                // so it is checked again before it is walked.
-                if (!metadataDirectoryService.Exists(parent!.Value))
-                    continue;
-            
-                var checkPathStack = new Stack<DirectoryNode>();
-                var directories = allDirectories.Where(d => d.Id == parent!.Value).ToList();
-                foreach (var directory in directories)
-                    checkPathStack.Push(allDirectories.Where(d => d.Id == parent!.Value).Single());
-                while (checkPathStack.Count > 0)
+                // Null parents mean the deleted directory sat at the root. Distinct makes a parent
+                // shared by several deleted directories get visited once.
+                foreach (var parent in parents.Where(p => p.HasValue).Distinct())
                 {
-                    var currentNode = checkPathStack.Peek();
-                    if (currentNode.Subdirectories.Any())
+                    // A parent may itself have been inside another deleted subtree in the same call,
+                    // so it is checked again before it is walked.
+                    if (!metadataDirectoryService.Exists(parent!.Value))
+                        continue;
+            
+                    var checkPathStack = new Stack<DirectoryNode>();
+                    var directories = allDirectories.Where(d => d.Id == parent!.Value).ToList();
+                    foreach (var directory in directories)
+                        checkPathStack.Push(allDirectories.Where(d => d.Id == parent!.Value).Single());
+                    while (checkPathStack.Count > 0)
                     {
-                        foreach (var directory in currentNode.Subdirectories)
+                        var currentNode = checkPathStack.Peek();
+                        if (currentNode.Subdirectories.Any())
                         {
-                            checkPathStack.Push(directory);
+                            foreach (var directory in currentNode.Subdirectories)
+                            {
+                                checkPathStack.Push(directory);
+                            }
                         }
-                    }
-                    else
-                    {
-                        checkPathStack.Pop();
-                        if (currentNode.ParentDirectoryNodeId.HasValue)
+                        else
                         {
-                            currentNode.ParentDirectoryNode.Subdirectories.Remove(currentNode);
-                        }
+                            checkPathStack.Pop();
+                            if (currentNode.ParentDirectoryNodeId.HasValue)
+                            {
+                                currentNode.ParentDirectoryNode.Subdirectories.Remove(currentNode);
+                            }
 
-                        // A directory that still holds files is kept and not reported. It is still
-                        // detached from its parent's in-memory Subdirectories above, so the walk
-                        // can climb past it.
-                        if (metadataFileService.GetMany(f => f.ParentDirectoryNodeId == currentNode.Id).Any())
-                            continue;
+                            // A directory that still holds files is kept and not reported. It is still
+                            // detached from its parent's in-memory Subdirectories above, so the walk
+                            // can climb past it.
+                            if (metadataFileService.GetMany(f => f.ParentDirectoryNodeId == currentNode.Id).Any())
+                                continue;
 
-                        responseIds.Add(currentNode.Id);
+                            responseIds.Add(currentNode.Id);
                         
-                        metadataDirectoryService.Delete(currentNode);
+                            metadataDirectoryService.Delete(currentNode);
+                        }
                     }
                 }
             }

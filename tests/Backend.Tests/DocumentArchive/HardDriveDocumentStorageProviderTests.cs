@@ -22,4 +22,17 @@ public sealed class HardDriveDocumentStorageProviderTests : DocumentStorageProvi
         base.Dispose();
         Directory.Delete(storagePath, true);
     }
+
+    [Fact]
+    public async Task Deleting_the_only_subfolder_of_an_empty_folder_removes_that_folder_too_as_reported()
+    {
+        var archive = await NewArchive();
+        var folder = await archive.CreateDirectory(null, "Plans", false, null, false, null);
+        var subfolder = await archive.CreateDirectory(folder.DirectoryPath, "Drafts", false, null, false, null);
+
+        var deleted = await archive.DeleteDirectories(subfolder.DirectoryPath);
+
+        Assert.Equal([Guid.Parse(subfolder.DirectoryPath), Guid.Parse(folder.DirectoryPath)], deleted);
+        Assert.Empty((await (await NewArchive()).ListRootDirectory(false)).Directories);
+    }
 }
