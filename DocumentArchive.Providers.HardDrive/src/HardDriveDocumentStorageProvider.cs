@@ -231,9 +231,10 @@ namespace DocumentArchive.Providers.HardDrive
 
         /// <summary>
         /// Deletes each given directory subtree, then revisits the distinct surviving parents. Each
-        /// such parent, and every directory below it that holds no files directly, is also deleted
-        /// and added to the result. Passing the root path throws before anything is deleted for
-        /// that entry. Entries earlier in the array have already been processed by then.
+        /// such parent, and every directory below it that holds neither files nor a kept
+        /// subdirectory, is also deleted and added to the result. Passing the root path throws
+        /// before anything is deleted for that entry. Entries earlier in the array have already
+        /// been processed by then.
         /// </summary>
         public async Task<List<Guid>> DeleteDirectories(params string[] directoryPaths)
         {
@@ -296,10 +297,11 @@ namespace DocumentArchive.Providers.HardDrive
                                 currentNode.ParentDirectoryNode.Subdirectories.Remove(currentNode);
                             }
 
-                            // A directory that still holds files is kept and not reported. It is still
-                            // detached from its parent's in-memory Subdirectories above, so the walk
-                            // can climb past it.
-                            if (metadataFileService.GetMany(f => f.ParentDirectoryNodeId == currentNode.Id).Any())
+                            // A directory that still holds files, or a kept subdirectory, is kept and not
+                            // reported. It is still detached from its parent's in-memory Subdirectories
+                            // above, so the walk can climb past it.
+                            if (metadataFileService.GetMany(f => f.ParentDirectoryNodeId == currentNode.Id).Any()
+                                || metadataDirectoryService.GetMany(d => d.ParentDirectoryNodeId == currentNode.Id).Any())
                                 continue;
 
                             responseIds.Add(currentNode.Id);

@@ -35,4 +35,20 @@ public sealed class HardDriveDocumentStorageProviderTests : DocumentStorageProvi
         Assert.Equal([Guid.Parse(subfolder.DirectoryPath), Guid.Parse(folder.DirectoryPath)], deleted);
         Assert.Empty((await (await NewArchive()).ListRootDirectory(false)).Directories);
     }
+
+    [Fact]
+    public async Task Deleting_a_subfolder_keeps_its_parent_while_a_sibling_subfolder_holds_a_file()
+    {
+        var archive = await NewArchive();
+        var folder = await archive.CreateDirectory(null, "Plans", false, null, false, null);
+        var drafts = await archive.CreateDirectory(folder.DirectoryPath, "Drafts", false, null, false, null);
+        var final = await archive.CreateDirectory(folder.DirectoryPath, "Final", false, null, false, null);
+        await archive.SaveFile(TextFile("a.txt", "A", final.DirectoryPath));
+
+        var deleted = await archive.DeleteDirectories(drafts.DirectoryPath);
+
+        Assert.Equal([Guid.Parse(drafts.DirectoryPath)], deleted);
+        var listing = await (await NewArchive()).ListDirectory(folder.DirectoryPath, false);
+        Assert.Equal("Final", Assert.Single(listing.Directories).DirectoryName);
+    }
 }
