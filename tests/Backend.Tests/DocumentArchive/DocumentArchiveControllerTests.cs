@@ -1,9 +1,15 @@
 using System.IO.Compression;
 using Backend.Tests.RestApi;
 using Common.Enums.EntityEnums;
+using Common.Security;
+using Contracts.DocumentArchive;
+using DomainModel;
+using DomainModel.Entitites;
+using DomainModel.Security;
 using DomainServices.Contracts.DocumentArchive.Directories;
 using DomainServices.Contracts.DocumentArchive.Download;
 using DomainServices.Contracts.DocumentArchive.Files;
+using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.DependencyInjection;
@@ -34,6 +40,22 @@ public class DocumentArchiveControllerTests(RestApiHostFixture host)
     }
 
     private static T Ok<T>(ActionResult<T> result) => (T)Assert.IsType<OkObjectResult>(result.Result).Value;
+
+    private static async Task<Guid[]> NewStations(IServiceScope scope, int count)
+    {
+        var stations = Enumerable.Range(0, count).Select(_ => Guid.NewGuid())
+            .Select(id => new DepartmentStation { Id = id, Name = "Station " + id, Abbreviation = id.ToString("N")[..8], DateCreated = DateTime.UtcNow }).ToArray();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        context.AddRange(stations);
+        await context.SaveChangesAsync();
+        return stations.Select(s => s.Id).ToArray();
+    }
+
+    private static DocumentArchiveShareFormInputContract Shares(Guid directoryId, params (Guid Department, bool FullAccess)[] values) => new()
+    {
+        ObjectIds = [new DocumentArchiveShareContract { Id = directoryId, IsDirectory = true }],
+        DepartmentValues = values.Select(v => new DocumentArchiveDepartmentShareValueContract { DepartmentStationId = v.Department, HasFullAccess = v.FullAccess, IsInherited = false }).ToList(),
+    };
 
     [Fact]
     public async Task Two_images_uploaded_into_a_new_directory_are_listed_downloaded_and_thumbnailed()
@@ -88,6 +110,24 @@ public class DocumentArchiveControllerTests(RestApiHostFixture host)
         var favourites = Ok(await files.GetFavourites(false)).Files.Select(f => f.NameWithExtension);
         Assert.Contains("gate.png", favourites);
         Assert.Contains("hydrants.txt", favourites);
+    }
+
+    [Fact]
+    public async Task Share_changes_sent_by_a_department_with_read_access_are_refused()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var stations = await NewStations(scope, 2);
+        var shares = ActivatorUtilities.CreateInstance<DocumentArchiveShareController>(scope.ServiceProvider);
+        var directory = Ok(await ActivatorUtilities.CreateInstance<DirectoryController>(scope.ServiceProvider)
+            .CreateDirectory(new CreateDirectoryContract { DirectoryName = "Shared " + Guid.NewGuid().ToString("N")[..8], MainDepartmentId = stations[0] }));
+        var id = Guid.Parse(directory.CreatedDirectoryPath);
+        Assert.True((await shares.Edit(Shares(id, (stations[1], false)))).Value.Success);
+
+        var reader = new ClaimsWithSiteIdContract { SiteId = host.SiteId, UserId = Guid.NewGuid(), DepartmentStationId = stations[1], Roles = [] };
+        using (scope.ServiceProvider.GetRequiredService<ISecurityContextProvider>().Impersonate(reader))
+        {
+            Assert.False((await shares.Edit(Shares(id, (stations[1], true)))).Value.Success);
+        }
     }
 
     [Fact]

@@ -345,7 +345,9 @@ namespace DomainServices.Services.DocumentArchive
             {
                 foreach (var item in shareContract.ObjectIds)
                 {
-                    await this.Update(item.Id, shareContract.DepartmentValues.ToList(), item.IsDirectory, !String.IsNullOrEmpty(publisher));
+                    var result = await this.Update(item.Id, shareContract.DepartmentValues.ToList(), item.IsDirectory, !String.IsNullOrEmpty(publisher));
+                    if (!result.Success)
+                        return result;
                 }
 
                 // The commit happens before any sending, so clients are only told about share
