@@ -131,6 +131,26 @@ public class DocumentArchiveControllerTests(RestApiHostFixture host)
     }
 
     [Fact]
+    public async Task A_department_added_to_a_directory_leaves_the_departments_its_subdirectory_inherited()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var stations = await NewStations(scope, 3);
+        var shares = ActivatorUtilities.CreateInstance<DocumentArchiveShareController>(scope.ServiceProvider);
+        var directories = ActivatorUtilities.CreateInstance<DirectoryController>(scope.ServiceProvider);
+        var parent = Ok(await directories.CreateDirectory(new CreateDirectoryContract { DirectoryName = "Plans " + Guid.NewGuid().ToString("N")[..8] }));
+        var parentId = Guid.Parse(parent.CreatedDirectoryPath);
+        Assert.True((await shares.Edit(Shares(parentId, (stations[0], true)))).Value.Success);
+        var child = Ok(await directories.CreateDirectory(new CreateDirectoryContract { DirectoryName = "Drafts", ParentDirectoryPath = parent.CreatedDirectoryPath }));
+        var childId = Guid.Parse(child.CreatedDirectoryPath);
+        Assert.True((await shares.Edit(Shares(childId, (stations[2], true)))).Value.Success);
+
+        Assert.True((await shares.Edit(Shares(parentId, (stations[0], true), (stations[1], true)))).Value.Success);
+
+        var childShares = (await shares.GetShareForm(true, childId)).DepartmentValues.Select(v => v.DepartmentStationId);
+        Assert.Equal(stations[..2].Order(), childShares.Order());
+    }
+
+    [Fact]
     public async Task Map_image_is_uploaded_and_downloaded_again()
     {
         using var scope = await host.NewSignedInRequest();

@@ -703,13 +703,14 @@ namespace DomainServices.Services.DocumentArchive
                 else
                 {
                     // Any row for a department not in the list is dropped, along with the rows
-                    // this item already inherited from the same source.
+                    // this item already inherited from the same source, except those kept for a
+                    // listed department.
                     toDelete.Add(share);
                     toDelete.AddRange(inheritedSharesForThisItem);
                 }
             }
 
-            toDelete = toDelete.GroupBy(s => s.Id).Select(g => g.First()).ToList();
+            toDelete = toDelete.Except(toUpdate).GroupBy(s => s.Id).Select(g => g.First()).ToList();
 
             foreach (var kvp in departments)
             {
