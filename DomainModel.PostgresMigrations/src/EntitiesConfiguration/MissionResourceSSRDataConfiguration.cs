@@ -8,9 +8,8 @@ namespace DomainModel.EntitiesConfiguration
     {
         public void Configure(EntityTypeBuilder<MissionResourceSSRData> builder)
         {
-            // Results use Id as their foreign key, so each result's key is the id of its owning
-            // SSR data row.
-            builder.HasMany(x => x.Results).WithOne().HasForeignKey(x => x.Id).OnDelete(DeleteBehavior.Restrict);
+            // Results point at their owning SSR data row through MissionResourceSSRDataId.
+            builder.HasMany(x => x.Results).WithOne(x => x.MissionResourceSSRData).HasForeignKey(x => x.MissionResourceSSRDataId).OnDelete(DeleteBehavior.Restrict);
             builder.HasOne(x => x.MissionResource).WithOne(x => x.MissionResourceSSRData).OnDelete(DeleteBehavior.Restrict);
             // This keeps each mission resource to at most one SSR data row.
             builder.HasIndex(x => new { x.MissionResourceId }).IsUnique();

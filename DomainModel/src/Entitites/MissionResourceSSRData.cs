@@ -43,5 +43,5 @@ public class MissionResourceSSRData : SitedEntity
     [ForeignKey(nameof(MissionResourceId))]
     public MissionResource MissionResource { get; set; }
 
-    public ICollection<MissionResourceSSRData> Results { get; set; }
+    public ICollection<MissionResourceSSRResult> Results { get; set; }
 }

@@ -17,7 +17,7 @@ public class PostgresMigrationsTests
     /// navigations that no job follows; DataEntitiesContext reads them (see README).
     /// </summary>
     private static readonly Type[] NotReadThroughCoreSideContexts =
-        [typeof(AwareMapping), typeof(MaterialRequest), typeof(OrderedMaterial), typeof(PredefinedMaterial), typeof(Stock), typeof(MissionResourceSSRData)];
+        [typeof(AwareMapping), typeof(MaterialRequest), typeof(OrderedMaterial), typeof(PredefinedMaterial), typeof(Stock)];
 
     [Fact]
     public void Migrations_apply_to_an_empty_database_and_every_entity_reads()

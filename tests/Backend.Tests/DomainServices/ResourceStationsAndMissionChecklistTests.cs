@@ -100,6 +100,23 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
     }
 
     [Fact]
+    public async Task Search_results_of_two_found_persons_are_both_reached_through_their_search_data()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow };
+        var missionResource = new MissionResource { Id = Guid.NewGuid(), MissionId = mission.Id, Resource = new Resource { Id = Guid.NewGuid(), Name = "Drone SSR 2", IsActive = true }, Name = "Drone SSR 2", ResourceMissionStatusEnum = ResourceMissionStatusEnum.Mission };
+        var data = new MissionResourceSSRData { Id = Guid.NewGuid(), MissionResourceId = missionResource.Id, PersonCount = 2, DayTime = DateTime.UtcNow, IsSearchStarted = true };
+        MissionResourceSSRResult Found(int personIndex) => new() { MissionResourceId = missionResource.Id, MissionResourceSSRDataId = data.Id, PersonIndex = personIndex, DetectionDateTime = DateTime.UtcNow, IsVisibleOnMap = true };
+        context.AddRange(mission, missionResource, data, Found(0), Found(1));
+        await context.SaveChangesAsync();
+
+        var stored = await context.Set<MissionResourceSSRData>().AsNoTracking().Include(d => d.Results).SingleAsync(d => d.Id == data.Id);
+
+        Assert.Equal(2, stored.Results.Count);
+    }
+
+    [Fact]
     public async Task Devices_listed_with_a_stored_resource_point_at_that_resource()
     {
         using var scope = await host.NewSignedInRequest();
