@@ -7,6 +7,8 @@ using DomainServices.Contracts.Administration.Resources;
 using DomainServices.Contracts.MapObjects.SSR;
 using DomainServices.Contracts.Mission.CheckLists;
 using DomainServices.Contracts.Resources;
+using DomainServices.Contracts.Common;
+using DomainServices.Interfaces.Administration.CheckLists;
 using DomainServices.Interfaces.Administration.Common;
 using DomainServices.Interfaces.Administration.Resources;
 using DomainServices.Interfaces.Administration.Resources.Personnel;
@@ -53,6 +55,26 @@ public class ResourceStationsAndMissionChecklistTests(RestApiHostFixture host)
         Assert.True(result.Success, result.Message);
         var link = await context.Set<ResourceAdministrativeDepartmentStation>().AsNoTracking().SingleAsync(l => l.ResourceId == result.Id);
         Assert.Equal(station.Id, link.AdministrativeDepartmentStationId);
+    }
+
+    [Fact]
+    public async Task Deleted_checklist_leaves_no_links_to_its_department_stations()
+    {
+        var checkList = new CheckList { Id = Guid.NewGuid(), Name = "Arrival " + Guid.NewGuid().ToString("N"), DepartmentStations = [new DepartmentStation { Id = Guid.NewGuid(), Name = "Station West", Abbreviation = "SW" }] };
+        using (var scope = await host.NewSignedInRequest())
+        {
+            var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+            context.Add(checkList);
+            await context.SaveChangesAsync();
+        }
+
+        using (var scope = await host.NewSignedInRequest())
+        {
+            await scope.ServiceProvider.GetRequiredService<ICheckListService>().DeleteMany(new ListIdsContract { Ids = [checkList.Id] });
+
+            var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+            Assert.False(await context.Set<Dictionary<string, object>>("ChecklistDepartmentStation").AnyAsync(l => (Guid)l["ChecklistId"] == checkList.Id));
+        }
     }
 
     [Fact]

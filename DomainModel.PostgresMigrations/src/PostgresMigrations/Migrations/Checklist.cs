@@ -25,8 +25,7 @@ namespace DomainModel.PostgresMigrations.Migrations
                 nullable: false,
                 defaultValue: false);
 
-            // Plain link table with no foreign keys declared here, so deleting a checklist or
-            // station does not cascade to these rows.
+            // Both foreign keys cascade, so deleting a checklist or station removes its link rows.
             migrationBuilder.CreateTable(
                 name: "ChecklistDepartmentStation",
                 schema: "public",
@@ -40,6 +39,20 @@ namespace DomainModel.PostgresMigrations.Migrations
                     // Composite key on both ids makes each checklist-station pair unique, so
                     // linking the same pair twice fails instead of duplicating it.
                     table.PrimaryKey("PK_ChecklistDepartmentStation", x => new { x.ChecklistId, x.DepartmentStationId });
+                    table.ForeignKey(
+                        name: "FK_ChecklistDepartmentStation_Checklist_ChecklistId",
+                        column: x => x.ChecklistId,
+                        principalSchema: "public",
+                        principalTable: "Checklist",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_ChecklistDepartmentStation_DepartmentStation_DepartmentStat~",
+                        column: x => x.DepartmentStationId,
+                        principalSchema: "public",
+                        principalTable: "DepartmentStation",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             migrationBuilder.CreateTable(
@@ -53,6 +66,20 @@ namespace DomainModel.PostgresMigrations.Migrations
                 constraints: table =>
                 {
                     table.PrimaryKey("PK_ChecklistRole", x => new { x.ChecklistId, x.RoleId });
+                    table.ForeignKey(
+                        name: "FK_ChecklistRole_Checklist_ChecklistId",
+                        column: x => x.ChecklistId,
+                        principalSchema: "public",
+                        principalTable: "Checklist",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_ChecklistRole_Role_RoleId",
+                        column: x => x.RoleId,
+                        principalSchema: "public",
+                        principalTable: "Role",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             // Key order puts MissionChecklistStateId first, so the separate RoleId index is what
@@ -68,6 +95,20 @@ namespace DomainModel.PostgresMigrations.Migrations
                 constraints: table =>
                 {
                     table.PrimaryKey("PK_MissionChecklistStateRole", x => new { x.MissionChecklistStateId, x.RoleId });
+                    table.ForeignKey(
+                        name: "FK_MissionChecklistStateRole_MissionChecklistState_MissionChec~",
+                        column: x => x.MissionChecklistStateId,
+                        principalSchema: "public",
+                        principalTable: "MissionChecklistState",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
+                    table.ForeignKey(
+                        name: "FK_MissionChecklistStateRole_Role_RoleId",
+                        column: x => x.RoleId,
+                        principalSchema: "public",
+                        principalTable: "Role",
+                        principalColumn: "Id",
+                        onDelete: ReferentialAction.Cascade);
                 });
 
             // The composite key already serves lookups by ChecklistId as its leading column; this
