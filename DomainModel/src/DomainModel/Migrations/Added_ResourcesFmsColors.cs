@@ -10,19 +10,19 @@ namespace DomainModel.Migrations
         /// <inheritdoc />
         protected override void Up(Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
         {
-            // Id, CreatedAt and UpdatedAt take their SQL defaults only when an insert omits them.
+            // Id and the four date columns take their SQL defaults only when an insert omits them.
             migrationBuilder.CreateTable(
                 name: "ResourcesFmsColors",
                 columns: table => new
                 {
                     Id = table.Column<System.Guid>(type: "uniqueidentifier", nullable: false, defaultValueSql: "newsequentialid()"),
                     FmsStatus = table.Column<int>(type: "int", nullable: false),
-                    Description = table.Column<string>(type: "nvarchar(max)", nullable: true),
-                    IsEditable = table.Column<bool>(type: "bit", nullable: false),
-                    CreatedAt = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
-                    UpdatedAt = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
-                    LastModifiedByUserId = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
-                    CreatedByUserId = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
+                    ColorHex = table.Column<string>(type: "nvarchar(max)", nullable: true),
+                    IsActive = table.Column<bool>(type: "bit", nullable: false),
+                    DateCreated = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
+                    DateModified = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
+                    DateInsertedInDatabase = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
+                    DateUpdatedInDatabase = table.Column<System.DateTime>(type: "datetime2", nullable: false, defaultValueSql: "getutcdate()"),
                     SiteId = table.Column<System.Guid>(type: "uniqueidentifier", nullable: false)
                 },
                 constraints: table =>
