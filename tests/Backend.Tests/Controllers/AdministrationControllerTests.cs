@@ -2,6 +2,7 @@ using Backend.Tests.RestApi;
 using Common.Enums.EntityEnums;
 using Contracts.Administration.City;
 using Contracts.Administration.Counties;
+using Contracts.Administration.MapLayers;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
@@ -149,6 +150,27 @@ public class AdministrationControllerTests(RestApiHostFixture host)
         var form = Body(await groups.GetEditForm(auto));
         Assert.True(form.LoadAutomaticallyOnMap);
         Assert.Equal(layer.Id, Assert.Single(form.Members).Id);
+    }
+
+    [Fact]
+    public async Task Layer_and_group_moved_to_the_root_with_an_empty_parent_id_have_no_group_or_parent()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var groups = ActivatorUtilities.CreateInstance<MapPredefinedLayerGroupController>(scope.ServiceProvider);
+        var tag = Tag();
+        var group = Body<AddOperationResultContract>(await groups.Add(new MapPredefinedLayerGroupInputContract { Name = "Group " + tag })).Id!.Value;
+        var child = Body<AddOperationResultContract>(await groups.Add(new MapPredefinedLayerGroupInputContract { Name = "Child " + tag, ParentId = group })).Id!.Value;
+        var layer = (await scope.ServiceProvider.GetRequiredService<IMapPredefinedLayerGroupService>().AddLayerAndAssignToGroup(
+            new MapPredefinedLayerInputContract { Name = "Layer " + tag, LayerType = PredefinedMapLayerTypeEnum.File, FileName = "layer.kml", GroupId = group })).Id!.Value;
+
+        Assert.IsType<OkObjectResult>(await groups.ChangeParent(new LayerGroupParentChangeContract { Id = layer, NewParentId = Guid.Empty }));
+
+        Assert.Empty(Body(await groups.GetEditForm(group)).Members);
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        Assert.Null((await context.Set<MapPredefinedLayer>().AsNoTracking().SingleAsync(l => l.Id == layer)).GroupId);
+
+        Assert.IsType<OkObjectResult>(await groups.ChangeParent(new LayerGroupParentChangeContract { Id = child, NewParentId = Guid.Empty }));
+        Assert.Null(Body(await groups.GetEditForm(child)).ParentId);
     }
 
     [Fact]

@@ -291,9 +291,9 @@ namespace DomainServices.Services.Administration.MapLayers
                 if (contract.NewParentId != null && childrenIds.Contains(contract.NewParentId.Value))
                     throw new ArgumentException("Error New Parent");
 
-                // Only ParentId changes on the entity. FillFromEntity then copies it into the
-                // contract sent to Update.
-                groupEntity.ParentId = contract.NewParentId ?? null;
+                // Only ParentId changes on the entity; a null or empty NewParentId makes the group a
+                // root. FillFromEntity then copies it into the contract sent to Update.
+                groupEntity.ParentId = contract.NewParentId != Guid.Empty ? contract.NewParentId : null;
                 editGroupContract.FillFromEntity(groupEntity);
                 // Members is cleared so this update carries only the group's own fields, such as
                 // the new ParentId, and not a membership list.
@@ -328,7 +328,7 @@ namespace DomainServices.Services.Administration.MapLayers
                 }
 
                 // A null or empty NewParentId means the layer is moved to the root with no group.
-                if (contract.NewParentId != null && contract.NewParentId != default)
+                if (contract.NewParentId != null && contract.NewParentId != Guid.Empty)
                 {
                     // Layers is included so FillFromEntity copies the group's current members
                     // before the moved layer is added.
@@ -371,7 +371,7 @@ namespace DomainServices.Services.Administration.MapLayers
                 {
                     var layerEntity = await this.predefinedLayerRepository.GetSingleByIdAsync(contract.Id);
                     var layerContract = new MapPredefinedLayerInputContract(layerEntity);
-                    layerContract.GroupId = contract.NewParentId;
+                    layerContract.GroupId = null;
                     await this.mapPredefinedLayerService.Edit(layerContract);
                 }
 
