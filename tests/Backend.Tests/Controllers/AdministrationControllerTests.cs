@@ -16,6 +16,7 @@ using DomainServices.Contracts.Common;
 using DomainServices.Contracts.TranslationOverwrite;
 using DomainServices.Interfaces.Administration.District;
 using DomainServices.Interfaces.Administration.MapLayers;
+using DomainServices.Interfaces.Administration.ObjectManagement;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Settings.Sites;
 using Framework.DataAccess.DataContext;
@@ -171,6 +172,24 @@ public class AdministrationControllerTests(RestApiHostFixture host)
 
         Assert.IsType<OkObjectResult>(await groups.ChangeParent(new LayerGroupParentChangeContract { Id = child, NewParentId = Guid.Empty }));
         Assert.Null(Body(await groups.GetEditForm(child)).ParentId);
+    }
+
+    [Fact]
+    public async Task Deleting_object_categories_together_with_a_predefined_object_type_is_refused_and_leaves_the_categories()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var tag = Tag();
+        var symbol = new Symbol { Id = Guid.NewGuid(), SymbolName = "Hydrant", DateCreated = DateTime.UtcNow };
+        var type = new LandmarkObjectType { Id = Guid.NewGuid(), Name = "Hydrant " + tag, SymbolId = symbol.Id, SkipInitialSynchronization = true, DateCreated = DateTime.UtcNow };
+        var category = new LandmarkObjectCategory { Id = Guid.NewGuid(), Name = "Water " + tag, DateCreated = DateTime.UtcNow };
+        context.AddRange(symbol, type, category);
+        await context.SaveChangesAsync();
+
+        await Assert.ThrowsAsync<InvalidOperationException>(() => scope.ServiceProvider.GetRequiredService<IObjectCategoryService>()
+            .DeleteCategoriesAndTypes(new ListIdsContract { Ids = [category.Id, type.Id] }));
+
+        Assert.Null((await context.Set<LandmarkObjectCategory>().AsNoTracking().SingleAsync(c => c.Id == category.Id)).DeleteDate);
     }
 
     [Fact]

@@ -169,6 +169,19 @@ public class ObjectCategoryService : IObjectCategoryService
                  .GetMany(e => deleteContract.Ids.Contains(e.Id))
                  .ToListAsync();
 
+            // The same id list is matched against both categories and types, so one request can
+            // delete either kind, and an id matching neither is ignored.
+            List<DomainModel.Entitites.LandmarkObjectType> landmarkObjectTypes = await this.landmarkObjectTypeRepository
+                 .GetMany(e => deleteContract.Ids.Contains(e.Id))
+                 .ToListAsync();
+
+            // This check runs before the categories in the same request are soft-deleted, so a
+            // request mixing categories with a predefined type changes nothing.
+            if (landmarkObjectTypes.Any(x => x.SkipInitialSynchronization))
+            {
+                throw new InvalidOperationException("Cannot delete predefined LandmarkObjectType.");
+            }
+
             if (categories.Any())
             {
                 DateTime deleteDate = dateDeleted ?? DateTime.UtcNow;
@@ -176,20 +189,6 @@ public class ObjectCategoryService : IObjectCategoryService
                 await this.objectCategoryRepository.UpdateRangeAsync(categories);
 
                 await this.synchronizationSubservice.PublishDeleteEvent(deleteContract, deleteDate, categories.First().SiteId);
-            }
-
-            // The same id list is matched against both categories and types, so one request can
-            // delete either kind, and an id matching neither is ignored.
-            List<DomainModel.Entitites.LandmarkObjectType> landmarkObjectTypes = await this.landmarkObjectTypeRepository
-                 .GetMany(e => deleteContract.Ids.Contains(e.Id))
-                 .ToListAsync();
-
-            // This check runs after the categories in the same request have already been
-            // soft-deleted and their delete event published, so a request mixing categories with a
-            // predefined type throws only after those category changes were made.
-            if (landmarkObjectTypes.Any(x => x.SkipInitialSynchronization))
-            {
-                throw new InvalidOperationException("Cannot delete predefined LandmarkObjectType.");
             }
 
             if (landmarkObjectTypes.Any())
