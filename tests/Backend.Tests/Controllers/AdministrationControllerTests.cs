@@ -6,6 +6,7 @@ using Contracts.Administration.MapLayers;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Entitites.Messages;
+using DomainServices.Contracts.Administration.ActiveUsers;
 using DomainServices.Contracts.Administration.DepartmentsStations;
 using DomainServices.Contracts.Administration.EmailDetails;
 using DomainServices.Contracts.Administration.MapLayers;
@@ -190,6 +191,28 @@ public class AdministrationControllerTests(RestApiHostFixture host)
             .DeleteCategoriesAndTypes(new ListIdsContract { Ids = [category.Id, type.Id] }));
 
         Assert.Null((await context.Set<LandmarkObjectCategory>().AsNoTracking().SingleAsync(c => c.Id == category.Id)).DeleteDate);
+    }
+
+    [Fact]
+    public async Task Active_users_filtered_for_administrators_and_users_list_a_signed_in_administrator()
+    {
+        var initials = "A" + Tag();
+        using (var admin = await host.NewSignedInRequest())
+        {
+            Assert.True((await admin.ServiceProvider.GetRequiredService<IUserService>().Add(new UserFormInputContract
+            {
+                Initials = initials, Name = "Operator " + initials, Password = "Operator-1", IsPasswordChanged = true, TypeOfUserEnum = TypeOfUserEnum.Administrator, Roles = [],
+            })).Success);
+        }
+        using (var signIn = host.NewRequest())
+        {
+            Assert.True((await host.SignIn(signIn, "Operator-1", initials)).IsAuthenticated);
+        }
+
+        using var scope = await host.NewSignedInRequest();
+        var active = await scope.ServiceProvider.GetRequiredService<IUserService>().GetActiveUsers(new ActiveUsersFilterContract { DisplayAdministrators = true, DisplayUsers = true });
+
+        Assert.Contains(initials, active.Select(a => a.Initials));
     }
 
     [Fact]

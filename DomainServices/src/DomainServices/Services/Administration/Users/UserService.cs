@@ -931,15 +931,22 @@ namespace DomainServices.Services.Administration.Users
                 user.UserType != TypeOfUserEnum.LastLoginDateServiceExecutor &&
                 user.UserType != TypeOfUserEnum.IntegrationUser;
 
+            // Each requested group adds its user types to those shown; with none requested, every type
+            // above is shown.
+            var userTypeFilter = PredicateBuilder.False<BaseUserSessionContract>();
+
             if (filter.DisplayAdministrators)
-                activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.Administrator));
+                userTypeFilter = userTypeFilter.Or(user => user.UserType.Is(TypeOfUserEnum.Administrator));
 
             if (filter.DisplayUsers)
-                activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.EndUserAdministrator) ||
-                                                                              user.UserType.Is(TypeOfUserEnum.User));
+                userTypeFilter = userTypeFilter.Or(user => user.UserType.Is(TypeOfUserEnum.EndUserAdministrator) ||
+                                                           user.UserType.Is(TypeOfUserEnum.User));
 
             if (filter.DisplaySystemUsers)
-                activeUserDisplayFilter = activeUserDisplayFilter.And(user => user.UserType.Is(TypeOfUserEnum.SystemUser));
+                userTypeFilter = userTypeFilter.Or(user => user.UserType.Is(TypeOfUserEnum.SystemUser));
+
+            if (filter.DisplayAdministrators || filter.DisplayUsers || filter.DisplaySystemUsers)
+                activeUserDisplayFilter = activeUserDisplayFilter.And(userTypeFilter);
 
             if (!isUserAdministrator)
             {
