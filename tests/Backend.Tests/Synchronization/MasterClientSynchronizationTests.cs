@@ -452,3 +452,26 @@ public class SynchronizationConfigurationRoleChangeTests
         Assert.Equal([SynchronizationRoleEnum.Master, SynchronizationRoleEnum.Client], form.ConfigurationTypes.Select(t => t.Value).Where(r => r != SynchronizationRoleEnum.NoSynchronization).Order());
     }
 }
+
+/// <summary> One pass of the synchronization event publisher, its services answered by stand-ins. </summary>
+public class EventPublisherHostedServiceTests
+{
+    [Fact]
+    public async Task A_publisher_run_that_throws_is_logged_and_the_pass_still_waits_its_two_seconds()
+    {
+        var rabbit = new Mock<DomainServices.Interfaces.Synchronization.Internal.ISynchronizationRabbitProvider>();
+        rabbit.Setup(r => r.IsRabbitConnectionReadyToUse()).Returns(true);
+        var publisher = new Mock<DomainServices.Interfaces.Synchronization.Internal.IEventPublisherService>();
+        publisher.Setup(p => p.Run()).ThrowsAsync(new InvalidOperationException("broker down"));
+        var logger = new Mock<Common.Logging.ILogger>();
+        using var scope = new ServiceCollection().AddSingleton(Mock.Of<ISynchronizationSettingsService>()).AddSingleton(rabbit.Object).AddSingleton(publisher.Object)
+            .BuildServiceProvider().CreateScope();
+        var service = new global::Services.HostedServices.EventPublisherHostedService(null, logger.Object, null);
+
+        var watch = System.Diagnostics.Stopwatch.StartNew();
+        await service.StartSynchronizationHostedServiceAction(scope);
+
+        Assert.True(watch.Elapsed >= TimeSpan.FromMilliseconds(1900), watch.Elapsed.ToString());
+        logger.Verify(l => l.Error(It.Is<Exception>(e => e.Message == "broker down"), It.IsAny<string>(), It.IsAny<object[]>()), Times.Once);
+    }
+}

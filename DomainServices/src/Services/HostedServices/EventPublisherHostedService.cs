@@ -37,8 +37,10 @@ public class EventPublisherHostedService(IHostedServiceSiteClaimsProvider claims
             if (synchronizationRabbitProvider.IsRabbitConnectionReadyToUse()) await eventPublisherService.Run();
             await Task.Delay(TimeSpan.FromMilliseconds(2000));
         }
-        catch (Exception)
+        catch (Exception e)
         {
+            logger.Error(e, "EventPublisherHostedService: an error occurred while publishing events.");
+            await Task.Delay(TimeSpan.FromMilliseconds(2000));
         }
         finally
         {
