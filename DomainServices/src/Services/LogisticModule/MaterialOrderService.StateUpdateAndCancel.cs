@@ -56,10 +56,12 @@ namespace Services.LogisticModule
                         var groupIds = ordersInGroup.Select(x => x.Id).ToList();
 
                         // From Ordered onward an organogram area is required. The check runs per
-                        // group; the return leaves the transaction uncommitted, so groups processed
-                        // before a failing group lose their new states again.
+                        // group, so groups processed before a failing group keep their new states.
                         if (orderState >= MaterialOrderState.Completed && !organogramAreaId.HasValue)
+                        {
+                            await transaction.CommitAsync();
                             return new OperationResultContract(false, "Cannot advance state of orders after completed wo a organogramAreaId!");
+                        }
 
                         foreach (var order in ordersInGroup)
                         {
