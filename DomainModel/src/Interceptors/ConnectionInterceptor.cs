@@ -7,7 +7,7 @@ namespace DomainModel.Interceptors
 {
     /// <summary>
     /// Logs connection opens and failures that take longer than half a second, measured from when
-    /// this interceptor was constructed.
+    /// this interceptor was constructed or from its previous event.
     /// </summary>
     public class ConnectionInterceptor : DbConnectionInterceptor
     {
@@ -15,8 +15,8 @@ namespace DomainModel.Interceptors
 
         public ConnectionInterceptor(global::Common.Logging.ILogger logger)
         {
-            // One timer per interceptor instance, started here and never restarted, so every later
-            // call measures time since construction.
+            // One timer per interceptor instance, started here and restarted by each logging call,
+            // so every later call measures time since the previous one.
             dbInterceptorPerfromanceLogger = new DbInterceptorPerformanceLogger(logger);
         }
 
@@ -41,8 +41,8 @@ namespace DomainModel.Interceptors
         public override void ConnectionOpened(DbConnection connection, ConnectionEndEventData eventData)
         {
 
-            // After the first logging call the timer is stopped, so later opens report the same
-            // frozen elapsed time.
+            // Each logging call restarts the timer, so a later open reports the time since the
+            // previous event.
             dbInterceptorPerfromanceLogger.LogIfIsLongRunning("ConnectionInterceptor", connection.State.ToString());
 
             base.ConnectionOpened(connection, eventData);

@@ -3,8 +3,8 @@ using System.Diagnostics;
 namespace DomainModel.Interceptors
 {
     /// <summary>
-    /// Measures time from construction to the first LogIfIsLongRunning call and writes a
-    /// performance entry when that exceeds half a second.
+    /// Measures time from construction, or from the previous LogIfIsLongRunning call, to each
+    /// LogIfIsLongRunning call and writes a performance entry when that exceeds half a second.
     /// </summary>
     public class DbInterceptorPerformanceLogger
     {
@@ -21,8 +21,8 @@ namespace DomainModel.Interceptors
 
         public void LogIfIsLongRunning(string name, string additionalInfo = "")
         {
-            // Stopping without resetting means repeat calls report the same elapsed value; a new
-            // instance is needed to measure again.
+            // Stopped to read the elapsed value, then restarted below, so the next call measures
+            // from this one.
             stopWatch.Stop();
             // Strictly greater than 0.5 seconds, so exactly 0.5 is not logged; a null logger
             // disables logging.
@@ -31,6 +31,7 @@ namespace DomainModel.Interceptors
                 // Extra info goes on its own line only when given.
                 logger.Performance($"{name}, elapsed: {stopWatch.Elapsed.TotalSeconds}s {(string.IsNullOrEmpty(additionalInfo) ? string.Empty : "\n" + additionalInfo)}");
             }
+            stopWatch.Restart();
         }
     }
 }

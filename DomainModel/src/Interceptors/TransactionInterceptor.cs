@@ -7,7 +7,7 @@ namespace DomainModel.Interceptors
 {
     /// <summary>
     /// Logs transaction commits, rollbacks, failures and uses that take longer than half a second,
-    /// measured from when this interceptor was constructed.
+    /// measured from when this interceptor was constructed or from its previous event.
     /// </summary>
     public class TransactionInterceptor : DbTransactionInterceptor
     {
@@ -15,8 +15,8 @@ namespace DomainModel.Interceptors
 
         public TransactionInterceptor(global::Common.Logging.ILogger logger)
         {
-            // The timer starts once here and is stopped by the first logging call, so all later
-            // events report that same elapsed value.
+            // The timer starts here and is restarted by each logging call, so each later event
+            // reports the time since the previous one.
             dbInterceptorPerfromanceLogger = new DbInterceptorPerformanceLogger(logger);
         }
 

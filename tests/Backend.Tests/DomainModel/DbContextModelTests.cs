@@ -2,6 +2,7 @@ using Common;
 using DomainModel;
 using DomainModel.Common;
 using DomainModel.Entitites;
+using DomainModel.Interceptors;
 using DomainModel.LogEntities;
 using DomainModel.Migrations.SqlServer;
 using DomainModel.PostgresMigrations;
@@ -10,6 +11,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Metadata;
 using Microsoft.EntityFrameworkCore.Migrations;
+using Moq;
 using Npgsql;
 
 namespace Backend.Tests.DomainModel;
@@ -102,5 +104,19 @@ public class DbContextModelTests
 
         Assert.Equal(typeof(DataEntitiesContext).Assembly, context.GetService<IMigrationsAssembly>().Assembly);
         Assert.Contains(context.Database.GetMigrations(), id => id.EndsWith("_CreateDatabaseSchema"));
+    }
+
+    [Fact]
+    public async Task Quick_connection_open_after_a_slow_first_one_is_not_logged_as_long_running()
+    {
+        var logger = new Mock<global::Common.Logging.ILogger>();
+        var interceptor = new ConnectionInterceptor(logger.Object);
+        using var connection = new NpgsqlConnection(PostgresConnectionString);
+
+        await Task.Delay(600);
+        interceptor.ConnectionOpened(connection, null);
+        interceptor.ConnectionOpened(connection, null);
+
+        logger.Verify(l => l.Performance(It.IsAny<string>()), Times.Once);
     }
 }
