@@ -160,7 +160,7 @@ internal class FileService : IFileService, IDisposable
             .WaitAndRetryAsync(10, _ => TimeSpan.FromMilliseconds(200));
         var policyResult = policy.ExecuteAndCaptureAsync(async () =>
         {
-            if (!string.IsNullOrEmpty(metadataFilePath))
+            if (!string.IsNullOrEmpty(metadataFilePath) && metadataFile != null)
             {
                 await SaveMetadataFile();
             }

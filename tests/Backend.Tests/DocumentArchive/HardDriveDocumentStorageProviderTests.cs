@@ -1,4 +1,6 @@
+using DocumentArchive.Abstractions.Exceptions;
 using DocumentArchive.Providers.HardDrive;
+using DocumentArchive.Providers.HardDrive.Services;
 
 namespace Backend.Tests.DocumentArchive;
 
@@ -50,5 +52,19 @@ public sealed class HardDriveDocumentStorageProviderTests : DocumentStorageProvi
         Assert.Equal([Guid.Parse(drafts.DirectoryPath)], deleted);
         var listing = await (await NewArchive()).ListDirectory(folder.DirectoryPath, false);
         Assert.Equal("Final", Assert.Single(listing.Directories).DirectoryName);
+    }
+
+    [Fact]
+    public async Task Metadata_file_that_fails_to_load_is_kept_when_the_scope_ends()
+    {
+        var siteDirectory = Directory.CreateDirectory(Path.Combine(storagePath, Guid.NewGuid().ToString())).FullName;
+        var metadataPath = Path.Combine(siteDirectory, "metadata.json");
+        await File.WriteAllTextAsync(metadataPath, "{\"files\": {");
+        var fileService = new FileService();
+
+        await Assert.ThrowsAsync<DocumentArchiveException>(() => fileService.Initialize(siteDirectory));
+        fileService.Dispose();
+
+        Assert.Equal("{\"files\": {", await File.ReadAllTextAsync(metadataPath));
     }
 }
