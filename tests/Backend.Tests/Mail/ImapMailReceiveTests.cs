@@ -197,4 +197,18 @@ public class MimeMessageConverterTests
 
         Assert.Equal([("setup.EXE", 0), ("notes.txt", 2)], contract.Attachments.Select(a => (a.FileName, a.Data.Length)));
     }
+
+    [Fact]
+    public async Task Mail_is_not_converted_without_its_attachments_when_the_blocked_list_fails_to_load()
+    {
+        var blocked = new Mock<IBlockedFileExtensionService>();
+        blocked.Setup(b => b.GetAll()).ThrowsAsync(new TimeoutException());
+        var body = new BodyBuilder { TextBody = "Plan attached" };
+        body.Attachments.Add("plan.txt", "Hi"u8.ToArray());
+        var mail = new MimeMessage { Subject = "Report", Body = body.ToMessageBody() };
+        mail.From.Add(new MailboxAddress("Alice", "alice@example.org"));
+
+        await Assert.ThrowsAsync<TimeoutException>(() => new MimeMessageConverter(new PriorityConverter(), Mock.Of<Common.Logging.ILogger>(), blocked.Object)
+            .ConvertToAddExternalMessageContract(mail, DovecotServer.User));
+    }
 }

@@ -36,8 +36,8 @@ public class MimeMessageConverter : IMimeMessageConverter
         {
             var externalAttachments = new List<FormFileContract>();
             var validAttachments = new List<FormFileContract>();
-            // Any failure while reading attachments or the blocked list is logged and the message
-            // is still converted, possibly with fewer or no attachments.
+            // Any failure while reading attachments or the blocked list is logged and passed on, so
+            // the message is not converted without its attachments and stays in the mailbox.
             try
             {
                 externalAttachments = await GetAttachments(message);
@@ -59,6 +59,7 @@ public class MimeMessageConverter : IMimeMessageConverter
             catch (Exception e)
             {
                 logger.Error(e);
+                throw;
             }
             var contract = new AddExternalMessageContract
             {
