@@ -7,10 +7,16 @@ using DomainModel.Entitites.Messages;
 using DomainServices.Contracts.Administration.BlockedFileExtensions;
 using DomainServices.Interfaces.Administration.BlockedFileExtensions;
 using Common.Enums;
+using DomainServices.Contracts.Messages;
+using DomainServices.Interfaces.Emailing;
+using DomainServices.Interfaces.Messages;
+using DomainServices.Interfaces.Messages.Internal;
 using DomainServices.Services.Emailing;
 using Emailing.Dto;
 using Framework.DataAccess.DataContext.Repositories;
 using MailKit;
+using MiviZo.Services.Mail.Exchange;
+using MiviZo.Services.Mail.Exchange.Models;
 using MailKit.Net.Imap;
 using MailKit.Security;
 using Microsoft.EntityFrameworkCore;
@@ -210,5 +216,30 @@ public class MimeMessageConverterTests
 
         await Assert.ThrowsAsync<TimeoutException>(() => new MimeMessageConverter(new PriorityConverter(), Mock.Of<Common.Logging.ILogger>(), blocked.Object)
             .ConvertToAddExternalMessageContract(mail, DovecotServer.User));
+    }
+}
+
+public class ExchangeEmailReceiverTests
+{
+    [Fact]
+    public async Task Mail_stays_in_the_postbox_when_the_blocked_list_fails_to_load()
+    {
+        var exchange = new Mock<ICxExchangeService>();
+        exchange.Setup(e => e.Connect(It.IsAny<EwsOAuthSettings>(), DovecotServer.User)).ReturnsAsync(true);
+        exchange.Setup(e => e.ReceiveEmail()).ReturnsAsync([new EwsMail
+        {
+            Id = "mail-1", Subject = "Report", Body = "Plan attached", Sender = "alice@example.org",
+            Attachments = [new EwsMailAttachment { FileName = "plan.txt", ContentType = "text/plain", Data = "Hi"u8.ToArray() }],
+        }]);
+        var blocked = new Mock<IBlockedFileExtensionService>();
+        blocked.Setup(b => b.GetAll()).ThrowsAsync(new TimeoutException());
+        var externalMessages = new Mock<IExternalMessageSubservice>();
+
+        await new ExchangeEmailReceiver(exchange.Object, externalMessages.Object, Mock.Of<IMessageProcessingService>(), Mock.Of<IMessageIdService>(),
+                Mock.Of<IRepository<Message>>(), blocked.Object, Mock.Of<Common.Logging.ILogger>())
+            .Receive(new EwsOAuthSettings(), DovecotServer.User, null);
+
+        externalMessages.Verify(s => s.AddExternalMessage(It.IsAny<AddExternalMessageContract>()), Times.Never);
+        exchange.Verify(e => e.DeleteEmail(It.IsAny<string>()), Times.Never);
     }
 }

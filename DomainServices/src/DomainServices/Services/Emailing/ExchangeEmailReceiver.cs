@@ -146,8 +146,8 @@ namespace DomainServices.Services.Emailing
 
             try
             {
-                // Attachment errors are caught below, so a failure here leaves the list empty or
-                // partly filled instead of dropping the whole mail.
+                // Attachment errors are logged below and passed on, so the mail is not stored
+                // without its attachments and stays in the postbox for the next run.
                 var attachmentsList = message.Attachments.Select(x =>
                 new FormFileContract
                 {
@@ -176,6 +176,7 @@ namespace DomainServices.Services.Emailing
             catch (Exception ex)
             {
                 logger.Error(ex);
+                throw;
             }
 
             // Subject and body are joined by a newline and trimmed; an empty subject and body give
