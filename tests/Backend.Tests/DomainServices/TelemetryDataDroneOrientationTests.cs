@@ -1,4 +1,5 @@
 using System.Globalization;
+using DomainModel.Entitites;
 using DomainServices.Services.Telemetry.TelemetryDataExtension;
 using MiviZo.RestApi.Contracts.Resource;
 
@@ -21,5 +22,16 @@ public class TelemetryDataDroneOrientationTests
         {
             CultureInfo.CurrentCulture = previous;
         }
+    }
+
+    [Fact]
+    public async Task Yaw_beyond_180_degrees_is_stored_as_the_equivalent_negative_angle()
+    {
+        var telemetryData = new ResourceTelemetryData();
+
+        await new TelemetryDataYaw().SetResourceTelemetryDataValue(telemetryData, null,
+            [new TelemetryDataRowRestApiContract { Name = "Yaw", Value = "190" }]);
+
+        Assert.Equal(-170, telemetryData.Yaw);
     }
 }

@@ -32,8 +32,8 @@ public abstract class TelemetryDataDroneOrientation
     }
 
     /// <summary>
-    /// The C# remainder keeps the sign: 190 gives 10, -190 gives -10, and null stays null.
+    /// Folds into -180..180 by whole turns: 190 gives -170, -190 gives 170, and null stays null.
     /// </summary>
     protected double? GetAngleValue(double? current) =>
-        current % MAX_ANGLE;
+        current - 2 * MAX_ANGLE * Math.Round((current ?? 0) / (2 * MAX_ANGLE));
 }

@@ -32,8 +32,8 @@ public class TelemetryDataPitch : TelemetryDataDroneOrientation, ITelemetryExten
         var hasChanged = HasValueChanged(previous, current);
         if (hasChanged)
         {
-            // The change test uses the raw values, so 10 to 190 is a change even though both store
-            // 10.
+            // The change test uses the raw values, so -170 to 190 is a change even though both store
+            // -170.
             resourceTelemetryData.Pitch = GetAngleValue(current);
         }
 
