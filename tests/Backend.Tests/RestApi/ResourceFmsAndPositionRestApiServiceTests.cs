@@ -108,4 +108,24 @@ public class ResourceFmsAndPositionRestApiServiceTests(RestApiHostFixture host)
         Assert.Equal(ResourceUpdateResultEnum.Saved, result);
         Assert.Equal(50.94m, (await scope.ServiceProvider.GetRequiredService<IResourceDevicePositionRestApiService>().GetByResourceId(id)).MapLatitude);
     }
+
+    [Fact]
+    public async Task Report_by_telemetry_id_set_only_on_the_resource_moves_its_mission_resource()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var id = await StoreResource(scope, "Florian Mission Beacon");
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var telemetryId = "TRK-" + Guid.NewGuid().ToString("N");
+        (await context.Resources.SingleAsync(r => r.Id == id)).TelemetryId = telemetryId;
+        var mission = new Mission { Id = Guid.NewGuid(), CreatorUserId = UsersIds.AdministratorId, MissionCategory = MissionCategoryEnum.Mission, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow };
+        var missionResource = new MissionResource { Id = Guid.NewGuid(), Mission = mission, ResourceId = id, Name = "Engine Florian Mission Beacon", ResourceMissionStatusEnum = ResourceMissionStatusEnum.Staging };
+        context.AddRange(mission, missionResource);
+        await context.SaveChangesAsync();
+
+        await scope.ServiceProvider.GetRequiredService<IResourceGPSPositionSubservice>()
+            .ChangeGPSPosition(new ChangeGPSPositionContract { TelemetryId = telemetryId, Latitude = 50.94, Longitude = 6.96 }, ResourceDataSourceEnum.Telemetry);
+
+        var stored = await context.Set<MissionResource>().AsNoTracking().SingleAsync(mr => mr.Id == missionResource.Id);
+        Assert.Equal(50.94, stored.MapLatitude);
+    }
 }

@@ -211,8 +211,8 @@ namespace Services.Resources
         }
 
         /// <summary>
-        /// The same as the resource-id path, but matching only on the mission resource's own
-        /// TelemetryId, not on the Resource's TelemetryId.
+        /// The same as the resource-id path, matching the TelemetryId on the mission resource or on
+        /// its Resource.
         /// </summary>
         private async Task<ResourceUpdateResultEnum> ChangeGpsPositionByTelemetryId(ChangeGPSPositionContract contract, ResourceDataSourceEnum source)
         {
@@ -222,7 +222,7 @@ namespace Services.Resources
 
             var missionResourceResult = await missionResourceRepository.GetMany(r =>
                     r.ResourceWorkingStatusEnum != ResourceWorkingStatusEnum.Defect &&
-                    r.TelemetryId == contract.TelemetryId &&
+                    (r.TelemetryId == contract.TelemetryId || r.Resource.TelemetryId == contract.TelemetryId) &&
                     r.Mission.EndDate == null && r.Mission.MissionCategory != MissionCategoryEnum.Simulation && r.Mission.IsActive == true)
                     .Include(r => r.Resource)
                     .ToListAsync();
