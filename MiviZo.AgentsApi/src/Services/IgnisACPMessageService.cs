@@ -61,7 +61,7 @@ namespace MiviZo.AgentsApi.Services
                 // The first message type found is used; with none, the message has no type.
                 var messageType = await messageTypeRepository.GetFirstOrDefaultAsync();
                 var mission = await missionRepository.GetMany(x => x.ExternalId == contract.MissionExternalId).FirstOrDefaultAsync();
-                var existingMessage = await messageRepository.GetMany(s => s.ExternalId == contract.MessageExternalId).FirstOrDefaultAsync();
+                var existingMessage = await messageRepository.GetMany(s => s.ExternalId == contract.MessageExternalId).OrderByDescending(s => s.ExternalDateModified).FirstOrDefaultAsync();
 
                 // Without a matching mission or site settings, nothing is saved and the offset
                 // stays put, so the item can be read again.
@@ -70,6 +70,17 @@ namespace MiviZo.AgentsApi.Services
                     return new IgnisACPMessageUpdateResponseContract
                     {
                         Success = false
+                    };
+                }
+
+                // An unchanged redelivery of a stored message is skipped; its offset is still saved.
+                if (existingMessage != null && existingMessage.ExternalDateModified == contract.DateModified)
+                {
+                    await ignisOffsetService.SaveOffset(contract.Offset);
+                    return new IgnisACPMessageUpdateResponseContract
+                    {
+                        Success = true,
+                        Id = existingMessage.Id,
                     };
                 }
 

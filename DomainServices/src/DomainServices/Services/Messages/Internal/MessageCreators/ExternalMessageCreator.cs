@@ -80,6 +80,7 @@ namespace DomainServices.Services.Messages.Internal.MessageCreators
             messageBuilder.Add(new MessageAccuracyDefinition(messageDto.Accuracy));
 
             if (messageDto.DateReminder != null) messageBuilder.Add(new MessageReminderDefinition(messageDto.DateReminder.Value));
+            if (messageDto.ExternalDateModified != null) messageBuilder.Add(new MessageExternalDateModifiedDefinition(messageDto.ExternalDateModified.Value));
 
             // A GeoLocation is always built and added, even when longitude, latitude and address
             // are all empty.
