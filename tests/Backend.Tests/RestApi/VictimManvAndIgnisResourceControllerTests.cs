@@ -227,4 +227,17 @@ public class VictimManvAndIgnisResourceControllerTests(RestApiHostFixture host)
         Assert.Null(added.FMSStatus);
         Assert.Equal(48.1, added.Location.MapLatitude);
     }
+
+    [Fact]
+    public async Task The_total_victim_count_of_a_mission_counts_every_triage_category()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        await ActivatorUtilities.CreateInstance<VictimController>(scope.ServiceProvider).AddMultiple(new AddMultipleVictimsRestApiContract
+        {
+            VictimsTriageData = [new() { TriageEnum = VictimTriageEnum.First, Count = 2 }, new() { TriageEnum = VictimTriageEnum.Dead, Count = 1 }],
+        }, mission.Id, null);
+
+        Assert.Equal(3, scope.ServiceProvider.GetRequiredService<IVictimService>().GetAllVictims(new VictimFilterContract { MissionId = mission.Id }));
+    }
 }

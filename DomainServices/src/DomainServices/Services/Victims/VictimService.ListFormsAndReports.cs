@@ -269,16 +269,16 @@ namespace DomainServices.Services.Victims
             GetNumberOfTriageStates(contract, VictimTriageEnum.PsychosocialSupport);
 
         /// <summary>
-        /// Counts Black triage only, the same value as GetAllDead.
+        /// Counts the victims of every triage category.
         /// </summary>
         public int? GetAllVictims(VictimFilterContract contract) =>
-            GetNumberOfTriageStates(contract, VictimTriageEnum.Dead);
+            GetNumberOfTriageStates(contract, null);
 
         /// <summary>
         /// Applies the same mission, multi-mission and sector filtering as GetAll, so the counts
         /// agree with the list under identical filters.
         /// </summary>
-        private int? GetNumberOfTriageStates(VictimFilterContract contract, VictimTriageEnum triageState)
+        private int? GetNumberOfTriageStates(VictimFilterContract contract, VictimTriageEnum? triageState)
         {
             if (contract.MissionId != null)
             {
@@ -297,7 +297,7 @@ namespace DomainServices.Services.Victims
 
                 var victims = BuildFilteredVictimsQuery(contract, session, missionIds, accessibleSectorIds);
 
-                return victims.Count(v => v.TriageEnum == triageState);
+                return victims.Count(v => triageState == null || v.TriageEnum == triageState);
             }
 
             return null;
