@@ -45,12 +45,12 @@ namespace MiviZo.RestApi.Services
         public async Task<AddOperationResultContract> Add(VictimRestApiContract contract, Guid missionId)
         {
             var inputContract = new AddSingleVictimContract();
+            await FillVictimInputContract(inputContract, contract, missionId);
             if (contract.Image is not null)
             {
                 inputContract.DocumentArchiveImageFileId = (await AddImage(contract.Image, GetImageName(), missionId)).CreatedFileId;
             }
 
-            await FillVictimInputContract(inputContract, contract, missionId);
             inputContract.MissionId = missionId;
 
             var res = await victimService.AddSingleAsync(inputContract);
@@ -105,6 +105,7 @@ namespace MiviZo.RestApi.Services
                 return new OperationResultContract(false, "Victim not found in mission");
             }
 
+            await FillVictimInputContract(inputContract, contract, missionId);
             if (victimOld.DocumentArchiveImageFileId.HasValue)
             {
                 var imageOld = await DownloadImage(victimOld.DocumentArchiveImageFileId.Value);
@@ -130,7 +131,6 @@ namespace MiviZo.RestApi.Services
                 }
             }
 
-            await FillVictimInputContract(inputContract, contract, missionId);
             inputContract.Id = id;
 
             return await victimService.EditSingleAsync(inputContract);

@@ -2,8 +2,11 @@ using Common.Enums.EntityEnums;
 using DomainModel;
 using DomainModel.Entitites;
 using DomainModel.Enums;
+using DomainServices.Contracts.Common;
+using DomainServices.Contracts.DocumentArchive.Files;
 using DomainServices.Contracts.Mission.Resources;
 using DomainServices.Contracts.Victims;
+using DomainServices.Interfaces.DocumentArchive;
 using DomainServices.Interfaces.Mission;
 using DomainServices.Interfaces.Victims;
 using Framework.DataAccess.DataContext;
@@ -16,6 +19,7 @@ using MiviZo.AgentsApi.Services;
 using MiviZo.RestApi.Contracts.Victim;
 using MiviZo.RestApi.Controllers;
 using MiviZo.RestApi.Interfaces;
+using MiviZo.RestApi.Services;
 using Moq;
 using static Common.Consts;
 
@@ -239,5 +243,28 @@ public class VictimManvAndIgnisResourceControllerTests(RestApiHostFixture host)
         }, mission.Id, null);
 
         Assert.Equal(3, scope.ServiceProvider.GetRequiredService<IVictimService>().GetAllVictims(new VictimFilterContract { MissionId = mission.Id }));
+    }
+
+    [Fact]
+    public async Task A_victim_with_an_unknown_sector_neither_stores_its_new_image_nor_deletes_its_old_one()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var mission = await StoreMission(scope);
+        var telemetryId = "T-" + Guid.NewGuid().ToString("N");
+        await scope.ServiceProvider.GetRequiredService<IVictimRestApiService>().Add(new VictimRestApiContract { TelemetryId = telemetryId, FirstName = "Tom", TriageEnum = VictimTriageEnum.Second }, mission.Id);
+        var context = Context(scope);
+        await context.Victim.Where(v => v.TelemetryId == telemetryId).ExecuteUpdateAsync(v => v.SetProperty(x => x.DocumentArchiveImageFileId, Guid.NewGuid()));
+        var victimId = await context.Victim.Where(v => v.TelemetryId == telemetryId).Select(v => v.Id).SingleAsync();
+        var images = new Mock<IImageFileService>();
+        images.Setup(s => s.DownloadFile(It.IsAny<FileLocationContract>())).ReturnsAsync(new DownloadResultContract { Content = [9] });
+        images.Setup(s => s.UploadFile(It.IsAny<UploadFileContract>(), It.IsAny<Guid?>())).ReturnsAsync(new SuccessfulFileOperationResultContract { CreatedFileId = Guid.NewGuid() });
+        var service = ActivatorUtilities.CreateInstance<VictimRestApiService>(scope.ServiceProvider, images.Object);
+        var unknownSector = new VictimRestApiContract { FirstName = "Tom", SectorExternalId = "S-" + Guid.NewGuid().ToString("N"), Image = [1, 2, 3] };
+
+        await Assert.ThrowsAsync<InvalidOperationException>(() => service.Add(unknownSector, mission.Id));
+        await Assert.ThrowsAsync<InvalidOperationException>(() => service.Update(unknownSector, victimId, mission.Id));
+
+        images.Verify(s => s.UploadFile(It.IsAny<UploadFileContract>(), It.IsAny<Guid?>()), Times.Never);
+        images.Verify(s => s.DeleteFile(It.IsAny<FileLocationContract>()), Times.Never);
     }
 }
