@@ -12,6 +12,8 @@ using DomainServices.Interfaces.Administration.Roles;
 using DomainServices.Interfaces.Administration.Users;
 using DomainServices.Interfaces.Security.Licenses;
 using Interfaces.Administration.Reports;
+using Licensing;
+using Licensing.Enums;
 using Framework.DataAccess.DataContext;
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
@@ -19,6 +21,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using MiviZo.Controllers.Reports;
 using MiviZo.RestApi.Contracts.Authentication;
+using Moq;
 using Services.Reports.Internal.Subservices;
 
 namespace Backend.Tests.Reports;
@@ -207,5 +210,32 @@ public class PredefinedReportExportTests(RestApiHostFixture host)
         var card = scope.ServiceProvider.GetRequiredService<LandmarkObjectCardReportDataSourceSubservice>().CreateReportDataSource(new() { ["landmarkobjectid"] = objectId.ToString() });
 
         Assert.Equal(2.5m, Assert.Single(Assert.Single(card.Items).Equipment).CountSupplied);
+    }
+
+    [Fact]
+    public async Task Dispatch_note_prints_the_last_situation_report_of_its_own_mission()
+    {
+        var missionIds = new[] { Guid.NewGuid(), Guid.NewGuid() };
+        using (var admin = await host.NewSignedInRequest())
+        {
+            var context = admin.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+            foreach (var (missionId, text) in missionIds.Zip(new[] { "Fire under control", "Road closed" }))
+            {
+                context.AddRange(new Mission { Id = missionId, CreatorUserId = UsersIds.AdministratorId, MissionState = MissionStateEnum.Active, StartDate = DateTime.UtcNow },
+                    new Message { Id = Guid.NewGuid(), MissionId = missionId, MessageGroupKey = Guid.NewGuid(), Category = MessageCategoryEnum.DispatchNote, Priority = MessagePriorityEnum.Normal, TransportWay = MessageTransportWayEnum.Email, Text = text, DateCreated = DateTime.UtcNow });
+                await context.SaveChangesAsync();
+            }
+        }
+
+        using var scope = await host.NewSignedInRequest(await Printer());
+        // The dispatch note's header needs the licence's organisation, and the test host has no licence.
+        var licences = new Mock<ILicenseManager>();
+        licences.Setup(l => l.GetLicense(It.IsAny<Guid?>())).ReturnsAsync(new License { Organization = OrganizationEnum.FIRE });
+        var services = new Mock<IServiceProvider>();
+        services.Setup(s => s.GetService(It.IsAny<Type>())).Returns((Type type) => type == typeof(ILicenseManager) ? licences.Object : scope.ServiceProvider.GetService(type));
+
+        var note = new DispatchNoteReportDataSourceSubservice(services.Object).CreateReportDataSource(new() { ["missionid"] = missionIds[0].ToString(), ["ismultimission"] = "false" });
+
+        Assert.Equal("Fire under control", note.DispatchNote.Text);
     }
 }

@@ -135,7 +135,7 @@ namespace Services.Reports.Internal.Subservices
 
             var mission = await missionRepository.GetFirstOrDefaultAsync(m => m.Id == missionId);
 
-            var messageResource = (await this.messageResourceRepository.GetMany(m => m.Category == MessageCategoryEnum.DispatchNote).OrderByDescending(s => s.DateCreated).FirstOrDefaultAsync());
+            var messageResource = (await this.messageResourceRepository.GetMany(m => m.MissionId == missionId && m.Category == MessageCategoryEnum.DispatchNote).OrderByDescending(s => s.DateCreated).FirstOrDefaultAsync());
 
 
             this.Mission = mission;
