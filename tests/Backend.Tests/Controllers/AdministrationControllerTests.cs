@@ -260,4 +260,16 @@ public class AdministrationControllerTests(RestApiHostFixture host)
 
         Assert.Equal(["First " + main], reports.GetAllIncludeHidden().Where(r => r.MainReport == main && r.IsDefault).Select(r => r.Name));
     }
+
+    [Fact]
+    public async Task Group_moved_under_itself_is_refused_and_keeps_its_parent()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var groups = ActivatorUtilities.CreateInstance<MapPredefinedLayerGroupController>(scope.ServiceProvider);
+        var group = Body<AddOperationResultContract>(await groups.Add(new MapPredefinedLayerGroupInputContract { Name = "Group " + Tag() })).Id!.Value;
+
+        await Assert.ThrowsAsync<ArgumentException>(() => groups.ChangeParent(new LayerGroupParentChangeContract { Id = group, NewParentId = group }));
+
+        Assert.Null(Body(await groups.GetEditForm(group)).ParentId);
+    }
 }

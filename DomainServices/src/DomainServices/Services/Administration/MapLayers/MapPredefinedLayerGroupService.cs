@@ -286,9 +286,9 @@ namespace DomainServices.Services.Administration.MapLayers
                 //его дети
                 var childrenIds = GetAllChildrenIds(targetGroup);
 
-                // Rejects a move under one of the group's own descendants, which would create a
-                // cycle. A null NewParentId skips this check because the group becomes a root.
-                if (contract.NewParentId != null && childrenIds.Contains(contract.NewParentId.Value))
+                // Rejects a move under the group itself or one of its own descendants, which would
+                // create a cycle. A null NewParentId skips this check because the group becomes a root.
+                if (contract.NewParentId != null && (contract.NewParentId == contract.Id || childrenIds.Contains(contract.NewParentId.Value)))
                     throw new ArgumentException("Error New Parent");
 
                 // Only ParentId changes on the entity; a null or empty NewParentId makes the group a
