@@ -2,10 +2,12 @@ using System.Linq.Expressions;
 using Common.Enums;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Simulation.Scheduler;
+using DomainServices.Contracts.Simulation.SimulationTemplate.Edit;
 using DomainServices.Interfaces.Simulation.Scheduler;
 using DomainServices.Services.Simulation;
 using DomainServices.Services.Simulation.Scheduler;
 using Framework.DataAccess.DataContext.Repositories;
+using MockQueryable;
 using Moq;
 
 namespace Backend.Tests.DomainServicesRules;
@@ -51,5 +53,24 @@ public class SimulationSchedulingTests
         var service = new SimulationTimerService(timers.Object, null, null, null, null, null);
 
         Assert.Equal(start.AddMinutes(90), await service.GetCurrentTimerAsDateTime(timer.MissionId));
+    }
+
+    private static IRepository<T> Stored<T>(params T[] items) where T : class, Framework.DataAccess.Entities.IEntity
+    {
+        var repository = new Mock<IRepository<T>>();
+        repository.Setup(r => r.GetMany(It.IsAny<Expression<Func<T, bool>>>()))
+            .Returns((Expression<Func<T, bool>> e) => items.Where(e.Compile()).ToList().BuildMock());
+        return repository.Object;
+    }
+
+    [Fact]
+    public async Task Attachments_of_a_message_are_not_updated_through_another_template()
+    {
+        var message = new SimulationMessage { Id = Guid.NewGuid(), MissionId = Guid.NewGuid() };
+        var service = new SimulationMessageAttachmentService(null, null, null, null, null, Stored(message), null, null);
+
+        var update = service.Update(new EditSimulationItemMessageAttachmentsContract { SimulationMessageId = message.Id, SimulationTemplateId = Guid.NewGuid() });
+
+        Assert.Equal("Wrong missionId", (await Assert.ThrowsAsync<InvalidOperationException>(() => update)).Message);
     }
 }

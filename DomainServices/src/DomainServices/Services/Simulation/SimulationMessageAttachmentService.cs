@@ -200,7 +200,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
 
     public async Task<OperationResultContract> Update(EditSimulationItemMessageAttachmentsContract contract)
     {
-        await ValidateIdentifiers(contract.SimulationMessageId, contract.SimulationMessageId);
+        await ValidateIdentifiers(contract.SimulationMessageId, contract.SimulationTemplateId);
         var userSession = await _userSessionManager.GetCurrentUserSession();
         var user = await _userService.GetByIdAsync(userSession.UserId);
         using var scope = _dataContextProvider.CreateTransactionScope();
@@ -279,7 +279,7 @@ internal partial class SimulationMessageAttachmentService : ISimulationMessageAt
     private async Task ValidateIdentifiers(Guid simulationMessageId, Guid simulationMissionId)
     {
         var missionId = await _simulationMessageRepository.GetMany(m => m.Id == simulationMessageId)
-            .Select(m => simulationMissionId)
+            .Select(m => m.MissionId)
             .FirstOrDefaultAsync();
         if (missionId != simulationMissionId)
         {
