@@ -1,12 +1,19 @@
 using System.Linq.Expressions;
 using Common.Enums;
+using DomainModel;
 using DomainModel.Entitites;
 using DomainServices.Contracts.Simulation.Scheduler;
+using DomainServices.Contracts.Simulation.SimulationTemplate.Delete;
 using DomainServices.Contracts.Simulation.SimulationTemplate.Edit;
+using DomainServices.Contracts.Synchronization.Events;
 using DomainServices.Interfaces.Simulation.Scheduler;
+using DomainServices.Interfaces.Synchronization;
 using DomainServices.Services.Simulation;
 using DomainServices.Services.Simulation.Scheduler;
+using DomainServices.Services.Simulation.SimulationTemplate;
+using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
+using Microsoft.EntityFrameworkCore.Storage;
 using MockQueryable;
 using Moq;
 
@@ -72,5 +79,22 @@ public class SimulationSchedulingTests
         var update = service.Update(new EditSimulationItemMessageAttachmentsContract { SimulationMessageId = message.Id, SimulationTemplateId = Guid.NewGuid() });
 
         Assert.Equal("Wrong missionId", (await Assert.ThrowsAsync<InvalidOperationException>(() => update)).Message);
+    }
+
+    [Theory]
+    [InlineData(SimulationItemTypeEnum.Message)]
+    [InlineData(SimulationItemTypeEnum.Information)]
+    [InlineData(SimulationItemTypeEnum.Event)]
+    public async Task Deleting_an_item_the_template_does_not_hold_fails_and_announces_nothing(SimulationItemTypeEnum type)
+    {
+        var provider = new Mock<IDataContextProvider<DataEntitiesContext>>();
+        provider.Setup(p => p.CreateTransactionScope()).Returns(Mock.Of<IDbContextTransaction>());
+        var emitter = new Mock<ISynchronizationEventEmitterService>();
+        var service = new SimulationTemplateItemDeleteService(Stored<SimulationMessage>(), Stored<SimulationEvent>(), Stored<SimulationInformation>(), emitter.Object, provider.Object);
+
+        var result = await service.DeleteSimulationTemplateItem(new DeleteSimulationTemplateItemContract { Id = Guid.NewGuid(), SimulationTemplateId = Guid.NewGuid(), Type = type });
+
+        Assert.False(result.Success);
+        emitter.Verify(e => e.EmitEvent(It.IsAny<BaseSynchronizationEvent>(), It.IsAny<bool>()), Times.Never);
     }
 }

@@ -61,8 +61,11 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
                         .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
                         .FirstOrDefaultAsync();
 
-                    // If no item matches both the id and the template, the item is null and this
-                    // line throws, so the whole deletion is aborted.
+                    // If no item matches both the id and the template, nothing is deleted and a
+                    // failure is returned.
+                    if (messageItem == null)
+                        return new OperationResultContract(false, string.Empty);
+
                     siteId = messageItem.SiteId;
                     missionId = messageItem.MissionId;
                     await _simulationMessageRepository.DeleteAsync(messageItem!);
@@ -73,6 +76,8 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
                     var informationItem = await _simulationInformationRepository
                         .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
                         .FirstOrDefaultAsync();
+                    if (informationItem == null)
+                        return new OperationResultContract(false, string.Empty);
 
                     siteId = informationItem.SiteId;
                     missionId = informationItem.MissionId;
@@ -82,12 +87,14 @@ public class SimulationTemplateItemDeleteService : ISimulationTemplateItemDelete
                 case SimulationItemTypeEnum.Event:
                     eventType = SyncSimulationItemTypeEnum.Event;
                     // Messages are unlinked before the event is removed so they survive without a
-                    // dangling event reference. This happens even if the event id belongs to
-                    // another template.
+                    // dangling event reference. If the event id belongs to another template, the
+                    // failure below leaves the unlinking uncommitted.
                     await ClearMessagesRelation(contract.Id);
                     var eventItem = await _simulationEventRepository
                         .GetMany(x => x.Id == contract.Id && x.MissionId == contract.SimulationTemplateId)
                         .FirstOrDefaultAsync();
+                    if (eventItem == null)
+                        return new OperationResultContract(false, string.Empty);
 
                     siteId = eventItem.SiteId;
                     missionId = eventItem.MissionId;
