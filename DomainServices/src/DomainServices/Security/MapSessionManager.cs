@@ -35,6 +35,11 @@ namespace DomainServices.Security
         /// mission id to that mission's users; entries are never removed, only emptied.
         /// </summary>
         private static ConcurrentDictionary<Guid, List<UserMapAccessInfo>> missionMapUsersInfo = new ConcurrentDictionary<Guid, List<UserMapAccessInfo>>();
+        /// <summary>
+        /// Guards the users' lists and their map lists: AddOrUpdate may run update delegates for the
+        /// same mission in parallel, and readers enumerate the lists while they are changed.
+        /// </summary>
+        private static readonly object missionMapUsersInfoLock = new object();
         private readonly IUserSessionManager userSessionManager;
         private readonly IEventEmitter eventPublisher;
         private readonly IRepository<Map> mapRepository;
@@ -58,7 +63,10 @@ namespace DomainServices.Security
         {
             if (missionMapUsersInfo.TryGetValue(missionId, out List<UserMapAccessInfo> currentList))
             {
-                return currentList.FirstOrDefault(x => x.UserId == userId)?.ViewedMaps.Select(x => x.MapId).ToList() ?? new List<Guid>();
+                lock (missionMapUsersInfoLock)
+                {
+                    return currentList.FirstOrDefault(x => x.UserId == userId)?.ViewedMaps.Select(x => x.MapId).ToList() ?? new List<Guid>();
+                }
             }
             return new List<Guid>();
         }
@@ -67,10 +75,13 @@ namespace DomainServices.Security
         {
             if (missionMapUsersInfo.TryGetValue(missionId, out List<UserMapAccessInfo> missionUsers))
             {
-                var userInfo = missionUsers.FirstOrDefault(x => x.UserId == userId);
-                if (userInfo != null)
+                lock (missionMapUsersInfoLock)
                 {
-                    return new UserMapAccessInfoDto(userInfo);
+                    var userInfo = missionUsers.FirstOrDefault(x => x.UserId == userId);
+                    if (userInfo != null)
+                    {
+                        return new UserMapAccessInfoDto(userInfo);
+                    }
                 }
             }
 
@@ -84,19 +95,25 @@ namespace DomainServices.Security
                 (keyToUpdate) => new List<UserMapAccessInfo> { new UserMapAccessInfo(contract.UserId.Value, contract.SiteId.Value) { ViewedMaps = new List<SessionMapInfo>() { new SessionMapInfo(contract.MapId.Value, contract.IsMapSupportingGeolocation) } } },
                 (keyToUpdate, currentList) =>
                 {
-                    var userViewedMaps = currentList.SingleOrDefault(x => x.UserId == contract.UserId.Value);
-                    if (userViewedMaps == null)
+                    lock (missionMapUsersInfoLock)
                     {
-                        userViewedMaps = new UserMapAccessInfo(contract.UserId.Value, contract.SiteId.Value);
-                        currentList.Add(userViewedMaps);
+                        var userViewedMaps = currentList.SingleOrDefault(x => x.UserId == contract.UserId.Value);
+                        if (userViewedMaps == null)
+                        {
+                            userViewedMaps = new UserMapAccessInfo(contract.UserId.Value, contract.SiteId.Value);
+                            currentList.Add(userViewedMaps);
+                        }
+                        if (!userViewedMaps.HasViewedMap(contract.MapId.Value))
+                        {
+                            userViewedMaps.ViewedMaps.Add(new SessionMapInfo(contract.MapId.Value, contract.IsMapSupportingGeolocation));
+                        }
+                        return currentList;
                     }
-                    if (!userViewedMaps.HasViewedMap(contract.MapId.Value))
-                    {
-                        userViewedMaps.ViewedMaps.Add(new SessionMapInfo(contract.MapId.Value, contract.IsMapSupportingGeolocation));
-                    }
-                    return currentList;
                 });
-            return existing.Any(x => x.UserId == contract.UserId.Value && x.HasViewedMap(contract.MapId.Value));
+            lock (missionMapUsersInfoLock)
+            {
+                return existing.Any(x => x.UserId == contract.UserId.Value && x.HasViewedMap(contract.MapId.Value));
+            }
         }
 
         public async Task<bool> TrySetMapCurrentViewerId(Guid siteId, Guid missionId, Guid mapId, Guid userId, bool isMapSupportingGeolocation)
@@ -105,21 +122,27 @@ namespace DomainServices.Security
                 (keyToUpdate) => new List<UserMapAccessInfo> { new UserMapAccessInfo(userId, siteId) { ViewedMaps = new List<SessionMapInfo>() { new SessionMapInfo(mapId, isMapSupportingGeolocation) } } },
                 (keyToUpdate, currentList) =>
                 {
-                    var userViewedMaps = currentList.SingleOrDefault(x => x.UserId == userId);
-                    if (userViewedMaps == null)
+                    lock (missionMapUsersInfoLock)
                     {
-                        userViewedMaps = new UserMapAccessInfo(userId, siteId);
-                        currentList.Add(userViewedMaps);
+                        var userViewedMaps = currentList.SingleOrDefault(x => x.UserId == userId);
+                        if (userViewedMaps == null)
+                        {
+                            userViewedMaps = new UserMapAccessInfo(userId, siteId);
+                            currentList.Add(userViewedMaps);
+                        }
+                        if (!userViewedMaps.HasViewedMap(mapId))
+                        {
+                            userViewedMaps.ViewedMaps.Add(new SessionMapInfo(mapId, isMapSupportingGeolocation));
+                        }
+                        return currentList;
                     }
-                    if (!userViewedMaps.HasViewedMap(mapId))
-                    {
-                        userViewedMaps.ViewedMaps.Add(new SessionMapInfo(mapId, isMapSupportingGeolocation));
-                    }
-                    return currentList;
                 });
 
             await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.SetMapCurrentViewer, missionId, mapId, userId, null, missionUsers, isMapSupportingGeolocation);
-            return missionUsers.Any(x => x.UserId == userId && x.HasViewedMap(mapId));
+            lock (missionMapUsersInfoLock)
+            {
+                return missionUsers.Any(x => x.UserId == userId && x.HasViewedMap(mapId));
+            }
         }
 
         public async Task<bool> TryClearMapCurrentViewers(Guid missionId, Guid mapId)
@@ -127,19 +150,25 @@ namespace DomainServices.Security
             var missionUsers = missionMapUsersInfo.AddOrUpdate(missionId, new List<UserMapAccessInfo>(),
                 (keyToUpdate, currentList) =>
                 {
-                    // Where is lazy, but RemoveViewedMap changes a user's maps, not currentList
-                    // itself, so enumerating while removing stays valid.
-                    var usersViewingMap = currentList.Where(x => x.HasViewedMap(mapId));
-                    foreach (var item in usersViewingMap)
+                    lock (missionMapUsersInfoLock)
                     {
-                        item.RemoveViewedMap(mapId);
-                    }
+                        // Where is lazy, but RemoveViewedMap changes a user's maps, not currentList
+                        // itself, so enumerating while removing stays valid.
+                        var usersViewingMap = currentList.Where(x => x.HasViewedMap(mapId));
+                        foreach (var item in usersViewingMap)
+                        {
+                            item.RemoveViewedMap(mapId);
+                        }
 
-                    return currentList;
+                        return currentList;
+                    }
                 });
 
             await Publish_Change_Event(null, MapSessionChangedTypeEnum.ClearMapCurrentViewers, missionId, mapId, null, null, missionUsers, false);
-            return !missionUsers.Any(x => x.HasViewedMap(mapId));
+            lock (missionMapUsersInfoLock)
+            {
+                return !missionUsers.Any(x => x.HasViewedMap(mapId));
+            }
         }
 
         public bool TryClearMapCurrentViewersFromEvent(MapSessionUpdateContract contract)
@@ -147,15 +176,21 @@ namespace DomainServices.Security
             var existing = missionMapUsersInfo.AddOrUpdate(contract.MissionId.Value, new List<UserMapAccessInfo>(),
                (keyToUpdate, currentList) =>
                {
-                   var usersViewingMap = currentList.Where(x => x.HasViewedMap(contract.MapId.Value));
-                   foreach (var item in usersViewingMap)
+                   lock (missionMapUsersInfoLock)
                    {
-                       item.RemoveViewedMap(contract.MapId.Value);
-                   }
+                       var usersViewingMap = currentList.Where(x => x.HasViewedMap(contract.MapId.Value));
+                       foreach (var item in usersViewingMap)
+                       {
+                           item.RemoveViewedMap(contract.MapId.Value);
+                       }
 
-                   return currentList;
+                       return currentList;
+                   }
                });
-            return !existing.Any(x => x.HasViewedMap(contract.MapId.Value));
+            lock (missionMapUsersInfoLock)
+            {
+                return !existing.Any(x => x.HasViewedMap(contract.MapId.Value));
+            }
         }
 
         public async Task<bool> TryClearMapCurrentViewerId(Guid missionId, Guid mapId, Guid userId)
@@ -163,16 +198,22 @@ namespace DomainServices.Security
             var missionUsers = missionMapUsersInfo.AddOrUpdate(missionId, new List<UserMapAccessInfo>(),
                 (keyToUpdate, currentList) =>
                 {
-                    // Only the first matching entry is cleared; a single entry per user is
-                    // expected, as the setters look one up with SingleOrDefault.
-                    var userViewedMaps = currentList.FirstOrDefault(x => x.UserId == userId && x.HasViewedMap(mapId));
-                    userViewedMaps?.RemoveViewedMap(mapId);
+                    lock (missionMapUsersInfoLock)
+                    {
+                        // Only the first matching entry is cleared; a single entry per user is
+                        // expected, as the setters look one up with SingleOrDefault.
+                        var userViewedMaps = currentList.FirstOrDefault(x => x.UserId == userId && x.HasViewedMap(mapId));
+                        userViewedMaps?.RemoveViewedMap(mapId);
 
-                    return currentList;
+                        return currentList;
+                    }
                 });
 
             await Publish_Change_Event(null, MapSessionChangedTypeEnum.ClearMapViewerId, missionId, mapId, userId, null, missionUsers, false);
-            return !missionUsers.Any(x => x.UserId == userId && x.HasViewedMap(mapId));
+            lock (missionMapUsersInfoLock)
+            {
+                return !missionUsers.Any(x => x.UserId == userId && x.HasViewedMap(mapId));
+            }
         }
 
         public bool TryClearMapCurrentViewerIdFromEvent(MapSessionUpdateContract contract)
@@ -180,12 +221,18 @@ namespace DomainServices.Security
             var existing = missionMapUsersInfo.AddOrUpdate(contract.MissionId.Value, new List<UserMapAccessInfo>(),
              (keyToUpdate, currentList) =>
              {
-                 var userViewedMaps = currentList.FirstOrDefault(x => x.UserId == contract.UserId.Value && x.HasViewedMap(contract.MapId.Value));
-                 userViewedMaps?.RemoveViewedMap(contract.MapId.Value);
+                 lock (missionMapUsersInfoLock)
+                 {
+                     var userViewedMaps = currentList.FirstOrDefault(x => x.UserId == contract.UserId.Value && x.HasViewedMap(contract.MapId.Value));
+                     userViewedMaps?.RemoveViewedMap(contract.MapId.Value);
 
-                 return currentList;
+                     return currentList;
+                 }
              });
-            return !existing.Any(x => x.UserId == contract.UserId.Value && x.HasViewedMap(contract.MapId.Value));
+            lock (missionMapUsersInfoLock)
+            {
+                return !existing.Any(x => x.UserId == contract.UserId.Value && x.HasViewedMap(contract.MapId.Value));
+            }
         }
 
         public IList<Guid> GetAllMapViewers(Guid missionId, Guid mapId, Guid siteId)
@@ -196,7 +243,10 @@ namespace DomainServices.Security
             {
                 return new List<Guid>();
             }
-            return currentList.Where(x => x.SiteId == siteId && x.HasViewedMap(mapId)).Select(x => x.UserId).ToList();
+            lock (missionMapUsersInfoLock)
+            {
+                return currentList.Where(x => x.SiteId == siteId && x.HasViewedMap(mapId)).Select(x => x.UserId).ToList();
+            }
         }
 
         /// <summary>
@@ -258,13 +308,16 @@ namespace DomainServices.Security
                     missionMapUsersInfo.AddOrUpdate(item.Key, (keyToUpdate) => item.Value,
                     (keyToUpdate, currentList) =>
                     {
-                        foreach (var userMapsInfo in item.Value)
+                        lock (missionMapUsersInfoLock)
                         {
-                            if (!currentList.Any(x => x.UserId == userMapsInfo.UserId))
-                                currentList.Add(userMapsInfo);
-                        }
+                            foreach (var userMapsInfo in item.Value)
+                            {
+                                if (!currentList.Any(x => x.UserId == userMapsInfo.UserId))
+                                    currentList.Add(userMapsInfo);
+                            }
 
-                        return currentList;
+                            return currentList;
+                        }
                     });
                 }
             }
@@ -277,7 +330,10 @@ namespace DomainServices.Security
         {
             // Scans every mission, because the caller supplies no mission id.
             var missionMapsUsers = missionMapUsersInfo.SelectMany(x => x.Value).Where(x => x.HasEditedMap(mapId));
-            return missionMapsUsers.Select(x => x.UserId).ToList();
+            lock (missionMapUsersInfoLock)
+            {
+                return missionMapsUsers.Select(x => x.UserId).ToList();
+            }
         }
 
         public async Task<DomainServices.Contracts.Security.MapCurrentUserContract> GetMapCurrentUser(Guid mapId)
@@ -289,8 +345,12 @@ namespace DomainServices.Security
             }
             // Returns the first editor from the caller's site only; an editor on another site
             // reads as NotExisting.
-            var currentMapUser = missionMapUsersInfo.SelectMany(x => x.Value)
-                .FirstOrDefault(x => x.SiteId == currentUserSession.SiteId.Value && x.HasEditedMap(mapId));
+            UserMapAccessInfo currentMapUser;
+            lock (missionMapUsersInfoLock)
+            {
+                currentMapUser = missionMapUsersInfo.SelectMany(x => x.Value)
+                    .FirstOrDefault(x => x.SiteId == currentUserSession.SiteId.Value && x.HasEditedMap(mapId));
+            }
 
             if (currentMapUser != null)
             {
@@ -323,16 +383,19 @@ namespace DomainServices.Security
                        .ToList();
             }
 
-            return missionMapIds
-                   .Select(mapId =>
-                   {
-                       var currentMapUser = missionMapsCurrentUsers
-                           .FirstOrDefault(x => x.SiteId == currentUserSession.SiteId.Value && x.HasEditedMap(mapId));
-                       return currentMapUser != null
-                           ? DomainServices.Contracts.Security.MapCurrentUserContract.Existing(mapId, currentMapUser.UserId)
-                           : DomainServices.Contracts.Security.MapCurrentUserContract.NotExisting(mapId);
-                   })
-                   .ToList();
+            lock (missionMapUsersInfoLock)
+            {
+                return missionMapIds
+                       .Select(mapId =>
+                       {
+                           var currentMapUser = missionMapsCurrentUsers
+                               .FirstOrDefault(x => x.SiteId == currentUserSession.SiteId.Value && x.HasEditedMap(mapId));
+                           return currentMapUser != null
+                               ? DomainServices.Contracts.Security.MapCurrentUserContract.Existing(mapId, currentMapUser.UserId)
+                               : DomainServices.Contracts.Security.MapCurrentUserContract.NotExisting(mapId);
+                       })
+                       .ToList();
+            }
         }
 
         public async Task<List<MapCurrentUserContract>> GetMissionMapsCurrentStreamUsers(Guid missionId)
@@ -358,10 +421,13 @@ namespace DomainServices.Security
 
             var userMapAccessInfos = missionMapsCurrentUsers
                 .Where(x => x.SiteId == currentUserSession.SiteId.Value);
-            foreach (var item in userMapAccessInfos)
+            lock (missionMapUsersInfoLock)
             {
-                result.AddRange(
-                    item.ViewedMaps.Select(a => MapCurrentUserContract.Existing(a.MapId, item.UserId)));
+                foreach (var item in userMapAccessInfos)
+                {
+                    result.AddRange(
+                        item.ViewedMaps.Select(a => MapCurrentUserContract.Existing(a.MapId, item.UserId)));
+                }
             }
 
             return result;
@@ -376,30 +442,36 @@ namespace DomainServices.Security
             var missionUsers = missionMapUsersInfo.AddOrUpdate(missionId, 
                 (keyToUpdate) => new List<UserMapAccessInfo> { new UserMapAccessInfo(userId, siteId) { EditedMaps = new List<SessionMapInfo>() { new SessionMapInfo(mapId, isMapSupportingGeolocation, clientName) } } }, 
                 (keyToUpdate, currentList) => {
-                    var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(mapId));
-                    // Editor handover only happens when the current editor matches previousUserId;
-                    // both sides being null means "no editor yet and none expected". On mismatch
-                    // the list is left unchanged and the method returns false, though the change
-                    // event is still published.
-                    if(mapCurrentEditor?.UserId == previousUserId)
+                    lock (missionMapUsersInfoLock)
                     {
-                        mapCurrentEditor?.RemoveEditedMap(mapId);
-                        var userEditedMaps = currentList.FirstOrDefault(x => x.UserId == userId);
-                        if (userEditedMaps == null)
+                        var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(mapId));
+                        // Editor handover only happens when the current editor matches previousUserId;
+                        // both sides being null means "no editor yet and none expected". On mismatch
+                        // the list is left unchanged and the method returns false, though the change
+                        // event is still published.
+                        if(mapCurrentEditor?.UserId == previousUserId)
                         {
-                            userEditedMaps = new UserMapAccessInfo { SiteId = siteId, UserId = userId };
-                            currentList.Add(userEditedMaps);
+                            mapCurrentEditor?.RemoveEditedMap(mapId);
+                            var userEditedMaps = currentList.FirstOrDefault(x => x.UserId == userId);
+                            if (userEditedMaps == null)
+                            {
+                                userEditedMaps = new UserMapAccessInfo { SiteId = siteId, UserId = userId };
+                                currentList.Add(userEditedMaps);
+                            }
+                            if (!userEditedMaps.HasEditedMap(mapId))
+                            {
+                                userEditedMaps.EditedMaps.Add(new SessionMapInfo(mapId, isMapSupportingGeolocation, clientName));
+                            }
                         }
-                        if (!userEditedMaps.HasEditedMap(mapId))
-                        {
-                            userEditedMaps.EditedMaps.Add(new SessionMapInfo(mapId, isMapSupportingGeolocation, clientName));
-                        }
+                        return currentList;
                     }
-                 return currentList;
                 });
 
             await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.SetMapCurrentUser, missionId, mapId, userId, previousUserId,  missionUsers, isMapSupportingGeolocation);
-            return missionUsers.Any(x => x.UserId == userId && x.HasEditedMap(mapId));
+            lock (missionMapUsersInfoLock)
+            {
+                return missionUsers.Any(x => x.UserId == userId && x.HasEditedMap(mapId));
+            }
         }
         public bool TrySetMapCurrentUserIdFromEvent(MapSessionUpdateContract contract)
         {
@@ -407,24 +479,30 @@ namespace DomainServices.Security
             // so the sender's other users and maps arrive with it.
             var existing = missionMapUsersInfo.AddOrUpdate(contract.MissionId.Value, (keyToUpdate) => contract.MissionUsers,
                  (keyToUpdate, currentList) => {
-                     var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(contract.MapId.Value));
-                     if (mapCurrentEditor?.UserId == contract.PreviousUserId)
+                     lock (missionMapUsersInfoLock)
                      {
-                         mapCurrentEditor?.RemoveEditedMap(contract.MapId.Value);
-                         var userEditedMaps = currentList.FirstOrDefault(x => x.UserId == contract.UserId.Value);
-                         if (userEditedMaps == null)
+                         var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(contract.MapId.Value));
+                         if (mapCurrentEditor?.UserId == contract.PreviousUserId)
                          {
-                             userEditedMaps = new UserMapAccessInfo { SiteId = contract.SiteId.Value, UserId = contract.UserId.Value };
-                             currentList.Add(userEditedMaps);
+                             mapCurrentEditor?.RemoveEditedMap(contract.MapId.Value);
+                             var userEditedMaps = currentList.FirstOrDefault(x => x.UserId == contract.UserId.Value);
+                             if (userEditedMaps == null)
+                             {
+                                 userEditedMaps = new UserMapAccessInfo { SiteId = contract.SiteId.Value, UserId = contract.UserId.Value };
+                                 currentList.Add(userEditedMaps);
+                             }
+                             if (!userEditedMaps.HasEditedMap(contract.MapId.Value))
+                             {
+                                 userEditedMaps.EditedMaps.Add(new SessionMapInfo(contract.MapId.Value, contract.IsMapSupportingGeolocation, contract.ClientName));
+                             }
                          }
-                         if (!userEditedMaps.HasEditedMap(contract.MapId.Value))
-                         {
-                             userEditedMaps.EditedMaps.Add(new SessionMapInfo(contract.MapId.Value, contract.IsMapSupportingGeolocation, contract.ClientName));
-                         }
+                         return currentList;
                      }
-                     return currentList;
                  });
-            return existing.Any(x => x.UserId == contract.UserId.Value && x.HasEditedMap(contract.MapId.Value));
+            lock (missionMapUsersInfoLock)
+            {
+                return existing.Any(x => x.UserId == contract.UserId.Value && x.HasEditedMap(contract.MapId.Value));
+            }
         }
 
         /// <summary>
@@ -487,10 +565,14 @@ namespace DomainServices.Security
         {
             // Finds the first mission where a user of this site edits the map; if none does, there
             // is nothing to clear and this reports success without publishing.
-            var mapMissionId = missionMapUsersInfo
+            Guid? mapMissionId;
+            lock (missionMapUsersInfoLock)
+            {
+                mapMissionId = missionMapUsersInfo
                     .Where(x => x.Value.Any(v => v.SiteId == siteId && v.HasEditedMap(mapId)))
                     .Select(x => (Guid?)x.Key)
                     .FirstOrDefault();
+            }
 
             if (mapMissionId == null)
             {
@@ -500,17 +582,23 @@ namespace DomainServices.Security
             var missionUsers = missionMapUsersInfo.AddOrUpdate(mapMissionId.Value, new List<UserMapAccessInfo>(),
                 (keyToUpdate, currentList) =>
                 {
-                    // Clears whichever user edits the map, not just one from siteId, while the
-                    // lookup above only considered this site.
-                    var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(mapId));
-                    mapCurrentEditor?.RemoveEditedMap(mapId);
-                    return currentList;
+                    lock (missionMapUsersInfoLock)
+                    {
+                        // Clears whichever user edits the map, not just one from siteId, while the
+                        // lookup above only considered this site.
+                        var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(mapId));
+                        mapCurrentEditor?.RemoveEditedMap(mapId);
+                        return currentList;
+                    }
                 });
 
             // missionId is sent as null, so a receiver must locate the mission by site and map, as
             // TryClearMapCurrentUserIdFromEvent does.
             await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.ClearMapCurrentUser, null, mapId, null, null, missionUsers, false);
-            return !missionUsers.Any(x => x.HasEditedMap(mapId));
+            lock (missionMapUsersInfoLock)
+            {
+                return !missionUsers.Any(x => x.HasEditedMap(mapId));
+            }
         }
 
         public bool TryClearMapViewerCurrentUserId(Guid siteId, Guid mapId)
@@ -521,24 +609,30 @@ namespace DomainServices.Security
                    .Where(x => x.Value.Any(v => v.SiteId == siteId && v.HasViewedMap(mapId)))
                    .Select(x => (Guid?)x.Key);
 
-            if (maps.Count() == 0)
+            lock (missionMapUsersInfoLock)
             {
-                return true;
-            }
+                if (maps.Count() == 0)
+                {
+                    return true;
+                }
 
             
-            foreach (var mapMissionId in maps)
-            {
-                var missionUsers = missionMapUsersInfo.AddOrUpdate(mapMissionId.Value, new List<UserMapAccessInfo>(),
-                 (keyToUpdate, currentList) =>
-                 {
-                     // Only the first viewer of the map in each mission is removed; other viewers
-                     // remain.
-                     var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasViewedMap(mapId));
-                     mapCurrentEditor?.RemoveViewedMap(mapId);
-                     return currentList;
-                 });
+                foreach (var mapMissionId in maps)
+                {
+                    var missionUsers = missionMapUsersInfo.AddOrUpdate(mapMissionId.Value, new List<UserMapAccessInfo>(),
+                     (keyToUpdate, currentList) =>
+                     {
+                         lock (missionMapUsersInfoLock)
+                         {
+                             // Only the first viewer of the map in each mission is removed; other viewers
+                             // remain.
+                             var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasViewedMap(mapId));
+                             mapCurrentEditor?.RemoveViewedMap(mapId);
+                             return currentList;
+                         }
+                     });
                 
+                }
             }
 
             return true;
@@ -546,10 +640,14 @@ namespace DomainServices.Security
 
         public bool TryClearMapCurrentUserIdFromEvent(MapSessionUpdateContract contract)
         {
-            var mapMissionId = missionMapUsersInfo
+            Guid? mapMissionId;
+            lock (missionMapUsersInfoLock)
+            {
+                mapMissionId = missionMapUsersInfo
                     .Where(x => x.Value.Any(v => v.SiteId == contract.SiteId.Value && v.HasEditedMap(contract.MapId.Value)))
                     .Select(x => (Guid?)x.Key)
                     .FirstOrDefault();
+            }
 
             if (mapMissionId == null)
             {
@@ -563,22 +661,34 @@ namespace DomainServices.Security
                 var missionUsers = missionMapUsersInfo.AddOrUpdate(mapMissionId.Value, new List<UserMapAccessInfo>(),
                (keyToUpdate, currentList) =>
                {
-                   var userCurrentEditor = currentList.FirstOrDefault(x => x.UserId == contract.PreviousUserId.Value && x.HasEditedMap(contract.MapId.Value));
-                   userCurrentEditor?.RemoveEditedMap(contract.MapId.Value);
-                   return currentList;
+                   lock (missionMapUsersInfoLock)
+                   {
+                       var userCurrentEditor = currentList.FirstOrDefault(x => x.UserId == contract.PreviousUserId.Value && x.HasEditedMap(contract.MapId.Value));
+                       userCurrentEditor?.RemoveEditedMap(contract.MapId.Value);
+                       return currentList;
+                   }
                });
-                return !missionUsers.Any(x => x.UserId == contract.PreviousUserId.Value && x.HasEditedMap(contract.MapId.Value));
+                lock (missionMapUsersInfoLock)
+                {
+                    return !missionUsers.Any(x => x.UserId == contract.PreviousUserId.Value && x.HasEditedMap(contract.MapId.Value));
+                }
             }
             else
             {
                 var missionUsers = missionMapUsersInfo.AddOrUpdate(mapMissionId.Value, new List<UserMapAccessInfo>(),
                     (keyToUpdate, currentList) =>
                     {
-                        var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(contract.MapId.Value));
-                        mapCurrentEditor?.RemoveEditedMap(contract.MapId.Value);
-                        return currentList;
+                        lock (missionMapUsersInfoLock)
+                        {
+                            var mapCurrentEditor = currentList.FirstOrDefault(x => x.HasEditedMap(contract.MapId.Value));
+                            mapCurrentEditor?.RemoveEditedMap(contract.MapId.Value);
+                            return currentList;
+                        }
                     });
-                return !missionUsers.Any(x => x.HasEditedMap(contract.MapId.Value));
+                lock (missionMapUsersInfoLock)
+                {
+                    return !missionUsers.Any(x => x.HasEditedMap(contract.MapId.Value));
+                }
             }
 
 
@@ -586,10 +696,14 @@ namespace DomainServices.Security
 
         public async Task<bool> TryClearMapCurrentUserId(Guid siteId, Guid mapId, Guid previousUserId)
         {
-            var mapMissionId = missionMapUsersInfo
+            Guid? mapMissionId;
+            lock (missionMapUsersInfoLock)
+            {
+                mapMissionId = missionMapUsersInfo
                     .Where(x => x.Value.Any(v => v.SiteId == siteId && v.HasEditedMap(mapId)))
                     .Select(x => (Guid?)x.Key)
                     .FirstOrDefault();
+            }
 
             if (mapMissionId == null)
             {
@@ -599,15 +713,21 @@ namespace DomainServices.Security
             var missionUsers = missionMapUsersInfo.AddOrUpdate(mapMissionId.Value, new List<UserMapAccessInfo>(),
                 (keyToUpdate, currentList) =>
                 {
-                    // Clears only if previousUserId still edits the map; if another user has taken
-                    // over, the list stays as is and the result is still true.
-                    var mapCurrentEditor = currentList.FirstOrDefault(x => x.UserId == previousUserId && x.HasEditedMap(mapId));
-                    mapCurrentEditor?.RemoveEditedMap(mapId);
-                    return currentList;
+                    lock (missionMapUsersInfoLock)
+                    {
+                        // Clears only if previousUserId still edits the map; if another user has taken
+                        // over, the list stays as is and the result is still true.
+                        var mapCurrentEditor = currentList.FirstOrDefault(x => x.UserId == previousUserId && x.HasEditedMap(mapId));
+                        mapCurrentEditor?.RemoveEditedMap(mapId);
+                        return currentList;
+                    }
                 });
             await Publish_Change_Event(siteId, MapSessionChangedTypeEnum.ClearMapCurrentUser, null, mapId, null, previousUserId, missionUsers, false);
 
-            return !missionUsers.Any(x => x.UserId == previousUserId && x.HasEditedMap(mapId));
+            lock (missionMapUsersInfoLock)
+            {
+                return !missionUsers.Any(x => x.UserId == previousUserId && x.HasEditedMap(mapId));
+            }
         }
 
         public IEnumerable<ExistingMapCurrentUserContract> GetEditedMaps(Guid siteId)
@@ -615,8 +735,11 @@ namespace DomainServices.Security
             var missionMapsUsers = missionMapUsersInfo.SelectMany(x => x.Value).Where(x => x.SiteId == siteId);
             // Limits results to maps edited through this installation's client name, leaving out
             // editors recorded from synchronized installations.
-            return missionMapsUsers.SelectMany(missionMapsUser => missionMapsUser.EditedMaps.Where(m => m.SynchronizationClientName == clientName).
-                                      Select(m => new ExistingMapCurrentUserContract(m.MapId, missionMapsUser.UserId))).ToList();
+            lock (missionMapUsersInfoLock)
+            {
+                return missionMapsUsers.SelectMany(missionMapsUser => missionMapsUser.EditedMaps.Where(m => m.SynchronizationClientName == clientName).
+                                          Select(m => new ExistingMapCurrentUserContract(m.MapId, missionMapsUser.UserId))).ToList();
+            }
         }
 
         public async Task<bool?> CheckMapGeolocationSupportAsync(Guid missionId, Guid mapId)
