@@ -7,6 +7,14 @@ using DomainModel.Entitites.Messages;
 using DomainServices.Services.Messages.Querying;
 using Framework.DataAccess.DataContext;
 using Microsoft.Extensions.DependencyInjection;
+using DomainServices.Contracts.Messages;
+using DomainServices.Dto.Messages;
+using DomainServices.Dto.Messages.Process;
+using DomainServices.Dto.Messages.Receivers;
+using DomainServices.Interfaces.Messages.Internal;
+using DomainServices.Services.Messages;
+using Microsoft.EntityFrameworkCore;
+using Moq;
 using MiviZo.RestApi.FilterModels;
 using MiviZo.RestApi.Interfaces;
 
@@ -57,6 +65,33 @@ public class MessageRestApiServiceTests(RestApiHostFixture host)
 
         Assert.Equal(2, sent.Count);
         Assert.Equal("Status " + MessageStatusEnum.Open, Assert.Single(notSent).Text);
+    }
+
+    [Fact]
+    public async Task A_message_without_a_sender_is_taken_into_processing_with_a_processing_note()
+    {
+        using var scope = await host.NewSignedInRequest();
+        var context = scope.ServiceProvider.GetRequiredService<IDataContextProvider<DataEntitiesContext>>().Get();
+        var missionId = await StoreMissionWithMessages(scope);
+        var message = new Message { Id = Guid.NewGuid(), MissionId = missionId, Category = MessageCategoryEnum.Message, Status = MessageStatusEnum.Open, Priority = MessagePriorityEnum.Normal, Text = "Water", TransportWay = MessageTransportWayEnum.Radio, Receiver = new MessageReceiver { Text = "Ops" } };
+        var role = new Role { Id = Guid.NewGuid(), Name = "Dispatch " + Guid.NewGuid().ToString("N")[..6], SiteId = host.SiteId };
+        context.AddRange(message, role);
+        await context.SaveChangesAsync();
+
+        // The note's receiver and sender are answered by stand-ins, as their matching needs a licence this host has not.
+        var receivers = new Mock<IMessageReceiverSubservice>();
+        receivers.Setup(r => r.CreateMatchingMessageReceivers(It.IsAny<CreateMessageReceiversDto>())).ReturnsAsync([new TextMessageReceiverDto("Desk", false)]);
+        var senders = new Mock<IMessageSenderSubservice>();
+        senders.Setup(r => r.CreateMessageSender(It.IsAny<CreateMessageSenderDto>())).ReturnsAsync(new MessageSenderDto { Text = "Ops" });
+
+        var result = await ActivatorUtilities.CreateInstance<MessageProcessingService>(scope.ServiceProvider, receivers.Object, senders.Object).ChangeProcessingStatus(new MessageStatusProcessingContract
+        {
+            MessageId = message.Id, MissionId = missionId, RoleId = role.Id, MessageProcessingStatus = MessageProcessingStatusEnum.InProcess, MessageProcessingText = "On it"
+        });
+
+        Assert.True(result.Success);
+        Assert.Equal(MessageStatusEnum.InProcess, context.Messages.AsNoTracking().Single(m => m.Id == message.Id).Status);
+        Assert.Single(context.Messages.AsNoTracking().Where(m => m.ParentMessageId == message.Id));
     }
 }
 

@@ -202,9 +202,8 @@ public class MessageProcessingService(
         MessageStatusProcessingContract changeMessageStatusContract)
     {
         // The message is loaded again with Sender and Receiver included, because the entity from
-        // ChangeProcessingStatus does not load them. Later lines read message.Sender.Text and
-        // message.Receiver.Text without null checks, so a message without a sender or receiver
-        // throws there.
+        // ChangeProcessingStatus does not load them. A message without a sender or receiver leaves
+        // the matching original sender or receiver text empty.
         var message = await messageRepository.GetAll().Include(m => m.Sender).Include(m => m.Receiver)
             .SingleOrDefaultAsync(a => a.Id.Equals(changeMessageStatusContract.MessageId));
 
@@ -260,8 +259,8 @@ public class MessageProcessingService(
             Priority = message.Priority,
             MessageGroupKey = message.MessageGroupKey,
             Attachments = await GetAttachments(changeMessageStatusContract.Attachments),
-            OriginalMessageSender = message.Sender.Text,
-            OriginalMessageReceiver = message.Receiver.Text,
+            OriginalMessageSender = message.Sender?.Text,
+            OriginalMessageReceiver = message.Receiver?.Text,
             OriginalMessageDateCreated = message.DateCreated,
             OriginalMessageCategory = message.Category.ToString(),
             OriginalMessageText = message.Text,
