@@ -239,4 +239,19 @@ public class SynchronizationEventCreationTests
 
         Assert.Equal([SynchronizationEventType.Mission_Message_SendVideoDokumentation], emitted);
     }
+
+    [Fact]
+    public async Task An_enforcement_contact_update_older_than_the_stored_contact_is_reported_as_not_resolved()
+    {
+        var contact = new EnforcementContact { Id = Guid.NewGuid(), MissionId = MissionId, Name = "Liaison", DateModified = DateFrom.AddMinutes(5) };
+        var contacts = new Mock<IRepository<EnforcementContact>>();
+        contacts.Setup(r => r.GetFirstOrDefaultAsync(It.IsAny<Expression<Func<EnforcementContact, bool>>>())).ReturnsAsync(contact);
+        var enforcement = new Mock<IEnforcementService>();
+        var handler = new MissionOrganogramSynchronizationEventHandler(null, enforcement.Object, Mock.Of<IRepository<OrganogramArea>>(), null, Mock.Of<ISynchronizationHandlerScopeProvider>(), null, contacts.Object);
+        var update = new BaseMissionSynchronizationEvent(SynchronizationEventType.Mission_Enforcement_UpdateContact, SynchronizationEventCategory.Mission_Organogram, MissionId,
+            JObject.FromObject(new BaseSynchronizationUpdateContract<UpdateEnforcementContactContract>(new UpdateEnforcementContactContract { Name = "Old liaison" }, DateFrom)), contact.Id, Guid.Empty);
+
+        Assert.False(await handler.ResolveEvent(update));
+        enforcement.Verify(e => e.UpdateEnforcementContacts(It.IsAny<UpdateEnforcementContactsContract>(), It.IsAny<DateTime?>()), Times.Never);
+    }
 }

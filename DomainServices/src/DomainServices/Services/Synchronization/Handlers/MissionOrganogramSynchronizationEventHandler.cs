@@ -428,7 +428,7 @@ namespace DomainServices.Services.Synchronization.Handlers
                 return true;
             }
 
-            return true;
+            return false;
         }
 
         private async Task HandleDeleteEnforcementContact(BaseSynchronizationEvent currentEvent, BaseSynchronizationDeleteContract contract)
