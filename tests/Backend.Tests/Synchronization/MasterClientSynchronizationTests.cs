@@ -398,6 +398,61 @@ public class STOMPTransportProviderTests(RestApiHostFixture host)
             await provider.DeleteConnectionAsync();
         }
     }
+
+    [Fact]
+    public async Task A_connection_rebuilt_after_a_broker_error_subscribes_to_its_queue_again()
+    {
+        var connections = 0;
+        var subscribedAgain = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        var builder = WebApplication.CreateSlimBuilder();
+        builder.WebHost.ConfigureKestrel(kestrel => kestrel.Listen(System.Net.IPAddress.Loopback, 0));
+        await using var broker = builder.Build();
+        broker.UseWebSockets();
+        broker.Run(async context =>
+        {
+            using var socket = await context.WebSockets.AcceptWebSocketAsync();
+            var connection = Interlocked.Increment(ref connections);
+            var buffer = new byte[4096];
+            for (var received = await socket.ReceiveAsync(buffer, default); received.MessageType != System.Net.WebSockets.WebSocketMessageType.Close; received = await socket.ReceiveAsync(buffer, default))
+            {
+                var command = System.Text.Encoding.UTF8.GetString(buffer, 0, received.Count).Split('\n')[0];
+                // The first connection answers its subscription with an ERROR frame and stays open.
+                var reply = command switch
+                {
+                    "CONNECT" => "CONNECTED\nversion:1.2\nheart-beat:0,0\n\n\0",
+                    "SUBSCRIBE" when connection == 1 => "ERROR\nmessage:queue not ready\n\n\0",
+                    _ => null,
+                };
+                if (reply != null) await socket.SendAsync(System.Text.Encoding.UTF8.GetBytes(reply), System.Net.WebSockets.WebSocketMessageType.Text, true, default);
+                if (command == "SUBSCRIBE" && connection == 2) subscribedAgain.TrySetResult();
+            }
+        });
+        await broker.StartAsync();
+        var settings = new Mock<ISynchronizationSettingsService>();
+        settings.Setup(s => s.GetSynchronizationQueueBrokerConnectionSettings()).Returns(new QueueBrokerConnectionSettings
+        {
+            IsSTOMP = true, Url = "127.0.0.1", Port = new Uri(broker.Urls.First()).Port, VirtualHost = "/", Username = "guest", Password = "guest"
+        });
+        var provider = new STOMPTransportProvider(new ServiceCollection().AddSingleton<Microsoft.Extensions.Configuration.IConfiguration>(new Microsoft.Extensions.Configuration.ConfigurationBuilder().Build())
+            .AddSingleton(settings.Object).AddSingleton(Mock.Of<Common.Logging.ILogger>()).BuildServiceProvider());
+        try
+        {
+            await provider.InitializeConnectionAsync();
+            for (var end = DateTime.UtcNow.AddSeconds(10); !provider.IsRabbitConnectionAvailable() && DateTime.UtcNow < end; await Task.Delay(100)) { }
+            await provider.ConsumeFromQueueAsync("session-q");
+            for (var end = DateTime.UtcNow.AddSeconds(10); !provider.ShouldConnectionBeReset() && DateTime.UtcNow < end; await Task.Delay(100)) { }
+
+            await provider.InitializeConnectionAsync();
+            for (var end = DateTime.UtcNow.AddSeconds(10); !provider.IsRabbitConnectionAvailable() && DateTime.UtcNow < end; await Task.Delay(100)) { }
+            await provider.ConsumeFromQueueAsync("session-q");
+
+            await subscribedAgain.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        }
+        finally
+        {
+            await provider.DeleteConnectionAsync();
+        }
+    }
 }
 
 /// <summary> The master's reset of the synchronization, its steps answered by stand-ins. </summary>

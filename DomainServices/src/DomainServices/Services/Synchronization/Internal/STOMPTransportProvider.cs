@@ -173,14 +173,17 @@ namespace DomainServices.Services.Synchronization.Internal
                 // A connect attempt starts only from Disconnected or Faulted, or from Connected
                 // when a forced reset is requested. If another caller is already Connecting, this
                 // call returns without doing anything.
+                var wasFaulted = false;
                 if (!TryTransition(ConnectionState.Disconnected, ConnectionState.Connecting) &&
-                    !TryTransition(ConnectionState.Faulted, ConnectionState.Connecting) &&
+                    !(wasFaulted = TryTransition(ConnectionState.Faulted, ConnectionState.Connecting)) &&
                     !(forceCloseConnection && TryTransition(ConnectionState.Connected, ConnectionState.Connecting)))
                     return;
 
                 // The old socket is torn down only after the state has moved to Connecting, so
-                // concurrent callers see Connecting and do not start a second connection.
-                if (forceCloseConnection)
+                // concurrent callers see Connecting and do not start a second connection. A Faulted
+                // connection is torn down too, as its socket may still be open and its
+                // subscriptions still recorded.
+                if (forceCloseConnection || wasFaulted)
                 {
                     CloseInternal();
                 }
