@@ -93,13 +93,13 @@ namespace MiviZo.AgentsApi.Services
                     Status = MessageStatusEnum.Open,
                     ExternalDateModified = contract.DateModified,
                     ExternalId = contract.MessageExternalId,
-                    ParentMessageId = (existingMessage?.ExternalDateModified != contract.DateModified) ? existingMessage?.Id : null,
+                    ParentMessageId = existingMessage?.Id,
                     Sender = new MessageSenderDto { Text = ignisACPSettings.SenderName },
                     Direction = MessageDirectionEnum.Incoming,
                     TransportWay = MessageTransportWayEnum.System,
                     Priority = MessagePriorityEnum.Normal,
                     Accuracy = MessageAccuracyEnum.Content,
-                    DateCreated = existingMessage?.ExternalDateModified != contract.DateModified ? contract.DateCreated : existingMessage?.ExternalDateModified,
+                    DateCreated = contract.DateCreated,
                 };
                 // Cleared so that adding creates a new record instead of reusing an id.
                 message.Id = default;
