@@ -1,4 +1,5 @@
 using System.Linq.Expressions;
+using Backend.Tests.Synchronization;
 using Common.Enums;
 using DomainModel;
 using DomainModel.Entitites;
@@ -14,7 +15,6 @@ using DomainServices.Services.Simulation.SimulationTemplate;
 using Framework.DataAccess.DataContext;
 using Framework.DataAccess.DataContext.Repositories;
 using Microsoft.EntityFrameworkCore.Storage;
-using MockQueryable;
 using Moq;
 
 namespace Backend.Tests.DomainServicesRules;
@@ -62,19 +62,11 @@ public class SimulationSchedulingTests
         Assert.Equal(start.AddMinutes(90), await service.GetCurrentTimerAsDateTime(timer.MissionId));
     }
 
-    private static IRepository<T> Stored<T>(params T[] items) where T : class, Framework.DataAccess.Entities.IEntity
-    {
-        var repository = new Mock<IRepository<T>>();
-        repository.Setup(r => r.GetMany(It.IsAny<Expression<Func<T, bool>>>()))
-            .Returns((Expression<Func<T, bool>> e) => items.Where(e.Compile()).ToList().BuildMock());
-        return repository.Object;
-    }
-
     [Fact]
     public async Task Attachments_of_a_message_are_not_updated_through_another_template()
     {
         var message = new SimulationMessage { Id = Guid.NewGuid(), MissionId = Guid.NewGuid() };
-        var service = new SimulationMessageAttachmentService(null, null, null, null, null, Stored(message), null, null);
+        var service = new SimulationMessageAttachmentService(null, null, null, null, null, SynchronizationEventCreationTests.Rows(message), null, null);
 
         var update = service.Update(new EditSimulationItemMessageAttachmentsContract { SimulationMessageId = message.Id, SimulationTemplateId = Guid.NewGuid() });
 
@@ -90,7 +82,7 @@ public class SimulationSchedulingTests
         var provider = new Mock<IDataContextProvider<DataEntitiesContext>>();
         provider.Setup(p => p.CreateTransactionScope()).Returns(Mock.Of<IDbContextTransaction>());
         var emitter = new Mock<ISynchronizationEventEmitterService>();
-        var service = new SimulationTemplateItemDeleteService(Stored<SimulationMessage>(), Stored<SimulationEvent>(), Stored<SimulationInformation>(), emitter.Object, provider.Object);
+        var service = new SimulationTemplateItemDeleteService(SynchronizationEventCreationTests.Rows<SimulationMessage>(), SynchronizationEventCreationTests.Rows<SimulationEvent>(), SynchronizationEventCreationTests.Rows<SimulationInformation>(), emitter.Object, provider.Object);
 
         var result = await service.DeleteSimulationTemplateItem(new DeleteSimulationTemplateItemContract { Id = Guid.NewGuid(), SimulationTemplateId = Guid.NewGuid(), Type = type });
 

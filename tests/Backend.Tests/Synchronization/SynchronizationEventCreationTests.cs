@@ -44,7 +44,7 @@ public class SynchronizationEventCreationTests
     private static readonly Guid MissionId = Guid.NewGuid();
     private static readonly DateTime DateFrom = DateTime.UtcNow.AddHours(-1);
 
-    private static IRepository<T> Rows<T>(params T[] rows) where T : class, Framework.DataAccess.Entities.IEntity
+    internal static IRepository<T> Rows<T>(params T[] rows) where T : class, Framework.DataAccess.Entities.IEntity
     {
         var repository = new Mock<IRepository<T>>();
         repository.Setup(r => r.GetMany(It.IsAny<Expression<Func<T, bool>>>()))
